@@ -1,0 +1,34 @@
+using Dorsatra.Roguelike.TopDown_Custom;
+using UnityEngine;
+
+public class Howitzer_flame_zone : MonoBehaviour
+{
+    private Damage_on_cooltime flameDamageOnCoolTime;
+    
+    private Vector3 originScale = new Vector3(1.0f, 1.0f, 1.0f);
+    public bool is_blue_burn = false;
+
+    private void Awake()
+    {
+        originScale = transform.localScale;
+        flameDamageOnCoolTime = GetComponent<Damage_on_cooltime>();
+    }
+
+    private void OnEnable()
+    {
+        
+
+        if (TopDown_custom_myCharacter.instance == null)
+        {
+            return;
+        }
+        if (TopDown_custom_myCharacter.character_status_base == null)
+        {
+            TopDown_custom_myCharacter.instance.Set_character();
+        }
+        
+        transform.localScale = originScale * TopDown_custom_myCharacter.character_status_base.rocketRangeBonus.Value * TopDown_custom_myCharacter.character_status_base.atk_range_bonus.Value;
+        
+        flameDamageOnCoolTime.damage_zone.x = flameDamageOnCoolTime.damageZoneXInitialValue * TopDown_custom_myCharacter.character_status_base.rocketRangeBonus.Value * TopDown_custom_myCharacter.character_status_base.atk_range_bonus.Value;
+    }
+}

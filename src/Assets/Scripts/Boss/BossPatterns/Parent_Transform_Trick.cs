@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Parent_Transform_Trick : MonoBehaviour
+{
+}

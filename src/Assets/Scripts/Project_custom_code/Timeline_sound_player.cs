@@ -1,0 +1,15 @@
+using UnityEngine;
+using TMPro;
+using UnityEngine.UI;
+using Dorsatra.Roguelike;
+using Keiwando.NFile;
+using DarkTonic.MasterAudio;
+
+public class Timeline_sound_player : MonoBehaviour
+{
+    public string clip_name;
+    private void OnEnable()
+    {
+        MasterAudio.PlaySoundAndForget(clip_name);
+    }
+}

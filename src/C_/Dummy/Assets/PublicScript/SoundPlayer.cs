@@ -1,0 +1,10 @@
+using DarkTonic.MasterAudio;
+using UnityEngine;
+
+public class SoundPlayer : MonoBehaviour
+{
+    public void PlaySound(string name)
+    {
+        MasterAudio.PlaySound(name);
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class GuardianTornado : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}

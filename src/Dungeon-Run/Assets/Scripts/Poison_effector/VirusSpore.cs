@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class VirusSpore : MonoBehaviour
+{
+     private void OnEnable()
+    {
+
+    }
+}

@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+using BansheeGz.BGDatabase;
+
+public class C_Addon_hacker_tooltip_DT:  BGEntity
+{
+	private static readonly C_Character_stat_DT.Factory _factory0_PFS	= new C_Character_stat_DT.Factory   ();
+	private static readonly C_Enemy_DT.Factory _factory1_PFS         	= new C_Enemy_DT.Factory            ();
+	private static readonly C_Enemy_set_DT.Factory _factory2_PFS     	= new C_Enemy_set_DT.Factory        ();
+	private static readonly C_Encounter_DT.Factory _factory3_PFS     	= new C_Encounter_DT.Factory        ();
+	private static readonly C_Wave_template_DT.Factory _factory4_PFS 	= new C_Wave_template_DT.Factory    ();
+	private static readonly C_Spawn_waves_DT.Factory _factory5_PFS   	= new C_Spawn_waves_DT.Factory      ();
+	private static readonly C_Spawn_DT.Factory _factory6_PFS         	= new C_Spawn_DT.Factory            ();
+	private static readonly C_Infinite_mode_reward_DT.Factory _factory7_PFS	= new C_Infinite_mode_reward_DT.Factory();
+	private static readonly C_Relic_DT.Factory _factory8_PFS        	= new C_Relic_DT.Factory            ();
+	private static readonly C_Addon_name_DT.Factory _factory9_PFS   	= new C_Addon_name_DT.Factory       ();
+	private static readonly C_Addon_description_DT.Factory _factory10_PFS	= new C_Addon_description_DT.Factory();
+	private static readonly C_Stat_icon_name_DT.Factory _factory11_PFS	= new C_Stat_icon_name_DT.Factory   ();
+	private static readonly C_Stat_icon_description_DT.Factory _factory12_PFS	= new C_Stat_icon_description_DT.Factory();
+	private static readonly C_Addon_type_name_DT.Factory _factory13_PFS	= new C_Addon_type_name_DT.Factory  ();
+	private static readonly C_Weapon_name_DT.Factory _factory14_PFS  	= new C_Weapon_name_DT.Factory      ();
+	private static readonly C_Map_name_DT.Factory _factory15_PFS     	= new C_Map_name_DT.Factory         ();
+	private static readonly C_Map_description_DT.Factory _factory16_PFS	= new C_Map_description_DT.Factory  ();
+	private static readonly C_System_text_DT.Factory _factory17_PFS  	= new C_System_text_DT.Factory      ();
+	private static readonly C_Weapon_info_DT.Factory _factory18_PFS  	= new C_Weapon_info_DT.Factory      ();
+	private static readonly C_Relic_name_DT.Factory _factory19_PFS   	= new C_Relic_name_DT.Factory       ();
+	private static readonly C_Relic_description_DT.Factory _factory20_PFS	= new C_Relic_description_DT.Factory();
+	private static readonly C_Meta_upgrade_name_DT.Factory _factory21_PFS	= new C_Meta_upgrade_name_DT.Factory();
+	private static readonly C_Meta_upgrade_description_DT.Factory _factory22_PFS	= new C_Meta_upgrade_description_DT.Factory();
+	private static readonly C_Avatar_name_DT.Factory _factory23_PFS  	= new C_Avatar_name_DT.Factory      ();
+	private static readonly C_Avatar_description_DT.Factory _factory24_PFS	= new C_Avatar_description_DT.Factory();
+	private static readonly C_Avatar_gain_condition_DT.Factory _factory25_PFS	= new C_Avatar_gain_condition_DT.Factory();
+	private static readonly C_Boss_introduce_DT.Factory _factory26_PFS	= new C_Boss_introduce_DT.Factory   ();
+	private static readonly C_Loading_comment_DT.Factory _factory27_PFS	= new C_Loading_comment_DT.Factory  ();
+	private static readonly C_Addon_tooltip_description_DT.Factory _factory28_PFS	= new C_Addon_tooltip_description_DT.Factory();
+	private static readonly C_Weapon_tooltip_description_DT.Factory _factory29_PFS	= new C_Weapon_tooltip_description_DT.Factory();
+	private static readonly C_Weapon_upgradeName_DT.Factory _factory30_PFS	= new C_Weapon_upgradeName_DT.Factory();
+	private static readonly C_NPC_comment_DT.Factory _factory31_PFS  	= new C_NPC_comment_DT.Factory      ();
+	private static readonly C_Weapon_upgradeDescription_DT.Factory _factory32_PFS	= new C_Weapon_upgradeDescription_DT.Factory();
+	private static readonly C_Meta_upgrade_price_DT.Factory _factory33_PFS	= new C_Meta_upgrade_price_DT.Factory();
+	private static readonly C_Addon_hacker_tooltip_DT.Factory _factory34_PFS	= new C_Addon_hacker_tooltip_DT.Factory();
+	private static readonly C_EXP_DT.Factory _factory35_PFS          	= new C_EXP_DT.Factory              ();
+	private static readonly C_Security_system_text_DT.Factory _factory36_PFS	= new C_Security_system_text_DT.Factory();
+	private static readonly C_SoulCode_name_DT.Factory _factory37_PFS	= new C_SoulCode_name_DT.Factory    ();
+	private static readonly C_SoulCode_description_DT.Factory _factory38_PFS	= new C_SoulCode_description_DT.Factory();
+	private static readonly C_LoadingPage_tips_DT.Factory _factory39_PFS	= new C_LoadingPage_tips_DT.Factory ();
+	private static readonly C_SoulCode_price_DT.Factory _factory40_PFS	= new C_SoulCode_price_DT.Factory   ();
+	private static readonly C_Dictionary_DT.Factory _factory41_PFS   	= new C_Dictionary_DT.Factory       ();
+	private static readonly C_Addon_tag_DT.Factory _factory42_PFS    	= new C_Addon_tag_DT.Factory        ();
+	private static readonly C_Tag_name_DT.Factory _factory43_PFS     	= new C_Tag_name_DT.Factory         ();
+	private static readonly C_Tag_description_DT.Factory _factory44_PFS	= new C_Tag_description_DT.Factory  ();
+	private static readonly C_SoulGem_description_DT.Factory _factory45_PFS	= new C_SoulGem_description_DT.Factory();
+	private static readonly C_Relic_sub_descripition.Factory _factory46_PFS	= new C_Relic_sub_descripition.Factory();
+	private static readonly C_GM_mail_name_DT.Factory _factory47_PFS 	= new C_GM_mail_name_DT.Factory     ();
+	private static readonly C_GM_mail_content_DT.Factory _factory48_PFS 	= new C_GM_mail_content_DT.Factory  ();
+	private static readonly C_GM_target_info_name_DT.Factory _factory49_PFS	= new C_GM_target_info_name_DT.Factory();
+	private static readonly C_GM_target_info_content_DT.Factory _factory50_PFS	= new C_GM_target_info_content_DT.Factory();
+	private static readonly C_GM_enemy_name_DT.Factory _factory51_PFS	= new C_GM_enemy_name_DT.Factory    ();
+	private static readonly C_GM_enemy_content_DT.Factory _factory52_PFS	= new C_GM_enemy_content_DT.Factory ();
+	private static readonly C_GM_coworker_name_DT.Factory _factory53_PFS	= new C_GM_coworker_name_DT.Factory ();
+	private static readonly C_GM_coworker_content_DT.Factory _factory54_PFS	= new C_GM_coworker_content_DT.Factory();
+
+
+	public class Factory:EntityFactory
+	{
+		public BGEntity NewEntity(BGMetaEntity meta)
+		{
+			return new C_Addon_hacker_tooltip_DT(meta);
+		}
+
+		public BGEntity NewEntity(BGMetaEntity meta, BGId id)
+		{
+			return new C_Addon_hacker_tooltip_DT(meta,id);
+		}
+	}
+		//------------------------------------------------
+	// Static
+	//------------------------------------------------
+
+	private static BGMetaRow _metaDefault;			
+	private static BGFieldEntityName           _ufle12jhs77_F_name           ;
+	private static BGFieldText                 _ufle12jhs77_F_t_korean       ;
+	private static BGFieldText                 _ufle12jhs77_F_t_english      ;
+	private static BGFieldText                 _ufle12jhs77_F_t_chineseSimplified;
+	private static BGFieldText                 _ufle12jhs77_F_t_chineseTraditional;
+	private static BGFieldText                 _ufle12jhs77_F_t_russian      ;
+	private static BGFieldText                 _ufle12jhs77_F_t_german       ;
+	private static BGFieldText                 _ufle12jhs77_F_t_portuguese   ;
+	private static BGFieldText                 _ufle12jhs77_F_t_french       ;
+	private static BGFieldText                 _ufle12jhs77_F_t_spanish      ;
+	private static BGFieldText                 _ufle12jhs77_F_t_japanese     ;
+	
+	//meta
+	public static BGMetaRow MetaDefault
+	{
+		get { return _metaDefault ?? (_metaDefault = BGCodeGenUtils.GetMeta<BGMetaRow>(new BGId(5098760611439339012L,17641035082374796211L),() => _metaDefault = null)); }
+	}
+	
+	
+	public static BGRepoEvents Events { get { return BGRepo.I.Events; } }
+	public static int CountEntities { get { return MetaDefault.CountEntities; } }
+	
+	#region fields
+	
+	public String    F_name { get { return  _F_name[Index]; } set { _F_name[Index] = value; } }
+	public String    F_t_korean { get { return  _F_t_korean[Index]; } set { _F_t_korean[Index] = value; } }
+	public String    F_t_english { get { return  _F_t_english[Index]; } set { _F_t_english[Index] = value; } }
+	public String    F_t_chineseSimplified { get { return  _F_t_chineseSimplified[Index]; } set { _F_t_chineseSimplified[Index] = value; } }
+	public String    F_t_chineseTraditional { get { return  _F_t_chineseTraditional[Index]; } set { _F_t_chineseTraditional[Index] = value; } }
+	public String    F_t_russian { get { return  _F_t_russian[Index]; } set { _F_t_russian[Index] = value; } }
+	public String    F_t_german { get { return  _F_t_german[Index]; } set { _F_t_german[Index] = value; } }
+	public String    F_t_portuguese { get { return  _F_t_portuguese[Index]; } set { _F_t_portuguese[Index] = value; } }
+	public String    F_t_french { get { return  _F_t_french[Index]; } set { _F_t_french[Index] = value; } }
+	public String    F_t_spanish { get { return  _F_t_spanish[Index]; } set { _F_t_spanish[Index] = value; } }
+	public String    F_t_japanese { get { return  _F_t_japanese[Index]; } set { _F_t_japanese[Index] = value; } }
+
+	#endregion
+	
+	#region field meta
+	
+	//by code name
+    public static BGFieldEntityName _F_name => _ufle12jhs77_F_name ?? (_ufle12jhs77_F_name = BGCodeGenUtils.GetField<BGFieldEntityName>(MetaDefault,new BGId(5624351512882628487L,18413688142486895269L),()=> _ufle12jhs77_F_name = null));
+    public static BGFieldText _F_t_korean => _ufle12jhs77_F_t_korean ?? (_ufle12jhs77_F_t_korean = BGCodeGenUtils.GetField<BGFieldText>(MetaDefault,new BGId(5283017098118643246L,16800443820600926909L),()=> _ufle12jhs77_F_t_korean = null));
+    public static BGFieldText _F_t_english => _ufle12jhs77_F_t_english ?? (_ufle12jhs77_F_t_english = BGCodeGenUtils.GetField<BGFieldText>(MetaDefault,new BGId(4813394747851409984L,16350479682722547593L),()=> _ufle12jhs77_F_t_english = null));
+    public static BGFieldText _F_t_chineseSimplified => _ufle12jhs77_F_t_chineseSimplified ?? (_ufle12jhs77_F_t_chineseSimplified = BGCodeGenUtils.GetField<BGFieldText>(MetaDefault,new BGId(4962275876524438308L,17497469905760443802L),()=> _ufle12jhs77_F_t_chineseSimplified = null));
+    public static BGFieldText _F_t_chineseTraditional => _ufle12jhs77_F_t_chineseTraditional ?? (_ufle12jhs77_F_t_chineseTraditional = BGCodeGenUtils.GetField<BGFieldText>(MetaDefault,new BGId(4873041340434836815L,11602631912006019474L),()=> _ufle12jhs77_F_t_chineseTraditional = null));
+    public static BGFieldText _F_t_russian => _ufle12jhs77_F_t_russian ?? (_ufle12jhs77_F_t_russian = BGCodeGenUtils.GetField<BGFieldText>(MetaDefault,new BGId(5348793472044982909L,9180398981749188502L),()=> _ufle12jhs77_F_t_russian = null));
+    public static BGFieldText _F_t_german => _ufle12jhs77_F_t_german ?? (_ufle12jhs77_F_t_german = BGCodeGenUtils.GetField<BGFieldText>(MetaDefault,new BGId(4974008766694164226L,14023072837898172032L),()=> _ufle12jhs77_F_t_german = null));
+    public static BGFieldText _F_t_portuguese => _ufle12jhs77_F_t_portuguese ?? (_ufle12jhs77_F_t_portuguese = BGCodeGenUtils.GetField<BGFieldText>(MetaDefault,new BGId(5293580260417111817L,7397761008950260914L),()=> _ufle12jhs77_F_t_portuguese = null));
+    public static BGFieldText _F_t_french => _ufle12jhs77_F_t_french ?? (_ufle12jhs77_F_t_french = BGCodeGenUtils.GetField<BGFieldText>(MetaDefault,new BGId(4679338346467790325L,6736825495504839819L),()=> _ufle12jhs77_F_t_french = null));
+    public static BGFieldText _F_t_spanish => _ufle12jhs77_F_t_spanish ?? (_ufle12jhs77_F_t_spanish = BGCodeGenUtils.GetField<BGFieldText>(MetaDefault,new BGId(4888566418971956441L,7371635425286298268L),()=> _ufle12jhs77_F_t_spanish = null));
+    public static BGFieldText _F_t_japanese => _ufle12jhs77_F_t_japanese ?? (_ufle12jhs77_F_t_japanese = BGCodeGenUtils.GetField<BGFieldText>(MetaDefault,new BGId(4903374775825477434L,575300799999362216L),()=> _ufle12jhs77_F_t_japanese = null));
+	
+	#endregion
+
+    #region constructors
+	
+	//default - create	
+	private C_Addon_hacker_tooltip_DT():base(MetaDefault){}
+	private C_Addon_hacker_tooltip_DT(BGId id):base(MetaDefault, id){}
+	private C_Addon_hacker_tooltip_DT(BGMetaEntity meta):base(meta){}	
+	private C_Addon_hacker_tooltip_DT(BGMetaEntity meta, BGId id):base(meta,id){}
+	#endregion
+	
+	#region Finder
+	//findPredicate
+	public static C_Addon_hacker_tooltip_DT FindEntity(Predicate<C_Addon_hacker_tooltip_DT> filter)
+	{
+		return (C_Addon_hacker_tooltip_DT)MetaDefault.FindEntity(entity=>filter == null || filter((C_Addon_hacker_tooltip_DT)entity));
+	}
+	//findPredicateAll	
+	public static List<C_Addon_hacker_tooltip_DT> FindEntities(Predicate<C_Addon_hacker_tooltip_DT> filter, List<C_Addon_hacker_tooltip_DT> result = null, Comparison<C_Addon_hacker_tooltip_DT> sort = null)		
+	{
+		return BGCodeGenUtils.FindEntities<C_Addon_hacker_tooltip_DT>(MetaDefault,filter,result,sort);
+	}
+	//query
+	public static void ForEachEntity(Action<C_Addon_hacker_tooltip_DT> action, Predicate<C_Addon_hacker_tooltip_DT> filter=null, Comparison<C_Addon_hacker_tooltip_DT> sort=null)
+	{		 
+		MetaDefault.ForEachEntity(entity=>action((C_Addon_hacker_tooltip_DT)entity)	, filter==null ? (Predicate<BGEntity>)null : entity=>filter((C_Addon_hacker_tooltip_DT)entity), sort==null ? (Comparison<BGEntity>)null : (e1, e2) => sort((C_Addon_hacker_tooltip_DT)e1,(C_Addon_hacker_tooltip_DT)e2));
+	}	
+	//by id	
+	public static C_Addon_hacker_tooltip_DT GetEntity(BGId entityId)
+	{
+		return (C_Addon_hacker_tooltip_DT)MetaDefault.GetEntity(entityId);
+	}
+	//by index	
+	public static C_Addon_hacker_tooltip_DT GetEntity(int index)
+	{
+		return (C_Addon_hacker_tooltip_DT)MetaDefault[index];
+	}
+	//by name	
+	public static C_Addon_hacker_tooltip_DT GetEntity(string entityName)
+	{
+		return (C_Addon_hacker_tooltip_DT)MetaDefault.GetEntity(entityName);
+	}
+	#endregion
+
+	#region NewEntity
+	//no arg
+	public static C_Addon_hacker_tooltip_DT NewEntity()
+	{
+		return (C_Addon_hacker_tooltip_DT)MetaDefault.NewEntity();
+	}
+	//with id	
+	public static C_Addon_hacker_tooltip_DT NewEntity(BGId entityId)
+	{
+		return (C_Addon_hacker_tooltip_DT)MetaDefault.NewEntity(entityId);
+	}
+	//with callback	
+	public static C_Addon_hacker_tooltip_DT NewEntity(Action<C_Addon_hacker_tooltip_DT> callback)
+	{
+		return (C_Addon_hacker_tooltip_DT)MetaDefault.NewEntity(new BGMetaEntity.NewEntityContext(entity=>callback((C_Addon_hacker_tooltip_DT)entity)));
+	}
+	#endregion
+	
+}

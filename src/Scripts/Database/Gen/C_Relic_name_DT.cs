@@ -1,0 +1,177 @@
+using System;
+using System.Collections.Generic;
+using Object = UnityEngine.Object;
+using BansheeGz.BGDatabase;
+
+public class C_Relic_name_DT : BGEntity
+{
+	static BGMetaRow _metaDefault;
+	static BGFieldEntityName _ufle12jhs77_F_name;
+	static BGFieldText _ufle12jhs77_F_t_korean;
+	static BGFieldText _ufle12jhs77_F_t_english;
+	static BGFieldText _ufle12jhs77_F_t_chineseSimplified;
+	static BGFieldText _ufle12jhs77_F_t_chineseTraditional;
+	static BGFieldText _ufle12jhs77_F_t_russian;
+	static BGFieldText _ufle12jhs77_F_t_german;
+	static BGFieldText _ufle12jhs77_F_t_portuguese;
+	static BGFieldText _ufle12jhs77_F_t_french;
+	static BGFieldText _ufle12jhs77_F_t_spanish;
+	static BGFieldText _ufle12jhs77_F_t_japanese;
+	
+	public static BGMetaRow MetaDefault { get{ return _metaDefault ?? (_metaDefault= BGCodeGenUtils.GetMeta<BGMetaRow>(new BGId(5613850735758154454L, 2835144842969854608L), ()=> _metaDefault= null));}}
+	public static BGRepoEvents Events { get{return BGRepo.I.Events;}}
+	public static int CountEntities { get{return MetaDefault.CountEntities;} }
+	
+	
+	public string F_name
+	{
+		get { return _F_name[Index];}
+		set{ _F_name[Index] = value;}
+	}
+	public string F_t_korean
+	{
+		get { return _F_t_korean[Index];}
+		set{ _F_t_korean[Index] = value;}
+	}
+	public string F_t_english
+	{
+		get { return _F_t_english[Index];}
+		set{ _F_t_english[Index] = value;}
+	}
+	public string F_t_chineseSimplified
+	{
+		get { return _F_t_chineseSimplified[Index];}
+		set{ _F_t_chineseSimplified[Index] = value;}
+	}
+	public string F_t_chineseTraditional
+	{
+		get { return _F_t_chineseTraditional[Index];}
+		set{ _F_t_chineseTraditional[Index] = value;}
+	}
+	public string F_t_russian
+	{
+		get { return _F_t_russian[Index];}
+		set{ _F_t_russian[Index] = value;}
+	}
+	public string F_t_german
+	{
+		get { return _F_t_german[Index];}
+		set{ _F_t_german[Index] = value;}
+	}
+	public string F_t_portuguese
+	{
+		get { return _F_t_portuguese[Index];}
+		set{ _F_t_portuguese[Index] = value;}
+	}
+	public string F_t_french
+	{
+		get { return _F_t_french[Index];}
+		set{ _F_t_french[Index] = value;}
+	}
+	public string F_t_spanish
+	{
+		get { return _F_t_spanish[Index];}
+		set{ _F_t_spanish[Index] = value;}
+	}
+	public string F_t_japanese
+	{
+		get { return _F_t_japanese[Index];}
+		set{ _F_t_japanese[Index] = value;}
+	}
+	
+	public static BGFieldEntityName _F_name{ get { return _ufle12jhs77_F_name??(_ufle12jhs77_F_name= BGCodeGenUtils.GetField<BGFieldEntityName>(MetaDefault, new BGId(5179881535146477897L, 18166265210932514951L), ()=> _ufle12jhs77_F_name= null));}}
+	public static BGFieldText _F_t_korean{ get { return _ufle12jhs77_F_t_korean??(_ufle12jhs77_F_t_korean= BGCodeGenUtils.GetField<BGFieldText>(MetaDefault, new BGId(5038047903395287589L, 16275962241099686574L), ()=> _ufle12jhs77_F_t_korean= null));}}
+	public static BGFieldText _F_t_english{ get { return _ufle12jhs77_F_t_english??(_ufle12jhs77_F_t_english= BGCodeGenUtils.GetField<BGFieldText>(MetaDefault, new BGId(5316154989999940055L, 17987017856509498804L), ()=> _ufle12jhs77_F_t_english= null));}}
+	public static BGFieldText _F_t_chineseSimplified{ get { return _ufle12jhs77_F_t_chineseSimplified??(_ufle12jhs77_F_t_chineseSimplified= BGCodeGenUtils.GetField<BGFieldText>(MetaDefault, new BGId(4760361587526730303L, 13944103183978446253L), ()=> _ufle12jhs77_F_t_chineseSimplified= null));}}
+	public static BGFieldText _F_t_chineseTraditional{ get { return _ufle12jhs77_F_t_chineseTraditional??(_ufle12jhs77_F_t_chineseTraditional= BGCodeGenUtils.GetField<BGFieldText>(MetaDefault, new BGId(5433537634895738244L, 11358132660206597775L), ()=> _ufle12jhs77_F_t_chineseTraditional= null));}}
+	public static BGFieldText _F_t_russian{ get { return _ufle12jhs77_F_t_russian??(_ufle12jhs77_F_t_russian= BGCodeGenUtils.GetField<BGFieldText>(MetaDefault, new BGId(5633530784157993084L, 13579177296863906715L), ()=> _ufle12jhs77_F_t_russian= null));}}
+	public static BGFieldText _F_t_german{ get { return _ufle12jhs77_F_t_german??(_ufle12jhs77_F_t_german= BGCodeGenUtils.GetField<BGFieldText>(MetaDefault, new BGId(4841256854437053530L, 5289111525180954545L), ()=> _ufle12jhs77_F_t_german= null));}}
+	public static BGFieldText _F_t_portuguese{ get { return _ufle12jhs77_F_t_portuguese??(_ufle12jhs77_F_t_portuguese= BGCodeGenUtils.GetField<BGFieldText>(MetaDefault, new BGId(4762662856875962955L, 4733229082816669621L), ()=> _ufle12jhs77_F_t_portuguese= null));}}
+	public static BGFieldText _F_t_french{ get { return _ufle12jhs77_F_t_french??(_ufle12jhs77_F_t_french= BGCodeGenUtils.GetField<BGFieldText>(MetaDefault, new BGId(5052599072497037602L, 2081741138635262642L), ()=> _ufle12jhs77_F_t_french= null));}}
+	public static BGFieldText _F_t_spanish{ get { return _ufle12jhs77_F_t_spanish??(_ufle12jhs77_F_t_spanish= BGCodeGenUtils.GetField<BGFieldText>(MetaDefault, new BGId(5045831260426204668L, 7020414705443687820L), ()=> _ufle12jhs77_F_t_spanish= null));}}
+	public static BGFieldText _F_t_japanese{ get { return _ufle12jhs77_F_t_japanese??(_ufle12jhs77_F_t_japanese= BGCodeGenUtils.GetField<BGFieldText>(MetaDefault, new BGId(4757697928530655089L, 15857783400364932245L), ()=> _ufle12jhs77_F_t_japanese= null));}}
+	
+	
+	
+	
+	
+	public List<C_Relic_DT> RelatedRelic_DTListUsingdt_relic_nameRelation { get{return BGCodeGenUtils.GetRelatedInbound<C_Relic_DT>(C_Relic_DT._F_dt_relic_name, Id);} }
+	
+	C_Relic_name_DT() : base(MetaDefault){}
+	C_Relic_name_DT(BGId id) : base(MetaDefault, id){}
+	C_Relic_name_DT(BGMetaEntity meta) : base(meta){}
+	C_Relic_name_DT(BGMetaEntity meta, BGId id) : base(meta, id){}
+	public static C_Relic_name_DT FindEntity(Predicate<C_Relic_name_DT> filter){return (C_Relic_name_DT) MetaDefault.FindEntity(entity => filter == null || filter((C_Relic_name_DT) entity));}
+	public static List<C_Relic_name_DT> FindEntities(Predicate<C_Relic_name_DT> filter, List<C_Relic_name_DT> result = null, Comparison<C_Relic_name_DT> sort = null) { return BGCodeGenUtils.FindEntities(MetaDefault, filter, result, sort);}
+	public static void ForEachEntity(Action<C_Relic_name_DT> action, Predicate<C_Relic_name_DT> filter = null, Comparison<C_Relic_name_DT> sort = null) { MetaDefault.ForEachEntity(entity => action((C_Relic_name_DT) entity), filter == null ? (Predicate<BGEntity>) null : entity => filter((C_Relic_name_DT) entity), sort == null ? (Comparison<BGEntity>) null : (e1, e2) => sort((C_Relic_name_DT) e1, (C_Relic_name_DT) e2)); }
+	public static C_Relic_name_DT GetEntity(BGId entityId) {return (C_Relic_name_DT) MetaDefault.GetEntity(entityId);}
+	public static C_Relic_name_DT GetEntity(int index) {return (C_Relic_name_DT
+	) MetaDefault[index];}
+	public static C_Relic_name_DT GetEntity(string entityName) {return (C_Relic_name_DT) MetaDefault.GetEntity(entityName);}
+	public static C_Relic_name_DT NewEntity() {return (C_Relic_name_DT) MetaDefault.NewEntity();}
+	public static C_Relic_name_DT NewEntity(BGId entityId) {return (C_Relic_name_DT) MetaDefault.NewEntity(entityId);}
+	public static C_Relic_name_DT NewEntity(Action<C_Relic_name_DT> callback) {return (C_Relic_name_DT) MetaDefault.NewEntity(new BGMetaEntity.NewEntityContext(entity => callback((C_Relic_name_DT) entity)));}
+	
+
+	static readonly C_Character_stat_DT.Factory _factory0_PFS = new C_Character_stat_DT.Factory();
+	static readonly C_Enemy_DT.Factory _factory1_PFS = new C_Enemy_DT.Factory();
+	static readonly C_Enemy_set_DT.Factory _factory2_PFS = new C_Enemy_set_DT.Factory();
+	static readonly C_Encounter_DT.Factory _factory3_PFS = new C_Encounter_DT.Factory();
+	static readonly C_Wave_template_DT.Factory _factory4_PFS = new C_Wave_template_DT.Factory();
+	static readonly C_Spawn_waves_DT.Factory _factory5_PFS = new C_Spawn_waves_DT.Factory();
+	static readonly C_Spawn_DT.Factory _factory6_PFS = new C_Spawn_DT.Factory();
+	static readonly C_Infinite_mode_reward_DT.Factory _factory7_PFS = new C_Infinite_mode_reward_DT.Factory();
+	static readonly C_Relic_DT.Factory _factory8_PFS = new C_Relic_DT.Factory();
+	static readonly C_Addon_name_DT.Factory _factory9_PFS = new C_Addon_name_DT.Factory();
+	static readonly C_Addon_description_DT.Factory _factory10_PFS = new C_Addon_description_DT.Factory();
+	static readonly C_Stat_icon_name_DT.Factory _factory11_PFS = new C_Stat_icon_name_DT.Factory();
+	static readonly C_Stat_icon_description_DT.Factory _factory12_PFS = new C_Stat_icon_description_DT.Factory();
+	static readonly C_Addon_type_name_DT.Factory _factory13_PFS = new C_Addon_type_name_DT.Factory();
+	static readonly C_Weapon_name_DT.Factory _factory14_PFS = new C_Weapon_name_DT.Factory();
+	static readonly C_Map_name_DT.Factory _factory15_PFS = new C_Map_name_DT.Factory();
+	static readonly C_Map_description_DT.Factory _factory16_PFS = new C_Map_description_DT.Factory();
+	static readonly C_System_text_DT.Factory _factory17_PFS = new C_System_text_DT.Factory();
+	static readonly C_Weapon_info_DT.Factory _factory18_PFS = new C_Weapon_info_DT.Factory();
+	static readonly C_Relic_name_DT.Factory _factory19_PFS = new C_Relic_name_DT.Factory();
+	static readonly C_Relic_description_DT.Factory _factory20_PFS = new C_Relic_description_DT.Factory();
+	static readonly C_Meta_upgrade_name_DT.Factory _factory21_PFS = new C_Meta_upgrade_name_DT.Factory();
+	static readonly C_Meta_upgrade_description_DT.Factory _factory22_PFS = new C_Meta_upgrade_description_DT.Factory();
+	static readonly C_Avatar_name_DT.Factory _factory23_PFS = new C_Avatar_name_DT.Factory();
+	static readonly C_Avatar_description_DT.Factory _factory24_PFS = new C_Avatar_description_DT.Factory();
+	static readonly C_Avatar_gain_condition_DT.Factory _factory25_PFS = new C_Avatar_gain_condition_DT.Factory();
+	static readonly C_Boss_introduce_DT.Factory _factory26_PFS = new C_Boss_introduce_DT.Factory();
+	static readonly C_Loading_comment_DT.Factory _factory27_PFS = new C_Loading_comment_DT.Factory();
+	static readonly C_Addon_tooltip_description_DT.Factory _factory28_PFS = new C_Addon_tooltip_description_DT.Factory();
+	static readonly C_Weapon_tooltip_description_DT.Factory _factory29_PFS = new C_Weapon_tooltip_description_DT.Factory();
+	static readonly C_Weapon_upgradeName_DT.Factory _factory30_PFS = new C_Weapon_upgradeName_DT.Factory();
+	static readonly C_NPC_comment_DT.Factory _factory31_PFS = new C_NPC_comment_DT.Factory();
+	static readonly C_Weapon_upgradeDescription_DT.Factory _factory32_PFS = new C_Weapon_upgradeDescription_DT.Factory();
+	static readonly C_Meta_upgrade_price_DT.Factory _factory33_PFS = new C_Meta_upgrade_price_DT.Factory();
+	static readonly C_Addon_hacker_tooltip_DT.Factory _factory34_PFS = new C_Addon_hacker_tooltip_DT.Factory();
+	static readonly C_EXP_DT.Factory _factory35_PFS = new C_EXP_DT.Factory();
+	static readonly C_Security_system_text_DT.Factory _factory36_PFS = new C_Security_system_text_DT.Factory();
+	static readonly C_SoulCode_name_DT.Factory _factory37_PFS = new C_SoulCode_name_DT.Factory();
+	static readonly C_SoulCode_description_DT.Factory _factory38_PFS = new C_SoulCode_description_DT.Factory();
+	static readonly C_LoadingPage_tips_DT.Factory _factory39_PFS = new C_LoadingPage_tips_DT.Factory();
+	static readonly C_SoulCode_price_DT.Factory _factory40_PFS = new C_SoulCode_price_DT.Factory();
+	static readonly C_Dictionary_DT.Factory _factory41_PFS = new C_Dictionary_DT.Factory();
+	static readonly C_Addon_tag_DT.Factory _factory42_PFS = new C_Addon_tag_DT.Factory();
+	static readonly C_Tag_name_DT.Factory _factory43_PFS = new C_Tag_name_DT.Factory();
+	static readonly C_Tag_description_DT.Factory _factory44_PFS = new C_Tag_description_DT.Factory();
+	static readonly C_SoulGem_description_DT.Factory _factory45_PFS = new C_SoulGem_description_DT.Factory();
+	static readonly C_Relic_sub_descripition.Factory _factory46_PFS = new C_Relic_sub_descripition.Factory();
+	static readonly C_GM_mail_name_DT.Factory _factory47_PFS = new C_GM_mail_name_DT.Factory();
+	static readonly C_GM_mail_content_DT.Factory _factory48_PFS = new C_GM_mail_content_DT.Factory();
+	static readonly C_GM_target_info_name_DT.Factory _factory49_PFS = new C_GM_target_info_name_DT.Factory();
+	static readonly C_GM_target_info_content_DT.Factory _factory50_PFS = new C_GM_target_info_content_DT.Factory();
+	static readonly C_GM_enemy_name_DT.Factory _factory51_PFS = new C_GM_enemy_name_DT.Factory();
+	static readonly C_GM_enemy_content_DT.Factory _factory52_PFS = new C_GM_enemy_content_DT.Factory();
+	static readonly C_GM_coworker_name_DT.Factory _factory53_PFS = new C_GM_coworker_name_DT.Factory();
+	static readonly C_GM_coworker_content_DT.Factory _factory54_PFS = new C_GM_coworker_content_DT.Factory();
+
+	public class Factory : EntityFactory
+	{
+		public BGEntity NewEntity (BGMetaEntity meta) { return new C_Relic_name_DT(meta);}
+		public BGEntity NewEntity (BGMetaEntity meta, BGId id) { return new C_Relic_name_DT(meta, id);}
+	}
+}

@@ -1,0 +1,9 @@
+using Dorsatra.Query;
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class Dialogue_test_simulator : MonoBehaviour
+{
+    public string dialogue_name;
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Pattern_ready_check : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+        
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class FrozenBombExplosion : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}

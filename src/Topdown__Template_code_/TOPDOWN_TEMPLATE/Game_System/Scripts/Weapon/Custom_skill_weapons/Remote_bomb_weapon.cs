@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Remote_bomb_weapon : Custom_weapon
+{
+
+}

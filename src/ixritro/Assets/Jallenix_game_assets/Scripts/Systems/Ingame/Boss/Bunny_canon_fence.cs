@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Bunny_canon_fence : Boss_fence
+{
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+using MoreMountains.TopDownEngine;
+using MoreMountains.Tools;
+
+public class Enemy_projectile_weapon : ProjectileWeapon
+{
+    public string pool_name;
+    public override void Initialization()
+    {
+        base.Initialization();
+        _weaponAim = this.gameObject.GetComponent<WeaponAim>();
+        if (!_poolInitialized)
+        {
+            if (this.gameObject.GetComponent<MMMultipleObjectPooler>() != null)
+            {
+                ObjectPooler = this.gameObject.GetComponent<MMMultipleObjectPooler>();
+            }
+
+            if (this.gameObject.GetComponent<MMSimpleObjectPooler>() != null)
+            {
+                ObjectPooler = this.gameObject.GetComponent<MMSimpleObjectPooler>();
+            }
+
+            if (!string.IsNullOrEmpty(pool_name))
+            {
+                ObjectPooler = null;
+                ObjectPooler = GlobalPoolManager.instance.ReturnPool(pool_name);
+
+                if (ObjectPooler == null)
+                {
+                    ObjectPooler = GlobalPoolManager.instance.ReturnMultiPool(pool_name);
+                }
+            }
+
+            if (ObjectPooler == null)
+            {
+                Debug.LogWarning(name + " : no object pooler (simple or multiple) is attached to this Projectile Weapon, it won't be able to shoot anything.");
+                return;
+            }
+
+            if (FlipWeaponOnCharacterFlip)
+            {
+                _flippedProjectileSpawnOffset = ProjectileSpawnOffset;
+                _flippedProjectileSpawnOffset.y = -_flippedProjectileSpawnOffset.y;
+            }
+
+            _poolInitialized = true;
+        }
+    }
+}

@@ -15,6 +15,7 @@ using WalldoffStudios.Indicators;
 using UnityEngine;
 using Random = UnityEngine.Random;
 using Vector3 = UnityEngine.Vector3;
+using Dorsatra.Roguelike;
 
 public class Adam_script : MMMonoBehaviour
 {

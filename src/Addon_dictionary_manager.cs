@@ -122,7 +122,7 @@ public class Addon_dictionary_manager : MMMonoBehaviour, MMEventListener<Setting
 
     public void OnMMEvent(Setting_event eventType)
     {
-        if (eventType.EventType == Setting_event_type.on_language_changed)
+        if (eventType.EventType == Setting_type.Language)
         {
             local = Infinity_mode_data_manager.Get_langage_id(Settings_static_data.lang);
 

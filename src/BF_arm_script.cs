@@ -8,7 +8,6 @@ using NodeCanvas.Framework;
 using NodeCanvas.BehaviourTrees;
 using DG.Tweening;
 using Cinemachine;
-using Dorsatra.Roguelike.UI;
 using Dorsatra.Roguelike.TopDown_Custom;
 using DarkTonic.MasterAudio;
 using MoreMountains.Feedbacks;

@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using WalldoffStudios.Indicators;
+using Dorsatra.Roguelike;
 
 public class BF_follow_missile : MonoBehaviour
 {

@@ -11,6 +11,7 @@ using ParadoxNotion;
 using ParadoxNotion.Design;
 using WalldoffStudios.Indicators;
 using DarkTonic.MasterAudio;
+using Dorsatra.Roguelike;
 
 public class Bomb_lover_script : MMMonoBehaviour
 {

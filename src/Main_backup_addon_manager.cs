@@ -6,14 +6,9 @@ using UnityEngine;
 using Kryz.CharacterStats;
 using System;
 using MoreMountains.InventoryEngine;
-using GameDevWare.Serialization;
-using Dorsatra.Roguelike.Items;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using DG.Tweening;
-using ADG_extension;
-using DAExtension;
-using Down.Audio.PlayEasily;
 using Dorsatra.Roguelike.TopDown_Custom;
 
 public partial class Addon_manager : MonoBehaviour

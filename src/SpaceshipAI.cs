@@ -689,7 +689,7 @@ public class SpaceshipAI : MonoBehaviour
     /* Checks if turing too slow, and checks the changed speed if it sees the craft going too slow*/
     private void CheckIfTurningTooSlow()
     {
-        if ((formation != null) && (formation.state == Formation.State.None))
+        if ((formation != null) && (formation.state == Formation.State.Formed))
         {
             //Since formations are specific, this leaves the speed to the formation
         }

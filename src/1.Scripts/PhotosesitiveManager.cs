@@ -1,6 +1,4 @@
-using Dorsatra.Roguelike.Lobby;
 using Dorsatra.Roguelike.TopDown_Custom;
-using Dorsatra.Roguelike.TopDown_Custom.UpgradeSkill;
 using DarkTonic.MasterAudio;
 using DG.Tweening;
 using MoreMountains.Tools;

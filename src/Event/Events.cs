@@ -52,7 +52,7 @@ public struct Setting_event
         OriginCharacter = originCharacter;
     }
 
-    public static void Trigger(Setting_type eventType, Character originCharacter)
+    public static void Trigger(Setting_type eventType, Character originCharacter = null)
     {
         e.EventType = eventType;
         e.OriginCharacter = originCharacter;

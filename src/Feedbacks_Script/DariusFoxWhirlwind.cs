@@ -1,4 +1,3 @@
-using GALDETRA.DEV;
 using MoreMountains.Tools;
 using MoreMountains.TopDownEngine;
 using PolyNav;

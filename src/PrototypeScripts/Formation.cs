@@ -283,7 +283,7 @@ public class Formation {
                         {
                             state = State.Formed;
                             leader.acceleration.SetNewTargetSpeed(1);
-                            if (leader.finishFlyingType == SpaceshipAI.FinishFlyingType.Patrol)
+                            if (leader.finishFlyingType == SpaceshipAI.FinishFlyingType.Stop)
                                 leader.acceleration.StopAtPosition(leader.targetPosition, 0, leader.acceleration.maxSpeed);
                         }
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using MoreMountains.TopDownEngine;
-using BG_DataModel;
 
 /// <summary>
 /// This declares what addon the player still have or lost.

@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using Dorsatra.Roguelike;
 
 public class TopDown_custom_health : Health
 {

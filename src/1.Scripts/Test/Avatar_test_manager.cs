@@ -1,4 +1,3 @@
-using Dorsatra.Roguelike.TopDown_Custom.UpgradeSkill;
 using MoreMountains.Tools;
 using MoreMountains.TopDownEngine;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using Dorsatra.Roguelike.Lobby;
 using MoreMountains.Tools;
 using PixelCrushers.DialogueSystem;
 using UnityEngine;

@@ -1,5 +1,3 @@
-using Dorsatra.Roguelike.Lobby;
-using Dorsatra.Roguelike.TopDown_Custom.UpgradeSkill;
 using Cinemachine;
 using MoreMountains.Tools;
 using MoreMountains.TopDownEngine;

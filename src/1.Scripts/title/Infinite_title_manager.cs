@@ -1,5 +1,4 @@
 using Dorsatra.Roguelike;
-using Dorsatra.Roguelike.Lobby;
 using BansheeGz.BGDatabase;
 using DarkTonic.MasterAudio;
 using DG.Tweening;

@@ -23,7 +23,7 @@ public class BuffObject : MonoBehaviour
             OnNoDurationBuff();
     }
 
-    public void SetCheckCount(int counter, int maxCount, int getCount)
+    public void SetCheckCount(int counter, int maxCount, int getCount = 0)
     {
         countingText.text = counter.ToString() + "/" + maxCount.ToString();
         if (getCount != 0)

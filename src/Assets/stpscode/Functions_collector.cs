@@ -1,7 +1,5 @@
 using UnityEngine;
 using Newtonsoft.Json;
-using DarkVision.Server;
-using DarkVision;
 using Input = UnityEngine.Input;
 using KeyCode = UnityEngine.KeyCode;
 using UnityEngine.UI;
@@ -13,7 +11,6 @@ using MoreMountains.FeedbacksForThirdParty;
 using MoreMountains.Feedbacks;
 using DamageNumbersPro;
 using DG.Tweening;
-using FluffyUnderware.DevTools.Extensions;
 using MoreMountains.Tools.Feedbacks;
 
 public partial class Functions_collector
@@ -557,7 +554,7 @@ public partial class Functions_collector
         button.onClick.AddListener(() =>
             {
                 Addon_manager.instance.Get_bolt_sub_addon_dash_1(1);
-                Addon_manager.instance.Set_addon_upgrade_lists(Addon_manager.instance.addon_bolt_total_id_list, Addon_manager.instance.addon_bolt_available_id_list, "ABO_131 ");
+                Addon_manager.instance.Set_addon_upgrade_lists(Addon_manager.instance.addon_bolt_total_id_list, Addon_manager.instance.addon_bolt_available_id_list, "ABO_131");
             }
         );
     }
@@ -567,7 +564,7 @@ public partial class Functions_collector
         button.onClick.AddListener(() =>
             {
                 Addon_manager.instance.Get_bolt_sub_addon_dash_1(2);
-                Addon_manager.instance.Set_addon_upgrade_lists(Addon_manager.instance.addon_bolt_total_id_list, Addon_manager.instance.addon_bolt_available_id_list, "ABO_132 ");
+                Addon_manager.instance.Set_addon_upgrade_lists(Addon_manager.instance.addon_bolt_total_id_list, Addon_manager.instance.addon_bolt_available_id_list, "ABO_132");
             }
         );
     }

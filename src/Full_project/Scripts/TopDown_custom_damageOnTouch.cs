@@ -6,8 +6,6 @@ using MoreMountains.Feedbacks;
 using UnityEngine;
 using static MoreMountains.TopDownEngine.DamageOnTouch;
 using MoreMountains.InventoryEngine;
-using Heathen.SteamworksIntegration;
-using Heathen.SteamworksIntegration.API;
 
 namespace Dorsatra.Roguelike.TopDown_Custom
 {
@@ -28,6 +26,7 @@ namespace Dorsatra.Roguelike.TopDown_Custom
         public bool is_poison;
         public int poison_added_num;
         public bool is_dart;
+        public bool is_stigma, is_burning;
         public bool is_mushroom;
         public bool blueBurn;
         public bool is_slow;

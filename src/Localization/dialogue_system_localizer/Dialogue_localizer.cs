@@ -8,7 +8,7 @@ public class Dialogue_localizer : MonoBehaviour
     {
         switch(eventType.EventType)
         {
-            case Setting_event_type.language_change:
+            case Setting_type.Language:
                 PixelCrushers.DialogueSystem.DialogueManager.instance.SetLanguage(Return_language_code(Settings_static_data.lang)
                 );
                 break;

@@ -1,5 +1,3 @@
-using Dorsatra.Character.TopDown;
-using Dorsatra.Core;
 using Dorsatra.Roguelike;
 using Dorsatra.Roguelike.TopDown_Custom;
 using Dorsatra.Util;

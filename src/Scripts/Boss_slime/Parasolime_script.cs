@@ -11,6 +11,7 @@ using NodeCanvas.BehaviourTrees;
 using NodeCanvas.Framework;
 using PixelCrushers.DialogueSystem;
 using UnityEngine;
+using Dorsatra.Roguelike;
 
 public class Parasolime_script : MMMonoBehaviour
 {

@@ -7,7 +7,6 @@ using DG.Tweening;
 using UnityEngine.SceneManagement;
 using Dorsatra.Roguelike.Status;
 using UnityEngine.Tilemaps;
-using TarodevController;
 using Dorsatra.Roguelike.TopDown_Custom;
 using Dorsatra.Roguelike;
 using PolyNav;
@@ -784,7 +783,7 @@ public static class CombatFomulas
 
     #region Calculation for demaging
 
-    public static float Calculate_Physical_attack_damage(Character_stats_base target_stats, float damage, bool isCritical)
+    public static float Calculate_Physical_attack_damage(Character_stats_base target_stats, float damage, bool isCritical = false)
     {
         float critical_bonus = 0;
         if (isCritical)
@@ -817,7 +816,7 @@ public static class CombatFomulas
         return damage;
     }
 
-    public static float Calculate_Call_attack_damage(Character_stats_base target_stats, float damage, bool isCritical)
+    public static float Calculate_Call_attack_damage(Character_stats_base target_stats, float damage, bool isCritical = false)
     {
         Roguelike_character_event.Trigger(Roguelike_character_event_type.Call_attack_hitted);
 
@@ -835,7 +834,7 @@ public static class CombatFomulas
         return result;
     }
 
-    public static float Calculate_Elemental_attack_instant_damage(Character_stats_base target_stats, float damage, bool isCritical)
+    public static float Calculate_Elemental_attack_instant_damage(Character_stats_base target_stats, float damage, bool isCritical = false)
     {
         Roguelike_character_event.Trigger(Roguelike_character_event_type.Elemental_attack_hitted);
 
@@ -855,7 +854,7 @@ public static class CombatFomulas
         return damage;
     }
 
-    public static float Calculate_Elemental_attack_dot_damage(Character_stats_base target_stats, float damage, bool isCritical)
+    public static float Calculate_Elemental_attack_dot_damage(Character_stats_base target_stats, float damage, bool isCritical = false)
     {
         Roguelike_character_event.Trigger(Roguelike_character_event_type.Elemental_attack_hitted);
 

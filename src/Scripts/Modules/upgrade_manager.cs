@@ -1,5 +1,4 @@
 using System;
-using Dorsatra.HellBreaker.Event;
 using Dorsatra.Roguelike.TopDown_Custom;
 using DamageNumbersPro;
 using DG.Tweening;

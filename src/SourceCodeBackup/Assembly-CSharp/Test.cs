@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel.Design.Serialization;
 using Dorsatra.Roguelike.TopDown_Custom;
-using BG;
 using MoreMountains.Tools;
 using UnityEngine;
 using Random = UnityEngine.Random;

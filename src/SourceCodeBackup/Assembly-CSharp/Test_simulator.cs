@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Dorsatra.Roguelike.TopDown_Custom;
-using BG;
 using MoreMountains.Feedbacks;
 using TMPro;
 using UnityEngine;
@@ -16,7 +15,7 @@ public class Test_simulator : MonoBehaviour
 
     public static Test_simulator instance;
     public Test_Level_status level_status;
-    public Test_reward_type reward_type;
+    public Random_or_progress_reward reward_type;
 
     public TextMeshProUGUI level_checker;
 

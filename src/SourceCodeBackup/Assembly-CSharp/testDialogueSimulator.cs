@@ -1,4 +1,3 @@
-using Dorsatra.Query;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,3 @@
-using BC2Manager;
 using Cinemachine;
 using UnityEngine;
 using UnityEngine.EventSystems;

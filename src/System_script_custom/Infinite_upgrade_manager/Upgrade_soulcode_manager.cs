@@ -4,7 +4,6 @@ using System.Linq;
 using Dorsatra.Roguelike.TopDown_Custom;
 using DarkTonic.MasterAudio;
 using DG.Tweening;
-using MoreMountains.Infinity;
 using MoreMountains.Tools;
 using MoreMountains.TopDownEngine;
 using PixelCrushers.DialogueSystem;
@@ -185,7 +184,7 @@ public class Upgrade_soulcode_manager : MMMonoBehaviour
         selected_soulcodes = BattleStaticData.equip_soulcodes;
         Refresh_soulcodes();
         Refresh_equiped_soulcodes();
-        if(Input_device_checker.instance.current_input != Input_device_checker.Input_device.Keyboard)
+        if(Input_device_checker.instance.current_input != Input_type.M_K)
         {
             page_time = 0.205f;
             Cursor.visible = true;
@@ -610,7 +609,7 @@ public class Upgrade_soulcode_manager : MMMonoBehaviour
         }
         if(idx == 1)
         {
-            if(Input_device_checker.instance.current_input != Input_device_checker.Input_device.Keyboard)
+            if(Input_device_checker.instance.current_input != Input_type.M_K)
             {
                 Cursor.visible = false;
                 Cursor.lockState = CursorLockMode.Locked;

@@ -212,7 +212,7 @@ public class Security_level_manager : MMMonoBehaviour, MMEventListener<Setting_e
 
     public void OnMMEvent(Setting_event eventType)
     {
-        if (eventType.EventType == Setting_event.EventTypes.ChangedLang)
+        if (eventType.EventType == Setting_type.Language)
         {
             this.Text_event();
         }

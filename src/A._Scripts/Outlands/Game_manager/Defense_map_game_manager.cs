@@ -29,7 +29,6 @@ using NodeCanvas.BehaviourTrees;
 
 using Dorsatra.Roguelike;
 using Dorsatra.Roguelike.TopDown_Custom;
-using Dorsatra.Weapon;
 using Dorsatra.Util;
 
 public class Defense_map_game_manager : Infinity_mode_game_manager
@@ -190,7 +189,7 @@ public class Defense_map_game_manager : Infinity_mode_game_manager
 
     protected override IEnumerator Spawn_waves_coroutine(C_Encounter_DT encounter)
     {
-        List<string> spawn_waves_keys = encounter.F_dt_enemy_set.F_dt_enemies;
+        List<C_Enemy_DT> spawn_waves_keys = encounter.F_dt_enemy_set.F_dt_enemies;
         int boss_count = 0;
 
         yield return null;
@@ -1118,7 +1117,7 @@ public class Defense_map_game_manager : Infinity_mode_game_manager
         AchievementManager.Instance.CheckAchievementAtBattleEnd();
 
         DarkTonic.MasterAudio.MasterAudio.StopPlaylist();
-        HUD_set_off();
+        HUD_set_off(null);
 
         progress_clear_checker.color = progress_clear_colors[1];
 

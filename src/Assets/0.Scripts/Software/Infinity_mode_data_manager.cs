@@ -8,7 +8,6 @@ using DarkTonic.MasterAudio;
 using System.Collections.Generic;
 
 using Dorsatra.Roguelike;
-using Heathen.SteamworksIntegration;
 using MoreMountains.Feedbacks;
 using MoreMountains.Tools;
 using UnityEngine;

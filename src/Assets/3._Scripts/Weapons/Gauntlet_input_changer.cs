@@ -1,5 +1,4 @@
 using Dorsatra.Roguelike.TopDown_Custom;
-using Dorsatra.Roguelike.Weapon_script;
 using MoreMountains.Tools;
 using MoreMountains.TopDownEngine;
 using System.Collections;

@@ -2,25 +2,19 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using System;
 using MoreMountains.Tools;
-using Heathen.SteamworksIntegration;
 using UnityEngine.UI;
-using SmallHedge.SoundManager;
 using MoreMountains.TopDownEngine;
 using UnityEngine.AddressableAssets;
 using ParadoxNotion;
 using UnityEngine.ResourceManagement.AsyncOperations;
 using UnityEngine.EventSystems;
-using Lowscope.Indicators;
 using MoreMountains.Feedbacks;
 using DG.Tweening;
 using UnityEngine.Rendering;
 using UnityEngine.SceneManagement;
 using UnityEngine.Rendering.Universal;
-using BGDB;
 
 
-namespace ObvilinDatabase
-{
     public partial class Functions_collector
     {
         /*전열장치*/
@@ -557,4 +551,3 @@ namespace ObvilinDatabase
      * 해당 함수의 파라미터가 3개이상인 시 실행 불가!! 최대 2개 (button + a)
      * 해당 함수의 버튼 파라미터 타입이 UnityEngine.UI.Button이 아닐 시 실행 불가!! 무조건 UnityEngine.UI.Button
      */
-}

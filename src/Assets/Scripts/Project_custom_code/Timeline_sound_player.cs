@@ -2,7 +2,6 @@ using UnityEngine;
 using TMPro;
 using UnityEngine.UI;
 using Dorsatra.Roguelike;
-using Keiwando.NFile;
 using DarkTonic.MasterAudio;
 
 public class Timeline_sound_player : MonoBehaviour

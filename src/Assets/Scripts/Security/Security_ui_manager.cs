@@ -60,7 +60,7 @@ public class Security_ui_manager : MonoBehaviour, MMEventListener<Setting_event>
     {
         switch (eventType.EventType)
         {
-            case SettingEventTypes.PenaltyChanged:
+            case Setting_type.Security:
                 Set_lobby_penalty();
                 break;
         }

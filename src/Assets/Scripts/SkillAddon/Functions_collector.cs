@@ -1,4 +1,3 @@
-using BGDatabase;
 using MoreMountains.TopDownEngine;
 using MoreMountains.Tools;
 using UnityEngine.UI;

@@ -46,7 +46,7 @@ public class Bonus_stat_display : MonoBehaviour, MMEventListener<Setting_event>
 
     public void OnMMEvent(Setting_event eventType)
     {
-        if (eventType.EventType == SettingEventType.Local_up_data)
+        if (eventType.EventType == Setting_type.Language)
         {
             SetAllBonusStat();
         }

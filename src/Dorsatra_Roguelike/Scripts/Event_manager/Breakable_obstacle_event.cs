@@ -1,4 +1,3 @@
-using Dorsatra.Roguelike.Maps;
 using MoreMountains.Tools;
 using UnityEngine;
 

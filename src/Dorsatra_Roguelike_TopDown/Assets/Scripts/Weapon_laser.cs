@@ -5,7 +5,6 @@ using MoreMountains.TopDownEngine;
 using Dorsatra.Roguelike.TopDown_Custom;
 using DarkTonic.MasterAudio;
 using DG.Tweening;
-using System.Ext;
 using Kryz.CharacterStats;
 using Kryz.CharacterStats.Examples;
 using UnityEngine.UI;

@@ -6,8 +6,7 @@ using BGDatabaseEnum;
 // ReSharper disable ArrangeObjectCreationWhenTypeEvident
 // ReSharper disable CheckNamespace
 // ReSharper disable once BadNamespaceBraces
-namespace BGDatabaseEnum
-{
+namespace BGDatabaseEnum { }
     public class C_Tag_description_DT : BGEntity
     {
         #region Meta
@@ -218,4 +217,3 @@ namespace BGDatabaseEnum
             public BGEntity NewEntity(BGMetaEntity meta, BGId id) { return new C_Tag_description_DT(meta,id);}
         }
     }
-}

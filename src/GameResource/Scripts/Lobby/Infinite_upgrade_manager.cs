@@ -11,7 +11,6 @@ using DarkTonic.MasterAudio;
 using Dorsatra.Roguelike.TopDown_Custom;
 using UnityEngine.SceneManagement;
 using UnityEngine.EventSystems;
-using Heathen.SteamworksIntegration;
 using PixelCrushers.DialogueSystem;
 using Kryz.CharacterStats;
 

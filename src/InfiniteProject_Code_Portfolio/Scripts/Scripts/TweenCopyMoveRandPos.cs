@@ -3,6 +3,7 @@ using MoreMountains.TopDownEngine;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Dorsatra.Roguelike;
 
 
 public class TweenCopyMoveRandPos : MoreMountains.Tools.MMMonoBehaviour

@@ -2,6 +2,7 @@ using MoreMountains.TopDownEngine;
 using MoreMountains.Feedbacks;
 using System.Collections;
 using UnityEngine;
+using Dorsatra.Roguelike;
 
 
 public class TweenCopyWhirlwind : MoreMountains.Tools.MMMonoBehaviour

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using DarkTonic.MasterAudio;
-using JSB.UTILL;
+using GALDETRA.UTILL;
 using MoreMountains.Feedbacks;
 using MoreMountains.Tools;
 using MoreMountains.TopDownEngine;

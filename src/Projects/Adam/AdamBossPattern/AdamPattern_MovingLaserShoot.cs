@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using MoreMountains.Tools;
 using MoreMountains.TopDownEngine;
 using UnityEngine;
+using Dorsatra.Roguelike;
 
 public class AdamPattern_MovingLaserShoot : MMMonoBehaviour
 {

@@ -1,5 +1,5 @@
 using Dorsatra.Roguelike;
-using JSB.UTILL;
+using GALDETRA.UTILL;
 using MoreMountains.Tools;
 using UnityEngine;
 

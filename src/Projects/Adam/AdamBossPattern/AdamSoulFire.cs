@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using BGTableData;
 using DarkTonic.MasterAudio;
 using DG.Tweening;
 using MoreMountains.Feedbacks;

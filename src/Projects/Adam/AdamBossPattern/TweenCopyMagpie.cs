@@ -1,8 +1,6 @@
 using DG.Tweening;
 using MoreMountains.Tools;
 using UnityEngine;
-using Pathfinding.RVO;
-using Pathfinding;
 
 public class TweenCopyMagpie : MMMonoBehaviour
 {

@@ -1,5 +1,3 @@
-namespace MoreMountains.Tools
-{
     using System.Collections.Generic;
     using Dorsatra.Roguelike.TopDown_Custom;
     using UnityEngine;
@@ -379,4 +377,3 @@ namespace MoreMountains.Tools
         }
 
     }
-}

@@ -359,7 +359,7 @@ public class Lobby_manager : MMMonoBehaviour
         }
         else
         {
-            ES3.Save<int>(selected_map + "_last_opend_security_level",currnet_map_level);
+            ES3.Save<int>(selected_map + "_last_opened_security_level",currnet_map_level);
         }
 
         Infinity_mode_data_manager.Instance.All_Save_lobby_data();

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Dorsatra.Roguelike;
-using Dorsatra.Roguelike.Item;
 using Dorsatra.Roguelike.TopDown_Custom;
 using DarkTonic.MasterAudio;
 using DG.Tweening;

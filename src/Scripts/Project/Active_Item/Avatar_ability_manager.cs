@@ -7,7 +7,6 @@ using MoreMountains.TopDownEngine;
 using MoreMountains.Tools;
 using UnityEngine.SceneManagement;
 using Kryz.CharacterStats;
-using BDeshi.Utility;
 using DarkTonic.MasterAudio;
 using DamageNumbersPro;
 using MoreMountains.Feedbacks;
@@ -323,7 +322,7 @@ public class Avatar_ability_manager : MMMonoBehaviour, MMEventListener<Roguelike
 
         if (SceneManager.GetActiveScene().name != "Lobby_scene")
         {
-            bee_stack_buff = BuffPanel.instance.DisplayNoDurationBuff("AVA_004");
+            bee_stack_buff = BuffPanel.instance.DisplayNoDurationBuff("AVA_004", true);
         }
         bee_mushroom_install_wfs = new WaitForSeconds(bee_mushroom_install_time);
         while (!CombatFomulas.Is_game_over())
@@ -1003,7 +1002,7 @@ public class Avatar_ability_manager : MMMonoBehaviour, MMEventListener<Roguelike
 
         if (SceneManager.GetActiveScene().name != "Lobby_scene")
         {
-            icicle_stack_buff = BuffPanel.instance.DisplayNoDurationBuff("AVA_002");
+            icicle_stack_buff = BuffPanel.instance.DisplayNoDurationBuff("AVA_002", true);
         }
 
         TopDown_custom_myCharacter.instance.Delegate_frozen += Get_icicle_stack;

@@ -1,11 +1,12 @@
 using System.Collections;
 using DarkTonic.MasterAudio;
 using DG.Tweening;
-using JetBrains.Annotations;
 using MoreMountains.Feedbacks;
 using MoreMountains.Tools;
 using MoreMountains.TopDownEngine;
 using UnityEngine;
+using Dorsatra.Roguelike;
+using Dorsatra.Roguelike.TopDown_Custom;
 
 public class Boom_frog_attack : MMMonoBehaviour
 {

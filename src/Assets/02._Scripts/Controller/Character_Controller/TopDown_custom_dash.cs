@@ -24,6 +24,7 @@ public class TopDown_custom_dash : CharacterDash2D
 
     public bool is_swift_strike = false;
     public bool swift_striking = false;
+    public Vector3 DashOrigin { get { return _dashOrigin; } }
 
     protected override void Initialization()
     {
@@ -236,7 +237,7 @@ public class TopDown_custom_dash : CharacterDash2D
         dash_icon.color = new Color(1, 1, 1, 1);
     }
 
-    public void Recover_dash_count(int value)
+    public void Recover_dash_count(int value = 1)
     {
         Cooldown.current_count += value;
         if (Cooldown.current_count >= Cooldown.max_Count)

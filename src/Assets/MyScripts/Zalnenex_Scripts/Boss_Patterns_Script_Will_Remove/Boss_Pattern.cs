@@ -1,6 +1,7 @@
 using MoreMountains.Tools;
 using MoreMountains.TopDownEngine;
 using UnityEngine;
+using Dorsatra.Roguelike;
 
 public class Boss_Pattern : MMMonoBehaviour
 {

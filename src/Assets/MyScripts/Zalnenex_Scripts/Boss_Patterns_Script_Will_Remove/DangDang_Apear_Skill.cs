@@ -25,7 +25,7 @@ public class DangDang_Apear_Skill : MonoBehaviour
 
     public void Decrease_Main_DangDang_Damage()
     {
-        main_health.Damage_Except_Floating_Text(health.LastDamage, this.gameObject, 0f, 0f, transform.position);
+        main_health.Damage_Except_Floating_Text(health.LastDamage, this.gameObject, 0f, 0f, transform.position, false);
     }
 
     public void Skill_Damage_Set(int dmg)

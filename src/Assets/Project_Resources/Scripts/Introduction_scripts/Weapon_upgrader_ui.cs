@@ -15,9 +15,7 @@ using TMPro;
 
 using UnityEngine.UI;
 
-using Dorsatra.Roguelike.Items_and_recipes;
 
-using Dorsatra.Roguelike.TopDown_Integration;
 using Dorsatra.Roguelike.TopDown_Custom;
 
 public class Weapon_upgrader_ui : Build_ui_base

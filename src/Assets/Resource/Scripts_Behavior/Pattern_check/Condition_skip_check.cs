@@ -3,7 +3,6 @@ using UnityEngine;
 using NodeCanvas.Framework;
 using ParadoxNotion.Design;
 using MoreMountains.TopDownEngine;
-using Roguelike_Enum;
 namespace Dorsatra.BehaviorTree
 {
     [Category("EnemyAction")]

@@ -4,7 +4,6 @@ using Newtonsoft.Json.Linq;
 using NodeCanvas.Tasks.Actions;
 using System.Collections;
 using System.Collections.Generic;
-using Unity.VisualScripting;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UIElements;

@@ -6,6 +6,7 @@ using MoreMountains.Tools;
 using Dorsatra.Roguelike.TopDown_Custom;
 using MoreMountains.Feedbacks;
 using UnityEngine.Events;
+using Dorsatra.Roguelike;
 public class DangDangYee : Wizard_Minion
 {
     [MMInspectorGroup("Warning Setting", true, 11)]
@@ -116,12 +117,12 @@ public class DangDangYee : Wizard_Minion
         {
             foreach (DangDang_Apear_Skill skill_obj in list_dangdang_skill_objects)
             {
-                skill_obj.Setting_Damage_Script(damage);
+                skill_obj.Setting_Damage_Script(damage, skill_obj.life_time);
             }
         }
         else
         {
-            bite_object.Setting_Damage_Script(damage);
+            bite_object.Setting_Damage_Script(damage, bite_object.life_time);
         }
 
         Lormevan_map_manager.lormevan_instance.RegisterActiveEnemies(GetComponent<Dorsatra.Roguelike.Enemy_info>());

@@ -5,7 +5,6 @@ using Dorsatra.Roguelike.TopDown_Custom;
 using MoreMountains.TopDownEngine;
 using MoreMountains.Tools;
 using MoreMountains.Feedbacks;
-using Dorsatra.Roguelike.BTM;
 
 public class Imp : Wizard_Minion
 {

@@ -1,6 +1,7 @@
 using NodeCanvas.BehaviourTrees;
 using System.Collections;
 using UnityEngine;
+using Dorsatra.Roguelike;
 
 public class Sword_queen_call_sword_upgrade : MonoBehaviour
 {

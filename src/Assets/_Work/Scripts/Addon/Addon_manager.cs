@@ -1,19 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ECM2;
 using MoreMountains.Feedbacks;
 using MoreMountains.Tools;
 using MoreMountains.TopDownEngine;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
-using Dorsatra.Utils;
 using Dorsatra.Util;
-using EPOOutline;
 using Dorsatra.Roguelike.TopDown_Custom;
-using Assets.Other.Addon_manager;
-using Assets.SimpleLocalization;
 using Random = UnityEngine.Random;
 
 public partial class Addon_manager : MonoBehaviour
@@ -450,12 +445,12 @@ public partial class Addon_manager : MonoBehaviour
 	public Weapon_scythe scythe_script;
 	// weapon script 뽑아오기 끝
 
-	[Header("선택한 애드온 리스트")]
-	[MMInspectorGroup("선택한 애드온 리스트", true, 13)]
-	public List<string> current_activate_addons_ids_list;
+	//[Header("선택한 애드온 리스트")]
+	//[MMInspectorGroup("선택한 애드온 리스트", true, 13)]
+	//public List<string> current_activate_addons_ids_list;
 	// 무기에 장착한 애드온 임시 리스
-	public List<string> current_activated_weapon_upgrade_list;
-	public List<GameObject> testing_buttons;
+	//public List<string> current_activated_weapon_upgrade_list;
+	//public List<GameObject> testing_buttons;
 
 	public void Check_legend_addon_count()
 	{

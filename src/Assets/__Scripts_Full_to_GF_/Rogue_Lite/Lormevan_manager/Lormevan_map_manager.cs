@@ -12,7 +12,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Dorsatra.Roguelike;
-using Dorsatra.Roguelike.HuntArea;
 using Dorsatra.Roguelike.TopDown_Custom;
 using PolyNav;
 using TMPro;

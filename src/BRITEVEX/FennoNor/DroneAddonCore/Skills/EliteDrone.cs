@@ -3,14 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.Contracts;
 using Dorsatra.Roguelike.TopDown_Custom;
-using ControlFreak2;
 using DarkTonic.MasterAudio;
 using DG.Tweening;
 using MoreMountains.Feedbacks;
 using MoreMountains.InventoryEngine;
 using MoreMountains.Tools;
 using MoreMountains.TopDownEngine;
-using Pathfinding;
 using UnityEngine;
 
 public class EliteDrone : Drone

@@ -1,5 +1,4 @@
 using Dorsatra.Roguelike;
-using Pathfinding;
 using UnityEngine;
 
 public class SB_Face_To_Target : Face_to_target_2D

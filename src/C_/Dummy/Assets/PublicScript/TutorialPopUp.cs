@@ -68,7 +68,7 @@ public class TutorialPopUp : MonoBehaviour, MMEventListener<InputEvent>
         _skillAbillity = _character.GetComponent<Basic_skill_ability>();
         #endregion
         #region "리스트 설정"
-        if (Input_device_checker.KEYBOARD == Input_device_checker.instance.current_input)
+        if (Input_type.KeyBoard == Input_device_checker.instance.current_input)
         {
             _listPopUp = ListKeyBoardTutorialPopUps;
         }

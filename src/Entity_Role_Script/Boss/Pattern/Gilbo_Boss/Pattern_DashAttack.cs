@@ -1,6 +1,4 @@
-using GALDETRA.DEV;
 using GALDETRA.UTILL;
-using Lean.Pool;
 using MoreMountains.Feedbacks;
 using MoreMountains.Tools;
 using MoreMountains.TopDownEngine;
@@ -153,7 +151,7 @@ public class Pattern_DashAttack : Berserk_Pattern
         }
 
         //타겟방향으로 Dash_Custom 함수 쓰기
-        Action_Dash(dir, dash_curve, dash_distance_val, dash_speed);
+        Action_Dash(dir, dash_curve, dash_distance_val, dash_speed, false);
         dash_direction = dir;
         //돌진 다하면 원 형태로 휘두르기
         yield return new WaitForSeconds(wield_timing_val);

@@ -705,7 +705,7 @@ public class Infinity_mode_game_manager : MMMonoBehaviour, MMEventListener<TopDo
         }
         if (!GameManager.Instance.Paused)
         {
-            (GameManager.Instance as Roguelike_gameManager).Pause(currentPauseMethod: PauseMethods.NoPause);
+            (GameManager.Instance as Roguelike_gameManager).Pause(pauseMethod: PauseMethods.NoPause);
         }
         if (!UnityEngine.EventSystems.EventSystem.current.sendNavigationEvents)
         {

@@ -9,6 +9,7 @@ using NodeCanvas.Framework;
 using PolyNav;
 using UnityEngine;
 using WalldoffStudios.Indicators;
+using Dorsatra.Roguelike;
 
 public class Ranger_script : MMMonoBehaviour
 {
@@ -745,7 +746,7 @@ public class Ranger_script : MMMonoBehaviour
         canSpawnPositions.RemoveAt(idx);
 
         turret_spawn_timer = 0f;
-        blackboard.SetVariableValue("turret_sapwn_timer", turret_spawn_timer);
+        blackboard.SetVariableValue("turret_spawn_timer", turret_spawn_timer);
 
         StartCoroutine(Turret_spawn_timer_co());
     }
@@ -755,7 +756,7 @@ public class Ranger_script : MMMonoBehaviour
         while (turret_spawn_timer < turret_spawn_interval_time)
         {
             turret_spawn_timer += 0.1f;
-            blackboard.SetVariableValue("turret_sapwn_timer", turret_spawn_timer);
+            blackboard.SetVariableValue("turret_spawn_timer", turret_spawn_timer);
             yield return new WaitForSeconds(0.1f);
         }
     }

@@ -1,5 +1,4 @@
 using Dorsatra.Roguelike.TopDown_Custom;
-using FIMSpace.FLook;
 using MoreMountains.Tools;
 using UnityEngine;
 using UnityEngine.UI;

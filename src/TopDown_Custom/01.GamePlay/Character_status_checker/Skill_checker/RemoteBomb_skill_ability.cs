@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Dorsatra.Roguelike.TopDown_Custom;
 
 public class RemoteBomb_skill_ability : Skill_ability
 {

@@ -326,7 +326,7 @@ public class Skill_ability : CharacterAbility
             Addon_manager.instance.skill_image.color = new Color(1, 1, 1, 1f);
             if (Addon_manager.instance.skill_icon_box)
             {
-                Addon_manager.instance.skill_icon_box.Shake_scale(Vector3.one, 0.1f, 1.3f);
+                CombatFomulas.Shake_scale(Addon_manager.instance.skill_icon_box, Vector3.one, 0.1f, 1.3f);
             }
         }
     }

@@ -156,7 +156,7 @@ public class Skill_custom_weapon : Skill_ability
                 mouse_pointer_obj = mouse_pointer.gameObject;
             }
             //만약 현재 입력장치가 마우스 키보드라면 마우스 포인터에 대한 로직
-            if (Input_device_checker.instance.current_input == current_input.Mouse_keyboard)
+            if (Input_device_checker.instance.current_input == Input_type.M_K)
             {
                 Vector2 my_screen_pos = Camera.main.WorldToScreenPoint(transform.position);
                 Vector2 mouse_screen_pos;

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using DarkTonic.MasterAudio;
 using DG.Tweening;
-using JetBrains.Annotations;
 using Kryz.CharacterStats;
 using MoreMountains.Feedbacks;
 using MoreMountains.Tools;

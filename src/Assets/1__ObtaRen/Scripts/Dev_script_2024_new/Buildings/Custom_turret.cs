@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Dorsatra.Roguelike.TopDown_Custom;
-using Dorsatra.Roguelike.TopDown_Custom.Utility;
 using DamageNumbersPro;
 using DarkTonic.MasterAudio;
 using DG.Tweening;

@@ -47,7 +47,7 @@ public class Custom_poolable_object : MMPoolableObject
             TopDown_custom_myCharacter.instance.Set_character();
         }
 
-        LifeTime = initial_life_time * TopDown_custom_myCharacter.character_status_base.duration_bonus.Value;
+        LifeTime = origin_lifetime * TopDown_custom_myCharacter.character_status_base.duration_bonus.Value;
 
         early_bomb_time = initial_early_bomb_time * TopDown_custom_myCharacter.character_status_base.duration_bonus.Value;
 
@@ -86,7 +86,7 @@ public class Custom_poolable_object : MMPoolableObject
             custom_model_weapon = GetComponent<Custom_weapon>();
         }
 
-        initial_life_time = LifeTime;
+        origin_lifetime = LifeTime;
 
         initial_early_bomb_time = early_bomb_time;
     }

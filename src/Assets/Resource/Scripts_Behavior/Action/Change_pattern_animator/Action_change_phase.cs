@@ -3,7 +3,7 @@ using Newtonsoft.Json.Linq;
 using NodeCanvas.Framework;
 using ParadoxNotion.Design;
 using UnityEngine;
-namespace Dorsatra.Roguelike_BehaviorTree
+namespace Dorsatra.Roguelike.BehaviorTree
 {
     [Category("EnemyAction")]
     public class Action_change_phase : ActionTask

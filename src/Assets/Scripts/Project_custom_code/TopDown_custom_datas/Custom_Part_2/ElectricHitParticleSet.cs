@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using TMPro;
 using Dorsatra.Roguelike;
 using MoreMountains.Tools;
-using Unity.VisualScripting;
 
 public class ElectricHitParticleSet : MonoBehaviour
 {

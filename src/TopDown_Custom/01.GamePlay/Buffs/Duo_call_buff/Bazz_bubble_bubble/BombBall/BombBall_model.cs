@@ -1,5 +1,6 @@
 using MoreMountains.TopDownEngine;
 using UnityEngine;
+using Dorsatra.Roguelike.TopDown_Custom;
 
 public class BombBall_model : MonoBehaviour
 {

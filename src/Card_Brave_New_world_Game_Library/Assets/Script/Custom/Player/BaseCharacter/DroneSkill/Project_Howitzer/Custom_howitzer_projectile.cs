@@ -3,6 +3,7 @@ using DarkTonic.MasterAudio;
 using DG.Tweening;
 using MoreMountains.Feedbacks;
 using MoreMountains.Tools;
+using MoreMountains.TopDownEngine;
 using UnityEngine;
 
 public class Custom_howitzer_projectile : TopDown_custom_projectile

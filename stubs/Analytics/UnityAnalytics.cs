@@ -1,0 +1,58 @@
+// Stand-in for Unity Gaming Services Core and Analytics, written from the game's needs (not Unity's code): nothing is sent, recorded events are kept in a list.
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace Unity.Services.Core
+{
+    public enum ServicesInitializationState { Uninitialized, Initializing, Initialized }
+
+    public static class UnityServices
+    {
+        public static ServicesInitializationState State { get; private set; }
+        public static Task InitializeAsync() { State = ServicesInitializationState.Initialized; return Task.CompletedTask; }
+    }
+}
+
+namespace Unity.Services.Analytics
+{
+    public class CustomEvent : Dictionary<string, object>
+    {
+        public string Name { get; private set; }
+        public CustomEvent(string name) { Name = name; }
+    }
+
+    public interface IAnalyticsService
+    {
+        void StartDataCollection();
+        void StopDataCollection();
+        void RecordEvent(string eventName);
+        void RecordEvent(CustomEvent e);
+        void CustomData(string eventName, IDictionary<string, object> parameters);
+        void Flush();
+    }
+
+    public class AnalyticsService : IAnalyticsService
+    {
+        public class RecordedEvent
+        {
+            public string name;
+            public Dictionary<string, object> parameters;
+            public override string ToString() { return name; }
+        }
+
+        public static readonly AnalyticsService Instance = new AnalyticsService();
+        public readonly List<RecordedEvent> Events = new List<RecordedEvent>();
+        public bool Collecting { get; private set; }
+        public int FlushCount { get; private set; }
+
+        public void StartDataCollection() { Collecting = true; }
+        public void StopDataCollection() { Collecting = false; }
+        public void RecordEvent(string eventName) { Events.Add(new RecordedEvent { name = eventName, parameters = new Dictionary<string, object>() }); }
+        public void RecordEvent(CustomEvent e) { Events.Add(new RecordedEvent { name = e.Name, parameters = new Dictionary<string, object>(e) }); }
+        public void CustomData(string eventName, IDictionary<string, object> parameters)
+        {
+            Events.Add(new RecordedEvent { name = eventName, parameters = parameters != null ? new Dictionary<string, object>(parameters) : new Dictionary<string, object>() });
+        }
+        public void Flush() { FlushCount++; }
+    }
+}

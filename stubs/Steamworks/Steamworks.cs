@@ -1,0 +1,120 @@
+// Stand-in for Steamworks.NET, written from the game's calls (not the vendor's code): one local user, achievements and remote-storage files kept in memory.
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+namespace Steamworks
+{
+    public enum EResult { k_EResultOK = 1, k_EResultFail = 2, k_EResultFileNotFound = 9 }
+
+    public struct CSteamID : IEquatable<CSteamID>
+    {
+        public ulong m_SteamID;
+        public CSteamID(ulong id) { m_SteamID = id; }
+        public bool IsValid() { return m_SteamID != 0; }
+        public ulong SteamId { get { return m_SteamID; } }
+        public bool Equals(CSteamID other) { return m_SteamID == other.m_SteamID; }
+        public override bool Equals(object obj) { return obj is CSteamID && Equals((CSteamID)obj); }
+        public override int GetHashCode() { return m_SteamID.GetHashCode(); }
+        public override string ToString() { return m_SteamID.ToString(); }
+        public static bool operator ==(CSteamID a, CSteamID b) { return a.m_SteamID == b.m_SteamID; }
+        public static bool operator !=(CSteamID a, CSteamID b) { return a.m_SteamID != b.m_SteamID; }
+        public static explicit operator ulong(CSteamID id) { return id.m_SteamID; }
+    }
+
+    public struct AppId_t { public uint m_AppId; public AppId_t(uint v) { m_AppId = v; } }
+
+    public struct RemoteStorageFileWriteAsyncComplete_t { public EResult m_eResult; }
+    public struct RemoteStorageFileReadAsyncComplete_t { public EResult m_eResult; public uint m_cubRead; }
+
+    // The platform's state as the stand-in keeps it; the host (tests, example) may set or read it.
+    public static class SteamLocalStore
+    {
+        public static bool Initialized = true;
+        public static bool InitializationError;
+        public static bool CloudEnabledForAccount = true;
+        public static bool CloudEnabledForApp = true;
+        public static ulong UserId = 76561190000000001UL;
+        public static string PersonaName = "Local Player";
+        public static uint AppId = 480;
+        public static readonly HashSet<string> Achievements = new HashSet<string>();
+        public static readonly Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>();
+        public static readonly Dictionary<string, int> IntStats = new Dictionary<string, int>();
+        public static readonly Dictionary<string, float> FloatStats = new Dictionary<string, float>();
+        public static int StoreStatsCount;
+
+        public static void Reset()
+        {
+            Initialized = true; InitializationError = false; CloudEnabledForAccount = true; CloudEnabledForApp = true;
+            Achievements.Clear(); Files.Clear(); IntStats.Clear(); FloatStats.Clear(); StoreStatsCount = 0;
+        }
+        public static string FileText(string name) { byte[] d; return Files.TryGetValue(name, out d) ? Encoding.UTF8.GetString(d) : null; }
+    }
+
+    public static class SteamAPI
+    {
+        public static bool Init() { return SteamLocalStore.Initialized && !SteamLocalStore.InitializationError; }
+        public static void Shutdown() { }
+        public static void RunCallbacks() { }
+        public static bool IsSteamRunning() { return SteamLocalStore.Initialized; }
+        public static bool RestartAppIfNecessary(AppId_t id) { return false; }
+    }
+
+    public static class SteamUser
+    {
+        public static CSteamID GetSteamID() { return new CSteamID(SteamLocalStore.UserId); }
+        public static bool BLoggedOn() { return SteamLocalStore.Initialized; }
+    }
+
+    public static class SteamFriends
+    {
+        public static string GetPersonaName() { return SteamLocalStore.PersonaName; }
+        public static void ActivateGameOverlay(string dialog) { }
+    }
+
+    public static class SteamUtils
+    {
+        public static AppId_t GetAppID() { return new AppId_t(SteamLocalStore.AppId); }
+    }
+
+    public static class SteamUserStats
+    {
+        public static bool RequestCurrentStats() { return SteamLocalStore.Initialized; }
+        public static bool SetAchievement(string name) { SteamLocalStore.Achievements.Add(name); return true; }
+        public static bool ClearAchievement(string name) { SteamLocalStore.Achievements.Remove(name); return true; }
+        public static bool GetAchievement(string name, out bool achieved) { achieved = SteamLocalStore.Achievements.Contains(name); return SteamLocalStore.Initialized; }
+        public static bool StoreStats() { SteamLocalStore.StoreStatsCount++; return true; }
+        public static bool ResetAllStats(bool achievementsToo) { SteamLocalStore.IntStats.Clear(); SteamLocalStore.FloatStats.Clear(); if (achievementsToo) SteamLocalStore.Achievements.Clear(); return true; }
+        public static bool SetStat(string name, int value) { SteamLocalStore.IntStats[name] = value; return true; }
+        public static bool SetStat(string name, float value) { SteamLocalStore.FloatStats[name] = value; return true; }
+        public static bool GetStat(string name, out int value) { return SteamLocalStore.IntStats.TryGetValue(name, out value); }
+        public static bool GetStat(string name, out float value) { return SteamLocalStore.FloatStats.TryGetValue(name, out value); }
+    }
+
+    public static class SteamRemoteStorage
+    {
+        public static bool IsCloudEnabledForAccount() { return SteamLocalStore.CloudEnabledForAccount; }
+        public static bool IsCloudEnabledForApp() { return SteamLocalStore.CloudEnabledForApp; }
+        public static bool FileExists(string name) { return name != null && SteamLocalStore.Files.ContainsKey(name); }
+        public static int GetFileSize(string name) { byte[] d; return name != null && SteamLocalStore.Files.TryGetValue(name, out d) ? d.Length : 0; }
+        public static bool FileDelete(string name) { return name != null && SteamLocalStore.Files.Remove(name); }
+        public static bool FileForget(string name) { return FileExists(name); }
+        public static int GetFileCount() { return SteamLocalStore.Files.Count; }
+        public static bool FileWrite(string name, byte[] data, int cubData)
+        {
+            if (name == null || data == null || cubData < 0 || cubData > data.Length) return false;
+            byte[] copy = new byte[cubData];
+            Array.Copy(data, copy, cubData);
+            SteamLocalStore.Files[name] = copy;
+            return true;
+        }
+        public static int FileRead(string name, byte[] data, int cubDataToRead)
+        {
+            byte[] d;
+            if (name == null || data == null || !SteamLocalStore.Files.TryGetValue(name, out d)) return 0;
+            int n = Math.Min(Math.Min(cubDataToRead, d.Length), data.Length);
+            Array.Copy(d, data, n);
+            return n;
+        }
+    }
+}

@@ -1,0 +1,481 @@
+// Replacement for the TopDown Engine's managers and events (GameManager with is_In_Shop/PlayerReviving, LevelManager, GUIManager, InputManager, TopDownEngineEvent …), written from the game's calls (not the vendor's code).
+using System.Collections;
+using System.Collections.Generic;
+using MoreMountains.Tools;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace MoreMountains.TopDownEngine
+{
+    public enum TopDownEngineEventTypes { SpawnCharacterStarts, LevelStart, LevelComplete, LevelEnd, Pause, UnPause, PlayerDeath, SpawnComplete, RespawnStarted, RespawnComplete, StarPicked, GameOver, CharacterSwap, CharacterSwitch, Repaint, TogglePause, LoadNextScene, PauseNoMenu }
+
+    public struct TopDownEngineEvent
+    {
+        public TopDownEngineEventTypes EventType;
+        public Character OriginCharacter;
+        public TopDownEngineEvent(TopDownEngineEventTypes eventType, Character originCharacter) { EventType = eventType; OriginCharacter = originCharacter; }
+        public static void Trigger(TopDownEngineEventTypes eventType, Character originCharacter) { MMEventManager.TriggerEvent(new TopDownEngineEvent(eventType, originCharacter)); }
+    }
+
+    public enum PointsMethods { Add, Set }
+    public struct TopDownEnginePointEvent
+    {
+        public PointsMethods PointsMethod; public int Points;
+        public TopDownEnginePointEvent(PointsMethods pointsMethod, int points) { PointsMethod = pointsMethod; Points = points; }
+        public static void Trigger(PointsMethods pointsMethod, int points) { MMEventManager.TriggerEvent(new TopDownEnginePointEvent(pointsMethod, points)); }
+    }
+
+    public enum PauseMethods { PauseMenu, NoPauseMenu, Script, NoPause }
+
+    public struct MMCameraEvent
+    {
+        public MMCameraEventTypes EventType; public Character TargetCharacter; public Collider Bounds; public Collider2D Bounds2D;
+        public static void Trigger(MMCameraEventTypes eventType, Character targetCharacter = null, Collider bounds = null, Collider2D bounds2D = null)
+        { MMEventManager.TriggerEvent(new MMCameraEvent { EventType = eventType, TargetCharacter = targetCharacter, Bounds = bounds, Bounds2D = bounds2D }); }
+    }
+
+    public class GameManager : MMPersistentSingleton<GameManager>, MMEventListener<MMGameEvent>, MMEventListener<TopDownEngineEvent>, MMEventListener<TopDownEnginePointEvent>
+    {
+        public int TargetFrameRate = 300;
+        public int MaximumLives = 0;
+        public int CurrentLives = 0;
+        public bool ResetLivesOnGameOver = true;
+        public bool ResetPersistentCharacterOnGameOver = true;
+        public bool ResetStoredCharacterOnGameOver = true;
+        public string GameOverScene;
+        public int Points { get; private set; }
+        public bool Paused { get; set; }
+        public bool StoredLevelMapPosition { get; set; }
+        public Vector2 LevelMapPosition { get; set; }
+        public Character PersistentCharacter { get; set; }
+        public Character StoredCharacter { get; set; }
+        public bool is_In_Shop;
+        public bool PlayerReviving;
+
+        protected bool _inventoryOpen = false;
+        protected bool _pauseMenuOpen = false;
+        protected int _initialMaximumLives;
+        protected int _initialCurrentLives;
+
+        protected override void Awake() { base.Awake(); }
+
+        protected virtual void Start()
+        {
+            Application.targetFrameRate = TargetFrameRate;
+            _initialCurrentLives = CurrentLives;
+            _initialMaximumLives = MaximumLives;
+        }
+
+        public virtual void Reset() { Points = 0; MMTimeScaleEvent.Trigger(MMTimeScaleMethods.Reset, 1f, 0f, false, 0f, true); Paused = false; }
+        public virtual void LoseLife() { CurrentLives--; }
+        public virtual void GainLives(int lives) { CurrentLives = Mathf.Min(CurrentLives + lives, MaximumLives); }
+        public virtual void AddLives(int lives, bool increaseCurrent) { MaximumLives += lives; if (increaseCurrent) CurrentLives += lives; }
+        public virtual void ResetLives() { CurrentLives = _initialCurrentLives; MaximumLives = _initialMaximumLives; }
+        public virtual void AddPoints(int pointsToAdd) { Points += pointsToAdd; }
+        public virtual void SetPoints(int points) { Points = points; }
+        protected virtual void SetActiveInventoryInputManager(bool status) { }
+
+        public virtual void Pause(PauseMethods pauseMethod = PauseMethods.PauseMenu)
+        {
+            if (pauseMethod == PauseMethods.PauseMenu && _inventoryOpen) return;
+            if (Time.timeScale > 0.0f || pauseMethod == PauseMethods.NoPause)
+            {
+                if (pauseMethod != PauseMethods.NoPause) MMTimeScaleEvent.Trigger(MMTimeScaleMethods.For, 0f, 0f, false, 0f, true);
+                Paused = true;
+                if (GUIManager.HasInstance && pauseMethod == PauseMethods.PauseMenu)
+                {
+                    GUIManager.Instance.SetPauseScreen(true);
+                    _pauseMenuOpen = true;
+                    SetActiveInventoryInputManager(false);
+                }
+                if (pauseMethod == PauseMethods.NoPauseMenu) _pauseMenuOpen = false;
+            }
+            else
+            {
+                UnPause(pauseMethod);
+                return;
+            }
+            if (LevelManager.HasInstance) LevelManager.Instance.ToggleCharacterPause();
+        }
+
+        public virtual void UnPause(PauseMethods pauseMethod = PauseMethods.PauseMenu)
+        {
+            MMTimeScaleEvent.Trigger(MMTimeScaleMethods.Unfreeze, 1f, 0f, false, 0f, false);
+            Paused = false;
+            if (GUIManager.HasInstance && pauseMethod == PauseMethods.PauseMenu)
+            {
+                GUIManager.Instance.SetPauseScreen(false);
+                _pauseMenuOpen = false;
+                SetActiveInventoryInputManager(true);
+            }
+            if (LevelManager.HasInstance) LevelManager.Instance.ToggleCharacterPause();
+        }
+
+        public virtual void OnMMEvent(MMGameEvent gameEvent)
+        {
+            switch (gameEvent.EventName)
+            {
+                case "inventoryOpens": _inventoryOpen = true; break;
+                case "inventoryCloses": _inventoryOpen = false; break;
+            }
+        }
+
+        public virtual void OnMMEvent(TopDownEngineEvent engineEvent)
+        {
+            switch (engineEvent.EventType)
+            {
+                case TopDownEngineEventTypes.TogglePause:
+                    if (Paused) TopDownEngineEvent.Trigger(TopDownEngineEventTypes.UnPause, null);
+                    else TopDownEngineEvent.Trigger(TopDownEngineEventTypes.Pause, null);
+                    break;
+                case TopDownEngineEventTypes.Pause: Pause(); break;
+                case TopDownEngineEventTypes.UnPause: UnPause(); break;
+            }
+        }
+
+        public virtual void OnMMEvent(TopDownEnginePointEvent pointEvent)
+        {
+            switch (pointEvent.PointsMethod)
+            {
+                case PointsMethods.Set: SetPoints(pointEvent.Points); break;
+                case PointsMethods.Add: AddPoints(pointEvent.Points); break;
+            }
+        }
+
+        protected virtual void OnEnable()
+        {
+            this.MMEventStartListening<MMGameEvent>();
+            this.MMEventStartListening<TopDownEngineEvent>();
+            this.MMEventStartListening<TopDownEnginePointEvent>();
+        }
+
+        protected virtual void OnDisable()
+        {
+            this.MMEventStopListening<MMGameEvent>();
+            this.MMEventStopListening<TopDownEngineEvent>();
+            this.MMEventStopListening<TopDownEnginePointEvent>();
+        }
+    }
+
+    public class LevelManager : MMSingleton<LevelManager>, MMEventListener<TopDownEngineEvent>
+    {
+        public static LevelManager instance { get { return Instance; } }
+        public Character[] PlayerPrefabs;
+        public bool AutoAttributePlayerIDs = true;
+        public List<Character> SceneCharacters = new List<Character>();
+        public Transform InitialSpawnPoint;
+        public float IntroFadeDuration = 1f;
+        public float OutroFadeDuration = 1f;
+        public int FaderID = 0;
+        public float DelayBeforeDeathScreen = 1f;
+        public float RespawnDelay = 2f;
+        public string LoadingSceneName = "";
+        public Collider BoundsCollider;
+        public Collider2D BoundsCollider2D;
+        public List<Character> Players { get; protected set; } = new List<Character>();
+        public bool LevelStarted { get; protected set; }
+
+        protected override void Awake()
+        {
+            base.Awake();
+            InstantiatePlayableCharacters();
+        }
+
+        protected virtual void Start()
+        {
+            if (Players == null || Players.Count == 0)
+            {
+                foreach (Character c in FindObjectsOfType<Character>()) if (c.CharacterType == Character.CharacterTypes.Player && !Players.Contains(c)) Players.Add(c);
+            }
+            if (InitialSpawnPoint != null) foreach (Character p in Players) p.transform.position = InitialSpawnPoint.position;
+            LevelStart();
+            MMFadeOutEvent.Trigger(IntroFadeDuration, null, FaderID);
+        }
+
+        public virtual void LevelStart()
+        {
+            LevelStarted = true;
+            TopDownEngineEvent.Trigger(TopDownEngineEventTypes.LevelStart, null);
+        }
+
+        protected virtual void InstantiatePlayableCharacters()
+        {
+            Players = new List<Character>();
+            if (SceneCharacters != null) foreach (Character c in SceneCharacters) if (c != null) Players.Add(c);
+            if (PlayerPrefabs == null) return;
+            int n = 1;
+            foreach (Character prefab in PlayerPrefabs)
+            {
+                if (prefab == null) continue;
+                Character newPlayer = (Character)Instantiate(prefab, InitialSpawnPoint != null ? InitialSpawnPoint.position : Vector3.zero, Quaternion.identity);
+                newPlayer.name = prefab.name;
+                if (AutoAttributePlayerIDs) newPlayer.SetPlayerID("Player" + n);
+                Players.Add(newPlayer);
+                n++;
+            }
+        }
+
+        public virtual void GotoLevel(string levelName)
+        {
+            TopDownEngineEvent.Trigger(TopDownEngineEventTypes.LevelEnd, null);
+            MMFadeInEvent.Trigger(OutroFadeDuration, null, FaderID);
+            if (string.IsNullOrEmpty(LoadingSceneName)) SceneManager.LoadScene(levelName);
+            else MMSceneLoadingManager.LoadScene(levelName, LoadingSceneName);
+        }
+
+        public virtual void PlayerDead(Character playerCharacter)
+        {
+            if (Players.Count < 2) StartCoroutine(PlayerDeadCo());
+        }
+
+        protected virtual IEnumerator PlayerDeadCo()
+        {
+            yield return new WaitForSeconds(DelayBeforeDeathScreen);
+            if (GUIManager.HasInstance) GUIManager.Instance.SetDeathScreen(true);
+        }
+
+        public virtual void ToggleCharacterPause()
+        {
+            foreach (Character player in Players)
+            {
+                if (player == null) continue;
+                CharacterPause characterPause = player.FindAbility<CharacterPause>();
+                if (characterPause == null) continue;
+                if (GameManager.Instance.Paused) characterPause.PauseCharacter();
+                else characterPause.UnPauseCharacter();
+            }
+        }
+
+        public virtual void FreezeCharacters() { foreach (Character p in Players) if (p != null) p.Freeze(); }
+        public virtual void UnFreezeCharacters() { foreach (Character p in Players) if (p != null) p.UnFreeze(); }
+
+        public virtual void OnMMEvent(TopDownEngineEvent engineEvent)
+        {
+            if (engineEvent.EventType == TopDownEngineEventTypes.PlayerDeath) PlayerDead(engineEvent.OriginCharacter);
+        }
+
+        protected virtual void OnEnable() { this.MMEventStartListening<TopDownEngineEvent>(); }
+        protected virtual void OnDisable() { this.MMEventStopListening<TopDownEngineEvent>(); }
+    }
+
+    public class GUIManager : MMSingleton<GUIManager>
+    {
+        public GameObject HUD;
+        public MMProgressBar[] HealthBars;
+        public AmmoDisplay[] AmmoDisplays;
+        public GameObject PauseScreen;
+        public GameObject DeathScreen;
+        public GameObject ButtonsCanvas;
+        public UnityEngine.UI.Text PointsText;
+        public string PointsTextPattern = "000000";
+
+        protected override void Awake() { base.Awake(); }
+        protected virtual void Start() { }
+
+        public virtual void SetHUDActive(bool state) { if (HUD != null) HUD.SetActive(state); }
+        public virtual void SetPauseScreen(bool state) { if (PauseScreen != null) PauseScreen.SetActive(state); }
+        public virtual void SetDeathScreen(bool state) { if (DeathScreen != null) DeathScreen.SetActive(state); }
+        public virtual void SetAmmoDisplays(bool state, string playerID, int ammoDisplayID) { }
+        public virtual void UpdateHealthBar(float currentHealth, float minHealth, float maxHealth, string playerID)
+        {
+            if (HealthBars == null) return;
+            foreach (MMProgressBar bar in HealthBars) if (bar != null) bar.UpdateBar(currentHealth, minHealth, maxHealth);
+        }
+        public virtual void RefreshPoints() { if (PointsText != null && GameManager.HasInstance) PointsText.text = GameManager.Instance.Points.ToString(PointsTextPattern); }
+    }
+
+    public class InputManager : MMSingleton<InputManager>
+    {
+        public bool InputDetectionActive = true;
+        public string PlayerID = "Player1";
+        public bool AutoMobileDetection = true;
+        public bool ForceDesktopMode = false;
+        public bool HideMobileControlsInEditor = false;
+        public bool SmoothMovement = true;
+        public bool ReadUnityInput = true;
+        public Vector2 Threshold = new Vector2(0.1f, 0.4f);
+        public bool IsMobile { get; protected set; }
+        public bool IsPrimaryAxisActive { get; protected set; }
+
+        public MMInput.IMButton JumpButton { get; protected set; }
+        public MMInput.IMButton RunButton { get; protected set; }
+        public MMInput.IMButton DashButton { get; protected set; }
+        public MMInput.IMButton CrouchButton { get; protected set; }
+        public MMInput.IMButton ShootButton { get; protected set; }
+        public MMInput.IMButton InteractButton { get; protected set; }
+        public MMInput.IMButton SecondaryShootButton { get; protected set; }
+        public MMInput.IMButton ReloadButton { get; protected set; }
+        public MMInput.IMButton PauseButton { get; protected set; }
+        public MMInput.IMButton TimeControlButton { get; protected set; }
+        public MMInput.IMButton SwitchCharacterButton { get; protected set; }
+        public MMInput.IMButton SwitchWeaponButton { get; protected set; }
+        public MMInput.ButtonStates ShootAxis { get; set; }
+        public MMInput.ButtonStates SecondaryShootAxis { get; set; }
+        public Vector2 PrimaryMovement { get; set; }
+        public Vector2 SecondaryMovement { get; set; }
+        public List<MMInput.IMButton> ButtonList { get; protected set; }
+
+        protected override void Awake()
+        {
+            base.Awake();
+            InitializeButtons();
+        }
+
+        protected virtual void Start() { }
+
+        protected virtual void InitializeButtons()
+        {
+            ButtonList = new List<MMInput.IMButton>();
+            ButtonList.Add(JumpButton = new MMInput.IMButton(PlayerID, "Jump"));
+            ButtonList.Add(RunButton = new MMInput.IMButton(PlayerID, "Run"));
+            ButtonList.Add(InteractButton = new MMInput.IMButton(PlayerID, "Interact"));
+            ButtonList.Add(DashButton = new MMInput.IMButton(PlayerID, "Dash"));
+            ButtonList.Add(CrouchButton = new MMInput.IMButton(PlayerID, "Crouch"));
+            ButtonList.Add(SecondaryShootButton = new MMInput.IMButton(PlayerID, "SecondaryShoot"));
+            ButtonList.Add(ShootButton = new MMInput.IMButton(PlayerID, "Shoot"));
+            ButtonList.Add(ReloadButton = new MMInput.IMButton(PlayerID, "Reload"));
+            ButtonList.Add(SwitchWeaponButton = new MMInput.IMButton(PlayerID, "SwitchWeapon"));
+            ButtonList.Add(PauseButton = new MMInput.IMButton(PlayerID, "Pause"));
+            ButtonList.Add(TimeControlButton = new MMInput.IMButton(PlayerID, "TimeControl"));
+            ButtonList.Add(SwitchCharacterButton = new MMInput.IMButton(PlayerID, "SwitchCharacter"));
+        }
+
+        protected virtual void Update()
+        {
+            if (ButtonList == null) InitializeButtons();
+            if (!InputDetectionActive || !ReadUnityInput) return;
+            SetMovementFromAxes();
+            GetInputButtons();
+        }
+
+        protected virtual void LateUpdate() { ProcessButtonStates(); }
+
+        protected virtual void SetMovementFromAxes()
+        {
+            try
+            {
+                PrimaryMovement = new Vector2(Input.GetAxisRaw(PlayerID + "_Horizontal"), Input.GetAxisRaw(PlayerID + "_Vertical"));
+                SecondaryMovement = new Vector2(Input.GetAxisRaw(PlayerID + "_SecondaryHorizontal"), Input.GetAxisRaw(PlayerID + "_SecondaryVertical"));
+            }
+            catch (System.Exception) { }
+        }
+
+        protected virtual void GetInputButtons()
+        {
+            foreach (MMInput.IMButton button in ButtonList)
+            {
+                try
+                {
+                    if (Input.GetButtonDown(button.ButtonID)) button.TriggerButtonDown();
+                    if (Input.GetButtonUp(button.ButtonID)) button.TriggerButtonUp();
+                }
+                catch (System.Exception) { }
+            }
+        }
+
+        public virtual void ProcessButtonStates()
+        {
+            if (ButtonList == null) return;
+            foreach (MMInput.IMButton button in ButtonList)
+            {
+                if (button.State.CurrentState == MMInput.ButtonStates.ButtonDown) button.State.ChangeState(MMInput.ButtonStates.ButtonPressed);
+                if (button.State.CurrentState == MMInput.ButtonStates.ButtonUp) button.State.ChangeState(MMInput.ButtonStates.Off);
+            }
+            if (ShootAxis == MMInput.ButtonStates.ButtonDown) ShootAxis = MMInput.ButtonStates.ButtonPressed;
+            if (ShootAxis == MMInput.ButtonStates.ButtonUp) ShootAxis = MMInput.ButtonStates.Off;
+            if (SecondaryShootAxis == MMInput.ButtonStates.ButtonDown) SecondaryShootAxis = MMInput.ButtonStates.ButtonPressed;
+            if (SecondaryShootAxis == MMInput.ButtonStates.ButtonUp) SecondaryShootAxis = MMInput.ButtonStates.Off;
+        }
+
+        public virtual void SetMovement(Vector2 movement) { PrimaryMovement = movement; }
+        public virtual void SetSecondaryMovement(Vector2 movement) { SecondaryMovement = movement; }
+        public virtual void SetHorizontalMovement(float horizontalInput) { PrimaryMovement = new Vector2(horizontalInput, PrimaryMovement.y); }
+        public virtual void SetVerticalMovement(float verticalInput) { PrimaryMovement = new Vector2(PrimaryMovement.x, verticalInput); }
+
+        public virtual void JumpButtonDown() { JumpButton.State.ChangeState(MMInput.ButtonStates.ButtonDown); }
+        public virtual void JumpButtonUp() { JumpButton.State.ChangeState(MMInput.ButtonStates.ButtonUp); }
+        public virtual void DashButtonDown() { DashButton.State.ChangeState(MMInput.ButtonStates.ButtonDown); }
+        public virtual void DashButtonUp() { DashButton.State.ChangeState(MMInput.ButtonStates.ButtonUp); }
+        public virtual void RunButtonDown() { RunButton.State.ChangeState(MMInput.ButtonStates.ButtonDown); }
+        public virtual void RunButtonUp() { RunButton.State.ChangeState(MMInput.ButtonStates.ButtonUp); }
+        public virtual void ShootButtonDown() { ShootButton.State.ChangeState(MMInput.ButtonStates.ButtonDown); }
+        public virtual void ShootButtonPressed() { ShootButton.State.ChangeState(MMInput.ButtonStates.ButtonPressed); }
+        public virtual void ShootButtonUp() { ShootButton.State.ChangeState(MMInput.ButtonStates.ButtonUp); }
+        public virtual void SecondaryShootButtonDown() { SecondaryShootButton.State.ChangeState(MMInput.ButtonStates.ButtonDown); }
+        public virtual void SecondaryShootButtonUp() { SecondaryShootButton.State.ChangeState(MMInput.ButtonStates.ButtonUp); }
+        public virtual void ReloadButtonDown() { ReloadButton.State.ChangeState(MMInput.ButtonStates.ButtonDown); }
+        public virtual void InteractButtonDown() { InteractButton.State.ChangeState(MMInput.ButtonStates.ButtonDown); }
+        public virtual void InteractButtonUp() { InteractButton.State.ChangeState(MMInput.ButtonStates.ButtonUp); }
+        public virtual void PauseButtonDown() { PauseButton.State.ChangeState(MMInput.ButtonStates.ButtonDown); }
+    }
+
+    public class PickableItem : MonoBehaviour
+    {
+        public MoreMountains.Feedbacks.MMFeedbacks PickedMMFeedbacks;
+        public bool DisableObjectOnPick = true;
+        public bool DisableColliderOnPick = false;
+        public bool DisableModelOnPick = false;
+        public GameObject Model;
+        public bool RequireCharacterComponent = true;
+        public bool RequirePlayerType = true;
+        public int PickCount { get; protected set; }
+
+        protected Collider _collider;
+        protected Collider2D _collider2D;
+        protected GameObject _collidingObject;
+        protected Character _character = null;
+        protected bool _pickable = false;
+
+        protected virtual void Start()
+        {
+            _collider = GetComponent<Collider>();
+            _collider2D = GetComponent<Collider2D>();
+        }
+
+        public virtual void OnTriggerEnter(Collider collider) { _collidingObject = collider.gameObject; PickItem(collider.gameObject); }
+        public virtual void OnTriggerEnter2D(Collider2D collider) { _collidingObject = collider.gameObject; PickItem(collider.gameObject); }
+
+        public virtual void PickItem(GameObject picker)
+        {
+            if (CheckIfPickable())
+            {
+                Effects();
+                PickableItemEvent.Trigger(this, picker);
+                Pick(picker);
+                PickCount++;
+                if (DisableColliderOnPick) { if (_collider != null) _collider.enabled = false; if (_collider2D != null) _collider2D.enabled = false; }
+                if (DisableModelOnPick && Model != null) Model.SetActive(false);
+                if (DisableObjectOnPick) gameObject.SetActive(false);
+            }
+        }
+
+        protected virtual bool CheckIfPickable()
+        {
+            if (_collidingObject == null) return false;
+            _character = _collidingObject.GetComponent<Character>();
+            if (RequireCharacterComponent && _character == null) return false;
+            if (RequirePlayerType && _character != null && _character.CharacterType != Character.CharacterTypes.Player) return false;
+            return true;
+        }
+
+        protected virtual void Effects() { PickedMMFeedbacks?.PlayFeedbacks(); }
+        protected virtual void Pick(GameObject picker) { }
+    }
+
+
+    public struct PickableItemEvent
+    {
+        public GameObject Picker; public PickableItem PickedItem;
+        public static void Trigger(PickableItem pickedItem, GameObject picker) { MMEventManager.TriggerEvent(new PickableItemEvent { PickedItem = pickedItem, Picker = picker }); }
+    }
+
+    public class ButtonActivated : MonoBehaviour
+    {
+        public bool Activable = true;
+        public bool AutoActivation = false;
+        public string ButtonPromptText = "A";
+        public virtual void TriggerButtonAction() { }
+        public virtual void MakeActivable() { Activable = true; }
+        public virtual void MakeUnactivable() { Activable = false; }
+    }
+}

@@ -1,0 +1,534 @@
+// Replacement for MoreMountains.Tools (singletons, state machine, events, maths, helpers), written from the game's calls (not the vendor's code).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace MoreMountains.Tools
+{
+    public class MMMonoBehaviour : MonoBehaviour
+    {
+        protected virtual void Awake() { }
+        protected virtual void Start() { }
+    }
+
+    public class MMSingleton<T> : MonoBehaviour where T : Component
+    {
+        protected static T _instance;
+        public static bool HasInstance { get { return _instance != null; } }
+        public static T Current { get { return _instance; } }
+        public static T TryGetInstance() { return HasInstance ? _instance : null; }
+        public static T Instance
+        {
+            get
+            {
+                if (_instance == null)
+                {
+                    _instance = FindObjectOfType<T>();
+                    if (_instance == null)
+                    {
+                        GameObject obj = new GameObject();
+                        obj.name = typeof(T).Name + "_AutoCreated";
+                        _instance = obj.AddComponent<T>();
+                    }
+                }
+                return _instance;
+            }
+        }
+        protected virtual void Awake()
+        {
+            if (!Application.isPlaying) return;
+            _instance = this as T;
+        }
+    }
+
+    public class MMPersistentSingleton<T> : MonoBehaviour where T : Component
+    {
+        public bool AutomaticallyUnparentOnAwake = true;
+        protected static T _instance;
+        protected bool _enabled;
+        public static bool HasInstance { get { return _instance != null; } }
+        public static T Current { get { return _instance; } }
+        public static T TryGetInstance() { return HasInstance ? _instance : null; }
+        public static T Instance
+        {
+            get
+            {
+                if (_instance == null)
+                {
+                    _instance = FindObjectOfType<T>();
+                    if (_instance == null)
+                    {
+                        GameObject obj = new GameObject();
+                        obj.name = typeof(T).Name + "_AutoCreated";
+                        _instance = obj.AddComponent<T>();
+                    }
+                }
+                return _instance;
+            }
+        }
+        protected virtual void Awake()
+        {
+            if (!Application.isPlaying) return;
+            if (AutomaticallyUnparentOnAwake) transform.SetParent(null);
+            if (_instance == null)
+            {
+                _instance = this as T;
+                DontDestroyOnLoad(transform.gameObject);
+                _enabled = true;
+            }
+            else if (this != _instance)
+            {
+                Destroy(this.gameObject);
+            }
+        }
+    }
+
+    public class MMPersistentHumbleSingleton<T> : MMPersistentSingleton<T> where T : Component { }
+
+    public interface MMEventListenerBase { }
+    public interface MMEventListener<T> : MMEventListenerBase { void OnMMEvent(T eventType); }
+
+    public static class MMEventManager
+    {
+        static readonly Dictionary<Type, List<MMEventListenerBase>> _subscribersList = new Dictionary<Type, List<MMEventListenerBase>>();
+        public static void AddListener<MMEvent>(MMEventListener<MMEvent> listener) where MMEvent : struct
+        {
+            Type eventType = typeof(MMEvent);
+            if (!_subscribersList.TryGetValue(eventType, out var list)) { list = new List<MMEventListenerBase>(); _subscribersList[eventType] = list; }
+            if (!list.Contains(listener)) list.Add(listener);
+        }
+        public static void RemoveListener<MMEvent>(MMEventListener<MMEvent> listener) where MMEvent : struct
+        {
+            Type eventType = typeof(MMEvent);
+            if (!_subscribersList.TryGetValue(eventType, out var list)) return;
+            for (int i = list.Count - 1; i >= 0; i--)
+                if (ReferenceEquals(list[i], listener)) { list.RemoveAt(i); break; }
+            if (list.Count == 0) _subscribersList.Remove(eventType);
+        }
+        public static void TriggerEvent<MMEvent>(MMEvent newEvent) where MMEvent : struct
+        {
+            if (!_subscribersList.TryGetValue(typeof(MMEvent), out var list)) return;
+            var copy = list.ToArray();
+            for (int i = copy.Length - 1; i >= 0; i--)
+            {
+                if (!list.Contains(copy[i])) continue;
+                (copy[i] as MMEventListener<MMEvent>).OnMMEvent(newEvent);
+            }
+        }
+        public static bool HasListener<MMEvent>() where MMEvent : struct
+        {
+            return _subscribersList.TryGetValue(typeof(MMEvent), out var list) && list.Count > 0;
+        }
+        public static int ListenerCount<MMEvent>() where MMEvent : struct
+        {
+            return _subscribersList.TryGetValue(typeof(MMEvent), out var list) ? list.Count : 0;
+        }
+        public static void Clear() { _subscribersList.Clear(); }
+    }
+
+    public static class EventRegister
+    {
+        public delegate void Delegate<T>(T eventType);
+        public static void MMEventStartListening<EventType>(this MMEventListener<EventType> caller) where EventType : struct { MMEventManager.AddListener<EventType>(caller); }
+        public static void EventStartListening<EventType>(this MMEventListener<EventType> caller) where EventType : struct { MMEventManager.AddListener<EventType>(caller); }
+        public static void EventStopListening<EventType>(this MMEventListener<EventType> caller) where EventType : struct { MMEventManager.RemoveListener<EventType>(caller); }
+        public static void MMEventStopListening<EventType>(this MMEventListener<EventType> caller) where EventType : struct { MMEventManager.RemoveListener<EventType>(caller); }
+    }
+
+    public struct MMGameEvent
+    {
+        public string EventName;
+        public MMGameEvent(string newName) { EventName = newName; }
+        static MMGameEvent e;
+        public static void Trigger(string newName) { e.EventName = newName; MMEventManager.TriggerEvent(e); }
+    }
+
+    public interface MMStateMachineEvent<T> { }
+    public struct MMStateChangeEvent<T> where T : struct, IComparable, IConvertible, IFormattable
+    {
+        public GameObject Target; public MMStateMachine<T> TargetStateMachine; public T NewState; public T PreviousState;
+        public MMStateChangeEvent(MMStateMachine<T> stateMachine) { Target = stateMachine.Target; TargetStateMachine = stateMachine; NewState = stateMachine.CurrentState; PreviousState = stateMachine.PreviousState; }
+    }
+    public interface MMIStateMachine { bool TriggerEvents { get; set; } }
+
+    public class MMStateMachine<T> : MMIStateMachine where T : struct, IComparable, IConvertible, IFormattable
+    {
+        public bool TriggerEvents { get; set; }
+        public GameObject Target;
+        public T CurrentState { get; protected set; }
+        public T PreviousState { get; protected set; }
+        public delegate void OnStateChangeDelegate();
+        public OnStateChangeDelegate OnStateChange;
+        public MMStateMachine(GameObject target, bool triggerEvents) { Target = target; TriggerEvents = triggerEvents; }
+        public virtual void ChangeState(T newState)
+        {
+            if (EqualityComparer<T>.Default.Equals(newState, CurrentState)) return;
+            PreviousState = CurrentState;
+            CurrentState = newState;
+            OnStateChange?.Invoke();
+            if (TriggerEvents) MMEventManager.TriggerEvent(new MMStateChangeEvent<T>(this));
+        }
+        public virtual void RestorePreviousState()
+        {
+            CurrentState = PreviousState;
+            OnStateChange?.Invoke();
+            if (TriggerEvents) MMEventManager.TriggerEvent(new MMStateChangeEvent<T>(this));
+        }
+    }
+
+    [Serializable]
+    public class MMCooldown
+    {
+        public enum CooldownStates { Idle, Consuming, PauseOnEmpty, Refilling }
+        public bool Unlimited = false;
+        public float ConsumptionDuration = 2f;
+        public float PauseOnEmptyDuration = 1f;
+        public float RefillDuration = 1f;
+        public bool CanInterruptConsumption = true;
+        public float CurrentDurationLeft;
+        public CooldownStates CooldownState = CooldownStates.Idle;
+        public int current_count = 1;
+        public int max_Count = 1;
+        protected float _emptyReachedTimestamp = 0f;
+        public virtual void Initialization() { CurrentDurationLeft = ConsumptionDuration; CooldownState = CooldownStates.Idle; _emptyReachedTimestamp = 0f; }
+        public virtual void Start()
+        {
+            if (Ready()) CooldownState = CooldownStates.Consuming;
+        }
+        public virtual bool Ready()
+        {
+            if (Unlimited) return true;
+            if (max_Count > 1 || current_count != 1) return current_count > 0;
+            return CooldownState == CooldownStates.Idle;
+        }
+        public virtual void Stop()
+        {
+            if (CooldownState == CooldownStates.Consuming) CooldownState = CooldownStates.PauseOnEmpty;
+        }
+        public float Progress
+        {
+            get
+            {
+                if (Unlimited) return 1f;
+                if (CooldownState == CooldownStates.Consuming || CooldownState == CooldownStates.PauseOnEmpty) return 0f;
+                if (CooldownState == CooldownStates.Refilling) return RefillDuration <= 0f ? 1f : Mathf.Clamp01(CurrentDurationLeft / RefillDuration);
+                return 1f;
+            }
+        }
+        public virtual void Update()
+        {
+            if (Unlimited) return;
+            switch (CooldownState)
+            {
+                case CooldownStates.Idle: break;
+                case CooldownStates.Consuming:
+                    CurrentDurationLeft -= Time.deltaTime;
+                    if (CurrentDurationLeft <= 0f) { CurrentDurationLeft = 0f; _emptyReachedTimestamp = Time.time; CooldownState = CooldownStates.PauseOnEmpty; }
+                    break;
+                case CooldownStates.PauseOnEmpty:
+                    if (Time.time - _emptyReachedTimestamp >= PauseOnEmptyDuration) CooldownState = CooldownStates.Refilling;
+                    break;
+                case CooldownStates.Refilling:
+                    CurrentDurationLeft += (RefillDuration <= 0f ? ConsumptionDuration : ConsumptionDuration * Time.deltaTime / RefillDuration);
+                    if (CurrentDurationLeft >= ConsumptionDuration) { CurrentDurationLeft = ConsumptionDuration; CooldownState = CooldownStates.Idle; }
+                    break;
+            }
+        }
+    }
+
+    public static class MMMaths
+    {
+        public static float Remap(float x, float A, float B, float C, float D)
+        {
+            if (Mathf.Approximately(B, A)) return C;
+            return C + (x - A) / (B - A) * (D - C);
+        }
+        public static float RoundToClosest(float value, float[] possibleValues, bool pickSmallestDistance = false)
+        {
+            if (possibleValues == null || possibleValues.Length == 0) return 0f;
+            float closest = possibleValues[0];
+            foreach (float v in possibleValues)
+            {
+                float d1 = Mathf.Abs(closest - value), d2 = Mathf.Abs(v - value);
+                if (d1 > d2 || (pickSmallestDistance && d1 == d2 && v < closest)) closest = v;
+            }
+            return closest;
+        }
+        public static Vector2 RotateVector2(Vector2 vector, float angle)
+        {
+            if (angle == 0) return vector;
+            float sinus = Mathf.Sin(angle * Mathf.Deg2Rad), cosinus = Mathf.Cos(angle * Mathf.Deg2Rad);
+            return new Vector2(vector.x * cosinus - vector.y * sinus, vector.x * sinus + vector.y * cosinus);
+        }
+        public static Vector3 RotatePointAroundPivot(Vector3 point, Vector3 pivot, Vector3 angle) { return Quaternion.Euler(angle) * (point - pivot) + pivot; }
+        public static float AngleBetween(Vector2 vectorA, Vector2 vectorB)
+        {
+            float angle = Vector2.Angle(vectorA, vectorB);
+            Vector3 cross = Vector3.Cross(vectorA, vectorB);
+            if (cross.z > 0) angle = 360 - angle;
+            return angle;
+        }
+        public static Vector3 DirectionFromAngle2D(float angle, float additionalAngle)
+        {
+            angle += additionalAngle;
+            return new Vector3(Mathf.Cos(angle * Mathf.Deg2Rad), Mathf.Sin(angle * Mathf.Deg2Rad), 0f);
+        }
+        public static float Approach(float from, float to, float amount)
+        {
+            if (from < to) { from += amount; return from > to ? to : from; }
+            from -= amount; return from < to ? to : from;
+        }
+        public static bool Chance(int percent) { return UnityEngine.Random.Range(0, 100) <= percent; }
+    }
+
+    public static class MMColors
+    {
+        public static Color DarkOrange = new Color(1f, 0.549f, 0f, 1f);
+        public static Color Orange = new Color(1f, 0.647f, 0f, 1f);
+        public static Color ReunoYellow = new Color(1f, 0.78f, 0.1f, 1f);
+        public static Color BestRed = new Color(1f, 0.09f, 0.2f, 1f);
+    }
+
+    public static class MMDebug
+    {
+        public static bool DebugDrawEnabled = false;
+        public static RaycastHit2D RayCast(Vector2 rayOriginPoint, Vector2 rayDirection, float rayDistance, LayerMask mask, Color color, bool drawGizmo = false)
+        {
+            return Physics2D.Raycast(rayOriginPoint, rayDirection, rayDistance, mask);
+        }
+        public static void DebugDrawArrow(Vector3 origin, Vector3 direction, Color color, float arrowHeadLength = 0.2f, float arrowHeadAngle = 35f) { }
+        public static void DebugLogTime(object message, string color = "", int timePrecision = 3, bool displayFrameCount = true) { Debug.Log(message); }
+        public static void DrawPoint(Vector3 position, Color color, float size) { }
+    }
+
+    public static class MMLayers
+    {
+        public static bool LayerInLayerMask(int layer, LayerMask layerMask) { return ((1 << layer) & layerMask.value) != 0; }
+    }
+
+    public static class LayermaskExtensions
+    {
+        public static bool MMContains(this LayerMask mask, int layer) { return ((1 << layer) & mask.value) != 0; }
+        public static bool MMContains(this LayerMask mask, GameObject gameobject) { return ((1 << gameobject.layer) & mask.value) != 0; }
+    }
+
+    public static class MMTime
+    {
+        public static string FloatToTimeString(float t, bool displayHours = false, bool displayMinutes = true, bool displaySeconds = true, bool displayMilliseconds = false)
+        {
+            int intTime = (int)t;
+            int hours = intTime / 3600, minutes = intTime / 60 % 60, seconds = intTime % 60, ms = (int)(t * 1000) % 1000;
+            if (!displayHours) minutes = intTime / 60;
+            var parts = new List<string>();
+            if (displayHours) parts.Add(hours.ToString("00"));
+            if (displayMinutes) parts.Add(minutes.ToString("00"));
+            if (displaySeconds) parts.Add(seconds.ToString("00"));
+            string s = string.Join(":", parts);
+            if (displayMilliseconds) s += "." + ms.ToString("000");
+            return s;
+        }
+    }
+
+    public static class MMCoroutine
+    {
+        public static IEnumerator WaitFor(float seconds)
+        {
+            for (float timer = 0f; timer < seconds; timer += Time.deltaTime) yield return null;
+        }
+        public static IEnumerator WaitForFrames(int frameCount)
+        {
+            while (frameCount > 0) { frameCount--; yield return null; }
+        }
+        public static IEnumerator WaitForUnscaled(float seconds)
+        {
+            for (float timer = 0f; timer < seconds; timer += Time.unscaledDeltaTime) yield return null;
+        }
+    }
+
+    public static class MMVectorExtensions
+    {
+        public static Vector3 MMSetX(this Vector3 v, float x) { return new Vector3(x, v.y, v.z); }
+        public static Vector3 MMSetY(this Vector3 v, float y) { return new Vector3(v.x, y, v.z); }
+        public static Vector3 MMSetZ(this Vector3 v, float z) { return new Vector3(v.x, v.y, z); }
+        public static Vector2 MMSetX(this Vector2 v, float x) { return new Vector2(x, v.y); }
+        public static Vector2 MMSetY(this Vector2 v, float y) { return new Vector2(v.x, y); }
+        public static Vector2 MMRotate(this Vector2 vector, float angle) { return MMMaths.RotateVector2(vector, angle); }
+    }
+
+    public static class GameObjectExtensions
+    {
+        public static T MMGetComponentNoAlloc<T>(this GameObject @this) where T : Component { return @this.GetComponent<T>(); }
+        public static T MMGetComponentAroundOrAdd<T>(this GameObject @this) where T : Component
+        {
+            T c = @this.GetComponentInChildren<T>(true);
+            if (c == null) c = @this.GetComponentInParent<T>();
+            if (c == null) c = @this.AddComponent<T>();
+            return c;
+        }
+    }
+
+    public static class TransformExtensions
+    {
+        public static void ChangeLayersRecursively(this Transform transform, int layerIndex)
+        {
+            transform.gameObject.layer = layerIndex;
+            foreach (Transform child in transform) child.ChangeLayersRecursively(layerIndex);
+        }
+        public static void ChangeLayersRecursively(this Transform transform, string layerName) { transform.ChangeLayersRecursively(LayerMask.NameToLayer(layerName)); }
+        public static void MMDestroyAllChildren(this Transform transform)
+        {
+            for (int t = transform.childCount - 1; t >= 0; t--) UnityEngine.Object.Destroy(transform.GetChild(t).gameObject);
+        }
+    }
+
+    public static class MMAnimatorExtensions
+    {
+        public static bool MMHasParameterOfType(this Animator self, string name, AnimatorControllerParameterType type)
+        {
+            if (self == null || string.IsNullOrEmpty(name)) return false;
+            foreach (var p in self.parameters) if (p.type == type && p.name == name) return true;
+            return false;
+        }
+        public static void UpdateAnimatorBool(Animator animator, string parameterName, bool value) { if (animator != null) animator.SetBool(parameterName, value); }
+        public static void UpdateAnimatorBool(Animator animator, int parameter, bool value, HashSet<int> parameterList, bool performSanityCheck = true) { if (animator != null && (!performSanityCheck || parameterList == null || parameterList.Contains(parameter))) animator.SetBool(parameter, value); }
+        public static void UpdateAnimatorFloat(Animator animator, string parameterName, float value) { if (animator != null) animator.SetFloat(parameterName, value); }
+        public static void UpdateAnimatorFloat(Animator animator, int parameter, float value, HashSet<int> parameterList, bool performSanityCheck = true) { if (animator != null && (!performSanityCheck || parameterList == null || parameterList.Contains(parameter))) animator.SetFloat(parameter, value); }
+        public static void UpdateAnimatorInteger(Animator animator, string parameterName, int value) { if (animator != null) animator.SetInteger(parameterName, value); }
+        public static void UpdateAnimatorInteger(Animator animator, int parameter, int value, HashSet<int> parameterList, bool performSanityCheck = true) { if (animator != null && (!performSanityCheck || parameterList == null || parameterList.Contains(parameter))) animator.SetInteger(parameter, value); }
+        public static void UpdateAnimatorTrigger(Animator animator, string parameterName) { if (animator != null) animator.SetTrigger(parameterName); }
+        public static void UpdateAnimatorTrigger(Animator animator, int parameter, HashSet<int> parameterList, bool performSanityCheck = true) { if (animator != null && (!performSanityCheck || parameterList == null || parameterList.Contains(parameter))) animator.SetTrigger(parameter); }
+        public static void AddAnimatorParameterIfExists(Animator animator, string parameterName, out int parameter, AnimatorControllerParameterType type, HashSet<int> parameterList)
+        {
+            parameter = Animator.StringToHash(parameterName);
+            if (string.IsNullOrEmpty(parameterName)) return;
+            parameterList?.Add(parameter);
+        }
+    }
+
+    [Serializable]
+    public class MMTweenType
+    {
+        public MMTween.MMTweenCurve MMTweenCurve;
+        public AnimationCurve Curve;
+        public MMTweenType(MMTween.MMTweenCurve newCurve) { MMTweenCurve = newCurve; }
+        public MMTweenType(AnimationCurve newCurve) { Curve = newCurve; }
+        public float Evaluate(float t) { return MMTween.Evaluate(t, MMTweenCurve); }
+    }
+
+    public class MMTween : MonoBehaviour
+    {
+        public enum MMTweenCurve { LinearTween, EaseInQuadratic, EaseOutQuadratic, EaseInOutQuadratic, EaseInCubic, EaseOutCubic, EaseInOutCubic, AntiLinearTween, AlmostIdentity }
+        public static float Evaluate(float t, MMTweenCurve curve)
+        {
+            t = Mathf.Clamp01(t);
+            switch (curve)
+            {
+                case MMTweenCurve.EaseInQuadratic: return t * t;
+                case MMTweenCurve.EaseOutQuadratic: return t * (2f - t);
+                case MMTweenCurve.EaseInOutQuadratic: return t < 0.5f ? 2f * t * t : -1f + (4f - 2f * t) * t;
+                case MMTweenCurve.EaseInCubic: return t * t * t;
+                case MMTweenCurve.EaseOutCubic: { float f = t - 1f; return f * f * f + 1f; }
+                case MMTweenCurve.EaseInOutCubic: return t < 0.5f ? 4f * t * t * t : (t - 1f) * (2f * t - 2f) * (2f * t - 2f) + 1f;
+                case MMTweenCurve.AntiLinearTween: return 1f - t;
+                default: return t;
+            }
+        }
+        public static float Tween(float currentTime, float initialTime, float endTime, float startValue, float endValue, MMTweenCurve curve)
+        {
+            float t = Mathf.Approximately(endTime, initialTime) ? 1f : (currentTime - initialTime) / (endTime - initialTime);
+            return startValue + (endValue - startValue) * Evaluate(t, curve);
+        }
+    }
+
+    public enum TimescaleModes { Scaled, Unscaled }
+    public enum MMTimeScaleMethods { For, Reset, Unfreeze }
+
+    public struct MMTimeScaleEvent
+    {
+        public MMTimeScaleMethods TimeScaleMethod; public float TimeScale; public float Duration; public bool Lerp; public float LerpSpeed; public bool Infinite;
+        public static void Trigger(MMTimeScaleMethods timeScaleMethod, float timeScale, float duration, bool lerp, float lerpSpeed, bool infinite)
+        {
+            MMTimeScaleEvent e = new MMTimeScaleEvent { TimeScaleMethod = timeScaleMethod, TimeScale = timeScale, Duration = duration, Lerp = lerp, LerpSpeed = lerpSpeed, Infinite = infinite };
+            MMEventManager.TriggerEvent(e);
+            if (!MMEventManager.HasListener<MMTimeScaleEvent>())
+            {
+                if (timeScaleMethod == MMTimeScaleMethods.For && infinite) Time.timeScale = timeScale;
+                else if (timeScaleMethod == MMTimeScaleMethods.Unfreeze || timeScaleMethod == MMTimeScaleMethods.Reset) Time.timeScale = 1f;
+            }
+        }
+    }
+
+    public struct MMFadeInEvent
+    {
+        public float Duration; public MMTweenType Curve; public int ID; public bool IgnoreTimeScale; public Vector3 WorldPosition;
+        public static void Trigger(float duration, MMTweenType tween = null, int id = 0, bool ignoreTimeScale = true, Vector3 worldPosition = new Vector3())
+        { MMEventManager.TriggerEvent(new MMFadeInEvent { Duration = duration, Curve = tween, ID = id, IgnoreTimeScale = ignoreTimeScale, WorldPosition = worldPosition }); }
+    }
+    public struct MMFadeOutEvent
+    {
+        public float Duration; public MMTweenType Curve; public int ID; public bool IgnoreTimeScale; public Vector3 WorldPosition;
+        public static void Trigger(float duration, MMTweenType tween = null, int id = 0, bool ignoreTimeScale = true, Vector3 worldPosition = new Vector3())
+        { MMEventManager.TriggerEvent(new MMFadeOutEvent { Duration = duration, Curve = tween, ID = id, IgnoreTimeScale = ignoreTimeScale, WorldPosition = worldPosition }); }
+    }
+
+    public enum MMCameraEventTypes { SetTargetCharacter, SetConfiner, StartFollowing, StopFollowing, RefreshPosition, ResetPriorities }
+
+    public struct MMFlashEvent
+    {
+        public Color FlashColor; public float FlashDuration; public float FlashAlpha; public int FlashID; public int ChannelData; public TimescaleModes Timescale; public bool Stop;
+        public static void Trigger(Color flashColor, float duration, float alpha, int flashID, int channel, TimescaleModes timescaleMode, bool stop = false)
+        { MMEventManager.TriggerEvent(new MMFlashEvent { FlashColor = flashColor, FlashDuration = duration, FlashAlpha = alpha, FlashID = flashID, ChannelData = channel, Timescale = timescaleMode, Stop = stop }); }
+    }
+
+    public class MMAutoRotate : MonoBehaviour
+    {
+        public enum UpdateModes { Update, LateUpdate, FixedUpdate }
+        public bool Rotating = true;
+        public Space RotationSpace = Space.Self;
+        public UpdateModes UpdateMode = UpdateModes.Update;
+        public Vector3 RotationSpeed = new Vector3(100f, 0f, 0f);
+        protected virtual void Update() { if (UpdateMode == UpdateModes.Update) Rotate(); }
+        protected virtual void FixedUpdate() { if (UpdateMode == UpdateModes.FixedUpdate) Rotate(); }
+        protected virtual void LateUpdate() { if (UpdateMode == UpdateModes.LateUpdate) Rotate(); }
+        public virtual void Rotate() { if (Rotating) transform.Rotate(RotationSpeed * (UpdateMode == UpdateModes.FixedUpdate ? Time.fixedDeltaTime : Time.deltaTime), RotationSpace); }
+        public virtual void Rotate(bool status) { Rotating = status; }
+    }
+
+    public class MMUIFollowMouse : MonoBehaviour
+    {
+        public Canvas TargetCanvas { get; set; }
+        protected Vector2 _newPosition;
+        protected virtual void LateUpdate()
+        {
+            RectTransform rt = transform as RectTransform;
+            _newPosition = Input.mousePosition;
+            transform.position = _newPosition;
+        }
+    }
+}
+
+namespace MoreMountains.Tools
+{
+    public class MMPreventPassingThrough2D : MonoBehaviour
+    {
+        public LayerMask ObstaclesLayerMask;
+        public float SkinWidth = 0.1f;
+        public bool RepositionRigidbody = true;
+        protected Vector3 _positionLastFrame;
+        protected bool _initialized;
+        protected virtual void OnEnable() { _positionLastFrame = transform.position; _initialized = true; }
+        protected virtual void FixedUpdate()
+        {
+            if (!_initialized) return;
+            Vector3 movement = transform.position - _positionLastFrame;
+            if (movement.sqrMagnitude > 0.0001f && ObstaclesLayerMask.value != 0)
+            {
+                RaycastHit2D hit = Physics2D.Raycast(_positionLastFrame, movement.normalized, movement.magnitude, ObstaclesLayerMask);
+                if (hit.collider != null && hit.collider.gameObject != gameObject && RepositionRigidbody)
+                    transform.position = (Vector3)hit.point - movement.normalized * SkinWidth;
+            }
+            _positionLastFrame = transform.position;
+        }
+    }
+}

@@ -1,0 +1,822 @@
+// Replacement for the TopDown Engine's weapons (Weapon state machine, ProjectileWeapon, MeleeWeapon, WeaponAim/WeaponAim2D, AmmoDisplay), written from the game's calls (not the vendor's code).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using MoreMountains.Feedbacks;
+using MoreMountains.Tools;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace MoreMountains.TopDownEngine
+{
+    public class Weapon : MonoBehaviour
+    {
+        public enum TriggerModes { SemiAuto, Auto }
+        public enum WeaponStates { WeaponIdle, WeaponStart, WeaponDelayBeforeUse, WeaponUse, WeaponDelayBetweenUses, WeaponStop, WeaponReloadNeeded, WeaponReloadStart, WeaponReload, WeaponReloadStop, WeaponInterrupted, WeaponChangeDelay }
+
+        public string WeaponName;
+        public string WeaponID { get; set; }
+        public bool InitializeOnStart = false;
+        public bool Interruptable = false;
+        public TriggerModes TriggerMode = TriggerModes.Auto;
+        public float DelayBeforeUse = 0f;
+        public bool DelayBeforeUseReleaseInterruption = true;
+        public float TimeBetweenUses = 1f;
+        public bool TimeBetweenUsesReleaseInterruption = true;
+        public bool UseBurstMode = false;
+        public int BurstLength = 3;
+        public float BurstTimeBetweenShots = 0.1f;
+        public bool MagazineBased = false;
+        public int MagazineSize = 30;
+        public bool AutoReload;
+        public bool NoAnimationReload = false;
+        public float ReloadTime = 2f;
+        public int AmmoConsumedPerShot = 1;
+        public bool AutoDestroyWhenEmpty;
+        public float AutoDestroyWhenEmptyDelay = 1f;
+        public int CurrentAmmoLoaded = 0;
+        public Vector3 WeaponAttachmentOffset = Vector3.zero;
+        public bool FlipWeaponOnCharacterFlip = true;
+        public Vector3 RightFacingFlip = Vector3.one;
+        public Vector3 LeftFacingFlip = new Vector3(-1, 1, 1);
+        public Transform WeaponUseTransform;
+        public bool WeaponShouldFlip = true;
+        public bool ModifyMovementWhileAttacking = false;
+        public float MovementMultiplier = 0f;
+        public bool PreventAllMovementWhileInUse = false;
+        public bool PreventAllAimWhileInUse = false;
+        public float RecoilForce = 0f;
+        public List<Animator> Animators = new List<Animator>();
+        public bool MirrorCharacterAnimatorParameters = false;
+        public MMFeedbacks WeaponStartMMFeedback;
+        public MMFeedbacks WeaponUsedMMFeedback;
+        public MMFeedbacks WeaponUsedMMFeedbackAlt;
+        public MMFeedbacks WeaponStopMMFeedback;
+        public MMFeedbacks WeaponReloadMMFeedback;
+        public MMFeedbacks WeaponReloadNeededMMFeedback;
+        public bool ApplyRecoilOnlyWhenGrounded;
+        public Character Owner { get; protected set; }
+        public CharacterHandleWeapon CharacterHandleWeapon { get; set; }
+        public bool Flipped { get; set; }
+        public MMStateMachine<WeaponStates> WeaponState;
+        public WeaponAmmo WeaponAmmo { get; protected set; }
+        public bool IsComboWeapon { get; set; }
+        public bool IsAutoComboWeapon { get; set; }
+
+        protected SpriteRenderer _spriteRenderer;
+        protected WeaponAim _weaponAim;
+        protected float _movementMultiplierStorage = 1f;
+        protected float _delayBeforeUseCounter = 0f;
+        protected float _delayBetweenUsesCounter = 0f;
+        protected float _reloadingCounter = 0f;
+        protected bool _triggerReleased = false;
+        protected bool _reloading = false;
+        protected TopDownController _controller;
+        protected CharacterMovement _characterMovement;
+        protected Vector3 _weaponOffset;
+        protected Vector3 _weaponAttachmentOffset;
+        protected Transform _weaponAttachment;
+        protected List<HashSet<int>> _animatorParameters;
+        protected HashSet<int> _ownerAnimatorParameters;
+        protected bool _controllerIsNull;
+        protected float _lastShootRequestAt = -float.MaxValue;
+        protected float _lastTurnWeaponOnAt = -float.MaxValue;
+        protected bool _initialized = false;
+
+        protected virtual void Start() { if (InitializeOnStart) Initialization(); }
+
+        public virtual void Initialization()
+        {
+            Flipped = false;
+            _spriteRenderer = GetComponent<SpriteRenderer>();
+            WeaponState = new MMStateMachine<WeaponStates>(gameObject, true);
+            WeaponState.ChangeState(WeaponStates.WeaponIdle);
+            _animatorParameters = new List<HashSet<int>>();
+            _weaponAim = GetComponent<WeaponAim>();
+            WeaponAmmo = GetComponent<WeaponAmmo>();
+            InitializeAnimatorParameters();
+            CurrentAmmoLoaded = MagazineSize;
+            InitializeFeedbacks();
+            _initialized = true;
+        }
+
+        protected virtual void InitializeFeedbacks()
+        {
+            WeaponStartMMFeedback?.Initialization(gameObject);
+            WeaponUsedMMFeedback?.Initialization(gameObject);
+            WeaponStopMMFeedback?.Initialization(gameObject);
+            WeaponReloadNeededMMFeedback?.Initialization(gameObject);
+            WeaponReloadMMFeedback?.Initialization(gameObject);
+        }
+
+        public virtual void InitializeComboWeapons() { }
+        public virtual void InitializeAnimatorParameters() { }
+
+        public virtual void SetOwner(Character newOwner, CharacterHandleWeapon handleWeapon)
+        {
+            Owner = newOwner;
+            if (Owner != null)
+            {
+                CharacterHandleWeapon = handleWeapon;
+                _characterMovement = Owner.GetComponent<Character>()?.FindAbility<CharacterMovement>();
+                _controller = Owner.GetComponent<TopDownController>();
+                _controllerIsNull = _controller == null;
+            }
+        }
+
+        public virtual void WeaponInputStart()
+        {
+            if (_reloading) return;
+            if (WeaponState.CurrentState == WeaponStates.WeaponIdle)
+            {
+                _triggerReleased = false;
+                TurnWeaponOn();
+            }
+        }
+
+        protected virtual void TurnWeaponOn()
+        {
+            TriggerWeaponStartFeedback();
+            WeaponState.ChangeState(WeaponStates.WeaponStart);
+            _lastTurnWeaponOnAt = Time.time;
+            if (_characterMovement != null && ModifyMovementWhileAttacking)
+            {
+                _movementMultiplierStorage = _characterMovement.MovementSpeedMultiplier;
+                _characterMovement.MovementSpeedMultiplier = MovementMultiplier;
+            }
+            if (PreventAllMovementWhileInUse && _characterMovement != null && _controller != null)
+            {
+                _characterMovement.SetMovement(Vector2.zero);
+                _characterMovement.MovementForbidden = true;
+            }
+        }
+
+        protected virtual void Update()
+        {
+            FlipWeapon();
+            ApplyOffset();
+        }
+
+        protected virtual void LateUpdate() { ProcessWeaponState(); }
+
+        protected virtual void ProcessWeaponState()
+        {
+            if (WeaponState == null) return;
+            switch (WeaponState.CurrentState)
+            {
+                case WeaponStates.WeaponIdle: CaseWeaponIdle(); break;
+                case WeaponStates.WeaponStart: CaseWeaponStart(); break;
+                case WeaponStates.WeaponDelayBeforeUse: CaseWeaponDelayBeforeUse(); break;
+                case WeaponStates.WeaponUse: CaseWeaponUse(); break;
+                case WeaponStates.WeaponDelayBetweenUses: CaseWeaponDelayBetweenUses(); break;
+                case WeaponStates.WeaponStop: CaseWeaponStop(); break;
+                case WeaponStates.WeaponReloadNeeded: CaseWeaponReloadNeeded(); break;
+                case WeaponStates.WeaponReloadStart: CaseWeaponReloadStart(); break;
+                case WeaponStates.WeaponReload: CaseWeaponReload(); break;
+                case WeaponStates.WeaponReloadStop: CaseWeaponReloadStop(); break;
+                case WeaponStates.WeaponInterrupted: CaseWeaponInterrupted(); break;
+            }
+        }
+
+        public virtual void CaseWeaponIdle() { ResetMovementMultiplier(); }
+
+        public virtual void CaseWeaponStart()
+        {
+            if (DelayBeforeUse > 0)
+            {
+                _delayBeforeUseCounter = DelayBeforeUse;
+                WeaponState.ChangeState(WeaponStates.WeaponDelayBeforeUse);
+            }
+            else StartCoroutine(ShootRequestCo());
+        }
+
+        protected virtual IEnumerator ShootRequestCo()
+        {
+            ShootRequest();
+            yield break;
+        }
+
+        public virtual void CaseWeaponDelayBeforeUse()
+        {
+            _delayBeforeUseCounter -= Time.deltaTime;
+            if (_delayBeforeUseCounter <= 0) ShootRequest();
+        }
+
+        public virtual void CaseWeaponUse()
+        {
+            WeaponUse();
+            _delayBetweenUsesCounter = TimeBetweenUses;
+            WeaponState.ChangeState(WeaponStates.WeaponDelayBetweenUses);
+        }
+
+        public virtual void CaseWeaponDelayBetweenUses()
+        {
+            if (_triggerReleased && TimeBetweenUsesReleaseInterruption)
+            {
+                TurnWeaponOff();
+                return;
+            }
+            _delayBetweenUsesCounter -= Time.deltaTime;
+            if (_delayBetweenUsesCounter <= 0)
+            {
+                if (TriggerMode == TriggerModes.Auto && !_triggerReleased) ShootRequest();
+                else TurnWeaponOff();
+            }
+        }
+
+        public virtual void CaseWeaponStop() { WeaponState.ChangeState(WeaponStates.WeaponIdle); }
+
+        public virtual void CaseWeaponReloadNeeded()
+        {
+            ReloadNeeded();
+            ResetMovementMultiplier();
+            WeaponState.ChangeState(WeaponStates.WeaponIdle);
+        }
+
+        public virtual void CaseWeaponReloadStart()
+        {
+            ReloadWeapon();
+            _reloadingCounter = ReloadTime;
+            WeaponState.ChangeState(WeaponStates.WeaponReload);
+        }
+
+        public virtual void CaseWeaponReload()
+        {
+            ResetMovementMultiplier();
+            _reloadingCounter -= Time.deltaTime;
+            if (_reloadingCounter <= 0) WeaponState.ChangeState(WeaponStates.WeaponReloadStop);
+        }
+
+        public virtual void CaseWeaponReloadStop()
+        {
+            _reloading = false;
+            WeaponState.ChangeState(WeaponStates.WeaponIdle);
+            CurrentAmmoLoaded = MagazineSize;
+        }
+
+        public virtual void CaseWeaponInterrupted()
+        {
+            TurnWeaponOff();
+            ResetMovementMultiplier();
+            WeaponState.ChangeState(WeaponStates.WeaponIdle);
+        }
+
+        public virtual void CaseWeaponDelayBetweenUsesOld() { }
+
+        public virtual void Interrupt()
+        {
+            if (Interruptable) WeaponState.ChangeState(WeaponStates.WeaponInterrupted);
+        }
+
+        public virtual void ShootRequest()
+        {
+            if (_reloading) return;
+            _lastShootRequestAt = Time.time;
+            if (MagazineBased)
+            {
+                if (CurrentAmmoLoaded > 0)
+                {
+                    WeaponState.ChangeState(WeaponStates.WeaponUse);
+                    CurrentAmmoLoaded -= AmmoConsumedPerShot;
+                }
+                else
+                {
+                    if (AutoReload) InitiateReloadWeapon();
+                    else WeaponState.ChangeState(WeaponStates.WeaponReloadNeeded);
+                }
+            }
+            else WeaponState.ChangeState(WeaponStates.WeaponUse);
+        }
+
+        public virtual bool EnoughAmmoToFire()
+        {
+            if (!MagazineBased) return true;
+            return CurrentAmmoLoaded >= AmmoConsumedPerShot;
+        }
+
+        public virtual void WeaponUse()
+        {
+            ApplyRecoil();
+            TriggerWeaponUsedFeedback();
+        }
+
+        protected virtual void ApplyRecoil()
+        {
+            if (RecoilForce == 0f || _controller == null || Owner == null) return;
+            _controller.Impact(-transform.right, RecoilForce);
+        }
+
+        public virtual void WeaponInputStop()
+        {
+            if (_reloading) return;
+            _triggerReleased = true;
+        }
+
+        public virtual void Trigger_release_true() { _triggerReleased = true; }
+
+        public virtual void TurnWeaponOff()
+        {
+            if (WeaponState == null) return;
+            if (WeaponState.CurrentState == WeaponStates.WeaponIdle || WeaponState.CurrentState == WeaponStates.WeaponStop) return;
+            _triggerReleased = true;
+            TriggerWeaponStopFeedback();
+            WeaponState.ChangeState(WeaponStates.WeaponStop);
+            ResetMovementMultiplier();
+            if (PreventAllMovementWhileInUse && _characterMovement != null) _characterMovement.MovementForbidden = false;
+        }
+
+        protected virtual void ResetMovementMultiplier()
+        {
+            if (_characterMovement != null && ModifyMovementWhileAttacking) _characterMovement.MovementSpeedMultiplier = _movementMultiplierStorage;
+        }
+
+        protected virtual void ReloadNeeded() { TriggerWeaponReloadNeededFeedback(); }
+
+        public virtual void InitiateReloadWeapon()
+        {
+            if (_reloading || !MagazineBased) return;
+            if (WeaponState == null) return;
+            WeaponState.ChangeState(WeaponStates.WeaponReloadStart);
+            _reloading = true;
+        }
+
+        protected virtual void ReloadWeapon() { TriggerWeaponReloadFeedback(); }
+
+        public virtual void FlipWeapon()
+        {
+            if (!WeaponShouldFlip || Owner == null) return;
+            CharacterOrientation2D o = Owner.Orientation2D;
+            if (o == null) return;
+            Flipped = !o.IsFacingRight;
+            if (FlipWeaponOnCharacterFlip) FlipWeaponModel();
+        }
+
+        public virtual void FlipWeaponModel()
+        {
+            if (_spriteRenderer != null) _spriteRenderer.flipX = Flipped;
+            else transform.localScale = Flipped ? LeftFacingFlip : RightFacingFlip;
+        }
+
+        public virtual void ApplyOffset() { }
+
+        protected virtual void TriggerWeaponStartFeedback() { WeaponStartMMFeedback?.PlayFeedbacks(transform.position); }
+        public virtual void TriggerWeaponUsedFeedback() { WeaponUsedMMFeedback?.PlayFeedbacks(transform.position); }
+        protected virtual void TriggerWeaponStopFeedback() { WeaponStopMMFeedback?.PlayFeedbacks(transform.position); }
+        protected virtual void TriggerWeaponReloadNeededFeedback() { WeaponReloadNeededMMFeedback?.PlayFeedbacks(transform.position); }
+        protected virtual void TriggerWeaponReloadFeedback() { WeaponReloadMMFeedback?.PlayFeedbacks(transform.position); }
+
+        public virtual void UpdateAnimator() { }
+
+        protected virtual void OnDisable() { }
+    }
+
+    public class ProjectileWeapon : Weapon
+    {
+        public Vector3 ProjectileSpawnOffset = Vector3.zero;
+        public Vector3 DefaultProjectileDirection = Vector3.forward;
+        public int ProjectilesPerShot = 1;
+        public Vector3 Spread = Vector3.zero;
+        public bool RotateWeaponOnSpread = false;
+        public bool RandomSpread = true;
+        public MMObjectPooler ObjectPooler { get; set; }
+        public Vector3 SpawnPosition = Vector3.zero;
+
+        protected Vector3 _flippedProjectileSpawnOffset;
+        protected Vector3 _randomSpreadDirection;
+        protected bool _poolInitialized = false;
+        protected Transform _projectileSpawnTransform;
+
+        public override void Initialization()
+        {
+            base.Initialization();
+            _weaponAim = GetComponent<WeaponAim>();
+            if (!_poolInitialized)
+            {
+                if (GetComponent<MMMultipleObjectPooler>() != null) ObjectPooler = GetComponent<MMMultipleObjectPooler>();
+                if (GetComponent<MMSimpleObjectPooler>() != null) ObjectPooler = GetComponent<MMSimpleObjectPooler>();
+                if (ObjectPooler == null) ObjectPooler = GetComponent<MMObjectPooler>();
+                _flippedProjectileSpawnOffset = ProjectileSpawnOffset;
+                _flippedProjectileSpawnOffset.y = -_flippedProjectileSpawnOffset.y;
+                _poolInitialized = true;
+            }
+        }
+
+        public override void WeaponUse()
+        {
+            base.WeaponUse();
+            DetermineSpawnPosition();
+            for (int i = 0; i < ProjectilesPerShot; i++) SpawnProjectile(SpawnPosition, i, ProjectilesPerShot, true);
+        }
+
+        public virtual GameObject SpawnProjectile(Vector3 spawnPosition, int projectileIndex, int totalProjectiles, bool triggerObjectActivation = true)
+        {
+            if (ObjectPooler == null) return null;
+            GameObject nextGameObject = ObjectPooler.GetPooledGameObject();
+            if (nextGameObject == null) return null;
+            if (nextGameObject.GetComponent<MMPoolableObject>() == null)
+                throw new Exception(gameObject.name + " is trying to spawn objects that don't have a PoolableObject component.");
+            nextGameObject.transform.position = spawnPosition;
+            if (_projectileSpawnTransform != null) nextGameObject.transform.position = _projectileSpawnTransform.position;
+            Projectile projectile = nextGameObject.GetComponent<Projectile>();
+            if (projectile != null)
+            {
+                projectile.SetWeapon(this);
+                if (Owner != null) projectile.SetOwner(Owner.gameObject);
+            }
+            nextGameObject.gameObject.SetActive(true);
+            if (projectile != null)
+            {
+                if (RandomSpread)
+                {
+                    _randomSpreadDirection.x = UnityEngine.Random.Range(-Spread.x, Spread.x);
+                    _randomSpreadDirection.y = UnityEngine.Random.Range(-Spread.y, Spread.y);
+                    _randomSpreadDirection.z = UnityEngine.Random.Range(-Spread.z, Spread.z);
+                }
+                else if (totalProjectiles > 1)
+                {
+                    _randomSpreadDirection.x = MMMaths.Remap(projectileIndex, 0, totalProjectiles - 1, -Spread.x, Spread.x);
+                    _randomSpreadDirection.y = MMMaths.Remap(projectileIndex, 0, totalProjectiles - 1, -Spread.y, Spread.y);
+                    _randomSpreadDirection.z = MMMaths.Remap(projectileIndex, 0, totalProjectiles - 1, -Spread.z, Spread.z);
+                }
+                else _randomSpreadDirection = Vector3.zero;
+                Quaternion spread = Quaternion.Euler(_randomSpreadDirection);
+                Vector3 newDirection = (spread * transform.right) * (Flipped ? -1 : 1);
+                bool facingRight = Owner == null || Owner.Orientation2D == null || Owner.Orientation2D.IsFacingRight;
+                projectile.SetDirection(newDirection, spread * transform.rotation, facingRight);
+                if (RotateWeaponOnSpread) transform.rotation = transform.rotation * spread;
+            }
+            if (triggerObjectActivation)
+            {
+                MMPoolableObject poolable = nextGameObject.GetComponent<MMPoolableObject>();
+                if (poolable != null) poolable.TriggerOnSpawnComplete();
+            }
+            return nextGameObject;
+        }
+
+        public virtual void SetProjectileSpawnTransform(Transform newSpawnTransform) { _projectileSpawnTransform = newSpawnTransform; }
+
+        public virtual void DetermineSpawnPosition()
+        {
+            if (Flipped)
+            {
+                if (FlipWeaponOnCharacterFlip) SpawnPosition = transform.position - transform.rotation * _flippedProjectileSpawnOffset;
+                else SpawnPosition = transform.position - transform.rotation * ProjectileSpawnOffset;
+            }
+            else SpawnPosition = transform.position + transform.rotation * ProjectileSpawnOffset;
+            if (WeaponUseTransform != null) SpawnPosition = WeaponUseTransform.position;
+        }
+    }
+
+    public class MeleeWeapon : Weapon
+    {
+        public enum MeleeDamageAreaShapes { Rectangle, Circle, Box, Sphere }
+        public MeleeDamageAreaShapes DamageAreaShape = MeleeDamageAreaShapes.Rectangle;
+        public Vector3 AreaSize = new Vector3(1, 1);
+        public Vector3 AreaOffset = new Vector3(1, 0);
+        public float InitialDelay = 0f;
+        public float ActiveDuration = 1f;
+        public LayerMask TargetLayerMask;
+        public int DamageCaused = 10;
+        public DamageOnTouch.KnockbackStyles Knockback;
+        public Vector3 KnockbackForce = new Vector3(10, 2, 0);
+        public float InvincibilityDuration = 0.5f;
+        public bool CanDamageOwner = false;
+        public MMFeedbacks HitDamageableFeedback;
+        public MMFeedbacks HitNonDamageableFeedback;
+
+        protected Collider _damageAreaCollider;
+        protected Collider2D _damageAreaCollider2D;
+        protected bool _attackInProgress = false;
+        protected Color _gizmosColor;
+        protected Vector3 _gizmoSize;
+        protected CircleCollider2D _circleCollider2D;
+        protected BoxCollider2D _boxCollider2D;
+        protected BoxCollider _boxCollider;
+        protected SphereCollider _sphereCollider;
+        protected DamageOnTouch _damageOnTouch;
+        protected GameObject _damageArea;
+
+        public override void Initialization()
+        {
+            base.Initialization();
+            if (_damageArea == null)
+            {
+                CreateDamageArea();
+                DisableDamageArea();
+            }
+            if (Owner != null && _damageOnTouch != null) _damageOnTouch.Owner = Owner.gameObject;
+        }
+
+        protected virtual void CreateDamageArea()
+        {
+            _damageArea = new GameObject();
+            _damageArea.name = name + "DamageArea";
+            _damageArea.transform.position = transform.position;
+            _damageArea.transform.rotation = transform.rotation;
+            _damageArea.transform.SetParent(transform);
+            _damageArea.layer = gameObject.layer;
+            if (DamageAreaShape == MeleeDamageAreaShapes.Rectangle)
+            {
+                _boxCollider2D = _damageArea.AddComponent<BoxCollider2D>();
+                _boxCollider2D.offset = AreaOffset;
+                _boxCollider2D.size = AreaSize;
+                _damageAreaCollider2D = _boxCollider2D;
+            }
+            else
+            {
+                _circleCollider2D = _damageArea.AddComponent<CircleCollider2D>();
+                _circleCollider2D.transform.position = transform.position + transform.rotation * AreaOffset;
+                _circleCollider2D.radius = AreaSize.x / 2;
+                _damageAreaCollider2D = _circleCollider2D;
+            }
+            _damageAreaCollider2D.isTrigger = true;
+            Rigidbody2D body = _damageArea.AddComponent<Rigidbody2D>();
+            body.isKinematic = true;
+            _damageOnTouch = _damageArea.AddComponent<DamageOnTouch>();
+            _damageOnTouch.SetGizmoSize(AreaSize);
+            _damageOnTouch.SetGizmoOffset(AreaOffset);
+            _damageOnTouch.TargetLayerMask = TargetLayerMask;
+            _damageOnTouch.DamageCaused = DamageCaused;
+            _damageOnTouch.DamageCausedKnockbackType = Knockback;
+            _damageOnTouch.DamageCausedKnockbackForce = KnockbackForce;
+            _damageOnTouch.InvincibilityDuration = InvincibilityDuration;
+            _damageOnTouch.HitDamageableFeedback = HitDamageableFeedback;
+            _damageOnTouch.HitNonDamageableFeedback = HitNonDamageableFeedback;
+            if (!CanDamageOwner && Owner != null) _damageOnTouch.IgnoreGameObject(Owner.gameObject);
+        }
+
+        public override void WeaponUse()
+        {
+            base.WeaponUse();
+            StartCoroutine(MeleeWeaponAttack());
+        }
+
+        protected virtual IEnumerator MeleeWeaponAttack()
+        {
+            if (_attackInProgress) yield break;
+            _attackInProgress = true;
+            yield return new WaitForSeconds(InitialDelay);
+            EnableDamageArea();
+            yield return new WaitForSeconds(ActiveDuration);
+            DisableDamageArea();
+            _attackInProgress = false;
+        }
+
+        protected virtual void EnableDamageArea()
+        {
+            if (_damageAreaCollider2D != null) _damageAreaCollider2D.enabled = true;
+            if (_damageAreaCollider != null) _damageAreaCollider.enabled = true;
+            if (_damageOnTouch != null) _damageOnTouch.enabled = true;
+        }
+
+        protected virtual void DisableDamageArea()
+        {
+            if (_damageAreaCollider2D != null) _damageAreaCollider2D.enabled = false;
+            if (_damageAreaCollider != null) _damageAreaCollider.enabled = false;
+            if (_damageOnTouch != null) _damageOnTouch.enabled = false;
+        }
+
+        protected virtual void DrawGizmos() { }
+        protected virtual void OnDrawGizmosSelected() { DrawGizmos(); }
+
+        protected override void OnDisable()
+        {
+            base.OnDisable();
+            _attackInProgress = false;
+        }
+    }
+
+    public class WeaponAim : MonoBehaviour
+    {
+        public enum AimControls { Off, PrimaryMovement, SecondaryMovement, Mouse, Script, SecondaryThenPrimaryMovement, PrimaryThenSecondaryMovement, CharacterRotateCameraDirection, Auto, Secondary_Movement, NoMouse_AllDirections }
+        public enum RotationModes { Free, Strict4Directions, Strict8Directions, Strict2Directions }
+        public enum ReticleTypes { None, Scene, UI }
+
+        public AimControls AimControl = AimControls.SecondaryMovement;
+        public RotationModes RotationMode = RotationModes.Free;
+        public float WeaponRotationSpeed = 1f;
+        public float MinimumAngle = -180f;
+        public float MaximumAngle = 180f;
+        public ReticleTypes ReticleType = ReticleTypes.None;
+        public GameObject Reticle;
+        public float ReticleDistance;
+        public float ReticleHeight;
+        public bool ReticleAtMousePosition;
+        public bool RotateReticle = false;
+        public bool ReplaceMousePointer = true;
+        public bool DisplayReticle = true;
+        public bool MoveCameraTargetTowardsReticle = false;
+        public float CameraTargetOffset = 0.3f;
+
+        public float CurrentAngleAbsolute { get; protected set; }
+        public float CurrentAngle { get; protected set; }
+        public float CurrentAngleRelative { get; protected set; }
+        public Vector3 CurrentAim { get { return _currentAim; } }
+        public Vector3 CurrentAimAbsolute { get { return _currentAimAbsolute; } }
+        public GameObject Reticle_instance { get { return _reticle; } }
+        public Weapon TargetWeapon { get { return _weapon; } }
+
+        protected Camera _mainCamera;
+        protected Vector2 _lastNonNullMovement;
+        protected Weapon _weapon;
+        protected Vector3 _currentAim = Vector3.zero;
+        protected Vector3 _currentAimAbsolute = Vector3.zero;
+        protected Quaternion _lookRotation;
+        protected Vector3 _direction;
+        protected float[] _possibleAngleValues;
+        protected Vector3 _mousePosition;
+        protected float _additionalAngle;
+        protected Quaternion _initialRotation;
+        protected GameObject _reticle;
+        protected Vector3 _reticlePosition;
+        protected Vector3 _newCamTargetPosition;
+        protected Vector3 _newCamTargetDirection;
+        protected bool _initialized = false;
+
+        protected virtual void Start() { Initialization(); }
+
+        protected virtual void Initialization()
+        {
+            _weapon = GetComponent<Weapon>();
+            _mainCamera = Camera.main;
+            if (RotationMode == RotationModes.Strict4Directions) _possibleAngleValues = new float[] { -180f, -90f, 0f, 90f, 180f };
+            if (RotationMode == RotationModes.Strict8Directions) _possibleAngleValues = new float[] { -180f, -135f, -90f, -45f, 0f, 45f, 90f, 135f, 180f };
+            _initialRotation = transform.rotation;
+            InitializeReticle();
+            _initialized = true;
+        }
+
+        public virtual void ApplyAim() { Initialization(); }
+
+        public virtual void SetCurrentAim(Vector3 newAim)
+        {
+            _currentAim = newAim;
+            _currentAimAbsolute = newAim;
+        }
+
+        protected virtual void GetCurrentAim() { }
+
+        protected virtual void Update() { }
+        protected virtual void LateUpdate() { }
+
+        protected virtual void DetermineWeaponRotation() { }
+
+        protected virtual void RotateWeapon(Quaternion newRotation)
+        {
+            if (WeaponRotationSpeed == 0f || true) transform.rotation = newRotation;
+        }
+
+        protected virtual void InitializeReticle()
+        {
+            if (_weapon == null || _weapon.Owner == null || Reticle == null || ReticleType == ReticleTypes.None) return;
+            if (_reticle != null) return;
+            _reticle = Instantiate(Reticle);
+            if (ReticleType == ReticleTypes.Scene && _weapon.Owner != null) _reticle.transform.SetParent(transform);
+            else if (ReticleType == ReticleTypes.UI && GUIManager.HasInstance) _reticle.transform.SetParent(GUIManager.Instance.transform);
+            _reticle.transform.localPosition = ReticleDistance * Vector3.right;
+        }
+
+        protected virtual void MoveReticle() { }
+
+        protected virtual void HideMousePointer()
+        {
+            if (AimControl != AimControls.Mouse) return;
+            if (!DisplayReticle) return;
+            Cursor.visible = !ReplaceMousePointer;
+        }
+
+        protected virtual void HideReticle()
+        {
+            if (_reticle != null)
+            {
+                if (GameManager.HasInstance && GameManager.Instance.Paused) { _reticle.SetActive(false); return; }
+                _reticle.SetActive(DisplayReticle);
+            }
+        }
+
+        protected virtual void OnDisable() { if (_reticle != null) _reticle.SetActive(false); }
+        protected virtual void OnDestroy() { if (_reticle != null) Destroy(_reticle); }
+    }
+
+    public class WeaponAim2D : WeaponAim
+    {
+        protected bool is_use_aim = true;
+        public bool IsUseAim { get { return is_use_aim; } set { is_use_aim = value; } }
+        protected Vector2 _inputMovement;
+
+        protected override void Initialization()
+        {
+            base.Initialization();
+        }
+
+        protected override void GetCurrentAim()
+        {
+            if (_weapon == null || _weapon.Owner == null) return;
+            InputManager im = _weapon.Owner.LinkedInputManager;
+            switch (AimControl)
+            {
+                case AimControls.Off:
+                    _currentAim = Vector2.right; break;
+                case AimControls.Script:
+                case AimControls.Auto:
+                    break;
+                case AimControls.PrimaryMovement:
+                    if (im == null) break;
+                    if (im.PrimaryMovement.magnitude > 0.001f) _currentAim = im.PrimaryMovement;
+                    break;
+                case AimControls.SecondaryMovement:
+                case AimControls.Secondary_Movement:
+                case AimControls.NoMouse_AllDirections:
+                    if (im == null) break;
+                    if (im.SecondaryMovement.magnitude > 0.001f) _currentAim = im.SecondaryMovement;
+                    break;
+                case AimControls.SecondaryThenPrimaryMovement:
+                    if (im == null) break;
+                    if (im.SecondaryMovement.magnitude > 0.001f) _currentAim = im.SecondaryMovement;
+                    else if (im.PrimaryMovement.magnitude > 0.001f) _currentAim = im.PrimaryMovement;
+                    break;
+                case AimControls.PrimaryThenSecondaryMovement:
+                    if (im == null) break;
+                    if (im.PrimaryMovement.magnitude > 0.001f) _currentAim = im.PrimaryMovement;
+                    else if (im.SecondaryMovement.magnitude > 0.001f) _currentAim = im.SecondaryMovement;
+                    break;
+                case AimControls.Mouse:
+                    if (_mainCamera == null) _mainCamera = Camera.main;
+                    if (_mainCamera == null) break;
+                    _mousePosition = Input.mousePosition;
+                    _mousePosition.z = 10;
+                    Vector3 world = _mainCamera.ScreenToWorldPoint(_mousePosition);
+                    world.z = transform.position.z;
+                    _currentAim = world - transform.position;
+                    break;
+            }
+            _currentAimAbsolute = _currentAim;
+            _direction = _currentAim;
+            if (_weapon.Owner.Orientation2D != null && !_weapon.Owner.Orientation2D.IsFacingRight)
+            {
+                _currentAim = -_currentAim;
+                _direction = -_direction;
+            }
+        }
+
+        protected override void Update()
+        {
+            HideMousePointer();
+            HideReticle();
+            if (GameManager.HasInstance && GameManager.Instance.Paused) return;
+            if (!is_use_aim) return;
+            GetCurrentAim();
+            DetermineWeaponRotation();
+        }
+
+        protected override void DetermineWeaponRotation()
+        {
+            if (_currentAim != Vector3.zero)
+            {
+                if (_direction != Vector3.zero)
+                {
+                    CurrentAngle = Mathf.Atan2(_currentAim.y, _currentAim.x) * Mathf.Rad2Deg;
+                    CurrentAngleAbsolute = Mathf.Atan2(_currentAimAbsolute.y, _currentAimAbsolute.x) * Mathf.Rad2Deg;
+                    if (RotationMode == RotationModes.Strict4Directions || RotationMode == RotationModes.Strict8Directions) CurrentAngle = MMMaths.RoundToClosest(CurrentAngle, _possibleAngleValues);
+                    if (RotationMode == RotationModes.Strict2Directions) CurrentAngle = 0f;
+                    CurrentAngle += _additionalAngle;
+                    CurrentAngle = Mathf.Clamp(CurrentAngle, MinimumAngle, MaximumAngle);
+                    _lookRotation = Quaternion.Euler(CurrentAngle * Vector3.forward);
+                    RotateWeapon(_lookRotation);
+                }
+            }
+            else
+            {
+                CurrentAngle = 0f;
+                RotateWeapon(_initialRotation);
+            }
+        }
+    }
+
+    public class WeaponAmmo : MonoBehaviour
+    {
+        public string AmmoID;
+        public int MaxAmmo = 100;
+        public int CurrentAmmoAvailable;
+        public bool ShouldLoadOnStart = true;
+        public bool ShouldEmptyOnSave = true;
+        protected Weapon _weapon;
+        protected virtual void Start() { _weapon = GetComponent<Weapon>(); CurrentAmmoAvailable = MaxAmmo; }
+        public virtual bool EnoughAmmoToFire() { return _weapon == null || _weapon.CurrentAmmoLoaded >= _weapon.AmmoConsumedPerShot; }
+        public virtual void ConsumeAmmo() { if (_weapon != null) _weapon.CurrentAmmoLoaded -= _weapon.AmmoConsumedPerShot; }
+        public virtual void FillWeaponWithAmmo() { if (_weapon != null) _weapon.CurrentAmmoLoaded = _weapon.MagazineSize; }
+        public virtual void EmptyMagazine() { if (_weapon != null) _weapon.CurrentAmmoLoaded = 0; }
+    }
+
+    public class AmmoDisplay : MonoBehaviour
+    {
+        public int AmmoDisplayID = 0;
+        public Text TextDisplay;
+        public string LastText { get; protected set; }
+        public virtual void UpdateTextDisplay(string newText) { LastText = newText; if (TextDisplay != null) TextDisplay.text = newText; }
+        public virtual void UpdateAmmoDisplays(bool magazineBased, int totalAmmo, int maxAmmo, int ammoInMagazine, int magazineSize, bool displayTotal)
+        {
+            UpdateTextDisplay(magazineBased ? ammoInMagazine + "/" + magazineSize : totalAmmo + "/" + maxAmmo);
+        }
+    }
+}

@@ -1,0 +1,354 @@
+// Stand-in for Unity's Application, PlayerPrefs, Screen, SystemInfo, Cursor, legacy Input, Resources and JsonUtility (not Unity's code).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Newtonsoft.Json.Serialization;
+
+namespace UnityEngine
+{
+    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17, PS4 = 25, XboxOne = 27, Switch = 32, GameCoreXboxSeries = 36, GameCoreXboxOne = 37, PS5 = 38 }
+    public enum SystemLanguage { Afrikaans = 0, Arabic = 1, Basque = 2, Belarusian = 3, Bulgarian = 4, Catalan = 5, Chinese = 6, Czech = 7, Danish = 8, Dutch = 9, English = 10, Estonian = 11, Faroese = 12, Finnish = 13, French = 14, German = 15, Greek = 16, Hebrew = 17, Hungarian = 18, Icelandic = 19, Indonesian = 20, Italian = 21, Japanese = 22, Korean = 23, Latvian = 24, Lithuanian = 25, Norwegian = 26, Polish = 27, Portuguese = 28, Romanian = 29, Russian = 30, SerboCroatian = 31, Slovak = 32, Slovenian = 33, Spanish = 34, Swedish = 35, Thai = 36, Turkish = 37, Ukrainian = 38, Vietnamese = 39, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
+    public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
+    public enum FullScreenMode { ExclusiveFullScreen = 0, FullScreenWindow = 1, MaximizedWindow = 2, Windowed = 3 }
+    public enum CursorLockMode { None = 0, Locked = 1, Confined = 2 }
+    public enum CursorMode { Auto = 0, ForceSoftware = 1 }
+    public enum DeviceType { Unknown = 0, Handheld = 1, Console = 2, Desktop = 3 }
+    public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
+    public static class Application
+    {
+        static string __pdp;
+        internal static readonly List<string> __openedUrls = new List<string>();
+        internal static bool __quit;
+        public static bool isPlaying { get { return true; } }
+        public static bool isEditor { get { return false; } }
+        public static bool isFocused { get { return true; } }
+        public static bool isBatchMode { get { return false; } }
+        public static bool isMobilePlatform { get { return false; } }
+        public static bool isConsolePlatform { get { return false; } }
+        public static RuntimePlatform platform { get; internal set; } = RuntimePlatform.WindowsPlayer;
+        public static SystemLanguage systemLanguage { get; internal set; } = SystemLanguage.English;
+        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
+        public static string persistentDataPath
+        {
+            get { if (__pdp == null) { __pdp = Path.Combine(Path.GetTempPath(), "unity-host", "persistent"); } Directory.CreateDirectory(__pdp); return __pdp; }
+            internal set { __pdp = value; PlayerPrefs.__ResetMemory(); }
+        }
+        public static string dataPath { get { return Path.Combine(AppContext.BaseDirectory, "Data"); } }
+        public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
+        public static string temporaryCachePath { get { return Path.GetTempPath(); } }
+        public static string version { get; internal set; } = "1.0.0";
+        public static string productName { get; internal set; } = "Game";
+        public static string companyName { get; internal set; } = "Company";
+        public static string identifier { get { return "com." + companyName + "." + productName; } }
+        public static string unityVersion { get { return "2022.3.0f1"; } }
+        public static int targetFrameRate { get; set; } = -1;
+        public static bool runInBackground { get; set; }
+        public static ThreadPriority backgroundLoadingPriority { get; set; }
+        public static event Func<bool> wantsToQuit;
+        public static event Action quitting;
+        public static event Action unloading;
+        public static event Action<bool> focusChanged;
+        public static event LogCallback logMessageReceived;
+        public static event LogCallback logMessageReceivedThreaded;
+        public static void OpenURL(string url) { __openedUrls.Add(url); }
+        public static void Quit() { Quit(0); }
+        public static void Quit(int exitCode)
+        {
+            if (wantsToQuit != null)
+                foreach (Func<bool> f in wantsToQuit.GetInvocationList()) if (!f()) return;
+            __quit = true;
+            foreach (var mb in UnityHost.__behaviours.ToArray()) if (!mb.__destroyed && mb.__awoken) UnityHost.SendMsg(mb, "OnApplicationQuit", null);
+            quitting?.Invoke();
+            PlayerPrefs.Save();
+        }
+        internal static void __RaiseLog(string msg, string stack, LogType type)
+        {
+            logMessageReceived?.Invoke(msg, stack, type);
+            logMessageReceivedThreaded?.Invoke(msg, stack, type);
+        }
+        internal static void __Reset() { __quit = false; __openedUrls.Clear(); wantsToQuit = null; quitting = null; unloading = null; focusChanged = null; logMessageReceived = null; logMessageReceivedThreaded = null; }
+    }
+    public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
+
+    public static class PlayerPrefs
+    {
+        static Dictionary<string, object> data;
+        static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
+        internal static void __ResetMemory() { data = null; }
+        static Dictionary<string, object> D
+        {
+            get
+            {
+                if (data != null) return data;
+                data = new Dictionary<string, object>();
+                try
+                {
+                    if (File.Exists(FilePath))
+                        foreach (var p in JObject.Parse(File.ReadAllText(FilePath)).Properties())
+                        {
+                            var o = (JObject)p.Value; string t = (string)o["t"];
+                            data[p.Name] = t == "i" ? (object)(int)o["v"] : t == "f" ? (object)(float)o["v"] : (string)o["v"];
+                        }
+                }
+                catch (Exception e) { Debug.LogWarning("PlayerPrefs could not be read: " + e.Message); }
+                return data;
+            }
+        }
+        public static void SetInt(string key, int value) { D[key] = value; }
+        public static void SetFloat(string key, float value) { D[key] = value; }
+        public static void SetString(string key, string value) { D[key] = value ?? ""; }
+        public static int GetInt(string key) { return GetInt(key, 0); }
+        public static int GetInt(string key, int defaultValue) { return D.TryGetValue(key, out var v) && v is int i ? i : defaultValue; }
+        public static float GetFloat(string key) { return GetFloat(key, 0f); }
+        public static float GetFloat(string key, float defaultValue) { return D.TryGetValue(key, out var v) && v is float f ? f : defaultValue; }
+        public static string GetString(string key) { return GetString(key, ""); }
+        public static string GetString(string key, string defaultValue) { return D.TryGetValue(key, out var v) && v is string s ? s : defaultValue; }
+        public static bool HasKey(string key) { return D.ContainsKey(key); }
+        public static void DeleteKey(string key) { D.Remove(key); }
+        public static void DeleteAll() { D.Clear(); }
+        public static void Save()
+        {
+            var o = new JObject();
+            foreach (var kv in D) o[kv.Key] = new JObject { ["t"] = kv.Value is int ? "i" : kv.Value is float ? "f" : "s", ["v"] = JToken.FromObject(kv.Value) };
+            File.WriteAllText(FilePath, o.ToString());
+        }
+    }
+
+    public struct RefreshRate { public uint numerator, denominator; public double value { get { return denominator == 0 ? 0 : (double)numerator / denominator; } } }
+    public struct Resolution
+    {
+        public int width { get; set; }
+        public int height { get; set; }
+        public int refreshRate { get; set; }
+        public RefreshRate refreshRateRatio { get { return new RefreshRate { numerator = (uint)refreshRate, denominator = 1 }; } set { refreshRate = (int)Math.Round(value.value); } }
+        public override string ToString() { return width + " x " + height + " @ " + refreshRate + "Hz"; }
+    }
+    public struct DisplayInfo
+    {
+        public int width, height;
+        public string name;
+        public RefreshRate refreshRate;
+        public Rect workArea;
+    }
+    public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
+
+    public static class Screen
+    {
+        public static int width { get; internal set; } = 1920;
+        public static int height { get; internal set; } = 1080;
+        public static float dpi { get { return 96f; } }
+        public static FullScreenMode fullScreenMode { get; set; } = FullScreenMode.FullScreenWindow;
+        public static bool fullScreen { get { return fullScreenMode != FullScreenMode.Windowed; } set { fullScreenMode = value ? FullScreenMode.FullScreenWindow : FullScreenMode.Windowed; } }
+        public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
+        public static Resolution[] resolutions { get { return new[] { new Resolution { width = 1280, height = 720, refreshRate = 60 }, new Resolution { width = 1600, height = 900, refreshRate = 60 }, new Resolution { width = 1920, height = 1080, refreshRate = 60 } }; } }
+        public static DisplayInfo mainWindowDisplayInfo { get { return new DisplayInfo { width = 1920, height = 1080, name = "host display", refreshRate = new RefreshRate { numerator = 60, denominator = 1 }, workArea = new Rect(0, 0, 1920, 1080) }; } }
+        public static Rect safeArea { get { return new Rect(0, 0, width, height); } }
+        public static int sleepTimeout { get; set; }
+        public static float brightness { get; set; } = 1f;
+        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
+        public static void SetResolution(int width, int height, bool fullscreen) { SetResolution(width, height, fullscreen ? FullScreenMode.FullScreenWindow : FullScreenMode.Windowed); }
+        public static void SetResolution(int width, int height, bool fullscreen, int preferredRefreshRate) { SetResolution(width, height, fullscreen); }
+        public static void SetResolution(int width, int height, FullScreenMode fullscreenMode, int preferredRefreshRate = 0) { Screen.width = width; Screen.height = height; fullScreenMode = fullscreenMode; }
+    }
+
+    public static class SystemInfo
+    {
+        public static string deviceUniqueIdentifier { get { return "host-machine"; } }
+        public static string deviceName { get { return "host-machine"; } }
+        public static string deviceModel { get { return "PC"; } }
+        public static DeviceType deviceType { get { return DeviceType.Desktop; } }
+        public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
+        public static int processorCount { get { return Environment.ProcessorCount; } }
+        public static int systemMemorySize { get { return 16384; } }
+        public static int graphicsMemorySize { get { return 4096; } }
+        public static string graphicsDeviceName { get { return "host graphics"; } }
+        public static bool supportsVibration { get { return false; } }
+        public const string unsupportedIdentifier = "n/a";
+    }
+
+    public static class QualitySettings
+    {
+        public static int vSyncCount { get; set; } = 1;
+        public static int antiAliasing { get; set; }
+        static int level;
+        public static string[] names { get { return new[] { "Low", "Medium", "High" }; } }
+        public static int GetQualityLevel() { return level; }
+        public static void SetQualityLevel(int index) { level = index; }
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = index; }
+    }
+
+    public static class Cursor
+    {
+        public static bool visible { get; set; } = true;
+        public static CursorLockMode lockState { get; set; }
+        public static Texture2D texture { get; private set; }
+        public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { Cursor.texture = texture; }
+    }
+
+    public enum KeyCode
+    {
+        None = 0, Backspace = 8, Tab = 9, Clear = 12, Return = 13, Pause = 19, Escape = 27, Space = 32, Exclaim = 33, DoubleQuote = 34, Hash = 35, Dollar = 36, Percent = 37, Ampersand = 38, Quote = 39,
+        LeftParen = 40, RightParen = 41, Asterisk = 42, Plus = 43, Comma = 44, Minus = 45, Period = 46, Slash = 47,
+        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        Colon = 58, Semicolon = 59, Less = 60, Equals = 61, Greater = 62, Question = 63, At = 64, LeftBracket = 91, Backslash = 92, RightBracket = 93, Caret = 94, Underscore = 95, BackQuote = 96,
+        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        LeftCurlyBracket = 123, Pipe = 124, RightCurlyBracket = 125, Tilde = 126, Delete = 127,
+        Keypad0 = 256, Keypad1, Keypad2, Keypad3, Keypad4, Keypad5, Keypad6, Keypad7, Keypad8, Keypad9, KeypadPeriod, KeypadDivide, KeypadMultiply, KeypadMinus, KeypadPlus, KeypadEnter, KeypadEquals,
+        UpArrow = 273, DownArrow, RightArrow, LeftArrow, Insert, Home, End, PageUp, PageDown,
+        F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12, F13, F14, F15,
+        Numlock = 300, CapsLock = 301, ScrollLock = 302, RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306, RightAlt = 307, LeftAlt = 308, RightCommand = 309, RightApple = 309, LeftCommand = 310, LeftApple = 310, LeftWindows = 311, RightWindows = 312, AltGr = 313, Help = 315, Print = 316, SysReq = 317, Break = 318, Menu = 319,
+        Mouse0 = 323, Mouse1, Mouse2, Mouse3, Mouse4, Mouse5, Mouse6,
+        JoystickButton0 = 330, JoystickButton1, JoystickButton2, JoystickButton3, JoystickButton4, JoystickButton5, JoystickButton6, JoystickButton7, JoystickButton8, JoystickButton9, JoystickButton10, JoystickButton11, JoystickButton12, JoystickButton13, JoystickButton14, JoystickButton15, JoystickButton16, JoystickButton17, JoystickButton18, JoystickButton19
+    }
+
+    public static class Input
+    {
+        internal static readonly HashSet<KeyCode> __held = new HashSet<KeyCode>(), __down = new HashSet<KeyCode>(), __up = new HashSet<KeyCode>();
+        internal static readonly HashSet<string> __bHeld = new HashSet<string>(), __bDown = new HashSet<string>(), __bUp = new HashSet<string>();
+        internal static readonly Dictionary<string, float> __axes = new Dictionary<string, float>();
+        internal static Vector3 __mouse;
+        internal static string[] __joysticks = new string[0];
+        internal static void __SetKey(KeyCode k, bool pressed)
+        {
+            if (pressed && __held.Add(k)) __down.Add(k);
+            else if (!pressed && __held.Remove(k)) __up.Add(k);
+        }
+        internal static void __SetButton(string b, bool pressed)
+        {
+            if (pressed && __bHeld.Add(b)) __bDown.Add(b);
+            else if (!pressed && __bHeld.Remove(b)) __bUp.Add(b);
+        }
+        internal static void __EndFrame() { __down.Clear(); __up.Clear(); __bDown.Clear(); __bUp.Clear(); mouseScrollDelta = Vector2.zero; }
+        internal static void __Reset() { __held.Clear(); __EndFrame(); __bHeld.Clear(); __axes.Clear(); __mouse = Vector3.zero; __joysticks = new string[0]; }
+
+        static KeyCode Parse(string name)
+        {
+            if (name == null) return KeyCode.None;
+            var n = name.Trim().ToLowerInvariant();
+            if (n.Length == 1 && n[0] >= 'a' && n[0] <= 'z') return KeyCode.A + (n[0] - 'a');
+            if (n.Length == 1 && n[0] >= '0' && n[0] <= '9') return KeyCode.Alpha0 + (n[0] - '0');
+            if (n.Length == 3 && n[0] == '[' && char.IsDigit(n[1])) return KeyCode.Keypad0 + (n[1] - '0');
+            if (n.StartsWith("mouse ") && int.TryParse(n.Substring(6), out var mb)) return KeyCode.Mouse0 + mb;
+            if (n.StartsWith("f") && int.TryParse(n.Substring(1), out var f) && f >= 1 && f <= 15) return KeyCode.F1 + (f - 1);
+            switch (n)
+            {
+                case "space": return KeyCode.Space; case "return": case "enter": return KeyCode.Return; case "escape": return KeyCode.Escape;
+                case "tab": return KeyCode.Tab; case "backspace": return KeyCode.Backspace; case "delete": return KeyCode.Delete;
+                case "up": return KeyCode.UpArrow; case "down": return KeyCode.DownArrow; case "left": return KeyCode.LeftArrow; case "right": return KeyCode.RightArrow;
+                case "left shift": return KeyCode.LeftShift; case "right shift": return KeyCode.RightShift; case "left ctrl": return KeyCode.LeftControl; case "right ctrl": return KeyCode.RightControl;
+                case "left alt": return KeyCode.LeftAlt; case "right alt": return KeyCode.RightAlt;
+            }
+            KeyCode k; return Enum.TryParse(name, true, out k) ? k : KeyCode.None;
+        }
+        static readonly Dictionary<string, KeyCode[]> buttonKeys = new Dictionary<string, KeyCode[]>
+        {
+            { "Fire1", new[] { KeyCode.LeftControl, KeyCode.Mouse0 } }, { "Fire2", new[] { KeyCode.LeftAlt, KeyCode.Mouse1 } }, { "Fire3", new[] { KeyCode.LeftShift, KeyCode.Mouse2 } },
+            { "Jump", new[] { KeyCode.Space } }, { "Submit", new[] { KeyCode.Return, KeyCode.KeypadEnter, KeyCode.Space } }, { "Cancel", new[] { KeyCode.Escape } },
+        };
+        static bool Btn(string b, HashSet<string> set, HashSet<KeyCode> keys) { return set.Contains(b) || (buttonKeys.TryGetValue(b, out var ks) && ks.Any(keys.Contains)); }
+
+        public static bool GetKey(KeyCode key) { return __held.Contains(key); }
+        public static bool GetKeyDown(KeyCode key) { return __down.Contains(key); }
+        public static bool GetKeyUp(KeyCode key) { return __up.Contains(key); }
+        public static bool GetKey(string name) { return GetKey(Parse(name)); }
+        public static bool GetKeyDown(string name) { return GetKeyDown(Parse(name)); }
+        public static bool GetKeyUp(string name) { return GetKeyUp(Parse(name)); }
+        public static bool GetButton(string buttonName) { return Btn(buttonName, __bHeld, __held); }
+        public static bool GetButtonDown(string buttonName) { return Btn(buttonName, __bDown, __down); }
+        public static bool GetButtonUp(string buttonName) { return Btn(buttonName, __bUp, __up); }
+        public static float GetAxis(string axisName) { return GetAxisRaw(axisName); }
+        public static float GetAxisRaw(string axisName)
+        {
+            if (__axes.TryGetValue(axisName, out var v) && v != 0) return v;
+            if (axisName == "Horizontal") return (GetKey(KeyCode.D) || GetKey(KeyCode.RightArrow) ? 1 : 0) - (GetKey(KeyCode.A) || GetKey(KeyCode.LeftArrow) ? 1 : 0);
+            if (axisName == "Vertical") return (GetKey(KeyCode.W) || GetKey(KeyCode.UpArrow) ? 1 : 0) - (GetKey(KeyCode.S) || GetKey(KeyCode.DownArrow) ? 1 : 0);
+            return 0f;
+        }
+        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
+        public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
+        public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
+        public static Vector3 mousePosition { get { return __mouse; } }
+        public static Vector2 mouseScrollDelta { get; internal set; }
+        public static bool mousePresent { get { return true; } }
+        public static bool anyKey { get { return __held.Count > 0 || __bHeld.Count > 0; } }
+        public static bool anyKeyDown { get { return __down.Count > 0 || __bDown.Count > 0; } }
+        public static string inputString { get { return ""; } }
+        public static int touchCount { get { return 0; } }
+        public static bool touchSupported { get { return false; } }
+        public static bool multiTouchEnabled { get; set; }
+        public static string[] GetJoystickNames() { return (string[])__joysticks.Clone(); }
+        public static void ResetInputAxes() { __axes.Clear(); }
+    }
+
+    public static class Resources
+    {
+        static readonly List<KeyValuePair<string, Object>> assets = new List<KeyValuePair<string, Object>>();
+        internal static void __Register(string path, Object asset) { assets.Add(new KeyValuePair<string, Object>(Norm(path), asset)); }
+        static string Norm(string p) { p = (p ?? "").Replace('\\', '/').Trim('/'); var ext = Path.GetExtension(p); return ext.Length > 0 && ext.Length <= 5 ? p.Substring(0, p.Length - ext.Length) : p; }
+        static Object As(Object o, Type t)
+        {
+            if (o == null) return null;
+            if (t.IsInstanceOfType(o)) return o;
+            if (o is GameObject g && typeof(Component).IsAssignableFrom(t)) return g.GetComponent(t);
+            return null;
+        }
+        public static Object Load(string path) { return Load(path, typeof(Object)); }
+        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            var p = Norm(path);
+            foreach (var kv in assets) if (kv.Key == p) { var o = As(kv.Value, systemTypeInstance); if (o != null) return o; }
+            return null;
+        }
+        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
+        public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
+        public static Object[] LoadAll(string path, Type systemTypeInstance)
+        {
+            var p = Norm(path);
+            return assets.Where(kv => p.Length == 0 || kv.Key == p || kv.Key.StartsWith(p + "/")).Select(kv => As(kv.Value, systemTypeInstance)).Where(o => o != null).ToArray();
+        }
+        public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
+        public static ResourceRequest LoadAsync(string path, Type type) { var r = new ResourceRequest { __asset = Load(path, type) }; r.__Complete(); return r; }
+        public static AsyncOperation UnloadUnusedAssets() { var a = new AsyncOperation(); a.__Complete(); return a; }
+        public static void UnloadAsset(Object assetToUnload) { }
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object { return UnityHost.FindObjects(typeof(T), true).Cast<T>().Concat(assets.Select(kv => As(kv.Value, typeof(T))).OfType<T>()).Distinct().ToArray(); }
+    }
+
+    public static class JsonUtility
+    {
+        class FieldsOnly : DefaultContractResolver
+        {
+            protected override List<MemberInfo> GetSerializableMembers(Type objectType)
+            {
+                var list = new List<MemberInfo>();
+                for (var t = objectType; t != null && t != typeof(object); t = t.BaseType)
+                {
+                    var own = new List<MemberInfo>();
+                    foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        if (f.IsNotSerialized || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType) || typeof(Object).IsAssignableFrom(f.FieldType)) continue;
+                        if (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) own.Add(f);
+                    }
+                    list.InsertRange(0, own);
+                }
+                return list;
+            }
+            protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
+            {
+                var p = base.CreateProperty(member, memberSerialization); p.Readable = true; p.Writable = true; return p;
+            }
+        }
+        static readonly JsonSerializerSettings settings = new JsonSerializerSettings { ContractResolver = new FieldsOnly(), ReferenceLoopHandling = ReferenceLoopHandling.Ignore, ObjectCreationHandling = ObjectCreationHandling.Replace };
+        public static string ToJson(object obj) { return ToJson(obj, false); }
+        public static string ToJson(object obj, bool prettyPrint) { return obj == null ? "" : JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, settings); }
+        public static T FromJson<T>(string json) { return (T)FromJson(json, typeof(T)); }
+        public static object FromJson(string json, Type type) { return string.IsNullOrEmpty(json) ? null : JsonConvert.DeserializeObject(json, type, settings); }
+        public static void FromJsonOverwrite(string json, object objectToOverwrite) { if (!string.IsNullOrEmpty(json)) JsonConvert.PopulateObject(json, objectToOverwrite, settings); }
+    }
+}

@@ -1,0 +1,116 @@
+// Stand-in for Unity's UnityEngine.Events (UnityEvent, UnityAction): listeners are kept and invoked (not Unity's code).
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
+    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
+    public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
+
+    public enum PersistentListenerMode { EventDefined = 0, Void = 1, Object = 2, Int = 3, Float = 4, String = 5, Bool = 6 }
+    public enum UnityEventCallState { Off = 0, EditorAndRuntime = 1, RuntimeOnly = 2 }
+
+    [Serializable]
+    public abstract class UnityEventBase
+    {
+        internal readonly List<Delegate> __calls = new List<Delegate>();
+        internal readonly List<KeyValuePair<Object, string>> __persistent = new List<KeyValuePair<Object, string>>();
+        internal void Add(Delegate d) { if (d != null) __calls.Add(d); }
+        internal void Remove(Delegate d) { int i = __calls.LastIndexOf(d); if (i >= 0) __calls.RemoveAt(i); }
+        public void RemoveAllListeners() { __calls.Clear(); }
+        public int GetPersistentEventCount() { return __persistent.Count; }
+        public Object GetPersistentTarget(int index) { return __persistent[index].Key; }
+        public string GetPersistentMethodName(int index) { return __persistent[index].Value; }
+        public void SetPersistentListenerState(int index, UnityEventCallState state) { }
+        public int __listenerCount { get { return __calls.Count + __persistent.Count; } }
+        // host helper: a listener the scene would have set in the inspector (target.method)
+        public void __AddPersistent(Object target, string methodName) { __persistent.Add(new KeyValuePair<Object, string>(target, methodName)); }
+        protected void InvokeAll(object[] args)
+        {
+            foreach (var p in __persistent.ToArray())
+            {
+                if (p.Key == null) continue;
+                var m = FindMethod(p.Key.GetType(), p.Value, args.Length);
+                if (m != null) m.Invoke(p.Key, m.GetParameters().Length == 0 ? null : args);
+            }
+            foreach (var d in __calls.ToArray()) Call(d, args);
+        }
+        static MethodInfo FindMethod(Type t, string name, int argc)
+        {
+            for (; t != null; t = t.BaseType)
+                foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (m.Name == name && (m.GetParameters().Length == argc || m.GetParameters().Length == 0)) return m;
+            return null;
+        }
+        static void Call(Delegate d, object[] args)
+        {
+            var a0 = d as UnityAction; if (a0 != null) { a0(); return; }
+            d.DynamicInvoke(args);
+        }
+        public static MethodInfo GetValidMethodInfo(object obj, string functionName, Type[] argumentTypes) { return obj == null ? null : obj.GetType().GetMethod(functionName, argumentTypes); }
+    }
+
+    [Serializable]
+    public class UnityEvent : UnityEventBase
+    {
+        public void AddListener(UnityAction call) { Add(call); }
+        public void RemoveListener(UnityAction call) { Remove(call); }
+        public void Invoke()
+        {
+            if (__persistent.Count > 0) { InvokeAll(new object[0]); return; }
+            foreach (var d in __calls.ToArray()) ((UnityAction)d)();
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0> call) { Add(call); }
+        public void RemoveListener(UnityAction<T0> call) { Remove(call); }
+        public void Invoke(T0 arg0)
+        {
+            if (__persistent.Count > 0) { InvokeAll(new object[] { arg0 }); return; }
+            foreach (var d in __calls.ToArray()) ((UnityAction<T0>)d)(arg0);
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0, T1> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0, T1> call) { Add(call); }
+        public void RemoveListener(UnityAction<T0, T1> call) { Remove(call); }
+        public void Invoke(T0 arg0, T1 arg1)
+        {
+            if (__persistent.Count > 0) { InvokeAll(new object[] { arg0, arg1 }); return; }
+            foreach (var d in __calls.ToArray()) ((UnityAction<T0, T1>)d)(arg0, arg1);
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0, T1, T2> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0, T1, T2> call) { Add(call); }
+        public void RemoveListener(UnityAction<T0, T1, T2> call) { Remove(call); }
+        public void Invoke(T0 arg0, T1 arg1, T2 arg2)
+        {
+            if (__persistent.Count > 0) { InvokeAll(new object[] { arg0, arg1, arg2 }); return; }
+            foreach (var d in __calls.ToArray()) ((UnityAction<T0, T1, T2>)d)(arg0, arg1, arg2);
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0, T1, T2, T3> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0, T1, T2, T3> call) { Add(call); }
+        public void RemoveListener(UnityAction<T0, T1, T2, T3> call) { Remove(call); }
+        public void Invoke(T0 arg0, T1 arg1, T2 arg2, T3 arg3)
+        {
+            if (__persistent.Count > 0) { InvokeAll(new object[] { arg0, arg1, arg2, arg3 }); return; }
+            foreach (var d in __calls.ToArray()) ((UnityAction<T0, T1, T2, T3>)d)(arg0, arg1, arg2, arg3);
+        }
+    }
+}

@@ -40,6 +40,11 @@ public class Text_localizer : MonoBehaviour, MMEventListener<Setting_event>
         {
             return;
         }
+        //아직 언어가 정해지지 않았으면 (첫 실행 전) 그대로 둠
+        if (string.IsNullOrEmpty(Settings_static_data.lang) && !ES3.KeyExists("Language"))
+        {
+            return;
+        }
         if (text_ui == null)
         {
             text_ui = GetComponent<TextMeshProUGUI>();

@@ -82,7 +82,11 @@ namespace BansheeGz.BGDatabase
         {
             get
             {
-                if (instance == null) { instance = new BGRepo(); instance.Load(); }
+                if (instance == null)
+                {
+                    instance = new BGRepo();
+                    try { instance.Load(); } catch { instance = null; throw; }
+                }
                 return instance;
             }
         }

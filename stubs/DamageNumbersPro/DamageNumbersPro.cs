@@ -31,7 +31,6 @@ namespace DamageNumbersPro
         public DamageNumber Spawn(Vector3 newPosition) { return Make(newPosition, number, enableNumber, topText); }
         public DamageNumber Spawn(Vector3 newPosition, float newNumber) { return Make(newPosition, newNumber, true, topText); }
         public DamageNumber Spawn(Vector3 newPosition, string newLeftText) { return Make(newPosition, number, false, newLeftText); }
-        public DamageNumber Spawn(Vector3 newPosition, float newNumber, Transform followedTransform) { return Make(newPosition, newNumber, true, topText); }
 
         DamageNumber Make(Vector3 pos, float num, bool isNumber, string text)
         {
@@ -45,10 +44,6 @@ namespace DamageNumbersPro
             Destroy(made.gameObject, lifetime);
             return made;
         }
-
-        public void SetColor(Color color) { }
-        public void SetScale(float scale) { transform.localScale = new Vector3(scale, scale, scale); }
-        public void DestroyDNP() { Destroy(gameObject); }
     }
 
     public class DamageNumberMesh : DamageNumber { }

@@ -72,4 +72,22 @@ namespace PixelCrushers.DialogueSystem.TopDownEngineSupport
                 if (player != null && player.MovementState != null) player.MovementState.ChangeState(CharacterStates.MovementStates.Idle);
         }
     }
+
+    public class UseOnButtonActivated : ButtonActivated
+    {
+        public bool CanActivate = true;
+        public int activations { get; private set; }
+
+        public override void TriggerButtonAction()
+        {
+            if (!CanActivate || !Activable) return;
+            activations++;
+            base.TriggerButtonAction();
+            foreach (var mb in GetComponents<MonoBehaviour>())
+            {
+                var m = mb == null ? null : mb.GetType().GetMethod("OnUse", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, new[] { typeof(Transform) }, null);
+                if (m != null) m.Invoke(mb, new object[] { transform });
+            }
+        }
+    }
 }

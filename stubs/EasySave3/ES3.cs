@@ -109,7 +109,7 @@ namespace ES3Internal
             string p = FullPath(filePath);
             var dir = Path.GetDirectoryName(p);
             if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
-            File.WriteAllText(p, data.ToString(Formatting.Indented));
+            File.WriteAllText(p, data.ToString(Formatting.None));
             var info = new FileInfo(p);
             cache[p] = new Entry { data = data, stamp = info.LastWriteTimeUtc, length = info.Length };
         }

@@ -7,6 +7,10 @@ namespace WalldoffStudios.Indicators
     {
         [SerializeField] protected float fillSpeed = 1f;
         [SerializeField] protected float range = 1f;
+        [SerializeField] protected float meshWidth = 1f;
+        [SerializeField] protected int raycasts = 5;
+        public float MeshWidth { get { return meshWidth; } }
+        public int Raycasts { get { return raycasts; } }
         public float FillSpeed { get { return fillSpeed; } }
         public float Range { get { return range; } }
         public void SetFillSpeed(float speed) { fillSpeed = speed; }
@@ -32,6 +36,7 @@ namespace WalldoffStudios.Indicators
         public virtual void SetWorldSpace(bool worldSpace) { WorldSpace = worldSpace; }
         public virtual void AnimateFillAmount() { IsDrawing = true; FillAmount = 0f; }
         public virtual void ShotIndicator() { ShotCount++; AnimateFillAmount(); }
+        public virtual void IndicatorResetFillAmount() { IsDrawing = false; FillAmount = 0f; }
 
         protected virtual void Update()
         {
@@ -61,6 +66,11 @@ namespace WalldoffStudios.Indicators
         {
             base.ShotIndicator();
             foreach (IndicatorBase i in GetComponentsInChildren<IndicatorBase>(true)) if (i != this) i.AnimateFillAmount();
+        }
+        public override void IndicatorResetFillAmount()
+        {
+            base.IndicatorResetFillAmount();
+            foreach (IndicatorBase i in GetComponentsInChildren<IndicatorBase>(true)) if (i != this) i.IndicatorResetFillAmount();
         }
     }
 }

@@ -112,8 +112,6 @@ namespace DarkTonic.MasterAudio
         public static void StopBus(string busName) { Bus(busName).isStopped = true; }
         public static void PauseBus(string busName) { Bus(busName).isPaused = true; }
         public static void UnpauseBus(string busName) { GroupBus b = Bus(busName); b.isPaused = false; }
-        public static void MuteBus(string busName) { Bus(busName).isMuted = true; }
-        public static void UnmuteBus(string busName) { Bus(busName).isMuted = false; }
         public static void MuteEverything() { MixerMuted = true; }
         public static void UnmuteEverything() { MixerMuted = false; }
 
@@ -122,7 +120,6 @@ namespace DarkTonic.MasterAudio
         public static void ChangePlaylistByName(string playlistName, bool playFirstClip = true) { CurrentPlaylistName = playlistName; CurrentPlaylistClip = null; PlaylistPlaying = playFirstClip; PlaylistPaused = false; }
         public static void StopPlaylist(string playlistControllerName = null) { PlaylistPlaying = false; }
         public static void PauseAllPlaylists() { PlaylistPaused = true; }
-        public static void UnpauseAllPlaylists() { PlaylistPaused = false; }
         public static void RestartPlaylist(string playlistControllerName = null) { PlaylistPlaying = true; PlaylistPaused = false; }
     }
 

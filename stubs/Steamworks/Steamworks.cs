@@ -22,10 +22,8 @@ namespace Steamworks
         public static explicit operator ulong(CSteamID id) { return id.m_SteamID; }
     }
 
-    public struct AppId_t { public uint m_AppId; public AppId_t(uint v) { m_AppId = v; } }
 
     public struct RemoteStorageFileWriteAsyncComplete_t { public EResult m_eResult; }
-    public struct RemoteStorageFileReadAsyncComplete_t { public EResult m_eResult; public uint m_cubRead; }
 
     // The platform's state as the stand-in keeps it; the host (tests, example) may set or read it.
     public static class SteamLocalStore
@@ -36,17 +34,14 @@ namespace Steamworks
         public static bool CloudEnabledForApp = true;
         public static ulong UserId = 76561190000000001UL;
         public static string PersonaName = "Local Player";
-        public static uint AppId = 480;
         public static readonly HashSet<string> Achievements = new HashSet<string>();
         public static readonly Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>();
-        public static readonly Dictionary<string, int> IntStats = new Dictionary<string, int>();
-        public static readonly Dictionary<string, float> FloatStats = new Dictionary<string, float>();
         public static int StoreStatsCount;
 
         public static void Reset()
         {
             Initialized = true; InitializationError = false; CloudEnabledForAccount = true; CloudEnabledForApp = true;
-            Achievements.Clear(); Files.Clear(); IntStats.Clear(); FloatStats.Clear(); StoreStatsCount = 0;
+            Achievements.Clear(); Files.Clear(); StoreStatsCount = 0;
         }
         public static string FileText(string name) { byte[] d; return Files.TryGetValue(name, out d) ? Encoding.UTF8.GetString(d) : null; }
     }
@@ -57,7 +52,6 @@ namespace Steamworks
         public static void Shutdown() { }
         public static void RunCallbacks() { }
         public static bool IsSteamRunning() { return SteamLocalStore.Initialized; }
-        public static bool RestartAppIfNecessary(AppId_t id) { return false; }
     }
 
     public static class SteamUser
@@ -69,12 +63,6 @@ namespace Steamworks
     public static class SteamFriends
     {
         public static string GetPersonaName() { return SteamLocalStore.PersonaName; }
-        public static void ActivateGameOverlay(string dialog) { }
-    }
-
-    public static class SteamUtils
-    {
-        public static AppId_t GetAppID() { return new AppId_t(SteamLocalStore.AppId); }
     }
 
     public static class SteamUserStats
@@ -84,11 +72,7 @@ namespace Steamworks
         public static bool ClearAchievement(string name) { SteamLocalStore.Achievements.Remove(name); return true; }
         public static bool GetAchievement(string name, out bool achieved) { achieved = SteamLocalStore.Achievements.Contains(name); return SteamLocalStore.Initialized; }
         public static bool StoreStats() { SteamLocalStore.StoreStatsCount++; return true; }
-        public static bool ResetAllStats(bool achievementsToo) { SteamLocalStore.IntStats.Clear(); SteamLocalStore.FloatStats.Clear(); if (achievementsToo) SteamLocalStore.Achievements.Clear(); return true; }
-        public static bool SetStat(string name, int value) { SteamLocalStore.IntStats[name] = value; return true; }
-        public static bool SetStat(string name, float value) { SteamLocalStore.FloatStats[name] = value; return true; }
-        public static bool GetStat(string name, out int value) { return SteamLocalStore.IntStats.TryGetValue(name, out value); }
-        public static bool GetStat(string name, out float value) { return SteamLocalStore.FloatStats.TryGetValue(name, out value); }
+        public static bool ResetAllStats(bool achievementsToo) { if (achievementsToo) SteamLocalStore.Achievements.Clear(); return true; }
     }
 
     public static class SteamRemoteStorage
@@ -98,8 +82,6 @@ namespace Steamworks
         public static bool FileExists(string name) { return name != null && SteamLocalStore.Files.ContainsKey(name); }
         public static int GetFileSize(string name) { byte[] d; return name != null && SteamLocalStore.Files.TryGetValue(name, out d) ? d.Length : 0; }
         public static bool FileDelete(string name) { return name != null && SteamLocalStore.Files.Remove(name); }
-        public static bool FileForget(string name) { return FileExists(name); }
-        public static int GetFileCount() { return SteamLocalStore.Files.Count; }
         public static bool FileWrite(string name, byte[] data, int cubData)
         {
             if (name == null || data == null || cubData < 0 || cubData > data.Length) return false;

@@ -24,7 +24,6 @@ namespace TMPro
     public enum VerticalAlignmentOptions { Top = 256, Middle = 512, Bottom = 1024, Baseline = 2048, Geometry = 4096, Capline = 8192 }
     public enum TextOverflowModes { Overflow = 0, Ellipsis = 1, Masking = 2, Truncate = 3, ScrollRect = 4, Page = 5, Linked = 6 }
     public enum TextWrappingModes { NoWrap = 0, Normal = 1, PreserveWhitespace = 2, PreserveWhitespaceNoWrap = 3 }
-    public enum TMP_VertexDataUpdateFlags { None = 0, Vertices = 1, Uv0 = 2, Uv2 = 4, Uv4 = 8, Colors32 = 16, All = 255 }
 
     public class TMP_Asset : ScriptableObject { public int hashCode; public Material material; }
 
@@ -37,15 +36,6 @@ namespace TMPro
     }
 
     public class TMP_SpriteAsset : TMP_Asset { public List<TMP_SpriteAsset> fallbackSpriteAssets = new List<TMP_SpriteAsset>(); }
-    public class TMP_ColorGradient : ScriptableObject { public Color topLeft = Color.white, topRight = Color.white, bottomLeft = Color.white, bottomRight = Color.white; }
-    public class TMP_StyleSheet : ScriptableObject { }
-
-    public struct VertexGradient
-    {
-        public Color topLeft, topRight, bottomLeft, bottomRight;
-        public VertexGradient(Color color) { topLeft = topRight = bottomLeft = bottomRight = color; }
-        public VertexGradient(Color c0, Color c1, Color c2, Color c3) { topLeft = c0; topRight = c1; bottomLeft = c2; bottomRight = c3; }
-    }
 
     public struct TMP_CharacterInfo
     {
@@ -57,20 +47,11 @@ namespace TMPro
         public int materialReferenceIndex, vertexIndex;
     }
 
-    public struct TMP_LineInfo { public int characterCount, visibleCharacterCount, firstCharacterIndex, lastCharacterIndex; public float lineHeight, width; }
-    public struct TMP_WordInfo { public int firstCharacterIndex, lastCharacterIndex, characterCount; public string GetWord() { return ""; } }
-    public struct TMP_LinkInfo { public int linkIdFirstCharacterIndex, linkTextfirstCharacterIndex, linkTextLength; internal string id, text; public string GetLinkID() { return id; } public string GetLinkText() { return text; } }
-    public struct TMP_MeshInfo { public Vector3[] vertices; public Color32[] colors32; public Mesh mesh; }
-
     public class TMP_TextInfo
     {
         public TMP_Text textComponent;
         public int characterCount, spriteCount, spaceCount, wordCount, linkCount, lineCount, pageCount, materialCount;
         public TMP_CharacterInfo[] characterInfo = new TMP_CharacterInfo[0];
-        public TMP_LineInfo[] lineInfo = new TMP_LineInfo[0];
-        public TMP_WordInfo[] wordInfo = new TMP_WordInfo[0];
-        public TMP_LinkInfo[] linkInfo = new TMP_LinkInfo[0];
-        public TMP_MeshInfo[] meshInfo = new TMP_MeshInfo[] { new TMP_MeshInfo { vertices = new Vector3[0], colors32 = new Color32[0] } };
         public TMP_TextInfo() { }
         public TMP_TextInfo(TMP_Text t) { textComponent = t; }
         public void ClearMeshInfo(bool updateMesh) { }
@@ -87,7 +68,6 @@ namespace TMPro
         public Material fontMaterial { get { return fontSharedMaterial ?? (fontSharedMaterial = new Material((Shader)null)); } set { fontSharedMaterial = value; } }
         public Material[] fontSharedMaterials { get { return new[] { fontMaterial }; } set { if (value != null && value.Length > 0) fontSharedMaterial = value[0]; } }
         public TMP_SpriteAsset spriteAsset { get; set; }
-        public TMP_StyleSheet styleSheet { get; set; }
         public float fontSize { get { return m_fontSize; } set { m_fontSize = value; } }
         public float fontSizeMin { get; set; } = 18f;
         public float fontSizeMax { get; set; } = 72f;
@@ -102,9 +82,6 @@ namespace TMPro
         public Color32 faceColor { get { return color; } set { color = value; } }
         public Color32 outlineColor { get; set; } = new Color32(0, 0, 0, 255);
         public float outlineWidth { get; set; }
-        public bool enableVertexGradient { get; set; }
-        public VertexGradient colorGradient { get; set; } = new VertexGradient(Color.white);
-        public TMP_ColorGradient colorGradientPreset { get; set; }
         public bool overrideColorTags { get; set; }
         public bool richText { get; set; } = true;
         public bool parseCtrlCharacters { get; set; } = true;
@@ -215,7 +192,6 @@ namespace TMPro
             __info = info; havePropertiesChanged = false;
         }
         public void UpdateVertexData() { }
-        public void UpdateVertexData(TMP_VertexDataUpdateFlags flags) { }
         public void UpdateMeshPadding() { }
         public void UpdateGeometry(Mesh mesh, int index) { }
         public virtual void ClearMesh() { }
@@ -226,8 +202,6 @@ namespace TMPro
         public TMP_TextInfo GetTextInfo(string t) { string o = m_text; m_text = t ?? ""; ForceMeshUpdate(); var r = __info; m_text = o; havePropertiesChanged = true; return r; }
         public Vector2 GetRenderedValues() { return GetPreferredValues(); }
         public Vector2 GetRenderedValues(bool onlyVisibleCharacters) { return GetPreferredValues(); }
-        public event Action<TMP_TextInfo> OnPreRenderText;
-        protected void __RaisePreRender() { var h = OnPreRenderText; if (h != null) h(textInfo); }
     }
 
     public class TextMeshProUGUI : TMP_Text { }
@@ -237,26 +211,6 @@ namespace TMPro
         public int sortingOrder { get; set; }
         public int sortingLayerID { get; set; }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
-    }
-
-    public static class TMP_TextUtilities
-    {
-        public static int FindIntersectingLink(TMP_Text text, Vector3 position, Camera camera) { return -1; }
-        public static int FindIntersectingCharacter(TMP_Text text, Vector3 position, Camera camera, bool visibleOnly) { return -1; }
-        public static int FindIntersectingWord(TMP_Text text, Vector3 position, Camera camera) { return -1; }
-        public static bool IsIntersectingRectTransform(RectTransform rectTransform, Vector3 position, Camera camera) { return RectTransformUtility.RectangleContainsScreenPoint(rectTransform, position, camera); }
-    }
-
-    public static class TMPro_EventManager
-    {
-        public static readonly FastAction<bool, UnityEngine.Object> TEXT_CHANGED_EVENT = new FastAction<bool, UnityEngine.Object>();
-    }
-    public class FastAction<A, B>
-    {
-        readonly List<Action<A, B>> list = new List<Action<A, B>>();
-        public void Add(Action<A, B> a) { list.Add(a); }
-        public void Remove(Action<A, B> a) { list.Remove(a); }
-        public void Call(A a, B b) { foreach (var x in list.ToArray()) x(a, b); }
     }
 
     public class TMP_InputField : Selectable, IPointerClickHandler, ISubmitHandler, ICancelHandler, IUpdateSelectedHandler
@@ -377,10 +331,4 @@ namespace TMPro
         public virtual void OnCancel(BaseEventData eventData) { Hide(); }
     }
 
-    public static class TMP_Settings
-    {
-        public static TMP_FontAsset defaultFontAsset { get; set; }
-        public static TMP_SpriteAsset defaultSpriteAsset { get; set; }
-        public static bool enableWordWrapping { get { return true; } }
-    }
 }

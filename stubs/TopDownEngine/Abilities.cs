@@ -71,7 +71,7 @@ namespace MoreMountains.TopDownEngine
             _model = _character != null ? _character.CharacterModel : null;
             _characterMovement = _character != null ? _character.FindAbility<CharacterMovement>() : null;
             _spriteRenderer = GetComponentInParent<SpriteRenderer>();
-            _health = _character != null ? _character.CharacterHealth : GetComponentInParent<Health>();
+            _health = (_character != null && _character.CharacterHealth != null) ? _character.CharacterHealth : GetComponentInParent<Health>();
             if (_character != null)
             {
                 if (_character.MovementState == null) _character.MovementState = new MMStateMachine<CharacterStates.MovementStates>(_character.gameObject, true);
@@ -81,6 +81,7 @@ namespace MoreMountains.TopDownEngine
                 _condition = _character.ConditionState;
                 if (_character.LinkedInputManager == null && _character.CharacterType == Character.CharacterTypes.Player) _character.GetInputManager();
                 _inputManager = _character.LinkedInputManager;
+                _character.RegisterAbility(this);
             }
             _abilityInitialized = true;
         }
@@ -364,7 +365,7 @@ namespace MoreMountains.TopDownEngine
             if (_characterHandleWeapon == null || _characterHandleWeapon.CurrentWeapon == null) return false;
             WeaponAim aim = _characterHandleWeapon.CurrentWeapon.GetComponent<WeaponAim>();
             if (aim == null || !aim.enabled) return false;
-            float x = aim.CurrentAim.x;
+            float x = aim.CurrentAimAbsolute.x;
             if (Mathf.Abs(x) < 0.0001f) return false;
             FaceDirection(x > 0 ? 1 : -1);
             return true;
@@ -558,6 +559,8 @@ namespace MoreMountains.TopDownEngine
 
         public virtual void ShootStart()
         {
+            if (_condition == null && _character != null) _condition = _character.ConditionState;
+            if (_condition == null) return;
             if (!AbilityAuthorized || CurrentWeapon == null || _condition.CurrentState != CharacterStates.CharacterConditions.Normal) return;
             PlayAbilityStartFeedbacks();
             CurrentWeapon.WeaponInputStart();

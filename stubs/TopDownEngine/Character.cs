@@ -60,6 +60,7 @@ namespace MoreMountains.TopDownEngine
             _controller = GetComponent<TopDownController>();
             if (CharacterHealth == null) CharacterHealth = GetComponent<Health>();
             _health = CharacterHealth;
+            if (_health != null) _health._character = this;
             CacheAbilitiesAtInit();
             Orientation2D = FindAbility<CharacterOrientation2D>();
             if (CameraTarget == null) CameraTarget = new GameObject("CameraTarget");
@@ -88,7 +89,14 @@ namespace MoreMountains.TopDownEngine
         {
             CacheAbilitiesAtInit();
             foreach (CharacterAbility ability in _characterAbilities) if (ability is T) return (T)ability;
-            return null;
+            T late = GetComponentInChildren<T>(true);
+            if (late != null) CacheAbilities();
+            return late;
+        }
+
+        internal void RegisterAbility(CharacterAbility ability)
+        {
+            if (_characterAbilities == null || System.Array.IndexOf(_characterAbilities, ability) < 0) CacheAbilities();
         }
 
         public List<T> FindAbilities<T>() where T : CharacterAbility

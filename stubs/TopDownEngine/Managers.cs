@@ -171,6 +171,7 @@ namespace MoreMountains.TopDownEngine
         public float RespawnDelay = 2f;
         public string LoadingSceneName = "";
         public Collider BoundsCollider;
+        public bool LevelStartOnStart = false;
         public Collider2D BoundsCollider2D;
         public List<Character> Players { get; protected set; } = new List<Character>();
         public bool LevelStarted { get; protected set; }
@@ -188,7 +189,7 @@ namespace MoreMountains.TopDownEngine
                 foreach (Character c in FindObjectsOfType<Character>()) if (c.CharacterType == Character.CharacterTypes.Player && !Players.Contains(c)) Players.Add(c);
             }
             if (InitialSpawnPoint != null) foreach (Character p in Players) p.transform.position = InitialSpawnPoint.position;
-            LevelStart();
+            if (LevelStartOnStart) LevelStart();
             MMFadeOutEvent.Trigger(IntroFadeDuration, null, FaderID);
         }
 
@@ -477,5 +478,29 @@ namespace MoreMountains.TopDownEngine
         public virtual void TriggerButtonAction() { }
         public virtual void MakeActivable() { Activable = true; }
         public virtual void MakeUnactivable() { Activable = false; }
+    }
+}
+
+namespace MoreMountains.TopDownEngine
+{
+    public class CinemachineCameraController : MonoBehaviour, MMEventListener<MMCameraEvent>
+    {
+        public bool FollowsPlayer { get; set; }
+        public bool FollowsAPlayer = true;
+        public Character TargetCharacter;
+        public virtual void SetTarget(Character character) { TargetCharacter = character; }
+        public virtual void StartFollowing() { if (FollowsAPlayer) FollowsPlayer = true; }
+        public virtual void StopFollowing() { FollowsPlayer = false; }
+        public virtual void OnMMEvent(MMCameraEvent cameraEvent)
+        {
+            switch (cameraEvent.EventType)
+            {
+                case MMCameraEventTypes.SetTargetCharacter: SetTarget(cameraEvent.TargetCharacter); break;
+                case MMCameraEventTypes.StartFollowing: if (cameraEvent.TargetCharacter != null) SetTarget(cameraEvent.TargetCharacter); StartFollowing(); break;
+                case MMCameraEventTypes.StopFollowing: StopFollowing(); break;
+            }
+        }
+        protected virtual void OnEnable() { this.MMEventStartListening<MMCameraEvent>(); }
+        protected virtual void OnDisable() { this.MMEventStopListening<MMCameraEvent>(); }
     }
 }

@@ -34,7 +34,7 @@ namespace MoreMountains.Tools
             _waitingPool = new GameObject(DetermineObjectPoolName());
             _objectPool = _waitingPool.AddComponent<MMObjectPool>();
             _objectPool.PooledGameObjects = new List<GameObject>();
-            if (NestUnderThis || NestWaitingPool) _waitingPool.transform.SetParent(transform);
+            if (NestUnderThis) _waitingPool.transform.SetParent(transform);
             return true;
         }
 

@@ -6,11 +6,7 @@ using UnityEngine;
 
 namespace MoreMountains.Tools
 {
-    public class MMMonoBehaviour : MonoBehaviour
-    {
-        protected virtual void Awake() { }
-        protected virtual void Start() { }
-    }
+    public class MMMonoBehaviour : MonoBehaviour { }
 
     public class MMSingleton<T> : MonoBehaviour where T : Component
     {
@@ -191,29 +187,36 @@ namespace MoreMountains.Tools
         public int current_count = 1;
         public int max_Count = 1;
         protected float _emptyReachedTimestamp = 0f;
-        public virtual void Initialization() { CurrentDurationLeft = ConsumptionDuration; CooldownState = CooldownStates.Idle; _emptyReachedTimestamp = 0f; }
+        protected float _refillTimer = 0f;
+
+        public virtual void Initialization()
+        {
+            CurrentDurationLeft = ConsumptionDuration;
+            CooldownState = CooldownStates.Idle;
+            _emptyReachedTimestamp = 0f;
+            _refillTimer = 0f;
+            if (max_Count < 1) max_Count = 1;
+            current_count = max_Count;
+        }
+        public virtual bool Ready() { return Unlimited || current_count > 0; }
         public virtual void Start()
         {
-            if (Ready()) CooldownState = CooldownStates.Consuming;
-        }
-        public virtual bool Ready()
-        {
-            if (Unlimited) return true;
-            if (max_Count > 1 || current_count != 1) return current_count > 0;
-            return CooldownState == CooldownStates.Idle;
+            if (!Ready()) return;
+            if (!Unlimited && current_count > 0) current_count--;
+            CurrentDurationLeft = ConsumptionDuration;
+            if (CooldownState == CooldownStates.Idle || CooldownState == CooldownStates.Consuming) { CooldownState = CooldownStates.Consuming; _refillTimer = 0f; }
         }
         public virtual void Stop()
         {
-            if (CooldownState == CooldownStates.Consuming) CooldownState = CooldownStates.PauseOnEmpty;
+            if (CooldownState == CooldownStates.Consuming && CanInterruptConsumption) { CurrentDurationLeft = 0f; _emptyReachedTimestamp = Time.time; CooldownState = CooldownStates.PauseOnEmpty; }
         }
         public float Progress
         {
             get
             {
-                if (Unlimited) return 1f;
-                if (CooldownState == CooldownStates.Consuming || CooldownState == CooldownStates.PauseOnEmpty) return 0f;
-                if (CooldownState == CooldownStates.Refilling) return RefillDuration <= 0f ? 1f : Mathf.Clamp01(CurrentDurationLeft / RefillDuration);
-                return 1f;
+                if (Unlimited || current_count >= max_Count) return 1f;
+                if (CooldownState == CooldownStates.Refilling) return RefillDuration <= 0f ? 1f : Mathf.Clamp01(_refillTimer / RefillDuration);
+                return 0f;
             }
         }
         public virtual void Update()
@@ -221,17 +224,26 @@ namespace MoreMountains.Tools
             if (Unlimited) return;
             switch (CooldownState)
             {
-                case CooldownStates.Idle: break;
+                case CooldownStates.Idle:
+                    if (current_count < max_Count) { CooldownState = CooldownStates.Refilling; _refillTimer = 0f; }
+                    break;
                 case CooldownStates.Consuming:
                     CurrentDurationLeft -= Time.deltaTime;
                     if (CurrentDurationLeft <= 0f) { CurrentDurationLeft = 0f; _emptyReachedTimestamp = Time.time; CooldownState = CooldownStates.PauseOnEmpty; }
                     break;
                 case CooldownStates.PauseOnEmpty:
-                    if (Time.time - _emptyReachedTimestamp >= PauseOnEmptyDuration) CooldownState = CooldownStates.Refilling;
+                    if (Time.time - _emptyReachedTimestamp >= PauseOnEmptyDuration) { CooldownState = CooldownStates.Refilling; _refillTimer = 0f; }
                     break;
                 case CooldownStates.Refilling:
-                    CurrentDurationLeft += (RefillDuration <= 0f ? ConsumptionDuration : ConsumptionDuration * Time.deltaTime / RefillDuration);
-                    if (CurrentDurationLeft >= ConsumptionDuration) { CurrentDurationLeft = ConsumptionDuration; CooldownState = CooldownStates.Idle; }
+                    if (current_count >= max_Count) { CooldownState = CooldownStates.Idle; CurrentDurationLeft = ConsumptionDuration; break; }
+                    _refillTimer += Time.deltaTime;
+                    CurrentDurationLeft = ConsumptionDuration * Mathf.Clamp01(RefillDuration <= 0f ? 1f : _refillTimer / RefillDuration);
+                    if (_refillTimer >= RefillDuration)
+                    {
+                        current_count = Mathf.Min(current_count + 1, max_Count);
+                        _refillTimer = 0f;
+                        if (current_count >= max_Count) { CooldownState = CooldownStates.Idle; CurrentDurationLeft = ConsumptionDuration; }
+                    }
                     break;
             }
         }

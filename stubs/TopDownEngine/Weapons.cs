@@ -272,6 +272,13 @@ namespace MoreMountains.TopDownEngine
         {
             if (_reloading) return;
             _lastShootRequestAt = Time.time;
+            if (WeaponAmmo != null)
+            {
+                if (WeaponAmmo.EnoughAmmoToFire()) { WeaponState.ChangeState(WeaponStates.WeaponUse); if (MagazineBased) CurrentAmmoLoaded -= AmmoConsumedPerShot; }
+                else if (AutoReload && MagazineBased) InitiateReloadWeapon();
+                else WeaponState.ChangeState(WeaponStates.WeaponReloadNeeded);
+                return;
+            }
             if (MagazineBased)
             {
                 if (CurrentAmmoLoaded > 0)
@@ -347,14 +354,16 @@ namespace MoreMountains.TopDownEngine
             if (!WeaponShouldFlip || Owner == null) return;
             CharacterOrientation2D o = Owner.Orientation2D;
             if (o == null) return;
-            Flipped = !o.IsFacingRight;
+            bool flipped = !o.IsFacingRight;
+            if (flipped == Flipped) return;
+            Flipped = flipped;
             if (FlipWeaponOnCharacterFlip) FlipWeaponModel();
         }
 
         public virtual void FlipWeaponModel()
         {
-            if (_spriteRenderer != null) _spriteRenderer.flipX = Flipped;
-            else transform.localScale = Flipped ? LeftFacingFlip : RightFacingFlip;
+            if (_spriteRenderer != null) _spriteRenderer.flipX = !_spriteRenderer.flipX;
+            else { Vector3 s = transform.localScale; s.x = -s.x; transform.localScale = s; }
         }
 
         public virtual void ApplyOffset() { }
@@ -703,6 +712,8 @@ namespace MoreMountains.TopDownEngine
         protected bool is_use_aim = true;
         public bool IsUseAim { get { return is_use_aim; } set { is_use_aim = value; } }
         protected Vector2 _inputMovement;
+        protected Vector3 _scriptAim = Vector3.right;
+        protected Vector3 _rawAim = Vector3.right;
 
         protected override void Initialization()
         {
@@ -713,32 +724,29 @@ namespace MoreMountains.TopDownEngine
         {
             if (_weapon == null || _weapon.Owner == null) return;
             InputManager im = _weapon.Owner.LinkedInputManager;
+            Vector3 raw = _rawAim;
             switch (AimControl)
             {
-                case AimControls.Off:
-                    _currentAim = Vector2.right; break;
+                case AimControls.Off: raw = Vector3.right; break;
                 case AimControls.Script:
-                case AimControls.Auto:
-                    break;
+                case AimControls.Auto: raw = _scriptAim; break;
                 case AimControls.PrimaryMovement:
-                    if (im == null) break;
-                    if (im.PrimaryMovement.magnitude > 0.001f) _currentAim = im.PrimaryMovement;
+                    if (im != null && im.PrimaryMovement.magnitude > 0.001f) raw = im.PrimaryMovement;
                     break;
                 case AimControls.SecondaryMovement:
                 case AimControls.Secondary_Movement:
                 case AimControls.NoMouse_AllDirections:
-                    if (im == null) break;
-                    if (im.SecondaryMovement.magnitude > 0.001f) _currentAim = im.SecondaryMovement;
+                    if (im != null && im.SecondaryMovement.magnitude > 0.001f) raw = im.SecondaryMovement;
                     break;
                 case AimControls.SecondaryThenPrimaryMovement:
                     if (im == null) break;
-                    if (im.SecondaryMovement.magnitude > 0.001f) _currentAim = im.SecondaryMovement;
-                    else if (im.PrimaryMovement.magnitude > 0.001f) _currentAim = im.PrimaryMovement;
+                    if (im.SecondaryMovement.magnitude > 0.001f) raw = im.SecondaryMovement;
+                    else if (im.PrimaryMovement.magnitude > 0.001f) raw = im.PrimaryMovement;
                     break;
                 case AimControls.PrimaryThenSecondaryMovement:
                     if (im == null) break;
-                    if (im.PrimaryMovement.magnitude > 0.001f) _currentAim = im.PrimaryMovement;
-                    else if (im.SecondaryMovement.magnitude > 0.001f) _currentAim = im.SecondaryMovement;
+                    if (im.PrimaryMovement.magnitude > 0.001f) raw = im.PrimaryMovement;
+                    else if (im.SecondaryMovement.magnitude > 0.001f) raw = im.SecondaryMovement;
                     break;
                 case AimControls.Mouse:
                     if (_mainCamera == null) _mainCamera = Camera.main;
@@ -747,16 +755,21 @@ namespace MoreMountains.TopDownEngine
                     _mousePosition.z = 10;
                     Vector3 world = _mainCamera.ScreenToWorldPoint(_mousePosition);
                     world.z = transform.position.z;
-                    _currentAim = world - transform.position;
+                    raw = world - transform.position;
                     break;
             }
-            _currentAimAbsolute = _currentAim;
+            _rawAim = raw;
+            _currentAimAbsolute = raw;
+            bool facingRight = _weapon.Owner.Orientation2D == null || _weapon.Owner.Orientation2D.IsFacingRight;
+            _currentAim = facingRight ? raw : -raw;
             _direction = _currentAim;
-            if (_weapon.Owner.Orientation2D != null && !_weapon.Owner.Orientation2D.IsFacingRight)
-            {
-                _currentAim = -_currentAim;
-                _direction = -_direction;
-            }
+        }
+
+        public override void SetCurrentAim(Vector3 newAim)
+        {
+            base.SetCurrentAim(newAim);
+            _scriptAim = newAim;
+            _rawAim = newAim;
         }
 
         protected override void Update()

@@ -1,5 +1,7 @@
 // Stand-in for the UIWidgets package, written from the game's calls (not the vendor's code): list and accordion data and item events are kept, nothing is laid out.
+using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -17,14 +19,65 @@ namespace UIWidgets
         public void Select() { IsSelected = true; onSelect.Invoke(this); }
         public void Deselect() { IsSelected = false; onDeselect.Invoke(this); }
         public void Click() { onClickItem.Invoke(this); }
+        internal void NewEvents() { onSelect = new ListViewItemEvent(); onDeselect = new ListViewItemEvent(); onClickItem = new ListViewItemEvent(); }
     }
 
+    public class ObservableList<T> : Collection<T>
+    {
+        public event Action OnChange;
+        void Changed() { if (OnChange != null) OnChange(); }
+        protected override void InsertItem(int index, T item) { base.InsertItem(index, item); Changed(); }
+        protected override void RemoveItem(int index) { base.RemoveItem(index); Changed(); }
+        protected override void SetItem(int index, T item) { base.SetItem(index, item); Changed(); }
+        protected override void ClearItems() { base.ClearItems(); Changed(); }
+    }
+
+    // Keeps one active copy of DefaultItem per data item under Container (DefaultItem's parent when unset).
     public class ListViewCustom<TItemView, TItem> : MonoBehaviour where TItemView : ListViewItem
     {
-        public List<TItem> DataSource = new List<TItem>();
+        public TItemView DefaultItem;
+        public Transform Container;
+        readonly List<TItemView> views = new List<TItemView>();
+        ObservableList<TItem> dataSource;
+
+        public ObservableList<TItem> DataSource
+        {
+            get { if (dataSource == null) { dataSource = new ObservableList<TItem>(); dataSource.OnChange += UpdateView; } return dataSource; }
+            set
+            {
+                if (dataSource != null) dataSource.OnChange -= UpdateView;
+                dataSource = value ?? new ObservableList<TItem>();
+                dataSource.OnChange += UpdateView;
+                UpdateView();
+            }
+        }
+
         public void RemoveItemAt(int index) { DataSource.RemoveAt(index); }
         public int Add(TItem item) { DataSource.Add(item); return DataSource.Count - 1; }
         public void Clear() { DataSource.Clear(); }
+
+        protected virtual void SetData(TItemView view, TItem item) { }
+
+        public void UpdateView()
+        {
+            if (DefaultItem == null) return;
+            Transform parent = Container != null ? Container : DefaultItem.transform.parent;
+            DefaultItem.gameObject.SetActive(false);
+            while (views.Count < dataSource.Count)
+            {
+                TItemView v = Instantiate(DefaultItem, parent);
+                v.NewEvents();
+                views.Add(v);
+            }
+            for (int i = 0; i < views.Count; i++)
+            {
+                bool used = i < dataSource.Count;
+                views[i].gameObject.SetActive(used);
+                if (!used) continue;
+                views[i].Index = i;
+                SetData(views[i], dataSource[i]);
+            }
+        }
     }
 
     public class AccordionItem
@@ -63,7 +116,13 @@ namespace UIWidgets.Examples
         public string Name;
     }
 
-    public class ListViewButtonsComponent : ListViewItem { }
+    public class ListViewButtonsComponent : ListViewItem
+    {
+        public ListViewButtonsItem Item;
+    }
 
-    public class ListViewButtons : ListViewCustom<ListViewButtonsComponent, ListViewButtonsItem> { }
+    public class ListViewButtons : ListViewCustom<ListViewButtonsComponent, ListViewButtonsItem>
+    {
+        protected override void SetData(ListViewButtonsComponent view, ListViewButtonsItem item) { view.Item = item; }
+    }
 }

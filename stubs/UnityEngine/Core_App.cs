@@ -38,7 +38,7 @@ namespace UnityEngine
             get { if (__pdp == null) { __pdp = Path.Combine(Path.GetTempPath(), "unity-host", "persistent"); } Directory.CreateDirectory(__pdp); return __pdp; }
             internal set { __pdp = value; PlayerPrefs.__ResetMemory(); }
         }
-        public static string dataPath { get { return Path.Combine(AppContext.BaseDirectory, "Data"); } }
+        public static string dataPath { get { var p = Path.Combine(AppContext.BaseDirectory, "Data"); Directory.CreateDirectory(p); return p; } }
         public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
         public static string temporaryCachePath { get { return Path.GetTempPath(); } }
         public static string version { get; internal set; } = "1.0.0";
@@ -71,7 +71,12 @@ namespace UnityEngine
             logMessageReceived?.Invoke(msg, stack, type);
             logMessageReceivedThreaded?.Invoke(msg, stack, type);
         }
-        internal static void __Reset() { __quit = false; __openedUrls.Clear(); wantsToQuit = null; quitting = null; unloading = null; focusChanged = null; logMessageReceived = null; logMessageReceivedThreaded = null; }
+        internal static void __Reset()
+        {
+            Screen.width = 1920; Screen.height = 1080; Screen.fullScreenMode = FullScreenMode.FullScreenWindow;
+            Cursor.visible = true; Cursor.lockState = CursorLockMode.None; targetFrameRate = -1;
+            __quit = false; __openedUrls.Clear(); wantsToQuit = null; quitting = null; unloading = null; focusChanged = null; logMessageReceived = null; logMessageReceivedThreaded = null;
+        }
     }
     public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
 
@@ -332,7 +337,7 @@ namespace UnityEngine
                     var own = new List<MemberInfo>();
                     foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        if (f.IsNotSerialized || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType) || typeof(Object).IsAssignableFrom(f.FieldType)) continue;
+                        if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType) || typeof(Object).IsAssignableFrom(f.FieldType)) continue;
                         if (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) own.Add(f);
                     }
                     list.InsertRange(0, own);

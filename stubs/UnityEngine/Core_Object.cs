@@ -129,11 +129,16 @@ namespace UnityEngine
             get
             {
                 if (__destroyed) return false;
-                for (var t = __transform; t != null; t = t.__parent)
-                {
-                    var g = t.__go;
-                    if (!g.__activeSelf || g.__asset) return false;
-                }
+                for (var t = __transform; t != null; t = t.__parent) if (!t.__go.__activeSelf) return false;
+                return true;
+            }
+        }
+        internal bool __live
+        {
+            get
+            {
+                if (__destroyed) return false;
+                for (var t = __transform; t != null; t = t.__parent) { var g = t.__go; if (!g.__activeSelf || g.__asset) return false; }
                 return true;
             }
         }
@@ -147,9 +152,9 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             if (__activeSelf == value) return;
-            bool before = activeInHierarchy;
+            bool before = __live;
             __activeSelf = value;
-            bool after = activeInHierarchy;
+            bool after = __live;
             if (before != after) UnityHost.OnActiveChanged(this, after);
         }
 
@@ -247,7 +252,7 @@ namespace UnityEngine
         }
         public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
-            foreach (var g in __SelfAndDescendants().ToArray()) if (g.activeInHierarchy) g.SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
+            foreach (var g in __SelfAndDescendants().ToArray()) if (g.__live) g.SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
         }
         public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
         public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
@@ -263,25 +268,25 @@ namespace UnityEngine
             {
                 var parts = name.TrimStart('/').Split(new[] { '/' }, 2);
                 foreach (var g in UnityHost.__gameObjects.ToArray())
-                    if (!g.__destroyed && g.__transform.__parent == null && g.name == parts[0] && g.activeInHierarchy)
+                    if (!g.__destroyed && g.__transform.__parent == null && g.name == parts[0] && g.__live)
                     {
                         var t = g.__transform.Find(parts[1]);
-                        if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+                        if (t != null && t.gameObject.__live) return t.gameObject;
                     }
                 return null;
             }
-            foreach (var g in UnityHost.__gameObjects.ToArray()) if (!g.__destroyed && g.name == name && g.activeInHierarchy) return g;
+            foreach (var g in UnityHost.__gameObjects.ToArray()) if (!g.__destroyed && g.name == name && g.__live) return g;
             return null;
         }
         public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
         public static GameObject FindGameObjectWithTag(string tag)
         {
-            foreach (var g in UnityHost.__gameObjects.ToArray()) if (!g.__destroyed && g.__tag == tag && g.activeInHierarchy) return g;
+            foreach (var g in UnityHost.__gameObjects.ToArray()) if (!g.__destroyed && g.__tag == tag && g.__live) return g;
             return null;
         }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
-            return UnityHost.__gameObjects.Where(g => !g.__destroyed && g.__tag == tag && g.activeInHierarchy).ToArray();
+            return UnityHost.__gameObjects.Where(g => !g.__destroyed && g.__tag == tag && g.__live).ToArray();
         }
         public static GameObject CreatePrimitive(PrimitiveType type) { return new GameObject(type.ToString()); }
     }
@@ -342,7 +347,7 @@ namespace UnityEngine
                 UnityHost.OnEnabledChanged(this);
             }
         }
-        public bool isActiveAndEnabled { get { return __enabled && !__destroyed && __go != null && __go.activeInHierarchy; } }
+        public bool isActiveAndEnabled { get { return __enabled && !__destroyed && __go != null && __go.__live; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -380,6 +385,7 @@ namespace UnityEngine
         {
             var so = (ScriptableObject)Activator.CreateInstance(type, true);
             so.name = "";
+            UnityHost.__scriptables.Add(so);
             UnityHost.SendMsg(so, "Awake", null);
             UnityHost.SendMsg(so, "OnEnable", null);
             return so;

@@ -89,7 +89,7 @@ namespace UnityEngine
 
         internal void __Integrate(float dt)
         {
-            if (!simulated || bodyType == RigidbodyType2D.Static || !gameObject.activeInHierarchy) return;
+            if (!simulated || bodyType == RigidbodyType2D.Static || !gameObject.__live) return;
             var c = constraints;
             if (__movePos.HasValue)
             {
@@ -131,7 +131,16 @@ namespace UnityEngine
         public LayerMask excludeLayers { get; set; }
         public LayerMask callbackLayers { get; set; } = -1;
         public LayerMask contactCaptureLayers { get; set; } = -1;
-        public Rigidbody2D attachedRigidbody { get { return __go == null ? null : __go.GetComponentInParent<Rigidbody2D>(true); } }
+        public Rigidbody2D attachedRigidbody
+        {
+            get
+            {
+                if (__go == null) return null;
+                for (var t = __go.__transform; t != null; t = t.__parent)
+                    foreach (var c in t.__go.__components) if (c is Rigidbody2D rb && !rb.__destroyed) return rb;
+                return null;
+            }
+        }
         public int shapeCount { get { return 1; } }
         public Bounds bounds
         {
@@ -422,7 +431,7 @@ namespace UnityEngine
             }
             return false;
         }
-        static bool Live(Collider2D c) { return !c.__destroyed && c.__enabled && c.__go.activeInHierarchy && !(c.attachedRigidbody is Rigidbody2D rb && !rb.simulated); }
+        static bool Live(Collider2D c) { return !c.__destroyed && c.__enabled && c.__go.__live && !(c.attachedRigidbody is Rigidbody2D rb && !rb.simulated); }
         static IEnumerable<Shape> Candidates(int layerMask, Collider2D except = null)
         {
             foreach (var c in UnityHost.__colliders.ToArray())
@@ -448,7 +457,7 @@ namespace UnityEngine
             var bodies = new Dictionary<Collider2D, Rigidbody2D>();
             foreach (var c in UnityHost.__colliders.ToArray())
             {
-                if (c.__destroyed || !c.__enabled || !c.__go.activeInHierarchy) continue;
+                if (c.__destroyed || !c.__enabled || !c.__go.__live) continue;
                 var rb = c.attachedRigidbody;
                 if (rb != null && !rb.simulated) continue;
                 var s = __Shape(c);
@@ -464,7 +473,7 @@ namespace UnityEngine
                 {
                     var b = shapes[j];
                     var ra = bodies[a.col]; var rbb = bodies[b.col];
-                    if (ra == null && rbb == null) continue;
+                    if ((ra == null || ra.bodyType == RigidbodyType2D.Static) && (rbb == null || rbb.bodyType == RigidbodyType2D.Static)) continue;
                     if (ra != null && ra == rbb) continue;
                     if (GetIgnoreLayerCollision(a.col.__go.layer, b.col.__go.layer)) continue;
                     long key = Key(a.col, b.col);
@@ -537,13 +546,13 @@ namespace UnityEngine
         }
         static void Send(Collider2D self, string msg, object arg)
         {
-            if (self.__destroyed || self.__go == null || !self.__go.activeInHierarchy) return;
+            if (self.__destroyed || self.__go == null || !self.__go.__live) return;
             var targets = new List<GameObject> { self.__go };
             var rb = self.attachedRigidbody;
             if (rb != null && rb.__go != self.__go) targets.Add(rb.__go);
             foreach (var g in targets)
                 foreach (var c in g.__components.ToArray())
-                    if (c is MonoBehaviour mb && !mb.__destroyed && mb.__awoken && g.activeInHierarchy) UnityHost.SendMsg(mb, msg, arg);
+                    if (c is MonoBehaviour mb && !mb.__destroyed && mb.__awoken && g.__live) UnityHost.SendMsg(mb, msg, arg);
         }
 
         // ---- queries ----

@@ -104,7 +104,7 @@ namespace UnityEngine.SceneManagement
                 Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings");
                 return;
             }
-            if (UnityHost.__inFrame) pending.Add(new KeyValuePair<string, LoadSceneMode>(sceneName, mode));
+            if (UnityHost.__inFrame || loading) pending.Add(new KeyValuePair<string, LoadSceneMode>(sceneName, mode));
             else DoLoad(sceneName, mode);
         }
         public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
@@ -162,7 +162,14 @@ namespace UnityEngine.SceneManagement
             Raise(sceneUnloaded, new Scene { __handle = info.handle });
         }
 
+        static bool loading;
         static void DoLoad(string name, LoadSceneMode mode)
+        {
+            bool was = loading; loading = true;
+            try { Load(name, mode); }
+            finally { loading = was; }
+        }
+        static void Load(string name, LoadSceneMode mode)
         {
             var old = GetActiveScene();
             if (mode == LoadSceneMode.Single)

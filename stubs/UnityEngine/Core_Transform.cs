@@ -118,7 +118,7 @@ namespace UnityEngine
         {
             if (p == this) return;
             if (ReferenceEquals(p, null) || p.__destroyed) p = null;
-            bool before = __go.activeInHierarchy;
+            bool before = __go.__live;
             Vector3 wp = position; Quaternion wr = rotation; Vector3 ws = lossyScale;
             if (__parent != null) __parent.__children.Remove(this);
             else if (p != null) __go.__sceneHandle = 0;
@@ -132,7 +132,7 @@ namespace UnityEngine
                 __ls = new Vector3(ps.x == 0 ? ws.x : ws.x / ps.x, ps.y == 0 ? ws.y : ws.y / ps.y, ps.z == 0 ? ws.z : ws.z / ps.z);
             }
             hasChanged = true;
-            bool after = __go.activeInHierarchy;
+            bool after = __go.__live;
             if (before != after) UnityHost.OnActiveChanged(__go, after);
         }
         public Transform Find(string n)

@@ -168,30 +168,6 @@ namespace UnityEngine
         public override string ToString() { return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")"; }
     }
 
-    public static class ColorUtility
-    {
-        public static bool TryParseHtmlString(string s, out Color color)
-        {
-            color = Color.white;
-            if (string.IsNullOrEmpty(s)) return false;
-            switch (s.ToLowerInvariant())
-            {
-                case "red": color = Color.red; return true; case "green": color = Color.green; return true; case "blue": color = Color.blue; return true;
-                case "white": color = Color.white; return true; case "black": color = Color.black; return true; case "yellow": color = Color.yellow; return true;
-            }
-            if (s[0] != '#') return false;
-            string h = s.Substring(1);
-            if (h.Length == 3 || h.Length == 4) { string e = ""; foreach (char c in h) e += new string(c, 2); h = e; }
-            if (h.Length != 6 && h.Length != 8) return false;
-            uint v; if (!uint.TryParse(h, System.Globalization.NumberStyles.HexNumber, null, out v)) return false;
-            if (h.Length == 6) v = (v << 8) | 0xff;
-            color = new Color32((byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v);
-            return true;
-        }
-        public static string ToHtmlStringRGB(Color c) { Color32 k = c; return k.r.ToString("X2") + k.g.ToString("X2") + k.b.ToString("X2"); }
-        public static string ToHtmlStringRGBA(Color c) { Color32 k = c; return k.r.ToString("X2") + k.g.ToString("X2") + k.b.ToString("X2") + k.a.ToString("X2"); }
-    }
-
     public struct Rect : IEquatable<Rect>
     {
         float m_x, m_y, m_w, m_h;
@@ -272,20 +248,6 @@ namespace UnityEngine
         public override string ToString() { return "Position: " + m_Pos + ", Size: " + m_Size; }
     }
 
-    public struct RectInt
-    {
-        public int x, y, width, height;
-        public RectInt(int x, int y, int width, int height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-        public RectInt(Vector2Int position, Vector2Int size) { x = position.x; y = position.y; width = size.x; height = size.y; }
-        public int xMin { get { return Math.Min(x, x + width); } } public int yMin { get { return Math.Min(y, y + height); } }
-        public int xMax { get { return Math.Max(x, x + width); } } public int yMax { get { return Math.Max(y, y + height); } }
-        public Vector2Int position { get { return new Vector2Int(x, y); } set { x = value.x; y = value.y; } }
-        public Vector2Int size { get { return new Vector2Int(width, height); } set { width = value.x; height = value.y; } }
-        public Vector2 center { get { return new Vector2(x + width / 2f, y + height / 2f); } }
-        public bool Contains(Vector2Int p) { return p.x >= xMin && p.y >= yMin && p.x < xMax && p.y < yMax; }
-        public bool Overlaps(RectInt o) { return o.xMin < xMax && o.xMax > xMin && o.yMin < yMax && o.yMax > yMin; }
-    }
-
     public struct LayerMask
     {
         int m_Mask;
@@ -293,7 +255,7 @@ namespace UnityEngine
         static LayerMask()
         {
             string[] fixedNames = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Player", "Enemies", "Obstacles", "Projectile",
-                "Breakable_obstacles", "Core", "Turret", "Hitable_summon", "Drop_item", "Enemy_projectile", "Ground" };
+                "Breakable_obstacles", "Core", "Turret", "Hitable_summon", "Drop_item", "Ground", "Platforms", "OneWayPlatforms", "MovingPlatforms", "Projectiles", "Hole", "NoCollision" };
             for (int i = 0; i < fixedNames.Length; i++) names[i] = fixedNames[i];
         }
         public int value { get { return m_Mask; } set { m_Mask = value; } }
@@ -302,7 +264,7 @@ namespace UnityEngine
         public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? names[layer] ?? "" : ""; }
         public static int NameToLayer(string name) { if (string.IsNullOrEmpty(name)) return -1; for (int i = 0; i < 32; i++) if (names[i] == name) return i; return -1; }
         public static int GetMask(params string[] layerNames) { int m = 0; foreach (string n in layerNames) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; } return m; }
-        public static void SetLayerName(int layer, string name) { names[layer] = name; }
+        public static void __SetLayerName(int layer, string name) { names[layer] = name; }
         public override string ToString() { return m_Mask.ToString(); }
     }
 

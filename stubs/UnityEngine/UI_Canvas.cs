@@ -5,7 +5,6 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
-    public enum AdditionalCanvasShaderChannels { None = 0, TexCoord1 = 1, TexCoord2 = 2, TexCoord3 = 4, Normal = 8, Tangent = 16 }
     public enum TextAnchor { UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8 }
     public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
     public enum HorizontalWrapMode { Wrap = 0, Overflow = 1 }
@@ -27,7 +26,6 @@ namespace UnityEngine
         public float scaleFactor { get; set; } = 1f;
         public float referencePixelsPerUnit { get; set; } = 100f;
         public int targetDisplay { get; set; }
-        public AdditionalCanvasShaderChannels additionalShaderChannels { get; set; }
         public bool isRootCanvas { get { var p = transform == null ? null : transform.parent; return p == null || p.GetComponentInParent<Canvas>() == null; } }
         public Canvas rootCanvas { get { Canvas r = this; for (var t = transform == null ? null : transform.parent; t != null; t = t.parent) { var c = t.GetComponent<Canvas>(); if (c != null) r = c; } return r; } }
         public int renderOrder { get { return sortingOrder; } }
@@ -47,6 +45,7 @@ namespace UnityEngine
     public class CanvasRenderer : Component
     {
         Color m_Color = Color.white;
+        internal object __owner;
         public bool cull { get; set; }
         public bool cullTransparentMesh { get; set; }
         public bool hasMoved { get { return false; } }
@@ -82,8 +81,6 @@ namespace UnityEngine
         public int fontSize { get; set; } = 14;
         public bool dynamic { get { return true; } }
         public Material material { get; set; }
-        public static Font CreateDynamicFontFromOSFont(string fontname, int size) { return new Font(fontname) { fontSize = size }; }
-        public static string[] GetOSInstalledFontNames() { return new string[0]; }
         public bool HasCharacter(char c) { return true; }
     }
 

@@ -20,7 +20,17 @@ namespace UnityEngine.UI
         public virtual Texture mainTexture { get { return null; } }
         public RectTransform rectTransform { get { return transform as RectTransform; } }
         public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
-        public CanvasRenderer canvasRenderer { get { var c = GetComponent<CanvasRenderer>(); if (c == null && gameObject != null) c = gameObject.AddComponent<CanvasRenderer>(); return c; } }
+        CanvasRenderer __detachedRenderer;
+        public CanvasRenderer canvasRenderer
+        {
+            get
+            {
+                var c = gameObject != null ? GetComponent<CanvasRenderer>() : null;
+                if (c != null) return c;
+                if (ReferenceEquals(__detachedRenderer, null) || !ReferenceEquals(__detachedRenderer.__owner, this)) __detachedRenderer = new CanvasRenderer { __owner = this };
+                return __detachedRenderer;
+            }
+        }
         public int depth { get { return 0; } }
         public virtual void SetAllDirty() { }
         public virtual void SetLayoutDirty() { }
@@ -39,7 +49,6 @@ namespace UnityEngine.UI
             cr.SetColor(c);
         }
         public virtual void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { var cr = canvasRenderer; if (cr != null) cr.SetAlpha(alpha); }
-        protected virtual void OnPopulateMesh(VertexHelper vh) { vh.Clear(); }
         public Vector2 PixelAdjustPoint(Vector2 point) { return point; }
         public Rect GetPixelAdjustedRect() { return rectTransform != null ? rectTransform.rect : new Rect(); }
     }
@@ -703,13 +712,6 @@ namespace UnityEngine.UI
         }
     }
 
-    public class AspectRatioFitter : UIBehaviour
-    {
-        public enum AspectMode { None = 0, WidthControlsHeight = 1, HeightControlsWidth = 2, FitInParent = 3, EnvelopeParent = 4 }
-        public AspectMode aspectMode { get; set; }
-        public float aspectRatio { get; set; } = 1f;
-    }
-
     public static class LayoutRebuilder
     {
         public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot)
@@ -754,39 +756,9 @@ namespace UnityEngine.UI
         public override void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList) { }
     }
 
-    public class VertexHelper : IDisposable
-    {
-        readonly List<UIVertex> verts = new List<UIVertex>();
-        readonly List<int> indices = new List<int>();
-        public int currentVertCount { get { return verts.Count; } }
-        public int currentIndexCount { get { return indices.Count; } }
-        public void Clear() { verts.Clear(); indices.Clear(); }
-        public void AddVert(UIVertex v) { verts.Add(v); }
-        public void AddVert(Vector3 position, Color32 color, Vector2 uv0) { verts.Add(new UIVertex { position = position, color = color, uv0 = uv0 }); }
-        public void AddTriangle(int a, int b, int c) { indices.Add(a); indices.Add(b); indices.Add(c); }
-        public void PopulateUIVertex(ref UIVertex vertex, int i) { vertex = verts[i]; }
-        public void SetUIVertex(UIVertex vertex, int i) { verts[i] = vertex; }
-        public void GetUIVertexStream(List<UIVertex> stream) { stream.Clear(); foreach (int i in indices) stream.Add(verts[i]); }
-        public void AddUIVertexTriangleStream(List<UIVertex> stream) { foreach (var v in stream) { indices.Add(verts.Count); verts.Add(v); } }
-        public void FillMesh(Mesh mesh) { }
-        public void Dispose() { Clear(); }
-    }
-
-    public struct UIVertex
-    {
-        public Vector3 position, normal;
-        public Vector4 tangent, uv0, uv1, uv2, uv3;
-        public Color32 color;
-        public static UIVertex simpleVert { get { return new UIVertex { color = new Color32(255, 255, 255, 255), normal = Vector3.back, tangent = new Vector4(1, 0, 0, -1) }; } }
-    }
-
-    public interface IMeshModifier { void ModifyMesh(VertexHelper verts); }
-
-    public abstract class BaseMeshEffect : UIBehaviour, IMeshModifier
+    public abstract class BaseMeshEffect : UIBehaviour
     {
         protected Graphic graphic { get { return GetComponent<Graphic>(); } }
-        public abstract void ModifyMesh(VertexHelper vh);
-        public virtual void ModifyMesh(Mesh mesh) { }
     }
 
     public class Shadow : BaseMeshEffect
@@ -794,12 +766,9 @@ namespace UnityEngine.UI
         public Color effectColor { get; set; } = new Color(0f, 0f, 0f, 0.5f);
         public Vector2 effectDistance { get; set; } = new Vector2(1f, -1f);
         public bool useGraphicAlpha { get; set; } = true;
-        public override void ModifyMesh(VertexHelper vh) { }
     }
 
     public class Outline : Shadow { }
-    public class PositionAsUV1 : BaseMeshEffect { public override void ModifyMesh(VertexHelper vh) { } }
-
     public class Mask : UIBehaviour
     {
         public bool showMaskGraphic { get; set; } = true;

@@ -252,8 +252,6 @@ namespace UnityEngine.EventSystems
 
     public abstract class BaseInputModule : UIBehaviour
     {
-        public BaseInput input { get { var i = GetComponent<BaseInput>(); return i; } }
-        public BaseInput inputOverride { get; set; }
         protected EventSystem eventSystem { get { return GetComponent<EventSystem>(); } }
         public virtual void Process() { }
         public virtual bool IsModuleSupported() { return true; }
@@ -262,15 +260,6 @@ namespace UnityEngine.EventSystems
         public virtual void DeactivateModule() { }
         public virtual void UpdateModule() { }
         public virtual bool IsPointerOverGameObject(int pointerId) { var es = eventSystem; return es != null && es.__pointerOverGameObject; }
-    }
-
-    public class BaseInput : UIBehaviour
-    {
-        public virtual Vector2 mousePosition { get { return Input.mousePosition; } }
-        public virtual bool GetMouseButtonDown(int button) { return Input.GetMouseButtonDown(button); }
-        public virtual bool GetMouseButton(int button) { return Input.GetMouseButton(button); }
-        public virtual float GetAxisRaw(string axisName) { return Input.GetAxisRaw(axisName); }
-        public virtual bool GetButtonDown(string buttonName) { return Input.GetButtonDown(buttonName); }
     }
 
     public abstract class PointerInputModule : BaseInputModule
@@ -297,12 +286,4 @@ namespace UnityEngine.EventSystems
         public abstract void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList);
     }
 
-    public class PhysicsRaycaster : BaseRaycaster
-    {
-        public override Camera eventCamera { get { return GetComponent<Camera>() ?? Camera.main; } }
-        public LayerMask eventMask { get; set; } = -1;
-        public override void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList) { }
-    }
-
-    public class Physics2DRaycaster : PhysicsRaycaster { }
 }

@@ -17,27 +17,29 @@ namespace UnityEngine.Events
     [Serializable]
     public abstract class UnityEventBase
     {
-        internal readonly List<Delegate> __calls = new List<Delegate>();
-        internal readonly List<KeyValuePair<Object, string>> __persistent = new List<KeyValuePair<Object, string>>();
-        internal void Add(Delegate d) { if (d != null) __calls.Add(d); }
-        internal void Remove(Delegate d) { int i = __calls.LastIndexOf(d); if (i >= 0) __calls.RemoveAt(i); }
+        [Serializable] internal class PersistentCall { public Object target; public string methodName; }
+        // runtime listeners are kept in a collection that Instantiate does not copy (as in Unity); persistent calls are copied
+        internal readonly LinkedList<Delegate> __calls = new LinkedList<Delegate>();
+        internal readonly List<PersistentCall> __persistent = new List<PersistentCall>();
+        internal void Add(Delegate d) { if (d != null) __calls.AddLast(d); }
+        internal void Remove(Delegate d) { var n = __calls.FindLast(d); if (n != null) __calls.Remove(n); }
         public void RemoveAllListeners() { __calls.Clear(); }
         public int GetPersistentEventCount() { return __persistent.Count; }
-        public Object GetPersistentTarget(int index) { return __persistent[index].Key; }
-        public string GetPersistentMethodName(int index) { return __persistent[index].Value; }
+        public Object GetPersistentTarget(int index) { return __persistent[index].target; }
+        public string GetPersistentMethodName(int index) { return __persistent[index].methodName; }
         public void SetPersistentListenerState(int index, UnityEventCallState state) { }
         public int __listenerCount { get { return __calls.Count + __persistent.Count; } }
         // host helper: a listener the scene would have set in the inspector (target.method)
-        public void __AddPersistent(Object target, string methodName) { __persistent.Add(new KeyValuePair<Object, string>(target, methodName)); }
+        public void __AddPersistent(Object target, string methodName) { __persistent.Add(new PersistentCall { target = target, methodName = methodName }); }
         protected void InvokeAll(object[] args)
         {
             foreach (var p in __persistent.ToArray())
             {
-                if (p.Key == null) continue;
-                var m = FindMethod(p.Key.GetType(), p.Value, args.Length);
-                if (m != null) m.Invoke(p.Key, m.GetParameters().Length == 0 ? null : args);
+                if (p.target == null) continue;
+                var m = FindMethod(p.target.GetType(), p.methodName, args.Length);
+                if (m != null) m.Invoke(p.target, m.GetParameters().Length == 0 ? null : args);
             }
-            foreach (var d in __calls.ToArray()) Call(d, args);
+            foreach (var d in new List<Delegate>(__calls)) Call(d, args);
         }
         static MethodInfo FindMethod(Type t, string name, int argc)
         {
@@ -62,7 +64,7 @@ namespace UnityEngine.Events
         public void Invoke()
         {
             if (__persistent.Count > 0) { InvokeAll(new object[0]); return; }
-            foreach (var d in __calls.ToArray()) ((UnityAction)d)();
+            foreach (var d in new List<Delegate>(__calls)) ((UnityAction)d)();
         }
     }
 
@@ -74,7 +76,7 @@ namespace UnityEngine.Events
         public void Invoke(T0 arg0)
         {
             if (__persistent.Count > 0) { InvokeAll(new object[] { arg0 }); return; }
-            foreach (var d in __calls.ToArray()) ((UnityAction<T0>)d)(arg0);
+            foreach (var d in new List<Delegate>(__calls)) ((UnityAction<T0>)d)(arg0);
         }
     }
 
@@ -86,7 +88,7 @@ namespace UnityEngine.Events
         public void Invoke(T0 arg0, T1 arg1)
         {
             if (__persistent.Count > 0) { InvokeAll(new object[] { arg0, arg1 }); return; }
-            foreach (var d in __calls.ToArray()) ((UnityAction<T0, T1>)d)(arg0, arg1);
+            foreach (var d in new List<Delegate>(__calls)) ((UnityAction<T0, T1>)d)(arg0, arg1);
         }
     }
 
@@ -98,7 +100,7 @@ namespace UnityEngine.Events
         public void Invoke(T0 arg0, T1 arg1, T2 arg2)
         {
             if (__persistent.Count > 0) { InvokeAll(new object[] { arg0, arg1, arg2 }); return; }
-            foreach (var d in __calls.ToArray()) ((UnityAction<T0, T1, T2>)d)(arg0, arg1, arg2);
+            foreach (var d in new List<Delegate>(__calls)) ((UnityAction<T0, T1, T2>)d)(arg0, arg1, arg2);
         }
     }
 
@@ -110,7 +112,7 @@ namespace UnityEngine.Events
         public void Invoke(T0 arg0, T1 arg1, T2 arg2, T3 arg3)
         {
             if (__persistent.Count > 0) { InvokeAll(new object[] { arg0, arg1, arg2, arg3 }); return; }
-            foreach (var d in __calls.ToArray()) ((UnityAction<T0, T1, T2, T3>)d)(arg0, arg1, arg2, arg3);
+            foreach (var d in new List<Delegate>(__calls)) ((UnityAction<T0, T1, T2, T3>)d)(arg0, arg1, arg2, arg3);
         }
     }
 }

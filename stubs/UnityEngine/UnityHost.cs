@@ -129,7 +129,7 @@ namespace UnityEngine
                 if (--__defer == 0)
                 {
                     var list = deferred.ToArray(); deferred.Clear();
-                    foreach (var c in list) if (!c.__destroyed && c.__go.activeInHierarchy) Activate(c);
+                    foreach (var c in list) if (!c.__destroyed && c.__go.__live) Activate(c);
                 }
             }
         }
@@ -198,7 +198,7 @@ namespace UnityEngine
             if (c is MonoBehaviour mb) __behaviours.Add(mb);
             if (c is Collider2D col) __colliders.Add(col);
             if (c is Rigidbody2D rb) __bodies.Add(rb);
-            if (c.__go.activeInHierarchy) Activate(c);
+            if (c.__go.__live) Activate(c);
         }
         static void Activate(Component c)
         {
@@ -210,7 +210,7 @@ namespace UnityEngine
                 mb.__awoken = true;
                 SendMsg(mb, "Awake", null);
             }
-            if (mb.__destroyed || !mb.__go.activeInHierarchy) return;
+            if (mb.__destroyed || !mb.__go.__live) return;
             if (mb.__enabled && !mb.__onEnabled)
             {
                 mb.__onEnabled = true;
@@ -254,7 +254,7 @@ namespace UnityEngine
             {
                 if (nowActive)
                 {
-                    if (!g.activeInHierarchy) continue;
+                    if (!g.__live) continue;
                     foreach (var c in g.__components.ToArray()) if (!c.__destroyed) Activate(c);
                 }
                 else
@@ -270,7 +270,7 @@ namespace UnityEngine
         }
         internal static void OnEnabledChanged(Behaviour b)
         {
-            if (b.__go == null || !b.__go.activeInHierarchy) return;
+            if (b.__go == null || !b.__go.__live) return;
             if (b is MonoBehaviour mb && !mb.__awoken) return;
             if (b.__enabled) Activate(b); else Deactivate(b);
         }
@@ -292,7 +292,7 @@ namespace UnityEngine
             if (obj is GameObject go)
             {
                 var all = go.__SelfAndDescendants().ToList();
-                bool active = go.activeInHierarchy;
+                bool active = go.__live;
                 if (active) foreach (var g in all) foreach (var c in g.__components.ToArray()) if (!c.__destroyed) Deactivate(c);
                 foreach (var g in all) foreach (var c in g.__components.ToArray()) DestroyComponentState(c);
                 foreach (var g in all) { g.__destroyed = true; __gameObjects.Remove(g); }
@@ -301,7 +301,7 @@ namespace UnityEngine
             else if (obj is Component c)
             {
                 if (c is Transform) { Debug.LogError("Destroying the transform component is not permitted."); return; }
-                if (c.__go != null && c.__go.activeInHierarchy) Deactivate(c);
+                if (c.__go != null && c.__go.__live) Deactivate(c);
                 DestroyComponentState(c);
                 c.__go?.__components.Remove(c);
             }
@@ -337,7 +337,7 @@ namespace UnityEngine
             foreach (var g in __gameObjects.ToArray())
             {
                 if (g.__destroyed || g.__transform.root.__go.__asset) continue;
-                if (!includeInactive && !g.activeInHierarchy) continue;
+                if (!includeInactive && !g.__live) continue;
                 if (type.IsAssignableFrom(typeof(GameObject))) { yield return g; continue; }
                 foreach (var c in g.__components) if (!c.__destroyed && type.IsInstanceOfType(c)) yield return c;
             }
@@ -347,7 +347,7 @@ namespace UnityEngine
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
         {
             if (routine == null) throw new NullReferenceException("routine is null");
-            if (owner.__destroyed || owner.__go == null || !owner.__go.activeInHierarchy)
+            if (owner.__destroyed || owner.__go == null || !owner.__go.__live)
             {
                 Debug.LogWarning("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
@@ -400,7 +400,7 @@ namespace UnityEngine
             {
                 if (co.__done) continue;
                 var o = co.__owner;
-                if (o.__destroyed || !o.__go.activeInHierarchy) { co.__done = true; coroutines.Remove(co); continue; }
+                if (o.__destroyed || !o.__go.__live) { co.__done = true; coroutines.Remove(co); continue; }
                 bool go;
                 if (phase == 2) go = co.__wait == 2;
                 else if (phase == 3) go = co.__wait == 3;
@@ -432,7 +432,7 @@ namespace UnityEngine
                 if (e.mb.__destroyed) { invokes.Remove(e); continue; }
                 if (Time.__time < e.at - 1e-4f) continue;
                 if (e.rate > 0) e.at += e.rate; else invokes.Remove(e);
-                if (!e.mb.__go.activeInHierarchy) continue;
+                if (!e.mb.__go.__live) continue;
                 var m = FindMethod(e.mb.GetType(), e.name);
                 if (m == null) { Debug.LogError("Trying to Invoke method: " + e.mb.GetType().Name + "." + e.name + " couldn't be called."); continue; }
                 var r = CallMethod(e.mb, m, null);
@@ -470,7 +470,7 @@ namespace UnityEngine
             else if (parent == null || worldStays) { t.position = st.position; t.rotation = st.rotation; }
             dst.__sceneHandle = SceneManager.__activeHandle;
             dst.__asset = false;
-            if (dst.activeInHierarchy) UnityHost.OnActiveChanged(dst, true);
+            if (dst.__live) UnityHost.OnActiveChanged(dst, true);
             return (Object)map[original];
         }
 

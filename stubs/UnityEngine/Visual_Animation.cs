@@ -1,4 +1,4 @@
-// Stand-in for Unity's Animator, animator controllers, legacy Animation and clips: parameters and states are kept, nothing is animated (not Unity's code).
+// Stand-in for Unity's Animator, animator controllers and clips: parameters and states are kept, nothing is animated (not Unity's code).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -111,7 +111,6 @@ namespace UnityEngine
         public bool keepAnimatorControllerStateOnDisable { get { return keepAnimatorStateOnDisable; } set { keepAnimatorStateOnDisable = value; } }
         public AnimatorUpdateMode updateMode { get; set; }
         public AnimatorCullingMode cullingMode { get; set; }
-        public Avatar avatar { get; set; }
         public bool isInitialized { get { return gameObject != null && gameObject.activeInHierarchy; } }
         public bool hasBoundPlayables { get { return runtimeAnimatorController != null; } }
         public int layerCount { get { return 1; } }
@@ -221,43 +220,4 @@ namespace UnityEngine
         public bool HasState(int layerIndex, int stateID) { return true; }
     }
 
-    public class Avatar : Object { public bool isValid { get { return true; } } }
-
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-
-    public class AnimationState
-    {
-        public string name;
-        public AnimationClip clip;
-        public float time, speed = 1f, weight = 1f, normalizedTime;
-        public bool enabled;
-        public WrapMode wrapMode;
-        public float length { get { return clip != null ? clip.length : 0f; } }
-    }
-
-    public class Animation : Behaviour, IEnumerable
-    {
-        readonly List<AnimationState> states = new List<AnimationState>();
-        public AnimationClip clip { get; set; }
-        public bool playAutomatically { get; set; } = true;
-        public WrapMode wrapMode { get; set; }
-        public bool isPlaying { get; private set; }
-        public string currentClip { get; private set; }
-        public AnimationState this[string name] { get { foreach (var s in states) if (s.name == name) return s; return null; } }
-        public void AddClip(AnimationClip c, string name) { states.Add(new AnimationState { name = name, clip = c }); }
-        public void RemoveClip(string name) { states.RemoveAll(s => s.name == name); }
-        public int GetClipCount() { return states.Count; }
-        public bool Play() { if (clip == null) return false; isPlaying = true; currentClip = clip.name; return true; }
-        public bool Play(string name) { isPlaying = true; currentClip = name; return true; }
-        public bool Play(PlayMode mode) { return Play(); }
-        public bool Play(string name, PlayMode mode) { return Play(name); }
-        public void CrossFade(string name) { Play(name); }
-        public void CrossFade(string name, float fadeLength) { Play(name); }
-        public void Stop() { isPlaying = false; }
-        public void Stop(string name) { if (currentClip == name) isPlaying = false; }
-        public bool IsPlaying(string name) { return isPlaying && currentClip == name; }
-        public void Rewind() { }
-        public void Sample() { }
-        public IEnumerator GetEnumerator() { return states.GetEnumerator(); }
-    }
 }

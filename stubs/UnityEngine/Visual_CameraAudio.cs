@@ -1,4 +1,4 @@
-// Stand-in for Unity's Camera (orthographic/perspective point conversions), Light, Ray/Plane and audio classes: state only, nothing drawn or played (not Unity's code).
+// Stand-in for Unity's Camera (orthographic/perspective point conversions), Ray and audio classes: state only, nothing drawn or played (not Unity's code).
 using System;
 using System.Collections.Generic;
 
@@ -6,8 +6,6 @@ namespace UnityEngine
 {
     public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
     public enum CameraType { Game = 1, SceneView = 2, Preview = 4, VR = 8, Reflection = 16 }
-    public enum LightType { Spot = 0, Directional = 1, Point = 2, Area = 3, Rectangle = 3, Disc = 4 }
-    public enum LightShadows { None = 0, Hard = 1, Soft = 2 }
     public enum AudioRolloffMode { Logarithmic = 0, Linear = 1, Custom = 2 }
     public enum AudioDataLoadState { Unloaded = 0, Loading = 1, Loaded = 2, Failed = 3 }
     public enum AudioVelocityUpdateMode { Auto = 0, Fixed = 1, Dynamic = 2 }
@@ -23,44 +21,20 @@ namespace UnityEngine
         public override string ToString() { return "Origin: " + o + ", Dir: " + d; }
     }
 
-    public struct Ray2D
-    {
-        Vector2 o, d;
-        public Ray2D(Vector2 origin, Vector2 direction) { o = origin; d = direction.normalized; }
-        public Vector2 origin { get { return o; } set { o = value; } }
-        public Vector2 direction { get { return d; } set { d = value.normalized; } }
-        public Vector2 GetPoint(float distance) { return o + d * distance; }
-    }
-
-    public struct Plane
-    {
-        Vector3 n; float dist;
-        public Plane(Vector3 inNormal, Vector3 inPoint) { n = inNormal.normalized; dist = -Vector3.Dot(n, inPoint); }
-        public Plane(Vector3 inNormal, float d) { n = inNormal.normalized; dist = d; }
-        public Vector3 normal { get { return n; } set { n = value; } }
-        public float distance { get { return dist; } set { dist = value; } }
-        public float GetDistanceToPoint(Vector3 p) { return Vector3.Dot(n, p) + dist; }
-        public bool GetSide(Vector3 p) { return GetDistanceToPoint(p) > 0f; }
-        public Vector3 ClosestPointOnPlane(Vector3 p) { return p - n * GetDistanceToPoint(p); }
-        public bool Raycast(Ray ray, out float enter)
-        {
-            float vdot = Vector3.Dot(ray.direction, n), ndot = -Vector3.Dot(ray.origin, n) - dist;
-            if (Mathf.Approximately(vdot, 0f)) { enter = 0f; return false; }
-            enter = ndot / vdot; return enter > 0f;
-        }
-    }
-
     public class Camera : Behaviour
     {
         public enum MonoOrStereoscopicEye { Left = 0, Right = 1, Mono = 2 }
         public static Camera current { get { return main; } }
+        static Camera __mainCache; static int __mainFrame = -1;
         public static Camera main
         {
             get
             {
+                if (__mainFrame == Time.frameCount && __mainCache != null && __mainCache.isActiveAndEnabled && __mainCache.CompareTag("MainCamera")) return __mainCache;
                 Camera best = null;
                 foreach (var c in Object.FindObjectsOfType<Camera>())
                     if (c.isActiveAndEnabled && c.CompareTag("MainCamera") && (best == null || c.depth < best.depth)) best = c;
+                __mainCache = best; __mainFrame = Time.frameCount;
                 return best;
             }
         }
@@ -78,7 +52,6 @@ namespace UnityEngine
         public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public CameraType cameraType { get; set; } = CameraType.Game;
-        public RenderTexture targetTexture { get; set; }
         public bool useOcclusionCulling { get; set; } = true;
         public bool allowHDR { get; set; }
         public bool allowMSAA { get; set; }
@@ -86,8 +59,8 @@ namespace UnityEngine
         float __aspect = -1f;
         public float aspect { get { return __aspect > 0 ? __aspect : (pixelHeight > 0 ? (float)pixelWidth / pixelHeight : 1f); } set { __aspect = value; } }
         public void ResetAspect() { __aspect = -1f; }
-        float ScreenW { get { return targetTexture != null ? targetTexture.width : Screen.width; } }
-        float ScreenH { get { return targetTexture != null ? targetTexture.height : Screen.height; } }
+        float ScreenW { get { return Screen.width; } }
+        float ScreenH { get { return Screen.height; } }
         public Rect pixelRect
         {
             get { Rect r = rect; return new Rect(r.x * ScreenW, r.y * ScreenH, r.width * ScreenW, r.height * ScreenH); }
@@ -130,7 +103,6 @@ namespace UnityEngine
             return new Ray(Pos, p - Pos);
         }
         public Ray ScreenPointToRay(Vector3 sp) { return ViewportPointToRay(ScreenToViewportPoint(sp)); }
-        public Matrix4x4 worldToCameraMatrix { get { return Matrix4x4.TRS(Pos, Rot, new Vector3(1, 1, -1)); } }
         public void Render() { }
         public void CopyFrom(Camera other)
         {
@@ -138,19 +110,6 @@ namespace UnityEngine
             orthographic = other.orthographic; orthographicSize = other.orthographicSize; fieldOfView = other.fieldOfView; nearClipPlane = other.nearClipPlane;
             farClipPlane = other.farClipPlane; depth = other.depth; cullingMask = other.cullingMask; backgroundColor = other.backgroundColor; clearFlags = other.clearFlags; rect = other.rect;
         }
-    }
-
-    public class Light : Behaviour
-    {
-        public LightType type { get; set; } = LightType.Point;
-        public Color color { get; set; } = Color.white;
-        public float intensity { get; set; } = 1f;
-        public float range { get; set; } = 10f;
-        public float spotAngle { get; set; } = 30f;
-        public float bounceIntensity { get; set; } = 1f;
-        public LightShadows shadows { get; set; }
-        public float shadowStrength { get; set; } = 1f;
-        public int cullingMask { get; set; } = -1;
     }
 
     public class AudioClip : Object
@@ -200,7 +159,6 @@ namespace UnityEngine
         public bool bypassEffects { get; set; }
         public bool ignoreListenerPause { get; set; }
         public bool ignoreListenerVolume { get; set; }
-        public Audio.AudioMixerGroup outputAudioMixerGroup { get; set; }
         public readonly List<AudioClip> __oneShots = new List<AudioClip>();
         bool __playing, __paused;
         float __start, __pausedAt;
@@ -234,29 +192,5 @@ namespace UnityEngine
         public static readonly List<AudioClip> __clipsAtPoint = new List<AudioClip>();
         public static void PlayClipAtPoint(AudioClip c, Vector3 position) { if (c != null) __clipsAtPoint.Add(c); }
         public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume) { if (c != null) __clipsAtPoint.Add(c); }
-    }
-}
-
-namespace UnityEngine.Audio
-{
-    public class AudioMixerGroup : Object { public AudioMixer audioMixer { get; internal set; } }
-
-    public class AudioMixerSnapshot : Object
-    {
-        public AudioMixer audioMixer { get; internal set; }
-        public void TransitionTo(float timeToReach) { if (audioMixer != null) audioMixer.__snapshot = this; }
-    }
-
-    public class AudioMixer : Object
-    {
-        readonly Dictionary<string, float> values = new Dictionary<string, float>();
-        internal AudioMixerSnapshot __snapshot;
-        public AudioMixerGroup outputAudioMixerGroup { get; set; }
-        public bool SetFloat(string name, float value) { values[name] = value; return true; }
-        public bool GetFloat(string name, out float value) { return values.TryGetValue(name, out value); }
-        public bool ClearFloat(string name) { return values.Remove(name); }
-        public AudioMixerGroup[] FindMatchingGroups(string subPath) { return new[] { new AudioMixerGroup { name = subPath ?? "Master", audioMixer = this } }; }
-        public AudioMixerSnapshot FindSnapshot(string name) { return new AudioMixerSnapshot { name = name, audioMixer = this }; }
-        public void TransitionToSnapshots(AudioMixerSnapshot[] snapshots, float[] weights, float timeToReach) { if (snapshots != null && snapshots.Length > 0) __snapshot = snapshots[0]; }
     }
 }

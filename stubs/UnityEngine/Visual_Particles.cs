@@ -11,8 +11,6 @@ namespace UnityEngine
     public enum ParticleSystemScalingMode { Hierarchy = 0, Local = 1, Shape = 2 }
     public enum ParticleSystemStopAction { None = 0, Disable = 1, Destroy = 2, Callback = 3 }
     public enum ParticleSystemShapeType { Sphere = 0, Hemisphere = 2, Cone = 4, Box = 5, Circle = 10, Edge = 12, Rectangle = 18, Sprite = 20 }
-    public enum ParticleSystemRenderMode { Billboard = 0, Stretch = 1, HorizontalBillboard = 2, VerticalBillboard = 3, Mesh = 4, None = 5 }
-    public enum ParticleSystemSortMode { None = 0, Distance = 1, OldestInFront = 2, YoungestInFront = 3 }
 
     [Serializable]
     public struct MinMaxCurve
@@ -54,21 +52,6 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public struct Particle
-        {
-            public Vector3 position, velocity;
-            public float remainingLifetime, startLifetime, startSize, rotation;
-            public Color32 startColor;
-        }
-
-        public struct EmitParams
-        {
-            public Vector3 position, velocity;
-            public float startSize, startLifetime;
-            public Color32 startColor;
-            public bool applyShapeToPosition;
-        }
-
         public struct Burst
         {
             public float time; public MinMaxCurve count; public int cycleCount; public float repeatInterval, probability;
@@ -76,12 +59,13 @@ namespace UnityEngine
             public Burst(float time, MinMaxCurve count) { this.time = time; this.count = count; cycleCount = 1; repeatInterval = 0.01f; probability = 1; }
         }
 
+        [Serializable]
         internal class Settings
         {
             public float duration = 5f, simulationSpeed = 1f, startDelay, gravityModifier, startRotation, startSpeed = 5f, startSize = 1f, startLifetime = 5f;
             public MinMaxCurve startSizeC = 1f, startLifetimeC = 5f, startSpeedC = 5f, startRotationC = 0f, startDelayC = 0f, gravityC = 0f, rateOverTime = 10f, rateOverDistance = 0f;
-            public MinMaxGradient startColor = Color.white, colorOverLifetime = Color.white;
-            public bool loop = true, playOnAwake = true, prewarm, useUnscaledTime, emissionEnabled = true, shapeEnabled = true, colorEnabled, sizeEnabled, noiseEnabled, velEnabled, trailsEnabled, texEnabled;
+            public MinMaxGradient startColor = Color.white;
+            public bool loop = true, playOnAwake = true, prewarm, useUnscaledTime, emissionEnabled = true, shapeEnabled = true;
             public int maxParticles = 1000;
             public ParticleSystemSimulationSpace simulationSpace;
             public ParticleSystemScalingMode scalingMode = ParticleSystemScalingMode.Local;
@@ -91,9 +75,7 @@ namespace UnityEngine
             public Vector3 shapePosition, shapeRotation, shapeScale = Vector3.one;
             public Sprite shapeSprite;
             public List<Burst> bursts = new List<Burst>();
-            public MinMaxCurve sizeOverLifetime = 1f, noiseStrength = 1f, velX = 0f, velY = 0f, velZ = 0f;
-            public List<Sprite> sprites = new List<Sprite>();
-            public Transform customSpace; public bool size3D; public SpriteRenderer shapeSpriteRenderer; public ParticleSystemSimulationSpace velSpace;
+            public Transform customSpace; public bool size3D; public SpriteRenderer shapeSpriteRenderer;
         }
         internal Settings __s = new Settings();
         internal bool __playing, __paused;
@@ -154,10 +136,6 @@ namespace UnityEngine
             Each(withChildren, p => { p.__playing = true; p.__paused = true; if (restart) p.__startTime = p.Now; p.__pausedAt = p.Now; p.__startTime -= t / Math.Max(p.__s.simulationSpeed, 1e-6f); });
         }
         public void Emit(int count) { if (!__playing) { __playing = true; __startTime = Now; } __emitted += count; }
-        public void Emit(EmitParams emitParams, int count) { Emit(count); }
-        public int GetParticles(Particle[] particles) { return 0; }
-        public void SetParticles(Particle[] particles, int size) { __emitted = size; }
-        public void SetParticles(Particle[] particles) { __emitted = particles == null ? 0 : particles.Length; }
 
         // obsolete-style direct accessors Unity still exposes
         public Color startColor { get { return __s.startColor.color; } set { __s.startColor = value; } }
@@ -172,12 +150,6 @@ namespace UnityEngine
         public MainModule main { get { return new MainModule(this); } }
         public EmissionModule emission { get { return new EmissionModule(this); } }
         public ShapeModule shape { get { return new ShapeModule(this); } }
-        public ColorOverLifetimeModule colorOverLifetime { get { return new ColorOverLifetimeModule(this); } }
-        public SizeOverLifetimeModule sizeOverLifetime { get { return new SizeOverLifetimeModule(this); } }
-        public NoiseModule noise { get { return new NoiseModule(this); } }
-        public VelocityOverLifetimeModule velocityOverLifetime { get { return new VelocityOverLifetimeModule(this); } }
-        public TrailModule trails { get { return new TrailModule(this); } }
-        public TextureSheetAnimationModule textureSheetAnimation { get { return new TextureSheetAnimationModule(this); } }
 
         public struct MainModule
         {
@@ -244,65 +216,6 @@ namespace UnityEngine
             public SpriteRenderer spriteRenderer { get { return p.__s.shapeSpriteRenderer; } set { p.__s.shapeSpriteRenderer = value; } }
         }
 
-        public struct ColorOverLifetimeModule
-        {
-            readonly ParticleSystem p; internal ColorOverLifetimeModule(ParticleSystem p) { this.p = p; }
-            public bool enabled { get { return p.__s.colorEnabled; } set { p.__s.colorEnabled = value; } }
-            public MinMaxGradient color { get { return p.__s.colorOverLifetime; } set { p.__s.colorOverLifetime = value; } }
-        }
-
-        public struct SizeOverLifetimeModule
-        {
-            readonly ParticleSystem p; internal SizeOverLifetimeModule(ParticleSystem p) { this.p = p; }
-            public bool enabled { get { return p.__s.sizeEnabled; } set { p.__s.sizeEnabled = value; } }
-            public MinMaxCurve size { get { return p.__s.sizeOverLifetime; } set { p.__s.sizeOverLifetime = value; } }
-            public float sizeMultiplier { get { return p.__s.sizeOverLifetime.curveMultiplier; } set { var c = p.__s.sizeOverLifetime; c.curveMultiplier = value; p.__s.sizeOverLifetime = c; } }
-        }
-
-        public struct NoiseModule
-        {
-            readonly ParticleSystem p; internal NoiseModule(ParticleSystem p) { this.p = p; }
-            public bool enabled { get { return p.__s.noiseEnabled; } set { p.__s.noiseEnabled = value; } }
-            public MinMaxCurve strength { get { return p.__s.noiseStrength; } set { p.__s.noiseStrength = value; } }
-            public float strengthMultiplier { get { return p.__s.noiseStrength.Evaluate(0); } set { p.__s.noiseStrength = value; } }
-        }
-
-        public struct VelocityOverLifetimeModule
-        {
-            readonly ParticleSystem p; internal VelocityOverLifetimeModule(ParticleSystem p) { this.p = p; }
-            public bool enabled { get { return p.__s.velEnabled; } set { p.__s.velEnabled = value; } }
-            public MinMaxCurve x { get { return p.__s.velX; } set { p.__s.velX = value; } }
-            public MinMaxCurve y { get { return p.__s.velY; } set { p.__s.velY = value; } }
-            public MinMaxCurve z { get { return p.__s.velZ; } set { p.__s.velZ = value; } }
-            public ParticleSystemSimulationSpace space { get { return p.__s.velSpace; } set { p.__s.velSpace = value; } }
-        }
-
-        public struct TrailModule
-        {
-            readonly ParticleSystem p; internal TrailModule(ParticleSystem p) { this.p = p; }
-            public bool enabled { get { return p.__s.trailsEnabled; } set { p.__s.trailsEnabled = value; } }
-        }
-
-        public struct TextureSheetAnimationModule
-        {
-            readonly ParticleSystem p; internal TextureSheetAnimationModule(ParticleSystem p) { this.p = p; }
-            public bool enabled { get { return p.__s.texEnabled; } set { p.__s.texEnabled = value; } }
-            public int spriteCount { get { return p.__s.sprites.Count; } }
-            public void AddSprite(Sprite s) { p.__s.sprites.Add(s); }
-            public void SetSprite(int i, Sprite s) { p.__s.sprites[i] = s; }
-            public Sprite GetSprite(int i) { return p.__s.sprites[i]; }
-            public void RemoveSprite(int i) { p.__s.sprites.RemoveAt(i); }
-        }
     }
 
-    public class ParticleSystemRenderer : Renderer
-    {
-        public ParticleSystemRenderMode renderMode { get; set; }
-        public ParticleSystemSortMode sortMode { get; set; }
-        public Material trailMaterial { get; set; }
-        public float minParticleSize { get; set; }
-        public float maxParticleSize { get; set; } = 0.5f;
-        public Mesh mesh { get; set; }
-        public bool flip { get; set; }
-    }
 }

@@ -7,13 +7,9 @@ namespace UnityEngine
     public enum SpriteDrawMode { Simple = 0, Sliced = 1, Tiled = 2 }
     public enum SpriteTileMode { Continuous = 0, Adaptive = 1 }
     public enum SpriteMaskInteraction { None = 0, VisibleInsideMask = 1, VisibleOutsideMask = 2 }
-    public enum SpriteSortPoint { Center = 0, Pivot = 1 }
-    public enum LineTextureMode { Stretch = 0, Tile = 1, DistributePerSegment = 2, RepeatPerSegment = 3 }
-    public enum LineAlignment { View = 0, Local = 1, TransformZ = 1 }
     public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
     public enum TextureWrapMode { Repeat = 0, Clamp = 1, Mirror = 2, MirrorOnce = 3 }
     public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGBAFloat = 20 }
-    public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Default = 7 }
 
     public class Renderer : Component
     {
@@ -43,8 +39,11 @@ namespace UnityEngine
         public void SetPropertyBlock(MaterialPropertyBlock b) { __block = b == null ? null : b.Copy(); }
         public void GetPropertyBlock(MaterialPropertyBlock dest) { if (dest != null) dest.CopyFrom(__block); }
         public bool HasPropertyBlock() { return __block != null; }
-        public virtual Bounds bounds { get { return new Bounds(transform != null ? transform.position : Vector3.zero, LocalSize()); } }
-        public Bounds localBounds { get { return new Bounds(Vector3.zero, LocalSize()); } }
+        internal Bounds? __bounds, __localBounds;
+        public virtual Bounds bounds { get { return __bounds ?? new Bounds(transform != null ? transform.position : Vector3.zero, LocalSize()); } set { __bounds = value; } }
+        public Bounds localBounds { get { return __localBounds ?? new Bounds(Vector3.zero, LocalSize()); } set { __localBounds = value; } }
+        public void ResetBounds() { __bounds = null; }
+        public void ResetLocalBounds() { __localBounds = null; }
         internal virtual Vector3 LocalSize() { return transform != null ? transform.lossyScale : Vector3.one; }
     }
 
@@ -60,7 +59,6 @@ namespace UnityEngine
         public SpriteTileMode tileMode { get; set; }
         public float adaptiveModeThreshold { get; set; } = 0.5f;
         public SpriteMaskInteraction maskInteraction { get; set; }
-        public SpriteSortPoint spriteSortPoint { get; set; }
         internal override Vector3 LocalSize()
         {
             Vector3 s = transform != null ? transform.lossyScale : Vector3.one;
@@ -69,18 +67,7 @@ namespace UnityEngine
         }
     }
 
-    public class SpriteMask : Renderer
-    {
-        public Sprite sprite { get; set; }
-        public float alphaCutoff { get; set; } = 0.2f;
-        public bool isCustomRangeActive { get; set; }
-        public int frontSortingOrder { get; set; }
-        public int backSortingOrder { get; set; }
-    }
-
     public class MeshRenderer : Renderer { public Mesh additionalVertexStreams { get; set; } }
-
-    public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh { get; set; } }
 
     public class MeshFilter : Component
     {
@@ -90,7 +77,7 @@ namespace UnityEngine
 
     public class LineRenderer : Renderer
     {
-        List<Vector3> __positions = new List<Vector3>();
+        List<Vector3> __positions = new List<Vector3> { Vector3.zero, new Vector3(0, 0, 1) };
         public bool useWorldSpace { get; set; } = true;
         public bool loop { get; set; }
         public float startWidth { get; set; } = 1f;
@@ -102,8 +89,6 @@ namespace UnityEngine
         public Gradient colorGradient { get; set; } = new Gradient();
         public int numCornerVertices { get; set; }
         public int numCapVertices { get; set; }
-        public LineTextureMode textureMode { get; set; }
-        public LineAlignment alignment { get; set; }
         public bool generateLightingData { get; set; }
         public int positionCount
         {
@@ -260,25 +245,22 @@ namespace UnityEngine
         public Color GetPixel(int x, int y) { return x >= 0 && y >= 0 && x < width && y < height ? pixels[y * width + x] : Color.clear; }
         public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
         public Color[] GetPixels() { return (Color[])pixels.Clone(); }
+        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
+        {
+            var r = new Color[Math.Max(0, blockWidth * blockHeight)];
+            for (int j = 0; j < blockHeight; j++) for (int i = 0; i < blockWidth; i++) r[j * blockWidth + i] = GetPixel(x + i, y + j);
+            return r;
+        }
+        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
+        {
+            for (int j = 0; j < blockHeight; j++) for (int i = 0; i < blockWidth; i++) if (j * blockWidth + i < colors.Length) SetPixel(x + i, y + j, colors[j * blockWidth + i]);
+        }
         public void SetPixels(Color[] c) { if (c != null) Array.Copy(c, pixels, Math.Min(c.Length, pixels.Length)); }
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
         public bool Reinitialize(int w, int h) { width = w; height = h; pixels = new Color[w * h]; return true; }
         public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
         public byte[] EncodeToPNG() { return new byte[0]; }
-    }
-
-    public class RenderTexture : Texture
-    {
-        public static RenderTexture active { get; set; }
-        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
-        public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth) { }
-        public bool Create() { return true; }
-        public void Release() { }
-        public bool IsCreated() { return true; }
-        public static RenderTexture GetTemporary(int w, int h) { return new RenderTexture(w, h, 0); }
-        public static RenderTexture GetTemporary(int w, int h, int depth) { return new RenderTexture(w, h, depth); }
-        public static void ReleaseTemporary(RenderTexture t) { }
     }
 
     public class Sprite : Object

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.ResourceManagement.AsyncOperations;
-using UnityEngine.ResourceManagement.ResourceLocations;
 
 namespace UnityEngine.ResourceManagement.AsyncOperations
 {
@@ -57,36 +56,8 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
     }
 }
 
-namespace UnityEngine.ResourceManagement.ResourceLocations
-{
-    public interface IResourceLocation { string InternalId { get; } string PrimaryKey { get; } Type ResourceType { get; } }
-    internal class Location : IResourceLocation
-    {
-        public string InternalId { get; set; }
-        public string PrimaryKey { get; set; }
-        public Type ResourceType { get; set; }
-        internal Object asset;
-    }
-}
-
-namespace UnityEngine.ResourceManagement.ResourceProviders
-{
-    public struct SceneInstance { public UnityEngine.SceneManagement.Scene Scene { get; internal set; } }
-    public struct InstantiationParameters
-    {
-        internal Vector3 pos; internal Quaternion rot; internal Transform parent; internal bool world, setPosRot;
-        public InstantiationParameters(Transform parent, bool instantiateInWorldSpace) { pos = Vector3.zero; rot = Quaternion.identity; this.parent = parent; world = instantiateInWorldSpace; setPosRot = false; }
-        public InstantiationParameters(Vector3 position, Quaternion rotation, Transform parent) { pos = position; rot = rotation; this.parent = parent; world = true; setPosRot = true; }
-        public Vector3 Position { get { return pos; } }
-        public Quaternion Rotation { get { return rot; } }
-        public Transform Parent { get { return parent; } }
-    }
-}
-
 namespace UnityEngine.AddressableAssets
 {
-    using UnityEngine.ResourceManagement.ResourceProviders;
-
     public interface IKeyEvaluator { object RuntimeKey { get; } bool RuntimeKeyIsValid(); }
 
     [Serializable]
@@ -101,42 +72,6 @@ namespace UnityEngine.AddressableAssets
         public override string ToString() { return labelString; }
     }
 
-    [Serializable]
-    public class AssetReference : IKeyEvaluator
-    {
-        public string m_AssetGUID = "";
-        public string m_SubObjectName;
-        public AssetReference() { }
-        public AssetReference(string guid) { m_AssetGUID = guid ?? ""; }
-        public string AssetGUID { get { return m_AssetGUID; } }
-        public string SubObjectName { get { return m_SubObjectName; } set { m_SubObjectName = value; } }
-        public virtual object RuntimeKey { get { return m_AssetGUID; } }
-        public virtual bool RuntimeKeyIsValid() { return !string.IsNullOrEmpty(m_AssetGUID); }
-        AsyncOperationHandle m_Op;
-        public AsyncOperationHandle OperationHandle { get { return m_Op; } }
-        public Object Asset { get { return m_Op.Result as Object; } }
-        public bool IsDone { get { return m_Op.IsDone; } }
-        public bool IsValid() { return m_Op.IsValid(); }
-        public virtual AsyncOperationHandle<TObject> LoadAssetAsync<TObject>() { var h = Addressables.LoadAssetAsync<TObject>(RuntimeKey); m_Op = h; return h; }
-        public virtual AsyncOperationHandle<GameObject> InstantiateAsync(Vector3 position, Quaternion rotation, Transform parent = null) { return Addressables.InstantiateAsync(RuntimeKey, position, rotation, parent); }
-        public virtual AsyncOperationHandle<GameObject> InstantiateAsync(Transform parent = null, bool instantiateInWorldSpace = false) { return Addressables.InstantiateAsync(RuntimeKey, parent, instantiateInWorldSpace); }
-        public virtual void ReleaseAsset() { if (m_Op.IsValid()) Addressables.Release(m_Op); m_Op = default(AsyncOperationHandle); }
-        public virtual void ReleaseInstance(GameObject obj) { Addressables.ReleaseInstance(obj); }
-        public virtual bool ValidateAsset(Object obj) { return true; }
-        public override string ToString() { return "[" + m_AssetGUID + "]"; }
-    }
-
-    [Serializable]
-    public class AssetReferenceT<TObject> : AssetReference where TObject : Object
-    {
-        public AssetReferenceT(string guid) : base(guid) { }
-        public virtual AsyncOperationHandle<TObject> LoadAssetAsync() { return LoadAssetAsync<TObject>(); }
-        public new TObject Asset { get { return base.Asset as TObject; } }
-    }
-
-    [Serializable] public class AssetReferenceGameObject : AssetReferenceT<GameObject> { public AssetReferenceGameObject(string guid) : base(guid) { } }
-    [Serializable] public class AssetReferenceSprite : AssetReferenceT<Sprite> { public AssetReferenceSprite(string guid) : base(guid) { } }
-    [Serializable] public class AssetReferenceTexture2D : AssetReferenceT<Texture2D> { public AssetReferenceTexture2D(string guid) : base(guid) { } }
 
     public enum MergeMode { None = 0, UseFirst = 0, Union = 1, Intersection = 2 }
 
@@ -163,7 +98,6 @@ namespace UnityEngine.AddressableAssets
         {
             if (key == null) return null;
             var ev = key as IKeyEvaluator; if (ev != null) return ev.RuntimeKey as string;
-            var loc = key as IResourceLocation; if (loc != null) return loc.PrimaryKey;
             return key.ToString();
         }
         static IEnumerable<Entry> Match(string key)
@@ -214,13 +148,6 @@ namespace UnityEngine.AddressableAssets
         static List<object> Flatten(System.Collections.IEnumerable en) { var l = new List<object>(); foreach (var o in en) l.Add(o); return l; }
         static IEnumerable<string> Names(IEnumerable<object> keys) { foreach (var k in keys) yield return KeyOf(k) ?? "null"; }
 
-        public static AsyncOperationHandle<IList<IResourceLocation>> LoadResourceLocationsAsync(object key, Type type = null)
-        {
-            var l = new List<IResourceLocation>();
-            foreach (var e in Match(KeyOf(key))) if (type == null || type.IsInstanceOfType(e.asset)) l.Add(new Location { InternalId = e.key, PrimaryKey = e.key, ResourceType = e.asset.GetType(), asset = e.asset });
-            return new AsyncOperationHandle<IList<IResourceLocation>>(Done(l, true, KeyOf(key)));
-        }
-
         public static AsyncOperationHandle<GameObject> InstantiateAsync(object key, Transform parent = null, bool instantiateInWorldSpace = false, bool trackHandle = true)
         {
             return Instantiate(key, go => Object.Instantiate(go, parent, instantiateInWorldSpace));
@@ -229,16 +156,11 @@ namespace UnityEngine.AddressableAssets
         {
             return Instantiate(key, go => Object.Instantiate(go, position, rotation, parent));
         }
-        public static AsyncOperationHandle<GameObject> InstantiateAsync(object key, InstantiationParameters p, bool trackHandle = true)
-        {
-            return p.setPosRot ? InstantiateAsync(key, p.Position, p.Rotation, p.Parent) : InstantiateAsync(key, p.Parent, p.world);
-        }
         static AsyncOperationHandle<GameObject> Instantiate(object key, Func<GameObject, GameObject> make)
         {
             string k = KeyOf(key);
             __log.Add("Instantiate " + k);
             GameObject src = null;
-            var loc = key as Location; if (loc != null) src = loc.asset as GameObject;
             if (src == null) foreach (var e in Match(k)) if (e.asset is GameObject g) { src = g; break; }
             if (src == null) return new AsyncOperationHandle<GameObject>(Done(null, false, k));
             var inst = make(src); instances.Add(inst);
@@ -252,18 +174,5 @@ namespace UnityEngine.AddressableAssets
         public static bool ReleaseInstance(AsyncOperationHandle handle) { return ReleaseInstance(handle.Result as GameObject); }
         public static bool ReleaseInstance(AsyncOperationHandle<GameObject> handle) { return ReleaseInstance(handle.Result); }
 
-        public static AsyncOperationHandle<SceneInstance> LoadSceneAsync(object key, UnityEngine.SceneManagement.LoadSceneMode loadMode = UnityEngine.SceneManagement.LoadSceneMode.Single, bool activateOnLoad = true, int priority = 100)
-        {
-            string k = KeyOf(key);
-            UnityEngine.SceneManagement.SceneManager.LoadScene(k, loadMode);
-            return new AsyncOperationHandle<SceneInstance>(Done(new SceneInstance(), true, k));
-        }
-
-        public static AsyncOperationHandle<long> GetDownloadSizeAsync(object key) { return new AsyncOperationHandle<long>(Done(0L, true, KeyOf(key))); }
-        public static AsyncOperationHandle DownloadDependenciesAsync(object key, bool autoReleaseHandle = false) { return new AsyncOperationHandle(Done(null, true, KeyOf(key))); }
-        public static AsyncOperationHandle<bool> ClearDependencyCacheAsync(object key, bool autoReleaseHandle) { return new AsyncOperationHandle<bool>(Done(true, true, KeyOf(key))); }
-        public static AsyncOperationHandle InitializeAsync() { return new AsyncOperationHandle(Done(null, true, "Initialize")); }
-        public static AsyncOperationHandle InitializeAsync(bool autoReleaseHandle) { return InitializeAsync(); }
-        public static string RuntimePath { get { return Application.streamingAssetsPath + "/aa"; } }
     }
 }

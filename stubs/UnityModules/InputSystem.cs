@@ -42,9 +42,8 @@ namespace UnityEngine.InputSystem
     {
         public static Keyboard current { get; internal set; }
         readonly Dictionary<Key, KeyControl> keys = new Dictionary<Key, KeyControl>();
-        public Keyboard() { name = "Keyboard"; foreach (Key k in Enum.GetValues(typeof(Key))) if (k != Key.None) keys[k] = new KeyControl { name = k.ToString(), device = this, keyCode = k }; anyKey = new AnyKeyControl(this) { name = "anyKey" }; }
+        public Keyboard() { name = "Keyboard"; foreach (Key k in Enum.GetValues(typeof(Key))) if (k != Key.None) keys[k] = new KeyControl { name = k.ToString(), device = this, keyCode = k }; }
         public KeyControl this[Key key] { get { return keys[key]; } }
-        public AnyKeyControl anyKey { get; private set; }
         public KeyControl spaceKey { get { return keys[Key.Space]; } }
         public KeyControl enterKey { get { return keys[Key.Enter]; } }
         public KeyControl escapeKey { get { return keys[Key.Escape]; } }
@@ -167,14 +166,6 @@ namespace UnityEngine.InputSystem.Controls
     {
         public Key keyCode { get; internal set; }
         public string displayName { get { return keyCode.ToString(); } }
-    }
-
-    public class AnyKeyControl : ButtonControl
-    {
-        readonly Keyboard kb;
-        internal AnyKeyControl(Keyboard kb) { this.kb = kb; }
-        public new bool isPressed { get { foreach (var k in kb.__all) if (k.isPressed) return true; return false; } }
-        public new bool wasPressedThisFrame { get { foreach (var k in kb.__all) if (k.wasPressedThisFrame) return true; return false; } }
     }
 
     public class Vector2Control : InputControl<Vector2>

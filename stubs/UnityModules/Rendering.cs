@@ -37,19 +37,12 @@ namespace UnityEngine.Rendering
         public MinFloatParameter(float value, float min, bool overrideState = false) : base(value, overrideState) { this.min = min; }
         public override float value { get { return m_Value; } set { m_Value = Mathf.Max(value, min); } }
     }
-    public class ClampedIntParameter : IntParameter
-    {
-        public int min, max;
-        public ClampedIntParameter(int value, int min, int max, bool overrideState = false) : base(value, overrideState) { this.min = min; this.max = max; }
-        public override int value { get { return m_Value; } set { m_Value = Mathf.Clamp(value, min, max); } }
-    }
     public class ColorParameter : VolumeParameter<Color>
     {
         public ColorParameter(Color value, bool overrideState = false) : base(value, overrideState) { }
         public ColorParameter(Color value, bool hdr, bool showAlpha, bool showEyeDropper, bool overrideState = false) : base(value, overrideState) { }
     }
     public class Vector2Parameter : VolumeParameter<Vector2> { public Vector2Parameter(Vector2 value, bool overrideState = false) : base(value, overrideState) { } }
-    public class TextureParameter : VolumeParameter<Texture> { public TextureParameter(Texture value, bool overrideState = false) : base(value, overrideState) { } }
 
     public class VolumeComponent : ScriptableObject
     {
@@ -105,9 +98,6 @@ namespace UnityEngine.Rendering
 
 namespace UnityEngine.Rendering.Universal
 {
-    public enum TonemappingMode { None = 0, Neutral = 1, ACES = 2 }
-    public enum VignetteMode { Classic = 0 }
-    public sealed class TonemappingModeParameter : VolumeParameter<TonemappingMode> { public TonemappingModeParameter(TonemappingMode value, bool overrideState = false) : base(value, overrideState) { } }
 
     public sealed class ColorAdjustments : VolumeComponent
     {
@@ -138,9 +128,4 @@ namespace UnityEngine.Rendering.Universal
     }
 
     public sealed class ChromaticAberration : VolumeComponent { public ClampedFloatParameter intensity = new ClampedFloatParameter(0f, 0f, 1f); }
-    public sealed class LensDistortion : VolumeComponent { public ClampedFloatParameter intensity = new ClampedFloatParameter(0f, -1f, 1f); public ClampedFloatParameter scale = new ClampedFloatParameter(1f, 0.01f, 5f); }
-    public sealed class FilmGrain : VolumeComponent { public ClampedFloatParameter intensity = new ClampedFloatParameter(0f, 0f, 1f); }
-    public sealed class Tonemapping : VolumeComponent { public TonemappingModeParameter mode = new TonemappingModeParameter(TonemappingMode.None); }
-    public sealed class MotionBlur : VolumeComponent { public ClampedFloatParameter intensity = new ClampedFloatParameter(0f, 0f, 1f); }
-    public sealed class WhiteBalance : VolumeComponent { public ClampedFloatParameter temperature = new ClampedFloatParameter(0f, -100f, 100f); public ClampedFloatParameter tint = new ClampedFloatParameter(0f, -100f, 100f); }
 }

@@ -42,7 +42,7 @@ namespace UnityEngine.Tilemaps
 
     public struct TileData
     {
-        public Sprite sprite; public Color color; public Matrix4x4 transform; public GameObject gameObject; public TileFlags flags; public Tile.ColliderType colliderType;
+        public Sprite sprite; public Color color; public GameObject gameObject; public TileFlags flags; public Tile.ColliderType colliderType;
     }
 
     public abstract class TileBase : ScriptableObject
@@ -59,13 +59,12 @@ namespace UnityEngine.Tilemaps
         public enum ColliderType { None = 0, Sprite = 1, Grid = 2 }
         public Sprite sprite;
         public Color color = Color.white;
-        public Matrix4x4 transform = Matrix4x4.identity;
         public GameObject gameObject;
         public TileFlags flags = TileFlags.LockColor;
         public ColliderType colliderType = ColliderType.Sprite;
         public override void GetTileData(Vector3Int position, ITilemap tilemap, ref TileData tileData)
         {
-            tileData.sprite = sprite; tileData.color = color; tileData.transform = transform; tileData.gameObject = gameObject; tileData.flags = flags; tileData.colliderType = colliderType;
+            tileData.sprite = sprite; tileData.color = color; tileData.gameObject = gameObject; tileData.flags = flags; tileData.colliderType = colliderType;
         }
     }
 
@@ -74,7 +73,6 @@ namespace UnityEngine.Tilemaps
         public enum Orientation { XY = 0, XZ = 1, YX = 2, YZ = 3, ZX = 4, ZY = 5, Custom = 6 }
         readonly Dictionary<Vector3Int, TileBase> tiles = new Dictionary<Vector3Int, TileBase>();
         readonly Dictionary<Vector3Int, Color> colors = new Dictionary<Vector3Int, Color>();
-        readonly Dictionary<Vector3Int, Matrix4x4> matrices = new Dictionary<Vector3Int, Matrix4x4>();
         Vector3Int m_Origin, m_Size;
         bool boundsCompressed;
         public static event Action<Tilemap, SyncTile[]> tilemapTileChanged;
@@ -85,7 +83,6 @@ namespace UnityEngine.Tilemaps
         public Color color { get; set; } = Color.white;
         public Vector3 tileAnchor { get; set; } = new Vector3(0.5f, 0.5f, 0f);
         public Orientation orientation { get; set; }
-        public Matrix4x4 orientationMatrix { get { return Matrix4x4.identity; } }
         public float animationFrameRate { get; set; } = 1f;
         public Vector3Int origin { get { UpdateBounds(); return m_Origin; } set { m_Origin = value; } }
         public Vector3Int size { get { UpdateBounds(); return m_Size; } set { m_Size = value; } }
@@ -106,7 +103,7 @@ namespace UnityEngine.Tilemaps
         public bool HasTile(Vector3Int p) { return tiles.ContainsKey(p); }
         public void SetTile(Vector3Int p, TileBase tile)
         {
-            if (tile == null) { tiles.Remove(p); colors.Remove(p); matrices.Remove(p); }
+            if (tile == null) { tiles.Remove(p); colors.Remove(p); }
             else tiles[p] = tile;
             var h = tilemapTileChanged; if (h != null) h(this, new[] { new SyncTile { position = p, tile = tile } });
         }
@@ -130,13 +127,11 @@ namespace UnityEngine.Tilemaps
         public bool ContainsTile(TileBase tile) { return tiles.ContainsValue(tile); }
         public int GetUsedTilesCount() { return new HashSet<TileBase>(tiles.Values).Count; }
         public int GetUsedTilesNonAlloc(TileBase[] usedTiles) { int n = 0; foreach (var t in new HashSet<TileBase>(tiles.Values)) { if (n >= usedTiles.Length) break; usedTiles[n++] = t; } return n; }
-        public void ClearAllTiles() { tiles.Clear(); colors.Clear(); matrices.Clear(); m_Size = Vector3Int.zero; m_Origin = Vector3Int.zero; }
+        public void ClearAllTiles() { tiles.Clear(); colors.Clear(); m_Size = Vector3Int.zero; m_Origin = Vector3Int.zero; }
         public IEnumerable<Vector3Int> __positions { get { return tiles.Keys; } }
         public Sprite GetSprite(Vector3Int p) { var t = GetTile(p); if (t == null) return null; var d = new TileData(); t.GetTileData(p, new ITilemap { __map = this }, ref d); return d.sprite; }
         public Color GetColor(Vector3Int p) { Color c; if (colors.TryGetValue(p, out c)) return c; var t = GetTile(p) as Tile; return t != null ? t.color : Color.white; }
         public void SetColor(Vector3Int p, Color c) { if (HasTile(p)) colors[p] = c; }
-        public Matrix4x4 GetTransformMatrix(Vector3Int p) { Matrix4x4 m; return matrices.TryGetValue(p, out m) ? m : Matrix4x4.identity; }
-        public void SetTransformMatrix(Vector3Int p, Matrix4x4 m) { if (HasTile(p)) matrices[p] = m; }
         public Tile.ColliderType GetColliderType(Vector3Int p) { var t = GetTile(p) as Tile; return t != null ? t.colliderType : Tile.ColliderType.None; }
         public TileFlags GetTileFlags(Vector3Int p) { var t = GetTile(p) as Tile; return t != null ? t.flags : TileFlags.None; }
         public void SetTileFlags(Vector3Int p, TileFlags flags) { var t = GetTile(p) as Tile; if (t != null) t.flags = flags; }

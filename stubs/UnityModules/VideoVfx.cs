@@ -35,7 +35,6 @@ namespace UnityEngine.Video
         public VideoSource source { get; set; }
         public VideoRenderMode renderMode { get; set; }
         public VideoAudioOutputMode audioOutputMode { get; set; }
-        public RenderTexture targetTexture { get; set; }
         public Camera targetCamera { get; set; }
         public float targetCameraAlpha { get; set; } = 1f;
         public bool playOnAwake { get; set; } = true;

@@ -2,7 +2,6 @@ using Dorsatra.Roguelike.TopDown_Custom;
 using Steamworks;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.SocialPlatforms.Impl;
 
 
 public partial class Addon_manager : MonoBehaviour

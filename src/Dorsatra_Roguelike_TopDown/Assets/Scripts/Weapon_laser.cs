@@ -6,7 +6,6 @@ using Dorsatra.Roguelike.TopDown_Custom;
 using DarkTonic.MasterAudio;
 using DG.Tweening;
 using Kryz.CharacterStats;
-using Kryz.CharacterStats.Examples;
 using UnityEngine.UI;
 using MoreMountains.Tools;
 

@@ -6,7 +6,6 @@ using MoreMountains.Feedbacks;
 using MoreMountains.Tools;
 using MoreMountains.TopDownEngine;
 using UnityEngine;
-using UnityEngine.PlayerLoop;
 
 public class AdamSoulFire : MMMonoBehaviour
 {

@@ -12,7 +12,6 @@ using DamageNumbersPro;
 using MoreMountains.Feedbacks;
 using System;
 using DG.Tweening;
-using UnityEngine.UIElements;
 
 public class Avatar_ability_manager : MMMonoBehaviour, MMEventListener<Roguelike_character_event>
 {

@@ -4,7 +4,6 @@ using UnityEngine;
 using MoreMountains.TopDownEngine;
 using MoreMountains.Tools;
 using MoreMountains.Feedbacks;
-using UnityEngine.Pool;
 
 
 public class Boss_Around_Projectile_Weapon : ProjectileWeapon

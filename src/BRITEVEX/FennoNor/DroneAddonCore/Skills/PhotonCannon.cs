@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Dorsatra.Roguelike.TopDown_Custom;
 using MoreMountains.Feedbacks;
 using UnityEngine;
-using UnityEngine.AI;
 
 public class PhotonCannon : Custom_weapon
 {

@@ -6,6 +6,21 @@ public class Warning_Outline_Use : MonoBehaviour
 {
     //SB_Custom_Warning_Outline 이 붙은 오브젝트 풀
     public MMObjectPooler warning_outline_pooler;
+    //풀이 비어 있으면 Global_pools 아래에서 이 이름의 풀을 찾음
+    public string pool_name = "Warning_outline_pool";
+
+    protected virtual void Awake()
+    {
+        if (warning_outline_pooler == null)
+        {
+            GameObject global_pools = GameObject.Find("Global_pools");
+            Transform pool = global_pools != null ? global_pools.transform.Find(pool_name) : null;
+            if (pool != null)
+            {
+                warning_outline_pooler = pool.GetComponent<MMObjectPooler>();
+            }
+        }
+    }
 
     public void Spawn_delay_warning_ui(Vector3 position, WarningOutLine info)
     {

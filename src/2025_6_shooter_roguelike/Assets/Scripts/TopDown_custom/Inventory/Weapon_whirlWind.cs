@@ -8,7 +8,6 @@ using MoreMountains.Tools;
 using MoreMountains.TopDownEngine;
 using UnityEngine;
 using Dorsatra.Roguelike.TopDown_Custom;
-using UnityEngine.Assertions.Must;
 
 [AddComponentMenu("TopDown Engine/Custom/Weapons/WhilrWind")]
 public class Weapon_whirlWind : TopDown_Custom_MeleeWeapon

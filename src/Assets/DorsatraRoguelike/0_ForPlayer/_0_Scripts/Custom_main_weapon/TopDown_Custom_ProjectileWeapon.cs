@@ -48,14 +48,10 @@ namespace Dorsatra.Roguelike.TopDown_Custom
         }
 
         /// <summary>
-        /// 서브 클래스에서 투사체를 활성화 하기 전에 값을 세팅
+        /// 투사체를 활성화 하기 전에 무기별 값(데미지, 관통, 낙인 등)을 세팅 : 서브 클래스에서 채운다
         /// </summary>
         protected virtual void Setting_projectile(TopDown_custom_projectile projectile)
         {
-            if (projectile.custom_damageOnTouch != null && Owner != null && Owner.gameObject.CompareTag("Player"))
-            {
-                projectile.custom_damageOnTouch.is_mainWeapon = true;
-            }
         }
 
         public virtual GameObject SpawnProjectile(Vector3 spawnPosition, int projectileIndex, int totalProjectiles, bool triggerObjectActivation = true)
@@ -80,7 +76,7 @@ namespace Dorsatra.Roguelike.TopDown_Custom
                 nextGameObject.transform.position = _projectileSpawnTransform.position;
             }
 
-            TopDown_custom_projectile projectile = nextGameObject.GetComponent<TopDown_custom_projectile>();
+            Projectile projectile = nextGameObject.GetComponent<Projectile>();
             if (projectile != null)
             {
                 projectile.SetWeapon(this);
@@ -88,7 +84,11 @@ namespace Dorsatra.Roguelike.TopDown_Custom
                 {
                     projectile.SetOwner(Owner.gameObject);
                 }
-                Setting_projectile(projectile);
+                TopDown_custom_projectile custom_projectile = projectile as TopDown_custom_projectile;
+                if (custom_projectile != null)
+                {
+                    Setting_projectile(custom_projectile);
+                }
             }
 
             nextGameObject.SetActive(true);

@@ -74,8 +74,6 @@ namespace MoreMountains.TopDownEngine
             InitializeCurrentHealth();
         }
 
-        protected virtual void Start() { }
-
         public virtual void Initialization()
         {
             _character = this.gameObject.GetComponentInParent<Character>();

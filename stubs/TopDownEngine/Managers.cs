@@ -355,10 +355,19 @@ namespace MoreMountains.TopDownEngine
         {
             try
             {
-                PrimaryMovement = new Vector2(Input.GetAxisRaw(PlayerID + "_Horizontal"), Input.GetAxisRaw(PlayerID + "_Vertical"));
-                SecondaryMovement = new Vector2(Input.GetAxisRaw(PlayerID + "_SecondaryHorizontal"), Input.GetAxisRaw(PlayerID + "_SecondaryVertical"));
+                if (!_scriptMovement) PrimaryMovement = new Vector2(Input.GetAxisRaw(PlayerID + "_Horizontal"), Input.GetAxisRaw(PlayerID + "_Vertical"));
+                if (!_scriptSecondaryMovement) SecondaryMovement = new Vector2(Input.GetAxisRaw(PlayerID + "_SecondaryHorizontal"), Input.GetAxisRaw(PlayerID + "_SecondaryVertical"));
+                ShootAxis = AxisToButton(Input.GetAxisRaw(PlayerID + "_ShootAxis"), ShootAxis);
+                SecondaryShootAxis = AxisToButton(Input.GetAxisRaw(PlayerID + "_SecondaryShootAxis"), SecondaryShootAxis);
             }
             catch (System.Exception) { }
+        }
+
+        protected virtual MMInput.ButtonStates AxisToButton(float value, MMInput.ButtonStates previous)
+        {
+            bool down = value > Threshold.y;
+            if (down) return (previous == MMInput.ButtonStates.Off || previous == MMInput.ButtonStates.ButtonUp) ? MMInput.ButtonStates.ButtonDown : MMInput.ButtonStates.ButtonPressed;
+            return (previous == MMInput.ButtonStates.ButtonDown || previous == MMInput.ButtonStates.ButtonPressed) ? MMInput.ButtonStates.ButtonUp : MMInput.ButtonStates.Off;
         }
 
         protected virtual void GetInputButtons()
@@ -388,8 +397,10 @@ namespace MoreMountains.TopDownEngine
             if (SecondaryShootAxis == MMInput.ButtonStates.ButtonUp) SecondaryShootAxis = MMInput.ButtonStates.Off;
         }
 
-        public virtual void SetMovement(Vector2 movement) { PrimaryMovement = movement; }
-        public virtual void SetSecondaryMovement(Vector2 movement) { SecondaryMovement = movement; }
+        protected bool _scriptMovement, _scriptSecondaryMovement;
+        public virtual void SetMovement(Vector2 movement) { PrimaryMovement = movement; _scriptMovement = true; }
+        public virtual void SetSecondaryMovement(Vector2 movement) { SecondaryMovement = movement; _scriptSecondaryMovement = true; }
+        public virtual void ReleaseScriptMovement() { _scriptMovement = false; _scriptSecondaryMovement = false; }
         public virtual void SetHorizontalMovement(float horizontalInput) { PrimaryMovement = new Vector2(horizontalInput, PrimaryMovement.y); }
         public virtual void SetVerticalMovement(float verticalInput) { PrimaryMovement = new Vector2(PrimaryMovement.x, verticalInput); }
 

@@ -296,8 +296,6 @@ namespace MoreMountains.TopDownEngine
             _velocity = Vector3.zero;
         }
 
-        protected virtual void OnDisable() { ClearIgnoreList(); }
-
         protected virtual void Update() { ComputeVelocity(); }
 
         protected virtual void ComputeVelocity()

@@ -375,8 +375,6 @@ namespace MoreMountains.TopDownEngine
         protected virtual void TriggerWeaponReloadFeedback() { WeaponReloadMMFeedback?.PlayFeedbacks(transform.position); }
 
         public virtual void UpdateAnimator() { }
-
-        protected virtual void OnDisable() { }
     }
 
     public class ProjectileWeapon : Weapon
@@ -588,9 +586,8 @@ namespace MoreMountains.TopDownEngine
         protected virtual void DrawGizmos() { }
         protected virtual void OnDrawGizmosSelected() { DrawGizmos(); }
 
-        protected override void OnDisable()
+        protected virtual void OnDisable()
         {
-            base.OnDisable();
             _attackInProgress = false;
         }
     }

@@ -82,21 +82,6 @@ namespace UnityEngine
         public static bool Approximately(float a, float b) { return Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), 1.1754944e-38f * 8f); }
         public static bool IsPowerOfTwo(int v) { return v > 0 && (v & (v - 1)) == 0; }
         public static int NextPowerOfTwo(int v) { int p = 1; while (p < v) p <<= 1; return p; }
-        public static float PerlinNoise(float x, float y)
-        {
-            int xi = (int)Math.Floor(x), yi = (int)Math.Floor(y);
-            float xf = x - xi, yf = y - yi;
-            float u = xf * xf * (3 - 2 * xf), v = yf * yf * (3 - 2 * yf);
-            float a = Grad(xi, yi, xf, yf), b = Grad(xi + 1, yi, xf - 1, yf), c = Grad(xi, yi + 1, xf, yf - 1), d = Grad(xi + 1, yi + 1, xf - 1, yf - 1);
-            float r = LerpUnclamped(LerpUnclamped(a, b, u), LerpUnclamped(c, d, u), v);
-            return Clamp01(r * 0.7071f + 0.5f);
-        }
-        static float Grad(int ix, int iy, float dx, float dy)
-        {
-            uint h = (uint)(ix * 374761393 + iy * 668265263); h = (h ^ (h >> 13)) * 1274126177u; h ^= h >> 16;
-            double ang = (h & 0xffff) / 65536.0 * Math.PI * 2;
-            return (float)(Math.Cos(ang) * dx + Math.Sin(ang) * dy);
-        }
         public static float GammaToLinearSpace(float v) { return (float)Math.Pow(v, 2.2); }
         public static float LinearToGammaSpace(float v) { return (float)Math.Pow(v, 1 / 2.2); }
     }
@@ -272,12 +257,6 @@ namespace UnityEngine
     {
         static uint s0, s1, s2, s3;
         static Random() { InitState(Environment.TickCount); }
-        public struct State { public int s0, s1, s2, s3; }
-        public static State state
-        {
-            get { return new State { s0 = (int)s0, s1 = (int)s1, s2 = (int)s2, s3 = (int)s3 }; }
-            set { s0 = (uint)value.s0; s1 = (uint)value.s1; s2 = (uint)value.s2; s3 = (uint)value.s3; if ((s0 | s1 | s2 | s3) == 0) s0 = 1; }
-        }
         public static void InitState(int seed)
         {
             uint x = (uint)seed;

@@ -116,9 +116,9 @@ namespace UnityEngine
         public int layerCount { get { return 1; } }
         public bool fireEvents { get; set; } = true;
 
-        public string currentStateName { get { return __state; } }
-        public IList<string> playedStates { get { return __playLog; } }
-        public bool IsTriggerSet(string name) { return __triggers.Contains(StringToHash(name)); }
+        public string __currentState { get { return __state; } }
+        public IList<string> __playedStates { get { return __playLog; } }
+        public bool __IsTriggerSet(string name) { return __triggers.Contains(StringToHash(name)); }
 
         public AnimatorControllerParameter[] parameters
         {

@@ -15,7 +15,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         public Exception exception;
         public bool released;
         public string debugName = "";
-        public readonly List<Delegate> completed = new List<Delegate>();
     }
 
     public struct AsyncOperationHandle
@@ -33,7 +32,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         public object WaitForCompletion() { return Result; }
         public event Action<AsyncOperationHandle> Completed { add { if (value != null) value(this); } remove { } }
         public AsyncOperationHandle<T> Convert<T>() { return new AsyncOperationHandle<T>(op); }
-        public System.Collections.IEnumerator __Wait() { yield break; }
     }
 
     public struct AsyncOperationHandle<TObject>
@@ -71,7 +69,6 @@ namespace UnityEngine.AddressableAssets
         public virtual bool RuntimeKeyIsValid() { return !string.IsNullOrEmpty(labelString); }
         public override string ToString() { return labelString; }
     }
-
 
     public enum MergeMode { None = 0, UseFirst = 0, Union = 1, Intersection = 2 }
 

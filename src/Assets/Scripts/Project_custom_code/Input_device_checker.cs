@@ -8,7 +8,6 @@ using System;
 using DarkTonic.MasterAudio;
 using MoreMountains.TopDownEngine;
 using MoreMountains.Tools;
-using static UnityEngine.Rendering.DebugUI;
 using Dorsatra.Roguelike.TopDown_Custom;
 
 public struct InputEvent

@@ -5,7 +5,6 @@ using System.Collections;
 namespace Dorsatra.Roguelike.TopDown_Custom
 {
     using UnityEngine;
-    using UnityEngine.UIElements;
 
     public class TweenRangerBossClone : MoreMountains.Tools.MMMonoBehaviour
     {

@@ -55,8 +55,10 @@ public class Acceleration : MonoBehaviour
             float distance = Mathf.Max(0f, Vector3.Distance(transform.position, stop_position) - stopping_distance);
             //남은 거리에서 멈출 수 있는 최대 속도
             float stop_speed = Mathf.Sqrt(2f * brakingRate * distance);
-            currentSpeed = Mathf.Min(Mathf.MoveTowards(currentSpeed, 0f, brakingRate * delta), stop_speed);
-            if (distance <= 0.01f || currentSpeed <= 0.001f)
+            //목표 속도로 가되, 남은 거리에서 멈출 수 있는 속도를 넘지 않음
+            float braking_rate = currentSpeed < targetSpeed ? accelerationRate : brakingRate;
+            currentSpeed = Mathf.Min(Mathf.MoveTowards(currentSpeed, targetSpeed, braking_rate * delta), stop_speed);
+            if (distance <= 0.01f || (currentSpeed <= 0.001f && targetSpeed <= 0.001f))
             {
                 currentSpeed = 0f;
                 targetSpeed = 0f;

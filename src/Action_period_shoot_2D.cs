@@ -52,7 +52,7 @@ namespace Dorsatra.Roguelike.BehaviorTree
 
                 }
 
-                shoot_rest_timeStamp = Time.timeSinceLevelLoad + shoot_interval;
+                shoot_rest_timeStamp = shoot_end_timeStamp + shoot_interval;
             }
             else
             {

@@ -154,6 +154,7 @@ namespace DG.Tweening
     public abstract class Tweener : Tween
     {
         internal abstract void ApplyRatio(float ratio, int loopIndex);
+        internal abstract void MakeFrom(bool isRelativeFrom);
 
         internal override void ApplyAt(int loopIndex, float pos, bool firstInLoop)
         {
@@ -161,8 +162,6 @@ namespace DG.Tweening
             if (loopType == LoopType.Yoyo && (loopIndex & 1) == 1) linear = 1f - linear;
             ApplyRatio(EasedRatio(linear), loopType == LoopType.Incremental ? loopIndex : 0);
         }
-
-        public Tweener ChangeEndValue(object newEndValue, bool snapStartValue) { return this; }
     }
 
     public sealed class Sequence : Tween
@@ -206,6 +205,8 @@ namespace DG.Tweening
             if (forward) for (int i = 0; i < children.Count && active; i++) ApplyChild(children[i], sp);
             else for (int i = children.Count - 1; i >= 0 && active; i--) ApplyChild(children[i], sp);
             float lo = Math.Min(prev, sp), hi = Math.Max(prev, sp);
+            bool yoyoBack = loopType == LoopType.Yoyo && (loopIndex & 1) == 1;
+            if (forward || yoyoBack)
             for (int i = 0; i < callbacks.Count && active; i++)
             {
                 float ct = callbacks[i].Key;
@@ -372,8 +373,7 @@ namespace DG.Tweening
         }
 
         public DOTween SetCapacity(int tweenersCapacity, int sequencesCapacity) { return this; }
-        public static void SetTweensCapacity(int tweenersCapacity, int sequencesCapacity) { tweens_capacity = tweenersCapacity; }
-        static int tweens_capacity;
+        public static void SetTweensCapacity(int tweenersCapacity, int sequencesCapacity) { TweenManager.tweens.Capacity = Math.Max(TweenManager.tweens.Count, Math.Min(tweenersCapacity + sequencesCapacity, 4096)); }
 
         public static void ManualUpdate(float deltaTime, float unscaledDeltaTime) { TweenManager.Update(UpdateType.Manual, deltaTime, unscaledDeltaTime); }
 
@@ -488,7 +488,7 @@ namespace DG.Tweening.Core
             return true;
         }
 
-        internal void MakeFrom(bool isRelativeFrom)
+        internal override void MakeFrom(bool isRelativeFrom)
         {
             if (customApply != null) return;
             T2 current = Read();

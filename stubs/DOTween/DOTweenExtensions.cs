@@ -61,9 +61,7 @@ namespace DG.Tweening
         public static Tweener From(this Tweener t) { return From(t, false); }
         public static Tweener From(this Tweener t, bool isRelative)
         {
-            if (t == null || t.startupDone) return t;
-            var m = t.GetType().GetMethod("MakeFrom", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-            m.Invoke(t, new object[] { isRelative });
+            if (t != null && !t.startupDone) t.MakeFrom(isRelative);
             return t;
         }
         public static TweenerCore<T1, T2, TO> From<T1, T2, TO>(this TweenerCore<T1, T2, TO> t, bool isRelative = false) where TO : struct

@@ -632,7 +632,10 @@ namespace MoreMountains.TopDownEngine
         public virtual void UpdateAmmoDisplay()
         {
             if (GUIManager.HasInstance && _character != null && _character.CharacterType == Character.CharacterTypes.Player && CurrentWeapon != null)
+            {
                 GUIManager.Instance.SetAmmoDisplays(CurrentWeapon.MagazineBased, _character.PlayerID, AmmoDisplayID);
+                GUIManager.Instance.UpdateAmmoDisplays(CurrentWeapon.MagazineBased, 0, 0, CurrentWeapon.CurrentAmmoLoaded, CurrentWeapon.MagazineSize, _character.PlayerID, AmmoDisplayID, false);
+            }
         }
 
         protected override void OnHit() { base.OnHit(); }

@@ -76,7 +76,7 @@ namespace MoreMountains.TopDownEngine
 
         public virtual void Initialization()
         {
-            _character = this.gameObject.GetComponentInParent<Character>();
+            _character = this.gameObject.GetComponentInParent<Character>(true);
             if (_character != null && _character.CharacterHealth == null) { _character.CharacterHealth = this; _character._health = this; }
             if (Model != null) Model.SetActive(true);
             if (gameObject.GetComponentInParent<Renderer>() != null) _renderer = GetComponentInParent<Renderer>();

@@ -196,6 +196,7 @@ namespace MoreMountains.TopDownEngine
         public virtual void LevelStart()
         {
             LevelStarted = true;
+            TopDownEngineEvent.Trigger(TopDownEngineEventTypes.SpawnCharacterStarts, null);
             TopDownEngineEvent.Trigger(TopDownEngineEventTypes.LevelStart, null);
         }
 
@@ -277,6 +278,12 @@ namespace MoreMountains.TopDownEngine
         public virtual void SetPauseScreen(bool state) { if (PauseScreen != null) PauseScreen.SetActive(state); }
         public virtual void SetDeathScreen(bool state) { if (DeathScreen != null) DeathScreen.SetActive(state); }
         public virtual void SetAmmoDisplays(bool state, string playerID, int ammoDisplayID) { }
+        public virtual void UpdateAmmoDisplays(bool magazineBased, int totalAmmo, int maxAmmo, int ammoInMagazine, int magazineSize, string playerID, int ammoDisplayID, bool displayTotal)
+        {
+            if (AmmoDisplays == null) return;
+            foreach (AmmoDisplay d in AmmoDisplays)
+                if (d != null && d.PlayerID == playerID && d.AmmoDisplayID == ammoDisplayID) d.UpdateAmmoDisplays(magazineBased, totalAmmo, maxAmmo, ammoInMagazine, magazineSize, displayTotal);
+        }
         public virtual void UpdateHealthBar(float currentHealth, float minHealth, float maxHealth, string playerID)
         {
             if (HealthBars == null) return;

@@ -99,10 +99,8 @@ namespace MoreMountains.Tools
                 return null;
             }
             if (_waitingPool == null) CreateWaitingPool();
-            bool initialStatus = GameObjectToPool.activeSelf;
-            GameObjectToPool.SetActive(false);
             GameObject newGameObject = (GameObject)Instantiate(GameObjectToPool);
-            GameObjectToPool.SetActive(initialStatus);
+            newGameObject.SetActive(false);
             if (NestWaitingPool && _waitingPool != null) newGameObject.transform.SetParent(_waitingPool.transform);
             newGameObject.name = GameObjectToPool.name + "-" + _pooledGameObjects.Count;
             _pooledGameObjects.Add(newGameObject);
@@ -150,10 +148,8 @@ namespace MoreMountains.Tools
         {
             if (typeOfObject == null) return null;
             if (_waitingPool == null) CreateWaitingPool();
-            bool initialStatus = typeOfObject.activeSelf;
-            typeOfObject.SetActive(false);
             GameObject newGameObject = (GameObject)Instantiate(typeOfObject);
-            typeOfObject.SetActive(initialStatus);
+            newGameObject.SetActive(false);
             if (NestWaitingPool && _waitingPool != null) newGameObject.transform.SetParent(_waitingPool.transform);
             newGameObject.name = typeOfObject.name;
             _pooledGameObjects.Add(newGameObject);

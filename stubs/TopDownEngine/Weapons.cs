@@ -820,6 +820,7 @@ namespace MoreMountains.TopDownEngine
 
     public class AmmoDisplay : MonoBehaviour
     {
+        public string PlayerID = "Player1";
         public int AmmoDisplayID = 0;
         public Text TextDisplay;
         public string LastText { get; protected set; }

@@ -405,7 +405,7 @@ public class Infinite_upgrade_manager : MMMonoBehaviour
         
         upgrade_description_txt.text = combined_description;
 
-        TextMeshProUGUI txt = upgrade_button.GetComponentInChildren<TextMeshProUGUI>();
+        TextMeshProUGUI txt = upgrade_button.GetComponentInChildren<TextMeshProUGUI>(true);
 
         upgrade_button.gameObject.SetActive(true);
 
@@ -646,7 +646,7 @@ public class Infinite_upgrade_manager : MMMonoBehaviour
         }
 
         if(upgrade_level == 0) {
-            var txt = refund_button.GetComponentInChildren<TextMeshProUGUI>();
+            var txt = refund_button.GetComponentInChildren<TextMeshProUGUI>(true);
 
             txt.text = string.Format("<color=red>{0}</color>", txt.text);
         }

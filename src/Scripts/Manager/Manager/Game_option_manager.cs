@@ -209,7 +209,7 @@ public class Game_option_manager : MonoBehaviour
         }
 
 
-        resolution_setting_button.GetComponentInChildren<TextMeshProUGUI>().text = string.Format("{0} x {1}", ((int)current_resolution.x).ToString(), ((int)current_resolution.y).ToString());
+        resolution_setting_button.GetComponentInChildren<TextMeshProUGUI>(true).text = string.Format("{0} x {1}", ((int)current_resolution.x).ToString(), ((int)current_resolution.y).ToString());
 
         setting_panel.SetActive(true);
         opened_panels.Add(setting_panel);
@@ -348,7 +348,7 @@ public class Game_option_manager : MonoBehaviour
 
         Screen.SetResolution((int)res.x, (int)res.y, false);
 
-        resolution_setting_button.GetComponentInChildren<TextMeshProUGUI>().text = string.Format("{0} x {1}", ((int)res.x).ToString(), ((int)res.y).ToString());
+        resolution_setting_button.GetComponentInChildren<TextMeshProUGUI>(true).text = string.Format("{0} x {1}", ((int)res.x).ToString(), ((int)res.y).ToString());
 
 
         if (CanvasScalerManager.Instance != null)

@@ -900,7 +900,7 @@ public class GM_dictionary_manager : MMMonoBehaviour
                     enemy_buttons[local_idx].gameObject.SetActive(true);                    
                 }
                 
-                Text_localizer text_loc_obj = enemy_buttons[local_idx].GetComponentInChildren<Text_localizer>();
+                Text_localizer text_loc_obj = enemy_buttons[local_idx].GetComponentInChildren<Text_localizer>(true);
 
                 if (IsCheckCanShowEnemyInfo(i))
                 {

@@ -715,7 +715,7 @@ public class Weapon_hammer : TopDown_Custom_ProjectileWeapon {
                 for (int i = 0; i < current_spawned_turret_count; i++) {
                     GameObject spawned_turret = turret_pooler.GetPooledGameObject();
                     spawned_turrets.Add(spawned_turret);
-                    Custom_turret turret_script = spawned_turret.GetComponentInChildren<Custom_turret>();
+                    Custom_turret turret_script = spawned_turret.GetComponentInChildren<Custom_turret>(true);
                     spawned_turret_scripts.Add(turret_script);
                     Hammer_turret_health hammer_turret_health = spawned_turret.GetComponent<Hammer_turret_health>();
                     spawned_turret_health.Add(hammer_turret_health);
@@ -750,7 +750,7 @@ public class Weapon_hammer : TopDown_Custom_ProjectileWeapon {
                 spawned_turret_health.Remove(spawned_turret_health[0]);
                 GameObject spawned_turret = turret_pooler.GetPooledGameObject();
                 spawned_turrets.Add(spawned_turret);
-                Custom_turret turret_script = spawned_turret.GetComponentInChildren<Custom_turret>();
+                Custom_turret turret_script = spawned_turret.GetComponentInChildren<Custom_turret>(true);
                 spawned_turret_scripts.Add(turret_script);
                 Hammer_turret_health hammer_turret_health = spawned_turret.GetComponent<Hammer_turret_health>();
                 spawned_turret_health.Add(hammer_turret_health);
@@ -785,7 +785,7 @@ public class Weapon_hammer : TopDown_Custom_ProjectileWeapon {
                 for (int i = 0; i < current_spawned_turret_count; i++) {
                     GameObject spawned_turret = turret_pooler.GetPooledGameObject();
                     spawned_turrets.Add(spawned_turret);
-                    Custom_turret turret_script = spawned_turret.GetComponentInChildren<Custom_turret>();
+                    Custom_turret turret_script = spawned_turret.GetComponentInChildren<Custom_turret>(true);
                     spawned_turret_scripts.Add(turret_script);
                     Hammer_turret_health hammer_turret_health = spawned_turret.GetComponent<Hammer_turret_health>();
                     spawned_turret_health.Add(hammer_turret_health);
@@ -817,7 +817,7 @@ public class Weapon_hammer : TopDown_Custom_ProjectileWeapon {
                 current_spawned_turret_count++;
                 GameObject spawned_turret = turret_pooler.GetPooledGameObject();
                 spawned_turrets.Add(spawned_turret);
-                Custom_turret turret_script = spawned_turret.GetComponentInChildren<Custom_turret>();
+                Custom_turret turret_script = spawned_turret.GetComponentInChildren<Custom_turret>(true);
                 spawned_turret_scripts.Add(turret_script);
                 Hammer_turret_health hammer_turret_health = spawned_turret.GetComponent<Hammer_turret_health>();
                 spawned_turret_health.Add(hammer_turret_health);

@@ -34,7 +34,7 @@ public static class Session
         UnityHost.RunUntil(() => SceneManager.GetActiveScene().name == "Parasol", 10f);
         UnityHost.Step();
         var watch = new Watcher(print);
-        watch.Play(15f);
+        watch.Play(20f);
         print($"[{Time.time,6:0.00}s] quit (Application.Quit)");
         Application.Quit();
         UnityHost.Step();
@@ -95,22 +95,25 @@ public class Watcher : MoreMountains.Tools.MMEventListener<MoreMountains.TopDown
         var player = Dorsatra.Roguelike.TopDown_Custom.TopDown_custom_myCharacter.instance;
         print($"{T} run: map {gm.selected_map}, security level {gm.security_level_at_start}, encounter {gm.spawn_waves_name}, player {player.selected_avatar} {player._health.CurrentHealth} HP with {player.GetComponent<MoreMountains.TopDownEngine.CharacterHandleWeapon>().CurrentWeapon?.name}");
         int wave = -1, level = gm.current_level; float exp = gm.current_exp; var state = gm.state;
-        float end = Time.time + seconds;
+        float end = Time.unscaledTime + seconds;
         UnityHost.SetButton("Player1_Shoot", true);
-        while (Time.time < end && gm != null && gm.state != Combat_state.Game_over)
+        while (Time.unscaledTime < end && gm != null && gm.state != Combat_state.Game_over)
         {
             // move in a slow square, aim at the nearest enemy
             int leg = (int)(Time.time / 1.5f) % 4;
             UnityHost.SetAxis("Player1_Horizontal", leg == 0 ? 1 : leg == 2 ? -1 : 0);
             UnityHost.SetAxis("Player1_Vertical", leg == 1 ? 1 : leg == 3 ? -1 : 0);
             Dorsatra.Roguelike.Enemy_info near = null; float best = float.MaxValue;
+            var now = new System.Collections.Generic.HashSet<object>();
             foreach (var e in gm.active_enemies)
             {
                 if (e == null || !e.gameObject.activeInHierarchy) continue;
-                if (seenEnemies.Add(e.gameObject)) { Spawned++; if (Spawned <= 5) print($"{T} wave {gm.wave_num + 1}: spawned {e.name} ({e.info?.F_name}, {e.health.CurrentHealth} HP) at {e.transform.position}"); }
+                now.Add(e);
+                if (!seenEnemies.Contains(e)) { Spawned++; if (Spawned <= 5) print($"{T} wave {gm.wave_num + 1}: spawned {e.name} ({e.info?.F_name}, {e.health.CurrentHealth} HP) at {e.transform.position}"); }
                 float d = (e.transform.position - player.transform.position).sqrMagnitude;
                 if (d < best) { best = d; near = e; }
             }
+            seenEnemies.Clear(); seenEnemies.UnionWith(now);
             if (near != null && Camera.main != null) UnityHost.SetMousePosition(Camera.main.WorldToScreenPoint(near.transform.position));
             UnityHost.Step();
             if (gm.wave_num != wave) { wave = gm.wave_num; print($"{T} wave {wave + 1} ({gm.current_wave?.F_name}) starts"); }
@@ -120,6 +123,12 @@ public class Watcher : MoreMountains.Tools.MMEventListener<MoreMountains.TopDown
             {
                 state = gm.state;
                 print($"{T} combat state: {state}");
+            }
+            if (gm.reward_button != null && gm.reward_button.Length > 0 && gm.reward_button[0].activeSelf)
+            {
+                foreach (var b in gm.reward_button)
+                    if (b.activeSelf) { var r = b.GetComponent<Reward_select_button>(); print($"{T}   reward offered: {r.current_reward} — {r.title_text.text} [{r.tag_text.text}]"); }
+                break;
             }
         }
         UnityHost.ClearInput();

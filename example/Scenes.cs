@@ -102,6 +102,8 @@ public static class Scenes
         Child<Steam_complete_manager>(root, "Steam_complete_manager");
         Wire(Child<Game_option_manager>(root, "Game_option_manager").GetComponent<Game_option_manager>());
         var adm = Child<AddressableDataManager>(root, "AddressableDataManager").GetComponent<AddressableDataManager>();
+        adm.AddonAtlas = new UnityEngine.U2D.SpriteAtlas { name = "Addon_atlas" };
+        adm.UpgradeNodeAtlas = new UnityEngine.U2D.SpriteAtlas { name = "Upgrade_node_atlas" };
         adm.ParasolLoadLabel = new UnityEngine.AddressableAssets.AssetLabelReference("Parasol");
         adm.SparkLoadLabel = new UnityEngine.AddressableAssets.AssetLabelReference("Spark");
         adm.LormevanLoadLabel = new UnityEngine.AddressableAssets.AssetLabelReference("Lormevan");
@@ -263,6 +265,47 @@ public static class Scenes
         return g;
     }
 
+    // The level-up reward screen: a panel of reward buttons, each able to give any of the rewards.
+    static void RewardCanvas(GameObject gui, Infinity_mode_game_manager cm)
+    {
+        var canvas = Child<CanvasGroup>(gui, "Reward_canvas");
+        Child<TextMeshProUGUI>(Child(canvas, "Top_frame"), "Direction_description");
+        Child<TextMeshProUGUI>(canvas, "Reward_description");
+        var panel = Child(canvas, "Reward_panel");
+        var scripts = Child(canvas, "Reward_scripts");
+        var rewards = new Reward_base[] {
+            Child<Reward_addon>(scripts, "Reward_addon").GetComponent<Reward_base>(),
+            Child<Reward_addon_level_up>(scripts, "Reward_addon_level_up").GetComponent<Reward_base>(),
+            Child<Reward_weapon_upgrader>(scripts, "Reward_weapon_upgrader").GetComponent<Reward_base>(),
+            Child<Reward_recovery>(scripts, "Reward_recovery").GetComponent<Reward_base>(),
+            Child<Reward_ethereum>(scripts, "Reward_ethereum").GetComponent<Reward_base>(),
+            Child<Reward_relic>(scripts, "Reward_relic").GetComponent<Reward_base>() };
+        foreach (var r in rewards) Wire(r);
+        GameObject[] Buttons(GameObject parent, string name)
+        {
+            var list = new GameObject[3];
+            for (int i = 0; i < 3; i++)
+            {
+                var b = Child<Button>(parent, name + "_" + i);
+                Child<Image>(b, "Reward_image");
+                var rs = Wire(b.AddComponent<Reward_select_button>());
+                rs.rewards = rewards; rs.button_idx = i;
+                b.GetComponent<Button>().onClick.AddListener(rs.Click_to_reward_select);
+                b.SetActive(false);
+                list[i] = b;
+            }
+            return list;
+        }
+        cm.reward_canvas = canvas; canvas.SetActive(false);
+        cm.reward_button = Buttons(panel, "Reward_button");
+        var relicCanvas = Child<CanvasGroup>(gui, "Relic_select_canvas");
+        Child<TextMeshProUGUI>(relicCanvas, "Content");
+        cm.relic_canvas = relicCanvas; relicCanvas.SetActive(false);
+        cm.relic_button = Buttons(Child(relicCanvas, "Reward_panel"), "Relic_button");
+        cm.main_addon_reroll_btn = Child<Button>(gui, "Reroll_button").GetComponent<Button>();
+        Child<TextMeshProUGUI>(cm.main_addon_reroll_btn.gameObject, "Text");
+    }
+
     // ---- Parasol: the first map's run ----
     public static void Parasol()
     {
@@ -279,13 +322,25 @@ public static class Scenes
 
         var managers = new GameObject("Managers");
         var gui = new GameObject("UI");
+        Child<UnityEngine.EventSystems.EventSystem>(gui, "EventSystem");
         var guiMgr = Child(gui, "GUIManager");
         var guiCanvas = Child<Canvas>(guiMgr, "Canvas");
         Child<TextMeshProUGUI>(guiCanvas, "Notice_cheat");
         Child(guiCanvas, "HUD"); Child(guiCanvas, "BuffPanel");
         Child(gui, "Relic_canvas");
         Wire(guiMgr.AddComponent<GUIManager>());
-        Wire(Child<Drop_item_manager>(managers, "Drop_item_manager").GetComponent<Drop_item_manager>());
+        var dim = Child<Drop_item_manager>(managers, "Drop_item_manager").GetComponent<Drop_item_manager>();
+        dim.item_names = new List<string> { "Ethereum", "Elixir" };
+        dim.drop_item_sprites = new List<Sprite> { null, null };
+        dim.target_layer = LayerMask.GetMask("Player");
+        dim.drop_item_pool = Pooler(dim.gameObject, "Drop_item_pool", UnityHost.Prefab("Drop_item", d =>
+        {
+            d.layer = Layer("Drop_item");
+            d.AddComponent<SpriteRenderer>(); d.AddComponent<TrailRenderer>();
+            var col = d.AddComponent<CircleCollider2D>(); col.radius = 0.3f; col.isTrigger = true;
+            d.AddComponent<Drop_item>().target_layer = LayerMask.GetMask("Player");
+        }), 5).GetComponent<MMSimpleObjectPooler>();
+        Wire(dim);
         Wire(Child<Damage_ui_manager>(gui, "Damage_ui_manager").GetComponent<Damage_ui_manager>());
         Wire(Child<Damage_meter_manager>(gui, "Damage_meter_manager").GetComponent<Damage_meter_manager>());
         Child<Roguelike_gameManager>(managers, "GameManager");
@@ -330,6 +385,7 @@ public static class Scenes
         tp.ListKeyBoardTutorialPopUps = new List<GameObject>(); tp.ListConsoleTutorialPopUps = new List<GameObject>();
         foreach (var step in Enum.GetNames(typeof(TutorialList))) { tp.ListKeyBoardTutorialPopUps.Add(Child(tut, step + "_keyboard")); tp.ListConsoleTutorialPopUps.Add(Child(tut, step + "_pad")); }
         cm.TutorialPopUpObject = tut;
+        RewardCanvas(gui, cm);
         cm.spawn_around_distance = 8f; cm.x_spawn_offset_max = 12f; cm.y_spawn_offset_max = 8f;
         Wire(cm);
     }

@@ -145,7 +145,7 @@ namespace NodeCanvas.BehaviourTrees
             var s = action.ExecuteAction(agent, blackboard);
             return status = s == Status.Error ? Status.Failure : s;
         }
-        public override void Reset(bool interrupted) { if (action != null && action.isRunning) action.Interrupt(); base.Reset(interrupted); }
+        public override void Reset(bool interrupted) { if (action != null) action.Interrupt(); base.Reset(interrupted); }
         public override void Pause() { if (action != null) action.Pause(); }
         internal override BTNode CloneNode() { return new ActionNode(action == null ? null : (ActionTask)action.CloneTask()); }
     }

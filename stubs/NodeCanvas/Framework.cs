@@ -290,19 +290,28 @@ namespace NodeCanvas.Framework
         protected virtual void OnStop(bool interrupted) { OnStop(); }
         protected virtual void OnPause() { }
 
+        // An action ended between ticks (from a coroutine or callback) reports that end on the next tick instead of starting again.
+        bool executing, latch;
+
         public Status ExecuteAction(Component agent, IBlackboard blackboard)
         {
             if (!isActive) return Status.Optional;
+            if (latch) { latch = false; return status; }
             if (isPaused) { isPaused = false; }
-            if (!isRunning)
+            executing = true;
+            try
             {
-                if (!Set(agent, blackboard)) { status = Status.Failure; return Status.Error; }
-                status = Status.Running; isRunning = true; timeStarted = Time.time;
-                OnExecute();
-                if (!isRunning) return status;
+                if (!isRunning)
+                {
+                    if (!Set(agent, blackboard)) { status = Status.Failure; return Status.Error; }
+                    status = Status.Running; isRunning = true; timeStarted = Time.time;
+                    OnExecute();
+                    if (!isRunning) return status;
+                }
+                OnUpdate();
+                return isRunning ? Status.Running : status;
             }
-            OnUpdate();
-            return isRunning ? Status.Running : status;
+            finally { executing = false; }
         }
 
         public void EndAction() { EndAction(true); }
@@ -311,11 +320,13 @@ namespace NodeCanvas.Framework
             if (!isRunning) return;
             status = success == null ? Status.Resting : success.Value ? Status.Success : Status.Failure;
             isRunning = false; isPaused = false;
+            latch = !executing && success != null;
             OnStop(false);
         }
 
         public void Interrupt()
         {
+            latch = false;
             if (!isRunning) return;
             status = Status.Resting; isRunning = false; isPaused = false;
             OnStop(true);

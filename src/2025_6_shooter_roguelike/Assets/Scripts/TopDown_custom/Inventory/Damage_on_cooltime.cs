@@ -59,7 +59,7 @@ public class Damage_on_cooltime : MonoBehaviour
 
     private void OnEnable()
     {
-        timer = 0f;
+        timer = tick;
     }
 
     private void Update()

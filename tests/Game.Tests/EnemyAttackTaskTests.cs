@@ -1,0 +1,286 @@
+using System.Linq;
+using Dorsatra.Roguelike;
+using Dorsatra.Roguelike.BehaviorTree;
+using MoreMountains.Tools;
+using MoreMountains.TopDownEngine;
+using NodeCanvas.BehaviourTrees;
+using NodeCanvas.Framework;
+using UnityEngine;
+using Xunit;
+
+// Job 41: each attack task, run by the enemy's tree, makes the enemy attack and ends when its code ends it.
+public class EnemyAttackTaskTests
+{
+    // The enemy's gun prefab: a projectile weapon with its own bullet pool.
+    static ProjectileWeapon Gun(string name, float between)
+    {
+        ProjectileWeapon gun = null;
+        UnityHost.Prefab(name, go =>
+        {
+            var bullet = UnityHost.Prefab(name + "_bullet", b =>
+            {
+                b.AddComponent<CircleCollider2D>().isTrigger = true;
+                b.AddComponent<Projectile>().LifeTime = 10f;
+            });
+            var pool = go.AddComponent<MMSimpleObjectPooler>();
+            pool.GameObjectToPool = bullet; pool.PoolSize = 10;
+            gun = go.AddComponent<ProjectileWeapon>();
+            gun.TriggerMode = Weapon.TriggerModes.SemiAuto;
+            gun.TimeBetweenUses = between;
+        });
+        return gun;
+    }
+
+    static int Bullets(string gun) { return Object.FindObjectsOfType<Projectile>().Count(p => p.name.StartsWith(gun + "_bullet")); }
+
+    static GameObject Shooter(Vector3 at, ProjectileWeapon gun)
+    {
+        return EnemySupport.Enemy(at, nav: true, extra: go => go.GetComponent<CharacterHandleWeapon>().InitialWeapon = gun);
+    }
+
+    [Theory]
+    [InlineData("oneshot")]
+    [InlineData("normal")]
+    [InlineData("period")]
+    [InlineData("dash")]
+    [InlineData("dashes")]
+    [InlineData("bite")]
+    [InlineData("bounce_dash")]
+    [InlineData("spawn")]
+    [InlineData("change_weapon")]
+    [InlineData("change_phase")]
+    public void Attack_task_attacks_and_ends_when_its_code_ends_it(string task)
+    {
+        switch (task)
+        {
+            case "oneshot":
+            {
+                EnemySupport.World(new Vector3(6, 0, 0));
+                var enemy = Shooter(Vector3.zero, Gun("Slime_gun", 0.2f));
+                UnityHost.Step();
+                var tree = EnemySupport.Run(enemy, new Action_oneshot_shoot_2D
+                    { shoot_ready_time = 0.5f, shooting_time = 0.3f, shoot_end_time = 0.3f, shoot_interval_time = 2f, stop_at_shoot = true });
+                UnityHost.Run(0.4f);
+                Assert.Equal(0, Bullets("Slime_gun"));                        // still getting ready
+                Assert.False(enemy.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove);
+                UnityHost.Run(0.3f);
+                Assert.Equal(1, Bullets("Slime_gun"));
+                UnityHost.RunUntil(() => !tree.isRunning, 2f);
+                Assert.Equal(Status.Success, tree.lastStatus);
+                Assert.Equal(1, Bullets("Slime_gun"));                        // one shot only
+                Assert.True(enemy.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove);
+                tree = EnemySupport.Run(enemy, Task<Action_oneshot_shoot_2D>(tree));
+                UnityHost.Step();
+                Assert.Equal(Status.Failure, tree.lastStatus);                 // inside its interval: no shot
+                break;
+            }
+            case "normal":
+            {
+                EnemySupport.World(new Vector3(5, 0, 0));
+                var enemy = Shooter(Vector3.zero, Gun("Slime_gun", 0.3f));
+                enemy.GetComponent<AIBrain>().Target = EnemySupport.Player.transform;
+                UnityHost.Step();
+                var tree = EnemySupport.Run(enemy, new Action_normal_shoot_2D { shoot_ready_time = 0.2f, shoot_end_time = 0.25f });
+                UnityHost.Run(1.5f);
+                Assert.InRange(Bullets("Slime_gun"), 3, 6);                    // it keeps shooting while the player is in range
+                Assert.Equal(Status.Running, tree.lastStatus);
+                EnemySupport.Player.transform.position = new Vector3(20, 0, 0);
+                UnityHost.Step(2);
+                Assert.Equal(Status.Failure, tree.lastStatus);                 // out of range
+                break;
+            }
+            case "period":
+            {
+                EnemySupport.World(new Vector3(5, 0, 0));
+                var enemy = Shooter(Vector3.zero, Gun("Slime_gun", 0.2f));
+                enemy.GetComponent<AIBrain>().Target = EnemySupport.Player.transform;
+                UnityHost.Step();
+                EnemySupport.Tree(enemy, true, new ActionNode(new Action_period_shoot_2D { shoot_ready_time = 0.1f, shoot_end_time = 0.1f, shoot_interval = 1f }));
+                UnityHost.Run(3.1f);
+                Assert.InRange(Bullets("Slime_gun"), 2, 4);                    // one shot per period, not one per weapon cycle
+                break;
+            }
+            case "dash":
+            {
+                EnemySupport.World(new Vector3(0, 8, 0));
+                var enemy = EnemySupport.Enemy(Vector3.zero, nav: true, extra: go =>
+                {
+                    go.AddComponent<Face_to_target_2D>();
+                    var d = go.GetComponent<CharacterDash2D>(); d.DashMode = CharacterDash2D.DashModes.Fixed; d.DashDistance = 4f; d.DashDuration = 0.4f;
+                });
+                enemy.GetComponent<AIBrain>().Target = EnemySupport.Player.transform;
+                UnityHost.Step();
+                var tree = EnemySupport.Run(enemy, new Action_enemy_dash_attack { dash_ready_time = 0.5f, dash_after_time = 0.3f });
+                UnityHost.Run(0.45f);
+                Assert.True(enemy.transform.position.magnitude < 0.1f);       // winding up
+                UnityHost.Run(0.6f);
+                Assert.Equal(4f, enemy.transform.position.y, 1);              // dashed 4 towards the player
+                Assert.Equal(0f, enemy.transform.position.x, 1);
+                UnityHost.RunUntil(() => !tree.isRunning, 1f);
+                Assert.Equal(Status.Success, tree.lastStatus);
+                Assert.True(enemy.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove);
+                Assert.False(enemy.GetComponent<Face_to_target_2D>().is_fix_face);
+                break;
+            }
+            case "dashes":
+            {
+                EnemySupport.World(new Vector3(6, 0, 0));
+                var enemy = EnemySupport.Enemy(Vector3.zero, nav: true, extra: go =>
+                {
+                    go.AddComponent<Face_to_target_2D>();
+                    go.GetComponent<CharacterDash2D>().DashMode = CharacterDash2D.DashModes.Fixed;
+                });
+                enemy.GetComponent<AIBrain>().Target = EnemySupport.Player.transform;
+                UnityHost.Step();
+                var tree = EnemySupport.Run(enemy, new Action_enemy_dashes_attack
+                    { distance_mode = Action_enemy_dashes_attack.Dash_distance_mode.Distance_to_target, dash_range = 3f, dash_speed = 10f,
+                      dash_ready_time = 0.3f, dash_after_time = 0.3f });
+                UnityHost.RunUntil(() => !tree.isRunning, 2f);
+                Assert.Equal(Status.Success, tree.lastStatus);
+                Assert.Equal(3f, enemy.transform.position.x, 1);              // its dash range at its dash speed
+                Assert.Equal(0.3f, enemy.GetComponent<CharacterDash2D>().DashDuration, 3);
+                Assert.True(enemy.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove);
+                break;
+            }
+            case "bite":
+            {
+                EnemySupport.World(new Vector3(6, 0, 0));
+                EnemySupport.Player.gameObject.AddComponent<BoxCollider2D>();   // the player prefab's body box
+                int hp = EnemySupport.Player._health.CurrentHealth;
+                var enemy = EnemySupport.Enemy(new Vector3(-8, 0, 0), nav: true, extra: go =>
+                {
+                    go.AddComponent<BoxCollider2D>();                          // the horse's body; its circle is a hit zone
+                    go.GetComponent<CircleCollider2D>().isTrigger = true;
+                    var mouth = PlayerSupport.Child(go, "Horse_mouth");
+                    mouth.transform.localPosition = Vector3.zero;
+                    mouth.AddComponent<CircleCollider2D>().isTrigger = true;
+                    mouth.AddComponent<PlayerBite>().time_bite_damage_interval = 0.25f;
+                    mouth.SetActive(false);
+                });
+                enemy.GetComponent<AIBrain>().Target = EnemySupport.Player.transform;
+                EnemySupport.Var(enemy, "mouth", enemy.transform.Find("Horse_mouth").gameObject);
+                UnityHost.Step();
+                var tree = EnemySupport.Run(enemy, new Action_enemy_horse_bite
+                    { horse_mouth = EnemySupport.Bind<GameObject>("mouth"), appear_late_time = 0.5f, appear_time = 1f, range_random_teleport = 0.1f, bite_damage = 3 });
+                UnityHost.Run(0.3f);
+                Assert.False(enemy.GetComponent<BoxCollider2D>().enabled);     // burrowed
+                UnityHost.Run(0.4f);
+                Assert.True((enemy.transform.position - new Vector3(6, 0, 0)).magnitude <= 0.11f, "bite at " + enemy.transform.position);
+                UnityHost.Run(0.3f);
+                Assert.Same(enemy.transform.Find("Horse_mouth"), EnemySupport.Player.transform.parent);   // caught in its mouth
+                Assert.Equal(CharacterStates.CharacterConditions.Frozen, EnemySupport.Player.ConditionState.CurrentState);
+                Assert.True(EnemySupport.Player._health.CurrentHealth < hp);
+                UnityHost.RunUntil(() => !tree.isRunning, 2f);
+                Assert.Equal(Status.Success, tree.lastStatus);
+                Assert.Null(EnemySupport.Player.transform.parent);              // let go
+                Assert.Equal(CharacterStates.CharacterConditions.Normal, EnemySupport.Player.ConditionState.CurrentState);
+                Assert.True(enemy.GetComponent<BoxCollider2D>().enabled);
+                Assert.False(enemy.transform.Find("Horse_mouth").gameObject.activeSelf);
+                break;
+            }
+            case "bounce_dash":
+            {
+                EnemySupport.World(new Vector3(20, 0, 0));
+                foreach (var x in new[] { 5f, -5f })
+                {
+                    var wall = new GameObject("Wall"); wall.layer = LayerMask.NameToLayer("Obstacles");
+                    wall.transform.position = new Vector3(x, 0, 0);
+                    wall.AddComponent<BoxCollider2D>().size = new Vector2(1, 20);
+                }
+                var enemy = EnemySupport.Enemy(Vector3.zero, nav: true, extra: go =>
+                {
+                    go.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+                    go.AddComponent<DamageOnTouch>();
+                    go.AddComponent<Face_to_target_2D>();
+                });
+                enemy.GetComponent<AIBrain>().Target = EnemySupport.Player.transform;
+                UnityHost.Run(3f);                                             // its dash delay counts from the level's start
+                float start = Time.timeSinceLevelLoad;
+                var tree = EnemySupport.Run(enemy, new Action_bounceDash_attack
+                    { speed = 10f, amountOfBounces = 2, dash_ready_time = 0.3f, groggy_time = 1f, groggy_end_delay = 0.2f });
+                float maxX = 0, minX = 0;
+                UnityHost.RunUntil(() => { maxX = Mathf.Max(maxX, enemy.transform.position.x); minX = Mathf.Min(minX, enemy.transform.position.x); return !tree.isRunning; }, 6f);
+                Assert.Equal(Status.Success, tree.lastStatus);
+                Assert.InRange(maxX, 3.5f, 5f);                                // hit the right wall and bounced
+                Assert.InRange(minX, -5f, -3.5f);                              // then the left one, and lay groggy
+                Assert.InRange(Time.timeSinceLevelLoad - start, 2.5f, 3.5f);
+                Assert.True(enemy.GetComponent<DamageOnTouch>().enabled);
+                Assert.True(enemy.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove);
+                break;
+            }
+            case "spawn":
+            {
+                EnemySupport.World(new Vector3(20, 20, 0));
+                var enemy = EnemySupport.Enemy(Vector3.zero, nav: true);
+                var minion = UnityHost.Prefab("Minion", go => go.AddComponent<SpriteRenderer>());
+                var pool = PlayerSupport.Child(enemy, "Minion_pool").AddComponent<MMSimpleObjectPooler>();
+                pool.GameObjectToPool = minion; pool.PoolSize = 5; pool.FillObjectPool();
+                EnemySupport.Var(enemy, "minion_pool", pool);
+                var spawn = new Action_spawn_enemy
+                {
+                    spawn_pool = EnemySupport.Bind<MMSimpleObjectPooler>("minion_pool"), spawn_count = 3, spawn_delay = 0.3f,
+                    spawn_between_interval = 0.2f, spawn_enter_interval = 1f,
+                    minimum_offset = new Vector3(-3, -3, 0), maximum_offset = new Vector3(3, 3, 0), minimum_exception = new Vector3(-1, -1, 0), maximum_exception = new Vector3(1, 1, 0)
+                };
+                var tree = EnemySupport.Run(enemy, spawn);
+                UnityHost.Run(0.2f);
+                Assert.DoesNotContain(pool.PooledGameObjects, m => m.activeSelf);
+                Assert.False(enemy.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove);
+                UnityHost.RunUntil(() => !tree.isRunning, 2f);
+                var minions = pool.PooledGameObjects.Where(m => m.activeSelf).ToList();
+                Assert.Equal(3, minions.Count);
+                Assert.All(minions, m => Assert.InRange(m.transform.position.magnitude, 0f, 4.3f));
+                Assert.Equal(Status.Failure, tree.lastStatus);                 // its code ends it with false once all are out
+                Assert.True(enemy.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove);
+
+                UnityHost.Run(1.1f);
+                minions[0].SetActive(false);                                   // one minion gone: only one is replaced
+                tree = EnemySupport.Run(enemy, Task<Action_spawn_enemy>(tree));
+                UnityHost.RunUntil(() => !tree.isRunning, 2f);
+                Assert.Equal(3, pool.PooledGameObjects.Count(m => m.activeSelf));
+                break;
+            }
+            case "change_weapon":
+            {
+                EnemySupport.World(new Vector3(20, 20, 0));
+                var enemy = Shooter(Vector3.zero, Gun("Slime_gun", 0.2f));
+                UnityHost.Step();
+                var second = Gun("Slime_cannon", 1f);
+                EnemySupport.Var(enemy, "phase_weapon", second.gameObject);
+                var tree = EnemySupport.Run(enemy, new Action_change_weapon { weapon = EnemySupport.Bind<GameObject>("phase_weapon") });
+                UnityHost.Step();
+                Assert.Equal(Status.Success, tree.lastStatus);
+                Assert.Equal("Slime_cannon", enemy.GetComponent<CharacterHandleWeapon>().CurrentWeapon.name);
+                break;
+            }
+            case "change_phase":
+            {
+                EnemySupport.World(new Vector3(20, 20, 0));
+                var enemy = EnemySupport.Enemy(Vector3.zero, nav: true);
+                var angry = new RuntimeAnimatorController { name = "Angry" };
+                EnemySupport.Var(enemy, "phase2", angry);
+                EnemySupport.Var(enemy, "changed", false);
+                var phase = new Action_change_phase
+                {
+                    change_time = 0.5f, change_end_time = 0.5f, change_animator = EnemySupport.Bind<RuntimeAnimatorController>("phase2"),
+                    isChange = EnemySupport.Bind<bool>("changed"), is_change_shape = true, change_col_radius = 1.5f
+                };
+                var tree = EnemySupport.Run(enemy, phase);
+                UnityHost.Run(0.7f);
+                Assert.False(enemy.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove);   // held still while changing
+                UnityHost.RunUntil(() => !tree.isRunning, 1f);
+                Assert.Same(angry, enemy.transform.Find("Model").GetComponent<Animator>().runtimeAnimatorController);
+                Assert.Equal(1.5f, enemy.GetComponent<CircleCollider2D>().radius);
+                Assert.True(enemy.GetComponent<Blackboard>().GetVariableValue<bool>("changed"));
+                Assert.True(enemy.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove);
+                tree = EnemySupport.Run(enemy, Task<Action_change_phase>(tree));
+                UnityHost.Step();
+                Assert.Equal(Status.Failure, tree.lastStatus);                 // a changed phase does not change again
+                break;
+            }
+        }
+        Assert.Empty(UnityHost.Exceptions);
+    }
+
+    static T Task<T>(BehaviourTree tree) where T : Task { return EnemySupport.Task<T>(tree); }
+}

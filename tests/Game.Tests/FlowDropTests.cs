@@ -1,0 +1,58 @@
+using Dorsatra.Roguelike;
+using MoreMountains.TopDownEngine;
+using UnityEngine;
+using Xunit;
+
+public class FlowDropTests
+{
+    [Fact]
+    public void Killed_enemy_drops_exp_that_flies_to_the_player_and_coins_are_counted()
+    {
+        FlowWorld.Reset();
+        var run = FlowWorld.BuildRun("Parasol", 1);
+        UnityHost.Step(2);
+        FlowWorld.SpawnPlayer();
+        UnityHost.RunUntil(() => run.manager.active_enemies.Count > 0, 10f);
+        Assert.Empty(UnityHost.Exceptions);
+        Assert.NotEmpty(run.manager.active_enemies);
+
+        var enemy = run.manager.active_enemies[0];
+        enemy.transform.position = run.player.transform.position + new Vector3(3f, 0f, 0f);
+        int coins = run.drops.start_coin;
+        enemy.health.Damage(10000, run.player.gameObject, 0f, 0f, Vector3.zero, false);
+        Assert.DoesNotContain(enemy, run.manager.active_enemies);
+        UnityHost.RunUntil(() => run.manager.current_exp > 0f && run.drops.start_coin > coins, 5f);
+        Assert.Empty(UnityHost.Exceptions);
+        Assert.True(run.manager.current_exp > 0f, "exp " + run.manager.current_exp);
+        Assert.True(run.drops.start_coin > coins, "coins " + run.drops.start_coin);
+        Assert.Equal(1, run.meter.drop_coin_get_amount);
+    }
+
+    [Fact]
+    public void A_dead_enemy_drops_once_and_the_elixir_is_only_taken_when_hurt()
+    {
+        var run = FlowWorld.StartRun();
+        UnityHost.RunUntil(() => run.manager.active_enemies.Count > 0, 10f);
+        var enemy = run.manager.active_enemies[0];
+        enemy.transform.position = run.player.transform.position + new Vector3(20f, 0f, 0f);
+        enemy.health.Damage(10000, run.player.gameObject, 0f, 0f, Vector3.zero, false);
+        int drops = run.drops.dropped_exp_currencies.Count;
+        Assert.Equal(1, drops);
+        run.manager.Destroy_enemy(enemy);
+        Assert.Equal(drops, run.drops.dropped_exp_currencies.Count);
+
+        var health = run.player.player_health;
+        run.drops.Drop_HP_portion(run.player.transform.position + new Vector3(1f, 0f, 0f));
+        var elixir = Object.FindObjectOfType<Drop_item>();
+        UnityHost.Run(1f);
+        Assert.True(elixir.gameObject.activeSelf);
+        Assert.Equal(health.MaximumHealth, health.CurrentHealth);
+
+        health.SetHealth(health.MaximumHealth - 50);
+        elixir.transform.position = run.player.transform.position + new Vector3(1f, 0f, 0f);
+        UnityHost.RunUntil(() => !elixir.gameObject.activeSelf, 3f);
+        Assert.False(elixir.gameObject.activeSelf);
+        Assert.Equal(health.MaximumHealth - 20, health.CurrentHealth);
+        Assert.Empty(UnityHost.Exceptions);
+    }
+}

@@ -1,0 +1,155 @@
+using DarkTonic.MasterAudio;
+using PixelCrushers.DialogueSystem;
+using TMPro;
+using UnityEngine;
+using Xunit;
+
+public class MetaOptionsTests : System.IDisposable
+{
+    // The chosen language, screen mode and frame rate are process-wide: put them back for the other tests.
+    public void Dispose()
+    {
+        Settings_static_data.lang = "";
+        Settings_static_data.fps = "60";
+        Screen.SetResolution(1920, 1080, true);
+        Screen.fullScreenMode = FullScreenMode.FullScreenWindow;
+        Application.targetFrameRate = -1;
+    }
+
+    [Fact]
+    public void Settings_change_volume_screen_frame_rate_and_language_and_are_kept()
+    {
+        string dir = MetaWorld.Reset();
+        ES3.Save<string>("Language", "English");
+        MetaWorld.Title();
+        var dialogue = new GameObject("Dialogue Manager").AddComponent<DialogueSystemController>();
+        var text = MetaWorld.Text("Addon_text");
+        text.gameObject.SetActive(false);
+        var localizer = text.gameObject.AddComponent<Text_localizer>();
+        localizer.table_name = "Addon_description_DT";
+        localizer.text_id = "ABO_011";
+        text.gameObject.SetActive(true);
+        text.gameObject.AddComponent<Dialogue_localizer>();
+        Assert.Equal("Bolt add-on 011: strengthens your bolt attacks.", text.text);
+
+        var o = Game_option_manager.Instance;
+        o.Open_setting_panel();
+        Assert.Equal("50", o.bgm_value_text.text);
+        Assert.True(o.screen_toggle.isOn);
+        o.bgm_slider.value = 0.3f;
+        o.Change_bgm_volume();
+        o.sfx_slider.value = 0.8f;
+        o.Change_sfx_volume();
+        o.Screen_toggle();
+        o.Set_screen_mode();
+        o.Set_screen_resolution();
+        o.FPSSetting();
+        o.Select_language("Korean");
+
+        Assert.Equal(0.3f, MasterAudio.PlaylistMasterVolume, 3);
+        Assert.Equal(0.8f, MasterAudio.GrabBusByName("SFX").volume, 3);
+        Assert.Equal(FullScreenMode.Windowed, Screen.fullScreenMode);
+        Assert.Equal(800, Screen.width);
+        Assert.Equal(100, Application.targetFrameRate);
+        Assert.Equal("볼트 애드온 011: 볼트 공격을 강화합니다.", text.text);
+        Assert.Equal("ko", dialogue.displaySettings.localizationSettings.language);
+        o.Close_setting_panel();
+        Steam_complete_manager.Instance.Close_game_save();   // quit from the title
+
+        // Next start: the title applies what was kept.
+        UnityHost.Reset();
+        UnityHost.PersistentDataPath = dir;
+        Steam_complete_manager.is_logined = false;
+        MasterAudio.ResetState();
+        Screen.fullScreenMode = FullScreenMode.FullScreenWindow;
+        Settings_static_data.lang = "";
+        MetaWorld.Title();
+        Assert.Equal(0.3f, MasterAudio.PlaylistMasterVolume, 3);
+        Assert.Equal(0.8f, MasterAudio.GrabBusByName("UI").volume, 3);
+        Assert.Equal(FullScreenMode.Windowed, Screen.fullScreenMode);
+        Assert.Equal(600, Screen.height);
+        Assert.Equal("Korean", Settings_static_data.lang);
+        Assert.Equal(100, Application.targetFrameRate);
+        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+    }
+
+    [Fact]
+    public void Language_arrows_cycle_through_the_supported_languages()
+    {
+        MetaWorld.Reset();
+        ES3.Save<string>("Language", "English");
+        MetaWorld.Title();
+        var o = Game_option_manager.Instance;
+        o.Open_setting_panel();
+        o.Language_left_btn();
+        Assert.Equal("ChineseTraditional", ES3.Load<string>("Language"));
+        o.Language_right_btn();
+        o.Language_right_btn();
+        Assert.Equal("Korean", Settings_static_data.lang);
+        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+    }
+
+    [Fact]
+    public void Change_aim_in_a_run_toggles_auto_aim_and_keeps_it()
+    {
+        FlowWorld.Reset();
+        var run = FlowWorld.BuildRun("Parasol", 1);
+        var m = run.manager;
+        m.aim_guide = FlowWorld.Child(m.gameObject, "Aim_guide").AddComponent<CanvasGroup>();
+        var weapon = FlowWorld.Child(run.player.gameObject, "Main_weapon");
+        var aim = weapon.AddComponent<MoreMountains.TopDownEngine.WeaponAim2D>();
+        aim.AimControl = MoreMountains.TopDownEngine.WeaponAim.AimControls.Mouse;
+        weapon.AddComponent<Weapon_input_changer>();
+        UnityHost.Step(2);
+        UnityHost.RunUntil(() => m.is_set_upgrade, 5f);
+        var notice = GameObject.Find("Notice_cheat").GetComponent<TextMeshProUGUI>();
+
+        UnityHost.SetButton("Change_aim", true);
+        UnityHost.Step();
+        UnityHost.SetButton("Change_aim", false);
+        UnityHost.Step(3);
+        Assert.Equal(Auto_aim_mode.Full, ES3.Load<Auto_aim_mode>("Auto_aim_mode"));
+        Assert.Equal(Auto_aim_mode.Full, m.auto_aim_mode);
+        Assert.Equal("Turn on auto", notice.text);
+        run.data.Load_save_datas();   // what the next start reads
+        Assert.Equal(Auto_aim_mode.Full, run.data.auto_aim_mode);
+
+        UnityHost.SetButton("Change_aim", true);
+        UnityHost.Step();
+        UnityHost.SetButton("Change_aim", false);
+        UnityHost.Step(3);
+        Assert.Equal(Auto_aim_mode.None, ES3.Load<Auto_aim_mode>("Auto_aim_mode"));
+        Assert.Equal("Turn off auto", notice.text);
+        Assert.Equal(MoreMountains.TopDownEngine.WeaponAim.AimControls.Mouse, aim.AimControl);
+
+        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+    }
+
+    [Fact]
+    public void The_loading_screen_shows_its_comments_from_the_tables()
+    {
+        MetaWorld.Reset();
+        MetaWorld.Title();
+        MoreMountains.Tools.MMSceneLoadingManager loading = null;
+        UnityHost.RegisterScene("Loading_scene", () => UnityHost.Batch(() =>
+        {
+            new GameObject("Infinity_mode_data_manager").AddComponent<Infinity_mode_data_manager>();
+            loading = new GameObject("Loading_manager").AddComponent<MoreMountains.Tools.MMSceneLoadingManager>();
+            loading.LoadingText = MetaWorld.Ui("Loading_text").AddComponent<UnityEngine.UI.Text>();
+            new GameObject("Loading_action_manager").AddComponent<Loading_action_manager>().loading_manager = loading;
+            MetaWorld.Text("Tip_text").gameObject.AddComponent<Loading_page_tips_localizer>();
+        }));
+        UnityHost.RegisterScene("Parasol", () => { });
+        MoreMountains.Tools.MMSceneLoadingManager.LoadScene("Parasol", "Loading_scene");
+        UnityHost.Step(2);
+        Assert.Equal("Try again", loading.LoadingText.text);
+        var tip = GameObject.Find("Tip_text").GetComponent<TextMeshProUGUI>();
+        Assert.Contains(tip.text, new[] { "Dash through enemies to avoid damage.", "Add-ons of the same type combine." });
+        UnityHost.RunUntil(() => loading.Bar_fill_amount > 0.85f, 2f);
+        UnityHost.Step();
+        Assert.Equal("Entering Parasol...", loading.LoadingText.text);
+        UnityHost.Run(1.5f);
+        Assert.Equal("Parasol", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+    }
+}

@@ -1,0 +1,145 @@
+using System.Collections.Generic;
+using System.IO;
+using Steamworks;
+using UnityEngine;
+using Xunit;
+
+public class MetaSaveTests
+{
+    static string CloudName { get { return "Cloud_save_" + SteamLocalStore.UserId; } }
+
+    // A new start of the game on the same machine: a fresh process, the same save folder.
+    static Infinity_mode_data_manager Restart(string dir)
+    {
+        UnityHost.Reset();
+        UnityHost.PersistentDataPath = dir;
+        Steam_complete_manager.is_logined = false;
+        return MetaWorld.Title();
+    }
+
+    [Fact]
+    public void Progress_saved_in_the_lobby_comes_back_at_the_next_start()
+    {
+        string dir = MetaWorld.Reset();
+        var dm = MetaWorld.Title();
+
+        Assert.True(File.Exists(Path.Combine(dir, "SaveFile.es3")));
+        Assert.Equal(0, dm.current_coin);
+        Assert.Equal("Parasol", dm.selected_map);
+        Assert.Equal("Normal", ES3.Load<string>("Selected_avatar"));
+        Assert.Equal(50f, ES3.Load<float>("BGM_volume"));
+        Assert.Equal(new List<bool> { true, false, false, false }.Count, ES3.Load<List<bool>>("Equiped_soul_code_slots").Count);
+        Assert.Equal(ES3.LoadRawString("SaveFile.es3"), SteamLocalStore.FileText(CloudName));
+
+        dm.current_coin = 1234;
+        dm.selected_map = "Spark";
+        dm.spark_opened_level = 4;
+        BattleStaticData.selectedWeapon = "Rocket";
+        BattleStaticData.weapon_opened["Rocket"] = true;
+        dm.All_Save_lobby_data();
+        Steam_complete_manager.Instance.Close_game_save();   // what the lobby's quit hook does
+
+        dm = Restart(dir);
+        Assert.Equal(1234, dm.current_coin);
+        Assert.Equal("Spark", dm.selected_map);
+        Assert.Equal(4, dm.spark_opened_level);
+        Assert.Equal("Rocket", BattleStaticData.selectedWeapon);
+        Assert.True(BattleStaticData.weapon_opened["Rocket"]);
+        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+    }
+
+    [Fact]
+    public void Quit_keeps_a_back_up_and_the_cloud_copy_restores_a_lost_save()
+    {
+        string dir = MetaWorld.Reset();
+        var dm = MetaWorld.Title();
+        dm.current_coin = 777;
+        dm.All_Save_lobby_data();
+        Steam_complete_manager.Instance.Close_game_save();
+
+        Assert.True(UnityHost.QuitRequested);
+        Assert.Equal(ES3.LoadRawString("SaveFile.es3"), ES3.LoadRawString("Back_up.es3"));
+        Assert.Contains("777", SteamLocalStore.FileText(CloudName));
+
+        // Another machine: nothing local, the Steam cloud holds the save.
+        Directory.Delete(dir, true);
+        Directory.CreateDirectory(dir);
+        dm = Restart(dir);
+        Assert.Equal(777, ES3.Load<int>("Ethereum"));
+        Assert.Equal(777, dm.current_coin);
+        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+    }
+
+    [Fact]
+    public void Reset_save_puts_back_the_defaults_locally_and_in_the_cloud()
+    {
+        MetaWorld.Reset();
+        var dm = MetaWorld.Title();
+        ES3.Save<int>("Ethereum", 500);
+        ES3.Save<string>("Selected_avatar", "Nerd");
+        ES3.Save<string>("Stray_key", "x");
+
+        dm.Init_all_data();
+
+        Assert.Equal(0, ES3.Load<int>("Ethereum"));
+        Assert.Equal("Normal", ES3.Load<string>("Selected_avatar"));
+        Assert.False(ES3.KeyExists("Stray_key"));
+        Assert.Equal(ES3.LoadRawString("SaveFile.es3"), SteamLocalStore.FileText(CloudName));
+        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+    }
+
+    [Fact]
+    public void A_broken_cloud_save_is_dropped_and_the_back_up_restored()
+    {
+        string dir = MetaWorld.Reset();
+        var dm = MetaWorld.Title();
+        dm.current_coin = 321;
+        dm.parasol_current_level = 20;
+        dm.All_Save_lobby_data();
+        Application.Quit();   // OnApplicationQuit writes Back_up.es3
+        SteamLocalStore.Files[CloudName] = System.Text.Encoding.UTF8.GetBytes("{broken");
+
+        dm = Restart(dir);
+        Assert.Equal(321, dm.current_coin);
+        Assert.Equal(15, dm.parasol_current_level);
+        Assert.Equal(15, ES3.Load<int>("Parasol_security_level"));
+        Assert.Equal(321, (int)Newtonsoft.Json.Linq.JObject.Parse(SteamLocalStore.FileText(CloudName))["Ethereum"]["value"]);
+        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+    }
+
+    static PixelCrushers.DialogueSystem.DialogueSystemController Dialogue()
+    {
+        var db = ScriptableObject.CreateInstance<PixelCrushers.DialogueSystem.DialogueDatabase>();
+        foreach (var q in new[] { "Open_soul_code", "Parasol_clear_1", "Bunny_canon_slay" })
+            db.items.Add(new PixelCrushers.DialogueSystem.DialogueDatabaseQuest { name = q, initialState = PixelCrushers.DialogueSystem.QuestState.Active });
+        PixelCrushers.DialogueSystem.DialogueSystemController c = null;
+        UnityHost.Batch(() =>
+        {
+            c = new GameObject("Dialogue Manager").AddComponent<PixelCrushers.DialogueSystem.DialogueSystemController>();
+            c.initialDatabase = db;
+        });
+        return c;
+    }
+
+    [Fact]
+    public void Quest_states_saved_at_run_end_are_restored_and_reset_with_the_save()
+    {
+        string dir = MetaWorld.Reset();
+        var dm = MetaWorld.Title();
+        Dialogue();
+        PixelCrushers.DialogueSystem.QuestLog.SetQuestState("Parasol_clear_1", PixelCrushers.DialogueSystem.QuestState.Success);
+        dm.Save_dialogue_state();
+        Steam_complete_manager.Instance.Close_game_save();
+
+        dm = Restart(dir);
+        Dialogue();
+        Assert.Equal(PixelCrushers.DialogueSystem.QuestState.Active, PixelCrushers.DialogueSystem.QuestLog.GetQuestState("Parasol_clear_1"));
+        dm.Load_dialogue_state();
+        Assert.Equal(PixelCrushers.DialogueSystem.QuestState.Success, PixelCrushers.DialogueSystem.QuestLog.GetQuestState("Parasol_clear_1"));
+        Assert.Equal(PixelCrushers.DialogueSystem.QuestState.Active, PixelCrushers.DialogueSystem.QuestLog.GetQuestState("Bunny_canon_slay"));
+
+        dm.Init_all_data();
+        Assert.Equal(PixelCrushers.DialogueSystem.QuestState.Active, PixelCrushers.DialogueSystem.QuestLog.GetQuestState("Parasol_clear_1"));
+        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+    }
+}

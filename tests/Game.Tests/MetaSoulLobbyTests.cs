@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class MetaSoulLobbyTests
+{
+    [Fact]
+    public void Soul_codes_are_bought_equipped_and_saved_for_the_run()
+    {
+        var m = MetaWorld.SoulLobby(1500);
+        var sap01 = m.soul_code_buttons[0];
+
+        sap01.Equip_soul_code();   // locked: buys it
+        Assert.Equal(500, Infinity_mode_data_manager.Instance.current_coin);
+        Assert.False(BattleStaticData.soul_code_list.Find(c => c.content_name == "SAP_01").is_content_lock);
+        Assert.Empty(m.selected_soulcodes);
+
+        sap01.Equip_soul_code();   // bought: equips it in the free slot
+        Assert.Equal(new List<string> { "SAP_01" }, BattleStaticData.equip_soulcodes);
+        Assert.True(sap01.selected_image.activeSelf);
+        Assert.Equal("SAP_01", m.equiped_soulcode_btns[0].soul_code);
+
+        Infinity_mode_data_manager.Instance.All_Save_lobby_data();
+        Assert.Equal(new List<string> { "SAP_01" }, ES3.Load<List<string>>("Equiped_soul_codes"));
+        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+    }
+
+    [Fact]
+    public void Too_few_coins_refuse_a_soul_code_or_a_slot()
+    {
+        var m = MetaWorld.SoulLobby(900);
+        m.soul_code_buttons[1].Equip_soul_code();
+        Assert.Equal(900, Infinity_mode_data_manager.Instance.current_coin);
+        Assert.True(BattleStaticData.soul_code_list.Find(c => c.content_name == "SAP_02").is_content_lock);
+        Assert.Contains(DarkTonic.MasterAudio.MasterAudio.PlayedSounds, r => r.soundGroupName == "Button_fail");
+
+        m.Buy_soul_code_slot(1);
+        Assert.False(BattleStaticData.soulcode_slots[1]);
+
+        Infinity_mode_data_manager.Instance.Set_current_coin(8500);
+        m.Buy_soul_code_slot(1);
+        Assert.True(BattleStaticData.soulcode_slots[1]);
+        Assert.Equal(500, Infinity_mode_data_manager.Instance.current_coin);
+        Assert.False(m.equiped_soulcode_btns[1].is_unpurchased);
+        Assert.True(m.equiped_soulcode_btns[2].is_unpurchased);
+        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+    }
+}

@@ -1,0 +1,90 @@
+using Dorsatra.Roguelike.TopDown_Custom;
+using MoreMountains.TopDownEngine;
+using UnityEngine;
+using Xunit;
+
+public class MetaUpgradeTests
+{
+    [Fact]
+    public void Upgrade_spends_coins_by_the_price_table_and_raises_the_player_stat()
+    {
+        var m = MetaWorld.Lobby(350);
+        var player = TopDown_custom_myCharacter.instance;
+        float speed = player.GetComponent<CharacterMovement>().MovementSpeed;
+
+        m.Set_upgrade_node(1);
+        m.Upgrade("Upgrade_move_speed");
+        m.Upgrade("Upgrade_move_speed");
+        m.Close_upgrade_panel();
+        UnityHost.Step(2);
+
+        Assert.Equal(2, BattleStaticData.upgrade_elements_lv["Upgrade_move_speed"]);
+        Assert.Equal(50, Infinity_mode_data_manager.Instance.current_coin);
+        Assert.Equal("50", m.ethereum_text.text);
+        Assert.Equal(speed * 1.04f, player.GetComponent<CharacterMovement>().MovementSpeed, 3);
+        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+    }
+
+    [Fact]
+    public void Too_few_coins_or_max_level_spends_nothing()
+    {
+        var m = MetaWorld.Lobby(150);
+        m.Set_upgrade_node(0);
+        m.Upgrade("Upgrade_max_health");
+        m.Upgrade("Upgrade_max_health");
+        Assert.Equal(1, BattleStaticData.upgrade_elements_lv["Upgrade_max_health"]);
+        Assert.Equal(50, Infinity_mode_data_manager.Instance.current_coin);
+
+        Infinity_mode_data_manager.Instance.Set_current_coin(100000);
+        for (int i = 0; i < 8; i++) m.Upgrade();
+        Assert.Equal(5, BattleStaticData.upgrade_elements_lv["Upgrade_max_health"]);
+        Assert.Equal(100000 - 200 - 400 - 800 - 1600, Infinity_mode_data_manager.Instance.current_coin);
+        Assert.False(m.upgrade_button.gameObject.activeSelf);
+        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+    }
+
+    [Fact]
+    public void Refund_and_reset_give_the_coins_back()
+    {
+        var m = MetaWorld.Lobby(1000);
+        m.Set_upgrade_node(2);
+        m.Upgrade();
+        m.Upgrade();
+        m.Set_upgrade_node(0);
+        m.Upgrade();
+        Assert.Equal(600, Infinity_mode_data_manager.Instance.current_coin);
+
+        m.Set_upgrade_node(2);
+        m.Refund_current_upgrade();
+        Assert.Equal(0, BattleStaticData.upgrade_elements_lv["Upgrade_attack_speed"]);
+        Assert.Equal(900, Infinity_mode_data_manager.Instance.current_coin);
+
+        m.Initial_upgrades();
+        Assert.Equal(0, BattleStaticData.upgrade_elements_lv["Upgrade_max_health"]);
+        Assert.Equal(1000, Infinity_mode_data_manager.Instance.current_coin);
+        Assert.False(m.refund_all_btn.activeSelf);
+        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+    }
+
+    [Fact]
+    public void Saved_levels_raise_the_players_stats_in_the_run()
+    {
+        var m = MetaWorld.Lobby(1000);
+        m.Set_upgrade_node(0);
+        m.Upgrade();
+        m.Upgrade();
+        Infinity_mode_data_manager.Instance.All_Save_lobby_data();
+
+        var player = MetaWorld.Player();
+        UnityHost.Step(2);
+        var run = new GameObject("Run");
+        run.SetActive(false);
+        var gm = run.AddComponent<Infinity_mode_game_manager>();
+        UnityHost.FindMethod(typeof(Infinity_mode_game_manager), "Apply_upgrade").Invoke(gm, null);
+        UnityHost.Step(2);
+
+        Assert.Equal(4f, TopDown_custom_myCharacter.character_status_base.health_point_bonus.Value);
+        Assert.Equal(104, player._health.MaximumHealth);
+        Assert.True(gm.is_set_upgrade);
+    }
+}

@@ -1,0 +1,101 @@
+using Dorsatra.Roguelike.TopDown_Custom;
+using MoreMountains.TopDownEngine;
+using UnityEngine;
+using Xunit;
+
+public class PlayerStatusEffectTests
+{
+    static int lane;
+
+    static TopDown_custom_character Target()
+    {
+        var enemy = PlayerSupport.Enemy(new Vector3(10f, 3f * lane++, 0f), 1000);
+        UnityHost.Step(1);
+        return enemy;
+    }
+
+    static void NewWorld()
+    {
+        PlayerSupport.Reset();
+        PlayerSupport.World();
+        PlayerSupport.Player(new Vector3(0f, -10f, 0f));
+        lane = 0;
+        UnityHost.Run(0.3f);
+    }
+
+    static void AssertTicked(TopDown_custom_character target, int perTick, int minTicks, int maxTicks)
+    {
+        int lost = 1000 - target._health.CurrentHealth;
+        Assert.True(lost % perTick == 0 && lost / perTick >= minTicks && lost / perTick <= maxTicks, "lost " + lost);
+    }
+
+    [Fact]
+    public void Burn_poison_ruin_and_disaster_tick_on_the_target_for_their_time_then_end()
+    {
+        NewWorld();
+        var burnt = Target(); var poisoned = Target(); var ruined = Target(); var doomed = Target();
+        burnt.Get_Burn(); poisoned.Get_Poison(); ruined.Get_Ruin(); doomed.Get_disaster();
+        Assert.True(burnt.redBurning_effct.activeSelf);
+        UnityHost.Run(1.1f);
+        Assert.True(burnt._health.CurrentHealth < 1000 && poisoned._health.CurrentHealth < 1000);
+        Assert.True(ruined._health.CurrentHealth < 1000 && doomed._health.CurrentHealth < 1000);
+
+        UnityHost.Run(3.5f);
+        AssertTicked(burnt, 5, 5, 6);
+        AssertTicked(poisoned, 5, 8, 9);
+        AssertTicked(ruined, 5, 6, 7);
+        AssertTicked(doomed, 5, 6, 7);
+        Assert.Null(burnt.burn_debuff); Assert.Equal(0, burnt.burn_current_stack); Assert.False(burnt.redBurning_effct.activeSelf);
+        Assert.Null(poisoned.current_poison_debuff); Assert.False(poisoned.im_poisoning); Assert.Equal(0, poisoned.poison_current_stack);
+        Assert.Null(ruined.current_ruin_debuff); Assert.False(ruined.im_ruin);
+        Assert.Null(doomed.current_disaster_debuff); Assert.False(doomed.im_disaster);
+        Assert.Empty(burnt.status_effects); Assert.Empty(poisoned.status_effects);
+
+        int[] before = { burnt._health.CurrentHealth, poisoned._health.CurrentHealth, ruined._health.CurrentHealth, doomed._health.CurrentHealth };
+        UnityHost.Run(1f);
+        Assert.Equal(before, new[] { burnt._health.CurrentHealth, poisoned._health.CurrentHealth, ruined._health.CurrentHealth, doomed._health.CurrentHealth });
+        Assert.Empty(UnityHost.Exceptions);
+    }
+
+    [Fact]
+    public void Freeze_and_slow_hold_the_target_for_their_time_and_stacks_are_capped()
+    {
+        NewWorld();
+        var frozen = Target();
+        frozen.Hit_ice();
+        Assert.NotEqual(CharacterStates.CharacterConditions.Frozen, frozen.ConditionState.CurrentState);
+        frozen.Hit_ice();
+        Assert.Equal(CharacterStates.CharacterConditions.Frozen, frozen.ConditionState.CurrentState);
+        Assert.True(frozen.im_freezed && frozen.freeze_effect.activeSelf);
+        UnityHost.Run(3.2f);
+        Assert.Equal(CharacterStates.CharacterConditions.Normal, frozen.ConditionState.CurrentState);
+        Assert.False(frozen.im_freezed);
+        Assert.Equal(6, frozen.freeze_count);
+        Assert.Equal(2.5f, frozen.freeze_duration);
+
+        var boss = Target();
+        boss.is_boss = true;
+        boss.Hit_ice(); boss.Hit_ice(); boss.Hit_ice();
+        Assert.False(boss.im_freezed);
+        Assert.Equal(0, boss.count_hit_ice);
+
+        var slowed = Target();
+        slowed.Get_slow_debuff();
+        Assert.Equal(6f * 0.7f, slowed.character_movement_script.MovementSpeed, 3);
+        slowed.Get_slow_debuff();
+        Assert.Equal(6f * 0.7f, slowed.character_movement_script.MovementSpeed, 3);
+        UnityHost.Run(2.2f);
+        Assert.Equal(6f, slowed.character_movement_script.MovementSpeed, 3);
+        Assert.False(slowed.imSlow);
+
+        var stacked = Target();
+        for (int i = 0; i < 8; i++) { stacked.Get_Poison(); stacked.Get_Ruin(); stacked.Get_disaster(); stacked.Get_Burn(); }
+        var numbers = Status_effect_manager.instance;
+        Assert.Equal(numbers.poison_max_stack, stacked.poison_current_stack);
+        Assert.Equal(numbers.ruin_max_stack, stacked.ruin_current_stack);
+        Assert.Equal(numbers.disaster_max_stack, stacked.disaster_current_stack);
+        Assert.Equal(numbers.burn_max_stack, stacked.burn_current_stack);
+        Assert.Equal(4, stacked.status_effects.Count);
+        Assert.Empty(UnityHost.Exceptions);
+    }
+}

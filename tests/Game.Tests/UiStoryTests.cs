@@ -1,0 +1,241 @@
+using System.Collections.Generic;
+using MoreMountains.TopDownEngine;
+using PixelCrushers.DialogueSystem;
+using PixelCrushers.DialogueSystem.TopDownEngineSupport;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+public class UiStoryTests
+{
+    class Lobby
+    {
+        public Story_event_manager story;
+        public GameObject dodo, adam, gm, miyaong, dodoIcon, gmIcon;
+        public TalkToNPCPanel talk;
+        public Dialogue_event_player events;
+    }
+
+    static Lobby Build()
+    {
+        var l = new Lobby();
+        UnityHost.Batch(() =>
+        {
+            new GameObject("EventSystem").AddComponent<EventSystem>();
+            new GameObject("GameManager").AddComponent<GameManager>();
+            var dm = new GameObject("Dialogue Manager");
+            var db = ScriptableObject.CreateInstance<DialogueDatabase>();
+            db.AddConversation("DodoConversation", "Hello.", "Bye.");
+            var dsc = dm.AddComponent<DialogueSystemController>();
+            dsc.initialDatabase = db;
+            dm.AddComponent<Pause_during_conversation_custom>();
+            l.events = dm.AddComponent<Dialogue_event_player>();
+
+            var marks = new GameObject("Quest_marks");
+            l.dodo = UiSupport.Child(marks, "Dodo_quest_mark");
+            l.adam = UiSupport.Child(marks, "Adam_quest_mark");
+            l.gm = UiSupport.Child(marks, "GM_quest_mark");
+            l.miyaong = UiSupport.Child(marks, "Miyaong_quest_mark");
+
+            var panel = new GameObject("TalkToNPCPanel");
+            l.talk = panel.AddComponent<TalkToNPCPanel>();
+            l.talk.panel = UiSupport.Child(panel, "Panel");
+            l.dodoIcon = UiSupport.Child(l.talk.panel, "Dodo");
+            l.gmIcon = UiSupport.Child(l.talk.panel, "GM");
+            l.talk.npc_icons = new List<GameObject> { l.dodoIcon, l.gmIcon };
+
+            l.story = new GameObject("Story_event_manager").AddComponent<Story_event_manager>();
+            l.story.dodo_event_ids = new[] { "First_try_dodo_event" };
+            l.story.adam_event_ids = new[] { "First_try_adam_event" };
+            l.story.gm_event_ids = new[] { "Lormevan_episode_02", "First_meet_gm_event" };
+            l.story.miyaong_event_ids = new[] { "First_meet_miyaong_event" };
+        });
+        return l;
+    }
+
+    [Fact]
+    public void Lobby_story_syncs_quests_shows_marks_and_pauses_during_the_talk()
+    {
+        UiSupport.Fresh();
+        ES3.Save("First_try_dodo_event", QuestState.Active);
+        ES3.Save("First_try_adam_event", QuestState.Success);
+        ES3.Save("Lormevan_episode_01", QuestState.Active);
+        ES3.Save("Lormevan_episode_02", QuestState.Active);   // its earlier episode is not done: no GM mark for it
+        ES3.Save("First_meet_gm_event", QuestState.Success);
+        ES3.Save("First_meet_miyaong_event", QuestState.Unassigned);
+        var l = Build();
+        UnityHost.Step(2);
+
+        Assert.Equal(QuestState.Active, QuestLog.GetQuestState("First_try_dodo_event"));
+        Assert.Equal(QuestState.Success, QuestLog.GetQuestState("First_try_adam_event"));
+        Assert.Equal(QuestState.Active, QuestLog.GetQuestState("Lormevan_episode_02"));
+        Assert.True(l.dodo.activeSelf);
+        Assert.False(l.adam.activeSelf);
+        Assert.False(l.gm.activeSelf);
+        Assert.False(l.miyaong.activeSelf);
+        Assert.True(l.talk.panel.activeSelf && l.dodoIcon.activeSelf && !l.gmIcon.activeSelf);
+
+        // talking to Dodo pauses the game; the conversation calls its events
+        DialogueManager.StartConversation("DodoConversation");
+        Assert.True(GameManager.Instance.Paused);
+        Assert.Equal(0f, Time.timeScale);
+        l.events.Set_conversation_event_state_success("First_try_dodo_event");
+        l.events.Set_conversation_event_state("First_meet_miyaong_event");
+        l.events.Set_quest_mark();
+        Assert.Equal(QuestState.Success, ES3.Load<QuestState>("First_try_dodo_event"));
+        Assert.Equal(QuestState.Success, QuestLog.GetQuestState("First_try_dodo_event"));
+        Assert.False(l.dodo.activeSelf);
+        Assert.True(l.miyaong.activeSelf);
+
+        UnityHost.RunUntil(() => !DialogueManager.isConversationActive, 10f);
+        Assert.False(DialogueManager.isConversationActive);
+        Assert.False(GameManager.Instance.Paused);
+        Assert.Equal(1f, Time.timeScale);
+
+        // a quest finished inside the Dialogue System goes back into the save
+        QuestLog.SetQuestState("First_meet_miyaong_event", QuestState.Success);
+        l.story.Reverse_refresh_event_data();
+        Assert.Equal(QuestState.Success, ES3.Load<QuestState>("First_meet_miyaong_event"));
+        Assert.Empty(UnityHost.Exceptions);
+    }
+
+    [Fact]
+    public void Lormevan_episode_mark_waits_for_the_earlier_episode()
+    {
+        UiSupport.Fresh();
+        foreach (var k in new[] { "First_try_dodo_event", "First_try_adam_event", "First_meet_gm_event", "First_meet_miyaong_event" })
+            ES3.Save(k, QuestState.Success);
+        ES3.Save("Lormevan_episode_01", QuestState.Success);
+        ES3.Save("Lormevan_episode_02", QuestState.Active);
+        var l = Build();
+        UnityHost.Step(2);
+        Assert.True(l.gm.activeSelf);
+        Assert.False(l.dodo.activeSelf);
+        Assert.True(l.gmIcon.activeSelf && !l.dodoIcon.activeSelf);
+    }
+    [Fact]
+    public void Back_in_the_lobby_timers_count_down_and_secrets_open_their_talks()
+    {
+        UiSupport.Fresh();
+        foreach (var k in new[] { "First_try_dodo_event", "First_try_adam_event", "First_meet_gm_event", "First_meet_miyaong_event",
+            "First_clear_any_map", "Open_soul_code", "Get_secret_spark", "Get_secret_lormevan", "Two_map_clear", "Ending_fake", "Ending_real" })
+            ES3.Save(k, QuestState.Success);
+        foreach (var k in new[] { "Get_secret_parasol", "First_get_secret_any_map", "Lormevan_episode_02", "Lormevan_episode_03", "Lormevan_episode_04",
+            "Lormevan_episode_05", "Lormevan_episode_06", "Lormevan_episode_07", "Lormevan_episode_08", "Lormevan_episode_09" })
+            ES3.Save(k, QuestState.Unassigned);
+        ES3.Save("Parasol_opened_security_level", 7);
+        ES3.Save("Spark_opened_security_level", 1);
+        ES3.Save("Lormevan_opened_security_level", 1);
+        ES3.Save("FirstClearAdam", false);
+        ES3.Save("Story_event_timers", new List<Story_event_timer> { new Story_event_timer("First_try_dodo_event", 1), new Story_event_timer("Main_story_ended", 2) });
+        var l = Build();
+        l.story.gm_event_ids = new[] { "Talk_adam_at_first_secret_get" };
+        UnityHost.RegisterScene("Lobby_scene", () => { });
+        UnityHost.Step(2);
+        Assert.False(l.dodo.activeSelf);
+
+        UnityEngine.SceneManagement.SceneManager.LoadScene("Lobby_scene");
+        UnityHost.Step(2);
+
+        Assert.Equal(QuestState.Active, ES3.Load<QuestState>("First_try_dodo_event"));
+        Assert.Empty(UnityHost.Exceptions);
+        var timers = ES3.Load<List<Story_event_timer>>("Story_event_timers");
+        Assert.Single(timers);
+        Assert.Equal(1, timers[0].play_count);
+        Assert.Equal(QuestState.Active, ES3.Load<QuestState>("Get_secret_parasol"));
+        Assert.Equal(QuestState.Active, ES3.Load<QuestState>("First_get_secret_any_map"));
+        Assert.Equal(QuestState.Active, QuestLog.GetQuestState("Talk_adam_at_first_secret_get"));
+        Assert.Equal(QuestState.Active, QuestLog.GetQuestState("First_try_dodo_event"));
+        Assert.Equal(QuestState.Unassigned, ES3.Load<QuestState>("Lormevan_episode_02"));
+        Assert.Empty(UnityHost.Exceptions);
+    }
+    [Fact]
+    public void Portrait_fits_the_shorter_side_capped_by_its_own_or_the_base_size()
+    {
+        UiSupport.Fresh();
+        new GameObject("UI camera", typeof(Camera)).AddComponent<InputManager>();
+        Image Portrait(string name, float w, float h)
+        {
+            Image img = null;
+            UnityHost.Batch(() =>
+            {
+                var go = new GameObject("Portrait", typeof(RectTransform));
+                go.SetActive(false);
+                img = go.AddComponent<Image>();
+                var sprite = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, w, h), Vector2.zero);
+                sprite.name = name;
+                img.sprite = sprite;
+                var changer = go.AddComponent<Portrait_size_changer>();
+                changer.max_base_size = 800;
+                changer.portrait_datas = new[] { new Portrait_transform_data { image_name = "Dodo_face", max_base_size = 600, resolution_pos = new Vector3[1] } };
+            });
+            img.gameObject.SetActive(true);
+            return img;
+        }
+        var dodo = Portrait("Dodo_face", 1000, 1200);
+        var gm = Portrait("GM_face", 1200, 900);
+        var small = Portrait("Adam_face", 300, 500);
+        UnityHost.Step(2);
+        Assert.True(Vector2.Distance(dodo.rectTransform.sizeDelta, new Vector2(636, 600)) < 0.01f);
+        Assert.True(Vector2.Distance(gm.rectTransform.sizeDelta, new Vector2(848, 800)) < 0.01f);
+        Assert.True(Vector2.Distance(small.rectTransform.sizeDelta, new Vector2(318, 300)) < 0.01f);
+        Assert.Empty(UnityHost.Exceptions);
+    }
+    [Fact]
+    public void A_story_manager_without_events_or_marks_does_nothing()
+    {
+        UiSupport.Fresh();
+        ES3.Save("First_try_dodo_event", QuestState.Active);
+        var story = new GameObject("Story_event_manager").AddComponent<Story_event_manager>();
+        story.dodo_event_ids = new string[0];
+        story.adam_event_ids = new[] { "First_try_dodo_event" };
+        story.gm_event_ids = new string[0];
+        story.miyaong_event_ids = new string[0];
+        UnityHost.Step(2);   // no ids of Dodo's: nothing is synced; no Quest_marks in this scene: no marks are placed
+        Assert.Equal(QuestState.Unassigned, QuestLog.GetQuestState("First_try_dodo_event"));
+        story.Set_quest_mark();
+        Assert.Empty(UnityHost.Exceptions);
+    }
+    [Fact]
+    public void A_talk_in_a_run_freezes_the_player_and_keeps_the_reward_pause()
+    {
+        PlayerSupport.Reset();
+        PlayerSupport.World();
+        var player = PlayerSupport.Player(Vector3.zero);
+        var run = PlayerSupport.RunManager();
+        UnityHost.Batch(() =>
+        {
+            if (EventSystem.current == null) new GameObject("EventSystem").AddComponent<EventSystem>();
+            new GameObject("LevelManager").AddComponent<LevelManager>();
+            var dm = new GameObject("Dialogue Manager");
+            dm.AddComponent<DialogueSystemController>().initialDatabase = ScriptableObject.CreateInstance<DialogueDatabase>();
+            dm.AddComponent<Pause_during_conversation_custom>();
+        });
+        UnityHost.Run(0.2f);
+        var movement = player.GetComponent<CharacterMovement>();
+        Assert.Contains(player, LevelManager.Instance.Players);
+
+        run.state = Combat_state.Select_reward;   // a boss talk on top of the reward choice
+        DialogueManager.StartConversation("Boss_talk");
+        UnityHost.Step(2);
+        Assert.True(GameManager.Instance.Paused);
+        Assert.Equal(CharacterStates.CharacterConditions.Frozen, player.ConditionState.CurrentState);
+        Assert.False(movement.AbilityPermitted);
+        UnityHost.RunUntil(() => !DialogueManager.isConversationActive, 10f);
+        Assert.True(GameManager.Instance.Paused);        // the reward screen still holds the game
+        Assert.True(movement.AbilityPermitted);
+        Assert.NotEqual(CharacterStates.CharacterConditions.Frozen, player.ConditionState.CurrentState);
+
+        GameManager.Instance.UnPause();
+        run.state = Combat_state.Ordinary;
+        DialogueManager.StartConversation("Boss_talk");
+        UnityHost.Step(2);
+        Assert.True(GameManager.Instance.Paused);
+        UnityHost.RunUntil(() => !DialogueManager.isConversationActive, 10f);
+        Assert.False(GameManager.Instance.Paused);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(0, DialogueManager.instance.GetComponent<Pause_during_conversation_custom>().PauseDepth);
+        Assert.Empty(UnityHost.Exceptions);
+    }
+}

@@ -19,32 +19,54 @@ public static class Program
 // One short session: title → Start → the first map's run with simulated input → quit.
 public static class Session
 {
-    public static int Play(string dataPath, Action<string> print, bool verbose = false)
+    static string T { get { return $"[{Time.time,6:0.00}s]"; } }
+
+    // Unity starts the player: build index 0 loads and runs until the title menu shows (after the logo and the photosensitivity warning).
+    public static Infinite_title_manager BootTitle(string dataPath, Action<string> print = null)
     {
         Scenes.Reset(dataPath);
-        SceneManager.sceneLoaded += (s, m) => print($"[{Time.time,6:0.00}s] scene loaded: {s.name} (build index {s.buildIndex})");
+        if (print != null) SceneManager.sceneLoaded += (s, m) => print($"{T} scene loaded: {s.name} (build index {s.buildIndex})");
         SceneManager.LoadScene(0);
         UnityHost.Step();
-
         var title = UnityEngine.Object.FindObjectOfType<Infinite_title_manager>();
         UnityHost.RunUntil(() => title.titleScreen.activeSelf, 10f);
-        print($"[{Time.time,6:0.00}s] title shown: session count so far {ES3.Load<int>("Player_total_session_count")}");
-        print($"[{Time.time,6:0.00}s] press Start");
+        return title;
+    }
+
+    // The title's Start button, then frames until the scene the game loads is active and has started.
+    public static void PressStart(Infinite_title_manager title, string expectedScene)
+    {
         title.start_btn.onClick.Invoke();
-        UnityHost.RunUntil(() => SceneManager.GetActiveScene().name == "Parasol", 10f);
+        UnityHost.RunUntil(() => SceneManager.GetActiveScene().name == expectedScene, 10f);
         UnityHost.Step();
+    }
+
+    public static int Play(string dataPath, Action<string> print, bool verbose = false)
+    {
+        var title = BootTitle(dataPath, print);
+        print($"{T} title shown: language {ES3.Load<string>("Language")}, sessions played {ES3.Load<int>("Player_total_session_count")}, tutorial seen {ES3.Load<bool>("Is_seen_tutorial")}");
+        print($"{T} press Start");
+        PressStart(title, "Parasol");
+        print($"{T} sessions played {ES3.Load<int>("Player_total_session_count")}");
         var watch = new Watcher(print);
-        watch.Play(20f);
-        print($"[{Time.time,6:0.00}s] quit (Application.Quit)");
+        watch.Play(40f);
+        print($"{T} quit: Application.Quit");
         Application.Quit();
         UnityHost.Step();
+        var cloud = Steamworks.SteamLocalStore.FileText(Steam_complete_manager.save_file_name);
+        print($"{T} quit: cloud save {(cloud != null ? "written (" + cloud.Length + " chars)" : "not written")}, application quit {(UnityHost.QuitRequested ? "done" : "pending")}");
         watch.Summary();
+        print($"game exceptions: {UnityHost.Exceptions.Count}" + (verbose || UnityHost.Exceptions.Count == 0 ? "" : " (run with -v to list them)"));
         if (verbose)
         {
-        var seen = new System.Collections.Generic.HashSet<string>();
-        foreach (var e in UnityHost.Exceptions) { var k = e.GetType().Name + e.StackTrace?.Split('\n')[0]; if (seen.Add(k)) print("exception: " + e.GetType().Name + ": " + e.Message + "\n" + string.Join("\n", (e.StackTrace ?? "").Split('\n'), 0, Math.Min(4, (e.StackTrace ?? "").Split('\n').Length))); }
+            var seen = new System.Collections.Generic.HashSet<string>();
+            foreach (var e in UnityHost.Exceptions)
+            {
+                var lines = (e.StackTrace ?? "").Split('\n');
+                if (seen.Add(e.GetType().Name + lines[0])) print("exception: " + e.GetType().Name + ": " + e.Message + "\n" + string.Join("\n", lines, 0, Math.Min(4, lines.Length)));
+            }
         }
-        return Dorsatra.Roguelike.TopDown_Custom.TopDown_custom_myCharacter.instance != null ? 0 : 1;
+        return SceneManager.GetActiveScene().name == "Parasol" && watch.Hits > 0 ? 0 : 1;
     }
 }
 
@@ -54,6 +76,8 @@ public class Watcher : MoreMountains.Tools.MMEventListener<MoreMountains.TopDown
 {
     readonly Action<string> print;
     public int Hits, Kills, PlayerHits, Spawned;
+    public Func<bool> StopWhen;
+    public bool Shoot = true;
     public float DamageToEnemies;
     readonly System.Collections.Generic.HashSet<object> seenEnemies = new System.Collections.Generic.HashSet<object>();
 
@@ -83,21 +107,21 @@ public class Watcher : MoreMountains.Tools.MMEventListener<MoreMountains.TopDown
         if (e.MMLifeCycleEventType != MoreMountains.TopDownEngine.MMLifeCycleEventTypes.Death || e.AffectedHealth == null) return;
         if (e.AffectedHealth.gameObject.CompareTag("Player")) { print($"{T} player died"); return; }
         Kills++;
-        var gm = Infinity_mode_game_manager.instance;
         print($"{T} killed {Name(e.AffectedHealth.gameObject)} (kills {Kills})");
     }
 
     static string Name(GameObject g) { return g == null ? "?" : g.name; }
 
-    public void Play(float seconds)
+    // Plays until the first level-up's rewards are on screen, the player dies, or maxSeconds of real time pass.
+    public void Play(float maxSeconds)
     {
         var gm = Infinity_mode_game_manager.instance;
         var player = Dorsatra.Roguelike.TopDown_Custom.TopDown_custom_myCharacter.instance;
         print($"{T} run: map {gm.selected_map}, security level {gm.security_level_at_start}, encounter {gm.spawn_waves_name}, player {player.selected_avatar} {player._health.CurrentHealth} HP with {player.GetComponent<MoreMountains.TopDownEngine.CharacterHandleWeapon>().CurrentWeapon?.name}");
         int wave = -1, level = gm.current_level; float exp = gm.current_exp; var state = gm.state;
-        float end = Time.unscaledTime + seconds;
-        UnityHost.SetButton("Player1_Shoot", true);
-        while (Time.unscaledTime < end && gm != null && gm.state != Combat_state.Game_over)
+        float end = Time.unscaledTime + maxSeconds;
+        UnityHost.SetButton("Player1_Shoot", Shoot);
+        while (Time.unscaledTime < end && gm != null && gm.state != Combat_state.Game_over && (StopWhen == null || !StopWhen()))
         {
             // move in a slow square, aim at the nearest enemy
             int leg = (int)(Time.time / 1.5f) % 4;
@@ -137,6 +161,7 @@ public class Watcher : MoreMountains.Tools.MMEventListener<MoreMountains.TopDown
     public void Summary()
     {
         var gm = Infinity_mode_game_manager.instance;
-        print($"summary: {Spawned} enemies spawned, {Hits} hits ({DamageToEnemies} damage), {Kills} kills, player hit {PlayerHits} times, level {gm?.current_level}, exp {gm?.current_exp}");
+        var meter = UnityEngine.Object.FindObjectOfType<Damage_meter_manager>();
+        print($"summary: {Spawned} enemies spawned, {Hits} hits ({DamageToEnemies} damage), {Kills} kills (damage meter counts {meter?.kill_count}), player hit {PlayerHits} times, level {gm?.current_level}, exp {gm?.current_exp}");
     }
 }

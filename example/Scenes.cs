@@ -18,6 +18,7 @@ public static class Scenes
     {
         UnityHost.Reset();
         UnityHost.PersistentDataPath = dataPath;
+        UnityEngine.Random.InitState(20261210);
         MMEventManager.Clear();
         DarkTonic.MasterAudio.MasterAudio.ResetState();
         Steamworks.SteamLocalStore.Reset();
@@ -53,7 +54,8 @@ public static class Scenes
         var g = Child(parent, name); g.AddComponent<T>(); return g;
     }
 
-    // Fills every serialized field of these UI/art types that is still empty with a blank child object.
+    // What loading the scene does to a component's serialized fields: arrays, lists and [Serializable] classes are never null,
+    // and the UI/art references the inspector wired get a blank placeholder child (damage-number prefabs an inert prefab).
     public static T Wire<T>(T c, params string[] skip) where T : Component
     {
         for (var t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
@@ -65,15 +67,10 @@ public static class Scenes
                 if (f.GetValue(c) == null && !typeof(UnityEngine.Object).IsAssignableFrom(ft))
                 {
                     // Unity's serializer never leaves a serialized array, list or [Serializable] class field null.
-                    if (ft.IsArray && !typeof(UnityEngine.Object).IsAssignableFrom(ft.GetElementType()) && Array.IndexOf(placeholderTypes, ft.GetElementType()) < 0) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+                    if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
                     else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
                     else if (ft.IsClass && !ft.IsAbstract && ft.IsDefined(typeof(SerializableAttribute), false) && ft.GetConstructor(Type.EmptyTypes) != null && ft != typeof(string)) f.SetValue(c, Activator.CreateInstance(ft));
                     if (f.GetValue(c) != null) continue;
-                }
-                if (ft.IsArray && Array.IndexOf(placeholderTypes, ft.GetElementType()) >= 0)
-                {
-                    if (f.GetValue(c) == null) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
-                    continue;
                 }
                 if (ft == typeof(DamageNumbersPro.DamageNumber) && f.GetValue(c) as UnityEngine.Object == null)
                 {
@@ -143,7 +140,6 @@ public static class Scenes
         pm.canvasGroup = warn.AddComponent<CanvasGroup>();
         pm.title = Child<TextMeshProUGUI>(warn, "Title").AddComponent<Text_localizer>();
         pm.text = Child<TextMeshProUGUI>(warn, "Text").AddComponent<Text_localizer>();
-        pm.title.text_id = "Photosensitive_title"; pm.text.text_id = "Photosensitive_text";
         pm.title_manager = tm;
     }
 
@@ -175,7 +171,7 @@ public static class Scenes
             g.tag = "Enemy"; g.layer = Layer("Enemies");
             Child<SpriteRenderer>(g, "Model");
             g.AddComponent<Rigidbody2D>().gravityScale = 0;
-            g.AddComponent<CircleCollider2D>().radius = 0.5f;
+            var body = g.AddComponent<CircleCollider2D>(); body.radius = 0.5f; body.isTrigger = true;
             var ch = g.AddComponent<Dorsatra.Roguelike.TopDown_Custom.TopDown_custom_monster>();
             ch.CharacterType = Character.CharacterTypes.AI;
             g.AddComponent<TopDownController2D>();
@@ -251,7 +247,8 @@ public static class Scenes
         g.AddComponent<Drop_item_finder>();
         var attach = Child(g, "WeaponAttachment");
         g.AddComponent<Rigidbody2D>().gravityScale = 0;
-        g.AddComponent<CircleCollider2D>().radius = 0.4f;
+        g.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 0.8f);
+        g.AddComponent<UnityEngine.Rendering.SortingGroup>();
         g.AddComponent<TopDownController2D>();
         var h = g.AddComponent<TopDown_custom_health>();
         h.MaximumHealth = 100; h.InitialHealth = 100; h.CurrentHealth = 100;
@@ -309,11 +306,26 @@ public static class Scenes
     // ---- Parasol: the first map's run ----
     public static void Parasol()
     {
-        MainCamera();
+        var cam = MainCamera();
+        cam.gameObject.AddComponent<Cinemachine.CinemachineBrain>();
+        new GameObject("CM vcam").AddComponent<Cinemachine.CinemachineVirtualCamera>();
         var slime = EnemyPrefab("Normal_slime", 30);
         var bat = EnemyPrefab("Normal_bat", 20);
         var golem = EnemyPrefab("Elite_golem", 120);
-        UnityEngine.AddressableAssets.Addressables.RegisterLabel("Parasol", slime, bat, golem);
+        var boss = EnemyPrefab("Parasolime", 200);
+        boss.AddComponent<MMHealthBar>();
+        var slimeModel = boss.transform.Find("Model").gameObject;
+        var ps = Wire(slimeModel.AddComponent<Parasolime_script>());
+        ps.anim = slimeModel.AddComponent<Animator>();
+        ps.health = boss.GetComponent<Health>();
+        boss.AddComponent<NodeCanvas.BehaviourTrees.BehaviourTreeOwner>().enabled = false;
+        var fence = UnityHost.Prefab("Parasolime_fence", f =>
+        {
+            f.tag = "Fence";
+            f.AddComponent<Boss_fence>().fence_range = new Vector2(20, 20);
+            Child<BoxCollider2D>(f, "Spawn_area").GetComponent<BoxCollider2D>().size = new Vector2(30, 30);
+        });
+        UnityEngine.AddressableAssets.Addressables.RegisterLabel("Parasol", slime, bat, golem, boss, fence);
 
         var pools = new GameObject("Global_pools");
         Pooler(pools, "Spawn_warning_pool", UnityHost.Prefab("Spawn_warning", w => w.AddComponent<MMPoolableObject>()), 5);
@@ -328,7 +340,9 @@ public static class Scenes
         Child<TextMeshProUGUI>(guiCanvas, "Notice_cheat");
         Child(guiCanvas, "HUD"); Child(guiCanvas, "BuffPanel");
         Child(gui, "Relic_canvas");
-        Wire(guiMgr.AddComponent<GUIManager>());
+        var gm_ui = Wire(guiMgr.AddComponent<GUIManager>());
+        Child<TextMeshProUGUI>(gm_ui.DeathScreen, "Press_any_key_text").SetActive(false);
+        gm_ui.DeathScreen.SetActive(false);
         var dim = Child<Drop_item_manager>(managers, "Drop_item_manager").GetComponent<Drop_item_manager>();
         dim.item_names = new List<string> { "Ethereum", "Elixir" };
         dim.drop_item_sprites = new List<Sprite> { null, null };
@@ -352,7 +366,11 @@ public static class Scenes
         var marks = Child<ReviveMarkManager>(gui, "ReviveMarks").GetComponent<ReviveMarkManager>();
         marks.reviveMarks = new[] { Child(marks.gameObject, "Mark1"), Child(marks.gameObject, "Mark2"), Child(marks.gameObject, "Mark3") };
         marks.insideMarks = new[] { Child(marks.gameObject, "Inside1"), Child(marks.gameObject, "Inside2"), Child(marks.gameObject, "Inside3") };
-        var nav = Child<PolyNav.PolyNav2D>(managers, "PolyNav2D");
+        Child<PolyNav.PolyNav2D>(managers, "PolyNav2D");
+        var volume = Child<UnityEngine.Rendering.Volume>(managers, "Global Volume").GetComponent<UnityEngine.Rendering.Volume>();
+        volume.profile = ScriptableObject.CreateInstance<UnityEngine.Rendering.VolumeProfile>();
+        volume.profile.Add<UnityEngine.Rendering.Universal.ColorAdjustments>();
+        Child<Pause_during_conversation_custom>(managers, "Pause_during_conversation");
         var input = Child<InputManager>(managers, "InputManager").GetComponent<InputManager>();
         Child<Input_device_checker>(managers, "Input_device_checker");
 
@@ -360,6 +378,7 @@ public static class Scenes
         var collector = Child(addons, "Addon_collector"); Child(collector, "Duo_collector");
         var am = addons.AddComponent<Addon_manager>();
         am.addon_collector = collector;
+        am.gameVersion = Addon_manager.AddonNum.Standard_6; // the full game, not the prologue demo
         am.weapon_gun = GunPrefab().GetComponent<Weapon>();
         Wire(am);
 
@@ -386,6 +405,15 @@ public static class Scenes
         foreach (var step in Enum.GetNames(typeof(TutorialList))) { tp.ListKeyBoardTutorialPopUps.Add(Child(tut, step + "_keyboard")); tp.ListConsoleTutorialPopUps.Add(Child(tut, step + "_pad")); }
         cm.TutorialPopUpObject = tut;
         RewardCanvas(gui, cm);
+        var progress = Child(gui, "Progress_panel"); progress.AddComponent<RectTransform>();
+        cm.progress_bar = Child<MMProgressBar>(progress, "Progress_bar").GetComponent<MMProgressBar>();
+        cm.boss_description = Child<TextMeshProUGUI>(gui, "Boss_description").GetComponent<TextMeshProUGUI>();
+        cm.boss_description.gameObject.AddComponent<Text_localizer>();
+        Child<Image>(Child(cm.avatar_unlock_panel = Child(gui, "Avatar_unlock_panel"), "Real_panel"), "Image");
+        cm.avatar_unlock_panel.SetActive(false);
+        cm.clear_panel = Child(gui, "Clear_panel");
+        Child<TextMeshProUGUI>(cm.clear_panel, "Press_any_key_text").SetActive(false);
+        cm.clear_panel.SetActive(false);
         cm.spawn_around_distance = 8f; cm.x_spawn_offset_max = 12f; cm.y_spawn_offset_max = 8f;
         Wire(cm);
     }

@@ -1,4 +1,4 @@
-// Stand-in for the 2D Homing Missiles launcher, written from the game's calls (not the vendor's code): each launch takes a missile from the pooler at the launcher and records its target.
+// Stand-in for the 2D Homing Missiles launcher, written from the game's calls (not the vendor's code): each launch takes a missile from the pooler at the launcher and records its target; launched missiles home in on their targets.
 using System.Collections.Generic;
 using MoreMountains.Feedbacks;
 using MoreMountains.Tools;
@@ -13,6 +13,8 @@ namespace TwoDHomingMissiles
         public bool autoFire;
         public readonly List<GameObject> launchedTargets = new List<GameObject>();
         public readonly List<GameObject> launchedMissiles = new List<GameObject>();
+        public float missileSpeed = 15f;
+        readonly Dictionary<GameObject, GameObject> homing = new Dictionary<GameObject, GameObject>();
 
         public void AutoFireStart() { autoFire = true; }
         public void AutoFireStop() { autoFire = false; }
@@ -30,8 +32,18 @@ namespace TwoDHomingMissiles
                 missile.transform.position = transform.position;
                 missile.SetActive(true);
                 launchedMissiles.Add(missile);
+                homing[missile] = target;
             }
             if (missileShootFeedbacks != null) missileShootFeedbacks.PlayFeedbacks();
+        }
+
+        void Update()
+        {
+            foreach (var pair in new List<KeyValuePair<GameObject, GameObject>>(homing))
+            {
+                if (pair.Key == null || !pair.Key.activeInHierarchy || pair.Value == null || !pair.Value.activeInHierarchy) { homing.Remove(pair.Key); continue; }
+                pair.Key.transform.position = Vector3.MoveTowards(pair.Key.transform.position, pair.Value.transform.position, missileSpeed * Time.deltaTime);
+            }
         }
     }
 }

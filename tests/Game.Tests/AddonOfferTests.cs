@@ -25,6 +25,13 @@ public class AddonOfferTests
         var offered = AddonSupport.Offered();
         Assert.Equal(4, offered.Distinct().Count());
         Assert.All(offered, id => Assert.StartsWith("ACR_", id));
+        var first = AddonSupport.Connector.addon_button_scripts[0];
+        first.OnPointerEnter(new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current));
+        AddonSupport.NoErrors();
+        Assert.True(AddonSupport.Connector.mouseOnTooltipBoxObject.activeSelf);
+        Assert.Contains(offered[0].Substring(4), AddonSupport.Connector.mouseOnTooltipBoxName_text.text);
+        first.OnPointerExit(null);
+        Assert.False(AddonSupport.Connector.mouseOnTooltipBoxObject.activeSelf);
 
         float chance = TopDown_custom_myCharacter.character_status_base.critical_chance.Value;
         AddonSupport.Connector.gameObject.SetActive(false);

@@ -65,6 +65,7 @@ public static class AddonSupport
                 PlayerSupport.Child(pools, n).AddComponent<MMSimpleObjectPooler>().GameObjectToPool = UnityHost.Prefab(n + "_item", g => g.AddComponent<MMPoolableObject>());
             new GameObject("EventSystem").AddComponent<EventSystem>();
             new GameObject("PolyNav2D").AddComponent<PolyNav.PolyNav2D>();
+            new GameObject("Global_volume").AddComponent<UnityEngine.Rendering.Volume>().profile.Add<UnityEngine.Rendering.Universal.ColorAdjustments>();
             var adm = new GameObject("AddressableDataManager").AddComponent<AddressableDataManager>();
             adm.enabled = false;
             adm.UpgradeNodeAtlas = new UnityEngine.U2D.SpriteAtlas();
@@ -163,6 +164,7 @@ public static class AddonSupport
         for (int i = 0; i < 4; i++)
         {
             var b = PlayerSupport.Child(buttons, "Addon_button_" + i);
+            b.AddComponent<RectTransform>();
             var button = b.AddComponent<Button>();
             var script = b.AddComponent<Addon_button>();
             script.addon_connector_script = Connector;
@@ -196,10 +198,12 @@ public static class AddonSupport
             var body = g.AddComponent<CircleCollider2D>();
             body.radius = 0.5f; body.isTrigger = true;
             g.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
-            var touch = g.AddComponent<TopDown_Custom_DamageOnTouch>();
+            extra?.Invoke(g);
+            var touch = g.GetComponent<TopDown_Custom_DamageOnTouch>();
+            if (touch == null) touch = g.AddComponent<TopDown_Custom_DamageOnTouch>();
             touch.TargetLayerMask = LayerMask.GetMask("Enemies");
             touch.DamageCaused = damage;
-            extra?.Invoke(g);
+            touch.DamageCausedKnockbackForce = Vector3.zero;
             if (g.GetComponent<T>() == null) g.AddComponent<T>();
             foreach (var f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
                 if (f.FieldType.IsArray && f.GetValue(g.GetComponent<T>()) == null) f.SetValue(g.GetComponent<T>(), Array.CreateInstance(f.FieldType.GetElementType(), 0));
@@ -246,6 +250,17 @@ public static class AddonSupport
         var thunder = PlayerSupport.Child(collector, "Bolt_thunder").AddComponent<Addon_bolt_core_1_support_thunder>();
         thunder.Thunder_damage = 60;
         thunder.thunderPooler = Pool(thunder.gameObject, "Thunder_pool", UnityHost.Prefab("Thunder_strike", g => g.AddComponent<MMPoolableObject>()));
+        var orbit = PlayerSupport.Child(collector, "Bolt_orbit_ball").AddComponent<Addon_bolt_core_2_support_orbit_ElectricBall>();
+        orbit.orbit_electricBall_damage = 25; orbit.ball_max_spawn_num = 2;
+        var ball = PlayerSupport.Child(collector, "Bolt_electric_ball").AddComponent<Addon_bolt_core_2_electric_ball>();
+        ball.ball_max_drop_num = 1; ball.electric_ball_damage = 30; ball.drop_ball_tick = 5f;
+        Addons.normal_electric_ball_pooler = Pool(Addons.gameObject, "Electric_ball_pool", UnityHost.Prefab("Electric_ball", g =>
+        {
+            g.AddComponent<MMPoolableObject>();
+            g.AddComponent<Electric_ball>().orb_animator = g.AddComponent<Animator>();
+        }));
+        Addons.electricBallExplosionWeapon = Weapon(Addons.gameObject, "Electric_ball_explosion_weapon", Projectile<MMPoolableObject>("Electric_ball_blast", 30, g => g.AddComponent<MMPoolableObject>().LifeTime = 0.2f));
+        Addons.electricBallExplosionWeapon.gameObject.SetActive(false);
     }
 
     public static void Ice(GameObject collector)
@@ -264,6 +279,12 @@ public static class AddonSupport
         Addons.icicle_physical_weapon = Weapon(Addons.gameObject, "Icicle_weapon", Projectile<TopDown_custom_projectile>("Icicle", 20, g => g.AddComponent<TopDown_custom_projectile>().Speed = 10f));
         Addons.icicle_physical_weapon._projectileSpawnTransform = Addons.icicle_physical_weapon.transform;
         Addons.icicle_physical_weapon.gameObject.SetActive(false);
+        PlayerSupport.Child(collector, "Ice_aura").AddComponent<Addon_ice_core_2_skill>().ice_ora_damage = 20;
+        Addons.ice_ora_weapon_model = PlayerSupport.Child(Addons.gameObject, "Ice_aura_model");
+        Addons.ice_ora_weapon_model.SetActive(false);
+        var aura = Addons.ice_ora_weapon_model.AddComponent<MMSimpleObjectPooler>();
+        aura.GameObjectToPool = Projectile<TopDown_custom_projectile>("Ice_aura", 20, g => { g.AddComponent<TopDown_custom_projectile>().LifeTime = 0.3f; g.GetComponent<CircleCollider2D>().radius = 2f; });
+        aura.PoolSize = 3; aura.PoolCanExpand = true;
     }
 
     public static void Poison(GameObject collector)
@@ -273,6 +294,30 @@ public static class AddonSupport
         dart.shoot_count = 2; dart.shoot_dart_amounts = 4; dart.dart_damage = 15;
         Addons.poison_dart_weapon = Weapon(Addons.gameObject, "Poison_dart_weapon", Projectile<TopDown_custom_projectile>("Poison_dart", 15));
         Addons.poison_dart_weapon.gameObject.SetActive(false);
+        var mushroom = PlayerSupport.Child(collector, "Poison_mushroom").AddComponent<Addon_poison_core_2_mushroom>();
+        mushroom.mushroom_damage = 35; mushroom.install_tick = 2f;
+        var blast = Projectile<MMPoolableObject>("Mushroom_blast", 35);
+        Addons.mushroom_weapon = Weapon(Addons.gameObject, "Mushroom_weapon", UnityHost.Prefab("Mushroom", g =>
+        {
+            var body = g.AddComponent<CircleCollider2D>();
+            body.radius = 0.5f; body.isTrigger = true;
+            g.AddComponent<MMPoolableObject>();
+            g.AddComponent<Mushroom_model_script>();
+            var w = g.AddComponent<Custom_weapon>();
+            w.mushroom_explosion_pooler = Pool(g, "Blast_pool", blast);
+            var health = g.AddComponent<Custom_weapon_health>();
+            health.is_mushroom = true; health.InitialHealth = 1; health.MaximumHealth = 1;
+        }));
+        Addons.mushroom_weapon.gameObject.SetActive(false);
+        var floor = PlayerSupport.Child(collector, "Poison_floor").AddComponent<Addon_poison_core_2_support_poison_floor>();
+        floor.floor_damage = 12; floor.floor_create_tick = 5f; floor.distance_from_player = 4f; floor.floor_amounts = 1;
+        floor.poison_floor_damage_zone_pooler = Pool(floor.gameObject, "Zone_pool", Projectile<MMPoolableObject>("Poison_zone", 12, g => g.AddComponent<MMPoolableObject>().LifeTime = 0.2f));
+        Addons.poison_floor_weapon = Weapon(Addons.gameObject, "Poison_floor_weapon", UnityHost.Prefab("Poison_floor", g =>
+        {
+            g.AddComponent<MMPoolableObject>();
+            g.AddComponent<Damage_on_cooltime>().tick = 0.5f;
+        }));
+        Addons.poison_floor_weapon.gameObject.SetActive(false);
     }
 
     // Remote bomb: the sphere addon, the bomb weapon, a sphere bomb prefab (lands, then the player's hits set it off) and its blast.
@@ -280,8 +325,19 @@ public static class AddonSupport
     {
         var sphere = PlayerSupport.Child(collector, "Bomb_sphere").AddComponent<Addon_remoteBomb_core_1_normal_sphere>();
         sphere.shootPercentage = 100; sphere.normal_sphere_remoteBomb_damage = 40; sphere.reach_time = 0.3f;
-        var blast = Projectile<MMPoolableObject>("Sphere_blast", 40);
-        var bomb = UnityHost.Prefab("Sphere_bomb", g =>
+        var weapon = PlayerSupport.Child(Addons.gameObject, "Remote_bomb_weapon");
+        weapon.SetActive(false);
+        Addons.remote_bomb_weapon = weapon.AddComponent<Remote_bomb_weapon>();
+        Addons.remote_bomb_weapon.normal_sphere_bomb_pooler = Pool(weapon, "Sphere_pool", Bomb("Sphere_bomb", 40));
+        var cube = PlayerSupport.Child(collector, "Bomb_cube").AddComponent<Addon_remoteBomb_core_1_normal_cube>();
+        cube.shootPercentage = 100; cube.normal_cube_remoteBomb_damage = 80; cube.reach_time = 0.3f;
+        Addons.remote_bomb_weapon.normal_cube_bomb_pooler = Pool(weapon, "Cube_pool", Bomb("Cube_bomb", 80));
+    }
+
+    static GameObject Bomb(string name, int damage)
+    {
+        var blast = Projectile<MMPoolableObject>(name + "_blast", damage);
+        return UnityHost.Prefab(name, g =>
         {
             var body = g.AddComponent<CircleCollider2D>();
             body.radius = 0.5f; body.isTrigger = true;
@@ -295,10 +351,6 @@ public static class AddonSupport
             var p = g.AddComponent<Custom_howitzer_projectile>();
             p.is_zelda_model = true; p.model = health.Model; p.Speed = 2;
         });
-        var weapon = PlayerSupport.Child(Addons.gameObject, "Remote_bomb_weapon");
-        weapon.SetActive(false);
-        Addons.remote_bomb_weapon = weapon.AddComponent<Remote_bomb_weapon>();
-        Addons.remote_bomb_weapon.normal_sphere_bomb_pooler = Pool(weapon, "Sphere_pool", bomb);
     }
 
     // Drone: the copy-drone addon with two daggers (drone body, health, gun) and the player's dagger slots.
@@ -355,6 +407,7 @@ public static class AddonSupport
     {
         var cam = new GameObject("Main Camera").AddComponent<Camera>();
         cam.orthographic = true;
+        cam.tag = "MainCamera";
         player.main_camera = cam;
         var model = PlayerSupport.Child(player.gameObject, "Basic_skill_model");
         model.AddComponent<MMSimpleObjectPooler>().GameObjectToPool = Projectile<TopDown_custom_projectile>("Basic_skill_bolt", 40);
@@ -430,22 +483,5 @@ public static class AddonSupport
         var e = PlayerSupport.Enemy(position, hp);
         Run.active_enemies.Add(e.GetComponent<Dorsatra.Roguelike.Enemy_info>());
         return e.GetComponent<TopDown_custom_health>();
-    }
-
-    public static TopDown_custom_health Enemy(Vector3 position, int hp = 100000)
-    {
-        TopDown_custom_health health = null;
-        UnityHost.Batch(() =>
-        {
-            var e = new GameObject("Enemy");
-            e.tag = "Enemy";
-            e.layer = LayerMask.NameToLayer("Enemies");
-            e.transform.position = position;
-            e.AddComponent<BoxCollider2D>().size = new Vector2(1, 1);
-            health = e.AddComponent<TopDown_custom_health>();
-            health.MaximumHealth = hp; health.InitialHealth = hp; health.CurrentHealth = hp;
-            e.AddComponent<TopDown_custom_monster>();
-        });
-        return health;
     }
 }

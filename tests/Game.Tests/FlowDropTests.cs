@@ -21,9 +21,14 @@ public class FlowDropTests
         int coins = run.drops.start_coin;
         enemy.health.Damage(10000, run.player.gameObject, 0f, 0f, Vector3.zero, false);
         Assert.DoesNotContain(enemy, run.manager.active_enemies);
+        var exp = run.drops.dropped_exp_currencies[0];
+        Assert.Equal(enemy.transform.position, exp.transform.position);
+        Assert.Equal(0f, run.manager.current_exp);
         UnityHost.RunUntil(() => run.manager.current_exp > 0f && run.drops.start_coin > coins, 5f);
         Assert.Empty(UnityHost.Exceptions);
-        Assert.True(run.manager.current_exp > 0f, "exp " + run.manager.current_exp);
+        Assert.Equal(enemy.info.F_f_exp, run.manager.current_exp);
+        Assert.True(Vector3.Distance(exp.transform.position, run.player.transform.position) < 0.1f, exp.transform.position + " vs " + run.player.transform.position);
+        Assert.False(exp.gameObject.activeSelf);
         Assert.True(run.drops.start_coin > coins, "coins " + run.drops.start_coin);
         Assert.Equal(1, run.meter.drop_coin_get_amount);
     }
@@ -42,17 +47,25 @@ public class FlowDropTests
         Assert.Equal(drops, run.drops.dropped_exp_currencies.Count);
 
         var health = run.player.player_health;
-        run.drops.Drop_HP_portion(run.player.transform.position + new Vector3(1f, 0f, 0f));
-        var elixir = Object.FindObjectOfType<Drop_item>();
+        run.drops.Drop_HP_portion(run.player.transform.position + new Vector3(3f, 0f, 0f));
+        var elixir = System.Array.Find(Object.FindObjectsOfType<Drop_item>(), d => d.Check_item_name("Elixir"));
         UnityHost.Run(1f);
         Assert.True(elixir.gameObject.activeSelf);
         Assert.Equal(health.MaximumHealth, health.CurrentHealth);
 
         health.SetHealth(health.MaximumHealth - 50);
-        elixir.transform.position = run.player.transform.position + new Vector3(1f, 0f, 0f);
+        Assert.Equal(health.MaximumHealth - 50, health.CurrentHealth);
         UnityHost.RunUntil(() => !elixir.gameObject.activeSelf, 3f);
         Assert.False(elixir.gameObject.activeSelf);
         Assert.Equal(health.MaximumHealth - 20, health.CurrentHealth);
+
+        // A broken box drops one of the field items the manager knows.
+        var box = Object.Instantiate(run.manager.GetComponent<Closed_map_game_manager>().item_box_pool.GameObjectToPool).GetComponent<Drop_item_call>();
+        box.transform.position = new Vector3(30f, 30f, 0f);
+        box.Call_drop_item();
+        var dropped = System.Array.Find(Object.FindObjectsOfType<Drop_item>(), d => Vector3.Distance(d.transform.position, box.transform.position) < 1.5f);
+        Assert.NotNull(dropped);
+        Assert.Contains(run.drops.item_names, n => dropped.Check_item_name(n));
         Assert.Empty(UnityHost.Exceptions);
     }
 }

@@ -14,6 +14,7 @@ public class FlowLobbyTests
         UnityHost.RegisterScene("Lobby_scene", () => lobby = FlowWorld.BuildLobbyScene());
         UnityHost.RegisterScene("Loading_scene", () => new GameObject("Loading").AddComponent<MoreMountains.Tools.MMSceneLoadingManager>());
         UnityHost.RegisterScene("Parasol", () => new GameObject("Parasol_map"));
+        UnityEngine.AddressableAssets.Addressables.Register("Normal_slime", FlowWorld.EnemyPrefab("Normal_slime", 10), "Parasol_enemies");
         var data = FlowWorld.Data();
         Object.DontDestroyOnLoad(data.gameObject);
         ES3.Save("Parasol_opened_security_level", 5);
@@ -40,6 +41,7 @@ public class FlowLobbyTests
         Assert.Equal("Parasol", SceneManager.GetActiveScene().name);
         Assert.Equal("Parasol", ES3.Load<string>("Selected_map"));
         Assert.Equal(1, ES3.Load<int>("Player_total_session_count"));
+        Assert.NotNull(AddressableDataManager.Instance.GetLoadedObject("Normal_slime"));
     }
 
     [Fact]
@@ -68,5 +70,25 @@ public class FlowLobbyTests
         Assert.Equal("Lobby_scene", SceneManager.GetActiveScene().name);
         Assert.Equal(0, ES3.Load<int>("Player_total_session_count"));
         Assert.Empty(UnityHost.Exceptions);
+    }
+
+    [Fact]
+    public void Fake_ending_plays_its_cut_settles_the_story_and_unlocks_the_achievement()
+    {
+        OpenLobby();
+        // The story manager (job 14) calls this when the three maps pass level 6; its quest marks are given here.
+        var story = MoreMountains.Tools.MMPersistentSingleton<Story_event_manager>.Instance;
+        story.dodo_quest_mark = FlowWorld.Child(story.gameObject, "Dodo_mark"); story.adam_quest_mark = FlowWorld.Child(story.gameObject, "Adam_mark");
+        story.gm_quest_mark = FlowWorld.Child(story.gameObject, "GM_mark"); story.miyaong_quest_mark = FlowWorld.Child(story.gameObject, "Miyaong_mark");
+        lobby.lobby.FakeEndingOn();
+        UnityHost.Step(2);
+        Assert.True(lobby.lobby.fakeEndingCut.activeSelf);
+        Assert.False(lobby.lobby.npcs.activeSelf);
+        UnityHost.RunUntil(() => lobby.lobby.npcs.activeSelf && !lobby.lobby.fakeEndingCut.activeSelf, 20f);
+        UnityHost.Run(2.5f);
+        Assert.Empty(UnityHost.Exceptions);
+        Assert.Equal(PixelCrushers.DialogueSystem.QuestState.Success, ES3.Load<PixelCrushers.DialogueSystem.QuestState>("Two_map_clear"));
+        Assert.Equal("GM_conversation", PixelCrushers.DialogueSystem.DialogueManager.lastConversationStarted);
+        Assert.True(MoreMountains.TopDownEngine.InputManager.Instance.InputDetectionActive);
     }
 }

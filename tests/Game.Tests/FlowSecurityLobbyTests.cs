@@ -20,6 +20,8 @@ public class FlowSecurityLobbyTests
         UnityHost.Step(3);
         lobby.combat.map_buttons[0].GetComponent<Select_map_button>().OnSelect(null);
         var s = lobby.security;
+        s.Setting_blind();
+        Assert.Equal(new[] { false, false, true, false, false }, System.Array.ConvertAll(s.level_blinds, b => b.activeSelf));
 
         s.Set_security_level(9);
         Assert.Equal(6, lobby.data.Get_selecte_map_current_security_level());

@@ -29,6 +29,8 @@ public static class FlowWorld
         MMEventManager.Clear();
         MasterAudio.ResetState();
         Steamworks.SteamLocalStore.Reset();
+        Addressables.ClearRegistry();
+        Avatar_condition_data.unlocked_avatar_list?.Clear();
         BGRepo.DataPath = DataFile();
         BGRepo.Reset();
     }
@@ -81,7 +83,7 @@ public static class FlowWorld
         go.tag = "Player";
         go.layer = LayerMask.NameToLayer("Player");
         go.AddComponent<BoxCollider2D>();
-        go.AddComponent<Rigidbody2D>();
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
         go.AddComponent<TopDownController2D>();
         var health = go.AddComponent<TopDown_custom_health>();
         health.MaximumHealth = 100; health.InitialHealth = 100;
@@ -112,7 +114,7 @@ public static class FlowWorld
         {
             go.tag = "Enemy";
             go.AddComponent<CircleCollider2D>();
-            go.AddComponent<Rigidbody2D>();
+            go.AddComponent<Rigidbody2D>().gravityScale = 0f;
             go.AddComponent<TopDownController2D>();
             var health = go.AddComponent<TopDown_custom_health>();
             health.InitialHealth = hp; health.MaximumHealth = hp;
@@ -133,7 +135,7 @@ public static class FlowWorld
         return pool;
     }
 
-    // The combat scene of a map (base run manager, data, security, drops, GUI, player) as the map scene holds it.
+    // The combat scene of a map (run manager: Closed_map_game_manager on Parasol; data, security, drops, rewards, GUI, player) as the map scene holds it.
     public class Run
     {
         public Infinity_mode_game_manager manager;
@@ -264,6 +266,7 @@ public static class FlowWorld
             else m = mgo.AddComponent<Infinity_mode_game_manager>();
             run.manager = m;
             m.spawn_waves_name = "NewWave_final_00";
+            m.spawn_around_distance = 15f; m.x_spawn_offset_max = 20f; m.y_spawn_offset_max = 12f;
             m.exp_currency_pools = new[] { Pool(mgo, "Exp_pool_1", expPrefab, 5), Pool(mgo, "Exp_pool_2", expPrefab, 2), Pool(mgo, "Exp_pool_3", expPrefab, 2) };
             m.add_exp_table = new System.Collections.Generic.List<float> { 2, 10 };
             m.timer_text = Ui<TextMeshProUGUI>(mgo, "Timer");
@@ -368,6 +371,8 @@ public static class FlowWorld
         new GameObject("Game_option_manager").AddComponent<Game_option_manager>();
         new GameObject("InputManager").AddComponent<InputManager>();
         new GameObject("Input_device_checker").AddComponent<Input_device_checker>();
+        new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
+        new GameObject("Global_volume").AddComponent<UnityEngine.Rendering.Volume>().profile.Add<UnityEngine.Rendering.Universal.ColorAdjustments>();
         var cam = new GameObject("Main Camera"); cam.tag = "MainCamera"; cam.AddComponent<Camera>();
         if (AddressableDataManager.Instance == null)
         {
@@ -494,6 +499,9 @@ public static class FlowWorld
         lm.lormevan_unlock_celebrate_panel = Child(lgo, "Lormevan_celebrate"); lm.lormevan_unlock_celebrate_panel.SetActive(false);
         lm.mapBackgroundRenderer = Ui<SpriteRenderer>(lgo, "Background");
         lm.realEndingAddedObjects = Child(lgo, "Real_ending_objects"); lm.realEndingAddedObjects.SetActive(false);
+        lm.npcs = Child(lgo, "Npcs");
+        lm.fakeEndingCut = Child(lgo, "Fake_ending_cut"); lm.fakeEndingCut.SetActive(false);
+        lm.roleMarks = Objects(lgo, "Role_mark", 2);
         return l;
     }
 

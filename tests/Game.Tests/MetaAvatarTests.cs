@@ -5,10 +5,18 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class MetaAvatarTests
+public class MetaAvatarTests : MetaTest
 {
+    static void Click()
+    {
+        UnityHost.SetMouseButton(0, true);
+        UnityHost.Step();
+        UnityHost.SetMouseButton(0, false);
+        UnityHost.Step();
+    }
+
     [Fact]
-    public void A_met_condition_shows_the_unlock_notice_and_the_chosen_avatar_starts_the_run()
+    public void The_lobby_notice_shows_each_unlocked_avatar_until_clicked_away()
     {
         MetaWorld.Reset();
         var nerd_image = Sprite.Create(null, new Rect(0, 0, 1, 1), Vector2.zero);
@@ -20,6 +28,7 @@ public class MetaAvatarTests
 
         // The notice the lobby opens for what the run unlocked.
         Avatar_condition_data.unlocked_avatar_list.Add("Nerd");
+        Avatar_condition_data.unlocked_avatar_list.Add("Maid");
         var panel = MetaWorld.Ui("Avatar_unlock_panel");
         panel.SetActive(false);
         var notice = panel.AddComponent<Avatar_unlock_panel>();
@@ -31,21 +40,15 @@ public class MetaAvatarTests
         Assert.Same(nerd_image, notice.avatar_image.sprite);
         Assert.True(GameManager.Instance.Paused);
         UnityHost.Run(0.6f);
-        UnityHost.SetMouseButton(0, true);
-        UnityHost.Step();
-        UnityHost.SetMouseButton(0, false);
-        UnityHost.Step();
+        Click();
+        Assert.Equal("Maid", notice.avatar_name_txt.text);
+        Assert.True(panel.activeSelf);
+        UnityHost.Run(0.6f);
+        Click();
         Assert.False(panel.activeSelf);
         Assert.False(GameManager.Instance.Paused);
         Assert.Empty(Avatar_condition_data.unlocked_avatar_list);
 
-        // The avatar chosen in the lobby is what the next run's player is built from.
-        ES3.Save<string>("Selected_avatar", "Nerd");
-        var player = MetaWorld.Player();
-        UnityHost.Step(2);
-        Assert.Equal("Nerd", player.selected_avatar);
-        Assert.Equal(80, player._health.MaximumHealth);
-        Assert.True(Addon_manager.instance.gemCounters[1].gem_on);
         Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
     }
 

@@ -4,17 +4,8 @@ using TMPro;
 using UnityEngine;
 using Xunit;
 
-public class MetaOptionsTests : System.IDisposable
+public class MetaOptionsTests : MetaTest
 {
-    // The chosen language, screen mode and frame rate are process-wide: put them back for the other tests.
-    public void Dispose()
-    {
-        Settings_static_data.lang = "";
-        Settings_static_data.fps = "60";
-        Screen.SetResolution(1920, 1080, true);
-        Screen.fullScreenMode = FullScreenMode.FullScreenWindow;
-        Application.targetFrameRate = -1;
-    }
 
     [Fact]
     public void Settings_change_volume_screen_frame_rate_and_language_and_are_kept()
@@ -70,6 +61,23 @@ public class MetaOptionsTests : System.IDisposable
         Assert.Equal(600, Screen.height);
         Assert.Equal("Korean", Settings_static_data.lang);
         Assert.Equal(100, Application.targetFrameRate);
+        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+    }
+
+    [Fact]
+    public void A_save_missing_the_settings_gets_its_defaults_when_the_panel_opens()
+    {
+        MetaWorld.Reset();
+        MetaWorld.Title();
+        ES3.DeleteKey("BGM_volume");
+        ES3.DeleteKey("Language");
+        var o = Game_option_manager.Instance;
+        o.Open_setting_panel();
+        Assert.Equal("50", o.bgm_value_text.text);
+        Assert.Equal(0.5f, o.bgm_slider.value, 3);
+        o.Open_language_panel();
+        Assert.True(ES3.KeyExists("Language"));
+        Assert.True(o.language_panel.activeSelf);
         Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
     }
 

@@ -4,7 +4,7 @@ using Steamworks;
 using UnityEngine;
 using Xunit;
 
-public class MetaSaveTests
+public class MetaSaveTests : MetaTest
 {
     static string CloudName { get { return "Cloud_save_" + SteamLocalStore.UserId; } }
 

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.U2D;
 using Xunit;
 
-public class MetaSoulCodeTests
+public class MetaSoulCodeTests : MetaTest
 {
     [Fact]
     public void Equipped_soul_codes_set_their_flags_and_grant_the_paired_upgrade_in_a_run()

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-public class MetaSoulLobbyTests
+public class MetaSoulLobbyTests : MetaTest
 {
     [Fact]
     public void Soul_codes_are_bought_equipped_and_saved_for_the_run()
@@ -26,7 +26,7 @@ public class MetaSoulLobbyTests
     }
 
     [Fact]
-    public void Too_few_coins_refuse_a_soul_code_or_a_slot()
+    public void Too_few_coins_refuse_a_soul_code_or_a_slot_and_all_slots_unlock_an_achievement()
     {
         var m = MetaWorld.SoulLobby(900);
         m.soul_code_buttons[1].Equip_soul_code();
@@ -43,6 +43,12 @@ public class MetaSoulLobbyTests
         Assert.Equal(500, Infinity_mode_data_manager.Instance.current_coin);
         Assert.False(m.equiped_soulcode_btns[1].is_unpurchased);
         Assert.True(m.equiped_soulcode_btns[2].is_unpurchased);
+
+        Infinity_mode_data_manager.Instance.Set_current_coin(20000);
+        m.Buy_soul_code_slot(2);
+        Assert.False(Steam_complete_manager.Instance.Is_get_achievement("No_place"));
+        m.Buy_soul_code_slot(3);
+        Assert.True(Steam_complete_manager.Instance.Is_get_achievement("No_place"));   // every slot bought
         Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
     }
 }

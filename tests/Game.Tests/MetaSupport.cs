@@ -17,11 +17,14 @@ public static class MetaWorld
         "Upgrade_closedEnemy_extraDamage", "Upgrade_penaltyWhenStart_damageBonus", "Upgrade_dodge_chance",
         "Upgrade_legendAddon_spawnChance", "Upgrade_recoverHealth_whenBossStart" };
 
+    public static readonly System.Collections.Generic.List<string> Folders = new System.Collections.Generic.List<string>();
+
     public static string Reset()
     {
         UnityHost.Reset();
         string dir = Path.Combine(Path.GetTempPath(), "meta_" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
+        Folders.Add(dir);
         UnityHost.PersistentDataPath = dir;
         MMEventManager.Clear();
         MasterAudio.ResetState();
@@ -218,16 +221,22 @@ public static class MetaWorld
     public static readonly string[] AvatarNames = { "Normal", "Nerd" };
     public static readonly string[] SoulCodes = { "SAP_01", "SAP_02", "SSU_05" };
 
-    // The lobby with Adam's panel (soul codes and avatars) beside the upgrade board, as the lobby scene holds it.
-    public static Upgrade_soulcode_manager SoulLobby(int coins)
+    // The avatars' animator controllers, under the label the AddressableDataManager loads.
+    public static void RegisterAvatars(string label)
     {
-        Reset();
         foreach (var a in AvatarNames)
         {
             var anim = new AnimatorOverrideController();
             anim.name = a;
-            UnityEngine.AddressableAssets.Addressables.Register(a, anim, "Avatar");
+            UnityEngine.AddressableAssets.Addressables.Register(a, anim, label);
         }
+    }
+
+    // The lobby with Adam's panel (soul codes and avatars) beside the upgrade board, as the lobby scene holds it.
+    public static Upgrade_soulcode_manager SoulLobby(int coins)
+    {
+        Reset();
+        RegisterAvatars("Avatar");
         var dm = Title();
         ES3.Save<int>("Ethereum", coins);
         dm.Load_save_datas();
@@ -333,5 +342,41 @@ public static class MetaWorld
     public static string Errors()
     {
         return string.Join("\n", UnityHost.Exceptions);
+    }
+}
+
+// Every Meta test puts back the process-wide state it touched (statics of the game and of the stand-ins), so the other tests start clean.
+public abstract class MetaTest : IDisposable
+{
+    public virtual void Dispose()
+    {
+        BattleStaticData.weapon_opened.Clear();
+        BattleStaticData.selectedWeapon = "Gauntlet";
+        BattleStaticData.soul_code_list = null;
+        BattleStaticData.equip_soulcodes = new System.Collections.Generic.List<string>();
+        BattleStaticData.soulcode_slots = new System.Collections.Generic.List<bool>();
+        BattleStaticData.open_soul_code = PixelCrushers.DialogueSystem.QuestState.Active;
+        BattleStaticData.parasol_lv_clear_data_seen_list = null;
+        BattleStaticData.spark_lv_clear_data_seen_list = null;
+        BattleStaticData.lormevan_lv_clear_data_seen_list = null;
+        BattleStaticData.valkyries_data_seen_list = null;
+        BattleStaticData.upgrade_elements_lv.Clear();
+        BattleStaticData.upgrade_elements_value.Clear();
+        BattleStaticData.avatars.Clear();
+        BattleStaticData.avatar_locked.Clear();
+        BattleStaticData.selected_avatar = "Normal";
+        Avatar_condition_data.unlocked_avatar_list.Clear();
+        Settings_static_data.lang = "";
+        Settings_static_data.fps = "60";
+        Steam_complete_manager.is_logined = false;
+        Steam_complete_manager.save_file_name = "";
+        Steamworks.SteamLocalStore.Reset();
+        MasterAudio.ResetState();
+        UnityEngine.AddressableAssets.Addressables.ClearRegistry();
+        Screen.SetResolution(1920, 1080, true);
+        Screen.fullScreenMode = FullScreenMode.FullScreenWindow;
+        UnityHost.Reset();
+        foreach (var d in MetaWorld.Folders) try { Directory.Delete(d, true); } catch (IOException) { }
+        MetaWorld.Folders.Clear();
     }
 }

@@ -3,7 +3,7 @@ using MoreMountains.TopDownEngine;
 using UnityEngine;
 using Xunit;
 
-public class MetaUpgradeTests
+public class MetaUpgradeTests : MetaTest
 {
     [Fact]
     public void Upgrade_spends_coins_by_the_price_table_and_raises_the_player_stat()
@@ -74,17 +74,22 @@ public class MetaUpgradeTests
         m.Upgrade();
         m.Upgrade();
         Infinity_mode_data_manager.Instance.All_Save_lobby_data();
+        Assert.Equal(2, ES3.Load<int>("Upgrade_max_health"));
+        Assert.Equal(4f, ES3.Load<float>("Upgrade_max_health_value"));
+        string save = ES3.LoadRawString();
 
-        var player = MetaWorld.Player();
+        // The run on the map, started from that save.
+        FlowWorld.Reset();
+        UnityEngine.AddressableAssets.Addressables.ClearRegistry();
+        MetaWorld.RegisterAvatars("Avatars");
+        ES3.SaveRaw(save);
+        var run = FlowWorld.BuildRun("Parasol", 1);
         UnityHost.Step(2);
-        var run = new GameObject("Run");
-        run.SetActive(false);
-        var gm = run.AddComponent<Infinity_mode_game_manager>();
-        UnityHost.FindMethod(typeof(Infinity_mode_game_manager), "Apply_upgrade").Invoke(gm, null);
+        UnityHost.RunUntil(() => run.manager.is_set_upgrade, 5f);
         UnityHost.Step(2);
 
+        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
         Assert.Equal(4f, TopDown_custom_myCharacter.character_status_base.health_point_bonus.Value);
-        Assert.Equal(104, player._health.MaximumHealth);
-        Assert.True(gm.is_set_upgrade);
+        Assert.Equal(104, run.player._health.MaximumHealth);
     }
 }

@@ -36,7 +36,7 @@ public static class PlayerSupport
             foreach (var n in new[] { "random_single_relic_pooler", "SoulcodeGroundAxeHitPool" })
                 Child(pools, n).AddComponent<MMSimpleObjectPooler>().GameObjectToPool = UnityHost.Prefab(n + "_item");
 
-            new GameObject("GameManager").AddComponent<Roguelike_gameManager>();
+            new GameObject("GameManager").AddComponent<GameManager>();
             new GameObject("InputManager").AddComponent<InputManager>();
             new GameObject("Input_device_checker").AddComponent<Input_device_checker>();
             new GameObject("Status_effect_manager").AddComponent<Status_effect_manager>();

@@ -156,6 +156,7 @@ public class UiHudTests
         var atlas = new SpriteAtlas();
         atlas.__Add(new Sprite { name = "ACR_011" });
         TextMeshProUGUI hp = null, ammo = null, ammoTmp = null, coins = null, prompt = null;
+        MoreMountains.Tools.MMProgressBar hpBar = null;
         BuffPanel buffs = null;
         Range_ui_manager ranges = null;
         GameObject pcGuide = null, padGuide = null;
@@ -172,6 +173,9 @@ public class UiHudTests
             var display = ammoTmp.gameObject.AddComponent<Ammo_display_tmp>();
             display.TextDisplay_tmp = ammoTmp;
             gui.AmmoDisplays = new AmmoDisplay[] { display };
+            hpBar = UiSupport.Ui<MoreMountains.Tools.MMProgressBar>(hud, "HP_bar");
+            hpBar.gameObject.AddComponent<HP_glow_bar>();
+            gui.HealthBars = new[] { hpBar };
             coins = Text(hud, "Coin_text"); coins.gameObject.AddComponent<Coin_text>();
 
             buffs = UiSupport.Ui<BuffPanel>(hud, "Buff_panel");
@@ -234,6 +238,7 @@ public class UiHudTests
         UnityHost.SetButton("Player1_Shoot", false);
         UnityHost.Step(3);
         Assert.Equal("70/100", hp.text);
+        Assert.Equal(0.7f, hpBar.BarProgress, 3);
         Assert.Equal(gun.CurrentAmmoLoaded.ToString(), ammo.text);
         Assert.True(gun.CurrentAmmoLoaded < 6);
         Assert.Equal(gun.CurrentAmmoLoaded + "/6", ammoTmp.text);

@@ -17,20 +17,18 @@ public class UiStoryTests
         public Dialogue_event_player events;
     }
 
-    static Lobby Build()
+    // The lobby: dialogue manager with the conversation events, quest marks, the talk panel and the story manager.
+    // withPlayer adds the lobby's player and the game's own game manager, for tests where a talk pauses the game.
+    static Lobby Build(bool withPlayer = false)
     {
         var l = new Lobby();
+        if (withPlayer) UiSupport.LobbyPlayer();
         UnityHost.Batch(() =>
         {
-            new GameObject("EventSystem").AddComponent<EventSystem>();
-            new GameObject("GameManager").AddComponent<GameManager>();
-            var dm = new GameObject("Dialogue Manager");
-            var db = ScriptableObject.CreateInstance<DialogueDatabase>();
-            db.AddConversation("DodoConversation", "Hello.", "Bye.");
-            var dsc = dm.AddComponent<DialogueSystemController>();
-            dsc.initialDatabase = db;
-            dm.AddComponent<Pause_during_conversation_custom>();
-            l.events = dm.AddComponent<Dialogue_event_player>();
+            var dsc = withPlayer ? UiSupport.DialogueAndPause() : new GameObject("Dialogue Manager").AddComponent<DialogueSystemController>();
+            if (!withPlayer) dsc.initialDatabase = ScriptableObject.CreateInstance<DialogueDatabase>();
+            dsc.initialDatabase.AddConversation("DodoConversation", "Hello.", "Bye.");
+            l.events = dsc.gameObject.AddComponent<Dialogue_event_player>();
 
             var marks = new GameObject("Quest_marks");
             l.dodo = UiSupport.Child(marks, "Dodo_quest_mark");
@@ -57,14 +55,14 @@ public class UiStoryTests
     [Fact]
     public void Lobby_story_syncs_quests_shows_marks_and_pauses_during_the_talk()
     {
-        UiSupport.Fresh();
+        UiSupport.FreshWithPlayer();
         ES3.Save("First_try_dodo_event", QuestState.Active);
         ES3.Save("First_try_adam_event", QuestState.Success);
         ES3.Save("Lormevan_episode_01", QuestState.Active);
         ES3.Save("Lormevan_episode_02", QuestState.Active);   // its earlier episode is not done: no GM mark for it
         ES3.Save("First_meet_gm_event", QuestState.Success);
         ES3.Save("First_meet_miyaong_event", QuestState.Unassigned);
-        var l = Build();
+        var l = Build(withPlayer: true);
         UnityHost.Step(2);
 
         Assert.Equal(QuestState.Active, QuestLog.GetQuestState("First_try_dodo_event"));
@@ -83,6 +81,11 @@ public class UiStoryTests
         l.events.Set_conversation_event_state_success("First_try_dodo_event");
         l.events.Set_conversation_event_state("First_meet_miyaong_event");
         l.events.Set_quest_mark();
+        l.events.Audio_play("Dodo_laugh");
+        DialogueLua.SetVariable("randomValue", 3);
+        l.events.Check_valiable();
+        Assert.Contains(DarkTonic.MasterAudio.MasterAudio.PlayedSounds, r => r.soundGroupName == "Dodo_laugh");
+        Assert.Contains(UnityHost.Log, line => line.EndsWith("random value 3"));
         Assert.Equal(QuestState.Success, ES3.Load<QuestState>("First_try_dodo_event"));
         Assert.Equal(QuestState.Success, QuestLog.GetQuestState("First_try_dodo_event"));
         Assert.False(l.dodo.activeSelf);
@@ -90,6 +93,7 @@ public class UiStoryTests
 
         UnityHost.RunUntil(() => !DialogueManager.isConversationActive, 10f);
         Assert.False(DialogueManager.isConversationActive);
+        UnityHost.Run(0.6f);   // the game's unpause comes after its short unfreeze
         Assert.False(GameManager.Instance.Paused);
         Assert.Equal(1f, Time.timeScale);
 
@@ -200,41 +204,35 @@ public class UiStoryTests
     [Fact]
     public void A_talk_in_a_run_freezes_the_player_and_keeps_the_reward_pause()
     {
-        PlayerSupport.Reset();
+        UiSupport.FreshWithPlayer();
         PlayerSupport.World();
         var player = PlayerSupport.Player(Vector3.zero);
         var run = PlayerSupport.RunManager();
-        UnityHost.Batch(() =>
-        {
-            if (EventSystem.current == null) new GameObject("EventSystem").AddComponent<EventSystem>();
-            new GameObject("LevelManager").AddComponent<LevelManager>();
-            var dm = new GameObject("Dialogue Manager");
-            dm.AddComponent<DialogueSystemController>().initialDatabase = ScriptableObject.CreateInstance<DialogueDatabase>();
-            dm.AddComponent<Pause_during_conversation_custom>();
-        });
+        UnityHost.Batch(() => UiSupport.DialogueAndPause());
         UnityHost.Run(0.2f);
         var movement = player.GetComponent<CharacterMovement>();
         Assert.Contains(player, LevelManager.Instance.Players);
 
-        run.state = Combat_state.Select_reward;   // a boss talk on top of the reward choice
-        DialogueManager.StartConversation("Boss_talk");
+        DialogueManager.StartConversation("Boss_talk");   // a talk in the middle of the run
         UnityHost.Step(2);
         Assert.True(GameManager.Instance.Paused);
+        Assert.Equal(0f, Time.timeScale);
         Assert.Equal(CharacterStates.CharacterConditions.Frozen, player.ConditionState.CurrentState);
         Assert.False(movement.AbilityPermitted);
         UnityHost.RunUntil(() => !DialogueManager.isConversationActive, 10f);
-        Assert.True(GameManager.Instance.Paused);        // the reward screen still holds the game
         Assert.True(movement.AbilityPermitted);
-        Assert.NotEqual(CharacterStates.CharacterConditions.Frozen, player.ConditionState.CurrentState);
-
-        GameManager.Instance.UnPause();
-        run.state = Combat_state.Ordinary;
-        DialogueManager.StartConversation("Boss_talk");
-        UnityHost.Step(2);
-        Assert.True(GameManager.Instance.Paused);
-        UnityHost.RunUntil(() => !DialogueManager.isConversationActive, 10f);
+        UnityHost.Run(0.6f);                               // the game's unpause comes after its short unfreeze
         Assert.False(GameManager.Instance.Paused);
         Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(CharacterStates.CharacterConditions.Normal, player.ConditionState.CurrentState);
+
+        GameManager.Instance.Pause(PauseMethods.NoPauseMenu);   // the level-up reward screen
+        run.state = Combat_state.Select_reward;
+        DialogueManager.StartConversation("Boss_talk");          // a talk over the reward choice
+        UnityHost.RunUntil(() => !DialogueManager.isConversationActive, 10f);
+        UnityHost.Run(0.6f);
+        Assert.True(GameManager.Instance.Paused);                 // the reward screen still holds the game
+        Assert.Equal(0f, Time.timeScale);
         Assert.Equal(0, DialogueManager.instance.GetComponent<Pause_during_conversation_custom>().PauseDepth);
         Assert.Empty(UnityHost.Exceptions);
     }

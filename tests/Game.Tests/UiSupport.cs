@@ -17,6 +17,19 @@ static class UiSupport
         return dir;
     }
 
+    // A fresh world and save holding the lobby's player (the player helper's prefab and the scene singletons it reads).
+    public static void FreshWithPlayer()
+    {
+        PlayerSupport.Reset();
+        PixelCrushers.DialogueSystem.DialogueManager.ResetDatabase();
+    }
+
+    public static void LobbyPlayer()
+    {
+        PlayerSupport.World();
+        PlayerSupport.Player(Vector3.zero);
+    }
+
     public static GameObject Child(GameObject parent, string name)
     {
         var go = new GameObject(name, typeof(RectTransform));
@@ -38,11 +51,30 @@ static class UiSupport
         return list;
     }
 
-    // The lobby's dialogue manager with the game's pause-during-conversation component, an event system and the game manager.
+    // The run scene's game manager is the game's own Roguelike_gameManager (replaces a plain one a shared helper made).
+    public static void RunGameManager()
+    {
+        var gm = Object.FindObjectOfType<MoreMountains.TopDownEngine.GameManager>();
+        if (gm is Roguelike_gameManager) return;
+        if (gm != null) Object.DestroyImmediate(gm.gameObject);
+        new GameObject("GameManager").AddComponent<Roguelike_gameManager>();
+    }
+
+    // The run scene's global post-processing volume (the game's unpause fades its colour saturation back in).
+    public static void RunVolume()
+    {
+        var volume = new GameObject("Global_volume").AddComponent<UnityEngine.Rendering.Volume>();
+        volume.profile.Add<UnityEngine.Rendering.Universal.ColorAdjustments>();
+    }
+
+    // The lobby's dialogue manager with the game's pause-during-conversation component, an event system and the game's own
+    // game manager (its unpause unfreezes the lobby's player, so LobbyPlayer() comes first).
     public static PixelCrushers.DialogueSystem.DialogueSystemController DialogueAndPause()
     {
-        new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
-        new GameObject("GameManager").AddComponent<MoreMountains.TopDownEngine.GameManager>();
+        if (UnityEngine.EventSystems.EventSystem.current == null) new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
+        RunGameManager();
+        RunVolume();
+        new GameObject("LevelManager").AddComponent<MoreMountains.TopDownEngine.LevelManager>();
         var dm = new GameObject("Dialogue Manager");
         var dsc = dm.AddComponent<PixelCrushers.DialogueSystem.DialogueSystemController>();
         dsc.initialDatabase = ScriptableObject.CreateInstance<PixelCrushers.DialogueSystem.DialogueDatabase>();

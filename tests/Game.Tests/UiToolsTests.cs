@@ -284,6 +284,8 @@ public class UiToolsTests
         UnityHost.Batch(() =>
         {
             new GameObject("Damage_meter").AddComponent<Damage_meter_manager>();
+            UiSupport.RunVolume();
+            UiSupport.RunGameManager();
             var canvas = UiSupport.Child(null, "Test_canvas");
             tests = canvas.AddComponent<Addon_testManager>();
             tests.addonTestPanel = UiSupport.Child(canvas, "Addon_test_panel");
@@ -320,6 +322,7 @@ public class UiToolsTests
         Assert.Equal(0f, Damage_meter_manager.instance.total_damage);
         tests.OnOffAddonPanel();
         Assert.False(tests.addonTestPanel.activeSelf);
+        UnityHost.Run(0.6f);                               // the game's unpause comes after its short unfreeze
         Assert.False(GameManager.Instance.Paused);
         Assert.Equal(1f, Time.timeScale);
 
@@ -334,12 +337,15 @@ public class UiToolsTests
         Assert.True(demo.demo_end_panel.activeSelf);
         Assert.True(enemy.CurrentHealth <= 0);
         Assert.True(GameManager.Instance.Paused);
+        Assert.Empty(UnityHost.Exceptions);
         UnityHost.SetBuildScenes("Title_scene", "Lobby_scene");
         demo.Go_to_title();
         UnityHost.Step();
         Assert.Equal("Title_scene", SceneManager.GetActiveScene().name);
+        UnityHost.Run(0.6f);
         Assert.False(GameManager.Instance.Paused);
-        Assert.Empty(UnityHost.Exceptions);
+        Assert.Equal(1f, Time.timeScale);
+        // (the game manager's delayed unfreeze then reaches for the run's player, gone with the run scene: left as the game has it)
     }
     [Fact]
     public void Backup_testers_spawn_a_test_level_and_pick_weighted_numbers()

@@ -6,14 +6,7 @@ using Xunit;
 
 public class WeaponFrameworkTests
 {
-    static Weapon_gun EquipGun()
-    {
-        WeaponSupport.World(am => { am.weapon_gun = WeaponGunTests.GunPrefab().GetComponent<Weapon_gun>(); am.gun_button = new GameObject("gun_button").AddComponent<Button>(); });
-        UnityHost.Step(2);
-        WeaponSupport.Addons.Equip_Gun_weapon();
-        UnityHost.Step(2);
-        return (Weapon_gun)WeaponSupport.Player.character_handle_weapon_script.CurrentWeapon;
-    }
+    static Weapon_gun EquipGun() { return WeaponGunTests.Equip(); }
 
     [Fact]
     public void Empty_weapon_reloads_by_itself_raising_the_reload_events_and_moving_the_slider()
@@ -44,7 +37,7 @@ public class WeaponFrameworkTests
         Assert.Equal(0f, player.reload_slider.value);
         Assert.Equal(1, starts);
         Assert.Equal(1, ends);
-        Assert.Empty(UnityHost.Exceptions);
+        WeaponSupport.NoErrors();
     }
 
     [Fact]
@@ -67,7 +60,7 @@ public class WeaponFrameworkTests
         player.ReApply_stats();
         UnityHost.Step(2);
         Assert.True(gun.TimeBetweenUses < before, gun.TimeBetweenUses + " vs " + before);
-        Assert.Empty(UnityHost.Exceptions);
+        WeaponSupport.NoErrors();
     }
 
     [Fact]
@@ -89,6 +82,6 @@ public class WeaponFrameworkTests
         UnityHost.Step(3);
         WeaponSupport.Shoot(false);
         Assert.Equal(gun.MagazineSize - 1, gun.CurrentAmmoLoaded);
-        Assert.Empty(UnityHost.Exceptions);
+        WeaponSupport.NoErrors();
     }
 }

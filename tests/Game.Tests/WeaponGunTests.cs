@@ -1,6 +1,5 @@
 using System.Linq;
 using Dorsatra.Roguelike.TopDown_Custom;
-using Kryz.CharacterStats;
 using MoreMountains.Tools;
 using UnityEngine;
 using UnityEngine.UI;
@@ -17,8 +16,6 @@ public class WeaponGunTests
             w.TimeBetweenUses = 0.25f;
             w.ReloadTime = 1f;
             w.TriggerMode = MoreMountains.TopDownEngine.Weapon.TriggerModes.Auto;
-            w.bullet_speed = new StatVariable(); w.fireBullet_speed = new StatVariable(); w.reload_time = new StatVariable();
-            w.spread_size = new StatVariable(); w.knockback_value = new StatVariable(); w.attack_speed = new StatVariable();
             g.AddComponent<TwoDHomingMissiles.MissileLaunchScript>();
             var pool = g.AddComponent<MMSimpleObjectPooler>();
             pool.GameObjectToPool = WeaponSupport.Bullet("Gun_bullet"); pool.PoolSize = 10;
@@ -29,7 +26,7 @@ public class WeaponGunTests
         });
     }
 
-    static Weapon_gun Equip()
+    internal static Weapon_gun Equip()
     {
         WeaponSupport.World(am => { am.weapon_gun = GunPrefab().GetComponent<Weapon_gun>(); am.gun_button = new GameObject("gun_button").AddComponent<Button>(); });
         UnityHost.Step(2);
@@ -78,7 +75,7 @@ public class WeaponGunTests
         UnityHost.Step(3);
         WeaponSupport.Shoot(false);
         UnityHost.Run(0.6f);
-        Assert.Empty(UnityHost.Exceptions);
+        WeaponSupport.NoErrors();
         Assert.Equal(gun.MagazineSize - 1, gun.CurrentAmmoLoaded);
         Assert.Equal(enemy.MaximumHealth - gun.gun_damage, enemy.CurrentHealth);
         Assert.Equal(behind.MaximumHealth, behind.CurrentHealth);
@@ -105,7 +102,6 @@ public class WeaponGunTests
         Assert.True(bouncy.is_bouncy);
         Assert.Equal(1, bouncy._bouncesLeft);
 
-        System.IO.File.WriteAllText("/tmp/mw/ex.txt", WeaponSupport.Errors());
         gun = Equip(); Upgrade(gun.ShotGun_core_1_4_on_off);
         Assert.True(Fire(gun)[0].custom_damageOnTouch.excute_on);
 
@@ -124,8 +120,27 @@ public class WeaponGunTests
         Assert.Equal(2, withBack.Count);
         Assert.Contains(withBack, b => b.name.StartsWith("Back_bullet") && b.Direction.x < 0);
 
-        gun = Equip(); gun.large_caliber_size = new Vector3(2, 2, 1); Upgrade(gun.LargeCaliber_level_1_on_off);
+        // Fan bullets: every reload the player's fan weapon throws a ring of gun bullets around the player
+        gun = Equip();
+        var player = WeaponSupport.Player;
+        var fanGo = WeaponSupport.Child(player.gameObject, "Fan_weapon");
+        fanGo.SetActive(false);
+        WeaponSupport.Child(fanGo, "Model");
+        var fan = fanGo.AddComponent<Weapon_fan>();
+        WeaponSupport.Serialized(fan);
+        fan.pooler = WeaponSupport.Pooler(fanGo, "fan_bullets", WeaponSupport.Bullet("Fan_bullet"), 12);
+        player.fan_weapon = fan;
+        Upgrade(gun.Fan_Bullet_core_1_support_2_on_off);
+        Assert.True(fanGo.activeSelf);
+        gun.CurrentAmmoLoaded = 0;
+        UnityHost.Run(1f);
+        var ring = fan.pooler.PooledGameObjects.FindAll(b => b.activeSelf);
+        Assert.Equal(gun.fan_bullet_amounts, ring.Count);
+        Assert.All(ring, b => Assert.Equal(gun.gun_damage, b.GetComponent<TopDown_Custom_DamageOnTouch>().DamageCaused));
+        Assert.True(ring.Select(b => b.GetComponent<TopDown_custom_projectile>().Direction.normalized).Distinct().Count() > 6);
+
+                gun = Equip(); gun.large_caliber_size = new Vector3(2, 2, 1); Upgrade(gun.LargeCaliber_level_1_on_off);
         Assert.Equal(new Vector3(2, 2, 1), Fire(gun)[0].transform.localScale);
-        Assert.Empty(UnityHost.Exceptions);
+        WeaponSupport.NoErrors();
     }
 }

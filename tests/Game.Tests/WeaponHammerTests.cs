@@ -45,6 +45,7 @@ public class WeaponHammerTests
             h.hit_me_guide = WeaponSupport.Child(g, "Hit_me");
             var body = WeaponSupport.Child(g, "Turret_body");
             var t = body.AddComponent<Custom_turret>();
+            t.physical_projectile_shoot_pos = body.transform;
             t.turret_rigidbody = g.GetComponent<Rigidbody2D>();
         });
     }
@@ -73,6 +74,8 @@ public class WeaponHammerTests
             var pool = g.AddComponent<MMSimpleObjectPooler>();
             pool.GameObjectToPool = Slam();
             w.max_turret_num = 3;
+            w.turret_physical_projectile_amounts = 1;
+            w.turret_physical_projectile_damage = 9;
             w.spike_duration_time = 1f;
             w.elemental_wave_damage = 12;
             w.elemental_wave_pooler = WeaponSupport.Pooler(g, "waves", Wave());
@@ -100,8 +103,7 @@ public class WeaponHammerTests
         UnityHost.Step(3);
         WeaponSupport.Shoot(false);
         UnityHost.Run(0.5f);
-        System.IO.File.WriteAllText("/tmp/mw/ex.txt", WeaponSupport.Errors());
-        Assert.Empty(UnityHost.Exceptions);
+        WeaponSupport.NoErrors();
         Assert.Equal(Player_weapon_type.Hammer, WeaponSupport.Player.player_weapon_type);
         Assert.Equal(enemy.MaximumHealth - 40, enemy.CurrentHealth);
         Assert.Equal(far.MaximumHealth, far.CurrentHealth);
@@ -109,6 +111,22 @@ public class WeaponHammerTests
         Assert.Equal(2, hammer.spawned_turrets.Count(t => t.activeSelf));
         Assert.All(hammer.spawned_turret_scripts, t => Assert.Contains(t, WeaponSupport.Player.myWeapons));
         Assert.All(hammer.spawned_turret_scripts, t => Assert.Same(hammer, t.hammer_script));
+    }
+
+    [Fact]
+    public void Turrets_built_by_the_hammer_keep_shooting_at_an_enemy_of_the_run()
+    {
+        var hammer = Equip();
+        var enemy = WeaponSupport.Enemy(new Vector3(0, 12, 0));
+        var info = enemy.gameObject.AddComponent<Dorsatra.Roguelike.Enemy_info>();
+        Infinity_mode_game_manager.instance.Active_enemies.Add(info);   // as the wave spawner registers it
+
+        WeaponSupport.Shoot(true); UnityHost.Step(3); WeaponSupport.Shoot(false);
+        UnityHost.Run(3f);
+        WeaponSupport.NoErrors();
+        int lost = enemy.MaximumHealth - enemy.CurrentHealth;
+        Assert.True(lost >= 9 * 4, "lost " + lost);
+        Assert.Equal(0, lost % 9);
     }
 
     // First swing builds the turrets; the turret is then set beside the player and slammed by the next swing.
@@ -162,6 +180,6 @@ public class WeaponHammerTests
         Slam_a_turret(hammer);
         Upgrade(hammer.Physical_turret_1_support_3_on_off);
         Assert.All(hammer.spawned_turret_health, t => Assert.Equal(35, t.damage_script.DamageCaused));
-        Assert.Empty(UnityHost.Exceptions);
+        WeaponSupport.NoErrors();
     }
 }

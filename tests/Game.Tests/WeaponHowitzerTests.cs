@@ -70,8 +70,6 @@ public class WeaponHowitzerTests
             w.ReloadTime = 1f;
             w.AreaSize = new Vector3(4, 4, 0);
             w.spawn_poses = new[] { new Vector3(0.5f, 0.5f, 0), new Vector3(0.5f, -0.5f, 0) };
-            foreach (var f in typeof(Weapon_howitzer).GetFields())
-                if (f.FieldType == typeof(StatVariable)) f.SetValue(w, new StatVariable());
             var pool = g.AddComponent<MMSimpleObjectPooler>();
             pool.GameObjectToPool = Rocket("Rocket");
             w.zone_pooler = WeaponSupport.Pooler(g, "zone", WeaponSupport.Plain("Zone"));
@@ -106,8 +104,7 @@ public class WeaponHowitzerTests
         UnityHost.Step(3);
         WeaponSupport.Shoot(false);
         UnityHost.Run(1.5f);
-        System.IO.File.WriteAllText("/tmp/mw/ex.txt", WeaponSupport.Errors());
-        Assert.Empty(UnityHost.Exceptions);
+        WeaponSupport.NoErrors();
         Assert.Equal(Player_weapon_type.RocketLauncher, WeaponSupport.Player.player_weapon_type);
         Assert.Equal(howitzer.MagazineSize - 1, howitzer.CurrentAmmoLoaded);
         Assert.Equal(enemy.MaximumHealth - howitzer.rocket_damage, enemy.CurrentHealth);
@@ -158,7 +155,6 @@ public class WeaponHowitzerTests
 
         howitzer = Equip(); Upgrade(howitzer.Flame_rocket_core_2_2_on_off);
         int burned = Volley(howitzer, out rocket);
-        System.IO.File.WriteAllText("/tmp/mw/ex.txt", burned + "\n" + WeaponSupport.Errors());
         Assert.True(rocket.flameFloor);
         Assert.True(burned > 50, "burned " + burned);
         Assert.Contains(howitzer.red_fire_rocket_zone_pooler.PooledGameObjects, z => z.activeSelf);
@@ -178,7 +174,7 @@ public class WeaponHowitzerTests
         WeaponSupport.Shoot(true); UnityHost.Step(3); WeaponSupport.Shoot(false);
         UnityHost.Run(1.5f);
         Assert.Equal(hp - 2, me.CurrentHealth);
-        Assert.Empty(UnityHost.Exceptions);
+        WeaponSupport.NoErrors();
     }
 
     [Fact]
@@ -222,9 +218,8 @@ public class WeaponHowitzerTests
         int before = enemy.CurrentHealth;
         WeaponSupport.Shoot(true); UnityHost.Step(3); WeaponSupport.Shoot(false);
         UnityHost.Run(2f);
-        System.IO.File.WriteAllText("/tmp/mw/ex.txt", WeaponSupport.Errors());
         Assert.Contains(howitzer.red_fire_rocket_zone_pooler.PooledGameObjects, z => z.activeSelf);
         Assert.True(before - enemy.CurrentHealth > 70, "lost " + (before - enemy.CurrentHealth));
-        Assert.Empty(UnityHost.Exceptions);
+        WeaponSupport.NoErrors();
     }
 }

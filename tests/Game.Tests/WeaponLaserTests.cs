@@ -32,6 +32,31 @@ public class WeaponLaserTests
                 b.SetActive(false);
                 typeof(Weapon_laser).GetField(n).SetValue(w, b);
             }
+            w.aimCallMaxTimer = 0.5f;
+            w.aimCallDistance = 3f;
+            w.aimChargingHP = 2;
+            w.orbitAimRangePooler = WeaponSupport.Pooler(g, "orbit_aims", UnityHost.Prefab("Orbit_aim", a =>
+            {
+                a.AddComponent<CircleCollider2D>().isTrigger = true;
+                var caller = a.AddComponent<OrbitLaserCallerHealth>();
+                caller.callerCircle = WeaponSupport.Child(a, "Circle");
+                caller.auto_call_timer = 0.2f;
+                caller.ResetHealthOnEnable = false;   // the weapon sets the charge before showing the mark
+                caller.originScale = Vector3.one * 8;
+            }), 2);
+            w.orbitLaserPooler = WeaponSupport.Pooler(g, "orbit_lasers", UnityHost.Prefab("Orbit_laser", o =>
+            {
+                o.AddComponent<MoreMountains.Tools.MMPoolableObject>();
+                o.AddComponent<OrbitLaser>();
+                var area = WeaponSupport.Child(o, "Damage_area");
+                area.tag = "Call_attacker";
+                area.AddComponent<CircleCollider2D>().isTrigger = true;
+                area.GetComponent<CircleCollider2D>().radius = 4f;
+                area.AddComponent<Rigidbody2D>().isKinematic = true;
+                var d = area.AddComponent<TopDown_Custom_DamageOnTouch>();
+                d.TargetLayerMask = LayerMask.GetMask("Enemies");
+                d.DamageCaused = 80;
+            }), 2);
             w.elementalBolt = WeaponSupport.Child(g, "elementalBolt").AddComponent<LightningBolt2D>();
             w.fireBolt = WeaponSupport.Child(g, "fireBolt").AddComponent<LightningBolt2D>();
             w.iceBolt = WeaponSupport.Child(g, "iceBolt").AddComponent<LightningBolt2D>();
@@ -61,14 +86,13 @@ public class WeaponLaserTests
         Assert.True(laser.pointLaser.activeInHierarchy);
         WeaponSupport.Shoot(false);
         UnityHost.Step(2);
-        System.IO.File.WriteAllText("/tmp/mw/ex.txt", WeaponSupport.Errors());
 
         Assert.False(laser.pointLaser.activeSelf);
         int lost = enemy.MaximumHealth - enemy.CurrentHealth;
         Assert.True(lost >= 25 * 4, "lost " + lost);
         Assert.Equal(far.MaximumHealth, far.CurrentHealth);
         Assert.Equal(6f, laser.lastHitPos.x, 0);
-        Assert.Empty(UnityHost.Exceptions);
+        WeaponSupport.NoErrors();
     }
 
     // Holds the trigger for half a second against an enemy on the beam's line; returns the damage dealt and the beam that was shown.
@@ -121,9 +145,21 @@ public class WeaponLaserTests
         Assert.True(Beam(laser, out shown) > 0);
         Assert.Same(laser.fireLaser, shown);
 
+        // Orbital strike: aim marks appear near the player, charge down, and call a laser from the sky on that spot
+        laser = Equip();
+        var under = WeaponSupport.Enemy(Vector3.zero);
+        Upgrade(laser.Laser_core_3_1_on_off);
+        UnityHost.RunUntil(() => laser.orbitAimRangePooler.PooledGameObjects.Exists(a => a.activeSelf), 2f);
+        var mark = laser.orbitAimRangePooler.PooledGameObjects.Find(a => a.activeSelf);
+        Assert.Equal(3f, Vector3.Distance(mark.transform.position, laser.transform.position), 1);
+        UnityHost.Run(1.2f);
+        int struck = under.MaximumHealth - under.CurrentHealth;
+        Assert.True(struck > 0 && struck % 80 == 0, "struck " + struck);
+        Object.Destroy(under.gameObject);
+
         laser = Equip(); Upgrade(laser.Elemental_Laser_core_2_3_on_off);
         Assert.True(Beam(laser, out shown) > 0);
         Assert.Same(laser.IceLaser, shown);
-        Assert.Empty(UnityHost.Exceptions);
+        WeaponSupport.NoErrors();
     }
 }

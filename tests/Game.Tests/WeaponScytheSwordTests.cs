@@ -31,7 +31,7 @@ public class WeaponScytheSwordTests
         UnityHost.Step(3);
         WeaponSupport.Shoot(false);
         UnityHost.Run(0.6f);
-        Assert.Empty(UnityHost.Exceptions);
+        WeaponSupport.NoErrors();
         Assert.Equal(weapon.MagazineSize - 1, weapon.CurrentAmmoLoaded);
         Assert.Equal(enemy.MaximumHealth - damage, enemy.CurrentHealth);
         Assert.Equal(behind.MaximumHealth, behind.CurrentHealth);

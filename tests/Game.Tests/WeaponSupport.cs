@@ -16,6 +16,8 @@ static class WeaponSupport
     public static void Fresh()
     {
         UnityHost.Reset();
+        // a singleton auto-created by an OnDisable while the last world was torn down outlives the reset
+        if (GameManager.HasInstance) UnityEngine.Object.DestroyImmediate(GameManager.Current.gameObject);
         MMEventManager.Clear();
         DarkTonic.MasterAudio.MasterAudio.ResetState();
         var dir = Path.Combine(Path.GetTempPath(), "weapon_tests_" + Guid.NewGuid().ToString("N"));
@@ -37,6 +39,11 @@ static class WeaponSupport
             if (seen.Add(t)) sb.AppendLine(t);
         }
         return sb.ToString();
+    }
+
+    public static void NoErrors()
+    {
+        Xunit.Assert.True(UnityHost.Exceptions.Count == 0, Errors());
     }
 
     public static GameObject Child(GameObject parent, string name)
@@ -65,7 +72,8 @@ static class WeaponSupport
             Pooler(pools, "random_single_relic_pooler", UnityHost.Prefab("relic", g => g.AddComponent<MMPoolableObject>()));
 
             Pooler(pools, "SoulcodeGroundAxeHitPool", UnityHost.Prefab("axe_hit", g => g.AddComponent<MMPoolableObject>()));
-            foreach (var n in new[] { "Weapon_turret_physical_proejctile_pool", "Weapon_turret_fireball_projectile_pool", "Weapon_turret_blue_lightning_pool", "Weapon_turret_living_dead_pool", "Weapon_turret_blue_lightning_hit_pool", "Weapon_turret_fireball_explosion_pool", "Dodge_pool" })
+            Pooler(pools, "Weapon_turret_physical_proejctile_pool", Bullet("Turret_bullet", 200f, 1f, "Call_attacker"));
+            foreach (var n in new[] { "Weapon_turret_fireball_projectile_pool", "Weapon_turret_blue_lightning_pool", "Weapon_turret_living_dead_pool", "Weapon_turret_blue_lightning_hit_pool", "Weapon_turret_fireball_explosion_pool", "Dodge_pool" })
                 Pooler(pools, n, Plain(n + "_item"));
             new GameObject("PolyNav2D").AddComponent<PolyNav.PolyNav2D>();
             var adm = new GameObject("AddressableDataManager").AddComponent<AddressableDataManager>();

@@ -120,7 +120,7 @@ public class Addon_drone_core_2_motherShip : Addon_base
     {
         motherShip = motherShipPooler.GetPooledGameObjectAndDeleteFromPool();
         motherShip.transform.parent = null;
-        motherShipWeapon = motherShip.GetComponentInChildren<Custom_weapon>();
+        motherShipWeapon = motherShip.GetComponentInChildren<Custom_weapon>(true);
         motherShipWeapon.Custom_weapon_ObjectPooler = intercepterPooler;
         motherShipAi = motherShip.GetComponent<SpaceshipAI>();
         motherShipWeapon.Initialization();

@@ -1,0 +1,251 @@
+using System.Linq;
+using Dorsatra.Roguelike.Status;
+using Dorsatra.Roguelike.TopDown_Custom;
+using MoreMountains.TopDownEngine;
+using UnityEngine;
+using Xunit;
+
+public class AddonElementTests
+{
+    static Character_stats_base Stats { get { return TopDown_custom_myCharacter.character_status_base; } }
+
+    [Fact]
+    public void Critical_slash_axes_and_chain_strike_on_criticals_and_reloads()
+    {
+        AddonSupport.World(AddonSupport.Critical);
+        var enemy = AddonSupport.Foe(new Vector3(0.5f, 0, 0));
+        UnityHost.Step(2);
+        float chance = Stats.critical_chance.Value;
+        AddonSupport.Take(Addon_type.Critical, "ACR_021");
+        AddonSupport.NoErrors();
+        Assert.Equal(chance + 20f, Stats.critical_chance.Value);
+        Roguelike_character_event.Trigger(Roguelike_character_event_type.Attack_crticial);
+        UnityHost.Run(0.3f);
+        AddonSupport.NoErrors();
+        Assert.Single(Object.FindObjectsOfType<TopDown_custom_projectile>(), p => p.name.StartsWith("Coc_slash"));
+        Assert.Equal(enemy.MaximumHealth - 50, enemy.CurrentHealth);
+
+        AddonSupport.Take(Addon_type.Critical, "ACR_011");
+        Assert.Equal(chance + 40f, Stats.critical_chance.Value);
+        UnityHost.Run(1f);   // the enemy's blink after the last hit ends
+        float health = enemy.CurrentHealth;
+        Roguelike_character_event.Trigger(Roguelike_character_event_type.Attack_crticial);
+        UnityHost.Run(0.3f);
+        AddonSupport.NoErrors();
+        Assert.Equal(2, Object.FindObjectsOfType<Coc_projectile>().Length);
+        Assert.True(enemy.CurrentHealth < health, "enemy " + enemy.CurrentHealth);
+
+        float reload = Stats.reloadSpeed_bonus.Value, speed = Stats.atk_speed_bonus.Value;
+        AddonSupport.Take(Addon_type.Critical, "ACR_012");
+        AddonSupport.NoErrors();
+        Assert.True(Stats.reloadSpeed_bonus.Value > reload && Stats.atk_speed_bonus.Value > speed);
+
+        float multiple = Stats.critical_multiple.Value;
+        AddonSupport.Take(Addon_type.Critical, "ACR_051");
+        Assert.True(Stats.critical_multiple.Value > multiple);
+        UnityHost.Run(1f);
+        health = enemy.CurrentHealth;
+        Roguelike_character_event.Trigger(Roguelike_character_event_type.Reload_start);
+        UnityHost.Run(0.2f);
+        AddonSupport.NoErrors();
+        Assert.Equal(3, Object.FindObjectsOfType<BackUp_projectile>().Length);
+        Assert.True(enemy.CurrentHealth < health, "enemy " + enemy.CurrentHealth);
+    }
+
+    [Fact]
+    public void Bolt_chain_lightning_thunder_and_electric_ball_strike_enemies()
+    {
+        AddonSupport.World(AddonSupport.Bolt);
+        var first = AddonSupport.Foe(new Vector3(3, 0, 0));
+        var second = AddonSupport.Foe(new Vector3(5, 0, 0));
+        UnityHost.Step(2);
+        AddonSupport.Take(Addon_type.Bolt, "ABO_011");
+        AddonSupport.NoErrors();
+
+        for (int i = 0; i < 3; i++) Roguelike_character_event.Trigger(Roguelike_character_event_type.Attack_start);
+        UnityHost.Step(3);
+        Assert.Equal(first.MaximumHealth, first.CurrentHealth);
+        Roguelike_character_event.Trigger(Roguelike_character_event_type.Attack_start);
+        UnityHost.Run(0.2f);
+        AddonSupport.NoErrors();
+        Assert.True(first.CurrentHealth < first.MaximumHealth, "first " + first.CurrentHealth);
+        Assert.True(second.CurrentHealth < second.MaximumHealth, "second " + second.CurrentHealth);
+
+        AddonSupport.Take(Addon_type.Bolt, "ABO_021");
+        float before = first.CurrentHealth + second.CurrentHealth;
+        for (int i = 0; i < 6; i++) { Roguelike_character_event.Trigger(Roguelike_character_event_type.Attack_start); UnityHost.Step(1); }
+        UnityHost.Run(0.5f);
+        AddonSupport.NoErrors();
+        Assert.Single(Object.FindObjectsOfType<MoreMountains.Tools.MMPoolableObject>(), t => t.name.StartsWith("Thunder_strike"));
+        Assert.True(first.CurrentHealth + second.CurrentHealth < before);
+
+        AddonSupport.Take(Addon_type.Bolt, "ABO_041");
+        UnityHost.Step(2);
+        var ball = Object.FindObjectsOfType<Electric_ball>().Single();
+        Assert.Equal(8f, Vector3.Distance(ball.transform.position, AddonSupport.Player.transform.position), 2);
+        var under = AddonSupport.Foe(ball.transform.position);
+        UnityHost.Run(1.6f);
+        AddonSupport.NoErrors();
+        Assert.False(ball.gameObject.activeSelf);
+        Assert.Equal(under.MaximumHealth - 30, under.CurrentHealth);
+
+        AddonSupport.Take(Addon_type.Bolt, "ABO_051");
+        Roguelike_character_event.Trigger(Roguelike_character_event_type.Skill_start);
+        UnityHost.Step(4);
+        var orbs = Object.FindObjectsOfType<Electric_ball>().Where(b => b.is_orbit).ToList();
+        Assert.Equal(2, orbs.Count);
+        var orbited = AddonSupport.Foe(orbs[0].transform.position);
+        UnityHost.Run(1.6f);
+        AddonSupport.NoErrors();
+        Assert.Equal(orbited.MaximumHealth - 25, orbited.CurrentHealth);
+    }
+
+    [Fact]
+    public void Ice_beam_icicles_and_aura_skill_hit_enemies_and_range_bonus_goes_on_level_down()
+    {
+        AddonSupport.World(c => { AddonSupport.Ice(c); AddonSupport.Skills(c); }, AddonSupport.BasicSkill);
+        var enemy = AddonSupport.Foe(new Vector3(0.5f, 0, 0));
+        UnityHost.Step(2);
+        AddonSupport.Take(Addon_type.Ice, "AIC_011");
+        UnityHost.Run(1f);
+        AddonSupport.NoErrors();
+        Assert.True(AddonSupport.Addons.ice_beam_weapon.gameObject.activeSelf);
+        Assert.True(enemy.CurrentHealth < enemy.MaximumHealth, "enemy " + enemy.CurrentHealth);
+
+        float range = Stats.atk_range_bonus.Value;
+        AddonSupport.Take(Addon_type.Ice, "AIC_012");
+        AddonSupport.NoErrors();
+        Assert.True(Stats.atk_range_bonus.Value > range);
+        AddonSupport.Addons.addon_ice_core_1_beam.Level_down();
+        Assert.Equal(range, Stats.atk_range_bonus.Value);
+
+        AddonSupport.Take(Addon_type.Ice, "AIC_021");
+        for (int i = 0; i < 7; i++) { Roguelike_character_event.Trigger(Roguelike_character_event_type.Attack_start); UnityHost.Step(1); }
+        UnityHost.Run(1.2f);
+        Assert.Equal(0, Object.FindObjectsOfType<TopDown_custom_projectile>().Count(p => p.name.StartsWith("Icicle")));
+        Roguelike_character_event.Trigger(Roguelike_character_event_type.Attack_start);
+        UnityHost.Run(1.2f);
+        AddonSupport.NoErrors();
+        Assert.Equal(3, Object.FindObjectsOfType<TopDown_custom_projectile>().Count(p => p.name.StartsWith("Icicle")));
+
+        AddonSupport.Take(Addon_type.Ice, "AIC_047");
+        UnityHost.Step(2);
+        Assert.IsType<Ice_ora_mei_skill_ability>(AddonSupport.Addons.current_equipped_skill_ability);
+        var near = AddonSupport.Foe(new Vector3(0, -1.8f, 0));
+        AddonSupport.Press("SecondaryShoot");
+        UnityHost.Run(0.2f);
+        AddonSupport.NoErrors();
+        Assert.Equal(near.MaximumHealth - 20, near.CurrentHealth);
+    }
+
+    [Fact]
+    public void Poison_weapon_darts_mushrooms_and_floor_hurt_enemies()
+    {
+        AddonSupport.World(AddonSupport.Poison);
+        var enemy = AddonSupport.Foe(new Vector3(0.5f, 0, 0));
+        UnityHost.Step(2);
+        float penalty = Stats.physical_damage_penalty.Value;
+        AddonSupport.Take(Addon_type.Poison, "APO_011");
+        AddonSupport.NoErrors();
+        Assert.NotEqual(penalty, Stats.physical_damage_penalty.Value);
+        var sick = AddonSupport.Foe(new Vector3(0, 4, 0));
+        var shot = Object.Instantiate(AddonSupport.Projectile<TopDown_custom_projectile>("Main_shot", 10, g => g.AddComponent<TopDown_Custom_DamageOnTouch>().is_mainWeapon = true));
+        shot.transform.position = sick.transform.position;
+        UnityHost.Step(3);
+        Object.Destroy(shot);
+        var character = sick.GetComponent<TopDown_custom_character>();
+        Assert.NotNull(character.current_poison_debuff);
+        float afterHit = sick.CurrentHealth;
+        UnityHost.Run(3f);
+        AddonSupport.NoErrors();
+        Assert.True(sick.CurrentHealth < afterHit, "poisoned " + sick.CurrentHealth + " after hit " + afterHit);
+
+        AddonSupport.Take(Addon_type.Poison, "APO_021");
+        Roguelike_character_event.Trigger(Roguelike_character_event_type.Attack_start);
+        UnityHost.Step(2);
+        Assert.Equal(0, Object.FindObjectsOfType<TopDown_custom_projectile>().Count(p => p.name.StartsWith("Poison_dart")));
+        Roguelike_character_event.Trigger(Roguelike_character_event_type.Attack_start);
+        UnityHost.Run(0.2f);
+        AddonSupport.NoErrors();
+        Assert.Equal(4, Object.FindObjectsOfType<TopDown_custom_projectile>().Count(p => p.name.StartsWith("Poison_dart")));
+        Assert.True(enemy.CurrentHealth < enemy.MaximumHealth, "enemy " + enemy.CurrentHealth);
+
+        AddonSupport.Take(Addon_type.Poison, "APO_041");
+        UnityHost.Run(0.5f);
+        AddonSupport.NoErrors();
+        var mushrooms = Object.FindObjectsOfType<Custom_weapon_health>();
+        Assert.Single(mushrooms);
+        var offset = mushrooms[0].transform.position - AddonSupport.Player.transform.position;
+        Assert.True(Mathf.Abs(offset.x) <= 3f && Mathf.Abs(offset.y) <= 3f, "mushroom at " + offset);
+        var passer = AddonSupport.Foe(mushrooms[0].transform.position + new Vector3(0.3f, 0, 0));
+        mushrooms[0].Damage(5, AddonSupport.Player.gameObject, 0, 0, Vector3.zero, false);
+        UnityHost.Run(0.2f);
+        AddonSupport.NoErrors();
+        Assert.Equal(passer.MaximumHealth - 35, passer.CurrentHealth);
+        UnityHost.Run(2f);
+        Assert.Single(Object.FindObjectsOfType<Custom_weapon_health>());
+
+        AddonSupport.Take(Addon_type.Poison, "APO_051");
+        UnityHost.Step(2);
+        var floor = Object.FindObjectsOfType<Damage_on_cooltime>().Single();
+        Assert.Equal(4f, Vector3.Distance(floor.transform.position, AddonSupport.Player.transform.position), 2);
+        var standing = AddonSupport.Foe(floor.transform.position);
+        UnityHost.Run(1.2f);
+        AddonSupport.NoErrors();
+        Assert.True(standing.CurrentHealth <= standing.MaximumHealth - 24, "standing " + standing.CurrentHealth);
+    }
+
+    [Fact]
+    public void Remote_sphere_and_cube_bombs_are_thrown_on_reload_and_blow_up_enemies_when_hit()
+    {
+        AddonSupport.World(AddonSupport.RemoteBomb);
+        UnityHost.Step(2);
+        AddonSupport.Take(Addon_type.RemoteBomb, "ARE_011");
+        AddonSupport.NoErrors();
+
+        Roguelike_character_event.Trigger(Roguelike_character_event_type.Reload_start);
+        UnityHost.Run(1.5f);
+        AddonSupport.NoErrors();
+        var bombs = Object.FindObjectsOfType<Custom_zelda_health>();
+        Assert.Equal(2, bombs.Length);
+        var bomb = bombs[0];
+        Assert.True(bomb.enabled);
+        Assert.True(Vector3.Distance(bomb.transform.position, Vector3.zero) > 2f);
+
+        var enemy = AddonSupport.Foe(bomb.transform.position + new Vector3(0.5f, 0, 0));
+        bomb.Damage(10, AddonSupport.Player.gameObject, 0, 0, Vector3.zero, false);
+        UnityHost.Run(0.2f);
+        AddonSupport.NoErrors();
+        Assert.Equal(enemy.MaximumHealth - 40, enemy.CurrentHealth);
+
+        AddonSupport.Take(Addon_type.RemoteBomb, "ARE_021");
+        Roguelike_character_event.Trigger(Roguelike_character_event_type.Reload_start);
+        UnityHost.Run(1.5f);
+        AddonSupport.NoErrors();
+        var cube = Object.FindObjectsOfType<Custom_zelda_health>().First(b => b.name.StartsWith("Cube_bomb"));
+        Assert.Equal(2, Object.FindObjectsOfType<Custom_zelda_health>().Count(b => b.name.StartsWith("Cube_bomb")));
+        var second = AddonSupport.Foe(cube.transform.position + new Vector3(0.5f, 0, 0));
+        cube.Damage(10, AddonSupport.Player.gameObject, 0, 0, Vector3.zero, false);
+        UnityHost.Run(0.2f);
+        Assert.Equal(second.MaximumHealth - 80, second.CurrentHealth);
+    }
+
+    [Fact]
+    public void Copy_drones_take_their_slots_and_shoot_enemies()
+    {
+        AddonSupport.World(AddonSupport.Drone, AddonSupport.DroneSlots);
+        UnityHost.Step(2);
+        AddonSupport.Take(Addon_type.Drone, "ADR_011");
+        var copy = AddonSupport.Addons.addon_Drone_Core_1_CopyDrone;
+        var enemy = AddonSupport.Foe(copy.Daggers[0].transform.position + new Vector3(0.5f, 0, 0));
+        UnityHost.Run(0.5f);
+        AddonSupport.NoErrors();
+        Assert.All(copy.Daggers, d => Assert.True(d.activeInHierarchy));
+        Assert.Equal(AddonSupport.Player.daggersSpawnPos[0].transform, copy.Daggers[0].transform.parent);
+        Assert.True(enemy.CurrentHealth < enemy.MaximumHealth, "enemy " + enemy.CurrentHealth);
+
+        float health = Stats.health_point_bonus.Value;
+        AddonSupport.Take(Addon_type.Drone, "ADR_012");
+        Assert.Equal(health + copy.level_2_healthBonus, Stats.health_point_bonus.Value);
+    }
+}

@@ -1,0 +1,209 @@
+using Dorsatra.Roguelike;
+using System.Linq;
+using Dorsatra.Roguelike.TopDown_Custom;
+using MoreMountains.Tools;
+using MoreMountains.TopDownEngine;
+using UnityEngine;
+using Xunit;
+
+public class BossHazardTests
+{
+    // The shared rule: a hazard body takes the player's hits its own way, and what it leaves behind hurts the player.
+    [Fact]
+    public void Block_bodies_take_a_fixed_damage_and_a_hitable_bomb_explodes_on_the_player_when_broken()
+    {
+        var run = BossWorld.Run();
+        var player = run.player;
+        var pools = GameObject.Find("Global_pools");
+        var explosions = FlowWorld.Pool(pools, "Bomb_explosion_pool", UnityHost.Prefab("Bomb_explosion", g =>
+        {
+            g.AddComponent<MMPoolableObject>();
+            g.AddComponent<CircleCollider2D>().isTrigger = true; g.GetComponent<CircleCollider2D>().radius = 2f;
+            var touch = g.AddComponent<DamageOnTouch>(); touch.TargetLayerMask = LayerMask.GetMask("Player"); touch.DamageCaused = 1;
+        }), 2);
+
+        // DamageBlockHealth: whatever the hit, it loses ReducedDamage; the fourth hit breaks a 30-point block of 10.
+        DamageBlockHealth block = null;
+        UnityHost.Batch(() =>
+        {
+            var go = new GameObject("Damage_block"); go.tag = "Enemy"; go.transform.position = new Vector3(8, 0);
+            go.AddComponent<BoxCollider2D>();
+            go.AddComponent<TopDownController2D>();
+            FlowWorld.Child(go, "Model");
+            go.AddComponent<TopDown_custom_monster>();
+            block = go.AddComponent<DamageBlockHealth>();
+            block.InitialHealth = 30; block.MaximumHealth = 30; block.ReducedDamage = 10; block.shield_effects = new ParticleSystem[0];
+        });
+        UnityHost.Step();
+        block.Damage(500, player.gameObject, 0f, 0f, Vector3.right, false);
+        Assert.Equal(20, block.CurrentHealth);
+        block.Damage(1, player.gameObject, 0f, 0f, Vector3.right, false);
+        Assert.Equal(10, block.CurrentHealth);
+        block.Damage(1, player.gameObject, 0f, 0f, Vector3.right, false);
+        Assert.True(block.CurrentHealth <= 0);
+
+        // SimpleHitableBomb_health: broken by the player, it drops its explosion (from the Global_pools pool it names) with its
+        // bomb damage where it stood; the player standing there is hurt.
+        SimpleHitableBomb_health bomb = null;
+        UnityHost.Batch(() =>
+        {
+            var go = new GameObject("Hitable_bomb"); go.transform.position = player.transform.position + Vector3.right;
+            go.AddComponent<CircleCollider2D>();
+            var shadow = FlowWorld.Child(go, "Shadow"); shadow.SetActive(false);
+            bomb = go.AddComponent<SimpleHitableBomb_health>();
+            bomb.InitialHealth = 1; bomb.MaximumHealth = 1; bomb.bombDamage = 12; bomb.poolName = "Bomb_explosion_pool"; bomb.Shadow = shadow;
+        });
+        UnityHost.Step();
+        Assert.Same(explosions, bomb.hitable_explosion_pooler);
+        Assert.True(bomb.Shadow.activeSelf);
+        var hp = player.GetComponent<Health>().CurrentHealth;
+        bomb.Damage(5, player.gameObject, 0f, 0f, Vector3.right);
+        UnityHost.Step(3);
+        var blast = explosions.PooledGameObjects.Single(g => g.activeSelf);
+        Assert.Equal(bomb.transform.position, blast.transform.position);
+        Assert.Equal(12, blast.GetComponent<DamageOnTouch>().DamageCaused);
+        Assert.False(bomb.Shadow.activeSelf);
+        Assert.Equal(hp - 12, player.GetComponent<Health>().CurrentHealth);
+        Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
+    }
+
+    [Fact]
+    public void Dash_flare_fires_pairs_beside_the_dash_and_a_disable_field_shields_wizard_minions_inside_it()
+    {
+        var run = BossWorld.Run();
+        // Dash_Flare: ShootingCount pairs at ±CorrectionAngle around the dash direction.
+        Dash_Flare flare = null; Custom_projectile_weapon weapon = null;
+        var ellna = BossWorld.Boss("Ellna", 500, new Vector3(-8, 0), go =>
+        {
+            var w = FlowWorld.Child(go, "Flare_weapon");
+            var pool = w.AddComponent<MMSimpleObjectPooler>();
+            pool.GameObjectToPool = BossWorld.Bullet("Flare", 6f, 3); pool.PoolSize = 6;
+            weapon = w.AddComponent<Custom_projectile_weapon>();
+            flare = go.AddComponent<Dash_Flare>();
+            flare.flare_weapon = weapon; flare.dash_component = go.GetComponent<CharacterDash2D>();
+            flare.CorrectionAngle = 30f; flare.ShootingCount = 2; flare.ShootingIntervalTime = 0.2f; flare.ProjectileSpeed = 9f;
+            flare.ShootingPosition = go.transform;
+        });
+        UnityHost.Step();
+        flare.dash_component.DashDirection = Vector3.up;
+        flare.FlareStart();
+        UnityHost.Run(0.3f);
+        var shots = ((MMSimpleObjectPooler)weapon.ObjectPooler).PooledGameObjects.Where(g => g.activeSelf).Select(g => g.GetComponent<Projectile>()).ToList();
+        Assert.Equal(4, shots.Count);
+        Assert.All(shots, p => Assert.Equal(9f, p.Speed));
+        var angles = shots.Select(p => Mathf.Round(Mathf.Atan2(p.Direction.y, p.Direction.x) * Mathf.Rad2Deg)).OrderBy(a => a).ToList();
+        Assert.Equal(new[] { 60f, 60f, 120f, 120f }, angles);
+
+        // Damage_Disable_Field: a wizard minion inside is shielded (hits blocked), leaves unshielded; switching the field off frees all.
+        Imp imp = null; GameObject field = null;
+        UnityHost.Batch(() =>
+        {
+            field = new GameObject("Damage_disable_field"); field.transform.position = new Vector3(0, 8);
+            field.AddComponent<CircleCollider2D>().radius = 3f; field.GetComponent<CircleCollider2D>().isTrigger = true;
+            field.AddComponent<Rigidbody2D>().isKinematic = true;
+            field.AddComponent<Damage_Disable_Field>();
+        });
+        var body = BossWorld.Body("Imp", g =>
+        {
+            g.AddComponent<TopDown_Custom_DamageOnTouch>().DamageCaused = 4;
+            var i = g.AddComponent<Imp>();
+            i.shield_obj = FlowWorld.Child(g, "Shield"); i.shield_obj.SetActive(false);
+            i.rage_icon_obj = FlowWorld.Child(g, "Rage_icon");
+            g.GetComponent<TopDown_custom_health>().shield_effects = new ParticleSystem[0];
+            g.AddComponent<Rigidbody2D>();
+        });
+        var go2 = Object.Instantiate(body, new Vector3(0, 8), Quaternion.identity);
+        imp = go2.GetComponent<Imp>();
+        go2.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove = false;
+        UnityHost.Step(2);
+        var impHealth = go2.GetComponent<TopDown_custom_health>();
+        Assert.True(imp.shield_obj.activeSelf && impHealth.is_shield_on);
+        impHealth.Damage(5, run.player.gameObject, 0f, 0f, Vector3.up, false);
+        Assert.Equal(10, impHealth.CurrentHealth);
+        go2.transform.position = new Vector3(0, 20);
+        UnityHost.Step(2);
+        Assert.False(imp.shield_obj.activeSelf || impHealth.is_shield_on);
+        go2.transform.position = new Vector3(0, 8);
+        UnityHost.Step(2);
+        Assert.True(impHealth.is_shield_on);
+        field.SetActive(false);
+        Assert.False(impHealth.is_shield_on);
+        impHealth.Damage(5, run.player.gameObject, 0f, 0f, Vector3.up, false);
+        Assert.Equal(5, impHealth.CurrentHealth);
+        Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
+    }
+
+    static Enemy_embedded_laser Laser(GameObject parent, string name)
+    {
+        var go = FlowWorld.Child(parent, name);
+        go.transform.localPosition = Vector3.zero;
+        go.AddComponent<DamageOnTouch>().DamageCaused = 6;
+        var laser = go.AddComponent<Enemy_embedded_laser>();
+        laser.is_cotrolled = true;
+        laser.lineRenderer = go.AddComponent<LineRenderer>();
+        laser.startVFX = FlowWorld.Child(go, "StartVFX"); laser.endVFX = FlowWorld.Child(go, "EndVFX");
+        laser.before_delay = 0.3f; laser.only_life_time = 1f; laser.after_delay = 0.2f; laser.damage_tick = 0.5f;
+        go.SetActive(false);
+        return laser;
+    }
+
+    [Fact]
+    public void Spinning_weapons_turn_each_shot_spreading_bullets_burst_when_they_die_and_enemy_lasers_burn_along_their_beam()
+    {
+        var run = BossWorld.Run();
+        var player = run.player;
+
+        // Spin_weapon: each TimeBetweenUses the enemy's gun turns by its angle; stopping resets the count.
+        Spin_weapon spin = null;
+        var spinner = BossWorld.Boss("Spinner", 100, new Vector3(-8, 0), go => spin = go.AddComponent<Spin_weapon>());
+        var handle = spinner.AddComponent<CharacterHandleWeapon>();
+        UnityHost.Step();
+        handle.ChangeWeapon(UnityHost.Prefab("Spin_gun", g => g.AddComponent<ProjectileWeapon>().TimeBetweenUses = 0.2f).GetComponent<ProjectileWeapon>(), "Spin_gun");
+        spin.Start_spin();
+        UnityHost.Run(0.3f);
+        Assert.Equal(90f, handle.CurrentWeapon.transform.rotation.eulerAngles.z, 1);
+        UnityHost.Run(0.2f);
+        Assert.Equal(180f, handle.CurrentWeapon.transform.rotation.eulerAngles.z, 1);
+        spin.Stop_spin();
+
+        // Spread_on_destroy: the pool's first switch-off spreads nothing; a bullet dying afterwards bursts into spread_count bullets.
+        var spreadPool = FlowWorld.Pool(GameObject.Find("Global_pools"), "Spread_bullet_pool", BossWorld.Bullet("Spread_bullet", 4f, 3), 6);
+        GameObject big = null;
+        UnityHost.Batch(() =>
+        {
+            big = new GameObject("Spreading_bullet"); big.transform.position = new Vector3(0, -6);
+            var sp = big.AddComponent<Spread_on_destroy>(); sp.bulletPoolName = "Spread_bullet_pool"; sp.spread_count = 4; sp.angle = 90f;
+        });
+        big.SetActive(false);
+        Assert.Equal(0, BossWorld.Active(spreadPool));
+        big.SetActive(true); big.SetActive(false);
+        var shards = spreadPool.PooledGameObjects.Where(g => g.activeSelf).Select(g => g.GetComponent<Projectile>()).ToList();
+        Assert.Equal(4, shards.Count);
+        Assert.All(shards, p => Assert.Equal(new Vector3(0, -6), p.transform.position));
+        Assert.Equal(new[] { 0f, 90f, 180f, 270f }, shards.Select(p => Mathf.Repeat(Mathf.Round(Mathf.Atan2(p.Direction.y, p.Direction.x) * Mathf.Rad2Deg), 360f)).OrderBy(a => a).ToArray());
+
+        // Enemy lasers: two beams opposite each other, the first aimed at the player; after the warm-up it burns her every tick,
+        // then the beams end.
+        Enemy_laser_controller controller = null; Enemy_embedded_laser a = null, b = null;
+        UnityHost.Batch(() =>
+        {
+            var go = new GameObject("Laser_enemy"); go.transform.position = new Vector3(6, 6);
+            controller = go.AddComponent<Enemy_laser_controller>();
+            a = Laser(go, "Laser_a"); b = Laser(go, "Laser_b");
+            controller.lasers = new[] { a, b }; controller.laser_time = 1.5f; controller.rot_speed = 0f; controller.laser_length = 12f;
+        });
+        player.transform.position = new Vector3(6, 0);
+        var hp = player.GetComponent<Health>().CurrentHealth;
+        controller.Laser_on();
+        UnityHost.Run(0.2f);
+        Assert.True(a.lineRenderer.enabled && b.lineRenderer.enabled);
+        Assert.Equal(hp, player.GetComponent<Health>().CurrentHealth);                    // still warming up
+        UnityHost.Run(0.2f);
+        Assert.Equal(hp - 6, player.GetComponent<Health>().CurrentHealth);
+        Assert.True(a.lineRenderer.GetPosition(1).y < 6f && b.lineRenderer.GetPosition(1).y > 6f);
+        UnityHost.Run(1.5f);
+        Assert.False(a.gameObject.activeSelf || b.gameObject.activeSelf);
+        Assert.True(player.GetComponent<Health>().CurrentHealth < hp - 6);
+        Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
+    }
+}

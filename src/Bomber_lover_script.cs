@@ -139,7 +139,7 @@ public class Bomb_lover_script : MMMonoBehaviour
         Bomb_lover_bomb spawned_bomb_bomb = spawned_bomb.GetComponent<Bomb_lover_bomb>();
         for (int i = 0; i < start_dirs.Length; i++)
         {
-            IndicatorSettings indicator_setting = spawned_bomb.GetComponentInChildren<IndicatorSettings>();
+            IndicatorSettings indicator_setting = spawned_bomb.GetComponentInChildren<IndicatorSettings>(true);
             Vector3 fixed_pos = transform.position + start_dirs[i];
             int next_index = i + 1;
             if (next_index >= start_dirs.Length)
@@ -173,7 +173,7 @@ public class Bomb_lover_script : MMMonoBehaviour
         {
             GameObject spawned_bomb = bomb_pool.GetPooledGameObject();
             Bomb_lover_bomb spawned_bomb_bomb = spawned_bomb.GetComponent<Bomb_lover_bomb>();
-            IndicatorSettings indicator_setting = spawned_bomb_bomb.GetComponentInChildren<IndicatorSettings>();
+            IndicatorSettings indicator_setting = spawned_bomb_bomb.GetComponentInChildren<IndicatorSettings>(true);
             Vector3 dir = Quaternion.AngleAxis(ang, Vector3.forward) * up;
             spawned_bomb.transform.position = center + (Vector2)dir * indicator_setting.Range;
             ang += interval_ang;

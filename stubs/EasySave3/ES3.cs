@@ -84,6 +84,7 @@ namespace ES3Internal
     {
         class Entry { public JObject data; public DateTime stamp; public long length; }
         static readonly Dictionary<string, Entry> cache = new Dictionary<string, Entry>();
+        internal static void __Clear() { cache.Clear(); }
 
         public static string FullPath(string filePath)
         {

@@ -84,7 +84,13 @@ namespace UnityEngine
             bool re = RethrowExceptions; RethrowExceptions = false;
             try
             {
-                foreach (var g in __gameObjects.ToArray()) if (!g.__destroyed && g.__transform.__parent == null) DestroyNow(g);
+                // again while teardown (OnDisable/OnDestroy) made new objects, e.g. an auto-created singleton that would outlive the reset
+                for (int pass = 0; pass < 5; pass++)
+                {
+                    var roots = __gameObjects.Where(g => !g.__destroyed && g.__transform.__parent == null).ToArray();
+                    if (roots.Length == 0) break;
+                    foreach (var g in roots) DestroyNow(g);
+                }
             }
             finally { RethrowExceptions = re; }
             __gameObjects.Clear(); __behaviours.Clear(); __colliders.Clear(); __bodies.Clear(); __scriptables.Clear();
@@ -98,6 +104,25 @@ namespace UnityEngine
             SceneManager.__Reset();
             Physics2D.__Reset();
             Application.__Reset();
+            Random.InitState(0);
+            ResetPackages();
+        }
+
+        // What the package stand-ins keep in the process (a Reset is a fresh start of the game; Steam's store and the
+        // Addressables build content live outside it, so a test clears those: SteamLocalStore.Reset, Addressables.ClearRegistry).
+        static void ResetPackages()
+        {
+            MoreMountains.Tools.MMEventManager.Clear();
+            MoreMountains.Feedbacks.MMFeedbacks.PlayedLog.Clear();
+            DG.Tweening.TweenManager.Clear(); DG.Tweening.DOTween.timeScale = 1f;
+            ES3Internal.ES3FileCache.__Clear();
+            DarkTonic.MasterAudio.MasterAudio.ResetState();
+            BansheeGz.BGDatabase.BGRepo.Reset();
+            PixelCrushers.DialogueSystem.Lua.ResetEnvironment();
+            DamageNumbersPro.DamageNumber.Spawned.Clear();
+            Cinemachine.CinemachineImpulseSource.Impulses.Clear();
+            AudioSource.__clipsAtPoint.Clear();
+            UnityEngine.InputSystem.InputSystem.__Reset();
         }
 
         // ---- host helpers ----

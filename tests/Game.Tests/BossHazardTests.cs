@@ -10,7 +10,7 @@ public class BossHazardTests
 {
     // The shared rule: a hazard body takes the player's hits its own way, and what it leaves behind hurts the player.
     [Fact]
-    public void Block_bodies_take_a_fixed_damage_and_a_hitable_bomb_explodes_on_the_player_when_broken()
+    public void Block_bodies_take_a_fixed_damage_and_hitable_bombs_and_boom_frogs_blow_up_on_the_player()
     {
         var run = BossWorld.Run();
         var player = run.player;
@@ -64,6 +64,37 @@ public class BossHazardTests
         Assert.Equal(12, blast.GetComponent<DamageOnTouch>().DamageCaused);
         Assert.False(bomb.Shadow.activeSelf);
         Assert.Equal(hp - 12, player.GetComponent<Health>().CurrentHealth);
+
+        // Boom frog: hops toward the player; within check_range it twinkles, stops and blows itself up after boom_delay,
+        // hurting the player (and the enemies) in its blast.
+        new GameObject("GlobalPoolManager").AddComponent<GlobalPoolManager>();
+        var frogPrefab = BossWorld.Body("Boom_frog", g =>
+        {
+            g.transform.Find("Model").gameObject.AddComponent<Animator>();
+            g.GetComponent<Health>().DelayBeforeDestruction = 0.3f;                            // its blast plays out before it goes
+            var f = g.AddComponent<Boom_frog_attack>();
+            f.model = g.transform.Find("Model").GetComponent<SpriteRenderer>(); f.shadow = FlowWorld.Child(g, "Shadow");
+            f.check_range = 3f; f.boom_delay = 0.5f; f.boom_range = 2.5f; f.damage_to_player = 10; f.damage_to_enemies = 7;
+            f.target_layer = LayerMask.GetMask("Player", "Enemies");
+            f.WarningRange_ui = FlowWorld.Child(g, "Warning_range"); f.WarningRange_ui.SetActive(false);
+        });
+        UnityHost.Run(1f);                                                                       // the blast's knockback settles
+        var at = player.transform.position;
+        var frog = Object.Instantiate(frogPrefab, at + new Vector3(0, 6), Quaternion.identity);
+        var frogHealth = frog.GetComponent<Health>();
+        frogHealth.OnDeath += frog.GetComponent<Boom_frog_attack>().Just_boom;               // the prefab's death event
+        var neighbour = PlayerSupport.Enemy(at + new Vector3(1, 1.5f), 20);
+        frog.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove = false;
+        UnityHost.Run(0.3f);
+        Assert.False(frog.GetComponent<Boom_frog_attack>().WarningRange_ui.activeSelf);      // 6 units away: still hopping
+        frog.transform.position = player.transform.position + new Vector3(0, 2);
+        neighbour.transform.position = player.transform.position + new Vector3(1, 1.5f);
+        hp = player.GetComponent<Health>().CurrentHealth;
+        UnityHost.Step(2);
+        Assert.True(frog.GetComponent<Boom_frog_attack>().WarningRange_ui.activeSelf);
+        UnityHost.Run(0.7f);
+        Assert.Equal(hp - 10, player.GetComponent<Health>().CurrentHealth);
+        Assert.Equal(13, neighbour.GetComponent<Health>().CurrentHealth);
         Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
     }
 
@@ -148,7 +179,7 @@ public class BossHazardTests
     }
 
     [Fact]
-    public void Spinning_weapons_turn_each_shot_spreading_bullets_burst_when_they_die_and_enemy_lasers_burn_along_their_beam()
+    public void Spinning_weapons_turn_spreading_bullets_burst_enemy_lasers_burn_along_their_beam_and_warlock_fire_aims_at_the_player()
     {
         var run = BossWorld.Run();
         var player = run.player;
@@ -204,6 +235,106 @@ public class BossHazardTests
         UnityHost.Run(1.5f);
         Assert.False(a.gameObject.activeSelf || b.gameObject.activeSelf);
         Assert.True(player.GetComponent<Health>().CurrentHealth < hp - 6);
+
+        // Warlock fireball: every shot turns the staff to the player first.
+        Warlock_normal_weapon staff = null;
+        UnityHost.Batch(() =>
+        {
+            var go = new GameObject("Warlock_staff"); go.transform.position = new Vector3(-6, 6);
+            FlowWorld.Child(go, "Model").transform.localPosition = Vector3.zero;
+            var pool = go.AddComponent<MMSimpleObjectPooler>(); pool.GameObjectToPool = BossWorld.Bullet("Fireball", 7f, 8); pool.PoolSize = 2;
+            staff = go.AddComponent<Warlock_normal_weapon>();
+        });
+        UnityHost.Step();
+        staff.Initialization();
+        staff.WeaponUse();
+        var ball = ((MMSimpleObjectPooler)staff.ObjectPooler).PooledGameObjects.Single(g => g.activeSelf).GetComponent<Projectile>();
+        var toPlayer = (player.transform.position - staff.transform.position).normalized;
+        Assert.True(Vector3.Angle(staff.transform.right, toPlayer) < 0.5f);
+        Assert.True(Vector3.Angle(ball.Direction, toPlayer) < 0.5f);
+        Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
+    }
+
+    [Fact]
+    public void Fire_ground_tiles_burn_where_they_are_cast_push_cars_run_their_lane_and_static_spider_legs_follow_it()
+    {
+        var run = BossWorld.Run();
+        var player = run.player;
+        UnityHost.Run(0.5f);
+        var at = player.transform.position;
+
+        // Skeleton fire ground: a magic circle is cast within target_offset_range of the player; after the cast a fire tile
+        // appears there (zone width twice the range) and burns the player standing in it each tick.
+        Spawn_skeleton_fire_ground caster = null;
+        var skeleton = BossWorld.Boss("Skeleton_mage", 50, at + new Vector3(8, 0), go =>
+        {
+            caster = go.AddComponent<Spawn_skeleton_fire_ground>();
+            caster.magic_circle = FlowWorld.Child(go, "Magic_circle"); caster.magic_circle.SetActive(false);
+            caster.self_magic_circle = FlowWorld.Child(go, "Self_circle"); caster.self_magic_circle.SetActive(false);
+            caster.link = FlowWorld.Ui<LineRenderer>(go, "Link");
+            caster.casting_time = 0.5f; caster.spawn_delay = 0.2f; caster.target_offset_range = 1f;
+            caster.tile_pool = FlowWorld.Pool(go, "Fire_tile_pool", UnityHost.Prefab("Fire_tile", g =>
+            {
+                var d = g.AddComponent<Damage_on_cooltime>(); d.DamageCaused = 4; d.tick = 0.5f; d.target_layer = LayerMask.GetMask("Player");
+            }), 1);
+        });
+        skeleton.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove = false;
+        skeleton.GetComponent<AIBrain>().Target = player.transform;
+        UnityHost.Step();
+        var hp = player.GetComponent<Health>().CurrentHealth;
+        caster.Casting();
+        Assert.True(caster.magic_circle.activeSelf && caster.link.enabled);
+        var mark = caster.magic_circle.transform.position;
+        Assert.True(Vector3.Distance(mark, at) <= 1.01f);
+        UnityHost.Run(0.75f);
+        var tile = caster.tile_pool.PooledGameObjects.Single(g => g.activeSelf);
+        Assert.Equal(mark, tile.transform.position);
+        Assert.Equal(2f, tile.GetComponent<Damage_on_cooltime>().damage_zone.x);
+        Assert.False(caster.magic_circle.activeSelf || caster.link.enabled);
+        UnityHost.Run(0.6f);
+        Assert.True(player.GetComponent<Health>().CurrentHealth <= hp - 4);
+
+        // Push car: runs its lane start to end with its body solid, then waits at the start with its body off.
+        Spark_push_car car = null;
+        UnityHost.Batch(() =>
+        {
+            var lane = new GameObject("Push_car_lane");
+            var go = FlowWorld.Child(lane, "Push_car"); go.AddComponent<BoxCollider2D>();
+            car = go.AddComponent<Spark_push_car>();
+            car.anim = go.AddComponent<Animator>();
+            car.start_point = FlowWorld.Child(lane, "Start").transform; car.start_point.position = new Vector3(-20, -10);
+            car.end_point = FlowWorld.Child(lane, "End").transform; car.end_point.position = new Vector3(20, -10);
+        });
+        UnityHost.Step();
+        car.Go_to_start_point();
+        Assert.False(car.GetComponent<Collider2D>().enabled);
+        car.Go_to_end_point(1f);
+        Assert.True(car.GetComponent<Collider2D>().enabled);
+        UnityHost.Run(0.5f);
+        Assert.InRange(car.transform.position.x, -2f, 2f);
+        UnityHost.Run(0.6f);
+        Assert.Equal(new Vector3(20, -10), car.transform.position);
+
+        // StaticSpider: its lightning legs keep reaching out 1-2 units from its body.
+        StaticSpider spider = null;
+        UnityHost.Batch(() =>
+        {
+            var go = new GameObject("Static_spider");
+            go.AddComponent<CircleCollider2D>().isTrigger = true;
+            spider = go.AddComponent<StaticSpider>();
+            spider.model = FlowWorld.Child(go, "Model");
+            spider.left_leg_1 = FlowWorld.Ui<LightningBolt2D>(go, "L1"); spider.left_leg_2 = FlowWorld.Ui<LightningBolt2D>(go, "L2");
+            spider.right_leg_1 = FlowWorld.Ui<LightningBolt2D>(go, "R1"); spider.right_leg_2 = FlowWorld.Ui<LightningBolt2D>(go, "R2");
+            go.transform.position = new Vector3(3, 3);
+        });
+        UnityHost.Run(0.1f);
+        foreach (var leg in new[] { spider.left_leg_1, spider.right_leg_1 })
+        {
+            Assert.Equal(spider.model.transform.position, leg.startPoint);
+            Assert.InRange(Vector3.Distance(leg.startPoint, leg.endPoint), 0.99f, 2.01f);
+        }
+        Assert.Equal(spider.left_leg_1.endPoint, spider.left_leg_2.startPoint);
+        Assert.True(spider.left_leg_1.endPoint.y <= spider.model.transform.position.y + 0.01f);   // left legs reach down-side (180-360°)
         Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
     }
 }

@@ -63,14 +63,11 @@ public class BossParasolTests
         });
         var info = boss.GetComponent<Enemy_info>();
         // The boss waits in its wave pool; the boss wave puts its fence around the player and brings it in.
-        boss.SetActive(false);
-        Object.Destroy(BossWorld.Fence.gameObject);
-        UnityHost.Step();
         var player0 = run.player.GetComponent<Health>();
         BossWorld.WaveSpawn(m, boss, 60f);
         UnityHost.Step(2);
         Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
-        var fence = Object.FindObjectOfType<Boss_fence>();
+        var fence = BossWorld.Fence;
         Assert.NotNull(fence);
         Assert.True(boss.activeSelf);
         Assert.Equal(Combat_state.BossAppear, m.state);                                       // the appearance: game paused, both immune
@@ -182,9 +179,10 @@ public class BossSwordQueenTests
         });
         var health = boss.GetComponent<Sword_queen_health>();
         var info = boss.GetComponent<Enemy_info>();
-        BossWorld.Enter(m, boss);
-        BossWorld.Fence.spawn_time = 0.5f;
-        BossWorld.Fence.Init(boss.GetComponent<Character>());                                // her fence lives as long as she does
+        BossWorld.WaveSpawn(m, boss, 60f);                                                   // her wave: fence around the player, then her entry
+        UnityHost.Run(0.8f);
+        Assert.True(boss.activeSelf);
+        Assert.Same(m.sword_queen_sprite, m.boss_profile_image.sprite);
         boss.GetComponent<AIBrain>().Target = run.player.transform;
         UnityHost.Step(2);
 
@@ -197,6 +195,11 @@ public class BossSwordQueenTests
         player.transform.position = boss.transform.position + new Vector3(0, -4);
         health.Damage(50, player.gameObject, 0f, 0f, Vector3.up, false);
         Assert.Equal(950, health.CurrentHealth);
+        var dot = new GameObject("Burning_attacker"); dot.tag = "Special_dot_attacker";            // damage over time ignores the shield
+        dot.transform.position = boss.transform.position + new Vector3(0, 2);
+        health.Damage(10, dot, 0f, 0f, Vector3.zero, false);
+        Assert.Equal(940, health.CurrentHealth);
+        health.SetHealth(950);
 
         // Her opening shield shot flies out after two seconds.
         UnityHost.Run(2.2f);
@@ -223,8 +226,8 @@ public class BossSwordQueenTests
         Assert.Contains(m.transform.Find("Relic_pool").GetComponent<MMSimpleObjectPooler>().PooledGameObjects, g => g.activeSelf);
         Assert.True(Steam_complete_manager.Instance.Is_get_achievement("Sword_confiscation"));
         Assert.True(BossWorld.Fence.gameObject.activeSelf);
-        UnityHost.Run(0.7f);
-        Assert.False(BossWorld.Fence.gameObject.activeSelf);                                  // the fence fades out after her death
+        UnityHost.Run(0.4f);
+        Assert.False(BossWorld.Fence.gameObject.activeSelf);                                  // her fence fades out after her death
     }
 }
 
@@ -254,9 +257,11 @@ public class BossBunnyCanonTests
             var w = g.AddComponent<ProjectileWeapon>(); w.TimeBetweenUses = 0.05f;
         }).GetComponent<ProjectileWeapon>();
         var m = run.manager;
-        BossWorld.Enter(m, boss);
+        BossWorld.WaveSpawn(m, boss, 60f);                                                   // her wave: fence around the player, then her entry
+        UnityHost.Run(0.8f);
+        Assert.True(boss.activeSelf);
+        Assert.Same(m.bunny_sprite, m.boss_profile_image.sprite);
         boss.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove = false;
-        UnityHost.Step(2);
         handle.ChangeWeapon(gatling, "Carrot_gatling");
         UnityHost.Step();
         Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());

@@ -152,6 +152,9 @@ public class BossBombLoverTests
         Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
         Assert.Contains(m.transform.Find("Relic_pool").GetComponent<MMSimpleObjectPooler>().PooledGameObjects, g => g.activeSelf);
         Assert.True(Steam_complete_manager.Instance.Is_get_achievement("bomb_disposal_squad"));
+        lover.Throw_bomb(); lover.Move_and_set_bombs(); lover.Spawn_line_bomb();           // a late call from her tree after death does nothing
+        UnityHost.Step(2);
+        Assert.Empty(UnityHost.Exceptions);
     }
 }
 

@@ -17,7 +17,8 @@ public static class BossWorld
         // FlowWorld.StartRun, with the bosses' fence prefabs in the map's Addressables before they load.
         FlowWorld.Reset();
         UnityEngine.AddressableAssets.Addressables.ClearRegistry();
-        UnityEngine.AddressableAssets.Addressables.Register("Parasolime_fence", FencePrefab("Parasolime_fence"), "Parasol_enemies");
+        foreach (var f in new[] { "Bunny_canon_fence", "Sword_queen_fence", "Parasolime_fence" })
+            UnityEngine.AddressableAssets.Addressables.Register(f, FencePrefab(f), "Parasol_enemies");
         var run = FlowWorld.BuildRun("Parasol", level);
         UnityHost.Step(2);
         FlowWorld.SpawnPlayer();
@@ -40,15 +41,11 @@ public static class BossWorld
             m.boss_profile_image = FlowWorld.Ui<UnityEngine.UI.Image>(hud, "Boss_profile_image");
             m.boss_spawn_warning_range = FlowWorld.Child(hud, "Boss_spawn_warning"); m.boss_spawn_warning_range.SetActive(false);
             m.boss_warning_panel = FlowWorld.Child(hud, "Boss_warning_panel"); m.boss_warning_panel.SetActive(false);
+            m.boss_spawn_vfx = FlowWorld.Child(hud, "Boss_spawn_vfx"); m.boss_spawn_vfx.SetActive(false);
             new GameObject("CM_vcam").AddComponent<Cinemachine.CinemachineVirtualCamera>();
             Camera.main.gameObject.AddComponent<Cinemachine.CinemachineBrain>();
-            var fence = new GameObject("Boss_fence"); fence.tag = "Fence";
-            var field = fence.AddComponent<BoxCollider2D>(); field.size = new Vector2(24, 14); field.isTrigger = true;
-            Fence = fence.AddComponent<Boss_fence>();
-            var warn = FlowWorld.Child(fence, "Warning_wave");
-            for (int i = 0; i < 4; i++) FlowWorld.Child(warn, "Warning" + i).SetActive(false);
-            var spawnArea = FlowWorld.Child(fence, "Spawn_area").AddComponent<BoxCollider2D>();
-            spawnArea.size = new Vector2(20, 12); spawnArea.isTrigger = true;
+            // A fence already standing at the map centre, for the bosses whose wave is not played here.
+            Fence = UnityEngine.Object.Instantiate(FencePrefab("Boss_fence")).GetComponent<Boss_fence>();
         });
         UnityHost.Step();
         return run;
@@ -62,24 +59,28 @@ public static class BossWorld
         return UnityHost.Prefab(name, fence =>
         {
             fence.tag = "Fence";
-            var field = fence.AddComponent<BoxCollider2D>(); field.size = new Vector2(24, 14); field.isTrigger = true;
+            var field = fence.AddComponent<BoxCollider2D>(); field.size = new Vector2(36, 24); field.isTrigger = true;
             var f = fence.AddComponent<Boss_fence>(); f.fence_range = new Vector2(10, 10); f.spawn_time = 0.2f;
             var warn = FlowWorld.Child(fence, "Warning_wave");
             for (int i = 0; i < 4; i++) FlowWorld.Child(warn, "Warning" + i).SetActive(false);
             var spawnArea = FlowWorld.Child(fence, "Spawn_area").AddComponent<BoxCollider2D>();
-            spawnArea.size = new Vector2(20, 12); spawnArea.isTrigger = true;
+            spawnArea.size = new Vector2(34, 22); spawnArea.isTrigger = true;
         });
     }
 
     // The boss wave's steps for a pooled boss (Closed_map_game_manager's wave loop): the fence and spawn point, then Boss_spawn.
+    // The scene's stand-by fence gives way to the one the wave puts up (Fence then names it).
     public static void WaveSpawn(Infinity_mode_game_manager m, GameObject boss, float waveDuration)
     {
+        boss.SetActive(false);                      // the boss waits in its wave pool (pooled before its first frame)
+        if (Fence != null) { UnityEngine.Object.Destroy(Fence.gameObject); UnityHost.Step(); }
         var info = boss.GetComponent<Enemy_info>();
         var point = (Vector3)typeof(Infinity_mode_game_manager).GetMethod("Get_boss_spawn_point", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(m, new object[] { info.enemy_id, boss });
         boss.transform.position = point;
         typeof(Infinity_mode_game_manager).GetMethod("Boss_spawn", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(m, new object[] { boss.transform, waveDuration });
         m.boss_infos.Add(info);
         m.active_enemies.Add(info);
+        Fence = UnityEngine.Object.FindObjectOfType<Boss_fence>();
     }
 
     // A boss body: Boss-tagged Enemy_info, health, monster, movement, nav agent, dash, blackboard and tree owner, a Model and Feedbacks.

@@ -23,7 +23,7 @@ public static class FlowWorld
 
     public static void Reset()
     {
-        UnityHost.Reset();
+        TestWorld.Reset();
         UnityHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "flow_" + System.Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(UnityHost.PersistentDataPath);
         MMEventManager.Clear();

@@ -21,7 +21,7 @@ public static class MetaWorld
 
     public static string Reset()
     {
-        UnityHost.Reset();
+        TestWorld.Reset();
         string dir = Path.Combine(Path.GetTempPath(), "meta_" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
         Folders.Add(dir);

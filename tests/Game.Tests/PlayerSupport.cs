@@ -12,7 +12,7 @@ public static class PlayerSupport
     // A fresh world and save: avatar chosen, no soul codes equipped, aim mode off.
     public static void Reset(string avatar = "Normal")
     {
-        UnityHost.Reset();
+        TestWorld.Reset();
         UnityHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "player_" + System.Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(UnityHost.PersistentDataPath);
         MMEventManager.Clear();

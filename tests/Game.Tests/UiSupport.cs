@@ -7,7 +7,7 @@ static class UiSupport
 {
     public static string Fresh()
     {
-        UnityHost.Reset();
+        TestWorld.Reset();
         MMEventManager.Clear();
         DarkTonic.MasterAudio.MasterAudio.ResetState();
         PixelCrushers.DialogueSystem.DialogueManager.ResetDatabase();   // no dialogue manager left: clears the quest states and variables

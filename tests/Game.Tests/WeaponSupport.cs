@@ -15,7 +15,7 @@ static class WeaponSupport
 
     public static void Fresh()
     {
-        UnityHost.Reset();
+        TestWorld.Reset();
         // a singleton auto-created by an OnDisable while the last world was torn down outlives the reset
         if (GameManager.HasInstance) UnityEngine.Object.DestroyImmediate(GameManager.Current.gameObject);
         MMEventManager.Clear();

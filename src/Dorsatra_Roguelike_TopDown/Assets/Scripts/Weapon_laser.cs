@@ -98,6 +98,7 @@ public class Weapon_laser : TopDown_Custom_ProjectileWeapon
         {
             Roguelike_character_event.Trigger(Roguelike_character_event_type.Attack_crticial);
         }
+        Roguelike_character_event.Trigger(Roguelike_character_event_type.Attack_start);
         MasterAudio.PlaySoundAndForget("Laser_normal");
         base.WeaponUse();
     }

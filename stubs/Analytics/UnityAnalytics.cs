@@ -15,20 +15,8 @@ namespace Unity.Services.Core
 
 namespace Unity.Services.Analytics
 {
-    public class CustomEvent : Dictionary<string, object>
-    {
-        public string Name { get; private set; }
-        public CustomEvent(string name) { Name = name; }
-    }
-
     public interface IAnalyticsService
     {
-        void StartDataCollection();
-        void StopDataCollection();
-        void RecordEvent(string eventName);
-        void RecordEvent(CustomEvent e);
-        void CustomData(string eventName, IDictionary<string, object> parameters);
-        void Flush();
     }
 
     public class AnalyticsService : IAnalyticsService
@@ -46,9 +34,6 @@ namespace Unity.Services.Analytics
         public int FlushCount { get; private set; }
 
         public void StartDataCollection() { Collecting = true; }
-        public void StopDataCollection() { Collecting = false; }
-        public void RecordEvent(string eventName) { Events.Add(new RecordedEvent { name = eventName, parameters = new Dictionary<string, object>() }); }
-        public void RecordEvent(CustomEvent e) { Events.Add(new RecordedEvent { name = e.Name, parameters = new Dictionary<string, object>(e) }); }
         public void CustomData(string eventName, IDictionary<string, object> parameters)
         {
             Events.Add(new RecordedEvent { name = eventName, parameters = parameters != null ? new Dictionary<string, object>(parameters) : new Dictionary<string, object>() });

@@ -26,9 +26,7 @@ namespace BansheeGz.BGDatabase
         protected BGMetaEntity(BGRepo repo, string name, BGId id) { Repo = repo; Name = name; Id = id; }
 
         public int CountEntities { get { return entities.Count; } }
-        public int CountFields { get { return fields.Count; } }
         public IList<BGField> Fields { get { return fields.AsReadOnly(); } }
-        public IList<BGEntity> Entities { get { return entities.AsReadOnly(); } }
         public BGEntity this[int index] { get { return index >= 0 && index < entities.Count ? entities[index] : null; } }
 
         internal void AddField(BGField f) { fields.Add(f); for (int i = 0; i < entities.Count; i++) f.AddRow(); }
@@ -41,8 +39,6 @@ namespace BansheeGz.BGDatabase
             return f;
         }
         public BGField GetField(BGId id) { return fields.FirstOrDefault(x => x.Id == id); }
-        public T GetField<T>(string name) where T : BGField { return GetField(name) as T; }
-        public bool HasField(string name) { return GetField(name) != null; }
         internal BGFieldEntityName NameField { get { return (BGFieldEntityName)fields.FirstOrDefault(x => x is BGFieldEntityName); } }
 
         public BGEntity GetEntity(int index) { return this[index]; }
@@ -54,8 +50,6 @@ namespace BansheeGz.BGDatabase
             for (int i = 0; i < entities.Count; i++) if (nf[i] == name) return entities[i];
             return null;
         }
-        public BGEntity GetEntityByName(string name) { return GetEntity(name); }
-        public bool HasEntity(BGId id) { return GetEntity(id) != null; }
 
         public BGEntity FindEntity(Predicate<BGEntity> filter) { return entities.FirstOrDefault(e => filter == null || filter(e)); }
         public List<BGEntity> FindEntities(Predicate<BGEntity> filter, List<BGEntity> result = null, Comparison<BGEntity> sort = null)
@@ -86,16 +80,6 @@ namespace BansheeGz.BGDatabase
             foreach (var f in fields) f.AddRow();
             Repo.Events.FireEntityUpdated(e);
             return e;
-        }
-
-        public void DeleteEntity(BGEntity e)
-        {
-            int i = entities.IndexOf(e);
-            if (i < 0) return;
-            entities.RemoveAt(i);
-            foreach (var f in fields) f.RemoveRow(i);
-            for (int k = i; k < entities.Count; k++) entities[k].Index = k;
-            e.Index = -1;
         }
 
         BGEntity.EntityFactory FindFactory()
@@ -139,10 +123,6 @@ namespace BansheeGz.BGDatabase
             Meta = meta; Id = id; Index = -1;
         }
 
-        public BGRepo Repo { get { return Meta.Repo; } }
-        public string MetaName { get { return Meta.Name; } }
-        public bool IsDeleted { get { return Index < 0; } }
-
         public string Name
         {
             get { var f = Meta.NameField; return f == null ? null : f[Index]; }
@@ -160,8 +140,6 @@ namespace BansheeGz.BGDatabase
             foreach (var f in Meta.Fields) f.CopyValue(Index, copy.Index);
             return copy;
         }
-
-        public void Delete() { Meta.DeleteEntity(this); }
 
         public override string ToString() { return Meta.Name + "[" + Index + "] " + Name; }
     }

@@ -225,7 +225,6 @@ namespace BansheeGz.BGDatabase
             get { return values[entityIndex] ?? BGRepo.FindAsset(keys[entityIndex]) as T; }
             set { values[entityIndex] = value; }
         }
-        public string GetAssetPath(int entityIndex) { return keys[entityIndex]; }
         internal override void SetJson(int i, JToken t) { keys[i] = t == null || t.Type == JTokenType.Null ? null : (string)t; }
         internal override JToken GetJson(int i) { return new JValue(keys[i]); }
     }

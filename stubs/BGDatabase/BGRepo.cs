@@ -14,7 +14,6 @@ namespace BansheeGz.BGDatabase
         public static readonly BGId Empty = new BGId(0, 0);
         static ulong counter = 1;
         public BGId(ulong a, ulong b) { A = a; B = b; }
-        public bool IsEmpty { get { return A == 0 && B == 0; } }
         public static BGId NewId { get { return new BGId(0x7fff000000000000UL | counter++, (ulong)Environment.TickCount64); } }
         public static BGId Parse(string s)
         {
@@ -91,8 +90,6 @@ namespace BansheeGz.BGDatabase
             }
         }
 
-        public static bool Ready { get { return instance != null; } }
-
         // Drops the loaded data; the next access reloads it from DataPath.
         public static void Reset() { instance = null; ClearCaches(); }
 
@@ -127,11 +124,6 @@ namespace BansheeGz.BGDatabase
         public BGMetaEntity this[string metaName] { get { BGMetaEntity m; return metaName != null && byName.TryGetValue(metaName, out m) ? m : null; } }
         public BGMetaEntity this[BGId metaId] { get { return GetMeta(metaId); } }
         public BGMetaEntity GetMeta(BGId metaId) { BGMetaEntity m; return byId.TryGetValue(metaId, out m) ? m : null; }
-        public BGMetaEntity GetMeta(string metaName) { return this[metaName]; }
-        public T GetMeta<T>(string metaName) where T : BGMetaEntity { return this[metaName] as T; }
-        public int CountMeta { get { return metas.Count; } }
-        public void ForEachMeta(Action<BGMetaEntity> action) { foreach (var m in metas.ToArray()) action(m); }
-        public bool HasMeta(string metaName) { return byName.ContainsKey(metaName); }
 
         public void Load() { Load(File.ReadAllBytes(FindDataFile())); }
 

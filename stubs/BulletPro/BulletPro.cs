@@ -10,7 +10,6 @@ namespace BulletPro
     // A curve read over the bullet's life: its time and the ratio of that time to its period.
     public class BulletCurve
     {
-        public AnimationCurve curve;
         public float period = 1f;
         public float timeSinceLive;
         public float GetRatio() { return period > 0f ? timeSinceLive / period : 0f; }
@@ -137,6 +136,5 @@ namespace BulletPro
         public int playCount;
         public void Play(PlayOptions options = PlayOptions.RootAndSubEmitters) { isPlaying = true; isPaused = false; lastPlayOptions = options; playCount++; }
         public void Pause() { isPaused = true; }
-        public void Stop() { isPlaying = false; isPaused = false; }
     }
 }

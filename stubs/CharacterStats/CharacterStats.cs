@@ -30,7 +30,6 @@ namespace Kryz.CharacterStats
         protected float lastBaseValue = float.MinValue;
         protected float _value;
         protected readonly List<StatModifier> statModifiers;
-        public ReadOnlyCollection<StatModifier> StatModifiers { get { return statModifiers.AsReadOnly(); } }
 
         public CharacterStat() { statModifiers = new List<StatModifier>(); }
 

@@ -10,35 +10,16 @@ namespace Cinemachine
         public float OrthographicSize;
         public float NearClipPlane;
         public float FarClipPlane;
-        public float Dutch;
         public static LensSettings Default { get { return new LensSettings { FieldOfView = 40f, OrthographicSize = 10f, NearClipPlane = 0.1f, FarClipPlane = 5000f }; } }
-    }
-
-    public class CinemachineComponentBase : MonoBehaviour { }
-
-    public class CinemachineBasicMultiChannelPerlin : CinemachineComponentBase
-    {
-        public float m_AmplitudeGain = 1f;
-        public float m_FrequencyGain = 1f;
     }
 
     public class CinemachineVirtualCameraBase : MonoBehaviour
     {
-        public int m_Priority = 10;
-        public int Priority { get { return m_Priority; } set { m_Priority = value; } }
         public Transform Follow;
-        public Transform LookAt;
     }
 
     public class CinemachineVirtualCamera : CinemachineVirtualCameraBase
     {
-        public LensSettings m_Lens = LensSettings.Default;
-
-        public T GetCinemachineComponent<T>() where T : CinemachineComponentBase
-        {
-            return GetComponentInChildren<T>();
-        }
-
     }
 
     public class CinemachineBrain : MonoBehaviour
@@ -49,11 +30,6 @@ namespace Cinemachine
     public class CinemachineImpulseSource : MonoBehaviour
     {
         public static readonly List<Vector3> Impulses = new List<Vector3>();
-        public Vector3 m_DefaultVelocity = Vector3.down;
-        public int ImpulseCount;
-        public void GenerateImpulse() { GenerateImpulse(m_DefaultVelocity); }
-        public void GenerateImpulse(float force) { GenerateImpulse(m_DefaultVelocity * force); }
-        public void GenerateImpulse(Vector3 velocity) { ImpulseCount++; Impulses.Add(velocity); }
     }
 
 }

@@ -9,21 +9,17 @@ using DG.Tweening.Plugins.Options;
 namespace DG.Tweening
 {
     public delegate void TweenCallback();
-    public delegate void TweenCallback<in T>(T value);
     public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic, InQuart, OutQuart, InOutQuart, InQuint, OutQuint, InOutQuint, InExpo, OutExpo, InOutExpo, InCirc, OutCirc, InOutCirc, InElastic, OutElastic, InOutElastic, InBack, OutBack, InOutBack, InBounce, OutBounce, InOutBounce, Flash, InFlash, OutFlash, InOutFlash, INTERNAL_Zero, INTERNAL_Custom }
     public enum LoopType { Restart, Yoyo, Incremental }
     public enum UpdateType { Normal, Late, Fixed, Manual }
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
     public enum AxisConstraint { None = 0, X = 2, Y = 4, Z = 8, W = 16 }
-    public enum ShakeRandomnessMode { Full, Harmonic }
-    public enum LogBehaviour { Default, Verbose, ErrorsOnly }
 
     public abstract class Tween
     {
         public float timeScale = 1f;
         public object id;
         public object target;
-        public TweenCallback onPlay, onPause, onRewind, onUpdate, onStepComplete, onComplete, onKill, onStart;
+        public TweenCallback onPlay, onPause, onUpdate, onStepComplete, onComplete, onKill, onStart;
         public bool active = true;
         internal float delay, duration, elapsedDelay, position, sequencedPosition;
         internal int loops = 1, completedLoops;
@@ -31,7 +27,7 @@ namespace DG.Tweening
         internal Ease easeType = DOTween.defaultEaseType;
         internal AnimationCurve easeCurve;
         internal float easeOvershoot = 1.70158f, easePeriod;
-        internal bool isRelative, isFrom, autoKill = DOTween.defaultAutoKill, isPlaying = true, isComplete, startupDone, playedOnce;
+        internal bool isRelative, autoKill = DOTween.defaultAutoKill, isPlaying = true, isComplete, startupDone, playedOnce;
         internal UpdateType updateType = UpdateType.Normal;
         internal bool isIndependentUpdate;
         internal Sequence sequenceParent;
@@ -133,28 +129,11 @@ namespace DG.Tweening
             Goto(FullDuration, false);
             if (active && autoKill && sequenceParent == null) DoKill(false);
         }
-
-        internal void DoRestart()
-        {
-            if (!active) return;
-            isComplete = false; elapsedDelay = 0;
-            if (startupDone) Goto(0, false);
-            completedLoops = 0; position = 0; isPlaying = true;
-        }
-
-        internal void DoRewind()
-        {
-            if (!active) return;
-            if (startupDone) Goto(0, false);
-            completedLoops = 0; position = 0; elapsedDelay = 0; isPlaying = false; isComplete = false;
-            Fire(onRewind);
-        }
     }
 
     public abstract class Tweener : Tween
     {
         internal abstract void ApplyRatio(float ratio, int loopIndex);
-        internal abstract void MakeFrom(bool isRelativeFrom);
 
         internal override void ApplyAt(int loopIndex, float pos, bool firstInLoop)
         {
@@ -182,14 +161,6 @@ namespace DG.Tweening
             t.sequencedPosition = at; lastInsertTime = at;
             children.Add(t);
             duration = Math.Max(duration, at + t.NestedLength);
-            return this;
-        }
-
-        internal Sequence Shift(float by)
-        {
-            foreach (var c in children) c.sequencedPosition += by;
-            for (int i = 0; i < callbacks.Count; i++) callbacks[i] = new KeyValuePair<float, TweenCallback>(callbacks[i].Key + by, callbacks[i].Value);
-            duration += by;
             return this;
         }
 
@@ -297,11 +268,6 @@ namespace DG.Tweening
         void LateUpdate() { TweenManager.Update(UpdateType.Late, Time.deltaTime, Time.unscaledDeltaTime); }
         void FixedUpdate() { TweenManager.Update(UpdateType.Fixed, Time.fixedDeltaTime, Time.fixedUnscaledDeltaTime); }
         void OnDestroy() { if (ReferenceEquals(DOTween.instance, this)) { DOTween.instance = null; TweenManager.Clear(); } }
-
-        internal IEnumerator WaitForCompletion(Tween t)
-        {
-            while (t.active && !t.isComplete) yield return null;
-        }
     }
 
     internal static class TweenManager
@@ -347,13 +313,9 @@ namespace DG.Tweening
 
     public class DOTween
     {
-        public static readonly string Version = "stand-in";
-        public static bool useSafeMode = true;
         public static float timeScale = 1f;
         public static Ease defaultEaseType = Ease.OutQuad;
         public static bool defaultAutoKill = true;
-        public static bool defaultAutoPlay = true;
-        public static LogBehaviour logBehaviour;
         internal static DOTweenComponent instance;
 
         internal static void EnsureRunner()
@@ -365,17 +327,7 @@ namespace DG.Tweening
             instance = go.AddComponent<DOTweenComponent>();
         }
 
-        public static DOTween Init(bool? recycleAllByDefault = null, bool? useSafeMode = null, LogBehaviour? logBehaviour = null)
-        {
-            if (useSafeMode != null) DOTween.useSafeMode = useSafeMode.Value;
-            EnsureRunner();
-            return new DOTween();
-        }
-
-        public DOTween SetCapacity(int tweenersCapacity, int sequencesCapacity) { return this; }
         public static void SetTweensCapacity(int tweenersCapacity, int sequencesCapacity) { TweenManager.tweens.Capacity = Math.Max(TweenManager.tweens.Count, Math.Min(tweenersCapacity + sequencesCapacity, 4096)); }
-
-        public static void ManualUpdate(float deltaTime, float unscaledDeltaTime) { TweenManager.Update(UpdateType.Manual, deltaTime, unscaledDeltaTime); }
 
         static TweenerCore<T, T, TO> Make<T, TO>(DOGetter<T> getter, DOSetter<T> setter, T endValue, float duration, Func<T, T, float, T> lerp, Func<T, T, T> sub, Func<T, T, T> add) where TO : struct
         {
@@ -387,10 +339,6 @@ namespace DG.Tweening
 
         public static TweenerCore<float, float, FloatOptions> To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
         { return Make<float, FloatOptions>(getter, setter, endValue, duration, (s, c, r) => s + c * r, (a, b) => a - b, (a, b) => a + b); }
-        public static TweenerCore<int, int, NoOptions> To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration)
-        { return Make<int, NoOptions>(getter, setter, endValue, duration, (s, c, r) => (int)Math.Round(s + c * r), (a, b) => a - b, (a, b) => a + b); }
-        public static TweenerCore<Vector2, Vector2, VectorOptions> To(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, float duration)
-        { return Make<Vector2, VectorOptions>(getter, setter, endValue, duration, (s, c, r) => s + c * r, (a, b) => a - b, (a, b) => a + b); }
         public static TweenerCore<Vector3, Vector3, VectorOptions> To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
         { return Make<Vector3, VectorOptions>(getter, setter, endValue, duration, (s, c, r) => s + c * r, (a, b) => a - b, (a, b) => a + b); }
         public static TweenerCore<Color, Color, ColorOptions> To(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration)
@@ -407,55 +355,9 @@ namespace DG.Tweening
 
         public static int Kill(object targetOrId, bool complete = false) { return TweenManager.Filter(targetOrId, t => t.DoKill(complete)); }
         public static int KillAll(bool complete = false) { return TweenManager.Filter(null, t => t.DoKill(complete)); }
-        public static int Complete(object targetOrId, bool withCallbacks = false) { return TweenManager.Filter(targetOrId, t => t.DoComplete()); }
-        public static int CompleteAll(bool withCallbacks = false) { return TweenManager.Filter(null, t => t.DoComplete()); }
         public static int Pause(object targetOrId) { return TweenManager.Filter(targetOrId, t => t.isPlaying = false); }
-        public static int PauseAll() { return TweenManager.Filter(null, t => t.isPlaying = false); }
-        public static int Play(object targetOrId) { return TweenManager.Filter(targetOrId, t => t.isPlaying = !t.isComplete); }
-        public static int PlayAll() { return TweenManager.Filter(null, t => t.isPlaying = !t.isComplete); }
-        public static int Restart(object targetOrId) { return TweenManager.Filter(targetOrId, t => t.DoRestart()); }
-        public static int Rewind(object targetOrId) { return TweenManager.Filter(targetOrId, t => t.DoRewind()); }
-        public static bool IsTweening(object targetOrId, bool alsoCheckIfIsPlaying = false)
-        {
-            foreach (var t in TweenManager.Alive())
-                if ((Equals(t.target, targetOrId) || Equals(t.id, targetOrId)) && (!alsoCheckIfIsPlaying || t.isPlaying)) return true;
-            return false;
-        }
-        public static int TotalPlayingTweens() { int n = 0; foreach (var t in TweenManager.Alive()) if (t.isPlaying) n++; return n; }
-        public static List<Tween> PlayingTweens() { return TweenManager.Alive().FindAll(t => t.isPlaying); }
-        public static List<Tween> TweensByTarget(object target, bool playingOnly = false) { return TweenManager.Alive().FindAll(t => Equals(t.target, target) && (!playingOnly || t.isPlaying)); }
         public static void Clear(bool destroy = false) { TweenManager.Clear(); }
         public static void ClearCachedTweens() { }
-        public static int Validate() { int n = 0; foreach (var t in TweenManager.Alive()) { var uo = t.target as UnityEngine.Object; if (!ReferenceEquals(uo, null) && uo == null) { t.DoKill(false); n++; } } return n; }
-    }
-
-    public static class DOVirtual
-    {
-        public static Tweener Float(float from, float to, float duration, TweenCallback<float> onVirtualUpdate)
-        {
-            float v = from;
-            var t = DOTween.To(() => v, x => v = x, to, duration);
-            t.onUpdate = () => { if (onVirtualUpdate != null) onVirtualUpdate(v); };
-            return t;
-        }
-
-        public static Tweener Int(int from, int to, float duration, TweenCallback<int> onVirtualUpdate)
-        {
-            int v = from;
-            var t = DOTween.To(() => v, x => v = x, to, duration);
-            t.onUpdate = () => { if (onVirtualUpdate != null) onVirtualUpdate(v); };
-            return t;
-        }
-
-        public static Tween DelayedCall(float delay, TweenCallback callback, bool ignoreTimeScale = true)
-        {
-            var s = DOTween.Sequence();
-            s.AppendInterval(delay).OnStepComplete(callback).SetUpdate(UpdateType.Normal, ignoreTimeScale);
-            return s;
-        }
-
-        public static float EasedValue(float from, float to, float lifetimePercentage, Ease easeType)
-        { return from + (to - from) * EaseManager.Evaluate(easeType, lifetimePercentage, 1.70158f, 0f); }
     }
 }
 
@@ -488,39 +390,19 @@ namespace DG.Tweening.Core
             return true;
         }
 
-        internal override void MakeFrom(bool isRelativeFrom)
-        {
-            if (customApply != null) return;
-            T2 current = Read();
-            T2 from = isRelativeFrom ? add(current, endValue) : endValue;
-            startValue = from; endValue = current; fromCaptured = true; isFrom = true;
-            setter((T1)(object)from);
-        }
-
         internal override void ApplyRatio(float ratio, int loopIndex)
         {
             if (customApply != null) { customApply(this, ratio); return; }
             setter((T1)(object)lerp(startValue, changeValue, ratio + loopIndex));
-        }
-
-        public TweenerCore<T1, T2, TPlugOptions> ChangeEndValue(T2 newEndValue, bool snapStartValue = false)
-        {
-            endValue = newEndValue;
-            if (startupDone) { if (snapStartValue) startValue = Read(); changeValue = sub(endValue, startValue); }
-            return this;
         }
     }
 }
 
 namespace DG.Tweening.Plugins.Options
 {
-    public struct NoOptions { }
-    public struct FloatOptions { public bool snapping; }
-    public struct VectorOptions { public AxisConstraint axisConstraint; public bool snapping; }
+    public struct FloatOptions { }
+    public struct VectorOptions { public AxisConstraint axisConstraint; }
     public struct ColorOptions { public bool alphaOnly; }
-    public struct QuaternionOptions { public RotateMode rotateMode; public AxisConstraint axisConstraint; public Vector3 up; }
-    public struct ShakeOptions { public float strength; public int vibrato; public float randomness; public bool fadeOut; }
-    public struct PathOptions { public bool closePath; }
 }
 
 namespace DG.Tweening.Plugins.Core.PathCore

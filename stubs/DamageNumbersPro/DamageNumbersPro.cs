@@ -20,7 +20,6 @@ namespace DamageNumbersPro
 
         public bool enableNumber = true;
         public float number;
-        public bool enableTopText;
         public string topText;
         public bool enableLeftText;
         public string leftText;
@@ -45,7 +44,4 @@ namespace DamageNumbersPro
             return made;
         }
     }
-
-    public class DamageNumberMesh : DamageNumber { }
-    public class DamageNumberGUI : DamageNumber { }
 }

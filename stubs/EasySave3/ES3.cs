@@ -13,11 +13,8 @@ public static class ES3
 {
     public const string DefaultFileName = "SaveFile.es3";
 
-    public enum Location { File, PlayerPrefs, InternalMS, Resources, Cache }
-
     public static void Save<T>(string key, T value) { Save(key, value, DefaultFileName); }
     public static void Save<T>(string key, T value, string filePath) { ES3FileCache.Write(filePath, key, typeof(T), value); }
-    public static void Save<T>(string key, T value, ES3Settings settings) { Save(key, value, settings.path); }
 
     public static T Load<T>(string key) { return Load<T>(key, DefaultFileName); }
     public static T Load<T>(string key, string filePath)
@@ -36,18 +33,15 @@ public static class ES3
         if (file == null || !file.TryGetValue(key, out entry)) return defaultValue;
         return ES3FileCache.Read<T>(entry);
     }
-    public static T Load<T>(string key, ES3Settings settings) { return Load<T>(key, settings.path); }
 
     public static bool KeyExists(string key) { return KeyExists(key, DefaultFileName); }
     public static bool KeyExists(string key, string filePath) { var f = ES3FileCache.Get(filePath); return f != null && key != null && f.ContainsKey(key); }
-    public static bool FileExists() { return FileExists(DefaultFileName); }
     public static bool FileExists(string filePath) { return File.Exists(ES3FileCache.FullPath(filePath)); }
 
     public static void DeleteKey(string key) { DeleteKey(key, DefaultFileName); }
     public static void DeleteKey(string key, string filePath) { ES3FileCache.Remove(filePath, key); }
     public static void DeleteFile() { DeleteFile(DefaultFileName); }
     public static void DeleteFile(string filePath) { ES3FileCache.Delete(filePath); }
-    public static void CopyFile(string oldFilePath, string newFilePath) { SaveRaw(LoadRawString(oldFilePath), newFilePath); }
 
     public static string[] GetKeys() { return GetKeys(DefaultFileName); }
     public static string[] GetKeys(string filePath)
@@ -61,21 +55,8 @@ public static class ES3
 
     public static void SaveRaw(string str) { SaveRaw(str, DefaultFileName); }
     public static void SaveRaw(string str, string filePath) { ES3FileCache.WriteRaw(filePath, str ?? ""); }
-    public static void SaveRaw(byte[] bytes, string filePath) { SaveRaw(bytes == null ? "" : System.Text.Encoding.UTF8.GetString(bytes), filePath); }
     public static string LoadRawString() { return LoadRawString(DefaultFileName); }
     public static string LoadRawString(string filePath) { var p = ES3FileCache.FullPath(filePath); return File.Exists(p) ? File.ReadAllText(p) : ""; }
-    public static byte[] LoadRawBytes(string filePath) { return System.Text.Encoding.UTF8.GetBytes(LoadRawString(filePath)); }
-
-    public static void Init() { }
-}
-
-public class ES3Settings
-{
-    public string path = ES3.DefaultFileName;
-    public ES3.Location location = ES3.Location.File;
-    public ES3Settings() { }
-    public ES3Settings(string path) { this.path = path; }
-    public ES3Settings(ES3.Location location) { this.location = location; }
 }
 
 namespace ES3Internal

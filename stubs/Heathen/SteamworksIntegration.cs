@@ -10,7 +10,6 @@ namespace HeathenEngineering.SteamworksIntegration
         public UserData(CSteamID id) { cSteamId = id; }
         public ulong SteamId { get { return cSteamId.m_SteamID; } }
         public string Name { get { return SteamLocalStore.PersonaName; } }
-        public bool IsValid { get { return cSteamId.IsValid(); } }
         public override string ToString() { return cSteamId.ToString(); }
         public static implicit operator CSteamID(UserData u) { return u.cSteamId; }
         public static implicit operator UserData(CSteamID id) { return new UserData(id); }
@@ -22,7 +21,6 @@ namespace HeathenEngineering.SteamworksIntegration
         {
             public static bool Initialized { get { return SteamLocalStore.Initialized && !SteamLocalStore.InitializationError; } }
             public static bool HasInitializationError { get { return SteamLocalStore.InitializationError; } }
-            public static string InitializationErrorMessage { get { return SteamLocalStore.InitializationError ? "Steam API failed to initialise." : string.Empty; } }
         }
 
         public static class User
@@ -39,8 +37,6 @@ namespace HeathenEngineering.SteamworksIntegration
             {
                 public static bool GetAchievement(string name, out bool achieved) { return SteamUserStats.GetAchievement(name, out achieved); }
                 public static bool SetAchievement(string name) { return SteamUserStats.SetAchievement(name); }
-                public static bool ClearAchievement(string name) { return SteamUserStats.ClearAchievement(name); }
-                public static bool StoreStats() { return SteamUserStats.StoreStats(); }
             }
         }
 
@@ -52,7 +48,6 @@ namespace HeathenEngineering.SteamworksIntegration
                 public static bool IsEnabledForApp { get { return SteamRemoteStorage.IsCloudEnabledForApp(); } }
                 public static bool FileExists(string name) { return SteamRemoteStorage.FileExists(name); }
                 public static bool FileDelete(string name) { return SteamRemoteStorage.FileDelete(name); }
-                public static int GetFileSize(string name) { return SteamRemoteStorage.GetFileSize(name); }
                 public static bool FileWrite(string name, byte[] data) { return data != null && SteamRemoteStorage.FileWrite(name, data, data.Length); }
                 public static byte[] FileRead(string name)
                 {

@@ -17,7 +17,6 @@ namespace TwoDHomingMissiles
         readonly Dictionary<GameObject, GameObject> homing = new Dictionary<GameObject, GameObject>();
 
         public void AutoFireStart() { autoFire = true; }
-        public void AutoFireStop() { autoFire = false; }
 
         public void LaunchMissiles(GameObject[] targets, bool randomDirection = false, bool playFeedbacks = false)
         {

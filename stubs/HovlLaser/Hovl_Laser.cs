@@ -34,8 +34,6 @@ public class Hovl_Laser : MonoBehaviour
         gameObject.SetActive(true);
     }
 
-    public void DisablePrepare() { isShooting = false; }
-
     void OnEnable() { timer = 0f; }
 
     void Update()

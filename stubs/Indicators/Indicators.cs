@@ -48,7 +48,6 @@ namespace WalldoffStudios.Indicators
 
     public class LineIndicator : IndicatorBase { }
     public class ConeIndicator : IndicatorBase { }
-    public class CircleIndicator : IndicatorBase { }
 
     public class IndicatorController : IndicatorBase
     {

@@ -9,7 +9,6 @@ namespace DarkTonic.MasterAudio
     public class PlaySoundResult
     {
         public bool SoundPlayed;
-        public bool SoundScheduled;
         public string SoundGroupName;
     }
 
@@ -17,7 +16,6 @@ namespace DarkTonic.MasterAudio
     {
         public string busName;
         public float volume = 1f;
-        public bool isMuted;
         public bool isPaused;
         public bool isStopped;
         public GroupBus() { }
@@ -103,17 +101,11 @@ namespace DarkTonic.MasterAudio
             if (completedAction != null) completedAction();
         }
 
-        public static void StopAllOfSound(string sType) { StoppedSounds.Add(sType); }
-        public static void FadeOutAllOfSound(string sType, float fadeTime) { StoppedSounds.Add(sType); }
-
         public static void SetBusVolumeByName(string busName, float newVolume) { Bus(busName).volume = newVolume; }
-        public static void ChangeBusVolume(string busName, float newVolume) { Bus(busName).volume = newVolume; }
         public static float GetBusVolume(string busName) { GroupBus b = GrabBusByName(busName); return b == null ? 1f : b.volume; }
         public static void StopBus(string busName) { Bus(busName).isStopped = true; }
         public static void PauseBus(string busName) { Bus(busName).isPaused = true; }
         public static void UnpauseBus(string busName) { GroupBus b = Bus(busName); b.isPaused = false; }
-        public static void MuteEverything() { MixerMuted = true; }
-        public static void UnmuteEverything() { MixerMuted = false; }
 
         public static void StartPlaylist(string playlistName) { CurrentPlaylistName = playlistName; CurrentPlaylistClip = null; PlaylistPlaying = true; PlaylistPaused = false; }
         public static void StartPlaylistOnClip(string playlistName, string clipName) { StartPlaylist(playlistName); CurrentPlaylistClip = clipName; }
@@ -126,7 +118,6 @@ namespace DarkTonic.MasterAudio
     public class PlaylistController : MonoBehaviour
     {
         public string PlaylistName;
-        public float PlaylistVolume = 1f;
         public bool IsPlaying;
         public void ChangePlaylist(string playlistName, bool playFirstClip = true, string clipName = null)
         {
@@ -134,7 +125,6 @@ namespace DarkTonic.MasterAudio
             MasterAudio.ChangePlaylistByName(playlistName, playFirstClip);
             if (clipName != null) MasterAudio.CurrentPlaylistClip = clipName;
         }
-        public void StopPlaylist() { IsPlaying = false; MasterAudio.StopPlaylist(); }
     }
 
     public class DynamicSoundGroupCreator : MonoBehaviour { }

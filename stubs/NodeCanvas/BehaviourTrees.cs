@@ -68,9 +68,6 @@ namespace NodeCanvas.Framework
             get { if (_blackboard == null) _blackboard = GetComponent<Blackboard>(); return _blackboard; }
             set { _blackboard = value; }
         }
-        public bool isRunning { get { return graph != null && graph.isRunning; } }
-        public bool isPaused { get { return graph != null && graph.isPaused; } }
-        public float elapsedTime { get { return graph != null ? graph.elapsedTime : 0f; } }
 
         public void StartBehaviour()
         {
@@ -80,7 +77,6 @@ namespace NodeCanvas.Framework
             g.StartGraph(this, blackboard);
         }
 
-        public void StartBehaviour(Action<bool> callback) { var g = graph; if (g == null) return; if (blackboard == null) blackboard = gameObject.AddComponent<Blackboard>(); g.StartGraph(this, blackboard, true, callback); }
         public void StopBehaviour(bool success = true) { if (graph != null) graph.Stop(success); }
         public void PauseBehaviour() { if (graph != null) graph.Pause(); }
         public void RestartBehaviour() { StopBehaviour(); StartBehaviour(); }
@@ -201,7 +197,6 @@ namespace NodeCanvas.BehaviourTrees
     }
 
     public class Sequencer : BTComposite { protected override Status Continue { get { return Status.Success; } } }
-    public class Selector : BTComposite { protected override Status Continue { get { return Status.Failure; } } }
 
     public class BehaviourTree : Graph
     {
@@ -234,8 +229,6 @@ namespace NodeCanvas.BehaviourTrees
 
     public class BehaviourTreeOwner : GraphOwner<BehaviourTree>
     {
-        public bool repeat { get { return behaviour == null || behaviour.repeat; } set { if (behaviour != null) behaviour.repeat = value; } }
         protected override BehaviourTree Clone(BehaviourTree source) { return source.CloneTree(); }
-        public Status Tick() { var g = graph as BehaviourTree; if (g == null) return Status.Resting; if (!g.isRunning) StartBehaviour(); g.UpdateGraph(Time.deltaTime); return g.lastStatus; }
     }
 }

@@ -8,31 +8,12 @@ using UnityEngine;
 namespace ParadoxNotion
 {
     public enum CompareMethod { EqualTo, GreaterThan, LessThan, GreaterOrEqualTo, LessOrEqualTo }
-
-    public static class OperationTools
-    {
-        public static bool Compare(float a, float b, CompareMethod cm, float floatingPoint)
-        {
-            switch (cm)
-            {
-                case CompareMethod.EqualTo: return Math.Abs(a - b) <= floatingPoint;
-                case CompareMethod.GreaterThan: return a > b;
-                case CompareMethod.LessThan: return a < b;
-                case CompareMethod.GreaterOrEqualTo: return a >= b;
-                default: return a <= b;
-            }
-        }
-    }
 }
 
 namespace ParadoxNotion.Design
 {
     [AttributeUsage(AttributeTargets.Class)] public class CategoryAttribute : Attribute { public readonly string category; public CategoryAttribute(string category) { this.category = category; } }
-    [AttributeUsage(AttributeTargets.Class)] public class DescriptionAttribute : Attribute { public readonly string description; public DescriptionAttribute(string description) { this.description = description; } }
-    [AttributeUsage(AttributeTargets.Class)] public class NameAttribute : Attribute { public readonly string name; public readonly int priority; public NameAttribute(string name, int priority = 0) { this.name = name; this.priority = priority; } }
-    [AttributeUsage(AttributeTargets.Class)] public class IconAttribute : Attribute { public readonly string iconName; public IconAttribute(string iconName = "", bool fixedColor = false, string runtimeIconTypeCallback = "") { this.iconName = iconName; } }
     [AttributeUsage(AttributeTargets.Field)] public class RequiredFieldAttribute : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class SliderFieldAttribute : Attribute { public readonly float min, max; public SliderFieldAttribute(float min, float max) { this.min = min; this.max = max; } }
 }
 
 namespace NodeCanvas.Framework
@@ -60,8 +41,6 @@ namespace NodeCanvas.Framework
         public Variable(string name, T value) { this.name = name; _value = value; }
         public new T value { get { return _value; } set { _value = value; Changed(value); } }
         public override Type varType { get { return typeof(T); } }
-        public T GetValue() { return _value; }
-        public void SetValue(T newValue) { value = newValue; }
         protected override object GetValueBoxed() { return _value; }
         protected override void SetValueBoxed(object v) { value = v == null ? default(T) : (T)Blackboard.Convert(v, typeof(T)); }
     }
@@ -69,21 +48,14 @@ namespace NodeCanvas.Framework
     public interface IBlackboard
     {
         string name { get; }
-        Dictionary<string, Variable> variables { get; }
         Variable GetVariable(string varName, Type ofType = null);
-        Variable<T> GetVariable<T>(string varName);
-        T GetVariableValue<T>(string varName);
         Variable SetVariableValue(string varName, object value);
-        Variable AddVariable(string varName, object value);
-        Variable AddVariable(string varName, Type type);
-        bool RemoveVariable(string varName);
     }
 
     public class Blackboard : MonoBehaviour, IBlackboard
     {
         [SerializeField] List<Variable> _variables = new List<Variable>();
         string IBlackboard.name { get { return name; } }
-        public Dictionary<string, Variable> variables { get { var d = new Dictionary<string, Variable>(); foreach (var v in _variables) d[v.name] = v; return d; } }
 
         public Variable GetVariable(string varName, Type ofType = null)
         {
@@ -91,7 +63,6 @@ namespace NodeCanvas.Framework
             if (v == null || ofType == null || ofType.IsAssignableFrom(v.varType) || CanConvert(v.varType, ofType)) return v;
             return null;
         }
-        public Variable<T> GetVariable<T>(string varName) { return GetVariable(varName, typeof(T)) as Variable<T>; }
         public T GetVariableValue<T>(string varName) { var v = GetVariable(varName, typeof(T)); return v == null ? default(T) : (T)Convert(v.value, typeof(T)); }
         public Variable SetVariableValue(string varName, object value)
         {
@@ -100,7 +71,6 @@ namespace NodeCanvas.Framework
             v.value = value;
             return v;
         }
-        public Variable AddVariable(string varName, object value) { return SetVariableValue(varName, value); }
         public Variable AddVariable(string varName, Type type)
         {
             RemoveVariable(varName);
@@ -141,10 +111,8 @@ namespace NodeCanvas.Framework
         public IBlackboard bb { get; private set; }
         public abstract Type varType { get; }
         public abstract object objectValue { get; set; }
-        public bool useBlackboard { get { return name != null; } }
         public bool isNone { get { return name == string.Empty; } }
         public bool isDefined { get { return !string.IsNullOrEmpty(name); } }
-        public bool isNull { get { var o = objectValue; var uo = o as UnityEngine.Object; return o == null || !ReferenceEquals(uo, null) && uo == null; } }
         public Variable varRef { get { return isDefined && bb != null ? bb.GetVariable(name, varType) : null; } }
         public void BindTo(IBlackboard blackboard) { bb = blackboard; }
         public override string ToString()
@@ -191,7 +159,6 @@ namespace NodeCanvas.Framework
         public IBlackboard blackboard { get { return currentBlackboard; } set { currentBlackboard = value; BindParameters(value); } }
         public virtual Type agentType { get { return null; } }
         protected virtual string info { get { return GetType().Name; } }
-        public string summaryInfo { get { return info; } }
         public string name { get { return GetType().Name; } }
         public bool isActive = true;
 
@@ -252,7 +219,6 @@ namespace NodeCanvas.Framework
         }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Host().StartCoroutine(routine); }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) Host().StopCoroutine(routine); }
         public override string ToString() { return info; }
     }
 
@@ -282,7 +248,6 @@ namespace NodeCanvas.Framework
         public bool isRunning { get; private set; }
         public bool isPaused { get; private set; }
         public float elapsedTime { get { return isRunning || isPaused ? Time.time - timeStarted : 0f; } }
-        public Status lastStatus { get { return status; } }
 
         protected virtual void OnExecute() { }
         protected virtual void OnUpdate() { }
@@ -360,12 +325,6 @@ namespace NodeCanvas.Framework
             if (!Set(agent, blackboard)) return false;
             if (!enabledNow) { enabledNow = true; OnEnable(); }
             return invert ? !OnCheck() : OnCheck();
-        }
-
-        public void Enable(Component agent, IBlackboard blackboard)
-        {
-            if (enabledNow || !Set(agent, blackboard)) return;
-            enabledNow = true; OnEnable();
         }
 
         public void Disable()

@@ -26,7 +26,6 @@ namespace PolyNav
         protected virtual void OnDestroy() { if (_current == this) _current = null; }
 
         public void GenerateMap() { mapGeneratedCount++; }
-        public void GenerateMap(bool generateMaster) { mapGeneratedCount++; }
 
         bool GetArea(out Vector2 min, out Vector2 max)
         {
@@ -55,8 +54,6 @@ namespace PolyNav
             return point.x >= min.x && point.x <= max.x && point.y >= min.y && point.y <= max.y;
         }
 
-        public bool PointIsValid(GameObject go) { return go != null && PointIsValid((Vector2)go.transform.position); }
-
         public Vector2 GetCloserEdgePoint(Vector2 point)
         {
             Vector2 min, max;
@@ -65,18 +62,10 @@ namespace PolyNav
         }
 
         public bool CheckLOS(Vector2 posA, Vector2 posB) { return PointIsValid(posA) && PointIsValid(posB); }
-
-        public void FindPath(Vector2 start, Vector2 end, Action<Vector2[]> callback)
-        {
-            if (!PointIsValid(end)) { if (callback != null) callback(null); return; }
-            if (callback != null) callback(new Vector2[] { start, end });
-        }
     }
 
     public class PolyNavObstacle : MonoBehaviour
     {
-        public bool invertPolygon;
-        public float extraOffset;
     }
 
     public class PolyNavAgent : MonoBehaviour
@@ -86,7 +75,6 @@ namespace PolyNav
         public PolyNav2D map;
         public float maxSpeed = 3.5f;
         public float maxForce = 10f;
-        public float mass = 20f;
         public float stoppingDistance = 0.1f;
         public float slowingDistance = 1f;
         public float lookAheadDistance = 0f;

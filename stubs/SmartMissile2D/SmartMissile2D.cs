@@ -5,5 +5,4 @@ public class SmartMissile2D : MonoBehaviour
 {
     public float m_searchAngle = 90f;
     public float m_searchRange = 10f;
-    public Transform m_target;
 }

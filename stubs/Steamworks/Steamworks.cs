@@ -11,8 +11,6 @@ namespace Steamworks
     {
         public ulong m_SteamID;
         public CSteamID(ulong id) { m_SteamID = id; }
-        public bool IsValid() { return m_SteamID != 0; }
-        public ulong SteamId { get { return m_SteamID; } }
         public bool Equals(CSteamID other) { return m_SteamID == other.m_SteamID; }
         public override bool Equals(object obj) { return obj is CSteamID && Equals((CSteamID)obj); }
         public override int GetHashCode() { return m_SteamID.GetHashCode(); }
@@ -46,33 +44,17 @@ namespace Steamworks
         public static string FileText(string name) { byte[] d; return Files.TryGetValue(name, out d) ? Encoding.UTF8.GetString(d) : null; }
     }
 
-    public static class SteamAPI
-    {
-        public static bool Init() { return SteamLocalStore.Initialized && !SteamLocalStore.InitializationError; }
-        public static void Shutdown() { }
-        public static void RunCallbacks() { }
-        public static bool IsSteamRunning() { return SteamLocalStore.Initialized; }
-    }
 
     public static class SteamUser
     {
         public static CSteamID GetSteamID() { return new CSteamID(SteamLocalStore.UserId); }
-        public static bool BLoggedOn() { return SteamLocalStore.Initialized; }
     }
 
-    public static class SteamFriends
-    {
-        public static string GetPersonaName() { return SteamLocalStore.PersonaName; }
-    }
 
     public static class SteamUserStats
     {
-        public static bool RequestCurrentStats() { return SteamLocalStore.Initialized; }
         public static bool SetAchievement(string name) { SteamLocalStore.Achievements.Add(name); return true; }
-        public static bool ClearAchievement(string name) { SteamLocalStore.Achievements.Remove(name); return true; }
         public static bool GetAchievement(string name, out bool achieved) { achieved = SteamLocalStore.Achievements.Contains(name); return SteamLocalStore.Initialized; }
-        public static bool StoreStats() { SteamLocalStore.StoreStatsCount++; return true; }
-        public static bool ResetAllStats(bool achievementsToo) { if (achievementsToo) SteamLocalStore.Achievements.Clear(); return true; }
     }
 
     public static class SteamRemoteStorage

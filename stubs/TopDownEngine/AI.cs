@@ -89,7 +89,6 @@ namespace MoreMountains.Tools
         protected AIAction[] _actions;
         protected float _lastActionsUpdate = 0f;
         protected float _lastDecisionsUpdate = 0f;
-        protected AIState _initialState;
 
         protected virtual void Awake()
         {

@@ -9,9 +9,6 @@ namespace MoreMountains.TopDownEngine
 {
     public class CharacterAbility : MonoBehaviour
     {
-        public AudioClip AbilityStartSfx;
-        public AudioClip AbilityInProgressSfx;
-        public AudioClip AbilityStopSfx;
         public MMFeedbacks AbilityStartFeedbacks;
         public MMFeedbacks AbilityStopFeedbacks;
         public bool AbilityPermitted = true;
@@ -46,13 +43,10 @@ namespace MoreMountains.TopDownEngine
         protected SpriteRenderer _spriteRenderer;
         protected MMStateMachine<CharacterStates.MovementStates> _movement;
         protected MMStateMachine<CharacterStates.CharacterConditions> _condition;
-        protected AudioSource _abilityInProgressSfx;
         protected bool _abilityInitialized = false;
         protected float _verticalInput;
         protected float _horizontalInput;
         protected bool _startFeedbackIsPlaying = false;
-
-        public virtual string HelpBoxText() { return ""; }
 
         protected virtual void Awake() { PreInitialization(); }
         protected virtual void Start() { Initialization(); }
@@ -106,15 +100,12 @@ namespace MoreMountains.TopDownEngine
 
         protected virtual void HandleInput() { }
 
-        public virtual void ResetInput() { _horizontalInput = 0f; _verticalInput = 0f; }
-
         public virtual void EarlyProcessAbility() { InternalHandleInput(); }
         public virtual void ProcessAbility() { }
         public virtual void LateProcessAbility() { }
         public virtual void UpdateAnimator() { }
 
         public virtual void PermitAbility(bool abilityPermitted) { AbilityPermitted = abilityPermitted; }
-        public virtual void Flip() { }
         public virtual void ResetAbility() { }
 
         public virtual void PlayAbilityStartFeedbacks()
@@ -128,13 +119,6 @@ namespace MoreMountains.TopDownEngine
             _startFeedbackIsPlaying = false;
         }
         public virtual void PlayAbilityStopFeedbacks() { AbilityStopFeedbacks?.PlayFeedbacks(); }
-
-        protected virtual void RegisterAnimatorParameter(string parameterName, AnimatorControllerParameterType parameterType, out int parameter)
-        {
-            parameter = Animator.StringToHash(parameterName);
-            if (_animator == null) return;
-            _character?._animatorParameters?.Add(parameter);
-        }
 
         protected virtual void OnRespawn() { }
         protected virtual void OnDeath() { StopStartFeedbacks(); }
@@ -168,10 +152,8 @@ namespace MoreMountains.TopDownEngine
         public float IdleThreshold = 0.05f;
         public float Acceleration = 10f;
         public float Deceleration = 10f;
-        public bool InterpolateMovementSpeed = false;
         public float MovementSpeedMaxMultiplier { get; set; } = float.MaxValue;
         public float MovementSpeedMultiplier { get; set; } = 1f;
-        public float ContextSpeedMultiplier { get { return _contextSpeedMultiplier; } }
 
         protected float _movementSpeedMultiplier;
         protected float _contextSpeedMultiplier = 1f;
@@ -180,7 +162,6 @@ namespace MoreMountains.TopDownEngine
         protected Vector2 _normalizedInput;
         protected Vector2 _lerpedInput = Vector2.zero;
         protected float _acceleration = 0f;
-        protected bool _walkParticlesPlaying = false;
 
         protected override void Initialization()
         {
@@ -221,15 +202,6 @@ namespace MoreMountains.TopDownEngine
         public virtual void SetMovement(Vector2 value) { _horizontalMovement = value.x; _verticalMovement = value.y; }
         public virtual void SetHorizontalMovement(float value) { _horizontalMovement = value; }
         public virtual void SetVerticalMovement(float value) { _verticalMovement = value; }
-        public virtual void ApplyMovementMultiplier(float movementMultiplier, float duration) { StartCoroutine(ApplyMovementMultiplierCo(movementMultiplier, duration)); }
-        protected virtual IEnumerator ApplyMovementMultiplierCo(float movementMultiplier, float duration)
-        {
-            _contextSpeedMultiplier = movementMultiplier;
-            yield return new WaitForSeconds(duration);
-            _contextSpeedMultiplier = 1f;
-        }
-        public virtual void SetContextSpeedMultiplier(float newMovementSpeedMultiplier) { _contextSpeedMultiplier = newMovementSpeedMultiplier; }
-        public virtual void ResetContextSpeedMultiplier() { _contextSpeedMultiplier = 1f; }
 
         protected virtual void HandleDirection()
         {
@@ -286,9 +258,6 @@ namespace MoreMountains.TopDownEngine
         }
 
         public virtual void ResetSpeed() { MovementSpeed = WalkSpeed; }
-        public virtual void PauseMovement() { MovementForbidden = true; if (_controller != null) _controller.SetMovement(Vector3.zero); }
-        public virtual void ResumeMovement() { MovementForbidden = false; }
-        public virtual void ChangeMovement(Movements newMovement) { Movement = newMovement; }
 
         protected override void OnRespawn() { ResetSpeed(); MovementForbidden = false; }
         protected override void OnDeath() { base.OnDeath(); if (_controller != null) _controller.SetMovement(Vector3.zero); }
@@ -297,25 +266,18 @@ namespace MoreMountains.TopDownEngine
     public class CharacterOrientation2D : CharacterAbility
     {
         public enum FacingModes { None, MovementDirection, WeaponDirection, Both, Default, LeftRight, Always }
-        public enum FacingBases { WeaponAngle, MousePositionX, SceneReticlePositionX }
         public FacingModes FacingMode = FacingModes.None;
-        public FacingBases FacingBase = FacingBases.WeaponAngle;
         public Character.FacingDirections InitialFacingDirection = Character.FacingDirections.East;
         public bool ModelShouldFlip = false;
         public Vector3 ModelFlipValueLeft = new Vector3(-1, 1, 1);
         public Vector3 ModelFlipValueRight = new Vector3(1, 1, 1);
-        public bool ModelShouldRotate;
         public float AbsoluteThresholdMovement = 0.5f;
-        public float AbsoluteThresholdWeapon = 0.5f;
         public bool IsFacingRight = true;
-        public int CurrentFacingDirection { get { return IsFacingRight ? 1 : -1; } }
 
         protected CharacterHandleWeapon _characterHandleWeapon;
-        protected float _lastNonNullXMovement;
         protected int _direction;
         protected int _directionLastFrame = 0;
         protected float _horizontalDirection;
-        protected float _verticalDirection;
         protected bool _initialized = false;
 
         protected override void Initialization()
@@ -383,8 +345,6 @@ namespace MoreMountains.TopDownEngine
         {
             if (ModelShouldFlip && _model != null) _model.transform.localScale = direction == 1 ? ModelFlipValueRight : ModelFlipValueLeft;
         }
-
-        public virtual void Face(Character.FacingDirections direction) { FaceDirection(direction == Character.FacingDirections.West ? -1 : 1); }
     }
 
     public class CharacterDash2D : CharacterAbility
@@ -491,30 +451,21 @@ namespace MoreMountains.TopDownEngine
     public class CharacterHandleWeapon : CharacterAbility
     {
         public Weapon InitialWeapon;
-        public bool CanPickupWeapons = true;
         public Transform WeaponAttachment;
         public Transform ProjectileSpawn;
-        public bool AutomaticallyBindAnimator = true;
         public int AmmoDisplayID = 0;
-        public bool AutoReload;
         public bool ContinuousPress = false;
         public bool UseSecondaryAxisThresholdToShoot = false;
         public bool ForceWeaponAimControl = false;
         public WeaponAim.AimControls ForcedWeaponAimControl = WeaponAim.AimControls.PrimaryMovement;
         public bool ForceAlwaysShoot = false;
         public Weapon CurrentWeapon;
-        public virtual int HandleWeaponID { get { return 1; } }
         public Animator CharacterAnimator { get; set; }
         public WeaponAim WeaponAimComponent { get { return _weaponAim; } }
 
-        protected float _fireTimer = 0f;
-        protected float _secondaryHorizontalMovement;
-        protected float _secondaryVerticalMovement;
         protected WeaponAim _weaponAim;
         protected ProjectileWeapon _projectileWeapon;
         protected WeaponIK _weaponIK;
-        protected Transform _leftHandTarget = null;
-        protected Transform _rightHandTarget = null;
         protected bool _initialized = false;
 
         protected override void Initialization()
@@ -645,7 +596,6 @@ namespace MoreMountains.TopDownEngine
 
     public class CharacterHandleSecondaryWeapon : CharacterHandleWeapon
     {
-        public override int HandleWeaponID { get { return 2; } }
     }
 
     public class WeaponIK : MonoBehaviour { }
@@ -655,9 +605,6 @@ namespace MoreMountains.TopDownEngine
     public static class LayerManager
     {
         public static LayerMask ObstaclesLayerMask { get { return LayerMask.GetMask("Obstacles"); } }
-        public static LayerMask GroundLayerMask { get { return LayerMask.GetMask("Ground"); } }
-        public static LayerMask PlayerLayerMask { get { return LayerMask.GetMask("Player"); } }
-        public static LayerMask EnemiesLayerMask { get { return LayerMask.GetMask("Enemies"); } }
     }
 
     public class CharacterPause : CharacterAbility

@@ -25,28 +25,6 @@ namespace MoreMountains.Tools
         public readonly string[] Labels;
         public MMVectorAttribute(params string[] labels) { Labels = labels; }
     }
-    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
-    public class MMConditionAttribute : PropertyAttribute
-    {
-        public string ConditionBoolean; public bool Hidden;
-        public MMConditionAttribute(string conditionBoolean, bool hideInInspector = false) { ConditionBoolean = conditionBoolean; Hidden = hideInInspector; }
-    }
-    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
-    public class MMEnumConditionAttribute : PropertyAttribute
-    {
-        public string ConditionEnum; public bool Hidden; public int[] Values;
-        public MMEnumConditionAttribute(string conditionEnum, params int[] enumValues) { ConditionEnum = conditionEnum; Values = enumValues; }
-    }
-    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
-    public class MMInformationAttribute : PropertyAttribute
-    {
-        public enum InformationType { Error, Info, None, Warning }
-        public MMInformationAttribute(string message, InformationType type, bool messageAfterProperty) { }
-    }
-    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
-    public class MMHiddenAttribute : PropertyAttribute { }
-    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
-    public class MMLabelAttribute : PropertyAttribute { public MMLabelAttribute(string label) { } }
 }
 
 namespace MoreMountains.Feedbacks

@@ -23,32 +23,26 @@ namespace MoreMountains.TopDownEngine
         public CharacterStates CharacterState { get; protected set; }
         public Animator CharacterAnimator;
         public bool UseDefaultMecanim = true;
-        public bool PerformAnimatorSanityChecks = false;
-        public bool DisableAnimatorLogs = true;
         public GameObject CharacterModel;
         public Health CharacterHealth;
         public GameObject Shadow;
         public Collider2D[] characterColliders = new Collider2D[0];
         public bool SendStateChangeEvents = true;
         public GameObject CameraTarget;
-        public float CameraTargetSpeed = 5f;
         public MMStateMachine<CharacterStates.MovementStates> MovementState;
         public MMStateMachine<CharacterStates.CharacterConditions> ConditionState;
         public InputManager LinkedInputManager { get; protected set; }
         public Animator _animator { get; protected set; }
         public HashSet<int> _animatorParameters { get; set; }
-        public CharacterAbility[] CharacterAbilities { get { return _characterAbilities; } }
         public CharacterOrientation2D Orientation2D { get; protected set; }
 
         protected CharacterAbility[] _characterAbilities;
         protected bool _abilitiesCachedOnce = false;
         protected TopDownController _controller;
         public Health _health;
-        protected bool _spawnDirectionForced = false;
         protected bool _onReviveRegistered;
         protected CharacterStates.CharacterConditions _conditionStateBeforeFreeze;
         protected const string _aliveAnimationParameterName = "Alive";
-        protected int _aliveAnimationParameter;
 
         protected virtual void Awake() { Initialization(); }
 
@@ -99,14 +93,6 @@ namespace MoreMountains.TopDownEngine
             if (_characterAbilities == null || System.Array.IndexOf(_characterAbilities, ability) < 0) CacheAbilities();
         }
 
-        public List<T> FindAbilities<T>() where T : CharacterAbility
-        {
-            CacheAbilitiesAtInit();
-            var result = new List<T>();
-            foreach (CharacterAbility ability in _characterAbilities) if (ability is T) result.Add((T)ability);
-            return result;
-        }
-
         public virtual void AssignAnimator()
         {
             _animatorParameters = new HashSet<int>();
@@ -126,22 +112,10 @@ namespace MoreMountains.TopDownEngine
             UpdateInputManagersInAbilities();
         }
 
-        public virtual void SetInputManager(InputManager inputManager)
-        {
-            LinkedInputManager = inputManager;
-            UpdateInputManagersInAbilities();
-        }
-
         protected virtual void UpdateInputManagersInAbilities()
         {
             if (_characterAbilities == null) return;
             foreach (var a in _characterAbilities) a.SetInputManager(LinkedInputManager);
-        }
-
-        public virtual void ResetInput()
-        {
-            if (_characterAbilities == null) return;
-            foreach (CharacterAbility ability in _characterAbilities) ability.ResetInput();
         }
 
         public virtual void SetPlayerID(string newPlayerID) { PlayerID = newPlayerID; GetInputManager(); }
@@ -182,16 +156,6 @@ namespace MoreMountains.TopDownEngine
             }
             foreach (CharacterAbility ability in _characterAbilities)
                 if (ability != null && ability.enabled && ability.AbilityInitialized) ability.UpdateAnimator();
-        }
-
-        public virtual void RespawnAt(Transform spawnPoint, FacingDirections facingDirection)
-        {
-            if (!gameObject.activeInHierarchy) gameObject.SetActive(true);
-            ConditionState.ChangeState(CharacterStates.CharacterConditions.Normal);
-            if (_controller != null) { _controller.enabled = true; _controller.CollisionsOn(); _controller.Reset(); }
-            transform.position = spawnPoint.position;
-            Reset();
-            if (_health != null) { _health.ResetHealthToMaxHealth(); _health.Revive(); }
         }
 
         public virtual void Freeze()
@@ -245,27 +209,20 @@ namespace MoreMountains.TopDownEngine
 
     public class TopDownController : MonoBehaviour
     {
-        public enum UpdateModes { Update, FixedUpdate }
         public Vector3 Speed;
         public Vector3 Velocity;
         public Vector3 VelocityLastFrame;
         public Vector3 Acceleration;
-        public bool Grounded = true;
-        public bool JustGotGrounded;
         public Vector3 CurrentMovement;
         public Vector3 CurrentDirection;
         public float Friction;
         public Vector3 AddedForce;
         public bool FreeMovement = true;
         public bool GravityActive = true;
-        public Vector3 ColliderCenter { get { return transform.position; } }
         public bool CollisionsEnabled { get; protected set; } = true;
 
         protected Vector3 _positionLastFrame;
-        protected Vector3 _speedComputation;
-        protected bool _groundedLastFrame;
         protected Vector3 _impact;
-        protected const float _smallValue = 0.0001f;
 
         protected virtual void Awake() { CurrentDirection = transform.forward; }
         protected virtual void Update() { Compute(); HandleFrozen(); }
@@ -286,7 +243,6 @@ namespace MoreMountains.TopDownEngine
         public virtual void SetMovement(Vector3 movement) { }
         public virtual void MovePosition(Vector3 newPosition) { transform.position = newPosition; }
         public virtual void SetGravityActive(bool status) { GravityActive = status; }
-        public virtual void SetKinematic(bool status) { }
         public virtual void CollisionsOn() { CollisionsEnabled = true; }
         public virtual void CollisionsOff() { CollisionsEnabled = false; }
         public virtual void Reset() { _impact = Vector3.zero; Speed = Vector3.zero; Velocity = Vector3.zero; CurrentMovement = Vector3.zero; AddedForce = Vector3.zero; }
@@ -298,8 +254,6 @@ namespace MoreMountains.TopDownEngine
         protected Rigidbody2D _rigidBody;
         protected Collider2D _collider;
         protected Vector3 _orientedMovement;
-        protected Vector2 _originalColliderSize;
-        protected Vector3 _originalColliderCenter;
 
         protected override void Awake()
         {
@@ -366,7 +320,6 @@ namespace MoreMountains.TopDownEngine
 
         public override void CollisionsOn() { base.CollisionsOn(); if (_collider != null) _collider.enabled = true; }
         public override void CollisionsOff() { base.CollisionsOff(); if (_collider != null) _collider.enabled = false; }
-        public override void SetKinematic(bool state) { if (_rigidBody != null) _rigidBody.isKinematic = state; }
         public override void Reset() { base.Reset(); if (_rigidBody != null) _rigidBody.velocity = Vector2.zero; }
     }
 }

@@ -19,25 +19,18 @@ namespace MoreMountains.Feedbacks
             PlayCount++; LastPosition = position; LastIntensity = feedbacksIntensity; IsPlaying = true;
         }
         public virtual void Stop(Vector3 position, float feedbacksIntensity = 1.0f) { IsPlaying = false; }
-        public virtual void ResetFeedback() { IsPlaying = false; }
     }
 
     public class MMFeedbacks : MonoBehaviour
     {
-        public enum Directions { TopToBottom, BottomToTop }
-        public enum InitializationModes { Script, Start, Awake }
         public List<MMFeedback> Feedbacks = new List<MMFeedback>();
-        public InitializationModes InitializationMode = InitializationModes.Start;
-        public Directions Direction = Directions.TopToBottom;
         public float FeedbacksIntensity = 1f;
-        public bool CanPlayWhileAlreadyPlaying = true;
         public bool IsPlaying { get; protected set; }
         public int PlayCount { get; protected set; }
         public int StopCount { get; protected set; }
         public Vector3 LastPosition { get; protected set; }
         public float LastIntensity { get; protected set; }
         public bool Initialized { get; protected set; }
-        public float TotalDuration { get { return 0f; } }
         public static List<MMFeedbacks> PlayedLog = new List<MMFeedbacks>();
         public static bool RecordLog = false;
 
@@ -52,14 +45,8 @@ namespace MoreMountains.Feedbacks
             foreach (var f in Feedbacks) if (f != null) f.Play(position, feedbacksIntensity);
             IsPlaying = false;
         }
-        public virtual void PlayFeedbacksInReverse() { PlayFeedbacks(); }
         public virtual void StopFeedbacks() { StopCount++; IsPlaying = false; foreach (var f in Feedbacks) if (f != null) f.Stop(transform.position); }
-        public virtual void StopFeedbacks(Vector3 position, float feedbacksIntensity = 1.0f) { StopFeedbacks(); }
-        public virtual void ResetFeedbacks() { IsPlaying = false; foreach (var f in Feedbacks) if (f != null) f.ResetFeedback(); }
-        public virtual void Revert() { }
     }
-
-    public class MMF_Player : MMFeedbacks { }
 }
 
 namespace MoreMountains.FeedbacksForThirdParty

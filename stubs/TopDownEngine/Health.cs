@@ -13,7 +13,6 @@ namespace MoreMountains.TopDownEngine
         [SerializeField] protected int _layerIndex = 0;
         public int LayerIndex { get { return _layerIndex; } }
         public void Set(int layerIndex) { if (layerIndex >= 0 && layerIndex < 32) _layerIndex = layerIndex; }
-        public int Mask { get { return 1 << _layerIndex; } }
     }
 
     public class Health : MonoBehaviour
@@ -64,7 +63,6 @@ namespace MoreMountains.TopDownEngine
         protected Collider _collider3D;
         protected CharacterController _characterController;
         protected bool _initialized = false;
-        protected Color _initialColor;
         protected Animator _animator;
         protected int _initialLayer;
 
@@ -262,8 +260,6 @@ namespace MoreMountains.TopDownEngine
             SetHealth(Mathf.Min(CurrentHealth + health, MaximumHealth));
             UpdateHealthBar(true);
         }
-
-        public virtual void ReceiveHealth(int health, GameObject instigator) { GetHealth(health, instigator); }
 
         public virtual void Heal_health(int value)
         {

@@ -39,16 +39,8 @@ namespace MoreMountains.TopDownEngine
         public int TargetFrameRate = 300;
         public int MaximumLives = 0;
         public int CurrentLives = 0;
-        public bool ResetLivesOnGameOver = true;
-        public bool ResetPersistentCharacterOnGameOver = true;
-        public bool ResetStoredCharacterOnGameOver = true;
-        public string GameOverScene;
         public int Points { get; private set; }
         public bool Paused { get; set; }
-        public bool StoredLevelMapPosition { get; set; }
-        public Vector2 LevelMapPosition { get; set; }
-        public Character PersistentCharacter { get; set; }
-        public Character StoredCharacter { get; set; }
         public bool is_In_Shop;
         public bool PlayerReviving;
 
@@ -67,10 +59,6 @@ namespace MoreMountains.TopDownEngine
         }
 
         public virtual void Reset() { Points = 0; MMTimeScaleEvent.Trigger(MMTimeScaleMethods.Reset, 1f, 0f, false, 0f, true); Paused = false; }
-        public virtual void LoseLife() { CurrentLives--; }
-        public virtual void GainLives(int lives) { CurrentLives = Mathf.Min(CurrentLives + lives, MaximumLives); }
-        public virtual void AddLives(int lives, bool increaseCurrent) { MaximumLives += lives; if (increaseCurrent) CurrentLives += lives; }
-        public virtual void ResetLives() { CurrentLives = _initialCurrentLives; MaximumLives = _initialMaximumLives; }
         public virtual void AddPoints(int pointsToAdd) { Points += pointsToAdd; }
         public virtual void SetPoints(int points) { Points = points; }
         protected virtual void SetActiveInventoryInputManager(bool status) { }
@@ -165,14 +153,9 @@ namespace MoreMountains.TopDownEngine
         public List<Character> SceneCharacters = new List<Character>();
         public Transform InitialSpawnPoint;
         public float IntroFadeDuration = 1f;
-        public float OutroFadeDuration = 1f;
         public int FaderID = 0;
         public float DelayBeforeDeathScreen = 1f;
-        public float RespawnDelay = 2f;
-        public string LoadingSceneName = "";
-        public Collider BoundsCollider;
         public bool LevelStartOnStart = false;
-        public Collider2D BoundsCollider2D;
         public List<Character> Players { get; protected set; } = new List<Character>();
         public bool LevelStarted { get; protected set; }
 
@@ -217,13 +200,6 @@ namespace MoreMountains.TopDownEngine
             }
         }
 
-        public virtual void GotoLevel(string levelName)
-        {
-            TopDownEngineEvent.Trigger(TopDownEngineEventTypes.LevelEnd, null);
-            MMFadeInEvent.Trigger(OutroFadeDuration, null, FaderID);
-            if (string.IsNullOrEmpty(LoadingSceneName)) SceneManager.LoadScene(levelName);
-            else MMSceneLoadingManager.LoadScene(levelName, LoadingSceneName);
-        }
 
         public virtual void PlayerDead(Character playerCharacter)
         {
@@ -248,8 +224,6 @@ namespace MoreMountains.TopDownEngine
             }
         }
 
-        public virtual void FreezeCharacters() { foreach (Character p in Players) if (p != null) p.Freeze(); }
-        public virtual void UnFreezeCharacters() { foreach (Character p in Players) if (p != null) p.UnFreeze(); }
 
         public virtual void OnMMEvent(TopDownEngineEvent engineEvent)
         {
@@ -267,14 +241,10 @@ namespace MoreMountains.TopDownEngine
         public AmmoDisplay[] AmmoDisplays;
         public GameObject PauseScreen;
         public GameObject DeathScreen;
-        public GameObject ButtonsCanvas;
-        public UnityEngine.UI.Text PointsText;
-        public string PointsTextPattern = "000000";
 
         protected override void Awake() { base.Awake(); }
         protected virtual void Start() { }
 
-        public virtual void SetHUDActive(bool state) { if (HUD != null) HUD.SetActive(state); }
         public virtual void SetPauseScreen(bool state) { if (PauseScreen != null) PauseScreen.SetActive(state); }
         public virtual void SetDeathScreen(bool state) { if (DeathScreen != null) DeathScreen.SetActive(state); }
         public virtual void SetAmmoDisplays(bool state, string playerID, int ammoDisplayID) { }
@@ -289,21 +259,14 @@ namespace MoreMountains.TopDownEngine
             if (HealthBars == null) return;
             foreach (MMProgressBar bar in HealthBars) if (bar != null) bar.UpdateBar(currentHealth, minHealth, maxHealth);
         }
-        public virtual void RefreshPoints() { if (PointsText != null && GameManager.HasInstance) PointsText.text = GameManager.Instance.Points.ToString(PointsTextPattern); }
     }
 
     public class InputManager : MMSingleton<InputManager>
     {
         public bool InputDetectionActive = true;
         public string PlayerID = "Player1";
-        public bool AutoMobileDetection = true;
-        public bool ForceDesktopMode = false;
-        public bool HideMobileControlsInEditor = false;
-        public bool SmoothMovement = true;
         public bool ReadUnityInput = true;
         public Vector2 Threshold = new Vector2(0.1f, 0.4f);
-        public bool IsMobile { get; protected set; }
-        public bool IsPrimaryAxisActive { get; protected set; }
 
         public MMInput.IMButton JumpButton { get; protected set; }
         public MMInput.IMButton RunButton { get; protected set; }
@@ -405,27 +368,10 @@ namespace MoreMountains.TopDownEngine
         }
 
         protected bool _scriptMovement, _scriptSecondaryMovement;
-        public virtual void SetMovement(Vector2 movement) { PrimaryMovement = movement; _scriptMovement = true; }
-        public virtual void SetSecondaryMovement(Vector2 movement) { SecondaryMovement = movement; _scriptSecondaryMovement = true; }
-        public virtual void ReleaseScriptMovement() { _scriptMovement = false; _scriptSecondaryMovement = false; }
-        public virtual void SetHorizontalMovement(float horizontalInput) { PrimaryMovement = new Vector2(horizontalInput, PrimaryMovement.y); }
-        public virtual void SetVerticalMovement(float verticalInput) { PrimaryMovement = new Vector2(PrimaryMovement.x, verticalInput); }
 
-        public virtual void JumpButtonDown() { JumpButton.State.ChangeState(MMInput.ButtonStates.ButtonDown); }
-        public virtual void JumpButtonUp() { JumpButton.State.ChangeState(MMInput.ButtonStates.ButtonUp); }
-        public virtual void DashButtonDown() { DashButton.State.ChangeState(MMInput.ButtonStates.ButtonDown); }
-        public virtual void DashButtonUp() { DashButton.State.ChangeState(MMInput.ButtonStates.ButtonUp); }
-        public virtual void RunButtonDown() { RunButton.State.ChangeState(MMInput.ButtonStates.ButtonDown); }
         public virtual void RunButtonUp() { RunButton.State.ChangeState(MMInput.ButtonStates.ButtonUp); }
-        public virtual void ShootButtonDown() { ShootButton.State.ChangeState(MMInput.ButtonStates.ButtonDown); }
-        public virtual void ShootButtonPressed() { ShootButton.State.ChangeState(MMInput.ButtonStates.ButtonPressed); }
         public virtual void ShootButtonUp() { ShootButton.State.ChangeState(MMInput.ButtonStates.ButtonUp); }
-        public virtual void SecondaryShootButtonDown() { SecondaryShootButton.State.ChangeState(MMInput.ButtonStates.ButtonDown); }
         public virtual void SecondaryShootButtonUp() { SecondaryShootButton.State.ChangeState(MMInput.ButtonStates.ButtonUp); }
-        public virtual void ReloadButtonDown() { ReloadButton.State.ChangeState(MMInput.ButtonStates.ButtonDown); }
-        public virtual void InteractButtonDown() { InteractButton.State.ChangeState(MMInput.ButtonStates.ButtonDown); }
-        public virtual void InteractButtonUp() { InteractButton.State.ChangeState(MMInput.ButtonStates.ButtonUp); }
-        public virtual void PauseButtonDown() { PauseButton.State.ChangeState(MMInput.ButtonStates.ButtonDown); }
     }
 
     public class PickableItem : MonoBehaviour
@@ -443,7 +389,6 @@ namespace MoreMountains.TopDownEngine
         protected Collider2D _collider2D;
         protected GameObject _collidingObject;
         protected Character _character = null;
-        protected bool _pickable = false;
 
         protected virtual void Start()
         {
@@ -491,11 +436,8 @@ namespace MoreMountains.TopDownEngine
     public class ButtonActivated : MonoBehaviour
     {
         public bool Activable = true;
-        public bool AutoActivation = false;
         public string ButtonPromptText = "A";
         public virtual void TriggerButtonAction() { }
-        public virtual void MakeActivable() { Activable = true; }
-        public virtual void MakeUnactivable() { Activable = false; }
     }
 }
 

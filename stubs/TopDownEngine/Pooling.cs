@@ -14,13 +14,10 @@ namespace MoreMountains.Tools
     public abstract class MMObjectPooler : MonoBehaviour
     {
         public static MMObjectPooler Instance;
-        public bool MutualizeWaitingPools = false;
         public bool NestWaitingPool = true;
         public bool NestUnderThis = false;
         protected GameObject _waitingPool = null;
         protected MMObjectPool _objectPool;
-        protected const int _initialPoolsListCapacity = 5;
-        protected bool _onSceneLoadedRegistered = false;
 
         protected virtual void Awake()
         {
@@ -124,11 +121,7 @@ namespace MoreMountains.Tools
     {
         public List<MMMultipleObjectPoolerObject> Pool = new List<MMMultipleObjectPoolerObject>();
         public MMObjectPoolingMethods PoolingMethod = MMObjectPoolingMethods.RandomPoolSizeBased;
-        public bool CanPoolSameObjectTwice = true;
-        public string MutualizedPoolName = "";
         protected List<GameObject> _pooledGameObjects = new List<GameObject>();
-        protected List<GameObject> _pooledGameObjectsOriginalOrder;
-        protected List<MMMultipleObjectPoolerObject> _randomizedPool;
         protected string _lastPooledObjectName;
         protected int _currentIndex = 0;
 
@@ -174,13 +167,6 @@ namespace MoreMountains.Tools
                 if (go != null && !go.activeInHierarchy && go.name == chosen.GameObjectToPool.name) { _lastPooledObjectName = go.name; return go; }
             if (chosen.PoolCanExpand) return AddOneObjectToThePool(chosen.GameObjectToPool);
             return null;
-        }
-
-        public virtual GameObject GetPooledGamObjectOfType(string searchedName)
-        {
-            foreach (var go in _pooledGameObjects) if (go != null && !go.activeInHierarchy && go.name == searchedName) return go;
-            var p = Pool.Find(x => x.GameObjectToPool != null && x.GameObjectToPool.name == searchedName);
-            return p != null && p.PoolCanExpand ? AddOneObjectToThePool(p.GameObjectToPool) : null;
         }
     }
 

@@ -9,10 +9,7 @@ namespace MoreMountains.TopDownEngine
 {
     public class Projectile : MMPoolableObject
     {
-        public enum MovementVectors { Forward, Right, Up }
         public bool FaceDirection = true;
-        public bool FaceMovement = false;
-        public MovementVectors MovementVector = MovementVectors.Forward;
         public float Speed = 0;
         public float Acceleration = 0;
         public Vector3 Direction = Vector3.left;
@@ -21,8 +18,6 @@ namespace MoreMountains.TopDownEngine
         public bool ProjectileIsFacingRight = true;
         public bool DamageOwner = false;
         public float InitialInvulnerabilityDuration = 0f;
-        public bool SpawnSecurityTime = false;
-        public bool DestroyOnImpact = false;
 
         protected Weapon _weapon;
         protected GameObject _owner;
@@ -119,8 +114,6 @@ namespace MoreMountains.TopDownEngine
 
         public virtual void SetWeapon(Weapon newWeapon) { _weapon = newWeapon; }
 
-        public virtual void SetDamage(int newDamage) { if (_damageOnTouch != null) _damageOnTouch.DamageCaused = newDamage; }
-
         public virtual void SetOwner(GameObject newOwner)
         {
             _owner = newOwner;
@@ -216,13 +209,10 @@ namespace MoreMountains.TopDownEngine
     {
         public enum KnockbackStyles { NoKnockback, AddForce }
         public enum KnockbackDirections { BasedOnOwnerPosition, BasedOnSpeed, BasedOnOtherObjectSpeed, BasedOnDirection, BasedOnScriptDirection }
-        public enum DamageDirections { BasedOnOwnerPosition, BasedOnVelocity, BasedOnScriptDirection }
 
         public LayerMask TargetLayerMask;
         public GameObject Owner;
         public int DamageCaused = 10;
-        public int MinDamageCaused { get { return DamageCaused; } set { DamageCaused = value; } }
-        public int MaxDamageCaused { get { return DamageCaused; } set { DamageCaused = value; } }
         public KnockbackStyles DamageCausedKnockbackType = KnockbackStyles.AddForce;
         public KnockbackDirections DamageCausedKnockbackDirection = KnockbackDirections.BasedOnOwnerPosition;
         public Vector3 DamageCausedKnockbackForce = new Vector3(10, 10, 10);
@@ -236,7 +226,6 @@ namespace MoreMountains.TopDownEngine
         public MMFeedbacks HitDamageableFeedback;
         public MMFeedbacks HitNonDamageableFeedback;
         public MMFeedbacks KillFeedback;
-        public float FreezeFramesOnHitDuration = 0f;
         public bool is_pierce_bullet;
 
         public delegate void OnHitDelegate();
@@ -253,7 +242,6 @@ namespace MoreMountains.TopDownEngine
         protected Rigidbody _colliderRigidBody;
         protected Health _health;
         protected List<GameObject> _ignoredGameObjects = new List<GameObject>();
-        protected Vector3 _collisionPoint;
         protected Color _gizmosColor;
         protected Vector3 _gizmoSize;
         protected Vector3 _gizmoOffset;

@@ -12,8 +12,6 @@ namespace MoreMountains.Tools
     {
         protected static T _instance;
         public static bool HasInstance { get { return _instance != null; } }
-        public static T Current { get { return _instance; } }
-        public static T TryGetInstance() { return HasInstance ? _instance : null; }
         public static T Instance
         {
             get
@@ -45,7 +43,6 @@ namespace MoreMountains.Tools
         protected bool _enabled;
         public static bool HasInstance { get { return _instance != null; } }
         public static T Current { get { return _instance; } }
-        public static T TryGetInstance() { return HasInstance ? _instance : null; }
         public static T Instance
         {
             get
@@ -79,8 +76,6 @@ namespace MoreMountains.Tools
             }
         }
     }
-
-    public class MMPersistentHumbleSingleton<T> : MMPersistentSingleton<T> where T : Component { }
 
     public interface MMEventListenerBase { }
     public interface MMEventListener<T> : MMEventListenerBase { void OnMMEvent(T eventType); }
@@ -116,16 +111,11 @@ namespace MoreMountains.Tools
         {
             return _subscribersList.TryGetValue(typeof(MMEvent), out var list) && list.Count > 0;
         }
-        public static int ListenerCount<MMEvent>() where MMEvent : struct
-        {
-            return _subscribersList.TryGetValue(typeof(MMEvent), out var list) ? list.Count : 0;
-        }
         public static void Clear() { _subscribersList.Clear(); }
     }
 
     public static class EventRegister
     {
-        public delegate void Delegate<T>(T eventType);
         public static void MMEventStartListening<EventType>(this MMEventListener<EventType> caller) where EventType : struct { MMEventManager.AddListener<EventType>(caller); }
         public static void EventStartListening<EventType>(this MMEventListener<EventType> caller) where EventType : struct { MMEventManager.AddListener<EventType>(caller); }
         public static void EventStopListening<EventType>(this MMEventListener<EventType> caller) where EventType : struct { MMEventManager.RemoveListener<EventType>(caller); }
@@ -136,17 +126,14 @@ namespace MoreMountains.Tools
     {
         public string EventName;
         public MMGameEvent(string newName) { EventName = newName; }
-        static MMGameEvent e;
-        public static void Trigger(string newName) { e.EventName = newName; MMEventManager.TriggerEvent(e); }
     }
 
-    public interface MMStateMachineEvent<T> { }
     public struct MMStateChangeEvent<T> where T : struct, IComparable, IConvertible, IFormattable
     {
         public GameObject Target; public MMStateMachine<T> TargetStateMachine; public T NewState; public T PreviousState;
         public MMStateChangeEvent(MMStateMachine<T> stateMachine) { Target = stateMachine.Target; TargetStateMachine = stateMachine; NewState = stateMachine.CurrentState; PreviousState = stateMachine.PreviousState; }
     }
-    public interface MMIStateMachine { bool TriggerEvents { get; set; } }
+    public interface MMIStateMachine { }
 
     public class MMStateMachine<T> : MMIStateMachine where T : struct, IComparable, IConvertible, IFormattable
     {
@@ -267,51 +254,20 @@ namespace MoreMountains.Tools
             }
             return closest;
         }
-        public static Vector2 RotateVector2(Vector2 vector, float angle)
-        {
-            if (angle == 0) return vector;
-            float sinus = Mathf.Sin(angle * Mathf.Deg2Rad), cosinus = Mathf.Cos(angle * Mathf.Deg2Rad);
-            return new Vector2(vector.x * cosinus - vector.y * sinus, vector.x * sinus + vector.y * cosinus);
-        }
-        public static Vector3 RotatePointAroundPivot(Vector3 point, Vector3 pivot, Vector3 angle) { return Quaternion.Euler(angle) * (point - pivot) + pivot; }
-        public static float AngleBetween(Vector2 vectorA, Vector2 vectorB)
-        {
-            float angle = Vector2.Angle(vectorA, vectorB);
-            Vector3 cross = Vector3.Cross(vectorA, vectorB);
-            if (cross.z > 0) angle = 360 - angle;
-            return angle;
-        }
-        public static Vector3 DirectionFromAngle2D(float angle, float additionalAngle)
-        {
-            angle += additionalAngle;
-            return new Vector3(Mathf.Cos(angle * Mathf.Deg2Rad), Mathf.Sin(angle * Mathf.Deg2Rad), 0f);
-        }
-        public static float Approach(float from, float to, float amount)
-        {
-            if (from < to) { from += amount; return from > to ? to : from; }
-            from -= amount; return from < to ? to : from;
-        }
-        public static bool Chance(int percent) { return UnityEngine.Random.Range(0, 100) <= percent; }
     }
 
     public static class MMColors
     {
         public static Color DarkOrange = new Color(1f, 0.549f, 0f, 1f);
-        public static Color Orange = new Color(1f, 0.647f, 0f, 1f);
-        public static Color ReunoYellow = new Color(1f, 0.78f, 0.1f, 1f);
-        public static Color BestRed = new Color(1f, 0.09f, 0.2f, 1f);
     }
 
     public static class MMDebug
     {
-        public static bool DebugDrawEnabled = false;
         public static RaycastHit2D RayCast(Vector2 rayOriginPoint, Vector2 rayDirection, float rayDistance, LayerMask mask, Color color, bool drawGizmo = false)
         {
             return Physics2D.Raycast(rayOriginPoint, rayDirection, rayDistance, mask);
         }
         public static void DebugDrawArrow(Vector3 origin, Vector3 direction, Color color, float arrowHeadLength = 0.2f, float arrowHeadAngle = 35f) { }
-        public static void DebugLogTime(object message, string color = "", int timePrecision = 3, bool displayFrameCount = true) { Debug.Log(message); }
-        public static void DrawPoint(Vector3 position, Color color, float size) { }
     }
 
     public static class MMLayers
@@ -322,7 +278,6 @@ namespace MoreMountains.Tools
     public static class LayermaskExtensions
     {
         public static bool MMContains(this LayerMask mask, int layer) { return ((1 << layer) & mask.value) != 0; }
-        public static bool MMContains(this LayerMask mask, GameObject gameobject) { return ((1 << gameobject.layer) & mask.value) != 0; }
     }
 
     public static class MMTime
@@ -348,36 +303,16 @@ namespace MoreMountains.Tools
         {
             for (float timer = 0f; timer < seconds; timer += Time.deltaTime) yield return null;
         }
-        public static IEnumerator WaitForFrames(int frameCount)
-        {
-            while (frameCount > 0) { frameCount--; yield return null; }
-        }
-        public static IEnumerator WaitForUnscaled(float seconds)
-        {
-            for (float timer = 0f; timer < seconds; timer += Time.unscaledDeltaTime) yield return null;
-        }
     }
 
     public static class MMVectorExtensions
     {
-        public static Vector3 MMSetX(this Vector3 v, float x) { return new Vector3(x, v.y, v.z); }
         public static Vector3 MMSetY(this Vector3 v, float y) { return new Vector3(v.x, y, v.z); }
-        public static Vector3 MMSetZ(this Vector3 v, float z) { return new Vector3(v.x, v.y, z); }
-        public static Vector2 MMSetX(this Vector2 v, float x) { return new Vector2(x, v.y); }
-        public static Vector2 MMSetY(this Vector2 v, float y) { return new Vector2(v.x, y); }
-        public static Vector2 MMRotate(this Vector2 vector, float angle) { return MMMaths.RotateVector2(vector, angle); }
     }
 
     public static class GameObjectExtensions
     {
         public static T MMGetComponentNoAlloc<T>(this GameObject @this) where T : Component { return @this.GetComponent<T>(); }
-        public static T MMGetComponentAroundOrAdd<T>(this GameObject @this) where T : Component
-        {
-            T c = @this.GetComponentInChildren<T>(true);
-            if (c == null) c = @this.GetComponentInParent<T>();
-            if (c == null) c = @this.AddComponent<T>();
-            return c;
-        }
     }
 
     public static class TransformExtensions
@@ -386,35 +321,6 @@ namespace MoreMountains.Tools
         {
             transform.gameObject.layer = layerIndex;
             foreach (Transform child in transform) child.ChangeLayersRecursively(layerIndex);
-        }
-        public static void ChangeLayersRecursively(this Transform transform, string layerName) { transform.ChangeLayersRecursively(LayerMask.NameToLayer(layerName)); }
-        public static void MMDestroyAllChildren(this Transform transform)
-        {
-            for (int t = transform.childCount - 1; t >= 0; t--) UnityEngine.Object.Destroy(transform.GetChild(t).gameObject);
-        }
-    }
-
-    public static class MMAnimatorExtensions
-    {
-        public static bool MMHasParameterOfType(this Animator self, string name, AnimatorControllerParameterType type)
-        {
-            if (self == null || string.IsNullOrEmpty(name)) return false;
-            foreach (var p in self.parameters) if (p.type == type && p.name == name) return true;
-            return false;
-        }
-        public static void UpdateAnimatorBool(Animator animator, string parameterName, bool value) { if (animator != null) animator.SetBool(parameterName, value); }
-        public static void UpdateAnimatorBool(Animator animator, int parameter, bool value, HashSet<int> parameterList, bool performSanityCheck = true) { if (animator != null && (!performSanityCheck || parameterList == null || parameterList.Contains(parameter))) animator.SetBool(parameter, value); }
-        public static void UpdateAnimatorFloat(Animator animator, string parameterName, float value) { if (animator != null) animator.SetFloat(parameterName, value); }
-        public static void UpdateAnimatorFloat(Animator animator, int parameter, float value, HashSet<int> parameterList, bool performSanityCheck = true) { if (animator != null && (!performSanityCheck || parameterList == null || parameterList.Contains(parameter))) animator.SetFloat(parameter, value); }
-        public static void UpdateAnimatorInteger(Animator animator, string parameterName, int value) { if (animator != null) animator.SetInteger(parameterName, value); }
-        public static void UpdateAnimatorInteger(Animator animator, int parameter, int value, HashSet<int> parameterList, bool performSanityCheck = true) { if (animator != null && (!performSanityCheck || parameterList == null || parameterList.Contains(parameter))) animator.SetInteger(parameter, value); }
-        public static void UpdateAnimatorTrigger(Animator animator, string parameterName) { if (animator != null) animator.SetTrigger(parameterName); }
-        public static void UpdateAnimatorTrigger(Animator animator, int parameter, HashSet<int> parameterList, bool performSanityCheck = true) { if (animator != null && (!performSanityCheck || parameterList == null || parameterList.Contains(parameter))) animator.SetTrigger(parameter); }
-        public static void AddAnimatorParameterIfExists(Animator animator, string parameterName, out int parameter, AnimatorControllerParameterType type, HashSet<int> parameterList)
-        {
-            parameter = Animator.StringToHash(parameterName);
-            if (string.IsNullOrEmpty(parameterName)) return;
-            parameterList?.Add(parameter);
         }
     }
 
@@ -425,32 +331,11 @@ namespace MoreMountains.Tools
         public AnimationCurve Curve;
         public MMTweenType(MMTween.MMTweenCurve newCurve) { MMTweenCurve = newCurve; }
         public MMTweenType(AnimationCurve newCurve) { Curve = newCurve; }
-        public float Evaluate(float t) { return MMTween.Evaluate(t, MMTweenCurve); }
     }
 
     public class MMTween : MonoBehaviour
     {
         public enum MMTweenCurve { LinearTween, EaseInQuadratic, EaseOutQuadratic, EaseInOutQuadratic, EaseInCubic, EaseOutCubic, EaseInOutCubic, AntiLinearTween, AlmostIdentity }
-        public static float Evaluate(float t, MMTweenCurve curve)
-        {
-            t = Mathf.Clamp01(t);
-            switch (curve)
-            {
-                case MMTweenCurve.EaseInQuadratic: return t * t;
-                case MMTweenCurve.EaseOutQuadratic: return t * (2f - t);
-                case MMTweenCurve.EaseInOutQuadratic: return t < 0.5f ? 2f * t * t : -1f + (4f - 2f * t) * t;
-                case MMTweenCurve.EaseInCubic: return t * t * t;
-                case MMTweenCurve.EaseOutCubic: { float f = t - 1f; return f * f * f + 1f; }
-                case MMTweenCurve.EaseInOutCubic: return t < 0.5f ? 4f * t * t * t : (t - 1f) * (2f * t - 2f) * (2f * t - 2f) + 1f;
-                case MMTweenCurve.AntiLinearTween: return 1f - t;
-                default: return t;
-            }
-        }
-        public static float Tween(float currentTime, float initialTime, float endTime, float startValue, float endValue, MMTweenCurve curve)
-        {
-            float t = Mathf.Approximately(endTime, initialTime) ? 1f : (currentTime - initialTime) / (endTime - initialTime);
-            return startValue + (endValue - startValue) * Evaluate(t, curve);
-        }
     }
 
     public enum TimescaleModes { Scaled, Unscaled }
@@ -509,7 +394,6 @@ namespace MoreMountains.Tools
 
     public class MMUIFollowMouse : MonoBehaviour
     {
-        public Canvas TargetCanvas { get; set; }
         protected Vector2 _newPosition;
         protected virtual void LateUpdate()
         {

@@ -11,15 +11,8 @@ namespace MoreMountains.Tools
     public class MMProgressBar : MonoBehaviour
     {
         public enum FillModes { LocalScale, FillAmount, Width, Height, Anchor }
-        public enum BarDirections { LeftToRight, RightToLeft, UpToDown, DownToUp }
-        public enum TimeScales { UnscaledTime, Time }
         public Transform ForegroundBar;
-        public Transform DelayedBarDecreasing;
-        public Transform DelayedBarIncreasing;
         public FillModes FillMode = FillModes.LocalScale;
-        public BarDirections BarDirection = BarDirections.LeftToRight;
-        public TimeScales TimeScale = TimeScales.UnscaledTime;
-        public bool BumpScaleOnChange = true;
         public Text PercentageText;
         public UnityEvent OnBump = new UnityEvent();
         public float BarProgress { get; protected set; }
@@ -44,9 +37,6 @@ namespace MoreMountains.Tools
             ApplyVisual();
         }
 
-        public virtual void SetBar01(float newPercent) { BarTarget = Mathf.Clamp01(newPercent); BarProgress = BarTarget; ApplyVisual(); }
-        public virtual void UpdateBar01(float normalizedValue) { SetBar01(normalizedValue); }
-
         protected static float Normalize(float value, float min, float max)
         {
             if (Mathf.Approximately(max, min)) return value >= max ? 1f : 0f;
@@ -70,7 +60,6 @@ namespace MoreMountains.Tools
 
         public virtual void Bump() { BumpCount++; OnBump?.Invoke(); }
         public virtual void ShowBar() { Visible = true; gameObject.SetActive(true); }
-        public virtual void HideBar(float delay = 0f) { Visible = false; if (delay <= 0f) gameObject.SetActive(false); }
     }
 
     public class MMHealthBar : MonoBehaviour
@@ -81,7 +70,6 @@ namespace MoreMountains.Tools
         public TimeScales TimeScale = TimeScales.UnscaledTime;
         public MMProgressBar HealthBarPrefab;
         public MMProgressBar TargetProgressBar;
-        public Vector2 Size = new Vector2(1f, 0.2f);
         public bool BumpScaleOnChange = true;
         public bool AlwaysVisible = true;
         public float DisplayDurationOnHit = 1f;
@@ -154,22 +142,15 @@ namespace MoreMountains.Tools
 
     public class MMSceneLoadingManager : MonoBehaviour
     {
-        public static string LoadingScreenSceneName = "LoadingScreen";
         public static bool SkipLoadingScene = false;
         public static string LastRequestedScene { get; protected set; }
         protected static string _sceneToLoad = "";
 
         public Text LoadingText;
-        public CanvasGroup LoadingProgressBar;
-        public CanvasGroup LoadingAnimation;
-        public CanvasGroup LoadingCompleteAnimation;
-        public float StartFadeDuration = 0.2f;
         public float ProgressBarSpeed = 2f;
-        public float ExitFadeDuration = 0.2f;
         public float LoadCompleteDelay = 0.5f;
         public string load_scene;
         public float Bar_fill_amount { get; protected set; }
-        protected float _fillTarget = 0f;
 
         public static void LoadScene(string sceneToLoad, string loadingSceneName)
         {
@@ -177,11 +158,6 @@ namespace MoreMountains.Tools
             LastRequestedScene = sceneToLoad;
             if (SkipLoadingScene || string.IsNullOrEmpty(loadingSceneName)) { SceneManager.LoadScene(sceneToLoad); return; }
             SceneManager.LoadScene(loadingSceneName);
-        }
-
-        public static void LoadScene(string sceneToLoad)
-        {
-            LoadScene(sceneToLoad, LoadingScreenSceneName);
         }
 
         protected virtual void Awake() { load_scene = _sceneToLoad; }
@@ -210,7 +186,6 @@ namespace MoreMountains.Tools
     public static class MMInput
     {
         public enum ButtonStates { Off, ButtonDown, ButtonPressed, ButtonUp }
-        public enum AxisTypes { Positive, Negative }
 
         public class IMButton
         {
@@ -222,7 +197,6 @@ namespace MoreMountains.Tools
             public ButtonDownMethodDelegate ButtonDownMethod;
             public ButtonPressedMethodDelegate ButtonPressedMethod;
             public ButtonUpMethodDelegate ButtonUpMethod;
-            public float TimeSinceLastButtonDown { get { return Time.unscaledTime - _lastButtonDownAt; } }
             protected float _lastButtonDownAt;
             public IMButton(string playerID, string buttonID, ButtonDownMethodDelegate btnDown = null, ButtonPressedMethodDelegate btnPressed = null, ButtonUpMethodDelegate btnUp = null)
             {
@@ -232,7 +206,6 @@ namespace MoreMountains.Tools
                 State.ChangeState(ButtonStates.Off);
             }
             public virtual void TriggerButtonDown() { _lastButtonDownAt = Time.unscaledTime; if (ButtonDownMethod == null) State.ChangeState(ButtonStates.ButtonDown); else ButtonDownMethod(); }
-            public virtual void TriggerButtonPressed() { if (ButtonPressedMethod == null) State.ChangeState(ButtonStates.ButtonPressed); else ButtonPressedMethod(); }
             public virtual void TriggerButtonUp() { if (ButtonUpMethod == null) State.ChangeState(ButtonStates.ButtonUp); else ButtonUpMethod(); }
         }
     }

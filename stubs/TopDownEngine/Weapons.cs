@@ -17,7 +17,6 @@ namespace MoreMountains.TopDownEngine
         public string WeaponName;
         public string WeaponID { get; set; }
         public bool InitializeOnStart = false;
-        public bool Interruptable = false;
         public TriggerModes TriggerMode = TriggerModes.Auto;
         public float DelayBeforeUse = 0f;
         public bool DelayBeforeUseReleaseInterruption = true;
@@ -29,11 +28,8 @@ namespace MoreMountains.TopDownEngine
         public bool MagazineBased = false;
         public int MagazineSize = 30;
         public bool AutoReload;
-        public bool NoAnimationReload = false;
         public float ReloadTime = 2f;
         public int AmmoConsumedPerShot = 1;
-        public bool AutoDestroyWhenEmpty;
-        public float AutoDestroyWhenEmptyDelay = 1f;
         public int CurrentAmmoLoaded = 0;
         public Vector3 WeaponAttachmentOffset = Vector3.zero;
         public bool FlipWeaponOnCharacterFlip = true;
@@ -44,24 +40,18 @@ namespace MoreMountains.TopDownEngine
         public bool ModifyMovementWhileAttacking = false;
         public float MovementMultiplier = 0f;
         public bool PreventAllMovementWhileInUse = false;
-        public bool PreventAllAimWhileInUse = false;
         public float RecoilForce = 0f;
         public List<Animator> Animators = new List<Animator>();
-        public bool MirrorCharacterAnimatorParameters = false;
         public MMFeedbacks WeaponStartMMFeedback;
         public MMFeedbacks WeaponUsedMMFeedback;
-        public MMFeedbacks WeaponUsedMMFeedbackAlt;
         public MMFeedbacks WeaponStopMMFeedback;
         public MMFeedbacks WeaponReloadMMFeedback;
         public MMFeedbacks WeaponReloadNeededMMFeedback;
-        public bool ApplyRecoilOnlyWhenGrounded;
         public Character Owner { get; protected set; }
         public CharacterHandleWeapon CharacterHandleWeapon { get; set; }
         public bool Flipped { get; set; }
         public MMStateMachine<WeaponStates> WeaponState;
         public WeaponAmmo WeaponAmmo { get; protected set; }
-        public bool IsComboWeapon { get; set; }
-        public bool IsAutoComboWeapon { get; set; }
 
         protected SpriteRenderer _spriteRenderer;
         protected WeaponAim _weaponAim;
@@ -73,11 +63,7 @@ namespace MoreMountains.TopDownEngine
         protected bool _reloading = false;
         protected TopDownController _controller;
         protected CharacterMovement _characterMovement;
-        protected Vector3 _weaponOffset;
-        protected Vector3 _weaponAttachmentOffset;
-        protected Transform _weaponAttachment;
         protected List<HashSet<int>> _animatorParameters;
-        protected HashSet<int> _ownerAnimatorParameters;
         protected bool _controllerIsNull;
         protected float _lastShootRequestAt = -float.MaxValue;
         protected float _lastTurnWeaponOnAt = -float.MaxValue;
@@ -261,13 +247,6 @@ namespace MoreMountains.TopDownEngine
             WeaponState.ChangeState(WeaponStates.WeaponIdle);
         }
 
-        public virtual void CaseWeaponDelayBetweenUsesOld() { }
-
-        public virtual void Interrupt()
-        {
-            if (Interruptable) WeaponState.ChangeState(WeaponStates.WeaponInterrupted);
-        }
-
         public virtual void ShootRequest()
         {
             if (_reloading) return;
@@ -293,12 +272,6 @@ namespace MoreMountains.TopDownEngine
                 }
             }
             else WeaponState.ChangeState(WeaponStates.WeaponUse);
-        }
-
-        public virtual bool EnoughAmmoToFire()
-        {
-            if (!MagazineBased) return true;
-            return CurrentAmmoLoaded >= AmmoConsumedPerShot;
         }
 
         public virtual void WeaponUse()
@@ -373,14 +346,11 @@ namespace MoreMountains.TopDownEngine
         protected virtual void TriggerWeaponStopFeedback() { WeaponStopMMFeedback?.PlayFeedbacks(transform.position); }
         protected virtual void TriggerWeaponReloadNeededFeedback() { WeaponReloadNeededMMFeedback?.PlayFeedbacks(transform.position); }
         protected virtual void TriggerWeaponReloadFeedback() { WeaponReloadMMFeedback?.PlayFeedbacks(transform.position); }
-
-        public virtual void UpdateAnimator() { }
     }
 
     public class ProjectileWeapon : Weapon
     {
         public Vector3 ProjectileSpawnOffset = Vector3.zero;
-        public Vector3 DefaultProjectileDirection = Vector3.forward;
         public int ProjectilesPerShot = 1;
         public Vector3 Spread = Vector3.zero;
         public bool RotateWeaponOnSpread = false;
@@ -494,12 +464,8 @@ namespace MoreMountains.TopDownEngine
         protected Collider _damageAreaCollider;
         protected Collider2D _damageAreaCollider2D;
         protected bool _attackInProgress = false;
-        protected Color _gizmosColor;
-        protected Vector3 _gizmoSize;
         protected CircleCollider2D _circleCollider2D;
         protected BoxCollider2D _boxCollider2D;
-        protected BoxCollider _boxCollider;
-        protected SphereCollider _sphereCollider;
         protected DamageOnTouch _damageOnTouch;
         protected GameObject _damageArea;
 
@@ -606,24 +572,15 @@ namespace MoreMountains.TopDownEngine
         public ReticleTypes ReticleType = ReticleTypes.None;
         public GameObject Reticle;
         public float ReticleDistance;
-        public float ReticleHeight;
-        public bool ReticleAtMousePosition;
-        public bool RotateReticle = false;
         public bool ReplaceMousePointer = true;
         public bool DisplayReticle = true;
-        public bool MoveCameraTargetTowardsReticle = false;
-        public float CameraTargetOffset = 0.3f;
 
         public float CurrentAngleAbsolute { get; protected set; }
         public float CurrentAngle { get; protected set; }
-        public float CurrentAngleRelative { get; protected set; }
-        public Vector3 CurrentAim { get { return _currentAim; } }
         public Vector3 CurrentAimAbsolute { get { return _currentAimAbsolute; } }
         public GameObject Reticle_instance { get { return _reticle; } }
-        public Weapon TargetWeapon { get { return _weapon; } }
 
         protected Camera _mainCamera;
-        protected Vector2 _lastNonNullMovement;
         protected Weapon _weapon;
         protected Vector3 _currentAim = Vector3.zero;
         protected Vector3 _currentAimAbsolute = Vector3.zero;
@@ -634,9 +591,6 @@ namespace MoreMountains.TopDownEngine
         protected float _additionalAngle;
         protected Quaternion _initialRotation;
         protected GameObject _reticle;
-        protected Vector3 _reticlePosition;
-        protected Vector3 _newCamTargetPosition;
-        protected Vector3 _newCamTargetDirection;
         protected bool _initialized = false;
 
         protected virtual void Start() { Initialization(); }
@@ -682,8 +636,6 @@ namespace MoreMountains.TopDownEngine
             _reticle.transform.localPosition = ReticleDistance * Vector3.right;
         }
 
-        protected virtual void MoveReticle() { }
-
         protected virtual void HideMousePointer()
         {
             if (AimControl != AimControls.Mouse) return;
@@ -708,7 +660,6 @@ namespace MoreMountains.TopDownEngine
     {
         protected bool is_use_aim = true;
         public bool IsUseAim { get { return is_use_aim; } set { is_use_aim = value; } }
-        protected Vector2 _inputMovement;
         protected Vector3 _scriptAim = Vector3.right;
         protected Vector3 _rawAim = Vector3.right;
 
@@ -805,17 +756,11 @@ namespace MoreMountains.TopDownEngine
 
     public class WeaponAmmo : MonoBehaviour
     {
-        public string AmmoID;
         public int MaxAmmo = 100;
         public int CurrentAmmoAvailable;
-        public bool ShouldLoadOnStart = true;
-        public bool ShouldEmptyOnSave = true;
         protected Weapon _weapon;
         protected virtual void Start() { _weapon = GetComponent<Weapon>(); CurrentAmmoAvailable = MaxAmmo; }
         public virtual bool EnoughAmmoToFire() { return _weapon == null || _weapon.CurrentAmmoLoaded >= _weapon.AmmoConsumedPerShot; }
-        public virtual void ConsumeAmmo() { if (_weapon != null) _weapon.CurrentAmmoLoaded -= _weapon.AmmoConsumedPerShot; }
-        public virtual void FillWeaponWithAmmo() { if (_weapon != null) _weapon.CurrentAmmoLoaded = _weapon.MagazineSize; }
-        public virtual void EmptyMagazine() { if (_weapon != null) _weapon.CurrentAmmoLoaded = 0; }
     }
 
     public class AmmoDisplay : MonoBehaviour

@@ -17,7 +17,6 @@ namespace UIWidgets
         public ListViewItemEvent onClickItem = new ListViewItemEvent();
         public bool IsSelected { get; private set; }
         public void Select() { IsSelected = true; onSelect.Invoke(this); }
-        public void Deselect() { IsSelected = false; onDeselect.Invoke(this); }
         public void Click() { onClickItem.Invoke(this); }
         internal void NewEvents() { onSelect = new ListViewItemEvent(); onDeselect = new ListViewItemEvent(); onClickItem = new ListViewItemEvent(); }
     }
@@ -54,7 +53,6 @@ namespace UIWidgets
 
         public void RemoveItemAt(int index) { DataSource.RemoveAt(index); }
         public int Add(TItem item) { DataSource.Add(item); return DataSource.Count - 1; }
-        public void Clear() { DataSource.Clear(); }
 
         protected virtual void SetData(TItemView view, TItem item) { }
 
@@ -82,7 +80,6 @@ namespace UIWidgets
 
     public class AccordionItem
     {
-        public GameObject ToggleObject;
         public GameObject ContentObject;
         public bool Open;
     }

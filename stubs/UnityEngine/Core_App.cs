@@ -1,4 +1,4 @@
-// Stand-in for Unity's Application, PlayerPrefs, Screen, SystemInfo, Cursor, legacy Input, Resources and JsonUtility (not Unity's code).
+// Stand-in for Unity's Application, PlayerPrefs, Screen, SystemInfo, Cursor, legacy Input and JsonUtility (not Unity's code).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,11 +12,8 @@ namespace UnityEngine
 {
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17, PS4 = 25, XboxOne = 27, Switch = 32, GameCoreXboxSeries = 36, GameCoreXboxOne = 37, PS5 = 38 }
     public enum SystemLanguage { Afrikaans = 0, Arabic = 1, Basque = 2, Belarusian = 3, Bulgarian = 4, Catalan = 5, Chinese = 6, Czech = 7, Danish = 8, Dutch = 9, English = 10, Estonian = 11, Faroese = 12, Finnish = 13, French = 14, German = 15, Greek = 16, Hebrew = 17, Hungarian = 18, Icelandic = 19, Indonesian = 20, Italian = 21, Japanese = 22, Korean = 23, Latvian = 24, Lithuanian = 25, Norwegian = 26, Polish = 27, Portuguese = 28, Romanian = 29, Russian = 30, SerboCroatian = 31, Slovak = 32, Slovenian = 33, Spanish = 34, Swedish = 35, Thai = 36, Turkish = 37, Ukrainian = 38, Vietnamese = 39, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
-    public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
     public enum FullScreenMode { ExclusiveFullScreen = 0, FullScreenWindow = 1, MaximizedWindow = 2, Windowed = 3 }
     public enum CursorLockMode { None = 0, Locked = 1, Confined = 2 }
-    public enum CursorMode { Auto = 0, ForceSoftware = 1 }
-    public enum DeviceType { Unknown = 0, Handheld = 1, Console = 2, Desktop = 3 }
     public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
     public static class Application
@@ -25,37 +22,22 @@ namespace UnityEngine
         internal static readonly List<string> __openedUrls = new List<string>();
         internal static bool __quit;
         public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isFocused { get { return true; } }
-        public static bool isBatchMode { get { return false; } }
-        public static bool isMobilePlatform { get { return false; } }
-        public static bool isConsolePlatform { get { return false; } }
         public static RuntimePlatform platform { get; internal set; } = RuntimePlatform.WindowsPlayer;
         public static SystemLanguage systemLanguage { get; internal set; } = SystemLanguage.English;
-        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         public static string persistentDataPath
         {
             get { if (__pdp == null) { __pdp = Path.Combine(Path.GetTempPath(), "unity-host", "persistent"); } Directory.CreateDirectory(__pdp); return __pdp; }
             internal set { __pdp = value; PlayerPrefs.__ResetMemory(); }
         }
         public static string dataPath { get { var p = Path.Combine(AppContext.BaseDirectory, "Data"); Directory.CreateDirectory(p); return p; } }
-        public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
-        public static string temporaryCachePath { get { return Path.GetTempPath(); } }
         public static string version { get; internal set; } = "1.0.0";
-        public static string productName { get; internal set; } = "Game";
-        public static string companyName { get; internal set; } = "Company";
-        public static string identifier { get { return "com." + companyName + "." + productName; } }
-        public static string unityVersion { get { return "2022.3.0f1"; } }
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
-        public static ThreadPriority backgroundLoadingPriority { get; set; }
         public static event Func<bool> wantsToQuit;
         public static event Action quitting;
         public static event Action unloading;
         public static event Action<bool> focusChanged;
         public static event LogCallback logMessageReceived;
         public static event LogCallback logMessageReceivedThreaded;
-        public static void OpenURL(string url) { __openedUrls.Add(url); }
         public static void Quit() { Quit(0); }
         public static void Quit(int exitCode)
         {
@@ -78,7 +60,6 @@ namespace UnityEngine
             __quit = false; __openedUrls.Clear(); wantsToQuit = null; quitting = null; unloading = null; focusChanged = null; logMessageReceived = null; logMessageReceivedThreaded = null;
         }
     }
-    public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
 
     public static class PlayerPrefs
     {
@@ -104,18 +85,6 @@ namespace UnityEngine
                 return data;
             }
         }
-        public static void SetInt(string key, int value) { D[key] = value; }
-        public static void SetFloat(string key, float value) { D[key] = value; }
-        public static void SetString(string key, string value) { D[key] = value ?? ""; }
-        public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int defaultValue) { return D.TryGetValue(key, out var v) && v is int i ? i : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { return D.TryGetValue(key, out var v) && v is float f ? f : defaultValue; }
-        public static string GetString(string key) { return GetString(key, ""); }
-        public static string GetString(string key, string defaultValue) { return D.TryGetValue(key, out var v) && v is string s ? s : defaultValue; }
-        public static bool HasKey(string key) { return D.ContainsKey(key); }
-        public static void DeleteKey(string key) { D.Remove(key); }
-        public static void DeleteAll() { D.Clear(); }
         public static void Save()
         {
             var o = new JObject();
@@ -130,7 +99,6 @@ namespace UnityEngine
         public int width { get; set; }
         public int height { get; set; }
         public int refreshRate { get; set; }
-        public RefreshRate refreshRateRatio { get { return new RefreshRate { numerator = (uint)refreshRate, denominator = 1 }; } set { refreshRate = (int)Math.Round(value.value); } }
         public override string ToString() { return width + " x " + height + " @ " + refreshRate + "Hz"; }
     }
     public struct DisplayInfo
@@ -140,59 +108,26 @@ namespace UnityEngine
         public RefreshRate refreshRate;
         public Rect workArea;
     }
-    public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
 
     public static class Screen
     {
         public static int width { get; internal set; } = 1920;
         public static int height { get; internal set; } = 1080;
-        public static float dpi { get { return 96f; } }
         public static FullScreenMode fullScreenMode { get; set; } = FullScreenMode.FullScreenWindow;
-        public static bool fullScreen { get { return fullScreenMode != FullScreenMode.Windowed; } set { fullScreenMode = value ? FullScreenMode.FullScreenWindow : FullScreenMode.Windowed; } }
-        public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
-        public static Resolution[] resolutions { get { return new[] { new Resolution { width = 1280, height = 720, refreshRate = 60 }, new Resolution { width = 1600, height = 900, refreshRate = 60 }, new Resolution { width = 1920, height = 1080, refreshRate = 60 } }; } }
         public static DisplayInfo mainWindowDisplayInfo { get { return new DisplayInfo { width = 1920, height = 1080, name = "host display", refreshRate = new RefreshRate { numerator = 60, denominator = 1 }, workArea = new Rect(0, 0, 1920, 1080) }; } }
-        public static Rect safeArea { get { return new Rect(0, 0, width, height); } }
-        public static int sleepTimeout { get; set; }
-        public static float brightness { get; set; } = 1f;
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
         public static void SetResolution(int width, int height, bool fullscreen) { SetResolution(width, height, fullscreen ? FullScreenMode.FullScreenWindow : FullScreenMode.Windowed); }
-        public static void SetResolution(int width, int height, bool fullscreen, int preferredRefreshRate) { SetResolution(width, height, fullscreen); }
         public static void SetResolution(int width, int height, FullScreenMode fullscreenMode, int preferredRefreshRate = 0) { Screen.width = width; Screen.height = height; fullScreenMode = fullscreenMode; }
     }
 
     public static class SystemInfo
     {
-        public static string deviceUniqueIdentifier { get { return "host-machine"; } }
         public static string deviceName { get { return "host-machine"; } }
-        public static string deviceModel { get { return "PC"; } }
-        public static DeviceType deviceType { get { return DeviceType.Desktop; } }
-        public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
-        public static int processorCount { get { return Environment.ProcessorCount; } }
-        public static int systemMemorySize { get { return 16384; } }
-        public static int graphicsMemorySize { get { return 4096; } }
-        public static string graphicsDeviceName { get { return "host graphics"; } }
-        public static bool supportsVibration { get { return false; } }
-        public const string unsupportedIdentifier = "n/a";
-    }
-
-    public static class QualitySettings
-    {
-        public static int vSyncCount { get; set; } = 1;
-        public static int antiAliasing { get; set; }
-        static int level;
-        public static string[] names { get { return new[] { "Low", "Medium", "High" }; } }
-        public static int GetQualityLevel() { return level; }
-        public static void SetQualityLevel(int index) { level = index; }
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = index; }
     }
 
     public static class Cursor
     {
         public static bool visible { get; set; } = true;
         public static CursorLockMode lockState { get; set; }
-        public static Texture2D texture { get; private set; }
-        public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { Cursor.texture = texture; }
     }
 
     public enum KeyCode
@@ -259,10 +194,7 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) { return __held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return __down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return __up.Contains(key); }
-        public static bool GetKey(string name) { return GetKey(Parse(name)); }
         public static bool GetKeyDown(string name) { return GetKeyDown(Parse(name)); }
-        public static bool GetKeyUp(string name) { return GetKeyUp(Parse(name)); }
         public static bool GetButton(string buttonName) { return Btn(buttonName, __bHeld, __held); }
         public static bool GetButtonDown(string buttonName) { return Btn(buttonName, __bDown, __down); }
         public static bool GetButtonUp(string buttonName) { return Btn(buttonName, __bUp, __up); }
@@ -276,53 +208,11 @@ namespace UnityEngine
         }
         public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
         public static Vector3 mousePosition { get { return __mouse; } }
         public static Vector2 mouseScrollDelta { get; internal set; }
-        public static bool mousePresent { get { return true; } }
         public static bool anyKey { get { return __held.Count > 0 || __bHeld.Count > 0; } }
         public static bool anyKeyDown { get { return __down.Count > 0 || __bDown.Count > 0; } }
-        public static string inputString { get { return ""; } }
-        public static int touchCount { get { return 0; } }
-        public static bool touchSupported { get { return false; } }
-        public static bool multiTouchEnabled { get; set; }
         public static string[] GetJoystickNames() { return (string[])__joysticks.Clone(); }
-        public static void ResetInputAxes() { __axes.Clear(); }
-    }
-
-    public static class Resources
-    {
-        static readonly List<KeyValuePair<string, Object>> assets = new List<KeyValuePair<string, Object>>();
-        internal static void __Register(string path, Object asset) { assets.Add(new KeyValuePair<string, Object>(Norm(path), asset)); }
-        static string Norm(string p) { p = (p ?? "").Replace('\\', '/').Trim('/'); var ext = Path.GetExtension(p); return ext.Length > 0 && ext.Length <= 5 ? p.Substring(0, p.Length - ext.Length) : p; }
-        static Object As(Object o, Type t)
-        {
-            if (o == null) return null;
-            if (t.IsInstanceOfType(o)) return o;
-            if (o is GameObject g && typeof(Component).IsAssignableFrom(t)) return g.GetComponent(t);
-            return null;
-        }
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
-        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
-        public static Object Load(string path, Type systemTypeInstance)
-        {
-            var p = Norm(path);
-            foreach (var kv in assets) if (kv.Key == p) { var o = As(kv.Value, systemTypeInstance); if (o != null) return o; }
-            return null;
-        }
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-        public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
-        public static Object[] LoadAll(string path, Type systemTypeInstance)
-        {
-            var p = Norm(path);
-            return assets.Where(kv => p.Length == 0 || kv.Key == p || kv.Key.StartsWith(p + "/")).Select(kv => As(kv.Value, systemTypeInstance)).Where(o => o != null).ToArray();
-        }
-        public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
-        public static ResourceRequest LoadAsync(string path, Type type) { var r = new ResourceRequest { __asset = Load(path, type) }; r.__Complete(); return r; }
-        public static AsyncOperation UnloadUnusedAssets() { var a = new AsyncOperation(); a.__Complete(); return a; }
-        public static void UnloadAsset(Object assetToUnload) { }
-        public static T[] FindObjectsOfTypeAll<T>() where T : Object { return UnityHost.FindObjects(typeof(T), true).Cast<T>().Concat(assets.Select(kv => As(kv.Value, typeof(T))).OfType<T>()).Distinct().ToArray(); }
     }
 
     public static class JsonUtility
@@ -350,10 +240,5 @@ namespace UnityEngine
             }
         }
         static readonly JsonSerializerSettings settings = new JsonSerializerSettings { ContractResolver = new FieldsOnly(), ReferenceLoopHandling = ReferenceLoopHandling.Ignore, ObjectCreationHandling = ObjectCreationHandling.Replace };
-        public static string ToJson(object obj) { return ToJson(obj, false); }
-        public static string ToJson(object obj, bool prettyPrint) { return obj == null ? "" : JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, settings); }
-        public static T FromJson<T>(string json) { return (T)FromJson(json, typeof(T)); }
-        public static object FromJson(string json, Type type) { return string.IsNullOrEmpty(json) ? null : JsonConvert.DeserializeObject(json, type, settings); }
-        public static void FromJsonOverwrite(string json, object objectToOverwrite) { if (!string.IsNullOrEmpty(json)) JsonConvert.PopulateObject(json, objectToOverwrite, settings); }
     }
 }

@@ -11,9 +11,6 @@ namespace UnityEngine
     public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
     public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
     public enum Space { World = 0, Self = 1 }
-    public enum PrimitiveType { Sphere = 0, Capsule = 1, Cylinder = 2, Cube = 3, Plane = 4, Quad = 5 }
-    public enum FindObjectsSortMode { None = 0, InstanceID = 1 }
-    public enum FindObjectsInactive { Exclude = 0, Include = 1 }
 
     public class Object
     {
@@ -82,18 +79,9 @@ namespace UnityEngine
         // Find
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T), false); }
         public static T FindObjectOfType<T>(bool includeInactive) where T : Object { return (T)FindObjectOfType(typeof(T), includeInactive); }
-        public static Object FindObjectOfType(Type type) { return FindObjectOfType(type, false); }
         public static Object FindObjectOfType(Type type, bool includeInactive) { return UnityHost.FindObjects(type, includeInactive).FirstOrDefault(); }
         public static T[] FindObjectsOfType<T>() where T : Object { return UnityHost.FindObjects(typeof(T), false).Cast<T>().ToArray(); }
         public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object { return UnityHost.FindObjects(typeof(T), includeInactive).Cast<T>().ToArray(); }
-        public static Object[] FindObjectsOfType(Type type) { return UnityHost.FindObjects(type, false).ToArray(); }
-        public static Object[] FindObjectsOfType(Type type, bool includeInactive) { return UnityHost.FindObjects(type, includeInactive).ToArray(); }
-        public static T FindFirstObjectByType<T>() where T : Object { return FindObjectOfType<T>(); }
-        public static T FindFirstObjectByType<T>(FindObjectsInactive inactive) where T : Object { return FindObjectOfType<T>(inactive == FindObjectsInactive.Include); }
-        public static T FindAnyObjectByType<T>() where T : Object { return FindObjectOfType<T>(); }
-        public static T FindAnyObjectByType<T>(FindObjectsInactive inactive) where T : Object { return FindObjectOfType<T>(inactive == FindObjectsInactive.Include); }
-        public static T[] FindObjectsByType<T>(FindObjectsSortMode sortMode) where T : Object { return FindObjectsOfType<T>(); }
-        public static T[] FindObjectsByType<T>(FindObjectsInactive inactive, FindObjectsSortMode sortMode) where T : Object { return FindObjectsOfType<T>(inactive == FindObjectsInactive.Include); }
     }
 
     public sealed class GameObject : Object
@@ -142,7 +130,6 @@ namespace UnityEngine
                 return true;
             }
         }
-        [Obsolete] public bool active { get { return activeSelf; } set { SetActive(value); } }
         public bool isStatic { get; set; }
         public int layer { get; set; }
         public string tag { get { return __tag; } set { __tag = value; } }
@@ -186,16 +173,8 @@ namespace UnityEngine
             foreach (var c in __components) if (!c.__destroyed && type.IsInstanceOfType(c)) return c;
             return null;
         }
-        public Component GetComponent(string type)
-        {
-            foreach (var c in __components) if (!c.__destroyed && c.GetType().Name == type) return c;
-            return null;
-        }
         public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null && !(component is Object o && o == null); }
-        public bool TryGetComponent(Type type, out Component component) { component = GetComponent(type); return component != null; }
         public T[] GetComponents<T>() { return __Components(typeof(T)).Cast<T>().ToArray(); }
-        public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(__Components(typeof(T)).Cast<T>()); }
-        public Component[] GetComponents(Type type) { return __Components(type).ToArray(); }
         internal IEnumerable<Component> __Components(Type type)
         {
             foreach (var c in __components.ToArray()) if (!c.__destroyed && type.IsInstanceOfType(c)) yield return c;
@@ -224,20 +203,11 @@ namespace UnityEngine
         }
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)__InChildren(typeof(T), includeInactive).FirstOrDefault(); }
-        public Component GetComponentInChildren(Type type) { return __InChildren(type, false).FirstOrDefault(); }
-        public Component GetComponentInChildren(Type type, bool includeInactive) { return __InChildren(type, includeInactive).FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return __InChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
-        public void GetComponentsInChildren<T>(List<T> results) { GetComponentsInChildren(false, results); }
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { results.Clear(); results.AddRange(__InChildren(typeof(T), includeInactive).Cast<T>()); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return __InChildren(type, includeInactive).ToArray(); }
         public T GetComponentInParent<T>() { return GetComponentInParent<T>(false); }
         public T GetComponentInParent<T>(bool includeInactive) { return (T)(object)__InParent(typeof(T), includeInactive).FirstOrDefault(); }
-        public Component GetComponentInParent(Type type) { return __InParent(type, false).FirstOrDefault(); }
-        public Component GetComponentInParent(Type type, bool includeInactive) { return __InParent(type, includeInactive).FirstOrDefault(); }
-        public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
         public T[] GetComponentsInParent<T>(bool includeInactive) { return __InParent(typeof(T), includeInactive).Cast<T>().ToArray(); }
-        public Component[] GetComponentsInParent(Type type, bool includeInactive = false) { return __InParent(type, includeInactive).ToArray(); }
 
         // messages
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
@@ -249,15 +219,6 @@ namespace UnityEngine
             foreach (var c in __components.ToArray())
                 if (c is MonoBehaviour mb && !mb.__destroyed) any |= UnityHost.SendMsg(mb, methodName, value);
             if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (var g in __SelfAndDescendants().ToArray()) if (g.__live) g.SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
-        }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            for (var t = __transform; t != null; t = t.__parent) t.__go.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
         }
 
         // find
@@ -278,7 +239,6 @@ namespace UnityEngine
             foreach (var g in UnityHost.__gameObjects.ToArray()) if (!g.__destroyed && g.name == name && g.__live) return g;
             return null;
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
         public static GameObject FindGameObjectWithTag(string tag)
         {
             foreach (var g in UnityHost.__gameObjects.ToArray()) if (!g.__destroyed && g.__tag == tag && g.__live) return g;
@@ -288,7 +248,6 @@ namespace UnityEngine
         {
             return UnityHost.__gameObjects.Where(g => !g.__destroyed && g.__tag == tag && g.__live).ToArray();
         }
-        public static GameObject CreatePrimitive(PrimitiveType type) { return new GameObject(type.ToString()); }
     }
 
     public class Component : Object
@@ -306,32 +265,19 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return __go.GetComponent<T>(); }
         public Component GetComponent(Type type) { return __go.GetComponent(type); }
-        public Component GetComponent(string type) { return __go.GetComponent(type); }
         public bool TryGetComponent<T>(out T component) { return __go.TryGetComponent(out component); }
-        public bool TryGetComponent(Type type, out Component component) { return __go.TryGetComponent(type, out component); }
         public T[] GetComponents<T>() { return __go.GetComponents<T>(); }
-        public void GetComponents<T>(List<T> results) { __go.GetComponents(results); }
-        public Component[] GetComponents(Type type) { return __go.GetComponents(type); }
         public T GetComponentInChildren<T>() { return __go.GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return __go.GetComponentInChildren<T>(includeInactive); }
-        public Component GetComponentInChildren(Type t) { return __go.GetComponentInChildren(t); }
-        public Component GetComponentInChildren(Type t, bool includeInactive) { return __go.GetComponentInChildren(t, includeInactive); }
         public T[] GetComponentsInChildren<T>() { return __go.GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return __go.GetComponentsInChildren<T>(includeInactive); }
-        public void GetComponentsInChildren<T>(List<T> results) { __go.GetComponentsInChildren(false, results); }
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { __go.GetComponentsInChildren(includeInactive, results); }
-        public Component[] GetComponentsInChildren(Type t, bool includeInactive = false) { return __go.GetComponentsInChildren(t, includeInactive); }
         public T GetComponentInParent<T>() { return __go.GetComponentInParent<T>(false); }
-        public T GetComponentInParent<T>(bool includeInactive) { return __go.GetComponentInParent<T>(includeInactive); }
-        public Component GetComponentInParent(Type t) { return __go.GetComponentInParent(t); }
         public T[] GetComponentsInParent<T>() { return __go.GetComponentsInParent<T>(false); }
         public T[] GetComponentsInParent<T>(bool includeInactive) { return __go.GetComponentsInParent<T>(includeInactive); }
         public void SendMessage(string methodName) { __go.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { __go.SendMessage(methodName, value); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { __go.SendMessage(methodName, value, options); }
         public void SendMessage(string methodName, SendMessageOptions options) { __go.SendMessage(methodName, options); }
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { __go.BroadcastMessage(methodName, parameter, options); }
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { __go.SendMessageUpwards(methodName, value, options); }
     }
 
     public class Behaviour : Component
@@ -353,28 +299,15 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool __awoken, __onEnabled, __started, __startQueued;
-        public bool useGUILayout { get; set; } = true;
 
         public Coroutine StartCoroutine(IEnumerator routine) { return UnityHost.StartCoroutine(this, routine, null); }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            var m = UnityHost.FindMethod(GetType(), methodName, value);
-            if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-            var e = m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null) as IEnumerator;
-            return e == null ? null : UnityHost.StartCoroutine(this, e, methodName);
-        }
         public void StopCoroutine(Coroutine routine) { UnityHost.StopCoroutines(this, c => c == routine); }
         public void StopCoroutine(IEnumerator routine) { UnityHost.StopCoroutines(this, c => c.__root == routine); }
         public void StopCoroutine(string methodName) { UnityHost.StopCoroutines(this, c => c.__method == methodName); }
         public void StopAllCoroutines() { UnityHost.StopCoroutines(this, c => true); }
 
         public void Invoke(string methodName, float time) { UnityHost.AddInvoke(this, methodName, time, -1f); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { UnityHost.AddInvoke(this, methodName, time, repeatRate); }
         public void CancelInvoke() { UnityHost.CancelInvoke(this, null); }
-        public void CancelInvoke(string methodName) { UnityHost.CancelInvoke(this, methodName); }
-        public bool IsInvoking() { return UnityHost.IsInvoking(this, null); }
-        public bool IsInvoking(string methodName) { return UnityHost.IsInvoking(this, methodName); }
         public static void print(object message) { Debug.Log(message); }
     }
 
@@ -390,30 +323,16 @@ namespace UnityEngine
             UnityHost.SendMsg(so, "OnEnable", null);
             return so;
         }
-        public static ScriptableObject CreateInstance(string className)
-        {
-            var t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(className)).FirstOrDefault(x => x != null);
-            return t == null ? null : CreateInstance(t);
-        }
-        public void SetDirty() { }
     }
 
     // inspector and serialization attributes
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeReference : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-    public abstract class PropertyAttribute : Attribute { public int order { get; set; } }
+    public abstract class PropertyAttribute : Attribute { }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : PropertyAttribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = true)] public class TooltipAttribute : PropertyAttribute { public readonly string tooltip; public TooltipAttribute(string tooltip) { this.tooltip = tooltip; } }
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Class | AttributeTargets.Struct, AllowMultiple = true)] public class SpaceAttribute : PropertyAttribute { public readonly float height; public SpaceAttribute() { height = 8; } public SpaceAttribute(float height) { this.height = height; } }
     [AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : PropertyAttribute { public readonly float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class MinAttribute : PropertyAttribute { public readonly float min; public MinAttribute(float min) { this.min = min; } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class TextAreaAttribute : PropertyAttribute { public readonly int minLines, maxLines; public TextAreaAttribute() { minLines = 3; maxLines = 3; } public TextAreaAttribute(int minLines, int maxLines) { this.minLines = minLines; this.maxLines = maxLines; } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class MultilineAttribute : PropertyAttribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class ColorUsageAttribute : PropertyAttribute { public ColorUsageAttribute(bool showAlpha) { } public ColorUsageAttribute(bool showAlpha, bool hdr) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class GradientUsageAttribute : PropertyAttribute { public GradientUsageAttribute(bool hdr) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class DelayedAttribute : PropertyAttribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class ContextMenuItemAttribute : PropertyAttribute { public ContextMenuItemAttribute(string name, string function) { } }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute
     {
         public Type m_Type0, m_Type1, m_Type2;
@@ -421,17 +340,8 @@ namespace UnityEngine
         public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
         public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; m_Type2 = requiredComponent3; }
     }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
     [AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } public AddComponentMenu(string menuName, int order) { } }
     [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteAlways : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class SelectionBase : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class HelpURLAttribute : Attribute { public HelpURLAttribute(string url) { } }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class DefaultExecutionOrder : Attribute { public int order; public DefaultExecutionOrder(int order) { this.order = order; } }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class CreateAssetMenuAttribute : Attribute { public string menuName { get; set; } public string fileName { get; set; } public int order { get; set; } }
-    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)] public sealed class ContextMenu : Attribute { public ContextMenu(string itemName) { } public ContextMenu(string itemName, bool isValidateFunction) { } }
-    public enum RuntimeInitializeLoadType { AfterSceneLoad = 0, BeforeSceneLoad = 1, AfterAssembliesLoaded = 2, BeforeSplashScreen = 3, SubsystemRegistration = 4 }
-    [AttributeUsage(AttributeTargets.Method)] public sealed class RuntimeInitializeOnLoadMethodAttribute : Attribute { public RuntimeInitializeOnLoadMethodAttribute() { } public RuntimeInitializeOnLoadMethodAttribute(RuntimeInitializeLoadType loadType) { } }
 }
 
 namespace UnityEngine.Serialization

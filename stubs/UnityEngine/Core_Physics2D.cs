@@ -8,47 +8,24 @@ namespace UnityEngine
     public enum RigidbodyType2D { Dynamic = 0, Kinematic = 1, Static = 2 }
     public enum ForceMode2D { Force = 0, Impulse = 1 }
     public enum RigidbodySleepMode2D { NeverSleep = 0, StartAwake = 1, StartAsleep = 2 }
-    public enum RigidbodyInterpolation2D { None = 0, Interpolate = 1, Extrapolate = 2 }
-    public enum CollisionDetectionMode2D { None = 0, Discrete = 0, Continuous = 1 }
-    public enum CapsuleDirection2D { Vertical = 0, Horizontal = 1 }
     [Flags] public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezeRotation = 4, FreezePosition = 3, FreezeAll = 7 }
-
-    public class PhysicsMaterial2D : Object
-    {
-        public float friction { get; set; } = 0.4f;
-        public float bounciness { get; set; }
-        public PhysicsMaterial2D() { }
-        public PhysicsMaterial2D(string name) { this.name = name; }
-    }
 
     public class Rigidbody2D : Component
     {
         internal Vector2? __movePos;
         internal float? __moveRot;
         public Vector2 velocity { get; set; }
-        public Vector2 linearVelocity { get { return velocity; } set { velocity = value; } }
         public float angularVelocity { get; set; }
         public float drag { get; set; }
-        public float linearDamping { get { return drag; } set { drag = value; } }
         public float angularDrag { get; set; } = 0.05f;
-        public float angularDamping { get { return angularDrag; } set { angularDrag = value; } }
         public float gravityScale { get; set; } = 1f;
         public float mass { get; set; } = 1f;
-        public float inertia { get; set; } = 1f;
         public bool simulated { get; set; } = true;
         public bool useFullKinematicContacts { get; set; }
-        public bool useAutoMass { get; set; }
-        public bool freezeRotation { get { return (constraints & RigidbodyConstraints2D.FreezeRotation) != 0; } set { constraints = value ? constraints | RigidbodyConstraints2D.FreezeRotation : constraints & ~RigidbodyConstraints2D.FreezeRotation; } }
         public RigidbodyType2D bodyType { get; set; }
         public bool isKinematic { get { return bodyType == RigidbodyType2D.Kinematic; } set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; } }
         public RigidbodyConstraints2D constraints { get; set; }
         public RigidbodySleepMode2D sleepMode { get; set; } = RigidbodySleepMode2D.StartAwake;
-        public RigidbodyInterpolation2D interpolation { get; set; }
-        public CollisionDetectionMode2D collisionDetectionMode { get; set; }
-        public PhysicsMaterial2D sharedMaterial { get; set; }
-        public Vector2 centerOfMass { get; set; }
-        public Vector2 worldCenterOfMass { get { return position + centerOfMass; } }
-        bool __sleeping;
         public Vector2 position
         {
             get { var p = transform.position; return new Vector2(p.x, p.y); }
@@ -60,8 +37,6 @@ namespace UnityEngine
             set { transform.rotation = Quaternion.Euler(0, 0, value); }
         }
         public void MovePosition(Vector2 position) { __movePos = position; }
-        public void MoveRotation(float angle) { __moveRot = angle; }
-        public void MoveRotation(Quaternion rotation) { __moveRot = rotation.eulerAngles.z; }
         public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
         public void AddForce(Vector2 force, ForceMode2D mode)
         {
@@ -69,23 +44,6 @@ namespace UnityEngine
             float m = mass <= 0 ? 1 : mass;
             velocity += mode == ForceMode2D.Impulse ? force / m : force * (Time.fixedDeltaTime / m);
         }
-        public void AddRelativeForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) { var d = transform.TransformDirection(new Vector3(force.x, force.y, 0)); AddForce(new Vector2(d.x, d.y), mode); }
-        public void AddForceAtPosition(Vector2 force, Vector2 position, ForceMode2D mode = ForceMode2D.Force) { AddForce(force, mode); }
-        public void AddTorque(float torque, ForceMode2D mode = ForceMode2D.Force)
-        {
-            if (bodyType != RigidbodyType2D.Dynamic) return;
-            angularVelocity += mode == ForceMode2D.Impulse ? torque / inertia : torque * Time.fixedDeltaTime / inertia;
-        }
-        public void Sleep() { __sleeping = true; }
-        public void WakeUp() { __sleeping = false; }
-        public bool IsSleeping() { return __sleeping; }
-        public bool IsAwake() { return !__sleeping; }
-        public bool IsTouching(Collider2D collider) { return GetAttachedColliders().Any(c => c.IsTouching(collider)); }
-        public bool IsTouchingLayers(int layerMask = Physics2D.AllLayers) { return GetAttachedColliders().Any(c => c.IsTouchingLayers(layerMask)); }
-        public Collider2D[] GetAttachedColliders() { return UnityHost.__colliders.Where(c => !c.__destroyed && c.attachedRigidbody == this).ToArray(); }
-        public int GetAttachedColliders(List<Collider2D> results) { results.Clear(); results.AddRange(GetAttachedColliders()); return results.Count; }
-        public Vector2 GetPoint(Vector2 point) { var p = transform.InverseTransformPoint(point); return new Vector2(p.x, p.y); }
-        public Vector2 GetRelativePoint(Vector2 relativePoint) { var p = transform.TransformPoint(relativePoint); return new Vector2(p.x, p.y); }
 
         internal void __Integrate(float dt)
         {
@@ -121,16 +79,6 @@ namespace UnityEngine
     {
         public bool isTrigger { get; set; }
         public Vector2 offset { get; set; }
-        public bool usedByEffector { get; set; }
-        public bool usedByComposite { get; set; }
-        public float density { get; set; } = 1f;
-        public PhysicsMaterial2D sharedMaterial { get; set; }
-        public float friction { get { return sharedMaterial != null ? sharedMaterial.friction : 0.4f; } }
-        public float bounciness { get { return sharedMaterial != null ? sharedMaterial.bounciness : 0f; } }
-        public LayerMask includeLayers { get; set; }
-        public LayerMask excludeLayers { get; set; }
-        public LayerMask callbackLayers { get; set; } = -1;
-        public LayerMask contactCaptureLayers { get; set; } = -1;
         public Rigidbody2D attachedRigidbody
         {
             get
@@ -141,7 +89,6 @@ namespace UnityEngine
                 return null;
             }
         }
-        public int shapeCount { get { return 1; } }
         public Bounds bounds
         {
             get
@@ -156,18 +103,8 @@ namespace UnityEngine
         internal virtual Vector2[] __LocalPoly() { return null; }
         internal virtual bool __Closed { get { return true; } }
 
-        public bool OverlapPoint(Vector2 point) { var s = Physics2D.__Shape(this); return s != null && s.Contains(point); }
-        public bool IsTouching(Collider2D collider) { return Physics2D.__Touching(this, collider); }
-        public bool IsTouching(ContactFilter2D filter) { return OverlapCollider(filter, new List<Collider2D>()) > 0; }
-        public bool IsTouching(Collider2D collider, ContactFilter2D filter) { return IsTouching(collider) && filter.__Accept(collider); }
-        public bool IsTouchingLayers() { return IsTouchingLayers(Physics2D.AllLayers); }
-        public bool IsTouchingLayers(int layerMask) { return Physics2D.__touching.TryGetValue(this, out var set) && set.Any(o => !o.__destroyed && ((1 << o.gameObject.layer) & layerMask) != 0); }
-        public int OverlapCollider(ContactFilter2D contactFilter, Collider2D[] results) { return Physics2D.OverlapCollider(this, contactFilter, results); }
         public int OverlapCollider(ContactFilter2D contactFilter, List<Collider2D> results) { return Physics2D.OverlapCollider(this, contactFilter, results); }
-        public int GetContacts(List<Collider2D> colliders) { colliders.Clear(); if (Physics2D.__touching.TryGetValue(this, out var set)) colliders.AddRange(set.Where(o => !o.__destroyed)); return colliders.Count; }
-        public int GetContacts(Collider2D[] colliders) { var l = new List<Collider2D>(); GetContacts(l); int n = Math.Min(l.Count, colliders.Length); for (int i = 0; i < n; i++) colliders[i] = l[i]; return n; }
         public Vector2 ClosestPoint(Vector2 position) { var s = Physics2D.__Shape(this); return s == null ? position : s.Closest(position); }
-        public ColliderDistance2D Distance(Collider2D collider) { return Physics2D.Distance(this, collider); }
         public int Raycast(Vector2 direction, RaycastHit2D[] results, float distance = float.PositiveInfinity)
         {
             var hits = Physics2D.__RaycastAll(__Center, direction, distance, Physics2D.AllLayers, this);
@@ -180,57 +117,25 @@ namespace UnityEngine
     {
         public Vector2 size { get; set; } = Vector2.one;
         public float edgeRadius { get; set; }
-        public bool autoTiling { get; set; }
-        internal override Vector2[] __LocalPoly() { float x = size.x / 2, y = size.y / 2; return new[] { new Vector2(-x, -y), new Vector2(-x, y), new Vector2(x, y), new Vector2(x, -y) }; }
-    }
-    public class CapsuleCollider2D : Collider2D
-    {
-        public Vector2 size { get; set; } = Vector2.one;
-        public CapsuleDirection2D direction { get; set; }
         internal override Vector2[] __LocalPoly() { float x = size.x / 2, y = size.y / 2; return new[] { new Vector2(-x, -y), new Vector2(-x, y), new Vector2(x, y), new Vector2(x, -y) }; }
     }
     public class PolygonCollider2D : Collider2D
     {
         List<Vector2[]> __paths = new List<Vector2[]> { new[] { new Vector2(-0.5f, -0.5f), new Vector2(-0.5f, 0.5f), new Vector2(0.5f, 0.5f), new Vector2(0.5f, -0.5f) } };
         public Vector2[] points { get { return __paths.Count > 0 ? __paths[0] : new Vector2[0]; } set { if (__paths.Count == 0) __paths.Add(value); else __paths[0] = value; } }
-        public int pathCount { get { return __paths.Count; } set { while (__paths.Count < value) __paths.Add(new Vector2[0]); while (__paths.Count > value) __paths.RemoveAt(__paths.Count - 1); } }
-        public bool autoTiling { get; set; }
-        public Vector2[] GetPath(int index) { return __paths[index]; }
-        public void SetPath(int index, Vector2[] points) { pathCount = Math.Max(pathCount, index + 1); __paths[index] = points; }
-        public void SetPath(int index, List<Vector2> points) { SetPath(index, points.ToArray()); }
-        public int GetTotalPointCount() { return __paths.Sum(p => p.Length); }
         internal override Vector2[] __LocalPoly() { return __paths.SelectMany(p => p).ToArray(); }
     }
     public class EdgeCollider2D : Collider2D
     {
         public Vector2[] points { get; set; } = { new Vector2(-0.5f, 0), new Vector2(0.5f, 0) };
         public float edgeRadius { get; set; }
-        public int pointCount { get { return points.Length; } }
         public void Reset() { points = new[] { new Vector2(-0.5f, 0), new Vector2(0.5f, 0) }; edgeRadius = 0; offset = Vector2.zero; }
-        public int edgeCount { get { return Math.Max(0, points.Length - 1); } }
         public bool SetPoints(List<Vector2> list) { points = list.ToArray(); return true; }
-        public int GetPoints(List<Vector2> list) { list.Clear(); list.AddRange(points); return points.Length; }
         internal override Vector2[] __LocalPoly() { return points; }
         internal override bool __Closed { get { return false; } }
     }
     public class CompositeCollider2D : Collider2D
     {
-        public enum GeometryType { Outlines = 0, Polygons = 1 }
-        public enum GenerationType { Synchronous = 0, Manual = 1 }
-        public GeometryType geometryType { get; set; }
-        public GenerationType generationType { get; set; }
-        public int pathCount { get { return 0; } }
-        public void GenerateGeometry() { }
-    }
-
-    public struct ColliderDistance2D
-    {
-        public Vector2 pointA { get; set; }
-        public Vector2 pointB { get; set; }
-        public Vector2 normal { get; set; }
-        public float distance { get; set; }
-        public bool isOverlapped { get { return distance < 0; } }
-        public bool isValid { get; set; }
     }
 
     public struct ContactPoint2D
@@ -238,33 +143,17 @@ namespace UnityEngine
         internal Collider2D __c, __o;
         public Vector2 point { get; set; }
         public Vector2 normal { get; set; }
-        public float separation { get; set; }
         public Vector2 relativeVelocity { get; set; }
-        public float normalImpulse { get { return 0; } }
-        public Collider2D collider { get { return __c; } }
-        public Collider2D otherCollider { get { return __o; } }
-        public Rigidbody2D rigidbody { get { return __c == null ? null : __c.attachedRigidbody; } }
-        public Rigidbody2D otherRigidbody { get { return __o == null ? null : __o.attachedRigidbody; } }
-        public bool enabled { get { return true; } }
     }
 
     public class Collision2D
     {
         internal Collider2D __collider, __other;
         internal ContactPoint2D[] __contacts;
-        public Collider2D collider { get { return __collider; } }
-        public Collider2D otherCollider { get { return __other; } }
         public Rigidbody2D rigidbody { get { return __collider.attachedRigidbody; } }
-        public Rigidbody2D otherRigidbody { get { return __other.attachedRigidbody; } }
         public GameObject gameObject { get { var rb = rigidbody; return rb != null ? rb.gameObject : __collider.gameObject; } }
         public Transform transform { get { var rb = rigidbody; return rb != null ? rb.transform : __collider.transform; } }
         public Vector2 relativeVelocity { get; internal set; }
-        public bool enabled { get { return true; } }
-        public ContactPoint2D[] contacts { get { return __contacts; } }
-        public int contactCount { get { return __contacts.Length; } }
-        public ContactPoint2D GetContact(int index) { return __contacts[index]; }
-        public int GetContacts(ContactPoint2D[] contacts) { int n = Math.Min(contacts.Length, __contacts.Length); Array.Copy(__contacts, contacts, n); return n; }
-        public int GetContacts(List<ContactPoint2D> contacts) { contacts.Clear(); contacts.AddRange(__contacts); return __contacts.Length; }
     }
 
     public struct RaycastHit2D
@@ -283,15 +172,8 @@ namespace UnityEngine
 
     public struct ContactFilter2D
     {
-        public bool useTriggers, useLayerMask, useDepth, useOutsideDepth, useNormalAngle, useOutsideNormalAngle;
+        public bool useTriggers, useLayerMask;
         public LayerMask layerMask;
-        public float minDepth, maxDepth, minNormalAngle, maxNormalAngle;
-        public bool isFiltering { get { return !useTriggers || useLayerMask || useDepth || useNormalAngle; } }
-        public ContactFilter2D NoFilter() { this = new ContactFilter2D { useTriggers = true, layerMask = -1, maxDepth = float.PositiveInfinity, minDepth = float.NegativeInfinity }; return this; }
-        public void SetLayerMask(LayerMask layerMask) { this.layerMask = layerMask; useLayerMask = true; }
-        public void ClearLayerMask() { useLayerMask = false; }
-        public void SetDepth(float minDepth, float maxDepth) { this.minDepth = minDepth; this.maxDepth = maxDepth; useDepth = true; }
-        public void ClearDepth() { useDepth = false; }
         public bool IsFilteringTrigger(Collider2D collider) { return !useTriggers && collider.isTrigger; }
         public bool IsFilteringLayerMask(GameObject obj) { return useLayerMask && ((1 << obj.layer) & layerMask) == 0; }
         internal bool __Accept(Collider2D c) { return !IsFilteringTrigger(c) && !IsFilteringLayerMask(c.gameObject); }
@@ -299,16 +181,11 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        public const int IgnoreRaycastLayer = 4;
         public const int DefaultRaycastLayers = -5;
         public const int AllLayers = -1;
         public static Vector2 gravity { get; set; } = Vector2.zero;
         public static bool queriesHitTriggers { get; set; } = true;
         public static bool queriesStartInColliders { get; set; } = true;
-        public static bool callbacksOnDisable { get; set; } = true;
-        public static bool autoSyncTransforms { get; set; }
-        public static bool autoSimulation { get; set; } = true;
-        public static float defaultContactOffset { get; set; } = 0.01f;
         static readonly int[] ignoreMask = new int[32];
         static readonly HashSet<long> ignorePairs = new HashSet<long>();
         static Dictionary<long, Pair> prevPairs = new Dictionary<long, Pair>();
@@ -322,7 +199,6 @@ namespace UnityEngine
         }
         internal static void __Forget(Collider2D c) { __touching.Remove(c); }
 
-        public static void IgnoreLayerCollision(int layer1, int layer2) { IgnoreLayerCollision(layer1, layer2, true); }
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
         {
             if (layer1 < 0 || layer1 > 31 || layer2 < 0 || layer2 > 31) throw new ArgumentOutOfRangeException("layer");
@@ -330,14 +206,7 @@ namespace UnityEngine
             else { ignoreMask[layer1] &= ~(1 << layer2); ignoreMask[layer2] &= ~(1 << layer1); }
         }
         public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return (ignoreMask[layer1] & (1 << layer2)) != 0; }
-        public static int GetLayerCollisionMask(int layer) { return ~ignoreMask[layer]; }
-        public static void SetLayerCollisionMask(int layer, int mask) { for (int i = 0; i < 32; i++) IgnoreLayerCollision(layer, i, (mask & (1 << i)) == 0); }
         static long Key(Collider2D a, Collider2D b) { int x = a.GetInstanceID(), y = b.GetInstanceID(); if (x > y) { var t = x; x = y; y = t; } return ((long)x << 32) | (uint)y; }
-        public static void IgnoreCollision(Collider2D c1, Collider2D c2) { IgnoreCollision(c1, c2, true); }
-        public static void IgnoreCollision(Collider2D c1, Collider2D c2, bool ignore) { if (ignore) ignorePairs.Add(Key(c1, c2)); else ignorePairs.Remove(Key(c1, c2)); }
-        public static bool GetIgnoreCollision(Collider2D c1, Collider2D c2) { return ignorePairs.Contains(Key(c1, c2)); }
-        public static bool Simulate(float step) { __Simulate(step); return true; }
-        public static void SyncTransforms() { }
 
         // ---- geometry ----
         internal class Shape
@@ -441,12 +310,6 @@ namespace UnityEngine
                 var s = __Shape(c);
                 if (s != null) yield return s;
             }
-        }
-        internal static bool __Touching(Collider2D a, Collider2D b)
-        {
-            if (a == null || b == null || !Live(a) || !Live(b)) return false;
-            var sa = __Shape(a); var sb = __Shape(b);
-            return sa != null && sb != null && Overlap(sa, sb);
         }
 
         // ---- simulation and messages ----
@@ -564,29 +427,9 @@ namespace UnityEngine
             var pts = new[] { new Vector2(-x, -y), new Vector2(-x, y), new Vector2(x, y), new Vector2(x, -y) }.Select(v => { var w = q * new Vector3(v.x, v.y, 0); return new Vector2(w.x + p.x, w.y + p.y); }).ToArray();
             return new Shape { pts = pts, closed = true, minX = pts.Min(v => v.x), maxX = pts.Max(v => v.x), minY = pts.Min(v => v.y), maxY = pts.Max(v => v.y) };
         }
-        public static Collider2D OverlapCircle(Vector2 point, float radius) { return OverlapCircleAll(point, radius).FirstOrDefault(); }
         public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask) { return OverlapCircleAll(point, radius, layerMask).FirstOrDefault(); }
-        public static int OverlapCircle(Vector2 point, float radius, ContactFilter2D filter, Collider2D[] results) { return Fill(OverlapCircleAll(point, radius), filter, results); }
-        public static int OverlapCircle(Vector2 point, float radius, ContactFilter2D filter, List<Collider2D> results) { return Fill(OverlapCircleAll(point, radius), filter, results); }
         public static Collider2D[] OverlapCircleAll(Vector2 point, float radius) { return OverlapCircleAll(point, radius, DefaultRaycastLayers); }
         public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, int layerMask) { var s = CircleShape(point, radius); return Query(x => Overlap(s, x), layerMask); }
-        public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, int layerMask, float minDepth, float maxDepth = float.PositiveInfinity) { return OverlapCircleAll(point, radius, layerMask); }
-        public static int OverlapCircleNonAlloc(Vector2 point, float radius, Collider2D[] results, int layerMask = DefaultRaycastLayers) { return Copy(OverlapCircleAll(point, radius, layerMask), results); }
-        public static Collider2D OverlapBox(Vector2 point, Vector2 size, float angle) { return OverlapBoxAll(point, size, angle).FirstOrDefault(); }
-        public static Collider2D OverlapBox(Vector2 point, Vector2 size, float angle, int layerMask) { return OverlapBoxAll(point, size, angle, layerMask).FirstOrDefault(); }
-        public static int OverlapBox(Vector2 point, Vector2 size, float angle, ContactFilter2D filter, Collider2D[] results) { return Fill(OverlapBoxAll(point, size, angle), filter, results); }
-        public static int OverlapBox(Vector2 point, Vector2 size, float angle, ContactFilter2D filter, List<Collider2D> results) { return Fill(OverlapBoxAll(point, size, angle), filter, results); }
-        public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle) { return OverlapBoxAll(point, size, angle, DefaultRaycastLayers); }
-        public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle, int layerMask) { var s = BoxShape(point, size, angle); return Query(x => Overlap(s, x), layerMask); }
-        public static int OverlapBoxNonAlloc(Vector2 point, Vector2 size, float angle, Collider2D[] results, int layerMask = DefaultRaycastLayers) { return Copy(OverlapBoxAll(point, size, angle, layerMask), results); }
-        public static Collider2D OverlapArea(Vector2 pointA, Vector2 pointB, int layerMask = DefaultRaycastLayers) { return OverlapBox((pointA + pointB) / 2, new Vector2(Math.Abs(pointA.x - pointB.x), Math.Abs(pointA.y - pointB.y)), 0, layerMask); }
-        public static Collider2D[] OverlapAreaAll(Vector2 pointA, Vector2 pointB, int layerMask = DefaultRaycastLayers) { return OverlapBoxAll((pointA + pointB) / 2, new Vector2(Math.Abs(pointA.x - pointB.x), Math.Abs(pointA.y - pointB.y)), 0, layerMask); }
-        public static Collider2D OverlapPoint(Vector2 point) { return OverlapPointAll(point).FirstOrDefault(); }
-        public static Collider2D OverlapPoint(Vector2 point, int layerMask) { return OverlapPointAll(point, layerMask).FirstOrDefault(); }
-        public static Collider2D[] OverlapPointAll(Vector2 point, int layerMask = DefaultRaycastLayers) { return Query(x => x.Contains(point), layerMask); }
-        public static Collider2D OverlapCapsule(Vector2 point, Vector2 size, CapsuleDirection2D direction, float angle, int layerMask = DefaultRaycastLayers) { return OverlapBox(point, size, angle, layerMask); }
-        public static Collider2D[] OverlapCapsuleAll(Vector2 point, Vector2 size, CapsuleDirection2D direction, float angle, int layerMask = DefaultRaycastLayers) { return OverlapBoxAll(point, size, angle, layerMask); }
-        public static int OverlapCollider(Collider2D collider, ContactFilter2D filter, Collider2D[] results) { var l = new List<Collider2D>(); OverlapCollider(collider, filter, l); return Copy(l.ToArray(), results); }
         public static int OverlapCollider(Collider2D collider, ContactFilter2D filter, List<Collider2D> results)
         {
             results.Clear();
@@ -604,17 +447,6 @@ namespace UnityEngine
             return Copy(f, (Collider2D[])results);
         }
         static int Copy<T>(T[] src, T[] dst) { int n = Math.Min(src.Length, dst.Length); Array.Copy(src, dst, n); return n; }
-
-        public static ColliderDistance2D Distance(Collider2D colliderA, Collider2D colliderB)
-        {
-            var a = __Shape(colliderA); var b = __Shape(colliderB);
-            if (a == null || b == null) return new ColliderDistance2D();
-            var pb = b.Closest(a.Center); var pa = a.Closest(pb);
-            float d = (pb - pa).magnitude;
-            if (Overlap(a, b)) d = -Math.Max(1e-4f, (a.Center - pb).magnitude);
-            var n = (pb - pa).sqrMagnitude > 1e-10f ? (pb - pa).normalized : (b.Center - a.Center).normalized;
-            return new ColliderDistance2D { pointA = pa, pointB = pb, normal = n, distance = d, isValid = true };
-        }
 
         // raycasts
         internal static List<RaycastHit2D> __RaycastAll(Vector2 origin, Vector2 direction, float distance, int layerMask, Collider2D except = null)
@@ -665,8 +497,6 @@ namespace UnityEngine
         public static int Raycast(Vector2 origin, Vector2 direction, ContactFilter2D filter, List<RaycastHit2D> results, float distance = float.PositiveInfinity) { results.Clear(); results.AddRange(__RaycastAll(origin, direction, distance, AllLayers).Where(h => filter.__Accept(h.collider))); return results.Count; }
         public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) { return __RaycastAll(origin, direction, distance, layerMask).ToArray(); }
         public static int RaycastNonAlloc(Vector2 origin, Vector2 direction, RaycastHit2D[] results, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) { return Copy(RaycastAll(origin, direction, distance, layerMask), results); }
-        public static RaycastHit2D Linecast(Vector2 start, Vector2 end, int layerMask = DefaultRaycastLayers) { return Raycast(start, end - start, (end - start).magnitude, layerMask); }
-        public static RaycastHit2D[] LinecastAll(Vector2 start, Vector2 end, int layerMask = DefaultRaycastLayers) { return RaycastAll(start, end - start, (end - start).magnitude, layerMask); }
 
         static List<RaycastHit2D> Sweep(Func<Vector2, Shape> make, Vector2 origin, Vector2 direction, float distance, int layerMask, float step)
         {
@@ -695,18 +525,11 @@ namespace UnityEngine
         }
         public static RaycastHit2D CircleCast(Vector2 origin, float radius, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) { var h = CircleCastAll(origin, radius, direction, distance, layerMask); return h.Length > 0 ? h[0] : new RaycastHit2D(); }
         public static RaycastHit2D[] CircleCastAll(Vector2 origin, float radius, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) { return Sweep(p => CircleShape(p, radius), origin, direction, distance, layerMask, radius * 0.5f).ToArray(); }
-        public static int CircleCastNonAlloc(Vector2 origin, float radius, Vector2 direction, RaycastHit2D[] results, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) { return Copy(CircleCastAll(origin, radius, direction, distance, layerMask), results); }
         public static RaycastHit2D BoxCast(Vector2 origin, Vector2 size, float angle, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) { var h = BoxCastAll(origin, size, angle, direction, distance, layerMask); return h.Length > 0 ? h[0] : new RaycastHit2D(); }
         public static RaycastHit2D[] BoxCastAll(Vector2 origin, Vector2 size, float angle, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) { return Sweep(p => BoxShape(p, size, angle), origin, direction, distance, layerMask, Math.Min(size.x, size.y) * 0.5f).ToArray(); }
-        public static int BoxCastNonAlloc(Vector2 origin, Vector2 size, float angle, Vector2 direction, RaycastHit2D[] results, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) { return Copy(BoxCastAll(origin, size, angle, direction, distance, layerMask), results); }
     }
 }
 
 namespace UnityEngine.Tilemaps
 {
-    public class TilemapCollider2D : Collider2D
-    {
-        public bool useDelaunayMesh { get; set; }
-        public void ProcessTilemapChanges() { }
-    }
 }

@@ -6,32 +6,14 @@ using System.Linq;
 namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode { Single = 0, Additive = 1 }
-    public enum UnloadSceneOptions { None = 0, UnloadAllEmbeddedSceneObjects = 1 }
-    public enum LocalPhysicsMode { None = 0, Physics2D = 1, Physics3D = 2 }
-    public struct LoadSceneParameters
-    {
-        public LoadSceneMode loadSceneMode; public LocalPhysicsMode localPhysicsMode;
-        public LoadSceneParameters(LoadSceneMode mode) { loadSceneMode = mode; localPhysicsMode = LocalPhysicsMode.None; }
-    }
 
     public struct Scene : IEquatable<Scene>
     {
         internal int __handle;
         internal SceneManager.Info __info { get { return SceneManager.__Info(__handle); } }
-        public int handle { get { return __handle; } }
         public string name { get { return __info?.name; } set { if (__info != null) __info.name = value; } }
         public string path { get { return __info == null ? "" : "Assets/Scenes/" + __info.name + ".unity"; } }
         public int buildIndex { get { return __info == null || __handle == -1 ? -1 : SceneManager.__build.IndexOf(__info.name); } }
-        public bool isLoaded { get { return __info != null && __info.loaded; } }
-        public bool isDirty { get { return false; } }
-        public bool IsValid() { return __info != null; }
-        public int rootCount { get { return GetRootGameObjects().Length; } }
-        public GameObject[] GetRootGameObjects()
-        {
-            int h = __handle;
-            return UnityHost.__gameObjects.Where(g => !g.__destroyed && g.__transform.__parent == null && !g.__asset && g.__sceneHandle == h && !g.__dontDestroy).ToArray();
-        }
-        public void GetRootGameObjects(List<GameObject> rootGameObjects) { rootGameObjects.Clear(); rootGameObjects.AddRange(GetRootGameObjects()); }
         public static bool operator ==(Scene a, Scene b) { return a.__handle == b.__handle; }
         public static bool operator !=(Scene a, Scene b) { return a.__handle != b.__handle; }
         public bool Equals(Scene o) { return __handle == o.__handle; }
@@ -65,22 +47,7 @@ namespace UnityEngine.SceneManagement
             scenes.Add(u); __activeHandle = u.handle;
         }
 
-        public static int sceneCount { get { return scenes.Count(s => s.loaded); } }
-        public static int loadedSceneCount { get { return sceneCount; } }
-        public static int sceneCountInBuildSettings { get { return __build.Count; } }
         public static Scene GetActiveScene() { return new Scene { __handle = __activeHandle }; }
-        public static bool SetActiveScene(Scene scene)
-        {
-            if (!scene.isLoaded) return false;
-            var old = GetActiveScene(); __activeHandle = scene.__handle;
-            activeSceneChanged?.Invoke(old, scene);
-            return true;
-        }
-        public static Scene GetSceneAt(int index) { var l = scenes.Where(s => s.loaded).ToList(); return new Scene { __handle = l[index].handle }; }
-        public static Scene GetSceneByName(string name) { var i = scenes.LastOrDefault(s => s.loaded && s.name == name); return new Scene { __handle = i == null ? 0 : i.handle }; }
-        public static Scene GetSceneByBuildIndex(int buildIndex) { return buildIndex >= 0 && buildIndex < __build.Count ? GetSceneByName(__build[buildIndex]) : new Scene(); }
-        public static Scene CreateScene(string sceneName) { var i = new Info { handle = nextHandle++, name = sceneName, loaded = true }; scenes.Add(i); return new Scene { __handle = i.handle }; }
-        public static void MoveGameObjectToScene(GameObject go, Scene scene) { var r = go.transform.root.gameObject; r.__sceneHandle = scene.__handle; r.__dontDestroy = false; }
 
         static string NameOf(int index)
         {
@@ -94,8 +61,6 @@ namespace UnityEngine.SceneManagement
         }
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
         public static void LoadScene(int sceneBuildIndex) { LoadScene(NameOf(sceneBuildIndex), LoadSceneMode.Single); }
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { LoadScene(NameOf(sceneBuildIndex), mode); }
-        public static Scene LoadScene(string sceneName, LoadSceneParameters parameters) { LoadScene(sceneName, parameters.loadSceneMode); return GetSceneByName(sceneName); }
         public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
             sceneName = Resolve(sceneName);
@@ -107,26 +72,7 @@ namespace UnityEngine.SceneManagement
             if (UnityHost.__inFrame || loading) pending.Add(new KeyValuePair<string, LoadSceneMode>(sceneName, mode));
             else DoLoad(sceneName, mode);
         }
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(NameOf(sceneBuildIndex), LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) { return LoadSceneAsync(NameOf(sceneBuildIndex), mode); }
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneParameters parameters) { return LoadSceneAsync(sceneName, parameters.loadSceneMode); }
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
-        {
-            var op = new SceneLoadOperation { __scene = Resolve(sceneName), __mode = mode };
-            pendingOps.Add(op);
-            return op;
-        }
         internal class SceneLoadOperation : AsyncOperation { public string __scene; public LoadSceneMode __mode; public bool __unload; }
-        public static AsyncOperation UnloadSceneAsync(string sceneName) { return UnloadSceneAsync(GetSceneByName(sceneName)); }
-        public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex) { return UnloadSceneAsync(GetSceneByBuildIndex(sceneBuildIndex)); }
-        public static AsyncOperation UnloadSceneAsync(Scene scene)
-        {
-            var op = new SceneLoadOperation { __scene = scene.name, __unload = true };
-            pendingOps.Add(op);
-            return op;
-        }
-        public static AsyncOperation UnloadSceneAsync(Scene scene, UnloadSceneOptions options) { return UnloadSceneAsync(scene); }
 
         internal static void __ProcessPending()
         {
@@ -191,11 +137,5 @@ namespace UnityEngine.SceneManagement
             else Raise(activeSceneChanged, old, scene);
             Raise(sceneLoaded, scene, mode);
         }
-    }
-
-    public static class SceneUtility
-    {
-        public static int GetBuildIndexByScenePath(string scenePath) { return SceneManager.__build.IndexOf(System.IO.Path.GetFileNameWithoutExtension(scenePath)); }
-        public static string GetScenePathByBuildIndex(int buildIndex) { return buildIndex >= 0 && buildIndex < SceneManager.__build.Count ? "Assets/Scenes/" + SceneManager.__build[buildIndex] + ".unity" : ""; }
     }
 }

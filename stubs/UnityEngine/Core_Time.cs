@@ -11,22 +11,15 @@ namespace UnityEngine
         internal static bool __inFixed;
         internal static int __frame;
         public static float time { get { return __inFixed ? __fixedTime : __time; } }
-        public static double timeAsDouble { get { return time; } }
         public static float deltaTime { get { return __inFixed ? fixedDeltaTime : __dt; } }
-        public static float smoothDeltaTime { get { return __dt; } }
         public static float unscaledTime { get { return __unscaledTime; } }
         public static float unscaledDeltaTime { get { return __udt; } }
-        public static float fixedTime { get { return __fixedTime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float fixedUnscaledDeltaTime { get { return fixedDeltaTime; } }
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static float timeScale { get; set; } = 1f;
         public static float realtimeSinceStartup { get { return __realtime; } }
-        public static double realtimeSinceStartupAsDouble { get { return __realtime; } }
         public static int frameCount { get { return __frame; } }
         public static float timeSinceLevelLoad { get { return __time - __levelLoadTime; } }
-        public static bool inFixedTimeStep { get { return __inFixed; } }
-        public static int captureFramerate { get; set; }
     }
 
     public class YieldInstruction { }
@@ -61,18 +54,6 @@ namespace UnityEngine
         }
         public override void Reset() { __until = -1f; }
     }
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> __p;
-        public WaitUntil(Func<bool> predicate) { __p = predicate; }
-        public override bool keepWaiting { get { return !__p(); } }
-    }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> __p;
-        public WaitWhile(Func<bool> predicate) { __p = predicate; }
-        public override bool keepWaiting { get { return __p(); } }
-    }
 
     public sealed class Coroutine : YieldInstruction
     {
@@ -93,24 +74,15 @@ namespace UnityEngine
         internal float __progress;
         internal bool __done;
         public bool isDone { get { return __done; } }
-        public float progress { get { return __progress; } }
-        public int priority { get; set; }
         public bool allowSceneActivation { get; set; } = true;
         public event Action<AsyncOperation> completed;
         internal void __Complete() { __done = true; __progress = 1f; completed?.Invoke(this); }
-    }
-    public class ResourceRequest : AsyncOperation
-    {
-        internal Object __asset;
-        public Object asset { get { return __asset; } }
     }
 
     public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
 
     public static class Debug
     {
-        public static bool isDebugBuild { get; set; }
-        public static bool developerConsoleVisible { get; set; }
         internal static void Write(LogType type, object message, Object context)
         {
             string s = message == null ? "Null" : message.ToString();
@@ -119,44 +91,20 @@ namespace UnityEngine
             Application.__RaiseLog(s, type == LogType.Exception ? Environment.StackTrace : "", type);
         }
         public static void Log(object message) { Write(LogType.Log, message, null); }
-        public static void Log(object message, Object context) { Write(LogType.Log, message, context); }
-        public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args), null); }
-        public static void LogFormat(Object context, string format, params object[] args) { Write(LogType.Log, string.Format(format, args), context); }
         public static void LogWarning(object message) { Write(LogType.Warning, message, null); }
         public static void LogWarning(object message, Object context) { Write(LogType.Warning, message, context); }
-        public static void LogWarningFormat(string format, params object[] args) { Write(LogType.Warning, string.Format(format, args), null); }
         public static void LogError(object message) { Write(LogType.Error, message, null); }
-        public static void LogError(object message, Object context) { Write(LogType.Error, message, context); }
-        public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args), null); }
         public static void LogException(Exception exception) { Write(LogType.Exception, exception, null); }
-        public static void LogException(Exception exception, Object context) { Write(LogType.Exception, exception, context); }
-        public static void LogAssertion(object message) { Write(LogType.Assert, message, null); }
-        public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed", null); }
-        public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, message, null); }
-        public static void Assert(bool condition, object message, Object context) { if (!condition) Write(LogType.Assert, message, context); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration, bool depthTest) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration, bool depthTest) { }
-        public static void Break() { }
-        public static void ClearDeveloperConsole() { }
     }
 
     public static class Gizmos
     {
         public static Color color { get; set; }
-        public static Matrix4x4 matrix { get; set; }
         public static void DrawWireSphere(Vector3 center, float radius) { }
         public static void DrawSphere(Vector3 center, float radius) { }
         public static void DrawWireCube(Vector3 center, Vector3 size) { }
-        public static void DrawCube(Vector3 center, Vector3 size) { }
-        public static void DrawLine(Vector3 from, Vector3 to) { }
         public static void DrawRay(Vector3 from, Vector3 direction) { }
-        public static void DrawIcon(Vector3 center, string name) { }
-        public static void DrawIcon(Vector3 center, string name, bool allowScaling) { }
     }
 }

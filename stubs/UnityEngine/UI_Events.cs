@@ -11,9 +11,6 @@ namespace UnityEngine.Events
     public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
     public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
 
-    public enum PersistentListenerMode { EventDefined = 0, Void = 1, Object = 2, Int = 3, Float = 4, String = 5, Bool = 6 }
-    public enum UnityEventCallState { Off = 0, EditorAndRuntime = 1, RuntimeOnly = 2 }
-
     [Serializable]
     public abstract class UnityEventBase
     {
@@ -22,15 +19,8 @@ namespace UnityEngine.Events
         internal readonly LinkedList<Delegate> __calls = new LinkedList<Delegate>();
         internal readonly List<PersistentCall> __persistent = new List<PersistentCall>();
         internal void Add(Delegate d) { if (d != null) __calls.AddLast(d); }
-        internal void Remove(Delegate d) { var n = __calls.FindLast(d); if (n != null) __calls.Remove(n); }
         public void RemoveAllListeners() { __calls.Clear(); }
-        public int GetPersistentEventCount() { return __persistent.Count; }
-        public Object GetPersistentTarget(int index) { return __persistent[index].target; }
-        public string GetPersistentMethodName(int index) { return __persistent[index].methodName; }
-        public void SetPersistentListenerState(int index, UnityEventCallState state) { }
-        public int __listenerCount { get { return __calls.Count + __persistent.Count; } }
         // host helper: a listener the scene would have set in the inspector (target.method)
-        public void __AddPersistent(Object target, string methodName) { __persistent.Add(new PersistentCall { target = target, methodName = methodName }); }
         protected void InvokeAll(object[] args)
         {
             foreach (var p in __persistent.ToArray())
@@ -53,14 +43,12 @@ namespace UnityEngine.Events
             var a0 = d as UnityAction; if (a0 != null) { a0(); return; }
             d.DynamicInvoke(args);
         }
-        public static MethodInfo GetValidMethodInfo(object obj, string functionName, Type[] argumentTypes) { return obj == null ? null : obj.GetType().GetMethod(functionName, argumentTypes); }
     }
 
     [Serializable]
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { Add(call); }
-        public void RemoveListener(UnityAction call) { Remove(call); }
         public void Invoke()
         {
             if (__persistent.Count > 0) { InvokeAll(new object[0]); return; }
@@ -72,7 +60,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { Remove(call); }
         public void Invoke(T0 arg0)
         {
             if (__persistent.Count > 0) { InvokeAll(new object[] { arg0 }); return; }
@@ -83,8 +70,6 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent<T0, T1> : UnityEventBase
     {
-        public void AddListener(UnityAction<T0, T1> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0, T1> call) { Remove(call); }
         public void Invoke(T0 arg0, T1 arg1)
         {
             if (__persistent.Count > 0) { InvokeAll(new object[] { arg0, arg1 }); return; }
@@ -95,8 +80,6 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent<T0, T1, T2> : UnityEventBase
     {
-        public void AddListener(UnityAction<T0, T1, T2> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0, T1, T2> call) { Remove(call); }
         public void Invoke(T0 arg0, T1 arg1, T2 arg2)
         {
             if (__persistent.Count > 0) { InvokeAll(new object[] { arg0, arg1, arg2 }); return; }
@@ -107,8 +90,6 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent<T0, T1, T2, T3> : UnityEventBase
     {
-        public void AddListener(UnityAction<T0, T1, T2, T3> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0, T1, T2, T3> call) { Remove(call); }
         public void Invoke(T0 arg0, T1 arg1, T2 arg2, T3 arg3)
         {
             if (__persistent.Count > 0) { InvokeAll(new object[] { arg0, arg1, arg2, arg3 }); return; }

@@ -18,7 +18,6 @@ namespace UnityEngine
         public static bool RethrowExceptions;
         public static float FrameDeltaTime = 1f / 60f;
         public static bool QuitRequested { get { return Application.__quit; } }
-        public static IList<string> OpenedUrls { get { return Application.__openedUrls; } }
         public static string PersistentDataPath { get { return Application.persistentDataPath; } set { Application.persistentDataPath = value; } }
 
         internal static readonly List<GameObject> __gameObjects = new List<GameObject>();
@@ -137,7 +136,6 @@ namespace UnityEngine
         public static void ClearInput() { Input.__Reset(); }
         public static void RegisterScene(string name, Action builder) { SceneManager.__builders[name] = builder; }
         public static void SetBuildScenes(params string[] names) { SceneManager.__build = names.ToList(); }
-        public static void RegisterResource(string path, Object asset) { Resources.__Register(path, asset); }
 
         public static GameObject Prefab(string name, Action<GameObject> build = null)
         {
@@ -448,7 +446,6 @@ namespace UnityEngine
             invokes.Add(new InvokeEntry { mb = mb, name = name, at = Time.time + Math.Max(0, time), rate = rate });
         }
         internal static void CancelInvoke(MonoBehaviour mb, string name) { invokes.RemoveAll(i => i.mb == (object)mb && (name == null || i.name == name)); }
-        internal static bool IsInvoking(MonoBehaviour mb, string name) { return invokes.Any(i => i.mb == (object)mb && (name == null || i.name == name)); }
         static void ProcessInvokes()
         {
             foreach (var e in invokes.ToArray())

@@ -21,17 +21,9 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
     {
         internal AsyncOp op;
         internal AsyncOperationHandle(AsyncOp op) { this.op = op; }
-        public bool IsValid() { return op != null && !op.released; }
-        public bool IsDone { get { return op != null; } }
-        public float PercentComplete { get { return op != null ? 1f : 0f; } }
         public AsyncOperationStatus Status { get { return op != null ? op.status : AsyncOperationStatus.None; } }
         public object Result { get { return op != null ? op.result : null; } }
-        public Exception OperationException { get { return op != null ? op.exception : null; } }
-        public string DebugName { get { return op != null ? op.debugName : ""; } }
         public System.Threading.Tasks.Task<object> Task { get { return System.Threading.Tasks.Task.FromResult(Result); } }
-        public object WaitForCompletion() { return Result; }
-        public event Action<AsyncOperationHandle> Completed { add { if (value != null) value(this); } remove { } }
-        public AsyncOperationHandle<T> Convert<T>() { return new AsyncOperationHandle<T>(op); }
     }
 
     public struct AsyncOperationHandle<TObject>
@@ -39,24 +31,18 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         internal AsyncOp op;
         internal AsyncOperationHandle(AsyncOp op) { this.op = op; }
         public bool IsValid() { return op != null && !op.released; }
-        public bool IsDone { get { return op != null; } }
-        public float PercentComplete { get { return op != null ? 1f : 0f; } }
         public AsyncOperationStatus Status { get { return op != null ? op.status : AsyncOperationStatus.None; } }
         public TObject Result { get { return op != null && op.result is TObject t ? t : default(TObject); } }
-        public Exception OperationException { get { return op != null ? op.exception : null; } }
-        public string DebugName { get { return op != null ? op.debugName : ""; } }
         public System.Threading.Tasks.Task<TObject> Task { get { return System.Threading.Tasks.Task.FromResult(Result); } }
-        public TObject WaitForCompletion() { return Result; }
         // the operation is already done: a handler added is called at once, as Addressables does for a finished operation
         public event Action<AsyncOperationHandle<TObject>> Completed { add { if (value != null) value(this); } remove { } }
-        public event Action<AsyncOperationHandle> CompletedTypeless { add { if (value != null) value(new AsyncOperationHandle(op)); } remove { } }
         public static implicit operator AsyncOperationHandle(AsyncOperationHandle<TObject> h) { return new AsyncOperationHandle(h.op); }
     }
 }
 
 namespace UnityEngine.AddressableAssets
 {
-    public interface IKeyEvaluator { object RuntimeKey { get; } bool RuntimeKeyIsValid(); }
+    public interface IKeyEvaluator { object RuntimeKey { get; } }
 
     [Serializable]
     public class AssetLabelReference : IKeyEvaluator
@@ -66,7 +52,6 @@ namespace UnityEngine.AddressableAssets
         public AssetLabelReference(string label) { m_LabelString = label; }
         public string labelString { get { return m_LabelString; } set { m_LabelString = value ?? ""; } }
         public virtual object RuntimeKey { get { return labelString; } }
-        public virtual bool RuntimeKeyIsValid() { return !string.IsNullOrEmpty(labelString); }
         public override string ToString() { return labelString; }
     }
 
@@ -89,7 +74,6 @@ namespace UnityEngine.AddressableAssets
         }
         public static void RegisterLabel(string label, params Object[] assets) { foreach (var a in assets) Register(a.name, a, label); }
         public static void ClearRegistry() { registry.Clear(); instances.Clear(); __log.Clear(); }
-        public static int __RegisteredCount { get { return registry.Count; } }
 
         static string KeyOf(object key)
         {
@@ -121,13 +105,6 @@ namespace UnityEngine.AddressableAssets
         }
 
         // ---- Addressables API ----
-        public static AsyncOperationHandle<TObject> LoadAssetAsync<TObject>(object key)
-        {
-            string k = KeyOf(key);
-            __log.Add("LoadAsset " + k);
-            foreach (var e in Match(k)) if (e.asset is TObject t) return new AsyncOperationHandle<TObject>(Done(t, true, k));
-            return new AsyncOperationHandle<TObject>(Done(null, false, k));
-        }
         public static AsyncOperationHandle<IList<TObject>> LoadAssetsAsync<TObject>(object key, Action<TObject> callback)
         {
             var keys = key is System.Collections.IEnumerable en && !(key is string) ? Flatten(en) : new List<object> { key };
@@ -140,19 +117,9 @@ namespace UnityEngine.AddressableAssets
             if (callback != null) foreach (var t in l) callback(t);
             return new AsyncOperationHandle<IList<TObject>>(Done(l, l.Count > 0, string.Join(",", Names(keys))));
         }
-        public static AsyncOperationHandle<IList<TObject>> LoadAssetsAsync<TObject>(IEnumerable<object> keys, Action<TObject> callback, MergeMode mode, bool releaseDependenciesOnFailure) { return LoadAssetsAsync(keys, callback, mode); }
-        public static AsyncOperationHandle<IList<TObject>> LoadAssetsAsync<TObject>(object key, Action<TObject> callback, bool releaseDependenciesOnFailure) { return LoadAssetsAsync(key, callback); }
         static List<object> Flatten(System.Collections.IEnumerable en) { var l = new List<object>(); foreach (var o in en) l.Add(o); return l; }
         static IEnumerable<string> Names(IEnumerable<object> keys) { foreach (var k in keys) yield return KeyOf(k) ?? "null"; }
 
-        public static AsyncOperationHandle<GameObject> InstantiateAsync(object key, Transform parent = null, bool instantiateInWorldSpace = false, bool trackHandle = true)
-        {
-            return Instantiate(key, go => Object.Instantiate(go, parent, instantiateInWorldSpace));
-        }
-        public static AsyncOperationHandle<GameObject> InstantiateAsync(object key, Vector3 position, Quaternion rotation, Transform parent = null, bool trackHandle = true)
-        {
-            return Instantiate(key, go => Object.Instantiate(go, position, rotation, parent));
-        }
         static AsyncOperationHandle<GameObject> Instantiate(object key, Func<GameObject, GameObject> make)
         {
             string k = KeyOf(key);
@@ -164,12 +131,7 @@ namespace UnityEngine.AddressableAssets
             return new AsyncOperationHandle<GameObject>(Done(inst, true, k));
         }
 
-        public static void Release<TObject>(TObject obj) { }
         public static void Release<TObject>(AsyncOperationHandle<TObject> handle) { if (handle.op != null) handle.op.released = true; }
-        public static void Release(AsyncOperationHandle handle) { if (handle.op != null) handle.op.released = true; }
-        public static bool ReleaseInstance(GameObject instance) { if (instance == null || !instances.Remove(instance)) return false; Object.Destroy(instance); return true; }
-        public static bool ReleaseInstance(AsyncOperationHandle handle) { return ReleaseInstance(handle.Result as GameObject); }
-        public static bool ReleaseInstance(AsyncOperationHandle<GameObject> handle) { return ReleaseInstance(handle.Result); }
 
     }
 }

@@ -8,7 +8,7 @@ namespace UnityEngine.Playables
     public enum DirectorWrapMode { Hold = 0, Loop = 1, None = 2 }
     public enum DirectorUpdateMode { DSPClock = 0, GameTime = 1, UnscaledGameTime = 2, Manual = 3 }
 
-    public interface IPlayableAsset { double duration { get; } }
+    public interface IPlayableAsset { }
 
     public abstract class PlayableAsset : ScriptableObject, IPlayableAsset
     {
@@ -48,17 +48,8 @@ namespace UnityEngine.Playables
         internal override void __HostEnable() { if (playOnAwake) Play(); }
         internal override void __HostDisable() { if (__playing) Stop(); }
         public void Play() { __time = __playing ? __time : initialTime; __playing = true; __pausedState = false; __lastNow = Now; var h = played; if (h != null) h(this); }
-        public void Play(PlayableAsset asset) { playableAsset = asset; Play(); }
-        public void Play(PlayableAsset asset, DirectorWrapMode mode) { extrapolationMode = mode; Play(asset); }
         public void Pause() { Advance(); __pausedState = true; var h = paused; if (h != null) h(this); }
-        public void Resume() { if (__pausedState) { __pausedState = false; __lastNow = Now; var h = played; if (h != null) h(this); } }
         public void Stop() { bool was = __playing; __playing = false; __pausedState = false; __time = 0; var h = stopped; if (was && h != null) h(this); }
-        public void Evaluate() { }
-        public void RebuildGraph() { }
-        public void DeferredEvaluate() { }
-        public void SetGenericBinding(Object key, Object value) { }
-        public Object GetGenericBinding(Object key) { return null; }
         // host helper: advance the director and raise stopped when its duration has run out
-        public void __Tick() { Advance(); }
     }
 }

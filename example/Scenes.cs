@@ -303,6 +303,25 @@ public static class Scenes
         Child<TextMeshProUGUI>(cm.main_addon_reroll_btn.gameObject, "Text");
     }
 
+    // A boss prefab (health bar; behaviour tree off until its intro ends) and a boss fence with its spawn area.
+    static GameObject BossPrefab(string name)
+    {
+        var boss = EnemyPrefab(name, 200);
+        boss.AddComponent<MMHealthBar>();
+        boss.AddComponent<NodeCanvas.BehaviourTrees.BehaviourTreeOwner>().enabled = false;
+        return boss;
+    }
+
+    static GameObject FencePrefab(string name)
+    {
+        return UnityHost.Prefab(name, f =>
+        {
+            f.tag = "Fence";
+            f.AddComponent<Boss_fence>().fence_range = new Vector2(20, 20);
+            Child<BoxCollider2D>(f, "Spawn_area").GetComponent<BoxCollider2D>().size = new Vector2(30, 30);
+        });
+    }
+
     // ---- Parasol: the first map's run ----
     public static void Parasol()
     {
@@ -312,20 +331,18 @@ public static class Scenes
         var slime = EnemyPrefab("Normal_slime", 30);
         var bat = EnemyPrefab("Normal_bat", 20);
         var golem = EnemyPrefab("Elite_golem", 120);
-        var boss = EnemyPrefab("Parasolime", 200);
-        boss.AddComponent<MMHealthBar>();
+        var boss = BossPrefab("Parasolime");
         var slimeModel = boss.transform.Find("Model").gameObject;
         var ps = Wire(slimeModel.AddComponent<Parasolime_script>());
         ps.anim = slimeModel.AddComponent<Animator>();
         ps.health = boss.GetComponent<Health>();
-        boss.AddComponent<NodeCanvas.BehaviourTrees.BehaviourTreeOwner>().enabled = false;
-        var fence = UnityHost.Prefab("Parasolime_fence", f =>
-        {
-            f.tag = "Fence";
-            f.AddComponent<Boss_fence>().fence_range = new Vector2(20, 20);
-            Child<BoxCollider2D>(f, "Spawn_area").GetComponent<BoxCollider2D>().size = new Vector2(30, 30);
-        });
-        UnityEngine.AddressableAssets.Addressables.RegisterLabel("Parasol", slime, bat, golem, boss, fence);
+        // the encounter's boss waves (Bunny_canon, Sword_queen, Parasolime) each need the boss and its fence
+        var assets = new List<GameObject> { slime, bat, golem, boss, FencePrefab("Parasolime_fence"),
+            BossPrefab("Bunny_canon"), FencePrefab("Bunny_canon_fence"), BossPrefab("Sword_queen"), FencePrefab("Sword_queen_fence") };
+        // a name the label already holds (the scene loaded again, or a test's own prefab) is not registered twice
+        var held = UnityEngine.AddressableAssets.Addressables.LoadAssetsAsync<GameObject>("Parasol", null).Result;
+        if (held != null) assets.RemoveAll(a => held.Any(h => h.name == a.name));
+        UnityEngine.AddressableAssets.Addressables.RegisterLabel("Parasol", assets.ToArray());
 
         var pools = new GameObject("Global_pools");
         Pooler(pools, "Spawn_warning_pool", UnityHost.Prefab("Spawn_warning", w => w.AddComponent<MMPoolableObject>()), 5);

@@ -127,23 +127,29 @@ namespace Dorsatra.Roguelike.TopDown_Custom
 
         protected Quaternion Get_spread(int projectileIndex, int totalProjectiles)
         {
-            if (RandomSpread)
+            return Get_spread(Spread, RandomSpread, projectileIndex, totalProjectiles, ref _randomSpreadDirection);
+        }
+
+        /// <summary> The spread rotation of one projectile of a shot, shared with Custom_weapon. </summary>
+        public static Quaternion Get_spread(Vector3 spread, bool random_spread, int projectileIndex, int totalProjectiles, ref Vector3 direction)
+        {
+            if (random_spread)
             {
-                _randomSpreadDirection.x = UnityEngine.Random.Range(-Spread.x, Spread.x);
-                _randomSpreadDirection.y = UnityEngine.Random.Range(-Spread.y, Spread.y);
-                _randomSpreadDirection.z = UnityEngine.Random.Range(-Spread.z, Spread.z);
+                direction.x = UnityEngine.Random.Range(-spread.x, spread.x);
+                direction.y = UnityEngine.Random.Range(-spread.y, spread.y);
+                direction.z = UnityEngine.Random.Range(-spread.z, spread.z);
             }
             else if (totalProjectiles > 1)
             {
-                _randomSpreadDirection.x = MMMaths.Remap(projectileIndex, 0, totalProjectiles - 1, -Spread.x, Spread.x);
-                _randomSpreadDirection.y = MMMaths.Remap(projectileIndex, 0, totalProjectiles - 1, -Spread.y, Spread.y);
-                _randomSpreadDirection.z = MMMaths.Remap(projectileIndex, 0, totalProjectiles - 1, -Spread.z, Spread.z);
+                direction.x = MMMaths.Remap(projectileIndex, 0, totalProjectiles - 1, -spread.x, spread.x);
+                direction.y = MMMaths.Remap(projectileIndex, 0, totalProjectiles - 1, -spread.y, spread.y);
+                direction.z = MMMaths.Remap(projectileIndex, 0, totalProjectiles - 1, -spread.z, spread.z);
             }
             else
             {
-                _randomSpreadDirection = Vector3.zero;
+                direction = Vector3.zero;
             }
-            return Quaternion.Euler(_randomSpreadDirection);
+            return Quaternion.Euler(direction);
         }
 
         public virtual void DetermineSpawnPosition()

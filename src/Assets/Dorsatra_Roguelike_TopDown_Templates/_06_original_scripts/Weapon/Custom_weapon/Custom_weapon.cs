@@ -238,22 +238,6 @@ public class Custom_weapon : TopDown_custom_weapon
 
     protected Quaternion Get_spread(int projectileIndex, int totalProjectiles)
     {
-        if (RandomSpread)
-        {
-            _randomSpreadDirection.x = UnityEngine.Random.Range(-Spread.x, Spread.x);
-            _randomSpreadDirection.y = UnityEngine.Random.Range(-Spread.y, Spread.y);
-            _randomSpreadDirection.z = UnityEngine.Random.Range(-Spread.z, Spread.z);
-        }
-        else if (totalProjectiles > 1)
-        {
-            _randomSpreadDirection.x = MMMaths.Remap(projectileIndex, 0, totalProjectiles - 1, -Spread.x, Spread.x);
-            _randomSpreadDirection.y = MMMaths.Remap(projectileIndex, 0, totalProjectiles - 1, -Spread.y, Spread.y);
-            _randomSpreadDirection.z = MMMaths.Remap(projectileIndex, 0, totalProjectiles - 1, -Spread.z, Spread.z);
-        }
-        else
-        {
-            _randomSpreadDirection = Vector3.zero;
-        }
-        return Quaternion.Euler(_randomSpreadDirection);
+        return TopDown_Custom_ProjectileWeapon.Get_spread(Spread, RandomSpread, projectileIndex, totalProjectiles, ref _randomSpreadDirection);
     }
 }

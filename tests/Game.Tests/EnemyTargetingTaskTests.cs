@@ -185,7 +185,7 @@ public class EnemyTargetingTaskTests
     {
         EnemySupport.World(new Vector3(6, 0, 0));
         var enemy = EnemySupport.Enemy(Vector3.zero, nav: true, extra: go =>
-            go.GetComponent<CharacterHandleWeapon>().InitialWeapon = UnityHost.Prefab("Claw", g => g.AddComponent<MeleeWeapon>()).GetComponent<MeleeWeapon>());
+            go.GetComponent<CharacterHandleWeapon>().InitialWeapon = UnityHost.Prefab("Claw", g => g.AddComponent<Weapon>()).GetComponent<Weapon>());
         UnityHost.Step();
         var health = enemy.GetComponent<Health>();
         var brain = enemy.GetComponent<AIBrain>();

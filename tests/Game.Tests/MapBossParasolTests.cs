@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using Dorsatra.Roguelike;
-using MoreMountains.Tools;
 using UnityEngine;
 using Xunit;
 
@@ -31,17 +30,7 @@ public class MapBossParasolTests : IDisposable
             {
                 var w = C_Wave_template_DT.GetEntity(cut[i]); durations[i] = w.F_f_wave_duration; w.F_f_wave_duration = 3f;
             }
-            // the boss prefab and its fence in the map's Addressables label under the data's prefab names
-            var boss = Scenes.EnemyPrefab("Bunny_canon", 200);
-            boss.AddComponent<MMHealthBar>();
-            boss.AddComponent<NodeCanvas.BehaviourTrees.BehaviourTreeOwner>().enabled = false;
-            var fence = UnityHost.Prefab("Bunny_canon_fence", f =>
-            {
-                f.tag = "Fence";
-                f.AddComponent<Boss_fence>().fence_range = new Vector2(20, 20);
-                Scenes.Child(f, "Spawn_area").AddComponent<BoxCollider2D>().size = new Vector2(30, 30);
-            });
-            UnityEngine.AddressableAssets.Addressables.RegisterLabel("Parasol", boss, fence);
+            // the Parasol scene of the example registers the boss prefabs and fences under the data's names
             Session.PressStart(title, "Parasol");
             var gm = Infinity_mode_game_manager.instance;
             var watch = new Watcher(s => { });

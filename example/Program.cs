@@ -41,6 +41,22 @@ public static class Session
         UnityHost.Step();
     }
 
+    // From the title, straight into a map's run as the lobby's Game_start would enter it (the save says the tutorials were seen).
+    public static Infinity_mode_game_manager Enter(string dataPath, string map, int level = 1, Action data = null)
+    {
+        BootTitle(dataPath);
+        data?.Invoke();                                 // save edits once the title has loaded the data file
+        ES3.Save("Is_seen_tutorial", true);
+        ES3.Save("Is_seen_spark_tutorial", true);
+        ES3.Save("Selected_map", map);
+        ES3.Save(map + "_security_level", level);
+        ES3.Save(map + "_opened_security_level", level);
+        MoreMountains.Tools.MMSceneLoadingManager.LoadScene(map, "Loading_scene");
+        UnityHost.RunUntil(() => SceneManager.GetActiveScene().name == map, 10f);
+        UnityHost.Step();
+        return Infinity_mode_game_manager.instance;
+    }
+
     public static int Play(string dataPath, Action<string> print, bool verbose = false)
     {
         var title = BootTitle(dataPath, print);

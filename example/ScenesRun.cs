@@ -1,0 +1,119 @@
+// The run: what every map scene holds (managers, HUD, player, run manager); Parasol is the first map.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using MoreMountains.Tools;
+using MoreMountains.TopDownEngine;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    // ---- Parasol: the first map's run ----
+    public static void Parasol()
+    {
+        ParasolEnemies();
+        var cm = Run<Closed_map_game_manager>("Parasol");
+        cm.spawn_waves_name = "NewWave_final_00";
+        cm.playlist_name = "Parasol_playlist";
+    }
+
+    // The pieces every map scene holds; the map's own run manager (T) sits under Level/Combat.
+    public static T Run<T>(string map) where T : Infinity_mode_game_manager
+    {
+        var cam = MainCamera();
+        cam.gameObject.AddComponent<Cinemachine.CinemachineBrain>();
+        new GameObject("CM vcam").AddComponent<Cinemachine.CinemachineVirtualCamera>();
+        var pools = new GameObject("Global_pools");
+        Pooler(pools, "Spawn_warning_pool", UnityHost.Prefab("Spawn_warning", w => w.AddComponent<MMPoolableObject>()), 5);
+        Pooler(pools, "random_single_relic_pooler", UnityHost.Prefab("Random_single_relic"), 2);
+        Pooler(pools, "SoulcodeGroundAxeHitPool", UnityHost.Prefab("SoulcodeGroundAxeHit"), 2);
+
+        var managers = new GameObject("Managers");
+        var gui = new GameObject("UI");
+        Child<UnityEngine.EventSystems.EventSystem>(gui, "EventSystem");
+        var guiMgr = Child(gui, "GUIManager");
+        var guiCanvas = Child<Canvas>(guiMgr, "Canvas");
+        Child<TextMeshProUGUI>(guiCanvas, "Notice_cheat");
+        Child(guiCanvas, "HUD"); Child(guiCanvas, "BuffPanel");
+        Child(gui, "Relic_canvas");
+        var gm_ui = Wire(guiMgr.AddComponent<GUIManager>());
+        Child<TextMeshProUGUI>(gm_ui.DeathScreen, "Press_any_key_text").SetActive(false);
+        gm_ui.DeathScreen.SetActive(false);
+        var dim = Child<Drop_item_manager>(managers, "Drop_item_manager").GetComponent<Drop_item_manager>();
+        dim.item_names = new List<string> { "Ethereum", "Elixir" };
+        dim.drop_item_sprites = new List<Sprite> { null, null };
+        dim.target_layer = LayerMask.GetMask("Player");
+        dim.drop_item_pool = Pooler(dim.gameObject, "Drop_item_pool", UnityHost.Prefab("Drop_item", d =>
+        {
+            d.layer = Layer("Drop_item");
+            d.AddComponent<SpriteRenderer>(); d.AddComponent<TrailRenderer>();
+            var col = d.AddComponent<CircleCollider2D>(); col.radius = 0.3f; col.isTrigger = true;
+            d.AddComponent<Drop_item>().target_layer = LayerMask.GetMask("Player");
+        }), 5).GetComponent<MMSimpleObjectPooler>();
+        Wire(dim);
+        Wire(Child<Damage_ui_manager>(gui, "Damage_ui_manager").GetComponent<Damage_ui_manager>());
+        Wire(Child<Damage_meter_manager>(gui, "Damage_meter_manager").GetComponent<Damage_meter_manager>());
+        Child<Roguelike_gameManager>(managers, "GameManager");
+        var lm = Child<LevelManager>(managers, "LevelManager").GetComponent<LevelManager>();
+        var slm = Wire(Child<Security_level_manager>(managers, "Security_level_manager").GetComponent<Security_level_manager>());
+        slm.current_map = map;
+        Wire(Child<SoulCodeManager>(managers, "SoulCodeManager").GetComponent<SoulCodeManager>());
+        Wire(Child<Avatar_ability_manager>(managers, "Avatar_ability_manager").GetComponent<Avatar_ability_manager>());
+        var marks = Child<ReviveMarkManager>(gui, "ReviveMarks").GetComponent<ReviveMarkManager>();
+        marks.reviveMarks = new[] { Child(marks.gameObject, "Mark1"), Child(marks.gameObject, "Mark2"), Child(marks.gameObject, "Mark3") };
+        marks.insideMarks = new[] { Child(marks.gameObject, "Inside1"), Child(marks.gameObject, "Inside2"), Child(marks.gameObject, "Inside3") };
+        Child<PolyNav.PolyNav2D>(managers, "PolyNav2D");
+        var volume = Child<UnityEngine.Rendering.Volume>(managers, "Global Volume").GetComponent<UnityEngine.Rendering.Volume>();
+        volume.profile = ScriptableObject.CreateInstance<UnityEngine.Rendering.VolumeProfile>();
+        volume.profile.Add<UnityEngine.Rendering.Universal.ColorAdjustments>();
+        Child<Pause_during_conversation_custom>(managers, "Pause_during_conversation");
+        var input = Child<InputManager>(managers, "InputManager").GetComponent<InputManager>();
+        Child<Input_device_checker>(managers, "Input_device_checker");
+
+        var addons = Child(managers, "Addon_manager");
+        var collector = Child(addons, "Addon_collector"); Child(collector, "Duo_collector");
+        var am = addons.AddComponent<Addon_manager>();
+        am.addon_collector = collector;
+        am.gameVersion = Addon_manager.AddonNum.Standard_6; // the full game, not the prologue demo
+        am.weapon_gun = GunPrefab().GetComponent<Weapon>();
+        Wire(am);
+
+        var player = PlayerObject();
+        lm.SceneCharacters.Add(player.GetComponent<Character>());
+
+        var level = new GameObject("Level");
+        var holder = Child(level, "Combat");
+        Child(level, "CompleteCanvas");
+        var gm = Child(holder, typeof(T).Name);
+        Pooler(gm, "Relic_pool", UnityHost.Prefab("Relic"), 2);
+        Child(gm, "AdamSpaceMap"); Child(gm, "AdamSpaceSpriteMask"); Child(gm, "AdamSpaceInstall");
+        var cm = gm.AddComponent<T>();
+        cm.progress_clear_colors = new[] { Color.white, Color.yellow };
+        cm.add_exp_table = new List<float> { 1f, 5f };
+        cm.exp_currency_pools = new[] { "Exp_small", "Exp_middle", "Exp_large" }.Select(n => Pooler(gm, n + "_pool", ExpPrefab(n), 10).GetComponent<MMSimpleObjectPooler>()).ToArray();
+        if (cm is Closed_map_game_manager closed) closed.item_box_pool = Pooler(gm, "Item_box_pool", UnityHost.Prefab("Item_box", b => b.tag = "MapObject"), 2).GetComponent<MMSimpleObjectPooler>();
+        var tut = Child(gui, "Tutorial_pop_up"); tut.SetActive(false);
+        var tp = Wire(tut.AddComponent<TutorialPopUp>());
+        tp.InputManager = input;
+        tp.ListKeyBoardTutorialPopUps = new List<GameObject>(); tp.ListConsoleTutorialPopUps = new List<GameObject>();
+        foreach (var step in Enum.GetNames(typeof(TutorialList))) { tp.ListKeyBoardTutorialPopUps.Add(Child(tut, step + "_keyboard")); tp.ListConsoleTutorialPopUps.Add(Child(tut, step + "_pad")); }
+        cm.TutorialPopUpObject = tut;
+        RewardCanvas(gui, cm);
+        Hud(gui, managers, cm);
+        var progress = Child(gui, "Progress_panel"); progress.AddComponent<RectTransform>();
+        cm.progress_bar = Child<MMProgressBar>(progress, "Progress_bar").GetComponent<MMProgressBar>();
+        cm.boss_description = Child<TextMeshProUGUI>(gui, "Boss_description").GetComponent<TextMeshProUGUI>();
+        cm.boss_description.gameObject.AddComponent<Text_localizer>();
+        Child<Image>(Child(cm.avatar_unlock_panel = Child(gui, "Avatar_unlock_panel"), "Real_panel"), "Image");
+        cm.avatar_unlock_panel.SetActive(false);
+        cm.clear_panel = Child(gui, "Clear_panel");
+        Child<TextMeshProUGUI>(cm.clear_panel, "Press_any_key_text").SetActive(false);
+        cm.clear_panel.SetActive(false);
+        cm.spawn_around_distance = 8f; cm.x_spawn_offset_max = 12f; cm.y_spawn_offset_max = 8f;
+        Wire(cm);
+        return cm;
+    }
+}

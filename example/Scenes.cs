@@ -24,8 +24,35 @@ public static partial class Scenes
         Steamworks.SteamLocalStore.Reset();
         UnityEngine.AddressableAssets.Addressables.ClearRegistry();
         DG.Tweening.DOTween.Clear();
-        Settings_static_data.lang = "";
         PhotosesitiveManager.isFirstView = true;
+        // the game's static fields as a new process holds them
+        new Settings_static_data().Reset();
+        BattleStaticData.weapon_opened = new Dictionary<string, bool>();
+        BattleStaticData.selectedWeapon = "Gauntlet";
+        BattleStaticData.soul_code_list = null;
+        BattleStaticData.equip_soulcodes = new List<string>();
+        BattleStaticData.soul_gem_count = 0;
+        BattleStaticData.soulcode_slots = new List<bool>();
+        BattleStaticData.open_soul_code = PixelCrushers.DialogueSystem.QuestState.Active;
+        BattleStaticData.parasol_lv_clear_data_seen_list = null;
+        BattleStaticData.spark_lv_clear_data_seen_list = null;
+        BattleStaticData.lormevan_lv_clear_data_seen_list = null;
+        BattleStaticData.valkyries_data_seen_list = null;
+        BattleStaticData.upgrade_elements_lv = new Dictionary<string, int>();
+        BattleStaticData.upgrade_elements_value = new Dictionary<string, float>();
+        BattleStaticData.avatars = new Dictionary<string, bool>();
+        BattleStaticData.avatar_locked = new Dictionary<string, bool>();
+        BattleStaticData.selected_avatar = "Normal";
+        BattleStaticData.unlocked_avatar_list = new List<string>();
+        Avatar_condition_data.unlocked_avatar_list = new List<string>();
+        Steam_complete_manager.is_logined = false;
+        Steam_complete_manager.save_file_name = "";
+        Lobby_manager.is_first_game_on = true;
+        Infinite_title_manager.is_initialize = false;
+        EnemyCachingManager.enemyInfos.Clear();
+        EnemyCachingManager.enemyPoolers.Clear();
+        Dorsatra.Roguelike.TopDown_Custom.TopDown_custom_myCharacter.character_status_base = null;
+        Infinity_mode_game_manager.instance = null;
         Register();
     }
 

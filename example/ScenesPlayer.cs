@@ -70,4 +70,10 @@ public static partial class Scenes
         return g;
     }
 
+
+    // The main weapons' prefabs the Addon_manager equips (Addon_manager.weapon_*).
+    static void Weapons(Addon_manager am)
+    {
+        am.weapon_gun = GunPrefab().GetComponent<Weapon>();
+    }
 }

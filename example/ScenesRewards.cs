@@ -52,4 +52,17 @@ public static partial class Scenes
         Child<TextMeshProUGUI>(cm.main_addon_reroll_btn.gameObject, "Text");
     }
 
+
+    // The Addon_manager: the addon catalogue's scripts under its collector, the main weapons' prefabs (Weapons).
+    public static Addon_manager Addons(GameObject managers)
+    {
+        var addons = Child(managers, "Addon_manager");
+        var collector = Child(addons, "Addon_collector"); Child(collector, "Duo_collector");
+        var am = addons.AddComponent<Addon_manager>();
+        am.addon_collector = collector;
+        am.gameVersion = Addon_manager.AddonNum.Standard_6; // the full game, not the prologue demo
+        Weapons(am);
+        Wire(am);
+        return am;
+    }
 }

@@ -73,13 +73,7 @@ public static partial class Scenes
         var input = Child<InputManager>(managers, "InputManager").GetComponent<InputManager>();
         Child<Input_device_checker>(managers, "Input_device_checker");
 
-        var addons = Child(managers, "Addon_manager");
-        var collector = Child(addons, "Addon_collector"); Child(collector, "Duo_collector");
-        var am = addons.AddComponent<Addon_manager>();
-        am.addon_collector = collector;
-        am.gameVersion = Addon_manager.AddonNum.Standard_6; // the full game, not the prologue demo
-        am.weapon_gun = GunPrefab().GetComponent<Weapon>();
-        Wire(am);
+        Addons(managers);
 
         var player = PlayerObject();
         lm.SceneCharacters.Add(player.GetComponent<Character>());

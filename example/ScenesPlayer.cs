@@ -3,6 +3,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Dorsatra.Roguelike.TopDown_Custom;
+using Kryz.CharacterStats;
+using MoreMountains.Feedbacks;
 using MoreMountains.Tools;
 using MoreMountains.TopDownEngine;
 using TMPro;
@@ -11,47 +14,342 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
-
-    static GameObject BulletPrefab()
+    // A projectile prefab as the weapons' pools hold it: a trigger body that moves and damages what it touches on the Enemies
+    // layer; one hit ends it (its health). A main weapon's own shot (main) counts as the main attack: crits, poison, its events.
+    public static GameObject Bullet(string name, float speed = 200f, float life = 2f, string tag = "Normal_attacker", bool main = false, int damage = 10)
     {
-        return UnityHost.Prefab("Gauntlet_bullet", g =>
+        return UnityHost.Prefab(name, g =>
         {
-            g.layer = Layer("Projectile");
-            g.AddComponent<CircleCollider2D>().radius = 0.3f;
-            g.GetComponent<CircleCollider2D>().isTrigger = true;
-            g.AddComponent<Rigidbody2D>().gravityScale = 0;
-            var pr = g.AddComponent<Dorsatra.Roguelike.TopDown_Custom.TopDown_custom_projectile>();
-            pr.Speed = 20f; pr.LifeTime = 1.5f;
-            var d = g.AddComponent<Dorsatra.Roguelike.TopDown_Custom.TopDown_Custom_DamageOnTouch>();
-            d.TargetLayerMask = LayerMask.GetMask("Enemies"); d.DamageCaused = 10;
+            g.tag = tag; g.layer = Layer("Projectiles");
+            var c = g.AddComponent<CircleCollider2D>(); c.isTrigger = true; c.radius = 0.3f;
+            g.AddComponent<Rigidbody2D>().isKinematic = true;
+            var pr = g.AddComponent<TopDown_custom_projectile>();
+            pr.Speed = speed; pr.LifeTime = life; pr.Direction = Vector3.right;
+            var d = g.AddComponent<TopDown_Custom_DamageOnTouch>();
+            d.TargetLayerMask = LayerMask.GetMask("Enemies"); d.DamageCaused = damage; d.is_mainWeapon = main;
+            pr.custom_damageOnTouch = d;
+            var h = g.AddComponent<Health>();
+            h.MaximumHealth = 1; h.InitialHealth = 1; h.CurrentHealth = 1;
             Child<SpriteRenderer>(g, "Model");
         });
     }
 
+    static GameObject Plain(string name) { return UnityHost.Prefab(name, g => g.AddComponent<MMPoolableObject>()); }
+
+    static MMSimpleObjectPooler Pool(GameObject parent, string name, GameObject prefab, int size = 10)
+    {
+        return Pooler(parent, name, prefab, size).GetComponent<MMSimpleObjectPooler>();
+    }
+
+    // An explosion / damage zone: a short-lived trigger circle that damages enemies.
+    static GameObject Blast(string name, float radius = 2f, string tag = "Special_attacker", float life = 0f)
+    {
+        return UnityHost.Prefab(name, g =>
+        {
+            g.tag = tag;
+            g.AddComponent<MMPoolableObject>().LifeTime = life;
+            var c = g.AddComponent<CircleCollider2D>(); c.isTrigger = true; c.radius = radius;
+            g.AddComponent<Rigidbody2D>().isKinematic = true;
+            g.AddComponent<TopDown_Custom_DamageOnTouch>().TargetLayerMask = LayerMask.GetMask("Enemies");
+        });
+    }
+
+    // A bomb as the laser's bomb pools hold it: a howitzer shell that flies to its spot and leaves an explosion there.
+    static GameObject Shell(string name)
+    {
+        return UnityHost.Prefab(name, g =>
+        {
+            g.layer = Layer("Projectiles");
+            var h = g.AddComponent<Custom_howitzer>();
+            h.model = Child(g, "Model");
+            h.reach_time = 0.3f; h.Speed = 2f; h.LifeTime = 3f; h.isFixScale = true;
+        });
+    }
+
+    // The UI reticle the weapons' aim shows for the mouse (its input changer switches its mouse following).
+    static GameObject Reticle()
+    {
+        return UnityHost.Prefab("Weapon_reticle", g => { g.AddComponent<RectTransform>(); g.AddComponent<MMUIFollowMouse>(); g.AddComponent<Image>(); });
+    }
+
+    // A main weapon's prefab: the Model/Weapon/Square sprite path, the aim with its UI reticle, the weapon's input changer,
+    // a magazine, then the weapon's own parts (build); what the inspector leaves blank gets placeholders (Wire).
+    static GameObject MainWeapon<T, TInput>(string name, int magazine, float between, Action<GameObject, T> build)
+        where T : Weapon where TInput : Weapon_input_changer
+    {
+        return UnityHost.Prefab(name, g =>
+        {
+            Child<SpriteRenderer>(Child(Child(g, "Model"), "Weapon"), "Square");
+            var aim = g.AddComponent<WeaponAim2D>();
+            aim.AimControl = WeaponAim.AimControls.Mouse; aim.ReticleType = WeaponAim.ReticleTypes.UI; aim.Reticle = Reticle();
+            g.AddComponent<TInput>();
+            var w = g.AddComponent<T>();
+            w.MagazineBased = true; w.MagazineSize = magazine; w.TimeBetweenUses = between; w.ReloadTime = 1f;
+            build(g, w);
+            Wire(w);
+        });
+    }
+
+    // The Tracer Gauntlet: bullets, stigma/fire/back-shot bullets, wolves (missile launcher).
     static GameObject GunPrefab()
     {
-        var bullets = BulletPrefab();
-        return UnityHost.Prefab("Weapon_gun", g =>
+        return MainWeapon<Weapon_gun, Gauntlet_input_changer>("Weapon_gun", 6, 0.25f, (g, w) =>
         {
-            g.AddComponent<WeaponAim2D>();
-            var pool = g.AddComponent<MMSimpleObjectPooler>();
-            pool.GameObjectToPool = bullets; pool.PoolSize = 20;
             g.AddComponent<TwoDHomingMissiles.MissileLaunchScript>();
-            Child<SpriteRenderer>(g, "Model");
-            var w = Wire(g.AddComponent<Weapon_gun>());
-            w.TimeBetweenUses = 0.25f; w.MagazineBased = false; w.TriggerMode = Weapon.TriggerModes.Auto;
-            w.ObjectPooler = pool;
+            w.ObjectPooler = g.AddComponent<MMSimpleObjectPooler>();
+            ((MMSimpleObjectPooler)w.ObjectPooler).GameObjectToPool = Bullet("Gun_bullet", 20f, 1.5f, main: true); ((MMSimpleObjectPooler)w.ObjectPooler).PoolSize = 10;
+            w.stigma_bullet_pooler = Pool(g, "Stigma_pool", Bullet("Stigma_bullet", main: true));
+            w.fire_bullet_pooler = Pool(g, "Fire_pool", Bullet("Fire_bullet", main: true));
+            w.backShot_bullet_pooler = Pool(g, "Back_shot_pool", Bullet("Back_bullet", main: true));
+            w.wolfPooler = Pool(g, "Wolf_pool", Bullet("Wolf", 10f, 3f, "Call_attacker"));
         });
+    }
+
+    // Moon Light (dual swords): the spinning zone around the player.
+    static GameObject WhirlwindPrefab()
+    {
+        return MainWeapon<Weapon_whirlWind, Dual_sword_input_changer>("Weapon_whirlwind", 10, 0.25f, (g, w) =>
+        {
+            w.DamageCaused = 15;
+            w.DamageAreaShape = TopDown_Custom_MeleeWeapon.MeleeDamageAreaShapes.Circle;
+            w.AreaSize = new Vector3(4, 4, 0); w.AreaOffset = Vector3.zero;
+            w.TargetLayerMask = LayerMask.GetMask("Enemies"); w.whirlwind_target_layer = LayerMask.GetMask("Enemies");
+            w.whirlwind_animator = g.AddComponent<Animator>();
+            w.whirlwind_sound_feedback = Child<MMFeedbacks>(g, "Sound").GetComponent<MMFeedbacks>();
+            w.idel_model = Child(g, "Idle"); w.reload_model = Child(g, "Reload"); w.storming_model = Child(g, "Storm");
+        });
+    }
+
+    // The howitzer's rocket: lobbed to the aimed point, where it blows up (and may leave fire).
+    static GameObject Rocket(string name)
+    {
+        return UnityHost.Prefab(name, g =>
+        {
+            g.tag = "Normal_attacker"; g.layer = Layer("Projectiles");
+            g.AddComponent<CircleCollider2D>().isTrigger = true;
+            g.AddComponent<Rigidbody2D>().isKinematic = true;
+            var h = g.AddComponent<Health>(); h.MaximumHealth = 1; h.InitialHealth = 1;
+            var pr = g.AddComponent<Howitzer_characters_projectile>();
+            pr.Speed = 5f; pr.LifeTime = 3f; pr.reach_time = 0.5f; pr.flame_damage = new StatVariable();
+            pr.model = Child<Animator>(g, "Model");
+            pr.flame_target_layer = LayerMask.GetMask("Enemies");
+            var d = g.AddComponent<TopDown_Custom_DamageOnTouch>();
+            d.TargetLayerMask = LayerMask.GetMask("Enemies"); d.is_mainWeapon = true;
+            pr.custom_damageOnTouch = d;
+        });
+    }
+
+    // The fire left where a flame rocket lands: a zone that puts down a burning patch every tick.
+    static GameObject FlameZone(string name)
+    {
+        return UnityHost.Prefab(name, g =>
+        {
+            g.AddComponent<MMPoolableObject>().LifeTime = 3f;
+            var z = g.AddComponent<Damage_on_cooltime>();
+            z.tick = 0.5f; z.DamageCaused = 7; z.damage_zone = new Vector3(4, 0, 0);
+        });
+    }
+
+    static GameObject HowitzerPrefab()
+    {
+        return MainWeapon<Weapon_howitzer, Rocket_input_changer>("Weapon_howitzer", 4, 0.5f, (g, w) =>
+        {
+            w.AreaSize = new Vector3(4, 4, 0);
+            w.spawn_poses = new[] { new Vector3(0.5f, 0.5f, 0), new Vector3(0.5f, -0.5f, 0) };
+            g.AddComponent<MMSimpleObjectPooler>().GameObjectToPool = Rocket("Rocket");
+            w.zone_pooler = Pool(g, "Zone_pool", Plain("Zone"));
+            w.pointed_rocket_zoon_pooler = Pool(g, "Pointed_zone_pool", Plain("Pointed_zone"));
+            w.gasExplosionPooler = Pool(g, "Gas_pool", Plain("Gas"));
+            w.Normal_rocket_core_1_1_pooler = Pool(g, "Big_rocket_pool", Rocket("Big_rocket"));
+            w.red_fire_rocket_zone_pooler = Pool(g, "Red_zone_pool", FlameZone("Red_flame_zone"));
+            w.blue_fire_rocket_zone_pooler = Pool(g, "Blue_zone_pool", FlameZone("Blue_flame_zone"));
+            w.red_fire_damage_zone_pooler = Pool(g, "Red_damage_pool", Blast("Red_flame_damage", 2f, "Special_dot_attacker", 0.2f));
+            w.blue_fire_damage_zone_pooler = Pool(g, "Blue_damage_pool", Blast("Blue_flame_damage", 2f, "Special_dot_attacker", 0.2f));
+        });
+    }
+
+    // The newer howitzer: straight rockets that blow up on the enemy.
+    static GameObject NewHowitzerPrefab()
+    {
+        return MainWeapon<Weapon_howitzer_new, Rocket_input_changer>("Weapon_howitzer_new", 4, 0.5f, (g, w) =>
+        {
+            var rocket = UnityHost.Prefab("New_rocket", r =>
+            {
+                r.tag = "Normal_attacker"; r.layer = Layer("Projectiles");
+                var c = r.AddComponent<CircleCollider2D>(); c.isTrigger = true; c.radius = 0.3f;
+                r.AddComponent<Rigidbody2D>().isKinematic = true;
+                var pr = r.AddComponent<New_howitzer_projectile>();
+                pr.Speed = 200f; pr.LifeTime = 2f; pr.Direction = Vector3.right;
+                var d = r.AddComponent<TopDown_Custom_DamageOnTouch>();
+                d.TargetLayerMask = LayerMask.GetMask("Enemies"); d.DamageCaused = 70; d.DamageTakenDamageable = 1; d.is_mainWeapon = true;
+                pr.custom_damageOnTouch = d;
+                var h = r.AddComponent<Health>(); h.MaximumHealth = 1; h.InitialHealth = 1;
+            });
+            g.AddComponent<MMSimpleObjectPooler>().GameObjectToPool = rocket;
+            w.gasExplosionPooler = Pool(g, "Gas_pool", Plain("Gas"));
+            w.gas_particle = Child(g, "Gas_particle");
+            w.red_fire_rocket_zone_pooler = Pool(g, "Red_zone_pool", FlameZone("Red_flame_zone"));
+            w.red_fire_damage_zone_pooler = Pool(g, "Red_damage_pool", Blast("Red_flame_damage", 2f, "Special_dot_attacker", 0.2f));
+        });
+    }
+
+    // The laser: its beams (point, elemental, fire, ice), orbit-laser marks, bombs, explosions and sub-shooters.
+    static GameObject LaserPrefab()
+    {
+        return MainWeapon<Weapon_laser, Laser_input_changer>("Weapon_laser", 20, 0.2f, (g, w) =>
+        {
+            w.laserDamage = 25; w.MaxLength = 12f;
+            w.laserAnimator = g.AddComponent<Animator>();
+            w.FirePoint = Child(g, "FirePoint");
+            GameObject Beam(string n, string tag)
+            {
+                var b = Child(g, n); b.tag = tag;
+                b.AddComponent<Hovl_Laser>().attackCooltime = 0.1f;
+                b.SetActive(false);
+                return b;
+            }
+            w.pointLaser = Beam("PointLaser", "Normal_attacker");
+            w.elementalLaser = Beam("elementalLaser", "Special_attacker");
+            w.fireLaser = Beam("fireLaser", "Special_attacker");
+            w.IceLaser = Beam("IceLaser", "Special_attacker");
+            w.aimCallMaxTimer = 0.5f; w.aimCallDistance = 3f; w.aimChargingHP = 2;
+            w.orbitAimRangePooler = Pool(g, "Orbit_aim_pool", UnityHost.Prefab("Orbit_aim", a =>
+            {
+                a.AddComponent<CircleCollider2D>().isTrigger = true;
+                var caller = a.AddComponent<OrbitLaserCallerHealth>();
+                caller.callerCircle = Child(a, "Circle");
+                caller.auto_call_timer = 0.2f;
+                caller.ResetHealthOnEnable = false;   // the weapon sets the charge before showing the mark
+                caller.originScale = Vector3.one * 8;
+            }), 2);
+            w.orbitLaserPooler = Pool(g, "Orbit_laser_pool", UnityHost.Prefab("Orbit_laser", o =>
+            {
+                o.AddComponent<MMPoolableObject>();
+                o.AddComponent<OrbitLaser>();
+                var area = Child(o, "Damage_area"); area.tag = "Call_attacker";
+                area.AddComponent<CircleCollider2D>().isTrigger = true;
+                area.GetComponent<CircleCollider2D>().radius = 4f;
+                area.AddComponent<Rigidbody2D>().isKinematic = true;
+                var d = area.AddComponent<TopDown_Custom_DamageOnTouch>();
+                d.TargetLayerMask = LayerMask.GetMask("Enemies"); d.DamageCaused = 80;
+            }), 2);
+            w.elementalBolt = Child<LightningBolt2D>(g, "elementalBolt").GetComponent<LightningBolt2D>();
+            w.fireBolt = Child<LightningBolt2D>(g, "fireBolt").GetComponent<LightningBolt2D>();
+            w.iceBolt = Child<LightningBolt2D>(g, "iceBolt").GetComponent<LightningBolt2D>();
+            w.particleBombExplosionPooler = Pool(g, "Particle_explosion_pool", Blast("Particle_explosion"));
+            w.particleBombPooler = Pool(g, "Particle_bomb_pool", Shell("Particle_bomb"));
+            w.blackHoleBombPooler = Pool(g, "Black_hole_pool", Shell("Black_hole"));
+            w.fireExplosionLaserPooler = Pool(g, "Fire_explosion_pool", Blast("Fire_explosion", 3f));
+            w.iceExplosionLaserPooler = Pool(g, "Ice_explosion_pool", Blast("Ice_explosion", 3f));
+            w.dodgeLaserExplosionPooler = Pool(g, "Dodge_explosion_pool", UnityHost.Prefab("Dodge_explosion", e =>
+            {
+                e.tag = "Call_attacker";
+                e.AddComponent<MMPoolableObject>();
+                e.AddComponent<CircleCollider2D>().isTrigger = true;
+                e.AddComponent<Rigidbody2D>().isKinematic = true;
+                e.AddComponent<TopDown_Custom_DamageOnTouch>().TargetLayerMask = LayerMask.GetMask("Enemies");
+                var sc = e.AddComponent<DodgeSoulCode>();
+                sc.soulcodeExplosion = Child(e, "Soulcode_explosion");
+                sc.soulcodeExplosion.SetActive(false);
+            }), 3);
+            w.subShooterPooler = Pool(g, "Sub_shooter_pool", UnityHost.Prefab("Sub_shooter", s =>
+            {
+                s.AddComponent<MMPoolableObject>();
+                var sub = s.AddComponent<SubLaserShooter>();
+                sub.LaserHead = Child(s, "Head");
+                sub.fireLaser = Child(sub.LaserHead, "fireLaser"); sub.iceLaser = Child(sub.LaserHead, "iceLaser");
+                sub.elementalLaser = Child(sub.LaserHead, "elementalLaser"); sub.pointLaser = Child(sub.LaserHead, "pointLaser");
+            }), 3);
+        });
+    }
+
+    // A slashing weapon (scythe, sword): each swing leaves through the weapon's pool.
+    static GameObject SlashPrefab<T>(string name, int damage, Action<GameObject, T> build = null) where T : TopDown_Custom_ProjectileWeapon
+    {
+        return MainWeapon<T, Gauntlet_input_changer>(name, 8, 0.3f, (g, w) =>
+        {
+            g.AddComponent<MMSimpleObjectPooler>().GameObjectToPool = Bullet(name + "_slash", 150f, 0.5f, main: true, damage: damage);
+            build?.Invoke(g, w);
+        });
+    }
+
+    // The Atom Blade: slashes, and the swift strike the dash may turn into.
+    static GameObject SwordPrefab()
+    {
+        return SlashPrefab<Weapon_sword>("Weapon_sword", 45, (g, w) =>
+        {
+            w.swift_strike_pooler = Pool(g, "Swift_strike_pool", Bullet("Swift_strike", 150f, 0.5f, damage: 77), 3);
+            w.trail = Child<TrailRenderer>(g, "Trail").GetComponent<TrailRenderer>();
+            w.trail.enabled = false;
+            w.Animators.Add(Child<Animator>(g, "Sword_model").GetComponent<Animator>());
+        });
+    }
+
+    // The hammer's slam, the turrets it builds (with their spike) and their elemental wave.
+    static GameObject HammerPrefab()
+    {
+        var slam = UnityHost.Prefab("Hammer_slam", g =>
+        {
+            g.tag = "Normal_attacker"; g.layer = Layer("Projectiles");
+            var c = g.AddComponent<CircleCollider2D>(); c.isTrigger = true; c.radius = 1.5f;
+            g.AddComponent<Rigidbody2D>().isKinematic = true;
+            var pr = g.AddComponent<TopDown_custom_projectile>();
+            pr.Speed = 0f; pr.LifeTime = 0.3f;
+            var d = g.AddComponent<Hammer_damage_on_touch>();
+            d.TargetLayerMask = LayerMask.GetMask("Enemies", "Turret"); d.DamageCaused = 40; d.is_mainWeapon = true;
+            pr.custom_damageOnTouch = d;
+        });
+        var turret = UnityHost.Prefab("Turret", g =>
+        {
+            g.layer = Layer("Turret");
+            g.AddComponent<BoxCollider2D>().size = new Vector2(1, 1);
+            g.AddComponent<Rigidbody2D>().isKinematic = true;
+            var h = g.AddComponent<Hammer_turret_health>();
+            h.MaximumHealth = 100; h.InitialHealth = 100;
+            g.AddComponent<TopDown_Custom_DamageOnTouch>().TargetLayerMask = LayerMask.GetMask("Enemies");
+            h.spike = Child(g, "Spike"); h.spike.SetActive(false);
+            h.turret_sprite = g.AddComponent<SpriteRenderer>();
+            h.hit_me_guide = Child(g, "Hit_me");
+            var body = Child(g, "Turret_body");
+            var t = body.AddComponent<Custom_turret>();
+            t.physical_projectile_shoot_pos = body.transform;
+            t.turret_rigidbody = g.GetComponent<Rigidbody2D>();
+        });
+        return MainWeapon<Weapon_hammer, Gauntlet_input_changer>("Weapon_hammer", 5, 0.5f, (g, w) =>
+        {
+            g.AddComponent<MMSimpleObjectPooler>().GameObjectToPool = slam;
+            w.max_turret_num = 3;
+            w.turret_physical_projectile_amounts = 1; w.turret_physical_projectile_damage = 9;
+            w.spike_duration_time = 1f; w.elemental_wave_damage = 12;
+            w.elemental_wave_pooler = Pool(g, "Wave_pool", Blast("Elemental_wave", 3f, "Special_attacker", 0.3f));
+            w.turret_pooler = Pool(g, "Turret_pool", turret);
+        });
+    }
+
+    // The hammer's turrets shoot from these global pools (Weapon_turret_* by name).
+    static void TurretPools(GameObject pools)
+    {
+        Pooler(pools, "Weapon_turret_physical_proejctile_pool", Bullet("Turret_bullet", 200f, 1f, "Call_attacker"), 10);
+        foreach (var n in new[] { "Weapon_turret_fireball_projectile_pool", "Weapon_turret_blue_lightning_pool", "Weapon_turret_living_dead_pool", "Weapon_turret_blue_lightning_hit_pool", "Weapon_turret_fireball_explosion_pool", "Dodge_pool" })
+            Pooler(pools, n, Plain(n + "_item"), 10);
+    }
+
+    // The player's dot/status attackers: the instigators its status effects damage with (dot damage skips shields).
+    static GameObject Attacker(GameObject player, string name, string tag = "Special_dot_attacker")
+    {
+        var g = Child(player, name); g.tag = tag;
+        return g;
     }
 
     static GameObject PlayerObject()
     {
         var g = new GameObject("Player") { tag = "Player", layer = Layer("Player") };
         var model = Child<SpriteRenderer>(g, "KoalaModel");
-        model.AddComponent<Animator>();
+        var animator = model.AddComponent<Animator>();
         Child(model, "Main_Weapon_attachment");
         Child(g, "Shadow");
         Child(g, "Level_up_vfx");
+        Child(g, "Pad_aim_reticle").SetActive(false);
         g.AddComponent<Drop_item_finder>();
         var attach = Child(g, "WeaponAttachment");
         g.AddComponent<Rigidbody2D>().gravityScale = 0;
@@ -59,21 +357,58 @@ public static partial class Scenes
         g.AddComponent<UnityEngine.Rendering.SortingGroup>();
         g.AddComponent<TopDownController2D>();
         var h = g.AddComponent<TopDown_custom_health>();
-        h.MaximumHealth = 100; h.InitialHealth = 100; h.CurrentHealth = 100;
+        h.MaximumHealth = 100; h.InitialHealth = 100; h.CurrentHealth = 100; h.Model = model;
+        h.shield_mech = Child(g, "Shield_mech"); h.shield_mech.SetActive(false);
+        h.shield_ice = Child(g, "Shield_ice"); h.shield_ice.SetActive(false);
+        h.shield_effects = new ParticleSystem[0];
         g.AddComponent<TopDown_custom_movement>();
         g.AddComponent<TopDown_custom_dash>();
         g.AddComponent<CharacterOrientation2D>();
         var hw = g.AddComponent<Custom_handle_weapon>();
         hw.WeaponAttachment = attach.transform; hw.ContinuousPress = true;
-        var ch = g.AddComponent<Dorsatra.Roguelike.TopDown_Custom.TopDown_custom_myCharacter>();
+        var ice = g.AddComponent<Ice_shield_skill_ability>(); ice.enabled = false;
+        var ch = g.AddComponent<TopDown_custom_myCharacter>();
         ch.CharacterType = Character.CharacterTypes.Player; ch.PlayerID = "Player1";
+        ch.CharacterModel = model; ch.CharacterAnimator = animator;
+        ch.reload_slider = Child<Slider>(g, "Reload_slider").GetComponent<Slider>();
+        ch.reload_slider.gameObject.SetActive(false);
+        ch.revive_effect = Child(g, "Revive_effect"); ch.revive_effect.SetActive(false);
+        ch.reviveExplosion_pooler = Pool(g, "Revive_explosion_pool", Blast("Revive_explosion", 4f), 2);
+        ch.iceShieldBreakOra_pooler = Pool(g, "Ice_shield_break_pool", Blast("Ice_shield_break_ora", 3f), 2);
+        ch.burning_attacker = Attacker(g, "Burning_attacker"); ch.blueBurning_attacker = Attacker(g, "BlueBurning_attacker");
+        ch.freeze_attacker = Attacker(g, "Freeze_attacker"); ch.freeze_support_attacker = Attacker(g, "Freeze_support_attacker");
+        ch.poison_attacker = Attacker(g, "Poison_attacker"); ch.ruin_attacker = Attacker(g, "Ruin_attacker");
+        ch.disaster_attacker = Attacker(g, "Disaster_attacker"); ch.elec_pause_attacker = Attacker(g, "Elec_pause_attacker");
+        ch.Blind_shot_elec_pause_attacker = Attacker(g, "Blind_shot_elec_pause_attacker");
+        ch.poisonExplosion_attacker = Attacker(g, "PoisonExplosion_attacker");
+        // the soul code's chain-lightning start bolt, which the weapon switches off when it stops or is turned off
+        var sc = UnityEngine.Object.FindObjectOfType<SoulCodeManager>();
+        if (sc != null && sc.scStartBolt == null)
+        {
+            sc.scStartBolt = Child<LightningBolt2D>(g, "SC_start_bolt").GetComponent<LightningBolt2D>();
+            sc.scStartBolt.gameObject.SetActive(false);
+            sc.scStartBoltHitParticle = Child<ParticleSystem>(g, "SC_start_bolt_hit").GetComponent<ParticleSystem>();
+        }
+        var am = UnityEngine.Object.FindObjectOfType<Addon_manager>();
+        if (am != null) am.ice_shield_skill_ability = ice;
         return g;
     }
 
-
-    // The main weapons' prefabs the Addon_manager equips (Addon_manager.weapon_*).
+    // The main weapons' prefabs the Addon_manager equips (Addon_manager.weapon_*), the global pools their parts use, and the
+    // UI camera on the InputManager with its canvas (the rocket's aim reads them).
     static void Weapons(Addon_manager am)
     {
         am.weapon_gun = GunPrefab().GetComponent<Weapon>();
+        am.weapon_whirlwind = WhirlwindPrefab().GetComponent<Weapon>();
+        am.weapon_howitzer = HowitzerPrefab().GetComponent<Weapon>();
+        am.weapon_new_howitzer = NewHowitzerPrefab().GetComponent<Weapon>();
+        am.weapon_laser = LaserPrefab().GetComponent<Weapon>();
+        am.weapon_sycthe = SlashPrefab<Weapon_scythe>("Weapon_scythe", 35).GetComponent<Weapon>();
+        am.weapon_hammer = HammerPrefab().GetComponent<Weapon>();
+        am.weapon_sword = SwordPrefab().GetComponent<Weapon>();
+        var pools = GameObject.Find("Global_pools");
+        if (pools != null) TurretPools(pools);
+        var input = UnityEngine.Object.FindObjectOfType<InputManager>();
+        if (input != null && input.GetComponent<Camera>() == null) Child<Canvas>(input.gameObject.AddComponent<Camera>().gameObject, "Canvas");
     }
 }

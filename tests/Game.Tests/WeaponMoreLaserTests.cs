@@ -121,6 +121,7 @@ public class WeaponMoreLaserTests
         enemy = WeaponSupport.Enemy(new Vector3(6, 0, 0));
         laser.ParticleBombMaxShootCount = 2;
         laser.particleBombDamage = 33;
+        laser.rangeFromTarget = 1f;   // within the blast's radius of the hit, so every bomb reaches the enemy
         Upgrade(laser.Laser_core_1_legend_on_off);
         int before = enemy.CurrentHealth;
         uses = Hold(laser, 0.5f, out starts);

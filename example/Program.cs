@@ -108,6 +108,7 @@ public class Watcher : MoreMountains.Tools.MMEventListener<MoreMountains.TopDown
 
     public void OnMMEvent(MoreMountains.TopDownEngine.MMDamageTakenEvent e)
     {
+        if (e.AffectedCharacter == null) return;   // a projectile's own health (each hit costs it one)
         if (e.AffectedCharacter != null && e.AffectedCharacter.CharacterType == MoreMountains.TopDownEngine.Character.CharacterTypes.Player)
         {
             PlayerHits++;
@@ -120,7 +121,7 @@ public class Watcher : MoreMountains.Tools.MMEventListener<MoreMountains.TopDown
 
     public void OnMMEvent(MoreMountains.TopDownEngine.MMLifeCycleEvent e)
     {
-        if (e.MMLifeCycleEventType != MoreMountains.TopDownEngine.MMLifeCycleEventTypes.Death || e.AffectedHealth == null) return;
+        if (e.MMLifeCycleEventType != MoreMountains.TopDownEngine.MMLifeCycleEventTypes.Death || e.AffectedHealth == null || e.AffectedHealth.GetComponent<MoreMountains.TopDownEngine.Character>() == null) return;
         if (e.AffectedHealth.gameObject.CompareTag("Player")) { print($"{T} player died"); return; }
         Kills++;
         print($"{T} killed {Name(e.AffectedHealth.gameObject)} (kills {Kills})");

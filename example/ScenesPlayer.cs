@@ -15,7 +15,7 @@ using UnityEngine.UI;
 public static partial class Scenes
 {
     // A projectile prefab as the weapons' pools hold it: a trigger body that moves and damages what it touches on the Enemies
-    // layer; one hit ends it (its health). A main weapon's own shot (main) counts as the main attack: crits, poison, its events.
+    // layer, and stops (or bounces, when set) at obstacles; each hit costs it one health (one, unless an upgrade lets it pierce). A main weapon's own shot (main) counts as the main attack: crits, poison, its events.
     public static GameObject Bullet(string name, float speed = 200f, float life = 2f, string tag = "Normal_attacker", bool main = false, int damage = 10)
     {
         return UnityHost.Prefab(name, g =>
@@ -25,8 +25,11 @@ public static partial class Scenes
             g.AddComponent<Rigidbody2D>().isKinematic = true;
             var pr = g.AddComponent<TopDown_custom_projectile>();
             pr.Speed = speed; pr.LifeTime = life; pr.Direction = Vector3.right;
+            pr.BounceLayers = LayerMask.GetMask("Obstacles"); pr.BoundsBasedOn = MMObjectBounds.WaysToDetermineBounds.Collider2D;
             var d = g.AddComponent<TopDown_Custom_DamageOnTouch>();
-            d.TargetLayerMask = LayerMask.GetMask("Enemies"); d.DamageCaused = damage; d.is_mainWeapon = main;
+            d.TargetLayerMask = LayerMask.GetMask("Enemies", "Obstacles"); d.DamageCaused = damage; d.is_mainWeapon = main;
+            d.DamageTakenDamageable = 1; d.DamageTakenNonDamageable = 1; d.is_block_same_enemy_hitted = true;
+            d.InvincibilityDuration = 0f; d.DamageTakenInvincibilityDuration = 0f;
             pr.custom_damageOnTouch = d;
             var h = g.AddComponent<Health>();
             h.MaximumHealth = 1; h.InitialHealth = 1; h.CurrentHealth = 1;
@@ -73,7 +76,8 @@ public static partial class Scenes
     }
 
     // A main weapon's prefab: the Model/Weapon/Square sprite path, the aim with its UI reticle, the weapon's input changer,
-    // a magazine, then the weapon's own parts (build); what the inspector leaves blank gets placeholders (Wire).
+    // a magazine, then the weapon's own parts (build); what the inspector leaves blank gets placeholders (Wire), except the
+    // spawn transforms, which left empty mean "from the weapon" (a turret shoots from its own shoot position).
     static GameObject MainWeapon<T, TInput>(string name, int magazine, float between, Action<GameObject, T> build)
         where T : Weapon where TInput : Weapon_input_changer
     {
@@ -86,7 +90,7 @@ public static partial class Scenes
             var w = g.AddComponent<T>();
             w.MagazineBased = true; w.MagazineSize = magazine; w.TimeBetweenUses = between; w.ReloadTime = 1f;
             build(g, w);
-            Wire(w);
+            Wire(w, "_projectileSpawnTransform", "WeaponUseTransform");
         });
     }
 
@@ -102,6 +106,27 @@ public static partial class Scenes
             w.fire_bullet_pooler = Pool(g, "Fire_pool", Bullet("Fire_bullet", main: true));
             w.backShot_bullet_pooler = Pool(g, "Back_shot_pool", Bullet("Back_bullet", main: true));
             w.wolfPooler = Pool(g, "Wolf_pool", Bullet("Wolf", 10f, 3f, "Call_attacker"));
+            w.gunSpriteRenderer = g.transform.Find("Model/Weapon/Square").GetComponent<SpriteRenderer>();
+            w.originGunColor = Color.white;
+            w.wolfDamage = 40; w.wolfShootDistance = 6f; w.wolfShootRadius = 0.3f;
+            // the summon upgrade's wolves: Bezier missiles curving to the aim
+            var wolves = Child(g, "Wolf_weapon");
+            Child(wolves, "Model");
+            var bezier = wolves.AddComponent<Bezier_projectile_weapon>();
+            bezier.InitializeOnStart = true; bezier.weaponGunScript = w; bezier.m_speed = 1.5f;
+            bezier.projectile_objectPooler = Pool(wolves, "Wolf_missile_pool", UnityHost.Prefab("Wolf_missile", m =>
+            {
+                m.tag = "Call_attacker"; m.layer = Layer("Projectiles");
+                var c = m.AddComponent<CircleCollider2D>(); c.isTrigger = true; c.radius = 0.4f;
+                m.AddComponent<Rigidbody2D>().isKinematic = true;
+                var b = m.AddComponent<Bezier_projectile>();
+                b.LifeTime = 3f; b.FixScale = true;
+                b.custom_damageOnTouch = m.AddComponent<TopDown_Custom_DamageOnTouch>();
+                b.custom_damageOnTouch.TargetLayerMask = LayerMask.GetMask("Enemies");
+                var h = m.AddComponent<Health>(); h.MaximumHealth = 1; h.InitialHealth = 1; h.CurrentHealth = 1;
+            }), 6);
+            Wire(bezier, "_projectileSpawnTransform", "WeaponUseTransform");
+            w.Activated_wolf_weapon = bezier;
         });
     }
 
@@ -381,16 +406,53 @@ public static partial class Scenes
         ch.disaster_attacker = Attacker(g, "Disaster_attacker"); ch.elec_pause_attacker = Attacker(g, "Elec_pause_attacker");
         ch.Blind_shot_elec_pause_attacker = Attacker(g, "Blind_shot_elec_pause_attacker");
         ch.poisonExplosion_attacker = Attacker(g, "PoisonExplosion_attacker");
-        // the soul code's chain-lightning start bolt, which the weapon switches off when it stops or is turned off
+        // the soul codes' weapon parts: the chain-lightning start bolt (the weapon switches it off when it stops or is turned off)
         var sc = UnityEngine.Object.FindObjectOfType<SoulCodeManager>();
         if (sc != null && sc.scStartBolt == null)
         {
             sc.scStartBolt = Child<LightningBolt2D>(g, "SC_start_bolt").GetComponent<LightningBolt2D>();
             sc.scStartBolt.gameObject.SetActive(false);
             sc.scStartBoltHitParticle = Child<ParticleSystem>(g, "SC_start_bolt_hit").GetComponent<ParticleSystem>();
+            // the physics laser soul code's bombs, dropped on the beam's hit
+            sc.physics_laser_bomb_explosion_pooler = Pool(sc.gameObject, "Physics_laser_bomb_explosion_pool", Blast("Physics_laser_bomb_explosion"));
+            sc.physics_laser_bomb_pooler = Pool(sc.gameObject, "Physics_laser_bomb_pool", Shell("Physics_laser_bomb"));
         }
         var am = UnityEngine.Object.FindObjectOfType<Addon_manager>();
         if (am != null) am.ice_shield_skill_ability = ice;
+        ch.cant_use_feedbacks = Child<MMFeedbacks>(g, "Cant_use_feedbacks").GetComponent<MMFeedbacks>();
+        ch.weapon_upgrader_item_pooler = Pool(g, "Weapon_upgrader_item_pool", UnityHost.Prefab("Weapon_upgrader_item", i =>
+        {
+            i.AddComponent<MMPoolableObject>();
+            Wire(i.AddComponent<Reward_weapon_upgrader>());
+        }), 2);
+        // the gun's fan upgrade: a ring of bullets on each reload
+        var fan = Child(g, "Fan_weapon"); fan.SetActive(false);
+        Child(fan, "Model");
+        ch.fan_weapon = fan.AddComponent<Weapon_fan>();
+        ch.fan_weapon.pooler = Pool(fan, "Fan_bullet_pool", Bullet("Fan_bullet", main: true), 12);
+        Wire(ch.fan_weapon, "_projectileSpawnTransform", "WeaponUseTransform");
+        // the whirlwind's blade storm: blades all around on each reload
+        var storm = Child(g, "Blade_storm_weapon");
+        storm.AddComponent<MMSimpleObjectPooler>().GameObjectToPool = Bullet("Blade", 150f, 0.6f);
+        ch.blade_storm_weapon = storm.AddComponent<Custom_weapon>();
+        ch.blade_storm_weapon._projectileSpawnTransform = storm.transform;
+        // the laser's dodge drone, shown by its upgrade
+        ch.main_dodge = Child(g, "Main_dodge"); ch.main_dodge.SetActive(false);
+        ch.dodgeScript = ch.main_dodge.AddComponent<LaserDodge>();
+        ch.dodgeScript.spawnPos = Child(ch.main_dodge, "Spawn_pos");
+        ch.dodgeScript.spawnParticle = ch.main_dodge.AddComponent<ParticleSystem>();
+        // the punch relic's bouncy fist
+        var punch = Child(g, "Bouncy_punch_weapon"); punch.SetActive(false);
+        ch.bouncyWeapon = punch.AddComponent<PunchProjectileWeapon>();
+        var fists = punch.AddComponent<MMSimpleObjectPooler>();
+        fists.GameObjectToPool = Bullet("Punch", 200f, 2f, "Special_attacker", damage: 55);
+        ch.bouncyWeapon.ObjectPooler = fists;
+        // the basic skill (a Skill_custom_weapon shooting from its model's pool), the skill a run starts with
+        var skillModel = Child(g, "Basic_skill_model");
+        skillModel.AddComponent<MMSimpleObjectPooler>().GameObjectToPool = Bullet("Basic_skill_bolt", tag: "Special_attacker", damage: 40);
+        ch.basicSpellAbility = Wire(g.AddComponent<Basic_skill_ability>());
+        ch.basicSpellAbility.custom_weapon_model = skillModel;
+        ch.basicSpellAbility.skill_code = "ABA_007";
         return g;
     }
 

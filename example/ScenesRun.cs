@@ -51,7 +51,7 @@ public static partial class Scenes
             d.layer = Layer("Drop_item");
             d.AddComponent<SpriteRenderer>(); d.AddComponent<TrailRenderer>();
             var col = d.AddComponent<CircleCollider2D>(); col.radius = 0.3f; col.isTrigger = true;
-            d.AddComponent<Drop_item>().target_layer = LayerMask.GetMask("Player");
+            var di = d.AddComponent<Drop_item>(); di.target_layer = LayerMask.GetMask("Player"); di.lightObject = Child(d, "Light");
         }), 5).GetComponent<MMSimpleObjectPooler>();
         Wire(dim);
         Wire(Child<Damage_ui_manager>(gui, "Damage_ui_manager").GetComponent<Damage_ui_manager>());

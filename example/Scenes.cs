@@ -127,7 +127,7 @@ public static partial class Scenes
         UnityEngine.Object.DontDestroyOnLoad(root);
         Child<Infinity_mode_data_manager>(root, "Infinity_mode_data_manager");
         Child<Steam_complete_manager>(root, "Steam_complete_manager");
-        Wire(Child<Game_option_manager>(root, "Game_option_manager").GetComponent<Game_option_manager>());
+        Options(Child<Game_option_manager>(root, "Game_option_manager").GetComponent<Game_option_manager>());
         var adm = Child<AddressableDataManager>(root, "AddressableDataManager").GetComponent<AddressableDataManager>();
         adm.AddonAtlas = new UnityEngine.U2D.SpriteAtlas { name = "Addon_atlas" };
         adm.UpgradeNodeAtlas = new UnityEngine.U2D.SpriteAtlas { name = "Upgrade_node_atlas" };
@@ -139,6 +139,29 @@ public static partial class Scenes
         Child<DarkTonic.MasterAudio.PlaylistController>(root, "PlaylistController");
         var dm = Child<PixelCrushers.DialogueSystem.DialogueSystemController>(root, "Dialogue Manager");
         Child<PixelCrushers.DialogueSystem.StandardDialogueUI>(dm, "Dialogue UI");
+        dm.AddComponent<Pause_during_conversation_custom>();
+    }
+
+    // The options canvas: setting panel (buttons named as Setting_panel_controller_input_co reads them, each with its label) and language panel.
+    static void Options(Game_option_manager o)
+    {
+        var canvas = Child<Canvas>(o.gameObject, "Option_canvas");
+        o.option_panel = Child(canvas, "Option_panel"); o.option_panel.SetActive(false);
+        o.setting_panel = Child(canvas, "Setting_panel"); o.setting_panel.SetActive(false);
+        o.language_panel = Child(canvas, "Language_panel"); o.language_panel.SetActive(false);
+        foreach (var lang in Settings_static_data.support_languages) Child<TextMeshProUGUI>(Child<Button>(o.language_panel, lang), "Text");
+        GameObject Labelled<T>(string name) where T : Component { var g = Child<T>(o.setting_panel, name); Child<TextMeshProUGUI>(g, "Text"); return g; }
+        o.screen_toggle = Labelled<Toggle>("Screen_mode").GetComponent<Toggle>();
+        o.bgm_slider = Labelled<Slider>("BGM").GetComponent<Slider>();
+        o.sfx_slider = Labelled<Slider>("SFX").GetComponent<Slider>();
+        o.language_setting_button = Labelled<Button>("Language").GetComponent<Button>();
+        o.resolution_setting_button = Labelled<Button>("Resolution");
+        o.fullscreen_button = Labelled<Button>("Full_screen");
+        o.bgm_button = Labelled<Button>("BGM_button");
+        o.sfx_button = Labelled<Button>("SFX_button");
+        o.language_right_image = (o.language_right_button = Child<Image>(o.setting_panel, "Lang_right")).GetComponent<Image>();
+        o.language_left_image = (o.language_left_button = Child<Image>(o.setting_panel, "Lang_left")).GetComponent<Image>();
+        Wire(o);
     }
 
     // ---- Title_scene (build index 0) ----
@@ -164,6 +187,9 @@ public static partial class Scenes
         var tm = Wire(Child(canvas, "Infinite_title_manager").AddComponent<Infinite_title_manager>());
         foreach (var lang in Settings_static_data.support_languages) Child<Button>(tm.language_panel, lang);
         tm.start_btn.onClick.AddListener(tm.Game_start);
+        tm.menu.AddComponent<Controller_UI_pointer>().selectable_objects = new Selectable[] { tm.start_btn };
+        Child<UnityEngine.EventSystems.EventSystem>(canvas, "EventSystem");
+        Child<Input_device_checker>(canvas, "Input_device_checker").GetComponent<Input_device_checker>().is_title = true;
 
         var warn = Child(canvas, "Photosensitive_warning");
         var pm = warn.AddComponent<PhotosesitiveManager>();

@@ -14,5 +14,133 @@ public static partial class Scenes
     // The HUD pieces the run's components read (called by Run).
     static void Hud(GameObject gui, GameObject managers, Infinity_mode_game_manager cm)
     {
+        // GUIManager/Canvas: the HUD (HP bar and text, ammo, coins, gems, revive marks, low-health edges), the buffs,
+        // the pause screen with its soul-code slots, the death screen; the run hides HUD and BuffPanel by name.
+        var guiMgr = Child(gui, "GUIManager");
+        var canvas = Child<Canvas>(guiMgr, "Canvas");
+        Child<TextMeshProUGUI>(canvas, "Notice_cheat");
+        var hud = Child(canvas, "HUD");
+        var ui = guiMgr.AddComponent<GUIManager>();
+        ui.HUD = hud;
+        var hpBar = Child<MMProgressBar>(hud, "HP_bar");
+        hpBar.AddComponent<HP_glow_bar>();
+        ui.HealthBars = new[] { hpBar.GetComponent<MMProgressBar>() };
+        Child<TextMeshProUGUI>(hud, "HP_text").AddComponent<Player_health_text>();
+        var ammo = Child<TextMeshProUGUI>(hud, "Ammo_display").AddComponent<Ammo_display_tmp>();
+        ammo.TextDisplay_tmp = ammo.GetComponent<TextMeshProUGUI>();
+        ui.AmmoDisplays = new AmmoDisplay[] { ammo };
+        Child<TextMeshProUGUI>(hud, "Ammo_beside_aim").AddComponent<Ammo_beside_aim>();
+        Child<TextMeshProUGUI>(hud, "Coin_text").AddComponent<Coin_text>();
+        Child<Image>(Child<Deadly_screen_action>(hud, "Deadly_screen"), "Edge").GetComponent<Image>().color = new Color(1f, 0f, 0f, 0f);
+
+        // three skill-gem slots (the first usable; the Nerd avatar opens the second) on Addon_manager.gemCounters
+        var am = managers.GetComponentInChildren<Addon_manager>(true);
+        var gems = Child(hud, "Gems");
+        for (int i = 0; i < 3; i++)
+        {
+            var gem = Child<Image>(gems, "Gem_" + i).AddComponent<CheckGemRecover>();
+            gem.frameUI = Child<Image>(gem.gameObject, "Frame").GetComponent<Image>();
+            gem.gem_on = i == 0;
+            am.gemCounters.Add(gem);
+        }
+        var marks = Child<ReviveMarkManager>(hud, "ReviveMarks").GetComponent<ReviveMarkManager>();
+        marks.reviveMarks = new GameObject[5]; marks.insideMarks = new GameObject[5];
+        for (int i = 0; i < 5; i++)
+        {
+            (marks.reviveMarks[i] = Child(marks.gameObject, "Mark" + i)).SetActive(false);
+            (marks.insideMarks[i] = Child(marks.reviveMarks[i], "Inside")).SetActive(false);
+        }
+
+        var buffs = Child<BuffPanel>(canvas, "BuffPanel").GetComponent<BuffPanel>();
+        for (int i = 0; i < 8; i++)
+        {
+            var b = Wire(Child<BuffObject>(buffs.gameObject, "Buff_" + i).GetComponent<BuffObject>());
+            b.gameObject.SetActive(false);
+            buffs.buffObjects.Add(b);
+        }
+
+        // the pause screen: resume and options buttons (pointer for the pad), the four equipped soul codes (icon under Frame under the slot)
+        ui.PauseScreen = Child(canvas, "PauseScreen");
+        var resume = Child<Button>(ui.PauseScreen, "Resume").GetComponent<Button>();
+        resume.onClick.AddListener(() => GameManager.Instance.UnPause());
+        var option = Child<Button>(ui.PauseScreen, "Option").GetComponent<Button>();
+        option.onClick.AddListener(() => Game_option_manager.Instance.Open_setting_panel());
+        ui.PauseScreen.AddComponent<Controller_UI_pointer>().selectable_objects = new Selectable[] { resume, option };
+        am.pause_soulcode_slots = new Image[4];
+        for (int i = 0; i < 4; i++)
+        {
+            var slot = Wire(Child<Pause_soulcode_slot>(ui.PauseScreen, "Soulcode_slot_" + i).GetComponent<Pause_soulcode_slot>());
+            slot.tooltip_rect.gameObject.SetActive(false);
+            am.pause_soulcode_slots[i] = Child<Image>(Child(slot.gameObject, "Frame"), "Icon").GetComponent<Image>();
+        }
+        ui.PauseScreen.SetActive(false);
+
+        // game over and clear: each with its "press any key" line and the damage meter's result panel
+        ui.DeathScreen = Child(canvas, "DeathScreen");
+        cm.clear_panel = Child(gui, "Clear_panel");
+        var meter = Child<Damage_meter_manager>(gui, "Damage_meter_manager").GetComponent<Damage_meter_manager>();
+        meter.fail_panel = Child(ui.DeathScreen, "Fail_meter");
+        meter.success_panel = Child(cm.clear_panel, "Success_meter");
+        for (int i = 0; i < 6; i++)
+        {
+            var slot = Wire(Child<Damage_meter_slot>(meter.fail_panel, "Slot_" + i).GetComponent<Damage_meter_slot>());
+            slot.gameObject.SetActive(false);
+            meter.attacker_damage_meter_slots.Add(slot);
+        }
+        // the coin lines type themselves out as they are switched on
+        foreach (var f in typeof(Damage_meter_manager).GetFields().Where(f => f.FieldType == typeof(PixelCrushers.DialogueSystem.TextMeshProTypewriterEffect)))
+        {
+            var line = Child<TextMeshProUGUI>(f.Name.StartsWith("fail") ? meter.fail_panel : meter.success_panel, f.Name);
+            line.SetActive(false);
+            f.SetValue(meter, line.AddComponent<PixelCrushers.DialogueSystem.TextMeshProTypewriterEffect>());
+        }
+        Wire(meter);
+        foreach (var panel in new[] { ui.DeathScreen, cm.clear_panel })
+        {
+            Child<TextMeshProUGUI>(panel, "Press_any_key_text").SetActive(false);
+            panel.AddComponent<EndingPanel>();   // opening the panel fills the meter's result and counts the session's coins
+            panel.SetActive(false);
+        }
+        Wire(ui);
+
+        // the mission banner shown as the player lands
+        cm.mission_panel = Child(gui, "Mission_panel");
+        Child<TextMeshProUGUI>(Child(cm.mission_panel, "Real_panel"), "Mission_text");
+        cm.mission_panel.SetActive(false);
+
+        // the progress bar's boss gates
+        var progress = Child<Progress_action_manager>(gui, "Progress_gates").GetComponent<Progress_action_manager>();
+        progress.bar_start = Child<RectTransform>(progress.gameObject, "Bar_start").GetComponent<RectTransform>();
+        progress.bar_end = Child<RectTransform>(progress.gameObject, "Bar_end").GetComponent<RectTransform>();
+        progress.bar_end.position = new Vector3(600, 0, 0);
+        progress.gate_icons = Enumerable.Range(0, 3).Select(i => { var g = Child<RectTransform>(progress.gameObject, "Gate_" + i); g.AddComponent<Image>(); return g.GetComponent<RectTransform>(); }).ToArray();
+        progress.points = Enumerable.Range(0, 13).Select(i => { var p = Child<RectTransform>(progress.gameObject, "Point_" + i).GetComponent<RectTransform>(); p.position = new Vector3(i * 50, 0, 0); return p; }).ToArray();
+        Wire(progress);
+
+        // the controller guides follow the input device
+        var guides = Child(hud, "Guides");
+        var platform = guides.AddComponent<Platform_on_off_manager>();
+        platform.pc_platform = new[] { Child(guides, "Mouse_keyboard_guide") };
+        platform.console_platform = new[] { Child(guides, "Pad_guide") };
+        platform.console_platform[0].SetActive(false);
+        var guidePanel = Wire(guides.AddComponent<Guide_panel_image_changer>());
+        foreach (var set in new[] { guidePanel.xbox_set, guidePanel.ps_set, guidePanel.switch_set }) set.SetActive(false);
+
+        // range markers (circle and rectangle pools, found by name) and the bombing event with its two bomb pools
+        var ranges = Child<Range_ui_manager>(managers, "Range_ui_manager");
+        foreach (var shape in new[] { "Circle", "Rectangle" })
+            Pooler(ranges, shape, UnityHost.Prefab("Range_" + shape, r =>
+            {
+                Child<SpriteRenderer>(r, "Base_sprite"); Child<SpriteRenderer>(r, "Active_sprite");
+                r.AddComponent<UI_range>().type = shape == "Circle" ? Range_ui_type.Circle : Range_ui_type.Rectagle;
+            }), 4);
+        var events = Child<Wave_event_manager>(managers, "Wave_event_manager").GetComponent<Wave_event_manager>();
+        MMSimpleObjectPooler Bombs(string name) => Pooler(events.gameObject, name + "_pool", UnityHost.Prefab(name, b =>
+        {
+            b.AddComponent<SpriteRenderer>();
+            b.AddComponent<Range_damager>().target_layer = LayerMask.GetMask("Player");
+        }), 5).GetComponent<MMSimpleObjectPooler>();
+        events.big_bomb_pool = Bombs("Big_bomb");
+        events.small_bomb_pool = Bombs("Small_bomb");
     }
 }

@@ -63,6 +63,7 @@ public static partial class Scenes
         g.AddComponent<TopDown_custom_movement>();
         g.AddComponent<TopDown_custom_dash>();
         g.AddComponent<CharacterOrientation2D>();
+        g.AddComponent<CharacterPause>();
         var hw = g.AddComponent<Custom_handle_weapon>();
         hw.WeaponAttachment = attach.transform; hw.ContinuousPress = true;
         var ch = g.AddComponent<Dorsatra.Roguelike.TopDown_Custom.TopDown_custom_myCharacter>();

@@ -34,14 +34,7 @@ public static partial class Scenes
         var managers = new GameObject("Managers");
         var gui = new GameObject("UI");
         Child<UnityEngine.EventSystems.EventSystem>(gui, "EventSystem");
-        var guiMgr = Child(gui, "GUIManager");
-        var guiCanvas = Child<Canvas>(guiMgr, "Canvas");
-        Child<TextMeshProUGUI>(guiCanvas, "Notice_cheat");
-        Child(guiCanvas, "HUD"); Child(guiCanvas, "BuffPanel");
         Child(gui, "Relic_canvas");
-        var gm_ui = Wire(guiMgr.AddComponent<GUIManager>());
-        Child<TextMeshProUGUI>(gm_ui.DeathScreen, "Press_any_key_text").SetActive(false);
-        gm_ui.DeathScreen.SetActive(false);
         var dim = Child<Drop_item_manager>(managers, "Drop_item_manager").GetComponent<Drop_item_manager>();
         dim.item_names = new List<string> { "Ethereum", "Elixir" };
         dim.drop_item_sprites = new List<Sprite> { null, null };
@@ -55,21 +48,17 @@ public static partial class Scenes
         }), 5).GetComponent<MMSimpleObjectPooler>();
         Wire(dim);
         Wire(Child<Damage_ui_manager>(gui, "Damage_ui_manager").GetComponent<Damage_ui_manager>());
-        Wire(Child<Damage_meter_manager>(gui, "Damage_meter_manager").GetComponent<Damage_meter_manager>());
         Child<Roguelike_gameManager>(managers, "GameManager");
         var lm = Child<LevelManager>(managers, "LevelManager").GetComponent<LevelManager>();
         var slm = Wire(Child<Security_level_manager>(managers, "Security_level_manager").GetComponent<Security_level_manager>());
         slm.current_map = map;
+        SecurityLevels(slm);
         Wire(Child<SoulCodeManager>(managers, "SoulCodeManager").GetComponent<SoulCodeManager>());
         Wire(Child<Avatar_ability_manager>(managers, "Avatar_ability_manager").GetComponent<Avatar_ability_manager>());
-        var marks = Child<ReviveMarkManager>(gui, "ReviveMarks").GetComponent<ReviveMarkManager>();
-        marks.reviveMarks = new[] { Child(marks.gameObject, "Mark1"), Child(marks.gameObject, "Mark2"), Child(marks.gameObject, "Mark3") };
-        marks.insideMarks = new[] { Child(marks.gameObject, "Inside1"), Child(marks.gameObject, "Inside2"), Child(marks.gameObject, "Inside3") };
         Child<PolyNav.PolyNav2D>(managers, "PolyNav2D");
         var volume = Child<UnityEngine.Rendering.Volume>(managers, "Global Volume").GetComponent<UnityEngine.Rendering.Volume>();
         volume.profile = ScriptableObject.CreateInstance<UnityEngine.Rendering.VolumeProfile>();
         volume.profile.Add<UnityEngine.Rendering.Universal.ColorAdjustments>();
-        Child<Pause_during_conversation_custom>(managers, "Pause_during_conversation");
         var input = Child<InputManager>(managers, "InputManager").GetComponent<InputManager>();
         Child<Input_device_checker>(managers, "Input_device_checker");
 
@@ -103,11 +92,20 @@ public static partial class Scenes
         cm.boss_description.gameObject.AddComponent<Text_localizer>();
         Child<Image>(Child(cm.avatar_unlock_panel = Child(gui, "Avatar_unlock_panel"), "Real_panel"), "Image");
         cm.avatar_unlock_panel.SetActive(false);
-        cm.clear_panel = Child(gui, "Clear_panel");
-        Child<TextMeshProUGUI>(cm.clear_panel, "Press_any_key_text").SetActive(false);
-        cm.clear_panel.SetActive(false);
         cm.spawn_around_distance = 8f; cm.x_spawn_offset_max = 12f; cm.y_spawn_offset_max = 8f;
         Wire(cm);
         return cm;
+    }
+
+    // Security_level_manager's inspector values: per map, what each security level step adds in percent (enemy health and
+    // elites' extra health 20; damage, move speed and spawn rate 10); its *_level counters start at 0.
+    static void SecurityLevels(Security_level_manager slm)
+    {
+        foreach (var f in typeof(Security_level_manager).GetFields().Where(f => f.Name.EndsWith("_value") && (f.FieldType == typeof(float) || f.FieldType == typeof(int))))
+        {
+            var n = f.Name.ToLowerInvariant();
+            float v = n.Contains("health") || n.Contains("helath") || n.Contains("elite") ? 20f : 10f;
+            f.SetValue(slm, f.FieldType == typeof(int) ? (object)(int)v : v);
+        }
     }
 }

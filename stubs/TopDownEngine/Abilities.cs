@@ -609,6 +609,16 @@ namespace MoreMountains.TopDownEngine
 
     public class CharacterPause : CharacterAbility
     {
+        protected override void HandleInput()
+        {
+            if (_inputManager.PauseButton.State.CurrentState == MMInput.ButtonStates.ButtonDown) TriggerPause();
+        }
+        protected virtual void TriggerPause()
+        {
+            if (_condition != null && _condition.CurrentState == CharacterStates.CharacterConditions.Dead) return;
+            if (!AbilityAuthorized) return;
+            TopDownEngineEvent.Trigger(TopDownEngineEventTypes.TogglePause, null);
+        }
         public virtual void PauseCharacter()
         {
             if (!enabled) return;

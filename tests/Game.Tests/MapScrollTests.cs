@@ -44,6 +44,7 @@ public class MapScrollTests : IDisposable
         watch.Shoot = false;
         watch.StopWhen = () => gm.active_enemies.Count(e => e.gameObject.activeInHierarchy) >= 2;
         watch.Play(30f);
+        UnityHost.RunUntil(() => ES3.Load<bool>("Is_seen_tutorial") && !PixelCrushers.DialogueSystem.DialogueManager.isConversationActive && Time.timeScale > 0.99f, 10f);   // the tutorial talk pauses the run
         player.Freeze();                                    // held still: only the map's own code moves it now
 
         // loop boundaries: walking into one edge puts the player just inside the opposite edge

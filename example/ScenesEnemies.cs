@@ -1,41 +1,74 @@
-// The run's enemies: enemy, experience and boss prefabs, fences, and the map's enemy label (Addressables).
+// The run's enemies: enemy, experience and boss prefabs, fences, the map's enemy label (Addressables) and the global enemy pools.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Dorsatra.Roguelike;
+using Dorsatra.Roguelike.BehaviorTree;
+using Dorsatra.Roguelike.TopDown_Custom;
+using MoreMountains.Feedbacks;
 using MoreMountains.Tools;
 using MoreMountains.TopDownEngine;
+using NodeCanvas.BehaviourTrees;
+using NodeCanvas.Framework;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    public static GameObject EnemyPrefab(string name, int health)
+    public static GameObject EnemyPrefab(string name, int health) { return EnemyPrefab<TopDown_custom_health>(name, health); }
+
+    // An enemy prefab: body, monster, health (its Model the animated sprite), status-effect visuals, chasing brain and nav agent,
+    // touch damage, Enemy_info, blackboard and behaviour-tree owner (a tree only where the enemy has one).
+    public static GameObject EnemyPrefab<THealth>(string name, int health, Action<GameObject> extra = null, bool info = true) where THealth : TopDown_custom_health
     {
         return UnityHost.Prefab(name, g =>
         {
             g.tag = "Enemy"; g.layer = Layer("Enemies");
-            Child<SpriteRenderer>(g, "Model");
+            var model = Child<SpriteRenderer>(g, "Model"); model.AddComponent<Animator>();
+            Child<Animator>(g, "Find_VFX");
+            Child(g, "Feedbacks");
             g.AddComponent<Rigidbody2D>().gravityScale = 0;
             var body = g.AddComponent<CircleCollider2D>(); body.radius = 0.5f; body.isTrigger = true;
-            var ch = g.AddComponent<Dorsatra.Roguelike.TopDown_Custom.TopDown_custom_monster>();
+            var ch = g.AddComponent<TopDown_custom_monster>();
             ch.CharacterType = Character.CharacterTypes.AI;
+            ch.status_effects_parent = StatusEffects(g);
             g.AddComponent<TopDownController2D>();
             var mv = g.AddComponent<CharacterMovement>(); mv.WalkSpeed = 2f;
-            var h = g.AddComponent<TopDown_custom_health>();
-            h.MaximumHealth = health; h.InitialHealth = health; h.CurrentHealth = health;
+            var h = g.AddComponent<THealth>();
+            h.MaximumHealth = health; h.InitialHealth = health; h.CurrentHealth = health; h.Model = model;
             var detect = g.AddComponent<AIDecisionDetectTargetRadius2D>();
             detect.Radius = 40f; detect.TargetLayer = LayerMask.GetMask("Player"); detect.ObstacleDetection = false;
             var brain = g.AddComponent<AIBrain>();
             brain.States.Add(new AIState { StateName = "Chase", Transitions = { new AITransition { Decision = detect, TrueState = "Chase" } } });
-            var agent = g.AddComponent<Dorsatra.Roguelike.PolyNavAgent_with_TopDownEngine>();
+            var agent = g.AddComponent<PolyNavAgent_with_TopDownEngine>();
             agent.maxSpeed = 2f; agent.is_infinite_mode = true;
-            var touch = g.AddComponent<Dorsatra.Roguelike.TopDown_Custom.TopDown_Custom_DamageOnTouch>();
+            var touch = g.AddComponent<TopDown_Custom_DamageOnTouch>();
             touch.TargetLayerMask = LayerMask.GetMask("Player"); touch.DamageCaused = 5;
-            var info = g.AddComponent<Dorsatra.Roguelike.Enemy_info>();
-            info.enemy_id = name;
+            if (info) g.AddComponent<Enemy_info>().enemy_id = name;
+            g.AddComponent<Blackboard>();
+            g.AddComponent<BehaviourTreeOwner>();
+            extra?.Invoke(g);
         });
+    }
+
+    // The status-effect visuals every enemy carries (Status_effects_collector on its effects child, each effect off).
+    static GameObject StatusEffects(GameObject g)
+    {
+        var parent = Child(g, "Status_effects");
+        var fx = parent.AddComponent<Status_effects_collector>();
+        ParticleSystem Effect(string n) { return Child<ParticleSystem>(parent, n).GetComponent<ParticleSystem>(); }
+        fx.disaster_effect = Effect("Disaster"); fx.ruin_effect = Effect("Ruin"); fx.poison_effect = Effect("Poison");
+        fx.poisonExplosion = Effect("PoisonExplosion"); fx.duoPoisonExplosion = Effect("DuoPoisonExplosion");
+        fx.freeze_effect = Child(parent, "Freeze"); fx.redBurning_effct = Child(parent, "RedBurning");
+        fx.blueBurning_effect = Child(parent, "BlueBurning"); fx.elec_pause_effect = Child(parent, "ElecPause");
+        foreach (Transform t in parent.transform) t.gameObject.SetActive(false);
+        fx.healFeedback = Child<MMFeedbacks>(parent, "HealFeedback").GetComponent<MMFeedbacks>();
+        fx.iceBreakFeedback = Child<MMFeedbacks>(parent, "IceBreakFeedback").GetComponent<MMFeedbacks>();
+        fx.iceShatterFeedback = Child<MMFeedbacks>(parent, "IceShatterFeedback").GetComponent<MMFeedbacks>();
+        fx.iceFormingFeedback = Child<MMFeedbacks>(parent, "IceFormingFeedback").GetComponent<MMFeedbacks>();
+        return parent;
     }
 
     static GameObject ExpPrefab(string name)
@@ -50,42 +83,266 @@ public static partial class Scenes
             e.expArrow = Child(g, "Exp_arrow");
         });
     }
-    // A boss prefab (health bar; behaviour tree off until its intro ends) and a boss fence with its spawn area.
-    static GameObject BossPrefab(string name)
+
+    // The elite: an Affixes_Manager and one child per affix (list_monster_affixes indexed by Monster_Affixes.MonsterAffixes),
+    // each off until the manager picks it; the elite is given the cobra shot, fired from the global cobra pool.
+    static GameObject ElitePrefab(string name, int health)
     {
-        var boss = EnemyPrefab(name, 200);
-        boss.AddComponent<MMHealthBar>();
-        boss.AddComponent<NodeCanvas.BehaviourTrees.BehaviourTreeOwner>().enabled = false;
-        return boss;
+        return EnemyPrefab<TopDown_custom_health>(name, health, g =>
+        {
+            g.AddComponent<CharacterDash2D>();
+            var manager = g.AddComponent<Affixes_Manager>();
+            manager.setting_option = Affixes_Manager.AffixesSettingOptions.Option_Only_In_List;
+            manager.list_will_set_affixeses = new List<Monster_Affixes.MonsterAffixes> { Monster_Affixes.MonsterAffixes.Shooting_Projectile_Cobra };
+            manager.list_will_rand_set_affixeses = new List<Monster_Affixes.MonsterAffixes>();
+            manager.list_monster_affixes = new List<Monster_Affixes>();
+            var kinds = new[] { typeof(Affixes_Shooting_Cobra), typeof(Affixes_Shooting_Cobra), typeof(Affixes_Catapult_Boomb),
+                typeof(Affixes_Trap), typeof(Affixes_Chaining), typeof(Affixes_Spread_Mines), typeof(Affixes_Dash) };
+            for (int i = 0; i < kinds.Length; i++)
+            {
+                var child = Child(g, ((Monster_Affixes.MonsterAffixes)i).ToString());
+                child.SetActive(false);
+                var affix = (Monster_Affixes)child.AddComponent(kinds[i]);
+                affix.affixes_coolTime = 3f;
+                if (affix is Affixes_Shooting_Cobra cobra)
+                {
+                    cobra.cobra_weapon = child.AddComponent<Custom_projectile_weapon>();
+                    cobra.projectile_pool_name = "Cobra_projectile_pool";
+                    cobra.projectile_speed = 8f;
+                }
+                manager.list_monster_affixes.Add(affix);
+            }
+        });
     }
 
+    // An enemy bullet: a pooled projectile that hurts the player on touch.
+    static GameObject EnemyBullet(string name, float speed, int damage)
+    {
+        return UnityHost.Prefab(name, go =>
+        {
+            go.layer = Layer("Projectiles");
+            go.AddComponent<CircleCollider2D>().isTrigger = true;
+            go.AddComponent<Rigidbody2D>().isKinematic = true;
+            var p = go.AddComponent<Projectile>(); p.Speed = speed; p.LifeTime = 5f; p.Direction = Vector3.right;
+            var touch = go.AddComponent<DamageOnTouch>();
+            touch.TargetLayerMask = LayerMask.GetMask("Player"); touch.DamageCaused = damage;
+        });
+    }
+
+    // The run's GlobalPoolManager on Global_pools: the enemy bullets and blasts the affixes, hazards and enemy weapons name.
+    static void EnemyPools(GameObject pools)
+    {
+        pools.AddComponent<GlobalPoolManager>();
+        GameObject Poolable(string n) { return UnityHost.Prefab(n, p => p.AddComponent<MMPoolableObject>()); }
+        Pooler(pools, "Cobra_projectile_pool", EnemyBullet("Cobra_projectile", 8f, 5), 10);
+        Pooler(pools, "Catapult_projectile_pool", EnemyBullet("Catapult_projectile", 6f, 8), 5);
+        Pooler(pools, "Delay_attack_warning_pool", Poolable("Delay_attack_warning"), 5);
+        Pooler(pools, "Elite_mine_pool", Poolable("Elite_mine"), 5);
+        Pooler(pools, "Elite_trap_pool", Poolable("Elite_trap"), 5);
+        Pooler(pools, "Frog_mine_pool", Poolable("Frog_mine"), 5);
+        Pooler(pools, "Warning_outline_pool", Poolable("Warning_outline"), 6);
+        Pooler(pools, "Bomb_explosion_pool", UnityHost.Prefab("Bomb_explosion", g =>
+        {
+            g.AddComponent<MMPoolableObject>();
+            var col = g.AddComponent<CircleCollider2D>(); col.isTrigger = true; col.radius = 2f;
+            var touch = g.AddComponent<DamageOnTouch>(); touch.TargetLayerMask = LayerMask.GetMask("Player"); touch.DamageCaused = 1;
+        }), 2);
+        foreach (var n in new[] { "Single_explosion_particle_pool", "GunHitParticlePool", "BlueHitParticlePool", "gold_hit_particle_pooler" })
+            Pooler(pools, n, Poolable(n.Replace("_pool", "")), 5);
+    }
+
+    // A boss prefab: health bar, boss tag, its own health type; the behaviour tree is off until its intro ends.
+    static GameObject BossPrefab(string name, int health = 200, Action<GameObject> extra = null) { return BossPrefab<TopDown_custom_health>(name, health, extra); }
+
+    static GameObject BossPrefab<THealth>(string name, int health, Action<GameObject> extra = null) where THealth : TopDown_custom_health
+    {
+        return EnemyPrefab<THealth>(name, health, g =>
+        {
+            g.GetComponent<CircleCollider2D>().radius = 1f;
+            g.GetComponent<Enemy_info>().type = Enemy_tag.Boss;
+            g.AddComponent<MMHealthBar>().HealthBarType = MMHealthBar.HealthBarTypes.Existing;
+            g.AddComponent<CharacterOrientation2D>();
+            g.AddComponent<CharacterDash2D>();
+            g.GetComponent<BehaviourTreeOwner>().enabled = false;
+            extra?.Invoke(g);
+        });
+    }
+
+    // The boss's tree (an editor asset): the graph's steps in turn, repeated.
+    static void BossTree(GameObject boss, params ActionTask[] steps)
+    {
+        var bt = ScriptableObject.CreateInstance<BehaviourTree>();
+        bt.name = boss.name + "_tree";
+        bt.primeNode = new Sequencer().Add(steps.Select(s => (BTNode)new ActionNode(s)).ToArray());
+        boss.GetComponent<BehaviourTreeOwner>().behaviour = bt;
+    }
+
+    static Action_animation_player BossTrigger(string name)
+    {
+        return new Action_animation_player { anim_name = name, type = Action_animation_player.Animation_parameter_type.Trigger };
+    }
+
+    // A boss fence prefab: its field, the warning strips of the slime wave and the spawn area.
     static GameObject FencePrefab(string name)
     {
-        return UnityHost.Prefab(name, f =>
+        return UnityHost.Prefab(name, fence =>
         {
-            f.tag = "Fence";
-            f.AddComponent<Boss_fence>().fence_range = new Vector2(20, 20);
-            Child<BoxCollider2D>(f, "Spawn_area").GetComponent<BoxCollider2D>().size = new Vector2(30, 30);
+            fence.tag = "Fence";
+            var field = fence.AddComponent<BoxCollider2D>(); field.size = new Vector2(36, 24); field.isTrigger = true;
+            var f = fence.AddComponent<Boss_fence>(); f.fence_range = new Vector2(10, 10); f.spawn_time = 0.2f;
+            var warn = Child(fence, "Warning_wave");
+            for (int i = 0; i < 4; i++) Child(warn, "Warning" + i).SetActive(false);
+            var spawnArea = Child(fence, "Spawn_area").AddComponent<BoxCollider2D>();
+            spawnArea.size = new Vector2(34, 22); spawnArea.isTrigger = true;
+        });
+    }
+
+    static MMSimpleObjectPooler BossPool(GameObject boss, string name, GameObject prefab, int size)
+    {
+        return Pooler(boss, name, prefab, size).GetComponent<MMSimpleObjectPooler>();
+    }
+
+    // Bunny canon: the carrot gatling walked across her barrels, the jump with its shadow, touch knockback on landing.
+    static GameObject BunnyCanon()
+    {
+        var gatling = UnityHost.Prefab("Carrot_gatling", g =>
+        {
+            var pool = g.AddComponent<MMSimpleObjectPooler>(); pool.GameObjectToPool = EnemyBullet("Carrot", 8f, 5); pool.PoolSize = 6;
+            var w = g.AddComponent<ProjectileWeapon>(); w.WeaponID = "Carrot_gatling"; w.TimeBetweenUses = 0.05f;
+        });
+        return BossPrefab("Bunny_canon", 1500, go =>
+        {
+            var bunny = go.AddComponent<Bunny_canon_funcs>();
+            var handle = go.AddComponent<CharacterHandleWeapon>();
+            bunny.weapon_handle = handle;
+            bunny.bullet_spawn_point = Child(go, "Bullet_spawn").transform;
+            handle.ProjectileSpawn = bunny.bullet_spawn_point;
+            bunny.shoot_points = new[] { -1.5f, 0f, 1.5f }.Select(x => { var p = Child(go, "Barrel" + x); p.transform.localPosition = new Vector3(x, -1); return p.transform; }).ToArray();
+            bunny.shoot_count = 3; bunny.shoot_switch_time = 0.3f;
+            bunny.shadow = Child<SpriteRenderer>(go, "Jump_shadow").AddComponent<Parabola_shadow>(); bunny.jump_time = 0.8f;
+            bunny.shadow.gameObject.SetActive(false);
+            BossTree(go, new Action_change_weapon { weapon = new BBParameter<GameObject> { value = gatling } },
+                BossTrigger("Gatling"), new Boss_clip { call = "Switch_shoot_point" }, new Boss_clip { call = "ShootStart", length = 1f },
+                new Boss_clip { call = "ShootStop", length = 2f });
+        });
+    }
+
+    // Sword queen: her shield side blocks hits, swords called around the player, the shield shot and blade storm.
+    static GameObject SwordQueen()
+    {
+        return BossPrefab<Sword_queen_health>("Sword_queen", 1000, go =>
+        {
+            var h = go.GetComponent<Sword_queen_health>();
+            h.immune_area = Child(go, "Immune_area").AddComponent<PolygonCollider2D>();
+            h.immune_area.points = new[] { new Vector2(-3, 0), new Vector2(3, 0), new Vector2(3, 4), new Vector2(-3, 4) };  // the shield side (above her)
+            h.immune_area.isTrigger = true;
+            h.sword_pool = BossPool(go, "Sword_pool", UnityHost.Prefab("Called_sword", s => s.AddComponent<MMPoolableObject>().LifeTime = 3f), 5);
+            var weapons = Child(go, "Weapons");
+            var control = weapons.AddComponent<Sword_queen_weapon_control>();
+            control.brain = go.GetComponent<AIBrain>();
+            control.handle_weapon = go.AddComponent<CharacterHandleWeapon>();
+            ProjectileWeapon Gun(string name)
+            {
+                var w = Child(weapons, name);
+                var pool = w.AddComponent<MMSimpleObjectPooler>(); pool.GameObjectToPool = EnemyBullet(name + "_bullet", 8f, 5); pool.PoolSize = 3;
+                var pw = w.AddComponent<ProjectileWeapon>(); pw.InitializeOnStart = true; pw.TimeBetweenUses = 5f;
+                return pw;
+            }
+            control.shield_shooter = Gun("Shield_shooter");
+            control.blade_storm = Gun("Blade_storm");
+            control.sword_dance_weapon = Gun("Sword_dance").transform;
+            control.projectile_spawn = Child(weapons, "Projectile_spawn").transform;
+            control.weapons = new[] { control.shield_shooter.gameObject, control.blade_storm.gameObject };
+            BossTree(go, BossTrigger("Sword_call"), new Boss_clip { call = "Sword_call", length = 4f },
+                BossTrigger("Shield_shoot"), new Boss_clip { on = "Weapons", call = "Shield_shoot", length = 4f });
+        });
+    }
+
+    static GameObject ParasolMinion(string name, Minion_slime.SlimeType type)
+    {
+        return EnemyPrefab<TopDown_custom_health>(name, 10, g =>
+        {
+            var m = g.AddComponent<Minion_slime>();
+            m.type = type; m.model = g.transform.Find("Model").GetComponent<SpriteRenderer>();
+            m.boom_range = 3f; m.boom_damage = 7; m.target_layer = LayerMask.GetMask("Player");
+        }, false);
+    }
+
+    // Parasolime (her script on the animated Model): minions at her fence, slime wave, split, tentacles, explosion, predation.
+    static GameObject Parasolime()
+    {
+        return BossPrefab("Parasolime", 3000, go =>
+        {
+            var model = go.transform.Find("Model").gameObject;
+            var slime = model.AddComponent<Parasolime_script>();
+            slime.anim = model.GetComponent<Animator>();
+            slime.health = go.GetComponent<Health>();
+            slime.blackboard = go.GetComponent<Blackboard>();
+            slime.normal_slime_pool = BossPool(go, "Normal_pool", ParasolMinion("Minion_normal", Minion_slime.SlimeType.Normal), 3);
+            slime.boom_slime_pool = BossPool(go, "Boom_pool", ParasolMinion("Minion_boom", Minion_slime.SlimeType.Boom), 3);
+            slime.heal_slime_pool = BossPool(go, "Heal_pool", ParasolMinion("Minion_heal", Minion_slime.SlimeType.Heal), 3);
+            slime.parasolimeJrPool = BossPool(go, "Jr_pool", ParasolMinion("Minion_jr", Minion_slime.SlimeType.Jr), 3);
+            slime.bubble_floor_pool = BossPool(go, "Bubble_floor_pool", UnityHost.Prefab("Bubble_floor"), 3);
+            slime.slime_fall_pool = BossPool(go, "Slime_fall_pool", UnityHost.Prefab("Slime_fall", g =>
+            {
+                g.AddComponent<CircleCollider2D>();
+                Child<SpriteRenderer>(g, "Parabola_shadow").AddComponent<Parabola_shadow>();
+            }), 3);
+            slime.x_wave_pool = BossPool(go, "X_wave_pool", UnityHost.Prefab("X_wave", g => Child<BoxCollider2D>(g, "Slimes")), 3);
+            slime.y_wave_pool = BossPool(go, "Y_wave_pool", UnityHost.Prefab("Y_wave", g => Child<BoxCollider2D>(g, "Slimes")), 3);
+            slime.tentacle_pool = BossPool(go, "Tentacle_pool", UnityHost.Prefab("Tentacle", g =>
+            {
+                var t = g.AddComponent<Slime_tentacle>();
+                t.col = g.AddComponent<BoxCollider2D>();
+                t.model_root = Child(g, "Model_root").transform;
+                t.plane_anim = g.AddComponent<Animator>();
+                g.AddComponent<Health>().InitialHealth = 50;
+            }), 3);
+            slime.continue_go = Child(model, "Continue"); slime.continue_go.SetActive(false);
+            slime.success_go = Child(model, "Success"); slime.success_go.SetActive(false);
+            var feedbacks = go.transform.Find("Feedbacks").gameObject;
+            Child<MMFeedbacks>(feedbacks, "DeathFeedback");
+            slime.howling_feedbacks = Child<MMFeedbacks>(feedbacks, "Howling").GetComponent<MMFeedbacks>();
+            slime.health.GetComponent<TopDown_custom_health>().is_boss_health = true;
+            var death = go.AddComponent<Death_event>(); death.on = "Model"; death.call = "Death_anim_player";
+            slime.normal_minion_max_count = 2; slime.boom_minion_max_count = 1; slime.heal_minion_max_count = 1;
+            slime.tentacle_count = 2; slime.split_count = 3;
+            slime.explosion_counts = new[] { 1, 1, 1 };
+            BossTree(go, BossTrigger("Slime_wave_ready"), new Boss_clip { on = "Model", call = "Slime_wave", length = 4f },
+                BossTrigger("Slime_split_ready"), new Boss_clip { on = "Model", call = "Slime_split", length = 3f },
+                BossTrigger("Slime_tentacle_ready"), new Boss_clip { on = "Model", call = "Slime_tentacle", length = 4f },
+                BossTrigger("Slime_explosion_ready"), new Boss_clip { on = "Model", call = "Slime_explosion_ready", length = 3.5f },
+                new Boss_clip { on = "Model", call = "Slime_explosion", length = 1f },
+                BossTrigger("Predation_ready"), new Boss_clip { on = "Model", call = "Predation", length = 2f });
         });
     }
 
     // Parasol's enemies and bosses under the map's Addressables label (AddressableDataManager loads it as the run starts).
     static void ParasolEnemies()
     {
-        var slime = EnemyPrefab("Normal_slime", 30);
-        var bat = EnemyPrefab("Normal_bat", 20);
-        var golem = EnemyPrefab("Elite_golem", 120);
-        var boss = BossPrefab("Parasolime");
-        var slimeModel = boss.transform.Find("Model").gameObject;
-        var ps = Wire(slimeModel.AddComponent<Parasolime_script>());
-        ps.anim = slimeModel.AddComponent<Animator>();
-        ps.health = boss.GetComponent<Health>();
         // the encounter's boss waves (Bunny_canon, Sword_queen, Parasolime) each need the boss and its fence
-        var assets = new List<GameObject> { slime, bat, golem, boss, FencePrefab("Parasolime_fence"),
-            BossPrefab("Bunny_canon"), FencePrefab("Bunny_canon_fence"), BossPrefab("Sword_queen"), FencePrefab("Sword_queen_fence") };
-        // a name the label already holds (the scene loaded again, or a test's own prefab) is not registered twice
+        var assets = new List<GameObject> { EnemyPrefab("Normal_slime", 30), EnemyPrefab("Normal_bat", 20), ElitePrefab("Elite_golem", 120),
+            BunnyCanon(), FencePrefab("Bunny_canon_fence"), SwordQueen(), FencePrefab("Sword_queen_fence"), Parasolime(), FencePrefab("Parasolime_fence") };
+        // a name the label already holds (the scene loaded again) is not registered twice
         var held = UnityEngine.AddressableAssets.Addressables.LoadAssetsAsync<GameObject>("Parasol", null).Result;
         if (held != null) assets.RemoveAll(a => held.Any(h => h.name == a.name));
         UnityEngine.AddressableAssets.Addressables.RegisterLabel("Parasol", assets.ToArray());
     }
+}
+
+// What a boss's animation clip does in the editor's assets: its event calls the pattern (on the boss or the named child), and the
+// tree moves on when the clip has played (length seconds).
+public class Boss_clip : ActionTask
+{
+    public string on = "", call;
+    public float length;
+    protected override void OnExecute() { (on == "" ? agent.transform : agent.transform.Find(on)).SendMessage(call, SendMessageOptions.DontRequireReceiver); }
+    protected override void OnUpdate() { if (elapsedTime >= length) EndAction(true); }
+}
+
+// The prefab's death event (wired in the inspector): the named call on the body or its named child when its health dies.
+public class Death_event : MonoBehaviour
+{
+    public string on = "", call;
+    void Awake() { GetComponent<Health>().OnDeath += () => (on == "" ? transform : transform.Find(on)).SendMessage(call, SendMessageOptions.DontRequireReceiver); }
 }

@@ -30,6 +30,7 @@ public static partial class Scenes
         Pooler(pools, "Spawn_warning_pool", UnityHost.Prefab("Spawn_warning", w => w.AddComponent<MMPoolableObject>()), 5);
         Pooler(pools, "random_single_relic_pooler", UnityHost.Prefab("Random_single_relic"), 2);
         Pooler(pools, "SoulcodeGroundAxeHitPool", UnityHost.Prefab("SoulcodeGroundAxeHit"), 2);
+        EnemyPools(pools);
 
         var managers = new GameObject("Managers");
         var gui = new GameObject("UI");

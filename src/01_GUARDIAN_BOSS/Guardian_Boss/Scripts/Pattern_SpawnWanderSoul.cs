@@ -138,9 +138,9 @@ public class Pattern_SpawnWanderSoul : Boss_Pattern
 
     private void Destroy_All_Soul_Fire()
     {
-        foreach (var soul in list_spawend_soulfire)
+        foreach (var soul in list_spawend_soulfire.ToArray())
         {
-            soul.gameObject.SetActive(true);
+            soul.gameObject.SetActive(false);
         }
         blackboard.SetVariableValue(explosion_soul_fire_bool_key, false);
     }

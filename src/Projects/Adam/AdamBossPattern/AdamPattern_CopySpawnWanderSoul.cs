@@ -173,7 +173,7 @@ public class AdamPattern_CopySpawnWanderSoul : MMMonoBehaviour
     {
         foreach (var soulFire in list_spawend_soulfire)
         {
-            soulFire.gameObject.SetActive(true);
+            soulFire.gameObject.SetActive(false);
         }
     }
 

@@ -37,10 +37,10 @@ public class Pattern_Projectile_Scatter : Berserk_Pattern
     {
         if (is_berserk)
         {
-            now_scatter_count = create_scatter_count;
-
+            now_scatter_count = berserk_create_scatter_count;
+            now_projectile_speed = berserk_projectile_speed;
             now_shoot_delay_time = berserk_scatter_shoot_delay_time;
-            now_one_time_projectile_count = one_time_projectile_count;
+            now_one_time_projectile_count = berserk_one_time_projectile_count;
         }
         else
         {

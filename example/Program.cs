@@ -9,10 +9,11 @@ public static class Program
     public static int Main(string[] args)
     {
         bool verbose = Array.IndexOf(args, "-v") >= 0;
-        var dataPath = Path.Combine(Path.GetTempPath(), "game_session_" + Guid.NewGuid().ToString("N"));
+        int save = Array.IndexOf(args, "--save");   // --save DIR: play on the save in DIR and keep it (a second run starts in the lobby)
+        var dataPath = save >= 0 && save + 1 < args.Length ? Path.GetFullPath(args[save + 1]) : Path.Combine(Path.GetTempPath(), "game_session_" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dataPath);
         try { return Session.Play(dataPath, Console.WriteLine, verbose); }
-        finally { try { Directory.Delete(dataPath, true); } catch (IOException) { } }
+        finally { if (save < 0) try { Directory.Delete(dataPath, true); } catch (IOException) { } }
     }
 }
 
@@ -62,7 +63,16 @@ public static class Session
         var title = BootTitle(dataPath, print);
         print($"{T} title shown: language {ES3.Load<string>("Language")}, sessions played {ES3.Load<int>("Player_total_session_count")}, tutorial seen {ES3.Load<bool>("Is_seen_tutorial")}");
         print($"{T} press Start");
-        PressStart(title, "Parasol");
+        if (ES3.Load<bool>("Is_seen_tutorial"))
+        {
+            PressStart(title, "Lobby_scene");           // the tutorial was seen: the lobby, then Dodo's map choice and the gate
+            print($"{T} lobby: weapon {ES3.Load<string>("Equip_weapon")}, playlist {DarkTonic.MasterAudio.MasterAudio.CurrentPlaylistName}; map Parasol chosen, Game_start");
+            Combat_setting_manager.instance.map_buttons[0].GetComponent<Select_map_button>().OnSelect(null);
+            Lobby_manager.instance.Game_start();
+            UnityHost.RunUntil(() => SceneManager.GetActiveScene().name == "Parasol", 20f);
+            UnityHost.Step();
+        }
+        else PressStart(title, "Parasol");
         print($"{T} sessions played {ES3.Load<int>("Player_total_session_count")}");
         var watch = new Watcher(print);
         watch.Play(40f);

@@ -65,6 +65,7 @@ public static partial class Scenes
         UnityHost.RegisterScene("Parasol", Parasol);
         UnityHost.RegisterScene("Spark", Spark);
         UnityHost.RegisterScene("Lormevan", Lormevan);
+        Avatars();
     }
 
     // ---- placeholders: what the scene's inspector would have wired (blank UI and art) ----

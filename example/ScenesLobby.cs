@@ -11,8 +11,358 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
+    static T LobbyPart<T>(GameObject parent, string name) where T : Component { return Child(parent, name).AddComponent<T>(); }
+
+    static T[] LobbyParts<T>(GameObject parent, string name, int n) where T : Component
+    {
+        var a = new T[n];
+        for (int i = 0; i < n; i++) a[i] = LobbyPart<T>(parent, name + i);
+        return a;
+    }
+
+    static GameObject LobbyPanel(GameObject parent, string name, bool active = false)
+    {
+        var g = Child(parent, name); g.SetActive(active); return g;
+    }
+
+    // The avatars' animators and portraits: the "Avatar" Addressables label (AddressableDataManager loads it) and the data's sprite keys.
+    public static void Avatars()
+    {
+        C_Avatar_name_DT.ForEachEntity(e =>
+        {
+            UnityEngine.AddressableAssets.Addressables.Register(e.F_name, new AnimatorOverrideController { name = e.F_name }, "Avatar");
+            var portrait = new Sprite { name = e.F_name };
+            UnityEngine.AddressableAssets.Addressables.Register("Avatar/" + e.F_name, portrait, "Avatar");
+            BansheeGz.BGDatabase.BGRepo.RegisterAsset("Avatar/" + e.F_name, portrait);
+        });
+    }
+
+    // The SoulCodeManager as the lobby and every map hold it: each soul code paired with the addon or weapon upgrade it grants
+    // (Functions_collector.upgrade_for_soulcode_funcs), and the code sets by element and weapon.
+    public static SoulCodeManager SoulCodes(GameObject managers)
+    {
+        var scm = Wire(Child<SoulCodeManager>(managers, "SoulCodeManager").GetComponent<SoulCodeManager>());
+        var pairs = new[] {
+            "SAP_01:ACR_041", "SAP_07:ACR_051", "SAE_07:ACR_011", "SAE_08:ACR_021",
+            "SAE_05:ABO_011", "SAE_06:ABO_021", "SAS_02:ABO_041", "SAS_01:ABO_051",
+            "SAP_03:AIC_011", "SAP_02:AIC_021", "SAS_03:AIC_047", "SAS_04:AIC_051",
+            "SAP_08:ARE_011", "SAP_06:ARE_021", "SAE_04:ARE_041", "SAE_03:ARE_051",
+            "SAE_01:APO_011", "SAE_02:APO_021", "SAS_05:APO_041", "SAS_06:APO_051",
+            "SAP_04:ADR_011", "SAP_05:ADR_021", "SAS_08:ADR_041", "SAS_07:ADR_051",
+            "SWG_01:WGU_011", "SWG_02:WGU_041", "SWG_03:WGU_071", "SWW_01:WWH_011", "SWW_02:WWH_041", "SWW_03:WWH_071",
+            "SWR_01:WRO_011", "SWR_02:WRO_041", "SWR_03:WRO_071", "SWL_01:WLA_011", "SWL_02:WLA_041", "SWL_03:WLA_071",
+            "SWH_01:WHA_011", "SWH_02:WHA_041", "SWH_03:WHA_071" };
+        scm.code_pairs = pairs.Select(p => new Soul_code_pair { after = p.Split(':')[0], before = p.Split(':')[1] }).ToArray();
+        var sets = new Dictionary<string, string> {
+            { "Critical", "ACR" }, { "Bolt", "ABO" }, { "Ice", "AIC" }, { "Bomb", "ARE" }, { "Virus", "APO" }, { "Drone", "ADR" },
+            { "Gun", "WGU" }, { "Whirlwind", "WWH" }, { "Rocket", "WRO" }, { "Laser", "WLA" }, { "Hammer", "WHA" } };
+        scm.soulcode_sets = sets.Select(s => new Soulcode_set { set_name = s.Key, soulcodes = scm.code_pairs.Where(p => p.before.StartsWith(s.Value)).Select(p => p.after).ToList() })
+            .Append(new Soulcode_set { set_name = "Utility", soulcodes = new List<string> { "SSU_01", "SSU_02", "SSU_03", "SSU_04" } })
+            .Append(new Soulcode_set { set_name = "Stack", soulcodes = new List<string> { "SSU_05", "SSU_06", "SSU_07", "SSU_08" } }).ToArray();
+        scm.set_critical_closed_damage_percentage = 10; scm.set_ice_cooldown_percentage = 10; scm.set_drone_attack_speed_percentage = 10;
+        scm.set_bolt_cooldown_percentage = 10; scm.set_virus_attack_speed_percentage = 10; scm.set_bomb_attack_speed_percentage = 10;
+        scm.set_gun_plasma_num = 1; scm.set_gun_plasma_damage_value = 10; scm.set_hammer_damage_bonus = 10; scm.set_hammer_range_bonus = 10;
+        scm.set_laser_battery_size_bonus = 1; scm.set_laser_range_bonus = 10; scm.set_whirlwind_move_attack_speed_bonus = 10;
+        scm.set_whirlwind_closed_attack_damage_bonus = 10; scm.set_rocket_battery_size_bonus = 1; scm.set_rocket_attack_speed_bonus = 10;
+        scm.set_utility_dash_count_bonus = 1; scm.set_extra_health_bonus = 10; scm.set_stack_all_damage_bonus = 10;
+        return scm;
+    }
+
+    // ---- Lobby_scene ----
     public static void Lobby()
     {
+        Persistent();
+        // the lobby's Lobby_manager and Combat_setting_manager read the pause component off the persistent Dialogue Manager
+        var dialogue = PixelCrushers.DialogueSystem.DialogueManager.instance.gameObject;
+        if (dialogue.GetComponent<Pause_during_conversation_custom>() == null) dialogue.AddComponent<Pause_during_conversation_custom>();
         MainCamera();
+        var managers = new GameObject("Managers");
+        var ui = new GameObject("UI");
+        Child<UnityEngine.EventSystems.EventSystem>(ui, "EventSystem");
+        var guiMgr = Child(ui, "GUIManager");
+        var guiCanvas = Child<Canvas>(guiMgr, "Canvas");
+        Child(guiCanvas, "HUD"); Child(guiCanvas, "BuffPanel");
+        var gm_ui = Wire(guiMgr.AddComponent<GUIManager>());
+        gm_ui.PauseScreen.SetActive(false); gm_ui.DeathScreen.SetActive(false);
+        Child<Roguelike_gameManager>(managers, "GameManager");
+        var lm = Child<LevelManager>(managers, "LevelManager").GetComponent<LevelManager>();
+        Child<InputManager>(managers, "InputManager");
+        Child<Input_device_checker>(managers, "Input_device_checker");
+        var volume = Child<UnityEngine.Rendering.Volume>(managers, "Global Volume").GetComponent<UnityEngine.Rendering.Volume>();
+        volume.profile = ScriptableObject.CreateInstance<UnityEngine.Rendering.VolumeProfile>();
+        volume.profile.Add<UnityEngine.Rendering.Universal.ColorAdjustments>();
+        var pools = new GameObject("Global_pools");
+        Pooler(pools, "random_single_relic_pooler", UnityHost.Prefab("Random_single_relic"), 2);
+        Pooler(pools, "SoulcodeGroundAxeHitPool", UnityHost.Prefab("SoulcodeGroundAxeHit"), 2);
+        var scm = SoulCodes(managers);
+        scm.synergyPanel = LobbyPanel(ui, "Synergy_panel");
+        Wire(Child<Avatar_ability_manager>(managers, "Avatar_ability_manager").GetComponent<Avatar_ability_manager>());
+        var am = Addons(managers);
+        var gems = Child(ui, "Gem_slots");
+        for (int i = 0; i < 3; i++)
+        {
+            var gem = LobbyPart<Image>(gems, "Gem" + i).gameObject.AddComponent<CheckGemRecover>();
+            gem.frameUI = LobbyPart<Image>(gem.gameObject, "Frame");
+            gem.gem_on = i == 0;
+            am.gemCounters.Add(gem);
+        }
+        LobbyPart<TextMeshProUGUI>(ui, "Coin_text").gameObject.AddComponent<Coin_text>();
+        var player = PlayerObject();
+        lm.SceneCharacters.Add(player.GetComponent<Character>());
+
+        var c = CombatSetting(ui, am);
+        Security(ui, c);
+        UpgradeBoard(ui);
+        AdamPanel(ui);
+        Story(ui);
+        Codex(ui);
+
+        var lgo = new GameObject("Lobby_manager");
+        var lobby = lgo.AddComponent<Lobby_manager>();
+        lobby.combat_setting_manager = c;
+        lobby.lobby_dialogue = ScriptableObject.CreateInstance<PixelCrushers.DialogueSystem.DialogueDatabase>();
+        lobby.guide_canvas = Child<CanvasGroup>(ui, "Guide_canvas");
+        lobby.avatar_unlock_panel = LobbyPanel(ui, "Avatar_unlock_panel");
+        Wire(lobby.avatar_unlock_panel.AddComponent<Avatar_unlock_panel>());
+        lobby.lormevan_unlock_need_clear_warning_panel = LobbyPanel(ui, "Lormevan_need_clear");
+        lobby.lormevan_pls_waiting_panel = LobbyPanel(ui, "Lormevan_wait");
+        lobby.lormevan_unlock_celebrate_panel = LobbyPanel(ui, "Lormevan_celebrate");
+        lobby.openSoulCodePanel = LobbyPanel(ui, "Open_soul_code_panel");
+        lobby.lobby_pause_splash = LobbyPanel(ui, "Pause_splash");
+        lobby.fakeEndingCut = LobbyPanel(lgo, "Fake_ending_cut");
+        lobby.realEndingAddedObjects = LobbyPanel(lgo, "Real_ending_objects");
+        lobby.npcs = Child(lgo, "Npcs");
+        lobby.roleMarks = new[] { Child(lobby.npcs, "Role_mark0"), Child(lobby.npcs, "Role_mark1") };
+        lobby.mapBackgroundRenderer = LobbyPart<SpriteRenderer>(lgo, "Background");
+        Wire(lobby, "slime_princess", "spark_princess", "spark_princess_home", "gate_anim");
+    }
+
+    // Dodo's combat setting: map panel with its Select_map_buttons, weapon panel with a Select_weapon_button per main weapon.
+    static Combat_setting_manager CombatSetting(GameObject ui, Addon_manager am)
+    {
+        var mapCanvas = Child<CanvasGroup>(ui, "Map_select_canvas");
+        var settingCanvas = Child<CanvasGroup>(ui, "Setting_canvas");
+        var cgo = Child(ui, "Combat_setting_manager");
+        var c = cgo.AddComponent<Combat_setting_manager>();
+        c.is_cbt = true;
+        c.tab_buttons = LobbyParts<Button>(cgo, "Tab", 3);
+        foreach (var b in c.tab_buttons) b.gameObject.AddComponent<Image>();
+        c.setting_panel = Child(settingCanvas, "Setting_panel");
+        c.map_select_panel = Child(mapCanvas, "Map_select_panel");
+        c.setting_views = new GameObject[3];
+        for (int i = 0; i < 3; i++) { c.setting_views[i] = Child(c.setting_panel, "View" + i); Child(Child(Child(c.setting_views[i], "Panel"), "Viewport"), "Content"); }
+        c.map_index_checker_parent = Child(c.map_select_panel, "Checkers");
+        LobbyParts<Image>(c.map_index_checker_parent, "Checker", 3);
+        c.checker_colors = new[] { Color.gray, Color.white };
+        c.lormevan_unlock_guide_panel = LobbyPanel(c.map_select_panel, "Lormevan_guide");
+        c.map_locks = new[] { new Content_lock { content_name = "Parasol" }, new Content_lock { content_name = "Spark" }, new Content_lock { content_name = "Lormevan", is_content_lock = true } };
+        string[] maps = { "Parasol", "Spark", "Lormevan" };
+        c.map_buttons = LobbyParts<Button>(c.map_select_panel, "Map_button", 3);
+        for (int i = 0; i < 3; i++) c.map_buttons[i].gameObject.AddComponent<Select_map_button>().map_name = maps[i];
+        c.map_lock_icons = maps.Select(m => Child(c.map_select_panel, m + "_lock")).ToArray();
+        c.map_icons = maps.Select(m => Child(c.map_select_panel, m + "_icon")).ToArray();
+        c.map_texts = maps.Select(m => LobbyPart<TextMeshProUGUI>(c.map_select_panel, m + "_text").gameObject).ToArray();
+        c.map_sprites = new Sprite[3];
+        c.center_level_description = LobbyPart<TextMeshProUGUI>(c.map_select_panel, "Center_description").gameObject.AddComponent<Text_localizer>();
+        c.center_level_description.table_name = "Security_system_text_DT";
+        c.weapons = new[] { am.weapon_gun, am.weapon_whirlwind, am.weapon_howitzer, am.weapon_laser, am.weapon_hammer };
+        c.weapon_stat_texts = LobbyParts<TextMeshProUGUI>(settingCanvas, "Weapon_stat", 4);
+        c.buy_weapon_button = LobbyPart<Button>(settingCanvas, "Buy_weapon"); Child<TextMeshProUGUI>(c.buy_weapon_button.gameObject, "Price");
+        c.weapon_locks = new Content_lock[0];
+        var weaponContent = c.setting_views[0].transform.Find("Panel/Viewport/Content").gameObject;
+        foreach (var code in new[] { "Gauntlet", "Dual Sword", "Rocket", "Laser", "Hammer" })
+        {
+            var wb = LobbyPart<Button>(weaponContent, code);
+            Child(wb.gameObject, "Selected_mark");
+            wb.gameObject.AddComponent<Select_weapon_button>().weapon_code = code;
+        }
+        c.highlighted_map = "";
+        c.escape_button = "Close_panel";
+        Wire(c, "hammer_button", "dodo", "map_selector", "right_arrow_button", "left_arrow_button", "gun_button");
+        return c;
+    }
+
+    // The security levels on the map panel: sixteen level buttons, blinds and the penalty text.
+    static void Security(GameObject ui, Combat_setting_manager c)
+    {
+        var sgo = Child(c.map_select_panel, "Security_ui_manager");
+        var s = sgo.AddComponent<Security_ui_manager>();
+        s.level_blinds = Enumerable.Range(0, 5).Select(i => Child(sgo, "Blind" + i)).ToArray();
+        s.security_buttons = Enumerable.Range(0, 16).Select(i => Child(sgo, "Security_button" + i)).ToArray();
+        s.security_button_scripts = s.security_buttons.Select(g =>
+        {
+            var b = Wire(g.AddComponent<Security_button_script>(), "unselected_description_text", "selected_description_text");
+            b.unselected_description_text = LobbyPart<TextMeshProUGUI>(g, "Unselected").gameObject.AddComponent<Text_localizer>();
+            b.selected_description_text = LobbyPart<TextMeshProUGUI>(g, "Selected").gameObject.AddComponent<Text_localizer>();
+            b.unselected_description_text.table_name = b.selected_description_text.table_name = "Security_system_text_DT";
+            return b;
+        }).ToArray();
+        Wire(s);
+    }
+
+    // The meta-upgrade board: one element (a Button with its level checkers) per C_Meta_upgrade_price_DT row, named as the row.
+    static void UpgradeBoard(GameObject ui)
+    {
+        var go = Child(ui, "Infinite_upgrade_manager");
+        var panel = Child(go, "Upgrade_panel");
+        var elements = new List<GameObject>(); var locks = new List<Content_lock>();
+        int idx = 0;
+        C_Meta_upgrade_price_DT.ForEachEntity(row =>
+        {
+            var e = Child<Button>(panel, row.F_name);
+            Child<Image>(e, "Image");
+            var checkers = Child(e, "Level_checker");
+            for (int j = 0; j < 5; j++) Child<Image>(checkers, "Check_" + j).AddComponent<Meta_upgrade_level_checker>().upgrade_name = idx;
+            Child(e, "Lock_chain");
+            elements.Add(e); locks.Add(new Content_lock { content_name = row.F_name });
+            idx++;
+        });
+        var m = go.AddComponent<Infinite_upgrade_manager>();
+        m.upgrade_elements = elements.ToArray(); m.upgrade_locks = locks.ToArray(); m.upgrade_panel = panel;
+        foreach (var b in new[] { "upgrade_button", "refund_button", "close_button" })
+        {
+            var button = LobbyPart<Button>(go, b); Child<TextMeshProUGUI>(button.gameObject, "Text");
+            typeof(Infinite_upgrade_manager).GetField(b).SetValue(m, button);
+        }
+        Wire(m);
+    }
+
+    // Adam's panel: soul-code buttons, the four equipped slots, an avatar button per Avatar_name_DT row, buy/equip/slot buttons.
+    static void AdamPanel(GameObject ui)
+    {
+        var go = Child(ui, "Upgrade_soulcode_manager");
+        var m = go.AddComponent<Upgrade_soulcode_manager>();
+        m.adam_panel = LobbyPanel(go, "Adam_panel");
+        m.tab_buttons = LobbyParts<Button>(go, "Tab", 2);
+        foreach (var t in m.tab_buttons) t.gameObject.AddComponent<Image>();
+        var avatars = Child(go, "Avatar_panel");   // active at Start, beside Adam's panel frame
+        var list = new List<GameObject>();
+        C_Avatar_name_DT.ForEachEntity(e =>
+        {
+            var a = Child<Button>(avatars, e.F_name);
+            foreach (var n in new[] { "Shadow", "Shadow (1)", "Lock_chain", "Selected_mark" }) Child(a, n);
+            Child<Image>(a, "Image");
+            Child(Child(a, "Not_buy"), "Lock");
+            list.Add(a);
+        });
+        m.avatar_buttons = list.ToArray();
+        m.buy_panel = LobbyPanel(go, "Buy_panel");
+        LobbyPart<Button>(m.buy_panel, "Buy_confirm");
+        Button PriceButton(string name) { var b = LobbyPart<Button>(avatars, name); Child<TextMeshProUGUI>(b.gameObject, "Price_text"); return b; }
+        m.buy_button = PriceButton("Buy_button");
+        m.buy_soul_code_button = PriceButton("Buy_soul_code");
+        m.buy_soul_code_slot_btn = PriceButton("Buy_slot");
+        m.equip_soul_button = PriceButton("Equip_soul_code");
+        m.equip_off_button = PriceButton("Equip_off");
+        m.buy_soulcode_slot_panel = LobbyPanel(go, "Buy_slot_panel");
+        Soul_code_button SoulButton(GameObject parent, string code, bool equiped)
+        {
+            var g = Child(parent, equiped ? "Equiped_slot" : code);
+            var b = g.AddComponent<Soul_code_button>();
+            b.soul_code = code; b.is_equiped_btn = equiped;
+            b.base_image = g.AddComponent<Image>();
+            b.selected_image = Child(g, "Selected"); b.lock_image = Child(g, "Lock");
+            if (equiped)
+            {
+                b.base_image = Child<Image>(Child(g, "Skill_Icon"), "Base_Image").GetComponent<Image>();
+                Child(g, "Lock_Image");
+                b.selected_buy_slot_image = Child(g, "Selected_buy"); b.normal_buy_slot_image = Child(g, "Normal_buy");
+            }
+            return Wire(b);
+        }
+        var codes = Child(avatars, "Soul_codes");
+        var all = new List<string>();
+        C_SoulCode_price_DT.ForEachEntity(e => { if (e.F_name.StartsWith("S")) all.Add(e.F_name); });
+        m.soul_code_buttons = all.Select(code => SoulButton(codes, code, false)).ToArray();
+        var slots = Child(avatars, "Equiped_slots");
+        m.equiped_soulcode_btns = Enumerable.Range(0, 4).Select(i => SoulButton(slots, "", true)).ToArray();
+        m.canvas_group = Child<CanvasGroup>(go, "Adam_canvas").GetComponent<CanvasGroup>();
+        Wire(m);
+    }
+
+    // The story: the persistent Story_event_manager with each NPC's conversation events, the quest marks and the talk panel.
+    static void Story(GameObject ui)
+    {
+        var marks = new GameObject("Quest_marks");
+        foreach (var n in new[] { "Dodo", "Adam", "GM", "Miyaong" }) Child(marks, n + "_quest_mark").SetActive(false);
+        var talk = Child(ui, "TalkToNPCPanel").AddComponent<TalkToNPCPanel>();
+        talk.panel = LobbyPanel(talk.gameObject, "Panel");
+        talk.npc_icons = new[] { "Dodo", "Adam", "GM", "Miyaong" }.Select(n => Child(talk.panel, n)).ToList();
+        var story = new GameObject("Story_event_manager").AddComponent<Story_event_manager>();
+        story.dodo_event_ids = new[] { "First_try_dodo_event", "First_clear_any_map" };
+        story.adam_event_ids = new[] { "First_try_adam_event", "Open_soul_code", "Talk_adam_at_first_map_clear", "Talk_adam_at_first_secret_get" };
+        story.gm_event_ids = new[] { "First_meet_gm_event" }.Concat(Enumerable.Range(1, 9).Select(i => "Lormevan_episode_0" + i)).ToArray();
+        story.miyaong_event_ids = new[] { "First_meet_miyaong_event" };
+    }
+
+    // The codex canvases: Addon_dictionary_manager (addons, upgrades, relics) and GM_dictionary_manager (mail, encyclopedia).
+    static void Codex(GameObject ui)
+    {
+        var dic = Child(ui, "Dictionary_canvas").AddComponent<Addon_dictionary_manager>();
+        dic.Whole_panel = LobbyPanel(dic.gameObject, "Whole_panel");
+        dic.main_panel = Child(dic.Whole_panel, "Main_panel");
+        dic.detail_panel = Child(dic.Whole_panel, "Detail_panel");
+        foreach (var n in new[] { "core_1_panel", "core_2_panel", "core_support_panel", "core_weapon_3_panel", "weapon_support_panel", "Ooparts_panel", "toolTipBox", "synergy_panel", "cover_image", "synergy_panel_1", "synergy_panel_2" })
+            typeof(Addon_dictionary_manager).GetField(n).SetValue(dic, Child(dic.detail_panel, n));
+        dic.toolTipBox.SetActive(false);
+        List<Button> Buttons(GameObject parent, string name, int n, string mark)
+        {
+            return Enumerable.Range(0, n).Select(i => { var b = LobbyPart<Button>(parent, name + "_" + i); Child(b.gameObject, mark); return b; }).ToList();
+        }
+        dic.synergy_panel_1_icons = LobbyParts<Image>(dic.synergy_panel_1, "Icon", 3).ToList();
+        dic.synergy_panel_2_icons = LobbyParts<Image>(dic.synergy_panel_2, "Icon", 3).ToList();
+        dic.toolTipTitleText = LobbyPart<TextMeshProUGUI>(dic.toolTipBox, "Title");
+        dic.toolTipContentText = LobbyPart<TextMeshProUGUI>(dic.toolTipBox, "Content");
+        dic.toolTipBoxRectTransform = dic.toolTipBox.GetComponent<RectTransform>() ?? dic.toolTipBox.AddComponent<RectTransform>();
+        NeedTooltipIcon Tip(Image i)
+        {
+            var t = i.gameObject.AddComponent<NeedTooltipIcon>();
+            t.toolTipGameObject = dic.toolTipBox; t.toolTipRect = dic.toolTipBoxRectTransform;
+            t.toolTipTitleText = dic.toolTipTitleText; t.toolTipContentText = dic.toolTipContentText;
+            return t;
+        }
+        dic.synergyPanel1Icons = dic.synergy_panel_1_icons.Select(Tip).ToList();
+        dic.synergyPanel2Icons = dic.synergy_panel_2_icons.Select(Tip).ToList();
+        dic.addon_buttons = Buttons(dic.detail_panel, "Addon_tab", 4, "selected");
+        dic.weapon_buttons = Buttons(dic.detail_panel, "Weapon_tab", 5, "selected");
+        dic.ooparts_buttons = Buttons(dic.detail_panel, "Relic_tab", 1, "selected");
+        dic.detail_buttons = Buttons(dic.core_1_panel, "Addon", 31, "highlight");
+        dic.detail_images = dic.detail_buttons.Select(b => b.gameObject.AddComponent<Image>()).ToList();
+        dic.weapon_detail_buttons = Buttons(dic.core_2_panel, "Upgrade", 31, "highlight");
+        dic.weapon_detail_images = dic.weapon_detail_buttons.Select(b => b.gameObject.AddComponent<Image>()).ToList();
+        dic.relic_detail_buttons = Buttons(dic.Ooparts_panel, "Relic", 26, "highlight");
+        dic.oparts_button_scripts = dic.relic_detail_buttons.Select(b =>
+        {
+            var o = b.gameObject.AddComponent<Dictionary_ooparts_button>();
+            o.icon_image = b.gameObject.AddComponent<Image>(); o.unlock_color = Color.white; o.lock_color = Color.black;
+            return o;
+        }).ToList();
+        dic.ulti_codes_list = new List<string>();   // ultimates (codes ending in 5) and duos, as set in the inspector
+        C_Addon_name_DT.ForEachEntity(e => { if (e.F_name.StartsWith("A") && (e.F_name.EndsWith("5") || e.F_name.StartsWith("ADU"))) dic.ulti_codes_list.Add(e.F_name); });
+        dic.main_panel.AddComponent<Controller_UI_pointer>().selectable_objects = new Selectable[] { LobbyPart<Button>(dic.main_panel, "ACR_entry") };
+        Wire(dic);
+
+        var gm = Child(ui, "GM_canvas").AddComponent<GM_dictionary_manager>();
+        var d = gm.gm_dictionary = LobbyPanel(gm.gameObject, "GM_dictionary");
+        gm.menu_buttons = Buttons(d, "Menu", 4, "Not_read_mark").ToArray();
+        foreach (var b in gm.menu_buttons) b.gameObject.AddComponent<Image>();
+        gm.menu_panels = Enumerable.Range(0, 4).Select(i => LobbyPanel(d, "Panel_" + i)).ToArray();
+        foreach (var n in new[] { "Parasol", "Spark", "Lormevan" }) Child(Child(gm.menu_panels[1], n), "Not_read_mark");
+        gm.non_selected_menu_btns = new Sprite[4]; gm.selected_menu_btns = new Sprite[4];
+        gm.menu_btn_highlights = gm.menu_buttons.Select(b => Child(b.gameObject, "Highlight")).ToArray();
+        gm.set_off_group = new[] { Child<CanvasGroup>(ui, "Lobby_hud").GetComponent<CanvasGroup>() };
+        gm.target_info_panels = Enumerable.Range(0, 3).Select(i => Child(d, "Target_" + i)).ToArray();
+        gm.mail_list_view = LobbyPart<UIWidgets.Examples.ListViewButtons>(gm.menu_panels[0], "Mail_list");
+        var mails = Child(Child(Child(gm.mail_list_view.gameObject, "ScrollRect"), "Viewport"), "List");
+        var item = LobbyPart<UIWidgets.Examples.ListViewButtonsComponent>(mails, "Mail_item");
+        Child(item.gameObject, "Not_read_mark"); item.gameObject.AddComponent<Button>(); Child<Image>(item.gameObject, "Profile");
+        gm.mail_list_view.DefaultItem = item;
+        gm.ui_pointers = new[] { gm.menu_panels[0].AddComponent<Controller_UI_pointer>() };
+        gm.ui_pointers[0].selectable_objects = new Selectable[0];
+        gm.enemy_buttons = Buttons(gm.menu_panels[2], "Enemy", 6, "Not_read_mark").ToArray();
+        foreach (var b in gm.enemy_buttons) LobbyPart<TextMeshProUGUI>(b.gameObject, "Name").gameObject.AddComponent<Text_localizer>();
+        gm.enemy_ui_pointer = gm.menu_panels[2].AddComponent<Controller_UI_pointer>();
+        gm.enemy_ui_pointer.selectable_objects = gm.enemy_buttons;
+        Wire(gm);
     }
 }

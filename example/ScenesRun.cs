@@ -60,7 +60,7 @@ public static partial class Scenes
         var lm = Child<LevelManager>(managers, "LevelManager").GetComponent<LevelManager>();
         var slm = Wire(Child<Security_level_manager>(managers, "Security_level_manager").GetComponent<Security_level_manager>());
         slm.current_map = map;
-        Wire(Child<SoulCodeManager>(managers, "SoulCodeManager").GetComponent<SoulCodeManager>());
+        SoulCodes(managers);
         Wire(Child<Avatar_ability_manager>(managers, "Avatar_ability_manager").GetComponent<Avatar_ability_manager>());
         var marks = Child<ReviveMarkManager>(gui, "ReviveMarks").GetComponent<ReviveMarkManager>();
         marks.reviveMarks = new[] { Child(marks.gameObject, "Mark1"), Child(marks.gameObject, "Mark2"), Child(marks.gameObject, "Mark3") };

@@ -73,7 +73,7 @@ public class UiCodexTests
                 return o;
             }).ToList();
             // ultimates (codes ending in 5) and duos, as set in the inspector
-            dic.ulti_codes_list = C_Addon_name_DT_codes().Where(c => c.EndsWith("5") || c.StartsWith("ADU")).ToList();
+            dic.ulti_codes_list = C_Addon_name_DT_codes().Where(c => c.StartsWith("A") && (c.EndsWith("5") || c.StartsWith("ADU"))).ToList();
             dic.main_panel.AddComponent<Controller_UI_pointer>().selectable_objects = new Selectable[] { UiSupport.Ui<Button>(dic.main_panel, "ACR_entry") };
             w.SetActive(false);
         });

@@ -986,6 +986,7 @@ public class Upgrade_soulcode_manager : MMMonoBehaviour
         if(BattleStaticData.avatars[targetAvatar])
         {
             BattleStaticData.selected_avatar = targetAvatar;
+            Avatar_data_save();
             avatar_current_idx = Find_avatar_index(targetAvatar);
             Select_marking();
             Change_avatar(targetAvatar);
@@ -1087,6 +1088,7 @@ public class Upgrade_soulcode_manager : MMMonoBehaviour
         {
             MasterAudio.PlaySoundAndForget("Equip", 1f);
             BattleStaticData.selected_avatar = id;
+            Avatar_data_save();
             avatar_current_idx = Find_avatar_index(id);
             Select_marking();
             Change_avatar(id);
@@ -1135,6 +1137,7 @@ public class Upgrade_soulcode_manager : MMMonoBehaviour
         if(BattleStaticData.avatars[id])
         {
             BattleStaticData.selected_avatar = id;
+            Avatar_data_save();
             avatar_current_idx = Find_avatar_index(id);
             Select_marking();
             Change_avatar(id);

@@ -54,7 +54,7 @@ public static partial class Scenes
         var slm = Wire(Child<Security_level_manager>(managers, "Security_level_manager").GetComponent<Security_level_manager>());
         slm.current_map = map;
         SecurityLevels(slm);
-        Wire(Child<SoulCodeManager>(managers, "SoulCodeManager").GetComponent<SoulCodeManager>());
+        SoulCodes(managers);
         Wire(Child<Avatar_ability_manager>(managers, "Avatar_ability_manager").GetComponent<Avatar_ability_manager>());
         Child<PolyNav.PolyNav2D>(managers, "PolyNav2D");
         var volume = Child<UnityEngine.Rendering.Volume>(managers, "Global Volume").GetComponent<UnityEngine.Rendering.Volume>();

@@ -3,21 +3,548 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Dorsatra.Roguelike;
+using Dorsatra.Roguelike.TopDown_Custom;
 using MoreMountains.Tools;
 using MoreMountains.TopDownEngine;
+using NodeCanvas.BehaviourTrees;
+using NodeCanvas.Framework;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using WalldoffStudios.Indicators;
 
 public static partial class Scenes
 {
+    // ---- Spark: the defense map. The Core (tag and layer "Core") at the centre, four gates with shutters, the boss field and the camera rig ----
     public static void Spark()
     {
-        Run<Defense_map_game_manager>("Spark");
+        var m = Run<Defense_map_game_manager>("Spark");
+        m.spawn_waves_name = "Spark_final_01";
+        m.playlist_name = "Spark_playlist";
+        var map = new GameObject("Spark_map");
+        m.up_spawn_area = SpawnArea(map, "Up_gate", new Vector3(0, 14));
+        m.down_spawn_area = SpawnArea(map, "Down_gate", new Vector3(0, -14));
+        m.left_spawn_area = SpawnArea(map, "Left_gate", new Vector3(-14, 0));
+        m.right_spawn_area = SpawnArea(map, "Right_gate", new Vector3(14, 0));
+        var gates = Child(map, "Gates");
+        m.shutters = new GameObject[4];
+        for (int i = 0; i < 4; i++) { m.shutters[i] = Child<Animator>(gates, "Shutter" + i); m.shutters[i].GetComponent<Animator>().SetBool("Is_open", true); }
+        m.push_cars = new GameObject[0]; m.crush_cars = new GameObject[0];
+        m.real_map = Child(map, "Real_map"); m.broken_map = Child(map, "Broken_map"); m.broken_map.SetActive(false);
+        // the final boss's cut scenes (timelines) and the BF arm's marks: its back wall and where it stands
+        m.bf_arm_change = Child<UnityEngine.Playables.PlayableDirector>(map, "BF_arm_change"); m.bf_arm_change.SetActive(false);
+        m.broken_bf_arm = Child<UnityEngine.Playables.PlayableDirector>(map, "Broken_BF_arm"); m.broken_bf_arm.SetActive(false);
+        m.brokenBFArmHard = Child<UnityEngine.Playables.PlayableDirector>(map, "Broken_BF_arm_hard"); m.brokenBFArmHard.SetActive(false);
+        m.bf_arm_back_collider = Child<BoxCollider2D>(map, "BF_arm_back_collider"); m.bf_arm_back_collider.SetActive(false);
+        m.bf_arm_pos = Child(map, "BF_arm_pos").transform; m.bf_arm_pos.position = new Vector3(0, 12);
+        var field = Child(map, "Boss_field"); var fieldBox = field.AddComponent<BoxCollider2D>(); fieldBox.size = new Vector2(30, 30); fieldBox.isTrigger = true;
+        var fence = Child(map, "Fence"); fence.tag = "Fence"; var fenceBox = fence.AddComponent<BoxCollider2D>(); fenceBox.size = new Vector2(30, 30); fenceBox.isTrigger = true;
+        Camera.main.gameObject.AddComponent<UnityEngine.Experimental.Rendering.Universal.PixelPerfectCamera>();
+        new GameObject("CameraController").AddComponent<CinemachineCameraController>();
+        var bounds = UnityEngine.Object.FindObjectOfType<LevelManager>().gameObject.AddComponent<BoxCollider>(); // the level bounds
+        bounds.size = new Vector3(40, 40, 1);
+
+        var core = new GameObject("Core") { tag = "Core", layer = Layer("Core") };
+        core.AddComponent<CircleCollider2D>().radius = 1.5f;
+        var health = core.AddComponent<TopDown_custom_health>();
+        health.MaximumHealth = 200; health.InitialHealth = 200; health.CurrentHealth = 200; health.DestroyOnDeath = false;
+        m.core_anim = core.AddComponent<Animator>();
+        core.AddComponent<MMHealthBar>();
+        var canvas = Child(core, "Canvas");
+        Child<Slider>(canvas, "Reload_slider");
+        var dc = core.AddComponent<Defense_core>();
+        dc.core_hp_added_value = new int[15];
+        dc.jewel_charging_slider = Child<Slider>(canvas, "Jewel_slider").GetComponent<Slider>();
+        health.OnDeath += dc.OnDeath;                   // the core health's death event calls Defense_core.OnDeath
+        SparkEnemies();
     }
 
+    static BoxCollider2D SpawnArea(GameObject parent, string name, Vector3 at)
+    {
+        var g = Child(parent, name);
+        g.transform.position = at;
+        var box = g.AddComponent<BoxCollider2D>(); box.size = new Vector2(4, 4); box.isTrigger = true;
+        return box;
+    }
+
+    // ---- Lormevan: the closed map with its Lormevan manager, the Hild ending runner and the map centre the bosses appear at ----
     public static void Lormevan()
     {
-        Run<Lormevan_map_manager>("Lormevan");
+        var m = Run<Lormevan_map_manager>("Lormevan");
+        m.spawn_waves_name = "Lormevan_final_01";
+        m.playlist_name = "Lormevan_playlist";
+        Child<Animator>(m.gameObject, "Hild_Ending").SetActive(false);
+        new GameObject("Map_center");
+        m.hidden_item = Child(m.gameObject, "Hidden_item"); m.hidden_item.SetActive(false);
+        // the duo's two health bars, names and profiles
+        var hud = Child(GameObject.Find("UI"), "Tween_boss_HUD");
+        m.melee_bar_panel = Child(hud, "Melee_bar_panel"); m.ranger_bar_panel = Child(hud, "Ranger_bar_panel");
+        m.melee_healthbar_divide_left = Child<MMProgressBar>(m.melee_bar_panel, "Melee_bar").GetComponent<MMProgressBar>();
+        m.ranger_healthbar_divide_right = Child<MMProgressBar>(m.ranger_bar_panel, "Ranger_bar").GetComponent<MMProgressBar>();
+        m.melee_boss_description = Child<TextMeshProUGUI>(m.melee_bar_panel, "Melee_name").GetComponent<TextMeshProUGUI>();
+        m.ranger_boss_description = Child<TextMeshProUGUI>(m.ranger_bar_panel, "Ranger_name").GetComponent<TextMeshProUGUI>();
+        m.melee_boss_description.gameObject.AddComponent<Text_localizer>().table_name = "Enemy_name_DT";
+        m.ranger_boss_description.gameObject.AddComponent<Text_localizer>().table_name = "Enemy_name_DT";
+        m.TweenMeleeProfile = Child(hud, "Melee_profile"); m.TweenRangerProfile = Child(hud, "Ranger_profile");
+        var gpm = UnityEngine.Object.FindObjectOfType<GlobalPoolManager>() ?? new GameObject("GlobalPoolManager").AddComponent<GlobalPoolManager>();
+        if (gpm.transform.Find("Warning_carpet_pool") == null) Pooler(gpm.gameObject, "Warning_carpet_pool", UnityHost.Prefab("Warning_carpet"), 2);
+        LormevanEnemies();
+    }
+
+    // ---- the maps' enemies under their Addressables labels (AddressableDataManager loads the map's label as the run starts) ----
+    static void SparkEnemies()
+    {
+        RegisterMap("Spark", BombLoverPrefab(), RangerPrefab(), BFArmPrefab(), AdamPrefab("Adam_spark_01"));
+    }
+
+    static void LormevanEnemies()
+    {
+        WarningPools();
+        RegisterMap("Lormevan", DarkWizardPrefab(), TweenBossPrefab(), HildPrefab(), AdamPrefab("Adam_lormevan_02"));
+    }
+
+    static void RegisterMap(string label, params GameObject[] bosses)
+    {
+        var assets = new List<GameObject> { EnemyPrefab("Normal_slime", 30), EnemyPrefab("Normal_bat", 20), EnemyPrefab("Elite_golem", 120) };
+        assets.AddRange(bosses);
+        // a name the label already holds (the scene loaded again) is not registered twice
+        var held = UnityEngine.AddressableAssets.Addressables.LoadAssetsAsync<GameObject>(label, null).Result;
+        if (held != null) assets.RemoveAll(a => held.Any(h => h.name == a.name));
+        UnityEngine.AddressableAssets.Addressables.RegisterLabel(label, assets.ToArray());
+    }
+
+    // The warning circles the Lormevan bosses' patterns take from the global pools.
+    static void WarningPools()
+    {
+        var pools = GameObject.Find("Global_pools");
+        Pooler(pools, "Warning_outline_pool", UnityHost.Prefab("Warning_outline", g => g.AddComponent<MMPoolableObject>()), 6);
+        Pooler(pools, "Delay_attack_warning_pool", UnityHost.Prefab("Delay_warning", g => g.AddComponent<MMPoolableObject>()), 5);
+    }
+
+    static T Piece<T>(GameObject parent, string name) where T : Component { return Child<T>(parent, name).GetComponent<T>(); }
+    static MMSimpleObjectPooler PoolOf(GameObject parent, string name, GameObject prefab, int size) { return Pooler(parent, name, prefab, size).GetComponent<MMSimpleObjectPooler>(); }
+    static GameObject PointAt(GameObject parent, string name, Vector3 local) { var p = Child(parent, name); p.transform.localPosition = local; return p; }
+
+    // A boss body: Boss-tagged Enemy_info, health, monster, movement, nav agent, dash, blackboard and tree owner (off until its
+    // intro ends), health bar, a Model and Feedbacks.
+    static GameObject BossBody(GameObject go, string id, int hp)
+    {
+        go.tag = "Enemy";
+        go.layer = Layer("Enemies");
+        go.AddComponent<CircleCollider2D>().radius = 1f;
+        go.AddComponent<Rigidbody2D>();
+        go.AddComponent<TopDownController2D>();
+        var model = Child(go, "Model");
+        model.AddComponent<SpriteRenderer>(); model.AddComponent<Animator>();
+        Child(go, "Feedbacks");
+        var health = go.AddComponent<TopDown_custom_health>();
+        health.InitialHealth = hp; health.MaximumHealth = hp; health.CurrentHealth = hp; health.Model = model;
+        go.AddComponent<TopDown_custom_monster>().CharacterType = Character.CharacterTypes.AI;
+        go.AddComponent<CharacterMovement>().WalkSpeed = 3f;
+        go.AddComponent<CharacterOrientation2D>();
+        go.AddComponent<CharacterDash2D>();
+        go.AddComponent<AIBrain>();
+        go.AddComponent<PolyNavAgent_with_TopDownEngine>();
+        var info = go.AddComponent<Enemy_info>();
+        info.enemy_id = id; info.type = Enemy_tag.Boss;
+        go.AddComponent<MMHealthBar>().HealthBarType = MMHealthBar.HealthBarTypes.Existing;
+        go.AddComponent<Blackboard>();
+        go.AddComponent<BehaviourTreeOwner>().enabled = false;
+        return go;
+    }
+
+    static GameObject MapBossPrefab(string id, int hp, Action<GameObject> parts)
+    {
+        return UnityHost.Prefab(id, go => { BossBody(go, id, hp); parts(go); });
+    }
+
+    // A minion prefab with the body an enemy needs (collider, controller, health, character, movement, nav agent).
+    static GameObject MinionBody(string name, Action<GameObject> extra)
+    {
+        return UnityHost.Prefab(name, go =>
+        {
+            go.tag = "Enemy";
+            go.layer = Layer("Enemies");
+            go.AddComponent<CircleCollider2D>();
+            go.AddComponent<TopDownController2D>();
+            var model = Child(go, "Model"); model.AddComponent<SpriteRenderer>();
+            var h = go.AddComponent<TopDown_custom_health>(); h.InitialHealth = 10; h.MaximumHealth = 10; h.Model = model;
+            go.AddComponent<TopDown_custom_monster>().CharacterType = Character.CharacterTypes.AI;
+            go.AddComponent<CharacterMovement>().WalkSpeed = 2f;
+            go.AddComponent<AIBrain>();
+            go.AddComponent<PolyNavAgent_with_TopDownEngine>();
+            extra(go);
+        });
+    }
+
+    // An enemy bullet prefab: a pooled projectile that hurts the player on touch.
+    static GameObject BossBullet(string name, float speed, int damage)
+    {
+        return UnityHost.Prefab(name, go =>
+        {
+            go.layer = Layer("Projectiles");
+            go.AddComponent<CircleCollider2D>().isTrigger = true;
+            go.AddComponent<Rigidbody2D>().isKinematic = true;
+            var p = go.AddComponent<Projectile>(); p.Speed = speed; p.LifeTime = 5f; p.Direction = Vector3.right;
+            var touch = go.AddComponent<DamageOnTouch>();
+            touch.TargetLayerMask = LayerMask.GetMask("Player"); touch.DamageCaused = damage;
+        });
+    }
+
+    static GameObject PlainProjectile(string name, float speed, float life)
+    {
+        return UnityHost.Prefab(name, g =>
+        {
+            Child(g, "Model");
+            g.AddComponent<CircleCollider2D>().isTrigger = true;
+            var p = g.AddComponent<Projectile>(); p.Speed = speed; p.LifeTime = life;
+        });
+    }
+
+    static IndicatorController BossIndicator(GameObject parent, string name, int lines = 0)
+    {
+        var i = Piece<IndicatorController>(parent, name);
+        for (int k = 0; k < lines; k++) Piece<LineIndicator>(i.gameObject, "Line" + k);
+        return i;
+    }
+
+    // ---- Spark's bosses ----
+    // Bomb lover: her bombs (a pooled bomb whose range indicator holds its IndicatorSettings on a child).
+    static GameObject BombLoverPrefab()
+    {
+        var bomb = UnityHost.Prefab("Bomb_lover_bomb", g =>
+        {
+            var b = Child(g, "Bomb"); b.AddComponent<Rigidbody2D>().isKinematic = true;
+            var model = Piece<SpriteRenderer>(b, "Model");
+            var ind = Piece<IndicatorController>(g, "Boom_range");
+            var settings = Piece<IndicatorSettings>(ind.gameObject, "Settings"); settings.SetRange(2f); settings.SetFillSpeed(2f);
+            var bl = g.AddComponent<Bomb_lover_bomb>();
+            bl.bomb = b.transform; bl.model = model; bl.boom_range_indicator = ind; bl.damage_on_touch = Piece<TopDown_Custom_DamageOnTouch>(g, "Damage_on_touch");
+            bl.shadow = Child(g, "Shadow"); bl.boom_vfx = Child(g, "Boom_vfx");
+            bl.boom_radius = 2f; bl.boom_damage = 20; bl.throw_time = 0.5f;
+            bl.target_layer = LayerMask.GetMask("Player");
+        });
+        return MapBossPrefab("Bomb_lover", 1000, go =>
+        {
+            var lover = go.AddComponent<Bomb_lover_script>();
+            lover.bomb_pool = PoolOf(go, "Bomb_pool", bomb, 20);
+            lover.throw_point = Child(go, "Throw_point").transform;
+            lover.count_per_line = 3; lover.set_interval = 0.1f; lover.interval_ang = 36f;
+            Wire(lover);
+        });
+    }
+
+    static GameObject RangerPrefab()
+    {
+        return MapBossPrefab("Ranger", 1000, go => RangerParts(go.AddComponent<Ranger_script>()));
+    }
+
+    // The ranger's indicators, gun and pools (the Ranger boss, and Adam's ranger clones).
+    static void RangerParts(Ranger_script ranger)
+    {
+        var go = ranger.gameObject;
+        ranger.rapid_shot_indicator = BossIndicator(go, "Rapid_indicator", 6);
+        ranger.moving_shot_indicator = BossIndicator(go, "Moving_indicator", 2);
+        ranger.death_flower_indicator = BossIndicator(go, "Flower_indicator");
+        ranger.bullet_storm_indicator = BossIndicator(go, "Storm_indicator");
+        ranger.rapid_weapon = Piece<ProjectileWeapon>(go, "Rapid_weapon");
+        ranger.shoot_vfx_pool = PoolOf(go, "Shoot_vfx_pool", UnityHost.Prefab("Shoot_vfx"), 6);
+        ranger.snipe_pool = PoolOf(go, "Snipe_pool", UnityHost.Prefab("Snipe_mark"), 1);
+        ranger.rapid_shot_layer = LayerMask.GetMask("Player");
+        ranger.rapid_shot_damage = 20;
+        Wire(ranger);
+    }
+
+    static BF_arm_hand Hand(GameObject arm, string name, bool left, GameObject projectile)
+    {
+        var go = PointAt(arm, name, new Vector3(left ? -4 : 4, -2));
+        var hand = go.AddComponent<BF_arm_hand>();
+        hand.is_left_hand = left;
+        hand.hand_image = Child(go, "Hand_image").transform;
+        hand.shadow = Child(go, "Shadow").transform;
+        hand.anim = go.AddComponent<Animator>();
+        hand.rocket_punch_indicator = Piece<IndicatorController>(go, "Punch_indicator");
+        hand.slam_indicator = Piece<IndicatorController>(go, "Slam_indicator");
+        Piece<IndicatorSettings>(hand.slam_indicator.gameObject, "Settings");
+        hand.sweep_indicator = Piece<IndicatorController>(go, "Sweep_indicator");
+        hand.debugging_mesh = Piece<Mesh_Testing>(go, "Debug_mesh");
+        hand.debugging_mesh.meshRenderer = hand.debugging_mesh.gameObject.AddComponent<MeshRenderer>();
+        hand.debugging_mesh.gameObject.AddComponent<MeshFilter>();
+        hand.slam_vfx = Child(go, "Slam_vfx"); hand.slam_vfx.SetActive(false);
+        hand.slam_ready_vfx = Child(go, "Slam_ready_vfx"); hand.slam_ready_vfx.SetActive(false);
+        hand.punch_collider = Child(go, "Punch_collider"); hand.punch_collider.SetActive(false);
+        hand.sweep_collider = Child(go, "Sweep_collider"); hand.sweep_collider.SetActive(false);
+        hand.slam_target_layer = LayerMask.GetMask("Player");
+        hand.slam_projectile_pool = PoolOf(go, "Slam_projectile_pool", projectile, 16);
+        hand.slam_projectile_spawner_pool = PoolOf(go, "Spawner_pool", UnityHost.Prefab("Projectile_spawner"), 4);
+        hand.hands_up_time = 0.1f; hand.hands_down_time = 0.1f; hand.return_time = 0.2f;
+        hand.slam_count = 1; hand.slam_indicator_time = 1f; hand.slam_stop_time = 0.2f; hand.slam_chase_speed = 30f;
+        hand.slam_interval = 0.4f; hand.leaving_interval = 0f; hand.slam_damage = 20; hand.slam_damage_radius = 3f;
+        hand.punch_indicator_time = 1f; hand.punch_pull_time = 0.5f; hand.punch_charge_time = 0.2f; hand.punch_chase_speed = 30f;
+        hand.punch_move_time = 0.5f; hand.punch_move_distance = 20f; hand.punch_impact_count = 4; hand.punch_damage = 15; hand.punch_damage_radius = 3f;
+        hand.sweep_positioning_time = 0.3f; hand.sweep_indicator_time = 0.3f; hand.sweep_speed = 40f; hand.sweep_stop_delay = 0.2f;
+        Wire(hand);
+        return hand;
+    }
+
+    // BF arm: two hands, the missile launchers, and the field marks it puts up (BF_arm_properties).
+    static GameObject BFArmPrefab()
+    {
+        var props = UnityHost.Prefab("BF_arm_properties", g =>
+        {
+            g.tag = "BF_arm_properties";
+            Child(g, "DroneSpawnPoints");
+            var l = Child(g, "Sweep_to_left_point");
+            PointAt(l, "Left_hand_start_point", new Vector3(10, 0)); PointAt(l, "Left_hand_end_point", new Vector3(-10, 0));
+            PointAt(l, "Right_hand_start_point", new Vector3(14, 0)); PointAt(l, "Right_hand_end_point", new Vector3(-6, 0));
+            var r = Child(g, "Sweep_to_right_point");
+            PointAt(r, "Left_hand_start_point", new Vector3(-14, -4)); PointAt(r, "Left_hand_end_point", new Vector3(6, -4));
+            PointAt(r, "Right_hand_start_point", new Vector3(-10, -4)); PointAt(r, "Right_hand_end_point", new Vector3(10, -4));
+            var behind = PointAt(g, "Behind_area", new Vector3(0, 8)).AddComponent<BoxCollider2D>(); behind.size = new Vector2(30, 4); behind.isTrigger = true;
+            PointAt(g, "Missile_start_left", new Vector3(-10, 6)); PointAt(g, "Missile_start_right", new Vector3(10, 6));
+            PointAt(g, "Missile_limit_up", new Vector3(0, 5)); PointAt(g, "Missile_limit_down", new Vector3(0, -5));
+        });
+        var projectile = PlainProjectile("BF_slam_projectile", 5f, 3f);
+        return MapBossPrefab("BF_arm", 3000, go =>
+        {
+            var arm = go.AddComponent<BF_arm_script>();
+            arm.bf_arm_properties_prefab = props;
+            arm.model = go.transform.Find("Model");
+            arm.camera_shake_feedback = Piece<MoreMountains.Feedbacks.MMFeedbacks>(go, "Camera_shake");
+            arm.left_hand = Hand(go, "Left_hand", true, projectile); arm.right_hand = Hand(go, "Right_hand", false, projectile);
+            arm.sweep_aftermath_pool = PoolOf(go, "Aftermath_pool", UnityHost.Prefab("Sweep_aftermath"), 4);
+            arm.missile_pool = PoolOf(go, "Missile_pool", UnityHost.Prefab("BF_missile"), 20);
+            arm.follow_missile_pool = PoolOf(go, "Follow_missile_pool", UnityHost.Prefab("BF_follow_missile"), 4);
+            arm.missile_launch_trs = new[] { PointAt(go, "Launcher_L", new Vector3(-3, 0)).transform, PointAt(go, "Launcher_R", new Vector3(3, 0)).transform };
+            arm.missile_radius = 2f; arm.missile_set_interval = 0.01f; arm.follow_missile_interval = 0.5f;
+            var health = go.GetComponent<TopDown_custom_health>();
+            health.is_boss_health = true; health.DisableModelOnDeath = false;    // its death plays on the model
+            Wire(arm);
+        });
+    }
+
+    // Adam: his BF ring, bunny clones, line bombs, blasts and the two ranger clones he holds off the field (inactive children).
+    static GameObject AdamPrefab(string id)
+    {
+        return MapBossPrefab(id, 4000, go =>
+        {
+            var adam = go.AddComponent<Adam_script>();
+            adam.is_lormevan = id.Contains("lormevan");
+            adam.spawner_particle = Child(go, "Spawner_particle"); adam.spawner_particle.SetActive(false);
+            adam.shoot_particle = Piece<ParticleSystem>(go, "Shoot_particle");
+            adam.bf_projectile_spawn_pos = Child(go, "Bf_spawn");
+            adam.slam_interval = 0.3f; adam.shoot_time = 1;
+            adam.slam_projectile_pool = PoolOf(go, "Slam_projectile_pool", PlainProjectile("Slam_projectile", 6f, 3f), 8);
+            adam.bunny_jump_carrot_pool = PoolOf(go, "Carrot_pool", BossBullet("Jump_carrot", 5f, 4), 16);
+            adam.bunny_clone_pool = PoolOf(go, "Bunny_clone_pool", UnityHost.Prefab("Bunny_clone", g =>
+            {
+                var c = g.AddComponent<Bunny_clone_jump_shoot>(); c.bullet_count = 8; c.jump_time = 0.5f; c.stay_time = 0.3f;
+            }), 2);
+            adam.spawn_bunny_count = 2; adam.bunny_drop_term = 0.1f;
+            adam.linear_bomb_pool = PoolOf(go, "Line_bomb_pool", UnityHost.Prefab("Line_bomb"), 3);
+            adam.line_bomb_count = 3; adam.spawn_line_bomb_interval = 0.1f;
+            adam.explosion_pool = PoolOf(go, "Explosion_pool", UnityHost.Prefab("Hero_explosion"), 3);
+            adam.ranger_clone = RangerClone(go, "Ranger_clone", new Vector3(30, 0));          // held off the field, beside the stage
+            adam.ranger_clone_2 = RangerClone(go, "Ranger_clone_2", new Vector3(-3, 0));
+            Wire(adam);
+        });
+    }
+
+    static Ranger_script RangerClone(GameObject adam, string name, Vector3 local)
+    {
+        var g = BossBody(PointAt(adam, name, local), name, 500);
+        var r = g.AddComponent<Ranger_script>();
+        RangerParts(r);
+        r.is_clone = true; r.circleR = 6f; r.objSpeed = 90f;
+        g.SetActive(false);
+        return r;
+    }
+
+    // ---- Lormevan's bosses ----
+    // Dark wizard: the wander souls he sends out (pooled SoulFire minions that explode on call).
+    static GameObject DarkWizardPrefab()
+    {
+        var soulFire = MinionBody("Soul_fire", g =>
+        {
+            g.GetComponent<TopDown_custom_health>().shield_effects = new ParticleSystem[0];
+            g.AddComponent<TopDown_Custom_DamageOnTouch>().DamageCaused = 3;
+            g.AddComponent<Warning_Outline_Use>();
+            var soul = g.AddComponent<SoulFire>();
+            soul.movement = g.AddComponent<Zigzag_Movement>();
+            soul.model_obj = g.transform.Find("Model").gameObject;
+            soul.model_renderer = soul.model_obj.GetComponent<SpriteRenderer>();
+            soul.rage_icon_obj = Child(g, "Rage_icon"); soul.shield_obj = Child(g, "Shield");
+            soul.custom_outline = new WarningOutLine();
+            soul.damage_obj = Child(g, "Explosion");
+            var blast = soul.damage_obj.AddComponent<CircleCollider2D>(); blast.radius = 2f; blast.isTrigger = true;
+            soul.damage_obj.AddComponent<Rigidbody2D>().isKinematic = true;
+            soul.explosion_damage_script = soul.damage_obj.AddComponent<Collider_TriggerEnter_Damage_Script>();
+            soul.explosion_damage_script.event_On_Disable = new UnityEngine.Events.UnityEvent();
+            soul.damage_obj.SetActive(false);
+            soul.explosion_damage = 15; soul.explosion_life_time = 0.3f;
+        });
+        return MapBossPrefab("Dark_Wizard", 2000, go =>
+        {
+            var souls = go.AddComponent<Pattern_SpawnWanderSoul>();
+            souls.soul_pool = PoolOf(go, "Soul_pool", soulFire, 4);
+            souls.wander_soul_count = 4; souls.spawn_distance = 3f;
+            souls.wander_soul_life_time_min = 10f; souls.wander_soul_life_time_max = 10f;
+            souls.move_speed = 2f; souls.move_start_interval = 0.2f; souls.zig_zag_correction_angle = 30f; souls.zig_zag_distance = 1f;
+            souls.zig_zag_count_min = 1; souls.zig_zag_count_max = 2;
+            souls.explosion_casting_time = 1f;
+            Wire(souls);
+        });
+    }
+
+    // A laser spear (Hild_laser_spear with its beam, model, animator and muzzle particle) on the player's layer mask.
+    static Hild_laser_spear Laser(GameObject go)
+    {
+        var l = go.AddComponent<Hild_laser_spear>();
+        l.model = Child(go, "Model");
+        l.line = Piece<LineRenderer>(go, "Beam");
+        l.anim = go.AddComponent<Animator>();
+        l.shoot_particle = Child(go, "Shoot_particle"); l.shoot_particle.SetActive(false);
+        l.laser_target_layer = LayerMask.GetMask("Player");
+        l.laser_damage = 30; l.show_delay = 0.2f; l.before_delay = 0.3f; l.laser_life_time = 0.5f; l.after_delay = 0.2f; l.laser_length = 80f;
+        return l;
+    }
+
+    static GameObject LaserAt(GameObject parent, string name, Vector3 at, Vector3 up)
+    {
+        var g = PointAt(parent, name, at); g.transform.up = up; Laser(g); return g;
+    }
+
+    // Hild: her spear slash, flying and laser spears, shock waves and the ultimate's field lasers (roots she leaves at the map centre).
+    static GameObject HildPrefab()
+    {
+        var shooter = UnityHost.Prefab("Spear_shooter", g =>
+        {
+            var strip = Child(g, "Shoot_positions").AddComponent<BoxCollider2D>();
+            strip.size = new Vector2(2, 10); strip.isTrigger = true;
+        });
+        return MapBossPrefab("Hild", 3000, go =>
+        {
+            var hild = go.AddComponent<Hild_script>();
+            hild.anim = go.transform.Find("Model").GetComponent<Animator>();
+            hild.shadow = Child(go, "Shadow");
+            hild.warning = go.transform.Find("Model").gameObject.AddComponent<Warning_outline>();
+            hild.slash_vfx = Child(go, "Slash_vfx");
+            hild.spear_shooter_prefab = shooter;
+            var ult = Child(Child(go, "Ultimate_root"), "Ultimate");
+            hild.ultimate_lasers = new[] { LaserAt(ult, "H0", new Vector3(-40, 0), Vector3.right), LaserAt(ult, "H1", new Vector3(40, 1), Vector3.left),
+                LaserAt(ult, "V0", new Vector3(0, -40), Vector3.up), LaserAt(ult, "V1", new Vector3(1, 40), Vector3.down) };
+            var last = Child(Child(go, "Last_root"), "Last");
+            hild.ultimate_last_lasers = new[] { LaserAt(last, "Vertical", new Vector3(0, -40), Vector3.up), LaserAt(last, "Horizontal", new Vector3(-40, 0), Vector3.right) };
+            var wave = Piece<LineRenderer>(go, "Wave"); wave.gameObject.AddComponent<EdgeCollider2D>().isTrigger = true;
+            var wave2 = Piece<LineRenderer>(go, "Wave2"); wave2.gameObject.AddComponent<EdgeCollider2D>().isTrigger = true;
+            hild.shock_wave_lines = new[] { wave, wave2 };
+            hild.damage_layer = LayerMask.GetMask("Player");
+            hild.laser_spear_pool = PoolOf(go, "Laser_spear_pool", UnityHost.Prefab("Laser_spear", g => Laser(g)), 4);
+            hild.flying_spear_pool = PoolOf(go, "Flying_spear_pool", UnityHost.Prefab("Flying_spear"), 6);
+            hild.shoot_spear_count = 4; hild.shoot_spear_interval = 0.1f; hild.spear_move_time = 1f;
+            hild.spear_slash_first_delay = 0.2f; hild.spear_slash_mid_delay = 0.8f; hild.spear_slash_last_delay = 0.2f;
+            hild.spear_slash_atk_radius = 3f; hild.slash_damage = 20;
+            hild.laser_set_start_dist = 20f; hild.laser_set_end_dist = 15f; hild.laser_spear_set_time = 0.3f; hild.laser_spear_life_time = 1.5f;
+            hild.rampage_count = 3; hild.rampage_shoot_interval = 0.3f;
+            hild.laser_spear_angle = 90f; hild.loop_count = 1; hild.laser_set_interval = 0.1f;
+            hild.shock_wave_segments = 36; hild.shock_wave_start_radius = 2f; hild.shock_wave_end_radius = 12f; hild.shock_wave_time = 1f;
+            hild.shock_wave_count = 2; hild.shock_wave_interval = 0.5f; hild.shock_wave_disappear_time = 0.3f;
+            hild.ultimate_laser_expand_time = 0.5f; hild.ultimate_last_laser_time = 0.5f;
+            go.AddComponent<Orientation_for_spark_bosses>();
+            go.GetComponent<TopDown_custom_health>().is_boss_health = true;
+            Wire(hild);
+            var dash = go.GetComponent<CharacterDash2D>(); dash.DashMode = CharacterDash2D.DashModes.Fixed; dash.Cooldown.Unlimited = true; dash.DashDistance = 5f; dash.DashDuration = 0.2f;
+        });
+    }
+
+    static Angry_Mode_On Angry(GameObject boss)
+    {
+        var a = boss.AddComponent<Angry_Mode_On>();
+        a.model_renderer = boss.transform.Find("Model").GetComponent<SpriteRenderer>();
+        a.angry_obj = Child(boss, "Angry"); a.angry_obj.SetActive(false);
+        a.indicators = new IndicatorController[0];
+        a.translate_time = 1f;
+        return a;
+    }
+
+    // The TweenBoss duo: the manager (the wave's boss) holding the melee (grab, whirlwind) and the ranger (arrow rain); both leave it for the field.
+    static GameObject TweenBossPrefab()
+    {
+        return UnityHost.Prefab("TweenBoss", go =>
+        {
+            go.tag = "Enemy"; go.layer = Layer("Enemies");
+            go.AddComponent<CircleCollider2D>().isTrigger = true;
+            go.AddComponent<AIBrain>();
+            var h = go.AddComponent<TopDown_custom_health>(); h.InitialHealth = 2000; h.MaximumHealth = 2000;
+            var duo = go.AddComponent<Tween_Boss_Manager>();
+            duo.character_state = go.AddComponent<Character>();
+            go.AddComponent<PolyNavAgent_with_TopDownEngine>();
+            var info = go.AddComponent<Enemy_info>(); info.enemy_id = "TweenBoss"; info.type = Enemy_tag.Boss;
+            go.AddComponent<BehaviourTreeOwner>().enabled = false;
+            var melee = BossBody(Child(go, "Tween_melee"), "Tween_melee", 1000);
+            melee.transform.localPosition = new Vector3(-5, 0);
+            var grap = melee.AddComponent<Pattern_DariusGrap>();
+            var chain = Child(melee, "Chain");
+            grap.chain = chain.AddComponent<Chaining_To_Target>();
+            grap.chain.chainLine = chain.AddComponent<LineRenderer>(); grap.chain.chaining_pos = chain.transform;
+            grap.grap_indicator = Piece<IndicatorController>(melee, "Grap_indicator");
+            grap.grap_and_attack_indicator = Piece<IndicatorController>(melee, "Grap_attack_indicator");
+            grap.animator = melee.transform.Find("Model").GetComponent<Animator>();
+            grap.grap_distance = 6f; grap.attraction_correction_range = 1.5f; grap.graping_time = 0.5f;
+            grap.graping_curve = AnimationCurve.Linear(0, 0, 1, 1);
+            melee.AddComponent<Face_to_target_2D>();
+            var whirl = melee.AddComponent<Pattern_HammeringWhirlwind>();
+            whirl.rock_weapon = Piece<Rock_Fall_Weapon>(melee, "Rock_weapon");
+            whirl.wall_detector = Piece<Wall_Detector>(melee, "Wall_detector");
+            duo.melee_angry = Angry(melee);
+            var ranger = BossBody(Child(go, "Tween_ranger"), "Tween_ranger", 1000);
+            ranger.transform.localPosition = new Vector3(5, 0);
+            var rain = ranger.AddComponent<Pattern_ArrowRain>();
+            var bow = Child(ranger, "Arrow_rain_weapon");
+            var rainPool = bow.AddComponent<MMSimpleObjectPooler>();
+            rainPool.GameObjectToPool = UnityHost.Prefab("Arrow_rain_area", g =>
+            {
+                g.AddComponent<MMPoolableObject>().LifeTime = 0f;
+                var area = g.AddComponent<CircleCollider2D>(); area.isTrigger = true; area.radius = 1.5f;
+                g.AddComponent<Collider_TickDamage_Script>();
+            });
+            rainPool.PoolSize = 6;
+            rain.arrow_rain_weapon = bow.AddComponent<Arrow_Rain_Weapon>();
+            rain.partner_buff_object = Child(ranger, "Partner_buff");
+            rain.partner_buff_object.AddComponent<Collider_TickDamage_Script>();
+            rain.warning_outline = ranger.AddComponent<Warning_Outline_Use>();
+            rain.normal_out_line_info = new WarningOutLine(); rain.berserker_out_line_info = new WarningOutLine();
+            rain.animator = ranger.transform.Find("Model").GetComponent<Animator>();
+            rain.rain_area_count = 4; rain.correction_value = 3f; rain.detect_wall_radius = 0.5f;
+            rain.range_damage = 4; rain.damage_interval_time = 0.2f; rain.rain_life_time = 3f;
+            rain.arrow_rain_count = 3; rain.arrow_shoot_interval_time = 0.3f; rain.warning_delay = 0.25f;
+            rain.berserk_tick_damage = 9; rain.field_life_time = 2f;
+            duo.ranger_angry = Angry(ranger);
+            duo.melee = melee; duo.ranger = ranger;
+            duo.melee_blackboard = melee.GetComponent<Blackboard>(); duo.ranger_blackboard = ranger.GetComponent<Blackboard>();
+            duo.melee_health = melee.GetComponent<MMHealthBar>(); duo.ranger_health = ranger.GetComponent<MMHealthBar>();
+            duo.default_interval_time = 2f; duo.berserk_mode_interval_time = 1f; duo.pattern_grap_range = 7f;
+            Wire(duo); Wire(grap); Wire(whirl); Wire(rain);
+        });
+    }
+
+    // ---- loop boundaries: walking into one edge of the map puts the walker just inside the opposite edge ----
+    public static void LoopBoundaries(float half)
+    {
+        var edges = new GameObject("Loop_map_boundaries");
+        LoopEdge(edges, Loop_boundary_type.Left, new Vector3(-half, 0), new Vector2(2, 2 * half));
+        LoopEdge(edges, Loop_boundary_type.Right, new Vector3(half, 0), new Vector2(2, 2 * half));
+        LoopEdge(edges, Loop_boundary_type.Up, new Vector3(0, half), new Vector2(2 * half, 2));
+        LoopEdge(edges, Loop_boundary_type.Down, new Vector3(0, -half), new Vector2(2 * half, 2));
+    }
+
+    static void LoopEdge(GameObject parent, Loop_boundary_type type, Vector3 at, Vector2 size)
+    {
+        var g = PointAt(parent, type + "_boundary", at);
+        var box = g.AddComponent<BoxCollider2D>(); box.size = size; box.isTrigger = true;
+        var b = g.AddComponent<Loop_map_boundary>();
+        b.boundary_type = type; b.offset = 2f; b.recognize_interval = 0.2f;
+        b.target_layer = LayerMask.GetMask("Player", "Enemies");
     }
 }

@@ -18,6 +18,7 @@ public static partial class Scenes
         var cm = Run<Closed_map_game_manager>("Parasol");
         cm.spawn_waves_name = "NewWave_final_00";
         cm.playlist_name = "Parasol_playlist";
+        LoopBoundaries(40f);
     }
 
     // The pieces every map scene holds; the map's own run manager (T) sits under Level/Combat.

@@ -102,6 +102,7 @@ namespace UnityEngine
         internal float __ScaleMax { get { var s = transform.lossyScale; return Math.Max(Math.Abs(s.x), Math.Abs(s.y)); } }
         internal virtual Vector2[] __LocalPoly() { return null; }
         internal virtual bool __Closed { get { return true; } }
+        internal override void __HostDisable() { Physics2D.__Exit(this); }
 
         public int OverlapCollider(ContactFilter2D contactFilter, List<Collider2D> results) { return Physics2D.OverlapCollider(this, contactFilter, results); }
         public Vector2 ClosestPoint(Vector2 position) { var s = Physics2D.__Shape(this); return s == null ? position : s.Closest(position); }
@@ -198,6 +199,12 @@ namespace UnityEngine
             gravity = Vector2.zero; queriesHitTriggers = true; queriesStartInColliders = true;
         }
         internal static void __Forget(Collider2D c) { __touching.Remove(c); }
+        // a collider switched off, deactivated or destroyed ends its contacts there and then (Exit2D now, a new Enter2D on the next step)
+        internal static void __Exit(Collider2D c)
+        {
+            __touching.Remove(c);
+            foreach (var kv in prevPairs.Where(kv => kv.Value.a == c || kv.Value.b == c).ToArray()) { prevPairs.Remove(kv.Key); Notify(kv.Value, "Exit2D"); }
+        }
 
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
         {
@@ -359,8 +366,9 @@ namespace UnityEngine
                 Touch(p.a, p.b); Touch(p.b, p.a);
             }
             var prev = prevPairs; prevPairs = now;
-            foreach (var kv in now)
+            foreach (var kv in now.ToArray())
             {
+                if (!prevPairs.ContainsKey(kv.Key)) continue;   // ended meanwhile by a message (a collider switched off)
                 bool stay = prev.TryGetValue(kv.Key, out var old) && old.trigger == kv.Value.trigger;
                 Notify(kv.Value, stay ? "Stay2D" : "Enter2D");
             }

@@ -57,6 +57,8 @@ public static partial class Scenes
         dc.core_hp_added_value = new int[15];
         dc.jewel_charging_slider = Child<Slider>(canvas, "Jewel_slider").GetComponent<Slider>();
         health.OnDeath += dc.OnDeath;                   // the core health's death event calls Defense_core.OnDeath
+        // the scene's player stays on the field when it dies: the core's fall looks for it to bring the camera back
+        UnityEngine.Object.FindObjectOfType<TopDown_custom_myCharacter>().GetComponent<Health>().DestroyOnDeath = false;
         SparkEnemies();
     }
 
@@ -331,6 +333,14 @@ public static partial class Scenes
         {
             var adam = go.AddComponent<Adam_script>();
             adam.is_lormevan = id.Contains("lormevan");
+            adam.is_spark = id.Contains("spark");
+            // his Spark hand and rapid shot (the ranger's gun), his Lormevan weapons
+            Child(go.transform.Find("Model").gameObject, "2STAGE_Last_Boss-Hand (2)");
+            Child(go, "Lormevan_Weapons");
+            adam.rapid_shot_indicator = BossIndicator(go, "Rapid_indicator", 6);
+            adam.rapid_weapon = Piece<ProjectileWeapon>(go, "Rapid_weapon");
+            adam.shoot_vfx_pool = PoolOf(go, "Shoot_vfx_pool", UnityHost.Prefab("Shoot_vfx"), 6);
+            adam.rapid_shot_layer = LayerMask.GetMask("Player");
             adam.spawner_particle = Child(go, "Spawner_particle"); adam.spawner_particle.SetActive(false);
             adam.shoot_particle = Piece<ParticleSystem>(go, "Shoot_particle");
             adam.bf_projectile_spawn_pos = Child(go, "Bf_spawn");

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -64,8 +65,9 @@ public static class Session
         print($"{T} press Start");
         PressStart(title, "Parasol");
         print($"{T} sessions played {ES3.Load<int>("Player_total_session_count")}");
-        var watch = new Watcher(print);
-        watch.Play(40f);
+        var watch = new Watcher(print) { Choose = true };
+        watch.StopWhen = () => watch.AddonTaken != null && watch.UpgradeTaken != null;   // for now: the boss wave and the game over come with the HUD and the player's pieces
+        watch.Play(300f);
         print($"{T} quit: Application.Quit");
         Application.Quit();
         UnityHost.Step();
@@ -82,7 +84,7 @@ public static class Session
                 if (seen.Add(e.GetType().Name + lines[0])) print("exception: " + e.GetType().Name + ": " + e.Message + "\n" + string.Join("\n", lines, 0, Math.Min(4, lines.Length)));
             }
         }
-        return SceneManager.GetActiveScene().name == "Parasol" && watch.Hits > 0 ? 0 : 1;
+        return watch.Hits > 0 && watch.AddonTaken != null && watch.UpgradeTaken != null && !watch.Stuck ? 0 : 1;
     }
 }
 
@@ -94,8 +96,14 @@ public class Watcher : MoreMountains.Tools.MMEventListener<MoreMountains.TopDown
     public int Hits, Kills, PlayerHits, Spawned;
     public Func<bool> StopWhen;
     public bool Shoot = true;
+    public bool Choose;             // take the rewards offered through their buttons (an addon first, then a weapon upgrade) and play on
+    public float FightBossFor = 8f; // with Choose: seconds of fighting after the first boss shows, then the player gives up (the run ends)
+    public bool GameOver, Stuck;
     public float DamageToEnemies;
     readonly System.Collections.Generic.HashSet<object> seenEnemies = new System.Collections.Generic.HashSet<object>();
+    readonly System.Collections.Generic.HashSet<string> seenSources = new System.Collections.Generic.HashSet<string>();
+    public string AddonTaken, UpgradeTaken;
+    bool addonActs;
 
     public Watcher(Action<string> print)
     {
@@ -115,7 +123,8 @@ public class Watcher : MoreMountains.Tools.MMEventListener<MoreMountains.TopDown
             return;
         }
         Hits++; DamageToEnemies += e.DamageCaused;
-        if (Hits <= 3) print($"{T} hit {Name(e.AffectedCharacter?.gameObject)} for {e.DamageCaused} ({e.PreviousHealth} → {e.CurrentHealth} HP)");
+        string source = Name(e.Instigator).Split('(', '-')[0].Trim();
+        if (Hits <= 3 || seenSources.Add(source)) print($"{T} hit {Name(e.AffectedCharacter?.gameObject)} for {e.DamageCaused} by {source} ({e.PreviousHealth} → {e.CurrentHealth} HP)");
     }
 
     public void OnMMEvent(MoreMountains.TopDownEngine.MMLifeCycleEvent e)
@@ -128,56 +137,153 @@ public class Watcher : MoreMountains.Tools.MMEventListener<MoreMountains.TopDown
 
     static string Name(GameObject g) { return g == null ? "?" : g.name; }
 
-    // Plays until the first level-up's rewards are on screen, the player dies, or maxSeconds of real time pass.
+    // Plays until StopWhen, the player's death, or maxSeconds of real time; without Choose, also until the first level-up's rewards show.
     public void Play(float maxSeconds)
     {
         var gm = Infinity_mode_game_manager.instance;
         var player = Dorsatra.Roguelike.TopDown_Custom.TopDown_custom_myCharacter.instance;
         print($"{T} run: map {gm.selected_map}, security level {gm.security_level_at_start}, encounter {gm.spawn_waves_name}, player {player.selected_avatar} {player._health.CurrentHealth} HP with {player.GetComponent<MoreMountains.TopDownEngine.CharacterHandleWeapon>().CurrentWeapon?.name}");
-        int wave = -1, level = gm.current_level; float exp = gm.current_exp; var state = gm.state;
-        float end = Time.unscaledTime + maxSeconds;
-        UnityHost.SetButton("Player1_Shoot", Shoot);
-        while (Time.unscaledTime < end && gm != null && gm.state != Combat_state.Game_over && (StopWhen == null || !StopWhen()))
+        int wave = -1, level = gm.current_level, errors = UnityHost.Exceptions.Count; float exp = gm.current_exp; var state = gm.state;
+        float end = Time.unscaledTime + maxSeconds, bossAt = -1;
+        bool fight = true;
+        while (Time.unscaledTime < end && gm != null && (StopWhen == null || !StopWhen()))
         {
-            // move in a slow square, aim at the nearest enemy
-            int leg = (int)(Time.time / 1.5f) % 4;
-            UnityHost.SetAxis("Player1_Horizontal", leg == 0 ? 1 : leg == 2 ? -1 : 0);
-            UnityHost.SetAxis("Player1_Vertical", leg == 1 ? 1 : leg == 3 ? -1 : 0);
+            if (gm.state == Combat_state.Game_over && !Choose) break;
+            if (fight && (gm.state == Combat_state.Game_over || bossAt >= 0 && Time.time > bossAt + FightBossFor)) { fight = false; print($"{T} the player stops fighting and walks into the enemies"); }
+            UnityHost.SetButton("Player1_Shoot", Shoot && fight);
             Dorsatra.Roguelike.Enemy_info near = null; float best = float.MaxValue;
             var now = new System.Collections.Generic.HashSet<object>();
             foreach (var e in gm.active_enemies)
             {
                 if (e == null || !e.gameObject.activeInHierarchy) continue;
                 now.Add(e);
-                if (!seenEnemies.Contains(e)) { Spawned++; if (Spawned <= 5) print($"{T} wave {gm.wave_num + 1}: spawned {e.name} ({e.info?.F_name}, {e.health.CurrentHealth} HP) at {e.transform.position}"); }
+                if (!seenEnemies.Contains(e))
+                {
+                    Spawned++;
+                    if (Spawned <= 5 || e.type == Dorsatra.Roguelike.Enemy_tag.Boss) print($"{T} wave {gm.wave_num + 1}: spawned {e.name} ({e.info?.F_name}, {e.health.CurrentHealth} HP) at {e.transform.position}");
+                    if (e.type == Dorsatra.Roguelike.Enemy_tag.Boss && bossAt < 0) bossAt = Time.time;
+                }
                 float d = (e.transform.position - player.transform.position).sqrMagnitude;
                 if (d < best) { best = d; near = e; }
             }
             seenEnemies.Clear(); seenEnemies.UnionWith(now);
             if (near != null && Camera.main != null) UnityHost.SetMousePosition(Camera.main.WorldToScreenPoint(near.transform.position));
+            // aim at the nearest enemy; step away from it when it comes close, else walk a slow square; having given up, walk into it
+            int leg = (int)(Time.time / 1.5f) % 4;
+            var move = near != null && (best < 4f || !fight) ? (Vector2)(player.transform.position - near.transform.position).normalized * (fight ? 1 : -1)
+                : new Vector2(leg == 0 ? 1 : leg == 2 ? -1 : 0, leg == 1 ? 1 : leg == 3 ? -1 : 0);
+            if (gm.state == Combat_state.Game_over || (!fight && near == null)) move = Vector2.zero;
+            UnityHost.SetAxis("Player1_Horizontal", move.x);
+            UnityHost.SetAxis("Player1_Vertical", move.y);
             UnityHost.Step();
+            if (UnityHost.Exceptions.Count != errors) { errors = UnityHost.Exceptions.Count; print($"{T} game exception: {UnityHost.Exceptions[errors - 1].GetType().Name} in {UnityHost.Exceptions[errors - 1].TargetSite?.DeclaringType?.Name}.{UnityHost.Exceptions[errors - 1].TargetSite?.Name}"); }
             if (gm.wave_num != wave) { wave = gm.wave_num; print($"{T} wave {wave + 1} ({gm.current_wave?.F_name}) starts"); }
-            if (gm.current_exp != exp) { exp = gm.current_exp; print($"{T} experience {exp}/{gm.goal_exp}"); }
+            if (gm.current_exp != exp) { exp = gm.current_exp; if (!Choose) print($"{T} experience {exp}/{gm.goal_exp}"); }
             if (gm.current_level != level) { level = gm.current_level; print($"{T} level up → {level}"); }
             if (gm.state != state)
             {
                 state = gm.state;
                 print($"{T} combat state: {state}");
             }
-            if (gm.reward_button != null && gm.reward_button.Length > 0 && gm.reward_button[0].activeSelf)
+            if (gm.reward_button != null && gm.reward_button.Length > 0 && gm.reward_canvas.activeSelf && Array.Exists(gm.reward_button, b => b.activeSelf))
             {
-                foreach (var b in gm.reward_button)
-                    if (b.activeSelf) { var r = b.GetComponent<Reward_select_button>(); print($"{T}   reward offered: {r.current_reward} — {r.title_text.text} [{r.tag_text.text}]"); }
-                break;
+                if (!Choose)
+                {
+                    foreach (var b in gm.reward_button)
+                        if (b.activeSelf) { var r = b.GetComponent<Reward_select_button>(); print($"{T}   reward offered: {r.current_reward} — {r.title_text.text} [{r.tag_text.text}]"); }
+                    break;
+                }
+                TakeReward(gm);
+            }
+            if (Choose) TakePanels(gm);
+            if (Stuck) break;
+            if (GameOver = gm.state == Combat_state.Game_over)
+            {
+                var press = MoreMountains.TopDownEngine.GUIManager.Instance.DeathScreen.transform.Find("Press_any_key_text");
+                if (press.gameObject.activeSelf) { print($"{T} game over screen: \"press any key\""); break; }
             }
         }
         UnityHost.ClearInput();
+    }
+
+    // The level-up screen: an addon first, then a weapon upgrade; the reroll button when the one wanted is not offered.
+    void TakeReward(Infinity_mode_game_manager gm)
+    {
+        UnityHost.Step(2);   // the screen shows before the player clicks
+        var offered = Array.FindAll(gm.reward_button, b => b.activeSelf);
+        foreach (var b in offered) { var r = b.GetComponent<Reward_select_button>(); print($"{T}   reward offered: {r.current_reward} — {r.title_text.text}"); }
+        // an addon of an element whose addons act as the player attacks, a weapon upgrade, a reroll for them, else the first offer
+        var liked = new[] { Addon_type.Bolt, Addon_type.Poison, Addon_type.Critical };
+        Func<GameObject, Dorsatra.Roguelike.Level.Reward_type> type = b => b.GetComponent<Reward_select_button>().current_reward;
+        var pick = addonActs ? null : Array.Find(offered, b => type(b) == Dorsatra.Roguelike.Level.Reward_type.Add_on
+            && Array.IndexOf(liked, ((Reward_addon)b.GetComponent<Reward_select_button>().rewards[0]).addon_item_type) >= 0);
+        if (UpgradeTaken == null) pick = pick ?? Array.Find(offered, b => type(b) == Dorsatra.Roguelike.Level.Reward_type.Black_smith);
+        if (pick == null && gm.reroll_count > 0 && !(addonActs && UpgradeTaken != null)) { print($"{T}   reroll ({gm.reroll_count} left)"); Click(gm.main_addon_reroll_btn.onClick.Invoke); return; }
+        pick = pick ?? offered[0];
+        print($"{T}   click: {pick.GetComponent<Reward_select_button>().current_reward} — {pick.GetComponent<Reward_select_button>().title_text.text}");
+        Click(pick.GetComponent<UnityEngine.UI.Button>().onClick.Invoke);
+    }
+
+    // The hacker's dialogue, the addon connector and the weapon upgrader, as they open.
+    void TakePanels(Infinity_mode_game_manager gm)
+    {
+        if (gm.state == Combat_state.Select_reward && PixelCrushers.DialogueSystem.DialogueManager.isConversationActive)
+        {
+            print($"{T}   dialogue \"{PixelCrushers.DialogueSystem.DialogueManager.lastConversationStarted}\" read through");
+            PixelCrushers.DialogueSystem.DialogueManager.StopConversation();
+        }
+        var am = Addon_manager.instance;
+        if (am.addon_connector_ui.activeSelf)
+        {
+            var connector = am.addon_connector_ui.GetComponent<Addon_connector_ui>();
+            var ids = connector.addon_button_scripts.ConvertAll(b => b.current_addon_id);
+            print($"{T}   addon connector ({connector.current_selected_addon_item_type}) offers {string.Join(", ", ids)}");
+            // addons that act in combat as the player attacks first (a reroll if none is offered), then the elements' core lines
+            string[] liked = { "ABO_011", "APO_021", "ACR_011", "ACR_021", "AIC_021" };
+            if (!addonActs && !ids.Any(liked.Contains) && gm.reroll_count > 0)
+            {
+                Click(connector.reroll_btn.onClick.Invoke);
+                ids = connector.addon_button_scripts.ConvertAll(b => b.current_addon_id);
+                print($"{T}   reroll: the connector offers {string.Join(", ", ids)}");
+            }
+            var choice = liked.FirstOrDefault(ids.Contains) ?? ids.FirstOrDefault(id => id[4] == '0' && id[5] >= '1' && id[5] <= '5' && id[6] == '1' && !id.StartsWith("ADR")) ?? ids[0];
+            int i = ids.IndexOf(choice);
+            AddonTaken = choice; addonActs |= liked.Contains(choice);
+            connector.addon_ui_buttons[i].Select();
+            Click(connector.addon_ui_buttons[i].onClick.Invoke);
+            Click(connector.final_selsect_button.onClick.Invoke);
+            if (AddonTaken.EndsWith("7")) Click(connector.change_accept_button.onClick.Invoke);  // a skill addon asks to confirm the swap
+            if (connector.gameObject.activeSelf) { print($"{T}   the addon connector stays open"); Stuck = true; return; }
+            print($"{T}   addon chosen: {AddonTaken} ({Infinity_mode_data_manager.Instance.Get_localized_text("Addon_name_DT", AddonTaken)}), active addons: {string.Join(", ", am.current_activate_addons_ids_list)}");
+        }
+        if (am.weaponUpgrade_connector_ui.activeSelf)
+        {
+            var ui = am.weaponUpgrade_connector_ui.GetComponent<Weapon_upgrader_ui>();
+            var ids = ui.weapon_upgrade_button_scripts.ConvertAll(b => b.current_popup_upgrade_id);
+            print($"{T}   weapon upgrader offers {string.Join(", ", ids)}");
+            string[] liked = { "WGU_011", "WGU_041", "WGU_021" };   // the shotgun and the gatling first
+            var node = ui.weapon_upgrade_button_scripts[Math.Max(0, ids.FindIndex(liked.Contains))];
+            UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(node.gameObject);
+            Click(node.GetComponent<UnityEngine.UI.Button>().onClick.Invoke);
+            UnityHost.Run(ui.wait_input_time + 0.1f);   // the panel takes no input for a moment after it opens
+            UpgradeTaken = ui.current_selected_upgrade_id;
+            Click(ui.Click_select_button);
+            if (ui.gameObject.activeSelf) { print($"{T}   the weapon upgrader stays open"); Stuck = true; return; }
+            print($"{T}   weapon upgrade chosen: {UpgradeTaken} ({Infinity_mode_data_manager.Instance.Get_localized_text("Weapon_upgradeName_DT", UpgradeTaken)})");
+        }
+    }
+
+    // A click; what its listeners throw is logged as Unity logs it, and the game goes on.
+    static void Click(Action click)
+    {
+        try { click(); }
+        catch (Exception e) { UnityHost.Exceptions.Add(e); }
     }
 
     public void Summary()
     {
         var gm = Infinity_mode_game_manager.instance;
         var meter = UnityEngine.Object.FindObjectOfType<Damage_meter_manager>();
-        print($"summary: {Spawned} enemies spawned, {Hits} hits ({DamageToEnemies} damage), {Kills} kills (damage meter counts {meter?.kill_count}), player hit {PlayerHits} times, level {gm?.current_level}, exp {gm?.current_exp}");
+        print($"summary: {Spawned} enemies spawned, {Hits} hits ({DamageToEnemies} damage), {Kills} kills (damage meter counts {meter?.kill_count}), player hit {PlayerHits} times, level {gm?.current_level}, exp {gm?.current_exp}, addon {AddonTaken ?? "none"}, weapon upgrade {UpgradeTaken ?? "none"}");
     }
 }

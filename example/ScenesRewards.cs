@@ -1,59 +1,69 @@
-// The rewards: the level-up reward screen and its reward scripts, the addon and weapon-upgrade panels.
+// The rewards: the level-up reward screen and its reward scripts, the relic chest, the Addon_manager with its addon collector,
+// the addon connector and weapon upgrader panels, and the addon pieces the player prefab holds.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Dorsatra.Roguelike.TopDown_Custom;
 using MoreMountains.Tools;
 using MoreMountains.TopDownEngine;
+using PrirovexGames;
 using TMPro;
+using TwoDHomingMissiles;
 using UnityEngine;
 using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    // The level-up reward screen: a panel of reward buttons, each able to give any of the rewards.
+    // The level-up reward screen: a panel of reward buttons, each holding its own reward scripts; the relic panel likewise.
     static void RewardCanvas(GameObject gui, Infinity_mode_game_manager cm)
     {
         var canvas = Child<CanvasGroup>(gui, "Reward_canvas");
         Child<TextMeshProUGUI>(Child(canvas, "Top_frame"), "Direction_description");
         Child<TextMeshProUGUI>(canvas, "Reward_description");
         var panel = Child(canvas, "Reward_panel");
-        var scripts = Child(canvas, "Reward_scripts");
-        var rewards = new Reward_base[] {
-            Child<Reward_addon>(scripts, "Reward_addon").GetComponent<Reward_base>(),
-            Child<Reward_addon_level_up>(scripts, "Reward_addon_level_up").GetComponent<Reward_base>(),
-            Child<Reward_weapon_upgrader>(scripts, "Reward_weapon_upgrader").GetComponent<Reward_base>(),
-            Child<Reward_recovery>(scripts, "Reward_recovery").GetComponent<Reward_base>(),
-            Child<Reward_ethereum>(scripts, "Reward_ethereum").GetComponent<Reward_base>(),
-            Child<Reward_relic>(scripts, "Reward_relic").GetComponent<Reward_base>() };
-        foreach (var r in rewards) Wire(r);
-        GameObject[] Buttons(GameObject parent, string name)
-        {
-            var list = new GameObject[3];
-            for (int i = 0; i < 3; i++)
-            {
-                var b = Child<Button>(parent, name + "_" + i);
-                Child<Image>(b, "Reward_image");
-                var rs = Wire(b.AddComponent<Reward_select_button>());
-                rs.rewards = rewards; rs.button_idx = i;
-                b.GetComponent<Button>().onClick.AddListener(rs.Click_to_reward_select);
-                b.SetActive(false);
-                list[i] = b;
-            }
-            return list;
-        }
         cm.reward_canvas = canvas; canvas.SetActive(false);
-        cm.reward_button = Buttons(panel, "Reward_button");
+        cm.reward_button = Enumerable.Range(0, 3).Select(i => RewardButton(panel, "Reward_button_" + i, i)).ToArray();
         var relicCanvas = Child<CanvasGroup>(gui, "Relic_select_canvas");
         Child<TextMeshProUGUI>(relicCanvas, "Content");
         cm.relic_canvas = relicCanvas; relicCanvas.SetActive(false);
-        cm.relic_button = Buttons(Child(relicCanvas, "Reward_panel"), "Relic_button");
+        var relicPanel = Child(relicCanvas, "Reward_panel");
+        cm.relic_button = Enumerable.Range(0, 3).Select(i => RewardButton(relicPanel, "Relic_button_" + i, i)).ToArray();
+        cm.relic_reroll_btn = Child<Button>(relicCanvas, "Reroll_button").GetComponent<Button>();
+        Child<TextMeshProUGUI>(cm.relic_reroll_btn.gameObject, "Text");
+        cm.relic_reroll_btn.onClick.AddListener(cm.Relic_reroll);
         cm.main_addon_reroll_btn = Child<Button>(gui, "Reroll_button").GetComponent<Button>();
         Child<TextMeshProUGUI>(cm.main_addon_reroll_btn.gameObject, "Text");
+        cm.main_addon_reroll_btn.onClick.AddListener(cm.Main_addon_reroll);
     }
 
+    static GameObject RewardButton(GameObject parent, string name, int index)
+    {
+        var b = Child<Button>(parent, name);
+        Child<Image>(b, "Reward_image");
+        var select = Wire(b.AddComponent<Reward_select_button>());
+        select.button_idx = index;
+        var holder = Child(b, "Rewards"); holder.SetActive(false);
+        select.rewards = new Reward_base[] { holder.AddComponent<Reward_addon>(), holder.AddComponent<Reward_addon_level_up>(), holder.AddComponent<Reward_weapon_upgrader>(),
+            holder.AddComponent<Reward_recovery>(), holder.AddComponent<Reward_ethereum>(), holder.AddComponent<Reward_relic>() };
+        foreach (var r in select.rewards) Wire(r);
+        b.GetComponent<Button>().onClick.AddListener(select.Click_to_reward_select);
+        b.SetActive(false);
+        return b;
+    }
 
-    // The Addon_manager: the addon catalogue's scripts under its collector, the main weapons' prefabs (Weapons).
+    // The boss's relic chest the run manager's Relic_pool hands out when a boss falls.
+    static GameObject RelicChestPrefab()
+    {
+        return UnityHost.Prefab("Boss_relic_chest", g =>
+        {
+            g.AddComponent<CircleCollider2D>().isTrigger = true;
+            g.AddComponent<Reward_select_boss_relic>();
+        });
+    }
+
+    // The Addon_manager: every addon's script under its collector (the duos on Duo_collector) with the prefabs and pools each one
+    // spawns from, the addon connector and weapon upgrader panels, the addon test panel (closed), the main weapons' prefabs (Weapons).
     public static Addon_manager Addons(GameObject managers)
     {
         var addons = Child(managers, "Addon_manager");
@@ -61,8 +71,604 @@ public static partial class Scenes
         var am = addons.AddComponent<Addon_manager>();
         am.addon_collector = collector;
         am.gameVersion = Addon_manager.AddonNum.Standard_6; // the full game, not the prologue demo
+        am.interactable_button_guide = Child(addons, "Interact_guide"); am.interactable_button_guide.SetActive(false);
+        var pools = GameObject.Find("Global_pools");
+        if (pools != null) Pooler(pools, "AxeArriveParticlePool", UnityHost.Prefab("AxeArriveParticle", g => g.AddComponent<MMPoolableObject>()), 5);
+        var test = Child(managers, "Addon_testManager").AddComponent<Addon_testManager>();
+        test.addonTestPanel = Child(test.gameObject, "Addon_test_panel"); test.weaponTestPanel = Child(test.gameObject, "Weapon_test_panel"); test.relicTestPanel = Child(test.gameObject, "Relic_test_panel");
+        test.addonTestPanel.SetActive(false); test.weaponTestPanel.SetActive(false); test.relicTestPanel.SetActive(false);
+        am.addon_connector_ui = AddonConnector(addons);
+        am.weaponUpgrade_connector_ui = WeaponUpgrader(addons);
         Weapons(am);
+        CriticalAddons(am, collector);
+        BoltAddons(am, collector);
+        IceAddons(am, collector);
+        PoisonAddons(am, collector);
+        RemoteBombAddons(am, collector);
+        DroneAddons(am, collector);
+        DuoAddons(am, collector);
+        // the addons whose scripts need nothing more from the scene
+        foreach (var t in new[] { typeof(Addon_critical_dash_ability_1), typeof(Addon_critical_loop), typeof(Addon_critical_support_1), typeof(Addon_critical_support_2),
+            typeof(Addon_critical_utility_movement), typeof(Addon_bolt_dash_1), typeof(Addon_bolt_loop), typeof(Addon_bolt_skill_thunder_wave), typeof(Addon_bolt_sub_1),
+            typeof(Addon_bolt_sub_2), typeof(Addon_ice_dash_1), typeof(Addon_ice_loop), typeof(Addon_ice_skill_2), typeof(Addon_ice_support_1), typeof(Addon_ice_support_2),
+            typeof(Addon_poison_dash_1), typeof(Addon_poison_loop), typeof(Addon_poison_skill_1), typeof(Addon_poison_support_1), typeof(Addon_poison_support_2),
+            typeof(Addon_remoteBomb_dash_1), typeof(Addon_remoteBomb_loop), typeof(Addon_remoteBomb_skill_1), typeof(Addon_remoteBomb_support_1),
+            typeof(Addon_remoteBomb_support_2), typeof(Addon_drone_Support_2) })
+            Child(collector, t.Name).AddComponent(t);
         Wire(am);
+        var effect = UnityHost.Prefab("Effect", g => { g.AddComponent<MMPoolableObject>(); g.AddComponent<LightningBolt2D>(); g.AddComponent<ParticleSystem>(); });
+        Holders(am, effect);
+        foreach (var a in collector.GetComponentsInChildren<Addon_base>(true)) Holders(Wire(a), effect);
+        collector.GetComponentInChildren<Addon_drone_core_2_motherShip>(true).motherShip = null;   // the ship comes from its pool
         return am;
+    }
+
+    // What a prefab's plain references hold when the code only plays or pools them: feedbacks, effect pools, holders, particles.
+    static void Holders(Component c, GameObject effect)
+    {
+        foreach (var f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            var v = f.GetValue(c);
+            if (v != null && !(v is UnityEngine.Object o && o == null)) continue;
+            if (f.FieldType == typeof(MoreMountains.Feedbacks.MMFeedbacks)) f.SetValue(c, Child(c.gameObject, f.Name).AddComponent<MoreMountains.Feedbacks.MMFeedbacks>());
+            else if (f.FieldType == typeof(MMSimpleObjectPooler)) f.SetValue(c, AddonPool(c.gameObject, f.Name, effect));
+            else if (f.FieldType == typeof(GameObject)) f.SetValue(c, Child(c.gameObject, f.Name));
+            else if (f.FieldType == typeof(ParticleSystem)) f.SetValue(c, Child(c.gameObject, f.Name).AddComponent<ParticleSystem>());
+            else if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+        }
+    }
+
+    static MMSimpleObjectPooler AddonPool(GameObject parent, string name, GameObject prefab)
+    {
+        var pool = Child(parent, name).AddComponent<MMSimpleObjectPooler>();
+        pool.GameObjectToPool = prefab; pool.PoolSize = 10; pool.PoolCanExpand = true;
+        return pool;
+    }
+
+    // A projectile prefab as the addon prefabs hold it: trigger body, damage on touch against enemies, poolable.
+    static GameObject AddonShot<T>(string name, int damage, Action<GameObject> extra = null) where T : Component
+    {
+        return UnityHost.Prefab(name, g =>
+        {
+            var body = g.AddComponent<CircleCollider2D>();
+            body.radius = 0.5f; body.isTrigger = true;
+            g.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+            extra?.Invoke(g);
+            var touch = g.GetComponent<TopDown_Custom_DamageOnTouch>();
+            if (touch == null) touch = g.AddComponent<TopDown_Custom_DamageOnTouch>();
+            touch.TargetLayerMask = LayerMask.GetMask("Enemies");
+            touch.DamageCaused = damage;
+            touch.DamageCausedKnockbackForce = Vector3.zero;
+            if (g.GetComponent<T>() == null) g.AddComponent<T>();
+            foreach (var p in g.GetComponents<MMPoolableObject>()) if (p.LifeTime == 0f) p.LifeTime = 1.5f;   // back to the pool
+            foreach (var f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
+                if (f.FieldType.IsArray && f.GetValue(g.GetComponent<T>()) == null) f.SetValue(g.GetComponent<T>(), Array.CreateInstance(f.FieldType.GetElementType(), 0));
+        });
+    }
+
+    static GameObject Blast(string name, int damage, float lifetime = 0f, float radius = 0.5f)
+    {
+        return AddonShot<MMPoolableObject>(name, damage, g => { g.AddComponent<MMPoolableObject>().LifeTime = lifetime; g.GetComponent<CircleCollider2D>().radius = radius; });
+    }
+
+    // A Custom_weapon (as the addon prefabs hold them) spawning from a pool of the given prefab.
+    static Custom_weapon AddonWeapon(GameObject parent, string name, GameObject prefab, bool off = false)
+    {
+        var w = Child(parent, name);
+        var weapon = w.AddComponent<Custom_weapon>();
+        weapon.Custom_weapon_ObjectPooler = AddonPool(w, "Pool", prefab);
+        if (off) w.SetActive(false);
+        return weapon;
+    }
+
+    static T Addon<T>(GameObject collector) where T : Component
+    {
+        return Child(collector, typeof(T).Name).AddComponent<T>();
+    }
+
+    // The addon connector panel: every serialized reference its code reaches, four Addon_buttons under the button parent.
+    static GameObject AddonConnector(GameObject parent)
+    {
+        var go = Child(parent, "Addon_connector_ui");
+        go.SetActive(false);
+        var connector = go.AddComponent<Addon_connector_ui>();
+        go.AddComponent<Controller_UI_pointer>();
+        foreach (var f in typeof(Addon_connector_ui).GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            if (f.GetValue(connector) != null && !(f.GetValue(connector) is UnityEngine.Object o && o == null)) continue;
+            if (f.FieldType == typeof(GameObject)) f.SetValue(connector, Framed(go, f.Name));
+            else if (f.FieldType == typeof(Image) || f.FieldType == typeof(TextMeshProUGUI) || f.FieldType == typeof(Button) || f.FieldType == typeof(RectTransform))
+                f.SetValue(connector, Framed(go, f.Name).AddComponent(f.FieldType));
+        }
+        connector.reroll_btn.gameObject.AddComponent<TextMeshProUGUI>();
+        connector.reroll_btn.onClick.AddListener(connector.Reroll_upload);
+        connector.all_arrows = new[] { Framed(go, "arrow0") };
+        connector.level_4_arrows = new[] { Framed(go, "arrow4") };
+        connector.highlightManager = connector.UpgradePopUpExceptionHandling.AddComponent<UpgradeButtonExceptionHandling>();
+        connector.highlightManager.ListButtons = new List<UI_pop_up>();
+        for (int i = 0; i < 4; i++) connector.highlightManager.ListButtons.Add(Framed(go, "Popup_" + i).AddComponent<UI_pop_up>());
+        connector.icon_images = new List<Image>();
+        connector.icon_Image_Popup_scripts = new List<Icon_image_popup>();
+        var buttons = Child(go, "Buttons");
+        Child(buttons, "LegendVfx"); Child(buttons, "DuoVfx");
+        for (int i = 0; i < 4; i++)
+        {
+            var b = Child(buttons, "Addon_button_" + i);
+            b.AddComponent<RectTransform>();
+            var button = b.AddComponent<Button>();
+            var script = b.AddComponent<Addon_button>();
+            script.addon_connector_script = connector;
+            script.current_popup_image = b.AddComponent<Image>();
+            connector.addon_ui_buttons.Add(button);
+            connector.addon_button_scripts.Add(script);
+            connector.infoIconHighlights.Add(Framed(go, "Info_highlight_" + i));
+            var icon = Framed(go, "Icon_" + i).AddComponent<Image>();
+            connector.icon_images.Add(icon);
+            connector.icon_Image_Popup_scripts.Add(icon.gameObject.AddComponent<Icon_image_popup>());
+        }
+        go.GetComponent<Controller_UI_pointer>().selectable_objects = connector.addon_ui_buttons.ToArray();
+        connector.addon_ui_button_0 = connector.addon_ui_buttons[0];
+        connector.addon_ui_button_1 = connector.addon_ui_buttons[1];
+        connector.addon_ui_button_2 = connector.addon_ui_buttons[2];
+        connector.addon_ui_button_3 = connector.addon_ui_buttons[3];
+        return go;
+    }
+
+    // A thing under its own frame (the code switches images' parents on and off).
+    static GameObject Framed(GameObject root, string name)
+    {
+        return Child(Child(root, name + "_frame"), name);
+    }
+
+    // The weapon upgrade panel: four node buttons, the final select button, the reroll button with its label.
+    static GameObject WeaponUpgrader(GameObject parent)
+    {
+        var go = Child(parent, "Weapon_upgrader_ui");
+        go.SetActive(false);
+        var ui = go.AddComponent<Weapon_upgrader_ui>();
+        for (int i = 0; i < 4; i++)
+        {
+            var slot = Child(go, "Slot" + i);
+            Child(slot, "LegendVfx").SetActive(false);
+            var b = Child(slot, "Node" + i);
+            ui.weapon_upgrade_ui_buttons.Add(b.AddComponent<Button>());
+            var node = b.AddComponent<Weapon_upgrade_button>();
+            node.weapon_upgrade_ui = ui;
+            node.current_popup_image = b.AddComponent<Image>();
+            ui.weapon_upgrade_button_scripts.Add(node);
+        }
+        UiPieces(ui, typeof(Icon_image_popup));
+        Child(ui.reroll_btn.gameObject, "Label").AddComponent<TextMeshProUGUI>();
+        ui.wait_input_time = 0.2f;
+        return go;
+    }
+
+    // A panel's UI references (Unity UI and TMPro components, objects, and lists of four of them) each under its own holder.
+    static void UiPieces(MonoBehaviour ui, params Type[] gamePieces)
+    {
+        Func<Type, bool> piece = t => t == typeof(GameObject) || t == typeof(RectTransform) || Array.IndexOf(gamePieces, t) >= 0
+            || (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && t.Namespace != null && (t.Namespace.StartsWith("UnityEngine") || t.Namespace.StartsWith("TMPro")));
+        Func<string, Type, object> make = (name, t) =>
+        {
+            var holder = Child(Child(ui.gameObject, name + "_parent"), name);
+            if (t == typeof(GameObject)) return holder;
+            if (t == typeof(RectTransform)) return holder.GetComponent<RectTransform>() ?? holder.AddComponent<RectTransform>();
+            return holder.AddComponent(t);
+        };
+        for (var t = ui.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+            {
+                var v = f.GetValue(ui);
+                Type elem = f.FieldType.IsArray ? f.FieldType.GetElementType()
+                    : f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) ? f.FieldType.GetGenericArguments()[0] : null;
+                if (elem != null)
+                {
+                    if (!piece(elem) || (v is System.Collections.IList list && list.Count > 0)) continue;
+                    var items = Array.CreateInstance(elem, 4);
+                    for (int i = 0; i < 4; i++) items.SetValue(make(f.Name + i, elem), i);
+                    f.SetValue(ui, f.FieldType.IsArray ? (object)items : Activator.CreateInstance(f.FieldType, items));
+                }
+                else if ((v == null || (v is UnityEngine.Object o && o == null)) && piece(f.FieldType)) f.SetValue(ui, make(f.Name, f.FieldType));
+            }
+    }
+
+    // Critical: the axe, the slash, the legend chance, the chain swords, the critical attack and its legend, the fury skill.
+    static void CriticalAddons(Addon_manager am, GameObject c)
+    {
+        var axe = Addon<Addon_critical_core_1_cocAxe>(c);
+        axe.normal_damage = 30;
+        axe.coc_projectile_weapon = AddonWeapon(axe.gameObject, "Coc_weapon", AddonShot<Coc_projectile>("Coc_axe", 30, g =>
+        {
+            var p = g.AddComponent<Coc_projectile>();
+            p.spinAxe = Child(g, "Spin"); p.arriveAxe = Child(g, "Arrive");
+            p.TrailObj = Child(g, "Trail"); p.axeBombSpawnPos = g.transform;
+        }));
+        var slash = Addon<Addon_critical_core_1_support_cocSlash>(c);
+        slash.slash_damage = 50; slash.spawnParticles = new ParticleSystem[0];
+        slash.slash_weapon_script = AddonWeapon(slash.gameObject, "Slash_weapon", AddonShot<TopDown_custom_projectile>("Coc_slash", 50, g => g.AddComponent<TopDown_custom_projectile>().LifeTime = 0.4f));
+        Addon<Addon_critical_core_1_legend_chance>(c);
+        var chain = Addon<Addon_critical_core_2_support_chain>(c);
+        chain.chain_damage = 50;
+        chain.chain_weapon_script = AddonWeapon(chain.gameObject, "Chain_weapon", AddonShot<BackUp_projectile>("Chain_sword", 50, g =>
+        {
+            var p = g.AddComponent<BackUp_projectile>();
+            p.stop_timer = 0.5f; p.Speed = 10f;
+        }));
+        Addon<Addon_critical_core_2_criticalAttack>(c);
+        Addon<Addon_critical_core_2_legend>(c);
+        am.body_bomb_weapon = AddonWeapon(am.gameObject, "Body_bomb_weapon", Blast("Body_bomb", 1, 0.2f, 2f), true).gameObject;
+        var fury = Addon<Addon_critical_skill_1>(c);
+        fury.consumeHealthValue = 10; fury.durationTime = 6f; fury.level_1_criticalChance_percentage = 15;
+    }
+
+    // Bolt: chain lightning and its evolution, thunder, the electric balls (dropped and orbiting), the lightning rod.
+    static void BoltAddons(Addon_manager am, GameObject c)
+    {
+        Addon<Addon_bolt_core_1_chain_lightning>(c).bolt_level_1_damage = 40;
+        var thunder = Addon<Addon_bolt_core_1_support_thunder>(c);
+        thunder.Thunder_damage = 60;
+        thunder.thunderPooler = AddonPool(thunder.gameObject, "Thunder_pool", UnityHost.Prefab("Thunder_strike", g => g.AddComponent<MMPoolableObject>()));
+        var evolution = Addon<Addon_bolt_core_1_legend_evolution>(c);
+        evolution.chain_lightning_legend_added_damage = 20; evolution.added_thudnerTargetNum = 2;
+        var orbit = Addon<Addon_bolt_core_2_support_orbit_ElectricBall>(c);
+        orbit.orbit_electricBall_damage = 25; orbit.ball_max_spawn_num = 2;
+        var ball = Addon<Addon_bolt_core_2_electric_ball>(c);
+        ball.ball_max_drop_num = 1; ball.electric_ball_damage = 30; ball.drop_ball_tick = 5f;
+        Addon<Addon_bolt_core_2_legend_rod>(c);
+        am.normal_electric_ball_pooler = AddonPool(am.gameObject, "Electric_ball_pool", UnityHost.Prefab("Electric_ball", g =>
+        {
+            g.AddComponent<MMPoolableObject>();
+            g.AddComponent<Electric_ball>().orb_animator = g.AddComponent<Animator>();
+        }));
+        am.electricBallExplosionWeapon = AddonWeapon(am.gameObject, "Electric_ball_explosion_weapon", Blast("Electric_ball_blast", 30, 0.2f), true);
+    }
+
+    // Ice: the beam, the icicles and the frost nova, the aura skill (its blizzard), the icicle call and the second legend.
+    static void IceAddons(Addon_manager am, GameObject c)
+    {
+        Addon<Addon_ice_core_1_beam>(c).ice_beam_damage = 25;
+        var w = Child(am.gameObject, "Ice_beam_weapon");
+        w.SetActive(false);
+        var gun = w.AddComponent<Ice_gun_weapon>();
+        gun._projectileSpawnTransform = w.transform;
+        gun.normal_ice_beam = Child(w, "Normal_beam"); gun.SC_ice_beam = Child(w, "SC_beam");
+        am.ice_beam_weapon = gun;
+        am.ice_beam_projectile_pooler = AddonPool(am.gameObject, "Ice_beam_pool", AddonShot<TopDown_custom_projectile>("Ice_beam_projectile", 25));
+        var icicle = Addon<Addon_ice_core_1_support>(c);
+        icicle.icicle_damage = 20; icicle.icicle_amounts = 3;
+        am.icicle_physical_weapon = AddonWeapon(am.gameObject, "Icicle_weapon", AddonShot<TopDown_custom_projectile>("Icicle", 20, g => g.AddComponent<TopDown_custom_projectile>().Speed = 10f));
+        am.icicle_physical_weapon._projectileSpawnTransform = am.icicle_physical_weapon.transform;
+        am.icicle_physical_weapon.gameObject.SetActive(false);
+        var nova = Addon<Addon_ice_core_1_legend>(c);
+        nova.novaDamage = 100;
+        nova.NovaWeapon = Child(nova.gameObject, "Nova_weapon").AddComponent<Custom_weapon>();
+        am.iceNova_pooler = AddonPool(am.gameObject, "Nova_pool", Blast("Ice_nova", 1, 0.2f, 3f));
+        Addon<Addon_ice_core_2_skill>(c).ice_ora_damage = 20;
+        am.ice_ora_weapon_model = Child(am.gameObject, "Ice_aura_model");
+        am.ice_ora_weapon_model.SetActive(false);
+        var aura = am.ice_ora_weapon_model.AddComponent<MMSimpleObjectPooler>();
+        aura.GameObjectToPool = AddonShot<TopDown_custom_projectile>("Ice_aura", 20, g =>
+        {
+            g.AddComponent<TopDown_custom_projectile>().LifeTime = 0.6f; g.GetComponent<CircleCollider2D>().radius = 2f;
+            g.AddComponent<ThunderBlizzard_customWeapon>();
+        });
+        aura.PoolSize = 3; aura.PoolCanExpand = true;
+        am.thunderStormBlizzard_thunderProjectilePooler = AddonPool(am.gameObject, "Storm_thunders", Blast("Storm_thunder", 1, 0.3f));
+        Addon<Addon_ice_core_2_support>(c);
+        am.icicle_call_weapon = AddonWeapon(am.gameObject, "Icicle_call_weapon", AddonShot<TopDown_custom_projectile>("Call_icicle", 50), true);
+        Addon<Addon_ice_core_2_legend>(c);
+    }
+
+    // Poison: the poison weapon, the darts, the mushrooms, the poison floor, both legends.
+    static void PoisonAddons(Addon_manager am, GameObject c)
+    {
+        Addon<Addon_poison_core_1_poisonWeapon>(c);
+        var dart = Addon<Addon_poison_core_1_support_poison_dart>(c);
+        dart.shoot_count = 2; dart.shoot_dart_amounts = 4; dart.dart_damage = 15;
+        am.poison_dart_weapon = AddonWeapon(am.gameObject, "Poison_dart_weapon", AddonShot<TopDown_custom_projectile>("Poison_dart", 15), true);
+        Addon<Addon_poison_core_1_legend>(c);
+        var mushroom = Addon<Addon_poison_core_2_mushroom>(c);
+        mushroom.mushroom_damage = 35; mushroom.install_tick = 2f;
+        var blast = AddonShot<MMPoolableObject>("Mushroom_blast", 35);
+        am.mushroom_weapon = AddonWeapon(am.gameObject, "Mushroom_weapon", UnityHost.Prefab("Mushroom", g =>
+        {
+            var body = g.AddComponent<CircleCollider2D>();
+            body.radius = 0.5f; body.isTrigger = true;
+            g.AddComponent<MMPoolableObject>();
+            g.AddComponent<Mushroom_model_script>();
+            g.AddComponent<Custom_weapon>().mushroom_explosion_pooler = AddonPool(g, "Blast_pool", blast);
+            var health = g.AddComponent<Custom_weapon_health>();
+            health.is_mushroom = true; health.InitialHealth = 1; health.MaximumHealth = 1;
+        }), true);
+        var floor = Addon<Addon_poison_core_2_support_poison_floor>(c);
+        floor.floor_damage = 12; floor.floor_create_tick = 5f; floor.distance_from_player = 4f; floor.floor_amounts = 1;
+        floor.poison_floor_damage_zone_pooler = AddonPool(floor.gameObject, "Zone_pool", Blast("Poison_zone", 12, 0.2f));
+        am.poison_floor_weapon = AddonWeapon(am.gameObject, "Poison_floor_weapon", UnityHost.Prefab("Poison_floor", g =>
+        {
+            g.AddComponent<MMPoolableObject>();
+            g.AddComponent<Damage_on_cooltime>().tick = 0.5f;
+        }), true);
+        Addon<Addon_poison_core_2_legend>(c);
+    }
+
+    // Remote bombs: the sphere and cube bombs thrown on reload, the special ones thrown every few attacks, both legends.
+    static void RemoteBombAddons(Addon_manager am, GameObject c)
+    {
+        var sphere = Addon<Addon_remoteBomb_core_1_normal_sphere>(c);
+        sphere.shootPercentage = 100; sphere.normal_sphere_remoteBomb_damage = 40; sphere.reach_time = 0.3f;
+        var weapon = Child(am.gameObject, "Remote_bomb_weapon");
+        weapon.SetActive(false);
+        var bombs = am.remote_bomb_weapon = weapon.AddComponent<Remote_bomb_weapon>();
+        bombs.normal_sphere_bomb_pooler = AddonPool(weapon, "Sphere_pool", Bomb("Sphere_bomb", 40, false));
+        var cube = Addon<Addon_remoteBomb_core_1_normal_cube>(c);
+        cube.shootPercentage = 100; cube.normal_cube_remoteBomb_damage = 80; cube.reach_time = 0.3f;
+        bombs.normal_cube_bomb_pooler = AddonPool(weapon, "Cube_pool", Bomb("Cube_bomb", 80, false));
+        Addon<Addon_remoteBomb_core_1_legend>(c);
+        var special = Addon<Addon_remoteBomb_core_2_special_sphere>(c);
+        special.special_remote_bomb_damage = 60; special.shootCount = 3; special.special_remoteBomb_spawn_amounts = 2;
+        var specialCube = Addon<Addon_remoteBomb_core_2_special_cube>(c);
+        specialCube.special_remote_bomb_damage = 90; specialCube.shootCount = 3; specialCube.special_remoteBomb_spawn_amounts = 2;
+        bombs.special_sphere_bomb_pooler = AddonPool(weapon, "Special_sphere_pool", Bomb("Special_sphere", 1, true));
+        bombs.special_cube_bomb_pooler = AddonPool(weapon, "Special_cube_pool", Bomb("Special_cube", 1, true));
+        Addon<Addon_remoteBomb_core_2_legend>(c);
+    }
+
+    // A bomb that lands, then goes off when the player's hits break it.
+    static GameObject Bomb(string name, int damage, bool special)
+    {
+        var blast = AddonShot<MMPoolableObject>(name + "_blast", damage);
+        return UnityHost.Prefab(name, g =>
+        {
+            var body = g.AddComponent<CircleCollider2D>();
+            body.radius = 0.5f; body.isTrigger = true;
+            g.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+            var health = g.AddComponent<Custom_zelda_health>();
+            health.Model = Child(g, "Model");
+            health.InitialHealth = 1; health.MaximumHealth = 1;
+            var w = g.AddComponent<Custom_weapon>();
+            if (special) { w.is_special_remote = true; w.special_explosion_pooler = AddonPool(g, "Blast_pool", blast); }
+            else { w.is_normal_remote = true; w.normal_explosion_pooler = AddonPool(g, "Blast_pool", blast); }
+            var p = g.AddComponent<Custom_howitzer_projectile>();
+            p.is_zelda_model = true; p.model = health.Model; p.Speed = 2;
+        });
+    }
+
+    // A flying body steered by SpaceshipAI (as the drone prefabs hold it).
+    static SpaceshipAI Ship(GameObject g)
+    {
+        var acc = g.AddComponent<Acceleration>();
+        acc.maxSpeed = 10f; acc.accelerationRate = 20f; acc.brakingRate = 20f;
+        var ai = g.AddComponent<SpaceshipAI>();
+        ai.acceleration = acc;
+        ai.transform = g.transform;
+        ai.weapons = new PrirovexGames.Weapon[0];
+        ai.turningEase = new AnimationCurve(new Keyframe(0, 1), new Keyframe(1, 1));
+        ai.minTurnAngle = 180f; ai.maxTurnAngle = 270f;
+        ai.movingType = SpaceshipAI.MovingType.Stopped;
+        return ai;
+    }
+
+    static Custom_weapon Hidden(GameObject parent, string name)
+    {
+        var gun = Child(parent, name);
+        gun.SetActive(false);
+        return gun.AddComponent<Custom_weapon>();
+    }
+
+    // Drones: copy drones, the elite missile drone, the mothership and its intercepters, crush drones, spider mines, the drone
+    // support, the photon cannon skill, both legends (the copy guns, the battle cruiser) and the drone loop.
+    static void DroneAddons(Addon_manager am, GameObject c)
+    {
+        var copy = Addon<Addon_drone_core_1_copyDrone>(c);
+        copy.copyDrone_damage = 20; copy.copyDrone_shoot_amounts = 2;
+        for (int i = 0; i < 2; i++)
+        {
+            var d = Child(c, "Dagger_" + i);
+            d.AddComponent<BoxCollider2D>();
+            d.AddComponent<TopDown_custom_health>();
+            var gun = Child(d, "Gun").AddComponent<Custom_weapon>();
+            gun._projectileSpawnTransform = gun.transform;
+            copy.Daggers.Add(d);
+            var drone = d.AddComponent<CopyDrone>();
+            drone.originModel = Child(d, "Origin_model");
+            drone.IceModel = Child(d, "Ice_model");
+            drone.IceModel.SetActive(false);
+            drone.copyGuns = new[] { Hidden(d, "Copy_gun") };
+            drone.ice_guns = new[] { Hidden(d, "Ice_gun") };
+            drone.ice_guns[0]._projectileSpawnTransform = drone.ice_guns[0].transform;
+            drone.ice_gunsParticles = new[] { Child(d, "Ice_gun_particle") };
+            drone.ice_gunsParticles[0].SetActive(false);
+            copy.allCopyDrones.Add(drone);
+        }
+        am.copyDroneBulletPooler = AddonPool(am.gameObject, "Copy_drone_bullets", AddonShot<TopDown_custom_projectile>("Copy_drone_bullet", 20));
+        Addon<Addon_drone_core_1_legend>(c);
+
+        var elite = Addon<Addon_drone_core_1_support_eliteDrone>(c);
+        elite.elite_homingMissile_damage = 10;
+        var body = Child(elite.gameObject, "Elite_drone");
+        body.SetActive(false);
+        Ship(body);
+        body.AddComponent<MissileLaunchScript>();
+        body.AddComponent<MMSimpleObjectPooler>().GameObjectToPool = AddonShot<EliteDrone_HomingMissile>("Elite_missile", 1, g =>
+        {
+            g.AddComponent<MMPoolableObject>();
+            var bomb = Child(g, "Barrage_bomb"); bomb.SetActive(false);
+            g.AddComponent<EliteDrone_HomingMissile>().barrageBomb = bomb;
+        });
+        var eliteDrone = body.AddComponent<EliteDrone>();
+        eliteDrone.missileSpawnParticle = Child(body, "Missile_spawn").AddComponent<ParticleSystem>();
+        eliteDrone.chainLine = Child(body, "Chain").AddComponent<LineRenderer>();
+        eliteDrone.chainLine.enabled = false;
+        eliteDrone.chainHitLayer = LayerMask.GetMask("Enemies");
+        eliteDrone.ChainDuo = Child(body, "Chain_duo");
+        elite.eliteDrone = body;
+        elite.EliteNormalWeapon = Child(body, "Normal_weapon").AddComponent<Custom_weapon>();
+
+        var mother = Addon<Addon_drone_core_2_motherShip>(c);
+        mother.motherShipPooler = AddonPool(mother.gameObject, "Mothership_pool", UnityHost.Prefab("Mothership", g =>
+        {
+            g.AddComponent<MMPoolableObject>();
+            g.AddComponent<CircleCollider2D>().isTrigger = true;
+            Ship(g);
+            g.AddComponent<TopDown_custom_health>().Model = Child(g, "Model");
+            g.AddComponent<TopDown_Custom_DamageOnTouch>().enabled = false;
+            var m = g.AddComponent<MotherShipDrone>();
+            m.originModel = Child(g, "Origin"); m.crushModel = Child(g, "Crush");
+            var launcher = Child(g, "Launcher").AddComponent<Custom_weapon>();
+            launcher._projectileSpawnTransform = launcher.transform;
+        }));
+        mother.intercepterPooler = AddonPool(mother.gameObject, "Intercepter_pool", AddonShot<IntercepterDrone>("Intercepter", 1, g =>
+        {
+            g.AddComponent<MMPoolableObject>();
+            Ship(g);
+            var i = g.AddComponent<IntercepterDrone>();
+            i.originModel = Child(g, "Origin"); i.poisonModel = Child(g, "Poison");
+            i.shoot_laser_detecting_distance = 8f; i.detecting_layer = LayerMask.GetMask("Enemies");
+            for (int k = 0; k < 2; k++) { i.laser_poses.Add(Child(g, "Laser_pos" + k).transform); i.laser_particles.Add(Child(g, "Laser_fx" + k).AddComponent<ParticleSystem>()); }
+            i.scarabWeapon = Child(g, "Scarab_launcher").AddComponent<Custom_weapon>();
+            i.poisonFloor = Child(g, "Poison_floor_launcher").AddComponent<Custom_weapon>();
+        }));
+        mother.intercepterLaserPooler = AddonPool(mother.gameObject, "Laser_pool", UnityHost.Prefab("Intercepter_laser", g => { g.AddComponent<MMPoolableObject>(); g.AddComponent<LineRenderer>(); }));
+        mother.intercepter_attacker = Child(mother.gameObject, "Intercepter_attacker");
+        mother.spawn_amounts = 2;
+        // the drone pools grow when the drones are first sent (their OnEnable reaches the player)
+        mother.motherShipPooler.PoolSize = 0; mother.intercepterPooler.PoolSize = 0;
+        am.interCepterScarabExplosionPooler = AddonPool(am.gameObject, "Scarab_blast_pool", AddonShot<MMPoolableObject>("Scarab_blast", 1));
+        am.interCepterSmallPoisonFloorPooler = AddonPool(am.gameObject, "Small_poison_floor_pool", AddonShot<MMPoolableObject>("Small_poison_floor", 1));
+
+        var crush = Addon<Addon_drone_core_2_support_crushDrone>(c);
+        crush.crushDrone_damage = 50;
+        crush.crushDrone_weapon = AddonWeapon(crush.gameObject, "Crush_weapon", AddonShot<CrushDrone>("Crush_drone", 1, g =>
+        {
+            g.AddComponent<MMPoolableObject>();
+            Ship(g);
+            g.AddComponent<TopDown_custom_health>();
+            g.AddComponent<CrushDrone>();
+        }), true);
+        crush.crushDrone_weapon.Custom_weapon_ObjectPooler.PoolSize = 0;
+        crush.crushDrone_weapon._projectileSpawnTransform = crush.crushDrone_weapon.transform;
+
+        var legend = Addon<Addon_drone_core_2_legend>(c);
+        var ship = Child(legend.gameObject, "Battle_cruiser");
+        ship.SetActive(false);
+        var barrage = ship.AddComponent<Custom_weapon>();
+        barrage.Custom_weapon_ObjectPooler = AddonPool(ship, "Barrage_pool", UnityHost.Prefab("Barrage_bomb", g =>
+        {
+            g.AddComponent<Custom_weapon>();
+            var p = g.AddComponent<Custom_poolable_object>();
+            p.is_timeBomb = true; p.LifeTime = 0.3f;
+            g.AddComponent<BattleBarrageProjectile>();
+        }));
+        ship.AddComponent<BattleCruiser>().barragePoses = new[] { Child(ship, "Left_hatch").transform, Child(ship, "Right_hatch").transform };
+        ship.transform.position = new Vector3(-30, 25, 0);
+        legend.battleCruiser = ship;
+        am.battleBarrageExplosionPooler = AddonPool(am.gameObject, "Barrage_blast_pool", Blast("Barrage_blast", 1, 0.2f, 2f));
+        Addon<Addon_drone_loop>(c);
+
+        // spider mines: dropped on each dash, they blow up when their fuse ends
+        var mines = Addon<Addon_drone_dash_1>(c);
+        mines.mineDamage = 50;
+        mines.drone_mine_pool = AddonPool(mines.gameObject, "Mine_pool", UnityHost.Prefab("Spider_mine", g =>
+        {
+            g.AddComponent<SpiderMineExplosionWeapon>();
+            g.AddComponent<CustomHitableBomb_poolableScript>().LifeTime = 0.5f;
+        }));
+        am.mineWeapon = Child(am.gameObject, "Mine_weapon").AddComponent<Custom_weapon>();
+        am.mineWeapon.gameObject.SetActive(false);
+        am.mineExplosionPooler = AddonPool(am.gameObject, "Mine_blast_pool", Blast("Mine_blast", 1, 0.2f, 2f));
+
+        Addon<Addon_drone_Support_1>(c).droneDamageUpPercentage = 15;
+
+        // photon cannon skill: the skill sets down a cannon that shoots the nearest enemy
+        Addon<Addon_drone_skill_1>(c).photonCannonDamage = 100;
+        am.photonCannonWeapon = AddonWeapon(am.gameObject, "Photon_cannon_weapon", UnityHost.Prefab("Photon_cannon", g =>
+        {
+            g.AddComponent<CircleCollider2D>().isTrigger = true;
+            g.AddComponent<Custom_poolable_object>().LifeTime = 10f;
+            var cannon = Child(g, "Cannon").AddComponent<PhotonCannon>();
+            cannon.spawnPos = cannon.transform;
+        }));
+        am.photonProjectilePooler = AddonPool(am.gameObject, "Photon_bullets", AddonShot<TopDown_custom_projectile>("Photon_bullet", 1, g => g.AddComponent<TopDown_custom_projectile>().Speed = 20f));
+    }
+
+    static T Duo<T>(GameObject collector, string id, Addon_type a, Addon_type b) where T : Addon_base
+    {
+        var duo = collector.transform.Find("Duo_collector").gameObject.AddComponent<T>();
+        duo.addon_id = id; duo.is_duo_addon = true; duo.addon_type = a; duo.addon_2_type = b;
+        return duo;
+    }
+
+    static MMSimpleObjectPooler DuoPool(Addon_manager am, string name)
+    {
+        return AddonPool(am.gameObject, name, AddonShot<MMPoolableObject>(name + "_item", 1, g => g.AddComponent<MMPoolableObject>()));
+    }
+
+    // The duos (two elements' addons combined), all on Duo_collector, with the weapons and pools they switch the addons to.
+    static void DuoAddons(Addon_manager am, GameObject c)
+    {
+        Duo<Addon_Duo_Elemental_BloodThunder>(c, "ADU_016", Addon_type.Critical, Addon_type.Bolt);
+        am.bloodThunderWeapon = AddonWeapon(am.gameObject, "Blood_thunder_weapon", AddonShot<MMPoolableObject>("Blood_thunder", 50, g => g.AddComponent<MMPoolableObject>()), true);
+        Duo<Addon_Duo_Elemental_BombBall>(c, "ADU_026", Addon_type.Bolt, Addon_type.RemoteBomb);
+        am.bombBallPooler = DuoPool(am, "Bomb_ball");
+        Duo<Addon_Duo_Elemental_AxeBomb>(c, "ADU_036", Addon_type.Critical, Addon_type.RemoteBomb);
+        Duo<Addon_Duo_Elemental_ElectricPosionDart>(c, "ADU_046", Addon_type.Bolt, Addon_type.Poison);
+        am.electricDartPooler = DuoPool(am, "Electric_dart");
+        Duo<Addon_Duo_Elemental_FatalWound>(c, "ADU_056", Addon_type.Critical, Addon_type.Poison);
+        Duo<Addon_Duo_Elemental_PoisonOfRuin>(c, "ADU_066", Addon_type.Poison, Addon_type.RemoteBomb);
+        Duo<Addon_Duo_physical_Frozen>(c, "ADU_076", Addon_type.Ice, Addon_type.RemoteBomb);
+        am.frozenBombModelPooler = DuoPool(am, "Frozen_bomb");
+        Duo<Addon_Duo_Physical_FrostDrone>(c, "ADU_086", Addon_type.Ice, Addon_type.Drone);
+        am.droneIceBeamProjectilePooler = AddonPool(am.gameObject, "Drone_ice_beams", AddonShot<TopDown_custom_projectile>("Drone_ice_beam", 1));
+        Duo<Addon_Duo_physical_BarrageOfHero>(c, "ADU_096", Addon_type.RemoteBomb, Addon_type.Drone);
+        var shatter = Duo<Addon_Duo_physical_Shatter>(c, "ADU_106", Addon_type.Critical, Addon_type.Ice);
+        shatter.shatter_Weapon = Hidden(shatter.gameObject, "Shatter_weapon");
+        am.flakeShootingWeaponPooler = DuoPool(am, "Flake");
+        Duo<Addon_Duo_Physical_Whipping>(c, "ADU_116", Addon_type.Critical, Addon_type.Drone);
+        am.axeHitParticlePooler = DuoPool(am, "Axe_hit_particle");
+        var antiGod = Duo<Addon_Duo_Physical_AntiGodBomb>(c, "ADU_126", Addon_type.Critical, Addon_type.RemoteBomb);
+        antiGod.AntiGodBombWeapon = AddonWeapon(antiGod.gameObject, "Anti_god_bomb_weapon", AddonShot<MMPoolableObject>("Anti_god_bomb", 1, g => g.AddComponent<MMPoolableObject>().LifeTime = 1f), true);
+        Duo<Addon_Duo_Call_BzzzBubbleBubble>(c, "ADU_136", Addon_type.Poison, Addon_type.Bolt);
+        Duo<Addon_Duo_Call_ThunderBlizzard>(c, "ADU_146", Addon_type.Ice, Addon_type.Bolt);
+        Duo<Addon_Duo_Call_FrozenMushroom>(c, "ADU_156", Addon_type.Poison, Addon_type.Ice);
+        am.iceMushRoomModelPooler = DuoPool(am, "Ice_mushroom");
+        // the maverick drone: active in the scene (the duo finds its gun with GetComponentInChildren, which skips inactive objects)
+        var maverick = Duo<Addon_Duo_Call_Maverick>(c, "ADU_166", Addon_type.Bolt, Addon_type.Drone);
+        var drone = maverick.maverick = Child(maverick.gameObject, "Maverick");
+        Ship(drone);
+        drone.AddComponent<Maverick>();
+        Child(drone, "Gun").AddComponent<Custom_weapon>();
+        maverick.normalShotSpawnPos = drone.transform;
+        maverick.thunderShootSearchingPoses = new[] { drone.transform };
+        maverick.thunderShootSpawnPoses = new[] { drone.transform };
+        maverick.thunderShootChargingParticle = new[] { Child(drone, "Charging") };
+        maverick.shootParticles = new[] { Child(drone, "Shot") };
+        maverick.thunderLayerMask = LayerMask.GetMask("Enemies");
+        am.eliteDroneNormalBulletPooler = AddonPool(am.gameObject, "Maverick_bullets", AddonShot<TopDown_custom_projectile>("Maverick_bullet", 20));
+        Duo<Addon_Duo_Call_FrozenHeart>(c, "ADU_176", Addon_type.Ice, Addon_type.Drone);
+        Duo<Addon_Duo_Call_PoisonInterCepter>(c, "ADU_186", Addon_type.Poison, Addon_type.Drone);
+    }
+
+    // The addon pieces of the player prefab: the copy drones' slots, where the battle cruiser comes in and leaves, the basic skill.
+    static void AddonPlayerParts(GameObject g)
+    {
+        var player = g.GetComponent<TopDown_custom_myCharacter>();
+        player.droneParent = Child(g, "Drone_parent");
+        player.droneParent.SetActive(false);
+        for (int i = 0; i < 2; i++)
+        {
+            var slot = Child(player.droneParent, "Dagger_slot_" + i);
+            slot.transform.localPosition = new Vector3(2, 2 * i, 0);
+            player.daggersSpawnPos.Add(slot);
+        }
+        player.battleSpawnPos = Child(g, "Battle_spawn").transform;
+        player.battleSpawnPos.localPosition = new Vector3(-30, 25, 0);
+        player.battleEndPos = Child(g, "Battle_end").transform;
+        player.battleEndPos.localPosition = new Vector3(-14, 25, 0);
+        var model = Child(g, "Basic_skill_model");
+        model.AddComponent<MMSimpleObjectPooler>().GameObjectToPool = AddonShot<TopDown_custom_projectile>("Basic_skill_bolt", 40);
+        var basic = g.AddComponent<Basic_skill_ability>();
+        basic.custom_weapon_model = model;
+        basic.skill_code = "ABA_007";
+        player.basicSpellAbility = basic;
     }
 }

@@ -76,13 +76,14 @@ public static partial class Scenes
         Addons(managers);
 
         var player = PlayerObject();
+        AddonPlayerParts(player);
         lm.SceneCharacters.Add(player.GetComponent<Character>());
 
         var level = new GameObject("Level");
         var holder = Child(level, "Combat");
         Child(level, "CompleteCanvas");
         var gm = Child(holder, typeof(T).Name);
-        Pooler(gm, "Relic_pool", UnityHost.Prefab("Relic"), 2);
+        Pooler(gm, "Relic_pool", RelicChestPrefab(), 2);
         Child(gm, "AdamSpaceMap"); Child(gm, "AdamSpaceSpriteMask"); Child(gm, "AdamSpaceInstall");
         var cm = gm.AddComponent<T>();
         cm.progress_clear_colors = new[] { Color.white, Color.yellow };

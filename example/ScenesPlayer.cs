@@ -448,12 +448,6 @@ public static partial class Scenes
         var fists = punch.AddComponent<MMSimpleObjectPooler>();
         fists.GameObjectToPool = Bullet("Punch", 200f, 2f, "Special_attacker", damage: 55);
         ch.bouncyWeapon.ObjectPooler = fists;
-        // the basic skill (a Skill_custom_weapon shooting from its model's pool), the skill a run starts with
-        var skillModel = Child(g, "Basic_skill_model");
-        skillModel.AddComponent<MMSimpleObjectPooler>().GameObjectToPool = Bullet("Basic_skill_bolt", tag: "Special_attacker", damage: 40);
-        ch.basicSpellAbility = Wire(g.AddComponent<Basic_skill_ability>());
-        ch.basicSpellAbility.custom_weapon_model = skillModel;
-        ch.basicSpellAbility.skill_code = "ABA_007";
         return g;
     }
 

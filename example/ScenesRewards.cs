@@ -464,6 +464,7 @@ public static partial class Scenes
         for (int i = 0; i < 2; i++)
         {
             var d = Child(c, "Dagger_" + i);
+            d.SetActive(false);   // shown by Set_Daggers when the addon is taken (a solid box at the map's centre till then)
             d.AddComponent<BoxCollider2D>();
             d.AddComponent<TopDown_custom_health>();
             var gun = Child(d, "Gun").AddComponent<Custom_weapon>();

@@ -6,20 +6,18 @@ using Xunit;
 
 public class PlayerCoreTests
 {
+    // The run's player with the avatar the lobby saved.
     static TopDown_custom_myCharacter NewPlayer(string avatar = "Normal")
     {
-        PlayerSupport.Reset(avatar);
-        PlayerSupport.World();
-        var player = PlayerSupport.Player(Vector3.zero);
-        UnityHost.Run(2f);
-        return player;
+        PlayerRun.Enter<Weapon_gun>(data: () => ES3.Save("Selected_avatar", avatar));
+        return PlayerRun.Player;
     }
 
     [Fact]
     public void Player_loads_the_chosen_avatar_and_its_stats()
     {
         var player = NewPlayer("Nerd");
-        Assert.Empty(UnityHost.Exceptions);
+        PlayerRun.NoErrors();
         Assert.Equal("Nerd", player.selected_avatar);
         Assert.Equal(80f, TopDown_custom_myCharacter.character_status_base.health_point.Value);
         Assert.Equal(3f, player.dash_script.DashDistance);
@@ -72,7 +70,7 @@ public class PlayerCoreTests
         UnityHost.Step(2);
         Assert.Equal(1, player.player_health.MaximumHealth);
         Assert.Equal(1, player.player_health.CurrentHealth);
-        Assert.Empty(UnityHost.Exceptions);
+        PlayerRun.NoErrors();
     }
 
     [Fact]
@@ -80,12 +78,12 @@ public class PlayerCoreTests
     {
         var player = NewPlayer();
         player.life = 2;
-        var claw = new GameObject("Claw") { tag = "Enemy" };
+        var claw = PlayerRun.Enemy(new Vector3(8, 0, 0)).gameObject;
 
         player.player_health.Damage(150, claw, 0f, 0f, Vector3.zero, false);
         Assert.Equal(1, player.life);
         UnityHost.RunUntil(() => player.player_health.CurrentHealth == player.player_health.MaximumHealth, 5f);
-        UnityHost.Step(2);
+        UnityHost.RunUntil(() => !MoreMountains.TopDownEngine.GameManager.Instance.Paused, 5f);   // the run unfreezes after a count
         Assert.Equal(100, player.player_health.CurrentHealth);
         Assert.False(MoreMountains.TopDownEngine.GameManager.Instance.Paused);
         Assert.False(player.revive_effect.activeSelf);
@@ -94,6 +92,6 @@ public class PlayerCoreTests
         player.player_health.Damage(150, claw, 0f, 0f, Vector3.zero, false);
         Assert.Equal(0, player.player_health.CurrentHealth);
         Assert.Equal(MoreMountains.TopDownEngine.CharacterStates.CharacterConditions.Dead, player.ConditionState.CurrentState);
-        Assert.Empty(UnityHost.Exceptions);
+        PlayerRun.NoErrors();
     }
 }

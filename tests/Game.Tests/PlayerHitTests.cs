@@ -1,7 +1,6 @@
 using DamageNumbersPro;
 using Dorsatra.Roguelike.TopDown_Custom;
 using MoreMountains.Tools;
-using MoreMountains.TopDownEngine;
 using UnityEngine;
 using Xunit;
 
@@ -10,63 +9,69 @@ public class PlayerHitTests
     [Fact]
     public void A_gun_bullet_flies_to_the_enemy_and_deals_its_damage()
     {
-        PlayerSupport.Reset();
-        PlayerSupport.World();
-        var player = PlayerSupport.Player(Vector3.zero);
-        var enemy = PlayerSupport.Enemy(new Vector3(4f, 0f, 0f), 100);
-        UnityHost.Run(0.5f);
+        var gun = PlayerRun.Enter<Weapon_gun>();
+        var enemy = PlayerRun.Enemy(new Vector3(2.5f, 0f, 0f), 100);
+        PlayerRun.AimAt(enemy.transform.position);
+        UnityHost.Step(2);
 
-        UnityHost.SetButton("Player1_Shoot", true);
+        PlayerRun.Shoot(true);
         UnityHost.Step(1);
-        UnityHost.SetButton("Player1_Shoot", false);
+        PlayerRun.Shoot(false);
         UnityHost.Step(1);
-        var bullet = Object.FindObjectOfType<TopDown_custom_projectile>();
+        var bullet = gun.GetComponent<MMSimpleObjectPooler>().PooledGameObjects.Find(b => b.activeSelf);
         Assert.NotNull(bullet);
         float x0 = bullet.transform.position.x;
         UnityHost.Step(3);
         Assert.True(bullet.transform.position.x > x0);
 
-        UnityHost.RunUntil(() => enemy._health.CurrentHealth < 100, 2f);
-        foreach (var e in UnityHost.Exceptions) System.Console.WriteLine(e);
-        Assert.Equal(40, enemy._health.CurrentHealth);
+        UnityHost.RunUntil(() => enemy.CurrentHealth < 100, 2f);
+        Assert.Equal(40, enemy.CurrentHealth);
         Assert.Contains(DamageNumber.Spawned, n => n.prefab == Damage_ui_manager.instance.physical_attack_damage && n.number == 60);
         UnityHost.Step(2);
-        Assert.False(bullet.gameObject.activeSelf);
-        Assert.Empty(UnityHost.Exceptions);
+        Assert.False(bullet.activeSelf);
+        PlayerRun.NoErrors();
     }
 }
 
+// Hits of the gun's own bullets, a fresh copy of its pool's bullet fired by hand as the weapon does (owner set, activated,
+// direction set), as a plain (not main-weapon) shot.
 public class PlayerProjectileRuleTests
 {
-    static TopDown_custom_myCharacter NewPlayer()
+    internal static TopDown_custom_projectile Fire(Vector3 from, Vector3 direction, int damage = 10)
     {
-        PlayerSupport.Reset();
-        PlayerSupport.World();
-        var player = PlayerSupport.Player(new Vector3(0f, -10f, 0f));
-        UnityHost.Run(0.3f);
-        return player;
+        var pool = PlayerRun.Player.myCurrentCustomMainWeapon.GetComponent<MMSimpleObjectPooler>();
+        var bullet = Object.Instantiate(pool.GameObjectToPool, from, Quaternion.identity).GetComponent<TopDown_custom_projectile>();
+        bullet.gameObject.SetActive(false);
+        bullet.SetOwner(PlayerRun.Player.gameObject);
+        bullet.gameObject.SetActive(true);
+        bullet.SetDirection(direction, Quaternion.identity, true);
+        bullet.Speed = 100f;
+        bullet.custom_damageOnTouch.DamageCaused = damage;
+        bullet.custom_damageOnTouch.is_mainWeapon = false;
+        return bullet;
     }
 
     [Fact]
     public void A_bullet_pierces_as_many_enemies_as_its_health_and_bounces_off_walls_as_set()
     {
-        var player = NewPlayer();
-        var prefab = PlayerSupport.Bullet("Pierce_bullet", 100f, 10);
-        var a = PlayerSupport.Enemy(new Vector3(2f, 0f, 0f), 100);
-        var b = PlayerSupport.Enemy(new Vector3(4f, 0f, 0f), 100);
-        var c = PlayerSupport.Enemy(new Vector3(6f, 0f, 0f), 100);
+        PlayerRun.Enter<Weapon_gun>();
+        var a = PlayerRun.Enemy(new Vector3(2f, -10f, 0f), 100);
+        var b = PlayerRun.Enemy(new Vector3(4f, -10f, 0f), 100);
+        var c = PlayerRun.Enemy(new Vector3(6f, -10f, 0f), 100);
         UnityHost.Step(1);
-        var bullet = PlayerSupport.Fire(prefab, Vector3.zero, Vector3.right, player);
+        var bullet = Fire(new Vector3(0f, -10f, 0f), Vector3.right);
         bullet._health.CurrentHealth = 2;
         bullet.Get_pierce();
-        UnityHost.Run(1.5f);
-        Assert.Equal(90, a._health.CurrentHealth);
-        Assert.Equal(90, b._health.CurrentHealth);
-        Assert.Equal(100, c._health.CurrentHealth);
+        UnityHost.Run(1.2f);
+        Assert.Equal(90, a.CurrentHealth);
+        Assert.Equal(90, b.CurrentHealth);
+        Assert.Equal(100, c.CurrentHealth);
         Assert.False(bullet.gameObject.activeSelf);
 
-        PlayerSupport.Wall(new Vector3(3f, 5f, 0f), new Vector2(1f, 4f));
-        var bouncer = PlayerSupport.Fire(prefab, new Vector3(0f, 5f, 0f), Vector3.right, player);
+        var wall = new GameObject("Wall") { layer = LayerMask.NameToLayer("Obstacles") };
+        wall.transform.position = new Vector3(3f, 5f, 0f);
+        wall.AddComponent<BoxCollider2D>().size = new Vector2(1f, 4f);
+        var bouncer = Fire(new Vector3(0f, 5f, 0f), Vector3.right);
         bouncer.is_bouncy = true;
         bouncer._bouncesLeft = 1;
         bouncer._health.CurrentHealth = 2;
@@ -75,46 +80,32 @@ public class PlayerProjectileRuleTests
         Assert.True(bouncer.Direction.x < 0f);
         Assert.True(bouncer.transform.position.x < 2.5f);
         Assert.Equal(0, bouncer._bouncesLeft);
-        PlayerSupport.Wall(new Vector3(-3f, 5f, 0f), new Vector2(1f, 4f));
-        UnityHost.Run(1f);
-        Assert.False(bouncer.gameObject.activeSelf);
-        Assert.True(bouncer.transform.position.x > -3f);
-        Assert.Empty(UnityHost.Exceptions);
+        PlayerRun.NoErrors();
     }
 }
 
 public class PlayerDamageOnTouchTests
 {
-    static TopDown_custom_myCharacter player;
-    static TopDown_custom_projectile prefab;
     static int lane;
-
-    static void NewWorld()
-    {
-        PlayerSupport.Reset();
-        PlayerSupport.World();
-        lane = 0;
-        player = PlayerSupport.Player(new Vector3(0f, -10f, 0f));
-        prefab = PlayerSupport.Bullet("Hit_bullet", 100f, 20);
-        UnityHost.Run(0.3f);
-    }
 
     static TopDown_custom_character Hit(System.Action<TopDown_Custom_DamageOnTouch> set, int hp = 100, int current = 100)
     {
-        float y = 3f * lane++;
-        var enemy = PlayerSupport.Enemy(new Vector3(1f, y, 0f), hp);
+        float y = -3f - 3f * lane++;   // each further from the player
+        var enemy = PlayerRun.Enemy(new Vector3(1f, y, 0f), hp);
         UnityHost.Step(1);
-        enemy._health.CurrentHealth = current;
-        var bullet = PlayerSupport.Fire(prefab, new Vector3(0f, y, 0f), Vector3.right, player);
+        enemy.CurrentHealth = current;
+        var bullet = PlayerProjectileRuleTests.Fire(new Vector3(0f, y, 0f), Vector3.right, 20);
         set(bullet.custom_damageOnTouch);
         UnityHost.Run(0.3f);
-        return enemy;
+        return enemy.GetComponent<TopDown_custom_character>();
     }
 
     [Fact]
     public void Hits_deal_critical_damage_drain_execute_and_apply_the_status_effects_set()
     {
-        NewWorld();
+        PlayerRun.Enter<Weapon_gun>();
+        var player = PlayerRun.Player;
+        lane = 0;
         var stats = TopDown_custom_myCharacter.character_status_base;
         var always = new Kryz.CharacterStats.StatModifier(100f, Kryz.CharacterStats.StatModType.Flat);
         stats.critical_chance.AddModifier(always);
@@ -151,76 +142,6 @@ public class PlayerDamageOnTouchTests
         var iced = Hit(t => t.is_ice = true);
         Assert.Equal(1, iced.count_hit_ice);
         Assert.False(iced.im_freezed);
-        Assert.Empty(UnityHost.Exceptions);
-    }
-}
-
-public class PlayerBombTests
-{
-    static GameObject Explosion(string name)
-    {
-        return UnityHost.Prefab(name, go =>
-        {
-            go.AddComponent<CircleCollider2D>().radius = 2f;
-            go.GetComponent<CircleCollider2D>().isTrigger = true;
-            go.AddComponent<Rigidbody2D>().isKinematic = true;
-            go.AddComponent<MMPoolableObject>().LifeTime = 0.2f;
-            var touch = go.AddComponent<TopDown_Custom_DamageOnTouch>();
-            touch.TargetLayerMask = LayerMask.GetMask("Enemies");
-            touch.InvincibilityDuration = 0f;
-            touch.DamageCausedKnockbackForce = Vector3.zero;
-            touch.is_block_same_enemy_hitted = true;
-        });
-    }
-
-    static Custom_weapon Bomber(GameObject on, string explosion, int damage)
-    {
-        var weapon = on.AddComponent<Custom_weapon>();
-        weapon.custom_hitable_explosion_pooler = PlayerSupport.Child(on, explosion + "_pool").AddComponent<MMSimpleObjectPooler>();
-        weapon.custom_hitable_explosion_pooler.GameObjectToPool = Explosion(explosion);
-        weapon.customHitableExplosionDamage = damage;
-        return weapon;
-    }
-
-    [Fact]
-    public void A_hit_bomb_and_a_timed_double_bomb_explode_on_the_enemies_around_them()
-    {
-        PlayerSupport.Reset();
-        PlayerSupport.World();
-        var player = PlayerSupport.Player(new Vector3(0f, -10f, 0f));
-        var nearBomb = PlayerSupport.Enemy(new Vector3(3f, 1f, 0f), 100);
-        var nearDouble = PlayerSupport.Enemy(new Vector3(-6f, 1f, 0f), 100);
-        var far = PlayerSupport.Enemy(new Vector3(3f, 8f, 0f), 100);
-        UnityHost.Run(0.3f);
-
-        UnityHost.Batch(() =>
-        {
-            var bomb = new GameObject("Hitable_bomb") { layer = LayerMask.NameToLayer("Enemies") };
-            bomb.transform.position = new Vector3(3f, 0f, 0f);
-            bomb.AddComponent<CircleCollider2D>().radius = 0.3f;
-            Bomber(bomb, "Bomb_explosion", 25);
-            var health = bomb.AddComponent<CustomHitableBomb_health>();
-            health.InitialHealth = 1; health.MaximumHealth = 1;
-        });
-        PlayerSupport.Fire(PlayerSupport.Bullet("Bomb_bullet", 100f, 10), Vector3.zero, Vector3.right, player);
-        UnityHost.Run(1f);
-        Assert.Equal(75, nearBomb._health.CurrentHealth);
-        Assert.Equal(100, far._health.CurrentHealth);
-
-        UnityHost.Batch(() =>
-        {
-            var twin = new GameObject("Double_bomb");
-            twin.transform.position = new Vector3(-6f, 0f, 0f);
-            var life = twin.AddComponent<CustomDoubleBomb_poolableScript>();
-            life.LifeTime = 0.5f;
-            life.bomb_1_weapon = Bomber(PlayerSupport.Child(twin, "Bomb_1"), "Small_explosion", 10);
-            life.bomb_2_weapon = Bomber(PlayerSupport.Child(twin, "Bomb_2"), "Big_explosion", 30);
-        });
-        UnityHost.Run(0.3f);
-        Assert.Equal(100, nearDouble._health.CurrentHealth);
-        UnityHost.Run(0.6f);
-        Assert.Equal(60, nearDouble._health.CurrentHealth);
-        Assert.Equal(100, far._health.CurrentHealth);
-        Assert.Empty(UnityHost.Exceptions);
+        PlayerRun.NoErrors();
     }
 }

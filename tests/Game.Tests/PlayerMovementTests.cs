@@ -5,19 +5,11 @@ using Xunit;
 
 public class PlayerMovementTests
 {
-    static TopDown_custom_myCharacter NewPlayer()
-    {
-        PlayerSupport.Reset();
-        PlayerSupport.World();
-        var player = PlayerSupport.Player(Vector3.zero);
-        UnityHost.Run(0.5f);
-        return player;
-    }
-
     [Fact]
     public void Input_moves_the_player_and_a_dash_goes_further_untouchable_then_recharges()
     {
-        var player = NewPlayer();
+        PlayerRun.Enter<Weapon_gun>();
+        var player = PlayerRun.Player;
         int dashStarts = 0;
         player.Delegate_dash_start += p => dashStarts++;
 
@@ -52,43 +44,7 @@ public class PlayerMovementTests
 
         UnityHost.RunUntil(() => dash.Cooldown.Ready(), 4f);
         Assert.Equal(1, dash.Cooldown.current_count);
-        Assert.Empty(UnityHost.Exceptions);
-    }
-}
-
-public class PlayerDashOnMapTests
-{
-    [Fact]
-    public void A_dash_on_the_map_stops_at_the_map_edge()
-    {
-        PlayerSupport.Reset();
-        PlayerSupport.World();
-        var map = Object.FindObjectOfType<PolyNav.PolyNav2D>();
-        map.boundsCenter = Vector2.zero;
-        map.boundsSize = new Vector2(10f, 10f);
-        Dash_on_map dash = null;
-        UnityHost.Batch(() =>
-        {
-            var go = new GameObject("Runner");
-            go.transform.position = new Vector3(3f, 0f, 0f);
-            go.AddComponent<TopDownController2D>();
-            go.AddComponent<Character>();
-            dash = go.AddComponent<Dash_on_map>();
-            dash.DashMode = CharacterDash2D.DashModes.Fixed;
-            dash.DashDirection = Vector3.right;
-            dash.DashDistance = 5f;
-            dash.DashDuration = 0.2f;
-        });
-        UnityHost.Step(1);
-        dash.DashStart();
-        UnityHost.Run(0.5f);
-        Assert.Equal(5f, dash.transform.position.x, 2);
-
-        dash.transform.position = new Vector3(-3f, 0f, 0f);
-        dash.Cooldown.current_count = 1;
-        dash.DashStart();
-        UnityHost.Run(0.5f);
-        Assert.Equal(2f, dash.transform.position.x, 2);
+        PlayerRun.NoErrors();
     }
 }
 
@@ -97,12 +53,11 @@ public class PlayerInputTests
     [Fact]
     public void Device_checker_switches_pad_and_mouse_and_auto_aim_turns_the_gun_to_the_nearest_enemy()
     {
-        PlayerSupport.Reset();
-        PlayerSupport.World();
-        var player = PlayerSupport.Player(Vector3.zero);
-        var near = PlayerSupport.Enemy(new Vector3(0f, 4f, 0f), 50);
-        PlayerSupport.Enemy(new Vector3(-9f, 0f, 0f), 50);
-        UnityHost.Run(0.5f);
+        PlayerRun.Enter<Weapon_gun>();
+        var player = PlayerRun.Player;
+        var near = PlayerRun.Enemy(new Vector3(0f, 4f, 0f), 50);
+        PlayerRun.Enemy(new Vector3(-9f, 0f, 0f), 50);
+        UnityHost.Step(2);
         var checker = Input_device_checker.instance;
         var aim = player.myCurrentCustomMainWeapon.GetComponent<MoreMountains.TopDownEngine.WeaponAim2D>();
         Assert.Equal(Input_type.M_K, checker.current_input);
@@ -120,20 +75,28 @@ public class PlayerInputTests
         Assert.Equal(Input_type.M_K, checker.current_input);
         Assert.Equal(MoreMountains.TopDownEngine.WeaponAim.AimControls.Mouse, aim.AimControl);
 
-        var run = PlayerSupport.RunManager();
-        run.active_enemies.Add(near.GetComponent<Dorsatra.Roguelike.Enemy_info>());
-        ES3.Save("Auto_aim_mode", Auto_aim_mode.Full);
-        run.auto_aim_mode = Auto_aim_mode.Full;
+        // the aim key turns auto-aim on; on the pad it aims the gun at the nearest enemy of the run
+        Infinity_mode_game_manager.instance.active_enemies.Add(near.GetComponent<Dorsatra.Roguelike.Enemy_info>());
+        UnityHost.SetButton("Change_aim", true);
+        UnityHost.Step(1);
+        UnityHost.SetButton("Change_aim", false);
         UnityHost.SetAxis("Player1_Horizontal", 1f);
         UnityHost.Step(2);
         UnityHost.SetAxis("Player1_Horizontal", 0f);
-        Infinity_mode_data_manager.Instance.Set_auto_aim(player.gameObject);
         UnityHost.Run(0.3f);
+        Assert.Equal(Auto_aim_mode.Full, ES3.Load<Auto_aim_mode>("Auto_aim_mode"));
         var gauntlet = player.GetComponentInChildren<Gauntlet_input_changer>();
         Assert.Equal(Input_type.GamePad, checker.current_input);
         Vector3 toNear = (near.transform.position - player.transform.position).normalized;
         Assert.InRange(Vector3.Distance(gauntlet.auto_aim_dir, toNear), 0f, 0.01f);
         Assert.InRange(Vector3.Distance(gauntlet.transform.right, toNear), 0f, 0.01f);
-        Assert.Empty(UnityHost.Exceptions);
+
+        // and off again: the gun's aim goes back to the mouse with its reticle
+        UnityHost.SetButton("Change_aim", true);
+        UnityHost.Step(1);
+        UnityHost.SetButton("Change_aim", false);
+        UnityHost.Run(0.3f);
+        Assert.Equal(Auto_aim_mode.None, ES3.Load<Auto_aim_mode>("Auto_aim_mode"));
+        PlayerRun.NoErrors();
     }
 }

@@ -9,18 +9,15 @@ public class PlayerStatusEffectTests
 
     static TopDown_custom_character Target()
     {
-        var enemy = PlayerSupport.Enemy(new Vector3(10f, 3f * lane++, 0f), 1000);
+        var enemy = PlayerRun.Enemy(new Vector3(10f, 3f * lane++ - 6f, 0f), 1000);
         UnityHost.Step(1);
-        return enemy;
+        return enemy.GetComponent<TopDown_custom_character>();
     }
 
     static void NewWorld()
     {
-        PlayerSupport.Reset();
-        PlayerSupport.World();
-        PlayerSupport.Player(new Vector3(0f, -10f, 0f));
+        PlayerRun.Enter<Weapon_gun>();
         lane = 0;
-        UnityHost.Run(0.3f);
     }
 
     static void AssertTicked(TopDown_custom_character target, int perTick, int minTicks, int maxTicks)
@@ -54,7 +51,7 @@ public class PlayerStatusEffectTests
         int[] before = { burnt._health.CurrentHealth, poisoned._health.CurrentHealth, ruined._health.CurrentHealth, doomed._health.CurrentHealth };
         UnityHost.Run(1f);
         Assert.Equal(before, new[] { burnt._health.CurrentHealth, poisoned._health.CurrentHealth, ruined._health.CurrentHealth, doomed._health.CurrentHealth });
-        Assert.Empty(UnityHost.Exceptions);
+        PlayerRun.NoErrors();
     }
 
     [Fact]
@@ -80,12 +77,13 @@ public class PlayerStatusEffectTests
         Assert.Equal(0, boss.count_hit_ice);
 
         var slowed = Target();
+        float speed = slowed.character_movement_script.MovementSpeed;
         slowed.Get_slow_debuff();
-        Assert.Equal(6f * 0.7f, slowed.character_movement_script.MovementSpeed, 3);
+        Assert.Equal(speed * 0.7f, slowed.character_movement_script.MovementSpeed, 3);
         slowed.Get_slow_debuff();
-        Assert.Equal(6f * 0.7f, slowed.character_movement_script.MovementSpeed, 3);
+        Assert.Equal(speed * 0.7f, slowed.character_movement_script.MovementSpeed, 3);
         UnityHost.Run(2.2f);
-        Assert.Equal(6f, slowed.character_movement_script.MovementSpeed, 3);
+        Assert.Equal(speed, slowed.character_movement_script.MovementSpeed, 3);
         Assert.False(slowed.imSlow);
 
         var stacked = Target();
@@ -96,6 +94,6 @@ public class PlayerStatusEffectTests
         Assert.Equal(numbers.disaster_max_stack, stacked.disaster_current_stack);
         Assert.Equal(numbers.burn_max_stack, stacked.burn_current_stack);
         Assert.Equal(4, stacked.status_effects.Count);
-        Assert.Empty(UnityHost.Exceptions);
+        PlayerRun.NoErrors();
     }
 }

@@ -183,27 +183,6 @@ public static class PlayerSupport
         return bullet;
     }
 
-    // Fires a copy of a bullet prefab as a weapon does with a pooled one: owner set, activated, direction set.
-    public static TopDown_custom_projectile Fire(TopDown_custom_projectile prefab, Vector3 from, Vector3 direction, TopDown_custom_myCharacter owner)
-    {
-        var bullet = Object.Instantiate(prefab.gameObject, from, Quaternion.identity).GetComponent<TopDown_custom_projectile>();
-        bullet.gameObject.SetActive(false);
-        bullet.SetOwner(owner.gameObject);
-        bullet.gameObject.SetActive(true);
-        bullet.SetDirection(direction, Quaternion.identity, true);
-        return bullet;
-    }
-
-    // A wall on the Obstacles layer.
-    public static GameObject Wall(Vector3 position, Vector2 size)
-    {
-        var go = new GameObject("Wall");
-        go.layer = LayerMask.NameToLayer("Obstacles");
-        go.transform.position = position;
-        go.AddComponent<BoxCollider2D>().size = size;
-        return go;
-    }
-
     // An enemy on the Enemies layer with the game's custom character and health.
     public static TopDown_custom_character Enemy(Vector3 position, int hp, System.Action<TopDown_custom_health> setup = null)
     {

@@ -1,27 +1,24 @@
 using Dorsatra.Roguelike.TopDown_Custom;
 using Kryz.CharacterStats;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class WeaponFrameworkTests
 {
-    static Weapon_gun EquipGun() { return WeaponGunTests.Equip(); }
-
     [Fact]
     public void Empty_weapon_reloads_by_itself_raising_the_reload_events_and_moving_the_slider()
     {
-        var gun = EquipGun();
-        var player = WeaponSupport.Player;
+        var gun = PlayerRun.Enter<Weapon_gun>();
+        var player = PlayerRun.Player;
         int starts = 0, resets = 0, ends = 0;
         player.Normal_delegate_reload_start += p => starts++;
         player.Delegate_reload_for_reset += p => resets++;
         player.Delegate_reload_end += p => ends++;
         Assert.Equal(gun.MagazineSize, gun.CurrentAmmoLoaded);
 
-        WeaponSupport.Shoot(true);
+        PlayerRun.Shoot(true);
         UnityHost.RunUntil(() => gun.CurrentAmmoLoaded == 0, 5f);
-        WeaponSupport.Shoot(false);
+        PlayerRun.Shoot(false);
         Assert.Equal(0, gun.CurrentAmmoLoaded);
 
         UnityHost.RunUntil(() => player.reload_slider.gameObject.activeSelf, 1f);
@@ -37,14 +34,14 @@ public class WeaponFrameworkTests
         Assert.Equal(0f, player.reload_slider.value);
         Assert.Equal(1, starts);
         Assert.Equal(1, ends);
-        WeaponSupport.NoErrors();
+        PlayerRun.NoErrors();
     }
 
     [Fact]
     public void Battery_size_and_weapon_values_follow_the_stats()
     {
-        var gun = EquipGun();
-        var player = WeaponSupport.Player;
+        var gun = PlayerRun.Enter<Weapon_gun>();
+        var player = PlayerRun.Player;
         int size = gun.MagazineSize;
 
         player.Battery_size_up(3);
@@ -60,28 +57,25 @@ public class WeaponFrameworkTests
         player.ReApply_stats();
         UnityHost.Step(2);
         Assert.True(gun.TimeBetweenUses < before, gun.TimeBetweenUses + " vs " + before);
-        WeaponSupport.NoErrors();
+        PlayerRun.NoErrors();
     }
 
     [Fact]
     public void A_weapon_does_not_fire_while_the_player_may_not_use_the_main_weapon()
     {
-        var gun = EquipGun();
-        var player = WeaponSupport.Player;
-        player.cant_use_feedbacks = WeaponSupport.Child(player.gameObject, "Cant_use").AddComponent<MoreMountains.Feedbacks.MMFeedbacks>();
+        var gun = PlayerRun.Enter<Weapon_gun>();
+        var player = PlayerRun.Player;
         player.is_cant_use_main_weapon = true;
-        WeaponSupport.Shoot(true);
-        UnityHost.Run(0.5f);
-        WeaponSupport.Shoot(false);
+        PlayerRun.Hold(0.5f);
         Assert.Equal(gun.MagazineSize, gun.CurrentAmmoLoaded);
         Assert.True(player.cant_use_feedbacks.PlayCount > 0);
 
         player.is_cant_use_main_weapon = false;
         UnityHost.Step(2);
-        WeaponSupport.Shoot(true);
+        PlayerRun.Shoot(true);
         UnityHost.Step(3);
-        WeaponSupport.Shoot(false);
+        PlayerRun.Shoot(false);
         Assert.Equal(gun.MagazineSize - 1, gun.CurrentAmmoLoaded);
-        WeaponSupport.NoErrors();
+        PlayerRun.NoErrors();
     }
 }

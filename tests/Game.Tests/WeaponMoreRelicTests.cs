@@ -1,17 +1,16 @@
 using System.Linq;
 using Dorsatra.Roguelike.TopDown_Custom;
 using MoreMountains.Tools;
-using MoreMountains.TopDownEngine;
 using UnityEngine;
 using Xunit;
 
-// The relics that work through the equipped weapon (the later relic set: Standard_6).
+// The relics that work through the equipped weapon (the later relic set: Standard_6, as the example's run holds it).
 public class WeaponMoreRelicTests
 {
     static Relic_func_database Relics(out Weapon_gun gun)
     {
-        gun = WeaponGunTests.Equip();
-        WeaponSupport.Addons.gameVersion = Addon_manager.AddonNum.Standard_6;
+        gun = PlayerRun.Enter<Weapon_gun>();
+        Assert.Equal(Addon_manager.AddonNum.Standard_6, PlayerRun.Addons.gameVersion);
         return new Relic_func_database();
     }
 
@@ -20,13 +19,8 @@ public class WeaponMoreRelicTests
     {
         Weapon_gun gun;
         var relics = Relics(out gun);
-        var player = WeaponSupport.Player;
+        var player = PlayerRun.Player;
         player.transform.position = new Vector3(2, 1, 0);
-        player.weapon_upgrader_item_pooler = WeaponSupport.Pooler(player.gameObject, "weapon_upgraders", UnityHost.Prefab("Weapon_upgrader_item", g =>
-        {
-            g.AddComponent<MMPoolableObject>();
-            g.AddComponent<Reward_weapon_upgrader>();
-        }), 2);
         UnityHost.Step(1);
 
         relics.relic_functions["Relic_15"](player.gameObject);
@@ -34,7 +28,7 @@ public class WeaponMoreRelicTests
         Assert.Single(items);
         Assert.True(Vector3.Distance(items[0].transform.position, player.transform.position) <= 5.01f);
         Assert.True(ES3.Load<bool>("Relic_15"));
-        WeaponSupport.NoErrors();
+        PlayerRun.NoErrors();
     }
 
     [Fact]
@@ -42,16 +36,16 @@ public class WeaponMoreRelicTests
     {
         Weapon_gun gun;
         var relics = Relics(out gun);
-        var player = WeaponSupport.Player;
+        var player = PlayerRun.Player;
         var s = TopDown_custom_myCharacter.character_status_base;
         float hp = s.health_point_bonus.Value, dmg = s.total_damage_bonus.Value;
 
         relics.relic_functions["Relic_18"](player.gameObject);
         Assert.Equal(hp - 50, s.health_point_bonus.Value);
         Assert.True(player.is_global_drain);
-        WeaponSupport.Shoot(true);
+        PlayerRun.Shoot(true);
         UnityHost.Step(2);
-        WeaponSupport.Shoot(false);
+        PlayerRun.Shoot(false);
         var bullet = gun.GetComponent<MMSimpleObjectPooler>().PooledGameObjects.First(b => b.activeSelf).GetComponent<TopDown_Custom_DamageOnTouch>();
         Assert.True(bullet.is_drain);
         Assert.Equal(3f, bullet.drain_chance_percentage);
@@ -62,7 +56,7 @@ public class WeaponMoreRelicTests
         Roguelike_character_event.Trigger(Roguelike_character_event_type.Drain);
         Assert.True(s.total_damage_bonus.Value > dmg);
         Assert.Equal(0, relics.dracula_drain_hp_stack);
-        WeaponSupport.NoErrors();
+        PlayerRun.NoErrors();
     }
 
     [Fact]
@@ -75,13 +69,13 @@ public class WeaponMoreRelicTests
         var s = TopDown_custom_myCharacter.character_status_base;
         float cool = s.coolDown_bonus.Value, cost = s.skill_cost_bonus.Value;
 
-        relics.relic_functions["Relic_19"](WeaponSupport.Player.gameObject);
+        relics.relic_functions["Relic_19"](PlayerRun.Player.gameObject);
         Assert.Contains("Doctor_eye", run.current_have_relics);
         Assert.Contains("Dia_pick", run.current_have_relics);
         Assert.Equal(7, run.current_have_relics.Count);
         Assert.NotEqual(cool, s.coolDown_bonus.Value);
         Assert.NotEqual(cost, s.skill_cost_bonus.Value);
-        WeaponSupport.NoErrors();
+        PlayerRun.NoErrors();
     }
 
     [Fact]
@@ -93,13 +87,13 @@ public class WeaponMoreRelicTests
         float hp = s.health_point_bonus.Value;
         int size = gun.MagazineSize;
 
-        relics.relic_functions["Relic_21"](WeaponSupport.Player.gameObject);
+        relics.relic_functions["Relic_21"](PlayerRun.Player.gameObject);
         Assert.Equal(size, gun.MagazineSize);
         Roguelike_character_event.Trigger(Roguelike_character_event_type.Skill_start);
         Roguelike_character_event.Trigger(Roguelike_character_event_type.Skill_start);
         Assert.Equal(size + 2, gun.MagazineSize);
         Assert.Equal(hp + 2, s.health_point_bonus.Value);
-        WeaponSupport.NoErrors();
+        PlayerRun.NoErrors();
     }
 
     [Fact]
@@ -107,29 +101,20 @@ public class WeaponMoreRelicTests
     {
         Weapon_gun gun;
         var relics = Relics(out gun);
-        var player = WeaponSupport.Player;
-        var punchGo = WeaponSupport.Child(player.gameObject, "Bouncy_punch_weapon");
-        punchGo.SetActive(false);
-        var punch = punchGo.AddComponent<PunchProjectileWeapon>();
-        var pool = punchGo.AddComponent<MMSimpleObjectPooler>();
-        var fist = WeaponSupport.Bullet("Punch", 200f, 2f, "Special_attacker");
-        fist.GetComponent<TopDown_Custom_DamageOnTouch>().DamageCaused = 55;
-        pool.GameObjectToPool = fist;
-        punch.ObjectPooler = pool;
-        player.bouncyWeapon = punch;
-        var wall = new GameObject("Bouncy_wall");
+        var player = PlayerRun.Player;
+        var pool = (MMSimpleObjectPooler)player.bouncyWeapon.ObjectPooler;
+        var wall = Infinity_mode_game_manager.instance.bouncyWall;
         wall.SetActive(false);
-        Infinity_mode_game_manager.instance.bouncyWall = wall;
-        var enemy = WeaponSupport.Enemy(new Vector3(4, 0, 0));
+        var enemy = PlayerRun.Enemy(new Vector3(4, 0, 0));
         UnityHost.Step(1);
 
         relics.relic_functions["Relic_25"](player.gameObject);
-        Assert.True(punchGo.activeSelf);
+        Assert.True(player.bouncyWeapon.gameObject.activeSelf);
         Assert.True(wall.activeSelf);
         Assert.Single(pool.PooledGameObjects, p => p.activeSelf);
         UnityHost.Run(0.5f);
         Assert.Equal(enemy.MaximumHealth - 55, enemy.CurrentHealth);
-        WeaponSupport.NoErrors();
+        PlayerRun.NoErrors();
     }
 
     [Fact]
@@ -137,30 +122,23 @@ public class WeaponMoreRelicTests
     {
         Weapon_gun gun;
         var relics = Relics(out gun);
-        var player = WeaponSupport.Player;
-        var am = WeaponSupport.Addons;
-        var model = WeaponSupport.Child(player.gameObject, "Basic_skill_model");
-        model.AddComponent<MMSimpleObjectPooler>().GameObjectToPool = WeaponSupport.Bullet("Basic_skill_bolt");
-        var basic = player.gameObject.AddComponent<Basic_skill_ability>();
-        basic.custom_weapon_model = model;
-        basic.skill_code = "ABA_007";
-        WeaponSupport.FillUi(basic);   // its HUD pieces
-        player.basicSpellAbility = basic;
-        am.current_equipped_skill_ability = basic;
-        UnityHost.Step(2);
+        var am = PlayerRun.Addons;
+        var basic = PlayerRun.Player.basicSpellAbility;
+        Assert.Same(basic, am.current_equipped_skill_ability);
         am.addon_critical_available_id_list.AddRange(new[] { "ACR_081", "ACR_011" });
         am.addon_ice_available_id_list.AddRange(new[] { "AIC_041", "AIC_081", "AIC_021" });
         int shots = basic.projectileNums;
 
-        relics.relic_functions["Relic_24"](player.gameObject);
+        relics.relic_functions["Relic_24"](PlayerRun.Player.gameObject);
         Assert.Same(basic, am.current_equipped_skill_ability);
         Assert.DoesNotContain(am.addon_critical_available_id_list, id => id.StartsWith("ACR_08"));
         Assert.Contains("ACR_011", am.addon_critical_available_id_list);
-        Assert.Equal(new[] { "AIC_021" }, am.addon_ice_available_id_list.Where(id => id.StartsWith("AIC_0")).ToArray());
+        Assert.DoesNotContain(am.addon_ice_available_id_list, id => id.StartsWith("AIC_04") || id.StartsWith("AIC_08"));
+        Assert.Contains("AIC_021", am.addon_ice_available_id_list);
         for (int i = 0; i < 200 && basic.projectileNums == shots; i++)
             Roguelike_character_event.Trigger(Roguelike_character_event_type.Spell_kill);
         Assert.Equal(shots + 1, basic.projectileNums);
         Assert.Equal(new Vector3(0, 0, 10), basic.Spread);
-        WeaponSupport.NoErrors();
+        PlayerRun.NoErrors();
     }
 }

@@ -1,46 +1,30 @@
 using System.Collections.Generic;
 using System.Linq;
 using Dorsatra.Roguelike.TopDown_Custom;
-using MoreMountains.TopDownEngine;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
+// Main-weapon upgrades through the run's upgrade connector panel (Weapon_upgrader_ui), reached by a weapon upgrader item.
 public class WeaponUpgradeTests
 {
-    // The upgrade connector panel as the run scene holds it: four node buttons, the final select button, the reroll button.
-    static Weapon_upgrader_ui BuildUpgrader()
+    static Weapon_upgrader_ui Panel { get { return PlayerRun.Addons.weaponUpgrade_connector_ui.GetComponent<Weapon_upgrader_ui>(); } }
+
+    // The player picks an upgrader item (as the relic drops it): the panel opens with its offers.
+    static Reward_weapon_upgrader Pick()
     {
-        Weapon_upgrader_ui ui = null;
-        UnityHost.Batch(() =>
-        {
-            var go = new GameObject("Weapon_upgrader_ui");
-            go.SetActive(false);
-            ui = go.AddComponent<Weapon_upgrader_ui>();
-            for (int i = 0; i < 4; i++)
-            {
-                var slot = WeaponSupport.Child(go, "Slot" + i);
-                WeaponSupport.Child(slot, "LegendVfx").SetActive(false);
-                var b = WeaponSupport.Child(slot, "Node" + i);
-                ui.weapon_upgrade_ui_buttons.Add(b.AddComponent<Button>());
-                var node = b.AddComponent<Weapon_upgrade_button>();
-                node.weapon_upgrade_ui = ui;
-                node.current_popup_image = b.AddComponent<Image>();
-                ui.weapon_upgrade_button_scripts.Add(node);
-            }
-            WeaponSupport.FillUi(ui, typeof(Icon_image_popup));
-            WeaponSupport.Child(ui.reroll_btn.gameObject, "Label").AddComponent<TMPro.TextMeshProUGUI>();
-            ui.wait_input_time = 0.2f;
-            WeaponSupport.Addons.weaponUpgrade_connector_ui = go;
-        });
-        return ui;
+        var item = PlayerRun.Player.weapon_upgrader_item_pooler.GetPooledGameObject();
+        item.SetActive(true);
+        var reward = item.GetComponent<Reward_weapon_upgrader>();
+        reward.PickItem(PlayerRun.Player.gameObject);
+        return reward;
     }
 
-    static void Open_and_choose(Weapon_upgrader_ui ui, string id, out List<string> offered)
+    static void Open_and_choose(string id, out List<string> offered)
     {
-        var reward = new GameObject("Weapon_upgrader_reward").AddComponent<Reward_weapon_upgrader>();
-        reward.PickItem(WeaponSupport.Player.gameObject);
+        var ui = Panel;
+        Pick();
         Assert.True(ui.gameObject.activeSelf);
         offered = ui.weapon_upgrade_button_scripts.Select(b => b.current_popup_upgrade_id).ToList();
         var node = ui.weapon_upgrade_button_scripts.First(b => b.current_popup_upgrade_id == id);
@@ -55,69 +39,57 @@ public class WeaponUpgradeTests
     [Fact]
     public void Choosing_an_offered_gun_upgrade_runs_it_on_the_gun_and_it_is_not_offered_again()
     {
-        WeaponSupport.World(am => { am.weapon_gun = WeaponGunTests.GunPrefab().GetComponent<Weapon_gun>(); am.gun_button = new GameObject("b").AddComponent<Button>(); });
-        new GameObject("EventSystem").AddComponent<EventSystem>();
-        UnityHost.Step(2);
-        WeaponSupport.Addons.Equip_Gun_weapon();
-        var ui = BuildUpgrader();
-        UnityHost.Step(2);
-        var gun = (Weapon_gun)WeaponSupport.Player.character_handle_weapon_script.CurrentWeapon;
+        var gun = PlayerRun.Enter<Weapon_gun>();
         int perShot = gun.ProjectilesPerShot;
 
         // force the shotgun root to be among the four offered
-        var available = WeaponSupport.Addons.gun_available_upgrade_list;
+        var available = PlayerRun.Addons.gun_available_upgrade_list;
         available.RemoveAll(x => x != "WGU_011" && x != "WGU_021" && x != "WGU_041" && x != "WGU_051");
         List<string> offered;
-        Open_and_choose(ui, "WGU_011", out offered);
-        WeaponSupport.NoErrors();
+        Open_and_choose("WGU_011", out offered);
+        PlayerRun.NoErrors();
 
         Assert.Contains("WGU_011", offered);
         Assert.All(offered, id => Assert.StartsWith("WGU_", id));
-        Assert.False(ui.gameObject.activeSelf);
+        Assert.False(Panel.gameObject.activeSelf);
         Assert.True(gun._is_ShotGun_core_1_1);
-        Assert.Contains("WGU_011", WeaponSupport.Addons.current_activated_weapon_upgrade_list);
+        Assert.Contains("WGU_011", PlayerRun.Addons.current_activated_weapon_upgrade_list);
         Assert.True(gun.ProjectilesPerShot > perShot, gun.ProjectilesPerShot + " vs " + perShot);
         Assert.DoesNotContain("WGU_011", available);
         Assert.Contains("WGU_012", available);
 
         // the next attack fires the wider volley
-        int before = gun.GetComponent<MoreMountains.Tools.MMSimpleObjectPooler>().PooledGameObjects.Count(b => b.activeSelf);
-        WeaponSupport.Shoot(true);
+        var pool = gun.GetComponent<MoreMountains.Tools.MMSimpleObjectPooler>();
+        int before = pool.PooledGameObjects.Count(b => b.activeSelf);
+        PlayerRun.Shoot(true);
         UnityHost.Step(3);
-        WeaponSupport.Shoot(false);
-        int after = gun.GetComponent<MoreMountains.Tools.MMSimpleObjectPooler>().PooledGameObjects.Count(b => b.activeSelf);
-        Assert.Equal(gun.ProjectilesPerShot, after - before);
+        PlayerRun.Shoot(false);
+        Assert.Equal(gun.ProjectilesPerShot, pool.PooledGameObjects.Count(b => b.activeSelf) - before);
 
         UnityHost.Run(2f);
         available.Remove("WGU_051");   // four left, so the whole list is on offer
         List<string> second;
-        Open_and_choose(ui, "WGU_012", out second);
+        Open_and_choose("WGU_012", out second);
         Assert.DoesNotContain("WGU_011", second);
         Assert.Contains("WGU_013", second);
         Assert.True(gun._is_ShotGun_core_1_2);
-        WeaponSupport.NoErrors();
+        PlayerRun.NoErrors();
     }
 
     [Fact]
     public void An_upgrade_for_another_weapon_only_closes_the_panel_and_no_weapon_means_no_panel()
     {
-        WeaponSupport.World(am => am.weapon_laser = WeaponLaserTests.LaserPrefab().GetComponent<Weapon_laser>());
-        new GameObject("EventSystem").AddComponent<EventSystem>();
-        UnityHost.Step(2);
-        var ui = BuildUpgrader();
-        var reward = new GameObject("Weapon_upgrader_reward").AddComponent<Reward_weapon_upgrader>();
-        UnityHost.Step(2);
+        PlayerRun.Enter<Weapon_laser>("Laser");
+        var ui = Panel;
+        ui.gameObject.SetActive(true);
+        PlayerRun.Addons.Get_gun_shotgun_Core_1(1);
+        Assert.False(ui.gameObject.activeSelf);
+        Assert.Null(PlayerRun.Addons.gun_script);
 
-        reward.PickItem(WeaponSupport.Player.gameObject);
+        PlayerRun.Player.character_handle_weapon_script.ChangeWeapon(null, null);
+        var reward = Pick();
         Assert.False(ui.gameObject.activeSelf);
         Assert.False(reward.selected);
-
-        WeaponSupport.Addons.Equip_laserWeapon();
-        UnityHost.Step(2);
-        ui.gameObject.SetActive(true);
-        WeaponSupport.Addons.Get_gun_shotgun_Core_1(1);
-        Assert.False(ui.gameObject.activeSelf);
-        Assert.Null(WeaponSupport.Addons.gun_script);
-        WeaponSupport.NoErrors();
+        PlayerRun.NoErrors();
     }
 }

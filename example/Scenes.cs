@@ -187,6 +187,7 @@ public static partial class Scenes
         var tm = Wire(Child(canvas, "Infinite_title_manager").AddComponent<Infinite_title_manager>());
         foreach (var lang in Settings_static_data.support_languages) Child<Button>(tm.language_panel, lang);
         tm.start_btn.onClick.AddListener(tm.Game_start);
+        foreach (var hidden in new[] { tm.game_start_panel, tm.reset_panel, tm.complete_panel, tm.stage3ResetPanel, tm.credit_panel }) hidden.SetActive(false);
         tm.menu.AddComponent<Controller_UI_pointer>().selectable_objects = new Selectable[] { tm.start_btn };
         Child<UnityEngine.EventSystems.EventSystem>(canvas, "EventSystem");
         Child<Input_device_checker>(canvas, "Input_device_checker").GetComponent<Input_device_checker>().is_title = true;
@@ -207,6 +208,7 @@ public static partial class Scenes
         lm.LoadingText = Child<Text>(g, "LoadingText").GetComponent<Text>();
         var la = g.AddComponent<Loading_action_manager>();
         la.loading_manager = lm;
+        Child<TextMeshProUGUI>(g, "Tip_text").AddComponent<Loading_page_tips_localizer>();
     }
 
     // ---- prefabs (inert until instantiated), registered as the build's Addressables and pools would hold them ----

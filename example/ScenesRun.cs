@@ -18,6 +18,7 @@ public static partial class Scenes
         var cm = Run<Closed_map_game_manager>("Parasol");
         cm.spawn_waves_name = "NewWave_final_00";
         cm.playlist_name = "Parasol_playlist";
+        LoopBoundaries(40f);
     }
 
     // The pieces every map scene holds; the map's own run manager (T) sits under Level/Combat.
@@ -30,6 +31,7 @@ public static partial class Scenes
         Pooler(pools, "Spawn_warning_pool", UnityHost.Prefab("Spawn_warning", w => w.AddComponent<MMPoolableObject>()), 5);
         Pooler(pools, "random_single_relic_pooler", UnityHost.Prefab("Random_single_relic"), 2);
         Pooler(pools, "SoulcodeGroundAxeHitPool", UnityHost.Prefab("SoulcodeGroundAxeHit"), 2);
+        EnemyPools(pools);
 
         var managers = new GameObject("Managers");
         var gui = new GameObject("UI");
@@ -53,7 +55,7 @@ public static partial class Scenes
         var slm = Wire(Child<Security_level_manager>(managers, "Security_level_manager").GetComponent<Security_level_manager>());
         slm.current_map = map;
         SecurityLevels(slm);
-        Wire(Child<SoulCodeManager>(managers, "SoulCodeManager").GetComponent<SoulCodeManager>());
+        SoulCodes(managers);
         Wire(Child<Avatar_ability_manager>(managers, "Avatar_ability_manager").GetComponent<Avatar_ability_manager>());
         Child<PolyNav.PolyNav2D>(managers, "PolyNav2D");
         var volume = Child<UnityEngine.Rendering.Volume>(managers, "Global Volume").GetComponent<UnityEngine.Rendering.Volume>();
@@ -65,13 +67,14 @@ public static partial class Scenes
         Addons(managers);
 
         var player = PlayerObject();
+        AddonPlayerParts(player);
         lm.SceneCharacters.Add(player.GetComponent<Character>());
 
         var level = new GameObject("Level");
         var holder = Child(level, "Combat");
         Child(level, "CompleteCanvas");
         var gm = Child(holder, typeof(T).Name);
-        Pooler(gm, "Relic_pool", UnityHost.Prefab("Relic"), 2);
+        Pooler(gm, "Relic_pool", RelicChestPrefab(), 2);
         Child(gm, "AdamSpaceMap"); Child(gm, "AdamSpaceSpriteMask"); Child(gm, "AdamSpaceInstall");
         var cm = gm.AddComponent<T>();
         cm.progress_clear_colors = new[] { Color.white, Color.yellow };

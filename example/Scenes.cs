@@ -141,6 +141,7 @@ public static partial class Scenes
         var dm = Child<PixelCrushers.DialogueSystem.DialogueSystemController>(root, "Dialogue Manager");
         Child<PixelCrushers.DialogueSystem.StandardDialogueUI>(dm, "Dialogue UI");
         dm.AddComponent<Pause_during_conversation_custom>();
+        dm.AddComponent<Dialogue_localizer>();
     }
 
     // The options canvas: setting panel (buttons named as Setting_panel_controller_input_co reads them, each with its label) and language panel.

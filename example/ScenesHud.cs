@@ -95,6 +95,7 @@ public static partial class Scenes
             f.SetValue(meter, line.AddComponent<PixelCrushers.DialogueSystem.TextMeshProTypewriterEffect>());
         }
         Wire(meter);
+        meter.newDamageMeter_panel.SetActive(false); meter.new_damage_meter_panel_button.SetActive(false);   // the test meter, shown by the M cheat
         foreach (var panel in new[] { ui.DeathScreen, cm.clear_panel })
         {
             Child<TextMeshProUGUI>(panel, "Press_any_key_text").SetActive(false);
@@ -116,6 +117,14 @@ public static partial class Scenes
         progress.gate_icons = Enumerable.Range(0, 3).Select(i => { var g = Child<RectTransform>(progress.gameObject, "Gate_" + i); g.AddComponent<Image>(); return g.GetComponent<RectTransform>(); }).ToArray();
         progress.points = Enumerable.Range(0, 13).Select(i => { var p = Child<RectTransform>(progress.gameObject, "Point_" + i).GetComponent<RectTransform>(); p.position = new Vector3(i * 50, 0, 0); return p; }).ToArray();
         Wire(progress);
+
+        // the interact prompt over a chest ("E", or the pad's button) and the addon-test button the M cheat shows
+        var prompt = am.interactable_button_guide.AddComponent<TextMeshProUGUI>();
+        prompt.gameObject.AddComponent<Button_prompt_guide_changer>().is_use_button_activated = false;
+        var testButton = Child<Button>(canvas, "Addon_test_button");
+        testButton.GetComponent<Button>().onClick.AddListener(() => Addon_testManager.instance.OnOffAddonPanel());
+        testButton.SetActive(false);
+        am.testing_buttons.Add(testButton);
 
         // the controller guides follow the input device
         var guides = Child(hud, "Guides");

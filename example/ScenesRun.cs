@@ -86,6 +86,7 @@ public static partial class Scenes
         tp.InputManager = input;
         tp.ListKeyBoardTutorialPopUps = new List<GameObject>(); tp.ListConsoleTutorialPopUps = new List<GameObject>();
         foreach (var step in Enum.GetNames(typeof(TutorialList))) { tp.ListKeyBoardTutorialPopUps.Add(Child(tut, step + "_keyboard")); tp.ListConsoleTutorialPopUps.Add(Child(tut, step + "_pad")); }
+        foreach (var popUp in tp.ListKeyBoardTutorialPopUps.Concat(tp.ListConsoleTutorialPopUps).Append(tp.GuideConsole)) popUp.SetActive(false);   // each step shows as it comes
         cm.TutorialPopUpObject = tut;
         RewardCanvas(gui, cm);
         Hud(gui, managers, cm);

@@ -20,7 +20,6 @@ public class MetaOptionsTests
         localizer.table_name = "Addon_description_DT";
         localizer.text_id = "ABO_011";
         text.gameObject.SetActive(true);
-        text.gameObject.AddComponent<Dialogue_localizer>();
         Assert.Equal("Bolt add-on 011: strengthens your bolt attacks.", text.text);
 
         var o = Game_option_manager.Instance;

@@ -141,6 +141,7 @@ public static partial class Scenes
         var dm = Child<PixelCrushers.DialogueSystem.DialogueSystemController>(root, "Dialogue Manager");
         Child<PixelCrushers.DialogueSystem.StandardDialogueUI>(dm, "Dialogue UI");
         dm.AddComponent<Pause_during_conversation_custom>();
+        dm.AddComponent<Dialogue_localizer>();
     }
 
     // The options canvas: setting panel (buttons named as Setting_panel_controller_input_co reads them, each with its label) and language panel.
@@ -188,6 +189,7 @@ public static partial class Scenes
         var tm = Wire(Child(canvas, "Infinite_title_manager").AddComponent<Infinite_title_manager>());
         foreach (var lang in Settings_static_data.support_languages) Child<Button>(tm.language_panel, lang);
         tm.start_btn.onClick.AddListener(tm.Game_start);
+        foreach (var hidden in new[] { tm.game_start_panel, tm.reset_panel, tm.complete_panel, tm.stage3ResetPanel, tm.credit_panel }) hidden.SetActive(false);
         tm.menu.AddComponent<Controller_UI_pointer>().selectable_objects = new Selectable[] { tm.start_btn };
         Child<UnityEngine.EventSystems.EventSystem>(canvas, "EventSystem");
         Child<Input_device_checker>(canvas, "Input_device_checker").GetComponent<Input_device_checker>().is_title = true;
@@ -208,6 +210,7 @@ public static partial class Scenes
         lm.LoadingText = Child<Text>(g, "LoadingText").GetComponent<Text>();
         var la = g.AddComponent<Loading_action_manager>();
         la.loading_manager = lm;
+        Child<TextMeshProUGUI>(g, "Tip_text").AddComponent<Loading_page_tips_localizer>();
     }
 
     // ---- prefabs (inert until instantiated), registered as the build's Addressables and pools would hold them ----

@@ -140,6 +140,7 @@ public static partial class Scenes
         Child<DarkTonic.MasterAudio.PlaylistController>(root, "PlaylistController");
         var dm = Child<PixelCrushers.DialogueSystem.DialogueSystemController>(root, "Dialogue Manager");
         Child<PixelCrushers.DialogueSystem.StandardDialogueUI>(dm, "Dialogue UI");
+        dm.AddComponent<Dialogue_event_player>();   // the conversations' events call it
     }
 
     // ---- Title_scene (build index 0) ----

@@ -291,7 +291,7 @@ public static partial class Scenes
         var story = new GameObject("Story_event_manager").AddComponent<Story_event_manager>();
         story.dodo_event_ids = new[] { "First_try_dodo_event", "First_clear_any_map" };
         story.adam_event_ids = new[] { "First_try_adam_event", "Open_soul_code", "Talk_adam_at_first_map_clear", "Talk_adam_at_first_secret_get" };
-        story.gm_event_ids = new[] { "First_meet_gm_event" }.Concat(Enumerable.Range(1, 9).Select(i => "Lormevan_episode_0" + i)).ToArray();
+        story.gm_event_ids = new[] { "First_meet_gm_event" }.Concat(Enumerable.Range(2, 8).Select(i => "Lormevan_episode_0" + i)).ToArray();   // episode 1 is the fake ending's
         story.miyaong_event_ids = new[] { "First_meet_miyaong_event" };
     }
 
@@ -299,21 +299,32 @@ public static partial class Scenes
     static void Codex(GameObject ui)
     {
         var dic = Child(ui, "Dictionary_canvas").AddComponent<Addon_dictionary_manager>();
+        dic.question_sprite = new Sprite { name = "question" };   // what a locked entry shows
         dic.Whole_panel = LobbyPanel(dic.gameObject, "Whole_panel");
         dic.main_panel = Child(dic.Whole_panel, "Main_panel");
         dic.detail_panel = Child(dic.Whole_panel, "Detail_panel");
         foreach (var n in new[] { "core_1_panel", "core_2_panel", "core_support_panel", "core_weapon_3_panel", "weapon_support_panel", "Ooparts_panel", "toolTipBox", "synergy_panel", "cover_image", "synergy_panel_1", "synergy_panel_2" })
             typeof(Addon_dictionary_manager).GetField(n).SetValue(dic, Child(dic.detail_panel, n));
         dic.toolTipBox.SetActive(false);
+        var des = Child(dic.detail_panel, "Description");   // the entry's icon, name and text; the relic's on their own panel
+        dic.description_main_image = LobbyPart<Image>(des, "Icon");
+        dic.des_main_name = LobbyPart<TextMeshProUGUI>(des, "Name"); dic.des_main_des = LobbyPart<TextMeshProUGUI>(des, "Des");
+        var relicDes = Child(dic.detail_panel, "Relic_description");
+        dic.description_relic_main_image = LobbyPart<Image>(relicDes, "Icon");
+        dic.des_relic_main_name = LobbyPart<TextMeshProUGUI>(relicDes, "Name"); dic.des_relic_main_des = LobbyPart<TextMeshProUGUI>(relicDes, "Des");
         List<Button> Buttons(GameObject parent, string name, int n, string mark)
         {
             return Enumerable.Range(0, n).Select(i => { var b = LobbyPart<Button>(parent, name + "_" + i); Child(b.gameObject, mark); return b; }).ToList();
         }
-        dic.synergy_panel_1_icons = LobbyParts<Image>(dic.synergy_panel_1, "Icon", 3).ToList();
-        dic.synergy_panel_2_icons = LobbyParts<Image>(dic.synergy_panel_2, "Icon", 3).ToList();
+        List<Image> Icons(GameObject panel)   // UI objects: each with its RectTransform (the tooltip takes its position)
+        {
+            return Enumerable.Range(0, 3).Select(i => { var g = new GameObject("Icon" + i, typeof(RectTransform)); g.transform.SetParent(panel.transform, false); return g.AddComponent<Image>(); }).ToList();
+        }
+        dic.synergy_panel_1_icons = Icons(dic.synergy_panel_1);
+        dic.synergy_panel_2_icons = Icons(dic.synergy_panel_2);
         dic.toolTipTitleText = LobbyPart<TextMeshProUGUI>(dic.toolTipBox, "Title");
         dic.toolTipContentText = LobbyPart<TextMeshProUGUI>(dic.toolTipBox, "Content");
-        dic.toolTipBoxRectTransform = dic.toolTipBox.GetComponent<RectTransform>() ?? dic.toolTipBox.AddComponent<RectTransform>();
+        dic.toolTipBoxRectTransform = dic.toolTipBox.AddComponent<RectTransform>();
         NeedTooltipIcon Tip(Image i)
         {
             var t = i.gameObject.AddComponent<NeedTooltipIcon>();

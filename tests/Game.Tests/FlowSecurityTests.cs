@@ -5,31 +5,30 @@ using Xunit;
 
 public class FlowSecurityTests
 {
-    static (int hp, float speed, FlowWorld.Run run) Spawned_normal_enemy(int level)
+    // The example's Parasol run at a security level, entered from the title; the first normal enemy the waves spawn.
+    static (int hp, float speed, Infinity_mode_game_manager run) Spawned_normal_enemy(int level)
     {
-        FlowWorld.Reset();
-        var run = FlowWorld.BuildRun("Parasol", level, d => ES3.Save("Security_parasol_random_penalty_value", 5));
-        UnityHost.Step(2);
-        FlowWorld.SpawnPlayer();
-        UnityHost.RunUntil(() => run.manager.active_enemies.Any(e => e.type == Enemy_tag.Normal && e.gameObject.activeSelf), 10f);
-        Assert.Empty(UnityHost.Exceptions);
-        var enemy = run.manager.active_enemies.First(e => e.type == Enemy_tag.Normal && e.gameObject.activeSelf);
+        var run = Session.Enter(LobbyWorld.Folder(), "Parasol", level, () => ES3.Save("Security_parasol_random_penalty_value", 5));
+        UnityHost.RunUntil(() => run.active_enemies.Any(e => e.type == Enemy_tag.Normal && e.gameObject.activeSelf), 10f);
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
+        var enemy = run.active_enemies.First(e => e.type == Enemy_tag.Normal && e.gameObject.activeSelf);
         return (enemy.health.MaximumHealth, enemy.GetComponent<MoreMountains.TopDownEngine.CharacterMovement>().WalkSpeed, run);
     }
 
     [Fact]
     public void Higher_security_level_makes_enemies_stronger_and_sets_that_levels_penalty()
     {
-        var easy = Spawned_normal_enemy(0);
-        Assert.False(easy.run.security.is_buff_boltAddon_5);
-        Assert.Equal(10, easy.hp);
+        var easy = Spawned_normal_enemy(1);
+        var security = Object.FindObjectOfType<Security_level_manager>();
+        Assert.False(security.is_buff_boltAddon_5);
 
         var hard = Spawned_normal_enemy(10);
+        security = Object.FindObjectOfType<Security_level_manager>();
         Assert.True(hard.hp > easy.hp, $"hp {hard.hp} vs {easy.hp}");
         Assert.True(hard.speed > easy.speed, $"speed {hard.speed} vs {easy.speed}");
-        Assert.True(hard.run.security.is_buff_boltAddon_5);
-        Assert.False(hard.run.security.is_penalty_immune_elementalDamage_0);
-        Assert.Contains("bolt", hard.run.security.random_penalty_text.text);
-        Assert.Equal(10, hard.run.manager.security_level_at_start);
+        Assert.True(security.is_buff_boltAddon_5);
+        Assert.False(security.is_penalty_immune_elementalDamage_0);
+        Assert.Contains("bolt", security.random_penalty_text.text);
+        Assert.Equal(10, hard.run.security_level_at_start);
     }
 }

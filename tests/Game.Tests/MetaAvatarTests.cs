@@ -1,11 +1,9 @@
-using System.Collections.Generic;
 using Dorsatra.Roguelike.TopDown_Custom;
 using MoreMountains.TopDownEngine;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
-public class MetaAvatarTests : MetaTest
+public class MetaAvatarTests
 {
     static void Click()
     {
@@ -15,29 +13,33 @@ public class MetaAvatarTests : MetaTest
         UnityHost.Step();
     }
 
+    static Upgrade_soulcode_manager AvatarPanel(int coins, int sparkLevel)
+    {
+        LobbyWorld.Open(() => { ES3.Save<int>("Ethereum", coins); ES3.Save<int>("Spark_opened_security_level", sparkLevel); });
+        var m = Upgrade_soulcode_manager.instance;
+        m.Open_avatar_panel();
+        UnityHost.Step(3);
+        return m;
+    }
+
+    static int Avatar(Upgrade_soulcode_manager m, string name) { return System.Array.FindIndex(m.avatar_buttons, b => b.name == name); }
+
     [Fact]
     public void The_lobby_notice_shows_each_unlocked_avatar_until_clicked_away()
     {
-        MetaWorld.Reset();
-        var nerd_image = Sprite.Create(null, new Rect(0, 0, 1, 1), Vector2.zero);
-        BansheeGz.BGDatabase.BGRepo.RegisterAsset("Avatar/Nerd", nerd_image);
-        MetaWorld.Title();
-        Assert.False(Avatar_condition_data.avatar_open_conditions["Nerd"]());
-        ES3.Save<int>("Spark_opened_security_level", 10);
-        Assert.True(Avatar_condition_data.avatar_open_conditions["Nerd"]());
-
-        // The notice the lobby opens for what the run unlocked.
-        Avatar_condition_data.unlocked_avatar_list.Add("Nerd");
-        Avatar_condition_data.unlocked_avatar_list.Add("Maid");
-        var panel = MetaWorld.Ui("Avatar_unlock_panel");
-        panel.SetActive(false);
-        var notice = panel.AddComponent<Avatar_unlock_panel>();
-        notice.avatar_image = MetaWorld.Ui("Avatar_image", panel.transform).AddComponent<Image>();
-        notice.avatar_name_txt = MetaWorld.Text("Avatar_name", panel.transform);
-        notice.unlock_avatar_names = Avatar_condition_data.unlocked_avatar_list;
-        panel.SetActive(true);
+        var lobby = LobbyWorld.Open(() =>
+        {
+            Assert.False(Avatar_condition_data.avatar_open_conditions["Nerd"]());
+            ES3.Save<int>("Spark_opened_security_level", 10);
+            Assert.True(Avatar_condition_data.avatar_open_conditions["Nerd"]());
+            Avatar_condition_data.unlocked_avatar_list.Add("Nerd");   // what the run unlocked
+            Avatar_condition_data.unlocked_avatar_list.Add("Maid");
+        });
+        var panel = lobby.avatar_unlock_panel;
+        var notice = panel.GetComponent<Avatar_unlock_panel>();
+        UnityHost.RunUntil(() => panel.activeSelf, 2f);
         Assert.Equal("Nerd", notice.avatar_name_txt.text);
-        Assert.Same(nerd_image, notice.avatar_image.sprite);
+        Assert.Equal("Nerd", notice.avatar_image.sprite.name);   // the portrait the data names
         Assert.True(GameManager.Instance.Paused);
         UnityHost.Run(0.6f);
         Click();
@@ -46,26 +48,20 @@ public class MetaAvatarTests : MetaTest
         UnityHost.Run(0.6f);
         Click();
         Assert.False(panel.activeSelf);
+        UnityHost.Run(0.6f);   // the game's unpause comes after its short unfreeze
         Assert.False(GameManager.Instance.Paused);
         Assert.Empty(Avatar_condition_data.unlocked_avatar_list);
-
-        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
     }
 
     [Fact]
     public void Buying_and_choosing_an_avatar_in_the_lobby_changes_the_player()
     {
-        var m = MetaWorld.SoulLobby(700);
-        ES3.Save<int>("Spark_opened_security_level", 10);   // Nerd's unlock condition
-        new GameObject("Dialogue Manager").AddComponent<PixelCrushers.DialogueSystem.DialogueSystemController>()
-            .gameObject.AddComponent<Pause_during_conversation_custom>();
+        var m = AvatarPanel(700, 10);   // Nerd's unlock condition met
         var model = GameObject.FindGameObjectWithTag("Player").transform.Find("KoalaModel").GetComponent<Animator>();
         Assert.Equal("Normal", model.runtimeAnimatorController.name);
-
-        m.Open_avatar_panel();
-        UnityHost.Step(3);
         Assert.False(BattleStaticData.avatar_locked["Nerd_locked"]);
-        m.Show_avatar_info(1);
+        m.Show_avatar_info(Avatar(m, "Nerd"));
         Assert.Equal("500", m.buy_button.GetComponentInChildren<TMPro.TextMeshProUGUI>(true).text);
 
         m.On_click_buy_button();
@@ -73,25 +69,22 @@ public class MetaAvatarTests : MetaTest
         Assert.Equal("Nerd", model.runtimeAnimatorController.name);
         Assert.Equal("Nerd", ES3.Load<string>("Selected_avatar"));
         Assert.True(ES3.Load<bool>("Nerd"));
+        m.Buy_avatar_by_key(Avatar(m, "Nerd"));   // choose the bought avatar: its stats
+        Assert.Equal(80, TopDown_custom_myCharacter.character_status_base.health_point.Value);
 
-        m.Buy_avatar_by_key(1);   // choose the bought avatar
-        UnityHost.Step(2);
-        Assert.Equal(80, TopDown_custom_myCharacter.instance._health.MaximumHealth);
-
-        m.Buy_avatar_by_key(0);
+        m.Buy_avatar_by_key(Avatar(m, "Normal"));   // back to an owned one: its look and its stats, not the last saved avatar's
         Assert.Equal("Normal", model.runtimeAnimatorController.name);
-        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+        Assert.Equal("Normal", TopDown_custom_myCharacter.instance.selected_avatar);
+        Assert.Equal(100, TopDown_custom_myCharacter.character_status_base.health_point.Value);
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
     }
 
     [Fact]
     public void A_locked_avatar_or_too_few_coins_buys_nothing()
     {
-        var m = MetaWorld.SoulLobby(300);
-        new GameObject("Dialogue Manager").AddComponent<PixelCrushers.DialogueSystem.DialogueSystemController>()
-            .gameObject.AddComponent<Pause_during_conversation_custom>();
-        m.Open_avatar_panel();
-        UnityHost.Step(3);
-        m.Show_avatar_info(1);
+        var m = AvatarPanel(300, 1);
+        int nerd = Avatar(m, "Nerd");
+        m.Show_avatar_info(nerd);
         Assert.Equal("???", m.name_text.text);
         m.On_click_buy_button();
         Assert.Equal(300, Infinity_mode_data_manager.Instance.current_coin);
@@ -99,10 +92,10 @@ public class MetaAvatarTests : MetaTest
         ES3.Save<int>("Spark_opened_security_level", 10);
         m.Check_avatar_condition();
         m.Show_avatar_button_state();
-        m.Show_avatar_info(1);
+        m.Show_avatar_info(nerd);
         m.On_click_buy_button();
         Assert.Equal(300, Infinity_mode_data_manager.Instance.current_coin);
         Assert.False(BattleStaticData.avatars["Nerd"]);
-        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
     }
 }

@@ -2,26 +2,36 @@ using System.Collections.Generic;
 using System.IO;
 using Steamworks;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
-public class MetaSaveTests : MetaTest
+public class MetaSaveTests
 {
     static string CloudName { get { return "Cloud_save_" + SteamLocalStore.UserId; } }
 
-    // A new start of the game on the same machine: a fresh process, the same save folder.
+    // The example's title in a fresh save folder: the data manager has checked in every key.
+    static Infinity_mode_data_manager Title(out string dir)
+    {
+        Session.BootTitle(dir = LobbyWorld.Folder());
+        return Infinity_mode_data_manager.Instance;
+    }
+
+    // A new start of the game on the same machine: a fresh process (Scenes.Reset), the same save folder, Steam's cloud kept.
     static Infinity_mode_data_manager Restart(string dir)
     {
-        UnityHost.Reset();
-        UnityHost.PersistentDataPath = dir;
-        Steam_complete_manager.is_logined = false;
-        return MetaWorld.Title();
+        var cloud = new Dictionary<string, byte[]>(SteamLocalStore.Files);
+        Scenes.Reset(dir);
+        foreach (var f in cloud) SteamLocalStore.Files[f.Key] = f.Value;
+        SceneManager.LoadScene(0);
+        UnityHost.Step();
+        UnityHost.RunUntil(() => Object.FindObjectOfType<Infinite_title_manager>()?.titleScreen.activeSelf == true, 10f);
+        return Infinity_mode_data_manager.Instance;
     }
 
     [Fact]
     public void Progress_saved_in_the_lobby_comes_back_at_the_next_start()
     {
-        string dir = MetaWorld.Reset();
-        var dm = MetaWorld.Title();
+        var dm = Title(out string dir);
 
         Assert.True(File.Exists(Path.Combine(dir, "SaveFile.es3")));
         Assert.Equal(0, dm.current_coin);
@@ -45,14 +55,13 @@ public class MetaSaveTests : MetaTest
         Assert.Equal(4, dm.spark_opened_level);
         Assert.Equal("Rocket", BattleStaticData.selectedWeapon);
         Assert.True(BattleStaticData.weapon_opened["Rocket"]);
-        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
     }
 
     [Fact]
     public void Quit_keeps_a_back_up_and_the_cloud_copy_restores_a_lost_save()
     {
-        string dir = MetaWorld.Reset();
-        var dm = MetaWorld.Title();
+        var dm = Title(out string dir);
         dm.current_coin = 777;
         dm.All_Save_lobby_data();
         Steam_complete_manager.Instance.Close_game_save();
@@ -67,14 +76,13 @@ public class MetaSaveTests : MetaTest
         dm = Restart(dir);
         Assert.Equal(777, ES3.Load<int>("Ethereum"));
         Assert.Equal(777, dm.current_coin);
-        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
     }
 
     [Fact]
     public void Reset_save_puts_back_the_defaults_locally_and_in_the_cloud()
     {
-        MetaWorld.Reset();
-        var dm = MetaWorld.Title();
+        var dm = Title(out _);
         ES3.Save<int>("Ethereum", 500);
         ES3.Save<string>("Selected_avatar", "Nerd");
         ES3.Save<string>("Stray_key", "x");
@@ -85,14 +93,13 @@ public class MetaSaveTests : MetaTest
         Assert.Equal("Normal", ES3.Load<string>("Selected_avatar"));
         Assert.False(ES3.KeyExists("Stray_key"));
         Assert.Equal(ES3.LoadRawString("SaveFile.es3"), SteamLocalStore.FileText(CloudName));
-        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
     }
 
     [Fact]
     public void A_broken_cloud_save_is_dropped_and_the_back_up_restored()
     {
-        string dir = MetaWorld.Reset();
-        var dm = MetaWorld.Title();
+        var dm = Title(out string dir);
         dm.current_coin = 321;
         dm.parasol_current_level = 20;
         dm.All_Save_lobby_data();
@@ -104,35 +111,30 @@ public class MetaSaveTests : MetaTest
         Assert.Equal(15, dm.parasol_current_level);
         Assert.Equal(15, ES3.Load<int>("Parasol_security_level"));
         Assert.Equal(321, (int)Newtonsoft.Json.Linq.JObject.Parse(SteamLocalStore.FileText(CloudName))["Ethereum"]["value"]);
-        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
     }
 
-    static PixelCrushers.DialogueSystem.DialogueSystemController Dialogue()
+    // The quests of the game's dialogue database that the save keeps, in the persistent Dialogue Manager.
+    static void Quests()
     {
         var db = ScriptableObject.CreateInstance<PixelCrushers.DialogueSystem.DialogueDatabase>();
         foreach (var q in new[] { "Open_soul_code", "Parasol_clear_1", "Bunny_canon_slay" })
             db.items.Add(new PixelCrushers.DialogueSystem.DialogueDatabaseQuest { name = q, initialState = PixelCrushers.DialogueSystem.QuestState.Active });
-        PixelCrushers.DialogueSystem.DialogueSystemController c = null;
-        UnityHost.Batch(() =>
-        {
-            c = new GameObject("Dialogue Manager").AddComponent<PixelCrushers.DialogueSystem.DialogueSystemController>();
-            c.initialDatabase = db;
-        });
-        return c;
+        PixelCrushers.DialogueSystem.DialogueManager.instance.databaseManager.defaultDatabase = db;
+        PixelCrushers.DialogueSystem.DialogueManager.ResetDatabase();
     }
 
     [Fact]
     public void Quest_states_saved_at_run_end_are_restored_and_reset_with_the_save()
     {
-        string dir = MetaWorld.Reset();
-        var dm = MetaWorld.Title();
-        Dialogue();
+        var dm = Title(out string dir);
+        Quests();
         PixelCrushers.DialogueSystem.QuestLog.SetQuestState("Parasol_clear_1", PixelCrushers.DialogueSystem.QuestState.Success);
         dm.Save_dialogue_state();
         Steam_complete_manager.Instance.Close_game_save();
 
         dm = Restart(dir);
-        Dialogue();
+        Quests();
         Assert.Equal(PixelCrushers.DialogueSystem.QuestState.Active, PixelCrushers.DialogueSystem.QuestLog.GetQuestState("Parasol_clear_1"));
         dm.Load_dialogue_state();
         Assert.Equal(PixelCrushers.DialogueSystem.QuestState.Success, PixelCrushers.DialogueSystem.QuestLog.GetQuestState("Parasol_clear_1"));
@@ -140,6 +142,6 @@ public class MetaSaveTests : MetaTest
 
         dm.Init_all_data();
         Assert.Equal(PixelCrushers.DialogueSystem.QuestState.Active, PixelCrushers.DialogueSystem.QuestLog.GetQuestState("Parasol_clear_1"));
-        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
     }
 }

@@ -1,14 +1,22 @@
-using System.Collections.Generic;
 using UnityEngine;
+using System.Collections.Generic;
 using Xunit;
 
-public class MetaSoulLobbyTests : MetaTest
+public class MetaSoulLobbyTests
 {
+    static Upgrade_soulcode_manager Adam(int coins)
+    {
+        LobbyWorld.Open(() => ES3.Save<int>("Ethereum", coins));
+        return Upgrade_soulcode_manager.instance;
+    }
+
+    static Soul_code_button Code(Upgrade_soulcode_manager m, string code) { return System.Array.Find(m.soul_code_buttons, b => b.soul_code == code); }
+
     [Fact]
     public void Soul_codes_are_bought_equipped_and_saved_for_the_run()
     {
-        var m = MetaWorld.SoulLobby(1500);
-        var sap01 = m.soul_code_buttons[0];
+        var m = Adam(1500);
+        var sap01 = Code(m, "SAP_01");
 
         sap01.Equip_soul_code();   // locked: buys it
         Assert.Equal(500, Infinity_mode_data_manager.Instance.current_coin);
@@ -19,17 +27,20 @@ public class MetaSoulLobbyTests : MetaTest
         Assert.Equal(new List<string> { "SAP_01" }, BattleStaticData.equip_soulcodes);
         Assert.True(sap01.selected_image.activeSelf);
         Assert.Equal("SAP_01", m.equiped_soulcode_btns[0].soul_code);
+        m.Show_soul_code_info("SAP_01", sap01);   // its name and the addon it pairs with, from the data
+        Assert.Equal("Critical shot", m.soulcode_name_text.text);
+        Assert.Equal("Critical add-on 041", m.soulcode_couple_name_text.text);
 
         Infinity_mode_data_manager.Instance.All_Save_lobby_data();
         Assert.Equal(new List<string> { "SAP_01" }, ES3.Load<List<string>>("Equiped_soul_codes"));
-        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
     }
 
     [Fact]
     public void Too_few_coins_refuse_a_soul_code_or_a_slot_and_all_slots_unlock_an_achievement()
     {
-        var m = MetaWorld.SoulLobby(900);
-        m.soul_code_buttons[1].Equip_soul_code();
+        var m = Adam(900);
+        Code(m, "SAP_02").Equip_soul_code();
         Assert.Equal(900, Infinity_mode_data_manager.Instance.current_coin);
         Assert.True(BattleStaticData.soul_code_list.Find(c => c.content_name == "SAP_02").is_content_lock);
         Assert.Contains(DarkTonic.MasterAudio.MasterAudio.PlayedSounds, r => r.soundGroupName == "Button_fail");
@@ -49,6 +60,6 @@ public class MetaSoulLobbyTests : MetaTest
         Assert.False(Steam_complete_manager.Instance.Is_get_achievement("No_place"));
         m.Buy_soul_code_slot(3);
         Assert.True(Steam_complete_manager.Instance.Is_get_achievement("No_place"));   // every slot bought
-        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
     }
 }

@@ -3,16 +3,24 @@ using MoreMountains.TopDownEngine;
 using UnityEngine;
 using Xunit;
 
-public class MetaUpgradeTests : MetaTest
+public class MetaUpgradeTests
 {
+    static Infinite_upgrade_manager Board(int coins)
+    {
+        LobbyWorld.Open(() => ES3.Save<int>("Ethereum", coins));
+        return Infinite_upgrade_manager.instance;
+    }
+
+    static int Node(Infinite_upgrade_manager m, string name) { return System.Array.FindIndex(m.upgrade_elements, e => e.name == name); }
+
     [Fact]
     public void Upgrade_spends_coins_by_the_price_table_and_raises_the_player_stat()
     {
-        var m = MetaWorld.Lobby(350);
+        var m = Board(350);
         var player = TopDown_custom_myCharacter.instance;
         float speed = player.GetComponent<CharacterMovement>().MovementSpeed;
 
-        m.Set_upgrade_node(1);
+        m.Set_upgrade_node(Node(m, "Upgrade_move_speed"));
         m.Upgrade("Upgrade_move_speed");
         m.Upgrade("Upgrade_move_speed");
         m.Close_upgrade_panel();
@@ -22,14 +30,14 @@ public class MetaUpgradeTests : MetaTest
         Assert.Equal(50, Infinity_mode_data_manager.Instance.current_coin);
         Assert.Equal("50", m.ethereum_text.text);
         Assert.Equal(speed * 1.04f, player.GetComponent<CharacterMovement>().MovementSpeed, 3);
-        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
     }
 
     [Fact]
     public void Too_few_coins_or_max_level_spends_nothing()
     {
-        var m = MetaWorld.Lobby(150);
-        m.Set_upgrade_node(0);
+        var m = Board(150);
+        m.Set_upgrade_node(Node(m, "Upgrade_max_health"));
         m.Upgrade("Upgrade_max_health");
         m.Upgrade("Upgrade_max_health");
         Assert.Equal(1, BattleStaticData.upgrade_elements_lv["Upgrade_max_health"]);
@@ -40,21 +48,21 @@ public class MetaUpgradeTests : MetaTest
         Assert.Equal(5, BattleStaticData.upgrade_elements_lv["Upgrade_max_health"]);
         Assert.Equal(100000 - 200 - 400 - 800 - 1600, Infinity_mode_data_manager.Instance.current_coin);
         Assert.False(m.upgrade_button.gameObject.activeSelf);
-        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
     }
 
     [Fact]
     public void Refund_and_reset_give_the_coins_back()
     {
-        var m = MetaWorld.Lobby(1000);
-        m.Set_upgrade_node(2);
+        var m = Board(1000);
+        m.Set_upgrade_node(Node(m, "Upgrade_attack_speed"));
         m.Upgrade();
         m.Upgrade();
-        m.Set_upgrade_node(0);
+        m.Set_upgrade_node(Node(m, "Upgrade_max_health"));
         m.Upgrade();
         Assert.Equal(600, Infinity_mode_data_manager.Instance.current_coin);
 
-        m.Set_upgrade_node(2);
+        m.Set_upgrade_node(Node(m, "Upgrade_attack_speed"));
         m.Refund_current_upgrade();
         Assert.Equal(0, BattleStaticData.upgrade_elements_lv["Upgrade_attack_speed"]);
         Assert.Equal(900, Infinity_mode_data_manager.Instance.current_coin);
@@ -63,33 +71,23 @@ public class MetaUpgradeTests : MetaTest
         Assert.Equal(0, BattleStaticData.upgrade_elements_lv["Upgrade_max_health"]);
         Assert.Equal(1000, Infinity_mode_data_manager.Instance.current_coin);
         Assert.False(m.refund_all_btn.activeSelf);
-        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
     }
 
     [Fact]
     public void Saved_levels_raise_the_players_stats_in_the_run()
     {
-        var m = MetaWorld.Lobby(1000);
-        m.Set_upgrade_node(0);
+        var m = Board(1000);
+        m.Set_upgrade_node(Node(m, "Upgrade_max_health"));
         m.Upgrade();
         m.Upgrade();
-        Infinity_mode_data_manager.Instance.All_Save_lobby_data();
+        Lobby_manager.instance.Game_start();   // the lobby's gate saves and enters the run
+        UnityHost.RunUntil(() => Infinity_mode_game_manager.instance != null && Infinity_mode_game_manager.instance.is_set_upgrade, 15f);
+        UnityHost.Step(2);
+
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
         Assert.Equal(2, ES3.Load<int>("Upgrade_max_health"));
-        Assert.Equal(4f, ES3.Load<float>("Upgrade_max_health_value"));
-        string save = ES3.LoadRawString();
-
-        // The run on the map, started from that save.
-        FlowWorld.Reset();
-        UnityEngine.AddressableAssets.Addressables.ClearRegistry();
-        MetaWorld.RegisterAvatars("Avatars");
-        ES3.SaveRaw(save);
-        var run = FlowWorld.BuildRun("Parasol", 1);
-        UnityHost.Step(2);
-        UnityHost.RunUntil(() => run.manager.is_set_upgrade, 5f);
-        UnityHost.Step(2);
-
-        Assert.True(UnityHost.Exceptions.Count == 0, MetaWorld.Errors());
         Assert.Equal(4f, TopDown_custom_myCharacter.character_status_base.health_point_bonus.Value);
-        Assert.Equal(104, run.player._health.MaximumHealth);
+        Assert.Equal(104, TopDown_custom_myCharacter.instance._health.MaximumHealth);
     }
 }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using MoreMountains.Tools;
 using UnityEngine;
@@ -17,19 +16,6 @@ static class UiSupport
         return dir;
     }
 
-    // A fresh world and save holding the lobby's player (the player helper's prefab and the scene singletons it reads).
-    public static void FreshWithPlayer()
-    {
-        PlayerSupport.Reset();
-        PixelCrushers.DialogueSystem.DialogueManager.ResetDatabase();
-    }
-
-    public static void LobbyPlayer()
-    {
-        PlayerSupport.World();
-        PlayerSupport.Player(Vector3.zero);
-    }
-
     public static GameObject Child(GameObject parent, string name)
     {
         var go = new GameObject(name, typeof(RectTransform));
@@ -42,13 +28,6 @@ static class UiSupport
         var go = Child(parent, name);
         foreach (var c in children) Child(go, c);
         return go.AddComponent<T>();
-    }
-
-    public static List<T> Many<T>(GameObject parent, string name, int count, params string[] children) where T : Component
-    {
-        var list = new List<T>();
-        for (int i = 0; i < count; i++) list.Add(Ui<T>(parent, name + "_" + i, children));
-        return list;
     }
 
     // The run scene's game manager is the game's own Roguelike_gameManager (replaces a plain one a shared helper made).
@@ -65,20 +44,5 @@ static class UiSupport
     {
         var volume = new GameObject("Global_volume").AddComponent<UnityEngine.Rendering.Volume>();
         volume.profile.Add<UnityEngine.Rendering.Universal.ColorAdjustments>();
-    }
-
-    // The lobby's dialogue manager with the game's pause-during-conversation component, an event system and the game's own
-    // game manager (its unpause unfreezes the lobby's player, so LobbyPlayer() comes first).
-    public static PixelCrushers.DialogueSystem.DialogueSystemController DialogueAndPause()
-    {
-        if (UnityEngine.EventSystems.EventSystem.current == null) new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
-        RunGameManager();
-        RunVolume();
-        new GameObject("LevelManager").AddComponent<MoreMountains.TopDownEngine.LevelManager>();
-        var dm = new GameObject("Dialogue Manager");
-        var dsc = dm.AddComponent<PixelCrushers.DialogueSystem.DialogueSystemController>();
-        dsc.initialDatabase = ScriptableObject.CreateInstance<PixelCrushers.DialogueSystem.DialogueDatabase>();
-        dm.AddComponent<Pause_during_conversation_custom>();
-        return dsc;
     }
 }

@@ -72,9 +72,6 @@ public static partial class Scenes
     public static void Lobby()
     {
         Persistent();
-        // the lobby's Lobby_manager and Combat_setting_manager read the pause component off the persistent Dialogue Manager
-        var dialogue = PixelCrushers.DialogueSystem.DialogueManager.instance.gameObject;
-        if (dialogue.GetComponent<Pause_during_conversation_custom>() == null) dialogue.AddComponent<Pause_during_conversation_custom>();
         MainCamera();
         var managers = new GameObject("Managers");
         var ui = new GameObject("UI");

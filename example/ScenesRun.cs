@@ -18,6 +18,7 @@ public static partial class Scenes
         var cm = Run<Closed_map_game_manager>("Parasol");
         cm.spawn_waves_name = "NewWave_final_00";
         cm.playlist_name = "Parasol_playlist";
+        LoopBoundaries(40f);
     }
 
     // The pieces every map scene holds; the map's own run manager (T) sits under Level/Combat.
@@ -30,18 +31,12 @@ public static partial class Scenes
         Pooler(pools, "Spawn_warning_pool", UnityHost.Prefab("Spawn_warning", w => w.AddComponent<MMPoolableObject>()), 5);
         Pooler(pools, "random_single_relic_pooler", UnityHost.Prefab("Random_single_relic"), 2);
         Pooler(pools, "SoulcodeGroundAxeHitPool", UnityHost.Prefab("SoulcodeGroundAxeHit"), 2);
+        EnemyPools(pools);
 
         var managers = new GameObject("Managers");
         var gui = new GameObject("UI");
         Child<UnityEngine.EventSystems.EventSystem>(gui, "EventSystem");
-        var guiMgr = Child(gui, "GUIManager");
-        var guiCanvas = Child<Canvas>(guiMgr, "Canvas");
-        Child<TextMeshProUGUI>(guiCanvas, "Notice_cheat");
-        Child(guiCanvas, "HUD"); Child(guiCanvas, "BuffPanel");
         Child(gui, "Relic_canvas");
-        var gm_ui = Wire(guiMgr.AddComponent<GUIManager>());
-        Child<TextMeshProUGUI>(gm_ui.DeathScreen, "Press_any_key_text").SetActive(false);
-        gm_ui.DeathScreen.SetActive(false);
         var dim = Child<Drop_item_manager>(managers, "Drop_item_manager").GetComponent<Drop_item_manager>();
         dim.item_names = new List<string> { "Ethereum", "Elixir" };
         dim.drop_item_sprites = new List<Sprite> { null, null };
@@ -55,34 +50,31 @@ public static partial class Scenes
         }), 5).GetComponent<MMSimpleObjectPooler>();
         Wire(dim);
         Wire(Child<Damage_ui_manager>(gui, "Damage_ui_manager").GetComponent<Damage_ui_manager>());
-        Wire(Child<Damage_meter_manager>(gui, "Damage_meter_manager").GetComponent<Damage_meter_manager>());
         Child<Roguelike_gameManager>(managers, "GameManager");
         var lm = Child<LevelManager>(managers, "LevelManager").GetComponent<LevelManager>();
         var slm = Wire(Child<Security_level_manager>(managers, "Security_level_manager").GetComponent<Security_level_manager>());
         slm.current_map = map;
+        SecurityLevels(slm);
         SoulCodes(managers);
         Wire(Child<Avatar_ability_manager>(managers, "Avatar_ability_manager").GetComponent<Avatar_ability_manager>());
-        var marks = Child<ReviveMarkManager>(gui, "ReviveMarks").GetComponent<ReviveMarkManager>();
-        marks.reviveMarks = new[] { Child(marks.gameObject, "Mark1"), Child(marks.gameObject, "Mark2"), Child(marks.gameObject, "Mark3") };
-        marks.insideMarks = new[] { Child(marks.gameObject, "Inside1"), Child(marks.gameObject, "Inside2"), Child(marks.gameObject, "Inside3") };
         Child<PolyNav.PolyNav2D>(managers, "PolyNav2D");
         var volume = Child<UnityEngine.Rendering.Volume>(managers, "Global Volume").GetComponent<UnityEngine.Rendering.Volume>();
         volume.profile = ScriptableObject.CreateInstance<UnityEngine.Rendering.VolumeProfile>();
         volume.profile.Add<UnityEngine.Rendering.Universal.ColorAdjustments>();
-        Child<Pause_during_conversation_custom>(managers, "Pause_during_conversation");
         var input = Child<InputManager>(managers, "InputManager").GetComponent<InputManager>();
         Child<Input_device_checker>(managers, "Input_device_checker");
 
         Addons(managers);
 
         var player = PlayerObject();
+        AddonPlayerParts(player);
         lm.SceneCharacters.Add(player.GetComponent<Character>());
 
         var level = new GameObject("Level");
         var holder = Child(level, "Combat");
         Child(level, "CompleteCanvas");
         var gm = Child(holder, typeof(T).Name);
-        Pooler(gm, "Relic_pool", UnityHost.Prefab("Relic"), 2);
+        Pooler(gm, "Relic_pool", RelicChestPrefab(), 2);
         Child(gm, "AdamSpaceMap"); Child(gm, "AdamSpaceSpriteMask"); Child(gm, "AdamSpaceInstall");
         var cm = gm.AddComponent<T>();
         cm.progress_clear_colors = new[] { Color.white, Color.yellow };
@@ -103,11 +95,20 @@ public static partial class Scenes
         cm.boss_description.gameObject.AddComponent<Text_localizer>();
         Child<Image>(Child(cm.avatar_unlock_panel = Child(gui, "Avatar_unlock_panel"), "Real_panel"), "Image");
         cm.avatar_unlock_panel.SetActive(false);
-        cm.clear_panel = Child(gui, "Clear_panel");
-        Child<TextMeshProUGUI>(cm.clear_panel, "Press_any_key_text").SetActive(false);
-        cm.clear_panel.SetActive(false);
         cm.spawn_around_distance = 8f; cm.x_spawn_offset_max = 12f; cm.y_spawn_offset_max = 8f;
         Wire(cm);
         return cm;
+    }
+
+    // Security_level_manager's inspector values: per map, what each security level step adds in percent (enemy health and
+    // elites' extra health 20; damage, move speed and spawn rate 10); its *_level counters start at 0.
+    static void SecurityLevels(Security_level_manager slm)
+    {
+        foreach (var f in typeof(Security_level_manager).GetFields().Where(f => f.Name.EndsWith("_value") && (f.FieldType == typeof(float) || f.FieldType == typeof(int))))
+        {
+            var n = f.Name.ToLowerInvariant();
+            float v = n.Contains("health") || n.Contains("helath") || n.Contains("elite") ? 20f : 10f;
+            f.SetValue(slm, f.FieldType == typeof(int) ? (object)(int)v : v);
+        }
     }
 }

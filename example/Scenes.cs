@@ -139,7 +139,7 @@ public static partial class Scenes
         Child<DarkTonic.MasterAudio.MasterAudio>(root, "MasterAudio");
         Child<DarkTonic.MasterAudio.PlaylistController>(root, "PlaylistController");
         var dm = Child<PixelCrushers.DialogueSystem.DialogueSystemController>(root, "Dialogue Manager");
-        Child<PixelCrushers.DialogueSystem.StandardDialogueUI>(dm, "Dialogue UI");
+        DialoguePortrait(Child<PixelCrushers.DialogueSystem.StandardDialogueUI>(dm, "Dialogue UI"));
         dm.AddComponent<Dialogue_event_player>();   // the conversations' events call it
         dm.AddComponent<Pause_during_conversation_custom>();
     }

@@ -37,6 +37,18 @@ public static partial class Scenes
         });
     }
 
+    // The talking NPC's portrait in the persistent Dialogue UI (called by Persistent), sized by Portrait_size_changer as it shows.
+    static void DialoguePortrait(GameObject dialogueUi)
+    {
+        var g = new GameObject("Portrait", typeof(RectTransform));
+        g.transform.SetParent(dialogueUi.transform, false);
+        g.SetActive(false);
+        g.AddComponent<Image>();
+        var changer = g.AddComponent<Portrait_size_changer>();
+        changer.max_base_size = 800;
+        changer.portrait_datas = new[] { new Portrait_transform_data { image_name = "Dodo_face", max_base_size = 600, resolution_pos = new Vector3[1] } };
+    }
+
     // The SoulCodeManager as the lobby and every map hold it: each soul code paired with the addon or weapon upgrade it grants
     // (Functions_collector.upgrade_for_soulcode_funcs), and the code sets by element and weapon.
     public static SoulCodeManager SoulCodes(GameObject managers)

@@ -55,7 +55,6 @@ public static partial class Scenes
         var slm = Wire(Child<Security_level_manager>(managers, "Security_level_manager").GetComponent<Security_level_manager>());
         slm.current_map = map;
         SecurityLevels(slm);
-        SoulCodes(managers);
         Wire(Child<Avatar_ability_manager>(managers, "Avatar_ability_manager").GetComponent<Avatar_ability_manager>());
         Child<PolyNav.PolyNav2D>(managers, "PolyNav2D");
         var volume = Child<UnityEngine.Rendering.Volume>(managers, "Global Volume").GetComponent<UnityEngine.Rendering.Volume>();
@@ -77,6 +76,7 @@ public static partial class Scenes
         Pooler(gm, "Relic_pool", RelicChestPrefab(), 2);
         Child(gm, "AdamSpaceMap"); Child(gm, "AdamSpaceSpriteMask"); Child(gm, "AdamSpaceInstall");
         var cm = gm.AddComponent<T>();
+        SoulCodes(managers);   // after the run manager: its Start equips the weapon the soul codes' paired upgrades reach
         cm.progress_clear_colors = new[] { Color.white, Color.yellow };
         cm.add_exp_table = new List<float> { 1f, 5f };
         cm.exp_currency_pools = new[] { "Exp_small", "Exp_middle", "Exp_large" }.Select(n => Pooler(gm, n + "_pool", ExpPrefab(n), 10).GetComponent<MMSimpleObjectPooler>()).ToArray();

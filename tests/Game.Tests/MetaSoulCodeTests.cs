@@ -9,10 +9,10 @@ public class MetaSoulCodeTests
     [Fact]
     public void Equipped_soul_codes_set_their_flags_and_grant_the_paired_upgrade_in_a_run()
     {
-        var owned = new[] { "SAP_01", "SSU_05", "SSU_06", "SSU_07", "SSU_08" };   // bought in the lobby: the whole Stack set, one critical code
+        var owned = new[] { "SAP_01", "SWG_01", "SSU_05", "SSU_06", "SSU_07", "SSU_08" };   // bought in the lobby: the whole Stack set, a critical and a gun code
         TestWorld.Run(data: () =>
         {
-            ES3.Save<List<string>>("Equiped_soul_codes", new List<string> { "SAP_01", "SSU_05" });
+            ES3.Save<List<string>>("Equiped_soul_codes", new List<string> { "SAP_01", "SWG_01", "SSU_05" });
             ES3.Save("Soul_codes_list", ES3.Load<List<Content_lock_struct>>("Soul_codes_list")
                 .Select(c => owned.Contains(c.content_name) ? new Content_lock_struct(c.content_name, false) : c).ToList());
         });
@@ -22,6 +22,8 @@ public class MetaSoulCodeTests
         Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
         Assert.True(sc.is_sap_criticalShot_on);
         Assert.True(sc.is_support_5_sc_dex);
+        Assert.True(sc.is_sc_shotgun);
+        Assert.Contains("WGU_011", Addon_manager.instance.current_activated_weapon_upgrade_list);   // SWG_01's paired gun upgrade
         Assert.False(sc.is_sap_icicle_on);
         Assert.Contains("ACR_041", Addon_manager.instance.current_activate_addons_ids_list);   // SAP_01's paired addon
         Assert.True(sc.soulcode_sets.First(s => s.set_name == "Stack").is_effect_on);       // every code of the set owned: its bonus is on

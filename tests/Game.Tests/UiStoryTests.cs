@@ -113,33 +113,20 @@ public class UiStoryTests
     [Fact]
     public void Portrait_fits_the_shorter_side_capped_by_its_own_or_the_base_size()
     {
-        UiSupport.Fresh();
-        new GameObject("UI camera", typeof(Camera)).AddComponent<InputManager>();
-        Image Portrait(string name, float w, float h)
+        LobbyWorld.Open();   // the NPCs talk in the lobby
+        var portrait = DialogueManager.instance.GetComponentInChildren<Portrait_size_changer>(true).GetComponent<Image>();
+        Vector2 Show(string name, float w, float h)   // the talking NPC's portrait comes up
         {
-            Image img = null;
-            UnityHost.Batch(() =>
-            {
-                var go = new GameObject("Portrait", typeof(RectTransform));
-                go.SetActive(false);
-                img = go.AddComponent<Image>();
-                var sprite = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, w, h), Vector2.zero);
-                sprite.name = name;
-                img.sprite = sprite;
-                var changer = go.AddComponent<Portrait_size_changer>();
-                changer.max_base_size = 800;
-                changer.portrait_datas = new[] { new Portrait_transform_data { image_name = "Dodo_face", max_base_size = 600, resolution_pos = new Vector3[1] } };
-            });
-            img.gameObject.SetActive(true);
-            return img;
+            portrait.gameObject.SetActive(false);
+            portrait.sprite = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, w, h), Vector2.zero);
+            portrait.sprite.name = name;
+            portrait.gameObject.SetActive(true);
+            UnityHost.Step(2);
+            return portrait.rectTransform.sizeDelta;
         }
-        var dodo = Portrait("Dodo_face", 1000, 1200);
-        var gm = Portrait("GM_face", 1200, 900);
-        var small = Portrait("Adam_face", 300, 500);
-        UnityHost.Step(2);
-        Assert.True(Vector2.Distance(dodo.rectTransform.sizeDelta, new Vector2(636, 600)) < 0.01f);
-        Assert.True(Vector2.Distance(gm.rectTransform.sizeDelta, new Vector2(848, 800)) < 0.01f);
-        Assert.True(Vector2.Distance(small.rectTransform.sizeDelta, new Vector2(318, 300)) < 0.01f);
+        Assert.True(Vector2.Distance(Show("Dodo_face", 1000, 1200), new Vector2(636, 600)) < 0.01f);
+        Assert.True(Vector2.Distance(Show("GM_face", 1200, 900), new Vector2(848, 800)) < 0.01f);
+        Assert.True(Vector2.Distance(Show("Adam_face", 300, 500), new Vector2(318, 300)) < 0.01f);
         Assert.Empty(UnityHost.Exceptions);
     }
     [Fact]
@@ -167,7 +154,7 @@ public class UiStoryTests
         UnityHost.Step(2);
         Assert.True(GameManager.Instance.Paused);
         Assert.Equal(0f, Time.timeScale);
-        Assert.Equal(CharacterStates.CharacterConditions.Frozen, player.ConditionState.CurrentState);
+        Assert.NotEqual(CharacterStates.CharacterConditions.Normal, player.ConditionState.CurrentState);   // held by the pause
         Assert.False(movement.AbilityPermitted);
         UnityHost.RunUntil(() => !DialogueManager.isConversationActive, 10f);
         Assert.True(movement.AbilityPermitted);

@@ -1,53 +1,31 @@
 using System.Linq;
 using Dorsatra.Roguelike;
 using MoreMountains.Tools;
+using MoreMountains.TopDownEngine;
 using NodeCanvas.Framework;
 using UnityEngine;
-using WalldoffStudios.Indicators;
 using Xunit;
 
-public class BossMoreAdamTests
+// Job 45: Adam as Spark's boss wave spawns him from the example's scene (the last boss of the Adam encounters).
+public class BossAdamTests
 {
-    // A ranger clone as Adam's prefab holds it: an inactive child ranger body with its indicators and gun.
-    static Ranger_script Clone(GameObject adam, string name, Vector3 local)
+    static Adam_script Adam(out GameObject boss)
     {
-        Ranger_script r = null;
-        var go = BossWorld.Boss(name, 500, Vector3.zero, g =>
-        {
-            r = g.AddComponent<Ranger_script>();
-            r.rapid_shot_indicator = FlowWorld.Ui<IndicatorController>(g, "Rapid_indicator");
-            r.moving_shot_indicator = FlowWorld.Ui<IndicatorController>(g, "Moving_indicator");
-            r.death_flower_indicator = FlowWorld.Ui<IndicatorController>(g, "Flower_indicator");
-            r.bullet_storm_indicator = FlowWorld.Ui<IndicatorController>(g, "Storm_indicator");
-            r.rapid_weapon = FlowWorld.Ui<MoreMountains.TopDownEngine.ProjectileWeapon>(g, "Rapid_weapon");
-            r.is_clone = true; r.circleR = 6f; r.objSpeed = 90f;
-            g.transform.SetParent(adam.transform);
-            g.SetActive(false);
-        });
-        go.transform.localPosition = local;
-        return r;
+        boss = MapWorld.BossWave("Spark", "Adam_spark_01");
+        boss.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove = false;
+        boss.transform.position = new Vector3(0, 4);
+        var nav = Object.FindObjectOfType<PolyNav.PolyNav2D>();
+        nav.boundsCenter = Vector2.zero; nav.boundsSize = new Vector2(40, 40);
+        UnityHost.Step(2);
+        Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
+        return boss.GetComponent<Adam_script>();
     }
 
     [Fact]
     public void Adam_summons_his_ranger_clones_one_then_the_other_out_of_bounds_onto_the_field_and_the_storm_clone_goes_with_a_blast()
     {
-        var run = BossWorld.Run();
-        var nav = Object.FindObjectOfType<PolyNav.PolyNav2D>();
-        nav.boundsCenter = Vector2.zero; nav.boundsSize = new Vector2(40, 40);
-        Adam_script adam = null;
-        Ranger_script first = null, second = null;
-        var boss = BossWorld.Boss("Adam_spark_01", 4000, new Vector3(0, 4), go =>
-        {
-            adam = go.AddComponent<Adam_script>();
-            adam.is_parasol = true;
-            adam.explosion_pool = FlowWorld.Pool(go, "Explosion_pool", UnityHost.Prefab("Hero_explosion"), 3);
-        });
-        first = Clone(boss, "Ranger_clone", new Vector3(30, 0));         // held off the field, beside the stage
-        second = Clone(boss, "Ranger_clone_2", new Vector3(-3, 0));
-        adam.ranger_clone = first; adam.ranger_clone_2 = second;
-        BossWorld.Enter(run.manager, boss);
-        UnityHost.Step(2);
-        Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
+        var adam = Adam(out var boss);
+        Ranger_script first = adam.ranger_clone, second = adam.ranger_clone_2;
         var bb = boss.GetComponent<Blackboard>();
 
         // First summon: the phase-1 clone leaves Adam, is pulled onto the nav area's edge, and a blast marks its arrival.
@@ -88,5 +66,45 @@ public class BossMoreAdamTests
         Assert.Contains(adam.explosion_pool.PooledGameObjects, g => g.activeSelf && g.transform.parent == first.transform);
         UnityHost.Step(2);
         Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
+    }
+
+    [Fact]
+    public void Adam_fires_the_bf_ring_drops_jumping_bunny_clones_that_spray_carrots_plants_line_bombs_and_drops_the_relic_chest()
+    {
+        var adam = Adam(out var boss);
+        var cam = Camera.main; cam.orthographicSize = 5f; cam.transform.position = new Vector3(0, 0, -10);
+
+        // BF ring: after the slam wait, eight projectiles leave the spawn point 45° apart.
+        adam.Shoot_bf_projectile();
+        Assert.True(adam.spawner_particle.activeSelf);
+        UnityHost.Run(0.35f);
+        var ring = adam.slam_projectile_pool.PooledGameObjects.Where(g => g.activeSelf).Select(g => g.GetComponent<Projectile>()).ToList();
+        Assert.Equal(8, ring.Count);
+        var angles = ring.Select(p => Mathf.Repeat(Mathf.Round(Mathf.Atan2(p.Direction.y, p.Direction.x) * Mathf.Rad2Deg), 360f)).OrderBy(a => a).ToList();
+        Assert.Equal(new[] { 0f, 45f, 90f, 135f, 180f, 225f, 270f, 315f }, angles);
+        Assert.False(adam.spawner_particle.activeSelf);
+
+        // Bunny clones drop inside the camera view, land, spray eight carrots each, and vanish.
+        adam.Spawn_jump_bunny_start();
+        UnityHost.Run(0.15f);
+        var bunnies = adam.bunny_clone_pool.PooledGameObjects.Where(g => g.activeSelf).ToList();
+        Assert.Equal(2, bunnies.Count);
+        Assert.All(bunnies, b => { Assert.InRange(b.transform.position.x, -10f, 10f); Assert.InRange(b.transform.position.y, -5.01f, 5.01f); });
+        UnityHost.Run(0.55f);
+        Assert.Equal(16, BossWorld.Active(adam.bunny_jump_carrot_pool));
+        UnityHost.Run(0.4f);
+        Assert.All(bunnies, b => Assert.False(b.activeSelf));
+
+        // Line bombs around the fence centre, one per interval, 3-5 units out.
+        adam.Spawn_line_bomb();
+        UnityHost.Run(0.35f);
+        var bombs = adam.linear_bomb_pool.PooledGameObjects.Where(g => g.activeSelf).ToList();
+        Assert.Equal(3, bombs.Count);
+        Assert.All(bombs, b => Assert.InRange(Vector3.Distance(b.transform.position, GameObject.FindGameObjectWithTag("Fence").transform.position), 2.99f, 5.01f));
+
+        BossWorld.Kill(boss);
+        UnityHost.Step(3);
+        Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
+        Assert.Contains(Infinity_mode_game_manager.instance.transform.Find("Relic_pool").GetComponent<MMSimpleObjectPooler>().PooledGameObjects, g => g.activeSelf);
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Dorsatra.Roguelike;
 using Dorsatra.Roguelike.TopDown_Custom;
@@ -9,19 +8,9 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Job 4 (run loop) on the Spark and Lormevan maps, entered as the lobby's Game_start loads them, and map scrolling and boundaries.
-public class MapTests : IDisposable
+// Job 4 (run loop) on the Spark and Lormevan maps of the example, entered as the lobby's Game_start loads them.
+public class MapTests
 {
-    readonly string dataPath = Path.Combine(Path.GetTempPath(), "map_tests_" + Guid.NewGuid().ToString("N"));
-
-    public MapTests() { TestWorld.Reset(); Directory.CreateDirectory(dataPath); }
-    public void Dispose()
-    {
-        UnityHost.Reset();
-        Settings_static_data.lang = ""; Steam_complete_manager.is_logined = false; Steam_complete_manager.save_file_name = "";
-        try { Directory.Delete(dataPath, true); } catch (IOException) { }
-    }
-
     // Plays until `kills` enemies died; returns where each enemy was first seen and the ids spawned.
     static Dictionary<Enemy_info, Vector3> PlayUntilKills(Infinity_mode_game_manager gm, Watcher watch, int kills)
     {
@@ -61,8 +50,7 @@ public class MapTests : IDisposable
     [Fact]
     public void Spark_spawns_the_data_waves_at_its_open_gates_counts_kills_and_losing_the_core_ends_the_run()
     {
-        MapWorld.Encounter = "Spark_final_01";
-        var gm = Assert.IsType<Defense_map_game_manager>(MapWorld.Enter(dataPath, "Spark"));
+        var gm = Assert.IsType<Defense_map_game_manager>(MapWorld.Enter("Spark"));
         var watch = new Watcher(s => { });
         var seen = PlayUntilKills(gm, watch, 3);
 
@@ -72,7 +60,7 @@ public class MapTests : IDisposable
         Assert.Empty(UnityHost.Exceptions);
 
         // the map's rule: the core falls → the run is over, the player goes down with it
-        var core = MapWorld.Core;
+        var core = UnityEngine.Object.FindObjectOfType<Defense_core>();
         Assert.Equal(200, core.health.MaximumHealth);
         core.health.Damage(10000, gm.active_enemies[0].gameObject, 0f, 0f, Vector3.zero, false);
         UnityHost.Step();
@@ -90,8 +78,7 @@ public class MapTests : IDisposable
     [Fact]
     public void Lormevan_spawns_the_data_waves_counts_kills_and_player_death_ends_in_game_over()
     {
-        MapWorld.Encounter = "Lormevan_final_01";
-        var gm = Assert.IsType<Lormevan_map_manager>(MapWorld.Enter(dataPath, "Lormevan"));
+        var gm = Assert.IsType<Lormevan_map_manager>(MapWorld.Enter("Lormevan"));
         Assert.Same(gm, Lormevan_map_manager.lormevan_instance);
         var watch = new Watcher(s => { });
         var seen = PlayUntilKills(gm, watch, 3);
@@ -114,59 +101,45 @@ public class MapTests : IDisposable
         AnyKeyToLobby();
     }
 
-    // The data's boss test encounter (one normal wave cut to 5 s, then the boss wave): the boss falls → map clear.
-    static void ClearsToTheNextLevel(string dataPath, string map, Action onBoss = null, Action onClear = null)
+    // The encounter cut to a short wave and the map's boss wave, the last: the boss falls → map clear.
+    static void ClearsToTheNextLevel(string map, string boss, Action onBoss = null, Action onClear = null)
     {
-        C_Wave_template_DT first = null; float duration = 0;
-        try
-        {
-            MapWorld.Encounter = "Boss_test";
-            var gm = MapWorld.Enter(dataPath, map, 1, () =>
-            {
-                first = C_Wave_template_DT.GetEntity("Wave_01"); duration = first.F_f_wave_duration;
-                first.F_f_wave_duration = 5f;
-            });
-            Assert.Equal(1, ES3.Load<int>(map + "_opened_security_level"));
-            var watch = new Watcher(s => { });
-            watch.Shoot = false; // no kills, so no level-up screen before the boss
-            watch.StopWhen = () => gm.active_enemies.Any(e => e.type == Enemy_tag.Boss && e.gameObject.activeInHierarchy);
-            watch.Play(120f);
-            var boss = gm.active_enemies.First(e => e.type == Enemy_tag.Boss);
-            UnityHost.Run(5f);
-            onBoss?.Invoke();
-            boss.health.Damage(100000, TopDown_custom_myCharacter.instance.gameObject, 0f, 0f, Vector3.zero, false);
-            UnityHost.RunUntil(() => gm.state == Combat_state.Game_clear, 15f);
-            Assert.Equal(Combat_state.Game_clear, gm.state);
-            UnityHost.RunUntil(() => gm.clear_panel.transform.Find("Press_any_key_text").gameObject.activeSelf, 40f);
-            Assert.Empty(UnityHost.Exceptions);
-            Assert.Equal(2, ES3.Load<int>(map + "_opened_security_level"));
-            Assert.Equal(2, ES3.Load<int>(map + "_security_level"));
-            Assert.True(gm.clear_panel.activeSelf);
-            onClear?.Invoke();
-            AnyKeyToLobby();
-        }
-        finally { if (first != null) first.F_f_wave_duration = duration; }
+        var spawned = MapWorld.BossWave(map, boss, 5f, 1, true);
+        var gm = Infinity_mode_game_manager.instance;
+        Assert.Equal(1, ES3.Load<int>(map + "_opened_security_level"));
+        onBoss?.Invoke();
+        spawned.GetComponent<Health>().Damage(100000, TopDown_custom_myCharacter.instance.gameObject, 0f, 0f, Vector3.zero, false);
+        UnityHost.RunUntil(() => gm.state == Combat_state.Game_clear, 15f);
+        Assert.Equal(Combat_state.Game_clear, gm.state);
+        UnityHost.RunUntil(() => gm.clear_panel.transform.Find("Press_any_key_text").gameObject.activeSelf, 40f);
+        Assert.Empty(UnityHost.Exceptions);
+        Assert.Equal(2, ES3.Load<int>(map + "_opened_security_level"));
+        Assert.Equal(2, ES3.Load<int>(map + "_security_level"));
+        Assert.True(gm.clear_panel.activeSelf);
+        onClear?.Invoke();
+        AnyKeyToLobby();
     }
 
     [Fact]
     public void Spark_clear_opens_the_next_security_level_and_goes_back_to_the_lobby()
     {
-        ClearsToTheNextLevel(dataPath, "Spark", () =>
+        Defense_core core = null;
+        ClearsToTheNextLevel("Spark", "Bomb_lover", () =>
         {
-            Assert.True(MapWorld.Core.GetComponent<Animator>().GetBool("Guard"));   // while the boss is up the core is shielded
-            Assert.True(MapWorld.Core.health.ImmuneToDamage);
+            core = UnityEngine.Object.FindObjectOfType<Defense_core>();
+            Assert.True(core.GetComponent<Animator>().GetBool("Guard"));   // while the boss is up the core is shielded
+            Assert.True(core.health.ImmuneToDamage);
         }, () =>
         {
-            var core = MapWorld.Core.GetComponent<Animator>();
-            Assert.False(core.GetBool("Guard"));                       // the boss wave's guard is down again
-            Assert.True(core.GetInteger("Core_level") > 1);             // the core charged up on clear
-            Assert.False(MapWorld.Core.health.ImmuneToDamage);
+            Assert.False(core.GetComponent<Animator>().GetBool("Guard"));                       // the boss wave's guard is down again
+            Assert.True(core.GetComponent<Animator>().GetInteger("Core_level") > 1);             // the core charged up on clear
+            Assert.False(core.health.ImmuneToDamage);
         });
     }
 
     [Fact]
     public void Lormevan_clear_opens_the_next_security_level_and_goes_back_to_the_lobby()
     {
-        ClearsToTheNextLevel(dataPath, "Lormevan");
+        ClearsToTheNextLevel("Lormevan", "Dark_Wizard");
     }
 }

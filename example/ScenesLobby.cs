@@ -54,6 +54,13 @@ public static partial class Scenes
     public static SoulCodeManager SoulCodes(GameObject managers)
     {
         var scm = Wire(Child<SoulCodeManager>(managers, "SoulCodeManager").GetComponent<SoulCodeManager>());
+        // the soul codes' weapon parts: the chain-lightning start bolt (the weapon switches it off when it stops or is turned off)
+        scm.scStartBolt = Child<LightningBolt2D>(scm.gameObject, "SC_start_bolt").GetComponent<LightningBolt2D>();
+        scm.scStartBolt.gameObject.SetActive(false);
+        scm.scStartBoltHitParticle = Child<ParticleSystem>(scm.gameObject, "SC_start_bolt_hit").GetComponent<ParticleSystem>();
+        // the physics laser soul code's bombs, dropped on the beam's hit
+        scm.physics_laser_bomb_explosion_pooler = Pool(scm.gameObject, "Physics_laser_bomb_explosion_pool", Blast("Physics_laser_bomb_explosion"));
+        scm.physics_laser_bomb_pooler = Pool(scm.gameObject, "Physics_laser_bomb_pool", Shell("Physics_laser_bomb"));
         var pairs = new[] {
             "SAP_01:ACR_041", "SAP_07:ACR_051", "SAE_07:ACR_011", "SAE_08:ACR_021",
             "SAE_05:ABO_011", "SAE_06:ABO_021", "SAS_02:ABO_041", "SAS_01:ABO_051",

@@ -407,17 +407,6 @@ public static partial class Scenes
         ch.disaster_attacker = Attacker(g, "Disaster_attacker"); ch.elec_pause_attacker = Attacker(g, "Elec_pause_attacker");
         ch.Blind_shot_elec_pause_attacker = Attacker(g, "Blind_shot_elec_pause_attacker");
         ch.poisonExplosion_attacker = Attacker(g, "PoisonExplosion_attacker");
-        // the soul codes' weapon parts: the chain-lightning start bolt (the weapon switches it off when it stops or is turned off)
-        var sc = UnityEngine.Object.FindObjectOfType<SoulCodeManager>();
-        if (sc != null && sc.scStartBolt == null)
-        {
-            sc.scStartBolt = Child<LightningBolt2D>(g, "SC_start_bolt").GetComponent<LightningBolt2D>();
-            sc.scStartBolt.gameObject.SetActive(false);
-            sc.scStartBoltHitParticle = Child<ParticleSystem>(g, "SC_start_bolt_hit").GetComponent<ParticleSystem>();
-            // the physics laser soul code's bombs, dropped on the beam's hit
-            sc.physics_laser_bomb_explosion_pooler = Pool(sc.gameObject, "Physics_laser_bomb_explosion_pool", Blast("Physics_laser_bomb_explosion"));
-            sc.physics_laser_bomb_pooler = Pool(sc.gameObject, "Physics_laser_bomb_pool", Shell("Physics_laser_bomb"));
-        }
         var am = UnityEngine.Object.FindObjectOfType<Addon_manager>();
         if (am != null) am.ice_shield_skill_ability = ice;
         ch.cant_use_feedbacks = Child<MMFeedbacks>(g, "Cant_use_feedbacks").GetComponent<MMFeedbacks>();

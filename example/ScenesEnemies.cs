@@ -36,10 +36,15 @@ public static partial class Scenes
             ch.status_effects_parent = StatusEffects(g);
             g.AddComponent<TopDownController2D>();
             var mv = g.AddComponent<CharacterMovement>(); mv.WalkSpeed = 2f;
+            g.AddComponent<CharacterOrientation2D>();
+            g.AddComponent<CharacterHandleWeapon>();
+            g.AddComponent<CharacterDash2D>();
+            g.AddComponent<Face_to_target_2D>();
             var h = g.AddComponent<THealth>();
             h.MaximumHealth = health; h.InitialHealth = health; h.CurrentHealth = health; h.Model = model;
             var detect = g.AddComponent<AIDecisionDetectTargetRadius2D>();
             detect.Radius = 40f; detect.TargetLayer = LayerMask.GetMask("Player"); detect.ObstacleDetection = false;
+            g.AddComponent<AIDecisionDistanceToTarget>().Distance = 8f;
             var brain = g.AddComponent<AIBrain>();
             brain.States.Add(new AIState { StateName = "Chase", Transitions = { new AITransition { Decision = detect, TrueState = "Chase" } } });
             var agent = g.AddComponent<PolyNavAgent_with_TopDownEngine>();
@@ -90,7 +95,6 @@ public static partial class Scenes
     {
         return EnemyPrefab<TopDown_custom_health>(name, health, g =>
         {
-            g.AddComponent<CharacterDash2D>();
             var manager = g.AddComponent<Affixes_Manager>();
             manager.setting_option = Affixes_Manager.AffixesSettingOptions.Option_Only_In_List;
             manager.list_will_set_affixeses = new List<Monster_Affixes.MonsterAffixes> { Monster_Affixes.MonsterAffixes.Shooting_Projectile_Cobra };
@@ -161,8 +165,6 @@ public static partial class Scenes
             g.GetComponent<CircleCollider2D>().radius = 1f;
             g.GetComponent<Enemy_info>().type = Enemy_tag.Boss;
             g.AddComponent<MMHealthBar>().HealthBarType = MMHealthBar.HealthBarTypes.Existing;
-            g.AddComponent<CharacterOrientation2D>();
-            g.AddComponent<CharacterDash2D>();
             g.GetComponent<BehaviourTreeOwner>().enabled = false;
             extra?.Invoke(g);
         });
@@ -203,24 +205,25 @@ public static partial class Scenes
     }
 
     // Bunny canon: the carrot gatling walked across her barrels, the jump with its shadow, touch knockback on landing.
-    static GameObject BunnyCanon()
+    static GameObject BunnyCanon(bool hard)
     {
         var gatling = UnityHost.Prefab("Carrot_gatling", g =>
         {
             var pool = g.AddComponent<MMSimpleObjectPooler>(); pool.GameObjectToPool = EnemyBullet("Carrot", 8f, 5); pool.PoolSize = 6;
             var w = g.AddComponent<ProjectileWeapon>(); w.WeaponID = "Carrot_gatling"; w.TimeBetweenUses = 0.05f;
         });
-        return BossPrefab("Bunny_canon", 1500, go =>
+        return BossPrefab(hard ? "Bunny_canon_hard" : "Bunny_canon", 1500, go =>
         {
+            go.GetComponent<Enemy_info>().enemy_id = "Bunny_canon";
             var bunny = go.AddComponent<Bunny_canon_funcs>();
-            var handle = go.AddComponent<CharacterHandleWeapon>();
+            bunny.is_hard_mode = hard;
+            var handle = go.GetComponent<CharacterHandleWeapon>();
             bunny.weapon_handle = handle;
             bunny.bullet_spawn_point = Child(go, "Bullet_spawn").transform;
             handle.ProjectileSpawn = bunny.bullet_spawn_point;
             bunny.shoot_points = new[] { -1.5f, 0f, 1.5f }.Select(x => { var p = Child(go, "Barrel" + x); p.transform.localPosition = new Vector3(x, -1); return p.transform; }).ToArray();
             bunny.shoot_count = 3; bunny.shoot_switch_time = 0.3f;
             bunny.shadow = Child<SpriteRenderer>(go, "Jump_shadow").AddComponent<Parabola_shadow>(); bunny.jump_time = 0.8f;
-            bunny.shadow.gameObject.SetActive(false);
             BossTree(go, new Action_change_weapon { weapon = new BBParameter<GameObject> { value = gatling } },
                 BossTrigger("Gatling"), new Boss_clip { call = "Switch_shoot_point" }, new Boss_clip { call = "ShootStart", length = 1f },
                 new Boss_clip { call = "ShootStop", length = 2f });
@@ -228,11 +231,13 @@ public static partial class Scenes
     }
 
     // Sword queen: her shield side blocks hits, swords called around the player, the shield shot and blade storm.
-    static GameObject SwordQueen()
+    static GameObject SwordQueen(bool hard)
     {
-        return BossPrefab<Sword_queen_health>("Sword_queen", 1000, go =>
+        return BossPrefab<Sword_queen_health>(hard ? "Sword_queen_hard" : "Sword_queen", 1000, go =>
         {
+            go.GetComponent<Enemy_info>().enemy_id = "Sword_queen";
             var h = go.GetComponent<Sword_queen_health>();
+            h.is_hard_mode = hard;
             h.immune_area = Child(go, "Immune_area").AddComponent<PolygonCollider2D>();
             h.immune_area.points = new[] { new Vector2(-3, 0), new Vector2(3, 0), new Vector2(3, 4), new Vector2(-3, 4) };  // the shield side (above her)
             h.immune_area.isTrigger = true;
@@ -240,7 +245,7 @@ public static partial class Scenes
             var weapons = Child(go, "Weapons");
             var control = weapons.AddComponent<Sword_queen_weapon_control>();
             control.brain = go.GetComponent<AIBrain>();
-            control.handle_weapon = go.AddComponent<CharacterHandleWeapon>();
+            control.handle_weapon = go.GetComponent<CharacterHandleWeapon>();
             ProjectileWeapon Gun(string name)
             {
                 var w = Child(weapons, name);
@@ -269,12 +274,15 @@ public static partial class Scenes
     }
 
     // Parasolime (her script on the animated Model): minions at her fence, slime wave, split, tentacles, explosion, predation.
-    static GameObject Parasolime()
+    static GameObject Parasolime(bool hard)
     {
-        return BossPrefab("Parasolime", 3000, go =>
+        return BossPrefab(hard ? "Parasolime_hard" : "Parasolime", 3000, go =>
         {
+            var info = go.GetComponent<Enemy_info>();
+            info.enemy_id = "Parasolime"; info.enemy_hacked_time = 8f;
             var model = go.transform.Find("Model").gameObject;
             var slime = model.AddComponent<Parasolime_script>();
+            slime.is_hard_mode = hard;
             slime.anim = model.GetComponent<Animator>();
             slime.health = go.GetComponent<Health>();
             slime.blackboard = go.GetComponent<Blackboard>();
@@ -288,8 +296,8 @@ public static partial class Scenes
                 g.AddComponent<CircleCollider2D>();
                 Child<SpriteRenderer>(g, "Parabola_shadow").AddComponent<Parabola_shadow>();
             }), 3);
-            slime.x_wave_pool = BossPool(go, "X_wave_pool", UnityHost.Prefab("X_wave", g => Child<BoxCollider2D>(g, "Slimes")), 3);
-            slime.y_wave_pool = BossPool(go, "Y_wave_pool", UnityHost.Prefab("Y_wave", g => Child<BoxCollider2D>(g, "Slimes")), 3);
+            slime.x_wave_pool = BossPool(go, "X_wave_pool", UnityHost.Prefab("X_wave", g => { Child<BoxCollider2D>(g, "Slimes"); Child<BoxCollider2D>(g, "BaseLine"); }), 3);
+            slime.y_wave_pool = BossPool(go, "Y_wave_pool", UnityHost.Prefab("Y_wave", g => { Child<BoxCollider2D>(g, "Slimes"); Child<BoxCollider2D>(g, "BaseLine"); }), 3);
             slime.tentacle_pool = BossPool(go, "Tentacle_pool", UnityHost.Prefab("Tentacle", g =>
             {
                 var t = g.AddComponent<Slime_tentacle>();
@@ -297,6 +305,10 @@ public static partial class Scenes
                 t.model_root = Child(g, "Model_root").transform;
                 t.plane_anim = g.AddComponent<Animator>();
                 g.AddComponent<Health>().InitialHealth = 50;
+                t.smash_indicator = Child<WalldoffStudios.Indicators.IndicatorController>(g, "Smash_indicator").GetComponent<WalldoffStudios.Indicators.IndicatorController>();
+                t.damageCollider = Child<Collider_TriggerEnter_Damage_Script>(g, "Smash").GetComponent<Collider_TriggerEnter_Damage_Script>();
+                t.damageCollider.gameObject.SetActive(false);
+                t.start_smash_distance = 3f; t.indicatorFill_time = 0.5f; t.player_check_interval_time = 0.5f; t.smash_damage = 10;
             }), 3);
             slime.continue_go = Child(model, "Continue"); slime.continue_go.SetActive(false);
             slime.success_go = Child(model, "Success"); slime.success_go.SetActive(false);
@@ -306,7 +318,8 @@ public static partial class Scenes
             slime.health.GetComponent<TopDown_custom_health>().is_boss_health = true;
             var death = go.AddComponent<Death_event>(); death.on = "Model"; death.call = "Death_anim_player";
             slime.normal_minion_max_count = 2; slime.boom_minion_max_count = 1; slime.heal_minion_max_count = 1;
-            slime.tentacle_count = 2; slime.split_count = 3;
+            slime.fence_spawn_interval = new Vector2(0.1f, 0.1f);
+            slime.tentacle_count = 2; slime.tentacle_interval = new Vector2(0.1f, 0.1f); slime.split_count = 3;
             slime.explosion_counts = new[] { 1, 1, 1 };
             BossTree(go, BossTrigger("Slime_wave_ready"), new Boss_clip { on = "Model", call = "Slime_wave", length = 4f },
                 BossTrigger("Slime_split_ready"), new Boss_clip { on = "Model", call = "Slime_split", length = 3f },
@@ -321,8 +334,15 @@ public static partial class Scenes
     static void ParasolEnemies()
     {
         // the encounter's boss waves (Bunny_canon, Sword_queen, Parasolime) each need the boss and its fence
-        var assets = new List<GameObject> { EnemyPrefab("Normal_slime", 30), EnemyPrefab("Normal_bat", 20), ElitePrefab("Elite_golem", 120),
-            BunnyCanon(), FencePrefab("Bunny_canon_fence"), SwordQueen(), FencePrefab("Sword_queen_fence"), Parasolime(), FencePrefab("Parasolime_fence") };
+        var batGun = UnityHost.Prefab("Bat_gun", g =>
+        {
+            var pool = g.AddComponent<MMSimpleObjectPooler>(); pool.GameObjectToPool = EnemyBullet("Bat_bullet", 6f, 3); pool.PoolSize = 10;
+            var gun = g.AddComponent<ProjectileWeapon>(); gun.TriggerMode = Weapon.TriggerModes.SemiAuto; gun.TimeBetweenUses = 0.2f;
+        });
+        var bat = EnemyPrefab<TopDown_custom_health>("Normal_bat", 20, g => g.GetComponent<CharacterHandleWeapon>().InitialWeapon = batGun.GetComponent<Weapon>());
+        var assets = new List<GameObject> { EnemyPrefab("Normal_slime", 30), bat, ElitePrefab("Elite_golem", 120),
+            FencePrefab("Bunny_canon_fence"), FencePrefab("Sword_queen_fence"), FencePrefab("Parasolime_fence") };
+        foreach (var hard in new[] { false, true }) assets.AddRange(new[] { BunnyCanon(hard), SwordQueen(hard), Parasolime(hard) });   // the higher security levels' bosses
         // a name the label already holds (the scene loaded again) is not registered twice
         var held = UnityEngine.AddressableAssets.Addressables.LoadAssetsAsync<GameObject>("Parasol", null).Result;
         if (held != null) assets.RemoveAll(a => held.Any(h => h.name == a.name));

@@ -8,19 +8,15 @@ using Xunit;
 
 public class BossHazardTests
 {
+    static MMSimpleObjectPooler Pool(GameObject parent, string name, GameObject prefab, int size) { return Scenes.Pooler(parent, name, prefab, size).GetComponent<MMSimpleObjectPooler>(); }
+
     // The shared rule: a hazard body takes the player's hits its own way, and what it leaves behind hurts the player.
     [Fact]
     public void Block_bodies_take_a_fixed_damage_and_hitable_bombs_and_boom_frogs_blow_up_on_the_player()
     {
-        var run = BossWorld.Run();
-        var player = run.player;
-        var pools = GameObject.Find("Global_pools");
-        var explosions = FlowWorld.Pool(pools, "Bomb_explosion_pool", UnityHost.Prefab("Bomb_explosion", g =>
-        {
-            g.AddComponent<MMPoolableObject>();
-            g.AddComponent<CircleCollider2D>().isTrigger = true; g.GetComponent<CircleCollider2D>().radius = 2f;
-            var touch = g.AddComponent<DamageOnTouch>(); touch.TargetLayerMask = LayerMask.GetMask("Player"); touch.DamageCaused = 1;
-        }), 2);
+        TestWorld.Run();
+        var player = TopDown_custom_myCharacter.instance;
+        var explosions = GlobalPoolManager.instance.ReturnPool("Bomb_explosion_pool");
 
         // DamageBlockHealth: whatever the hit, it loses ReducedDamage; the fourth hit breaks a 30-point block of 10.
         DamageBlockHealth block = null;
@@ -29,7 +25,7 @@ public class BossHazardTests
             var go = new GameObject("Damage_block"); go.tag = "Enemy"; go.transform.position = new Vector3(8, 0);
             go.AddComponent<BoxCollider2D>();
             go.AddComponent<TopDownController2D>();
-            FlowWorld.Child(go, "Model");
+            Scenes.Child(go, "Model");
             go.AddComponent<TopDown_custom_monster>();
             block = go.AddComponent<DamageBlockHealth>();
             block.InitialHealth = 30; block.MaximumHealth = 30; block.ReducedDamage = 10; block.shield_effects = new ParticleSystem[0];
@@ -49,7 +45,7 @@ public class BossHazardTests
         {
             var go = new GameObject("Hitable_bomb"); go.transform.position = player.transform.position + Vector3.right;
             go.AddComponent<CircleCollider2D>();
-            var shadow = FlowWorld.Child(go, "Shadow"); shadow.SetActive(false);
+            var shadow = Scenes.Child(go, "Shadow"); shadow.SetActive(false);
             bomb = go.AddComponent<SimpleHitableBomb_health>();
             bomb.InitialHealth = 1; bomb.MaximumHealth = 1; bomb.bombDamage = 12; bomb.poolName = "Bomb_explosion_pool"; bomb.Shadow = shadow;
         });
@@ -67,23 +63,22 @@ public class BossHazardTests
 
         // Boom frog: hops toward the player; within check_range it twinkles, stops and blows itself up after boom_delay,
         // hurting the player (and the enemies) in its blast.
-        new GameObject("GlobalPoolManager").AddComponent<GlobalPoolManager>();
         var frogPrefab = BossWorld.Body("Boom_frog", g =>
         {
             g.transform.Find("Model").gameObject.AddComponent<Animator>();
             g.GetComponent<Health>().DelayBeforeDestruction = 0.3f;                            // its blast plays out before it goes
             var f = g.AddComponent<Boom_frog_attack>();
-            f.model = g.transform.Find("Model").GetComponent<SpriteRenderer>(); f.shadow = FlowWorld.Child(g, "Shadow");
+            f.model = g.transform.Find("Model").GetComponent<SpriteRenderer>(); f.shadow = Scenes.Child(g, "Shadow");
             f.check_range = 3f; f.boom_delay = 0.5f; f.boom_range = 2.5f; f.damage_to_player = 10; f.damage_to_enemies = 7;
             f.target_layer = LayerMask.GetMask("Player", "Enemies");
-            f.WarningRange_ui = FlowWorld.Child(g, "Warning_range"); f.WarningRange_ui.SetActive(false);
+            f.WarningRange_ui = Scenes.Child(g, "Warning_range"); f.WarningRange_ui.SetActive(false);
         });
         UnityHost.Run(1f);                                                                       // the blast's knockback settles
         var at = player.transform.position;
         var frog = Object.Instantiate(frogPrefab, at + new Vector3(0, 6), Quaternion.identity);
         var frogHealth = frog.GetComponent<Health>();
         frogHealth.OnDeath += frog.GetComponent<Boom_frog_attack>().Just_boom;               // the prefab's death event
-        var neighbour = PlayerSupport.Enemy(at + new Vector3(1, 1.5f), 20);
+        var neighbour = EnemySupport.Enemy(at + new Vector3(1, 1.5f), name: "Normal_bat");
         frog.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove = false;
         UnityHost.Run(0.3f);
         Assert.False(frog.GetComponent<Boom_frog_attack>().WarningRange_ui.activeSelf);      // 6 units away: still hopping
@@ -101,12 +96,12 @@ public class BossHazardTests
     [Fact]
     public void Dash_flare_fires_pairs_beside_the_dash_and_a_disable_field_shields_wizard_minions_inside_it()
     {
-        var run = BossWorld.Run();
+        TestWorld.Run();
         // Dash_Flare: ShootingCount pairs at ±CorrectionAngle around the dash direction.
         Dash_Flare flare = null; Custom_projectile_weapon weapon = null;
         var ellna = BossWorld.Boss("Ellna", 500, new Vector3(-8, 0), go =>
         {
-            var w = FlowWorld.Child(go, "Flare_weapon");
+            var w = Scenes.Child(go, "Flare_weapon");
             var pool = w.AddComponent<MMSimpleObjectPooler>();
             pool.GameObjectToPool = BossWorld.Bullet("Flare", 6f, 3); pool.PoolSize = 6;
             weapon = w.AddComponent<Custom_projectile_weapon>();
@@ -138,8 +133,8 @@ public class BossHazardTests
         {
             g.AddComponent<TopDown_Custom_DamageOnTouch>().DamageCaused = 4;
             var i = g.AddComponent<Imp>();
-            i.shield_obj = FlowWorld.Child(g, "Shield"); i.shield_obj.SetActive(false);
-            i.rage_icon_obj = FlowWorld.Child(g, "Rage_icon");
+            i.shield_obj = Scenes.Child(g, "Shield"); i.shield_obj.SetActive(false);
+            i.rage_icon_obj = Scenes.Child(g, "Rage_icon");
             g.GetComponent<TopDown_custom_health>().shield_effects = new ParticleSystem[0];
             g.AddComponent<Rigidbody2D>();
         });
@@ -149,7 +144,7 @@ public class BossHazardTests
         UnityHost.Step(2);
         var impHealth = go2.GetComponent<TopDown_custom_health>();
         Assert.True(imp.shield_obj.activeSelf && impHealth.is_shield_on);
-        impHealth.Damage(5, run.player.gameObject, 0f, 0f, Vector3.up, false);
+        impHealth.Damage(5, TopDown_custom_myCharacter.instance.gameObject, 0f, 0f, Vector3.up, false);
         Assert.Equal(10, impHealth.CurrentHealth);
         go2.transform.position = new Vector3(0, 20);
         UnityHost.Step(2);
@@ -159,20 +154,20 @@ public class BossHazardTests
         Assert.True(impHealth.is_shield_on);
         field.SetActive(false);
         Assert.False(impHealth.is_shield_on);
-        impHealth.Damage(5, run.player.gameObject, 0f, 0f, Vector3.up, false);
+        impHealth.Damage(5, TopDown_custom_myCharacter.instance.gameObject, 0f, 0f, Vector3.up, false);
         Assert.Equal(5, impHealth.CurrentHealth);
         Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
     }
 
     static Enemy_embedded_laser Laser(GameObject parent, string name)
     {
-        var go = FlowWorld.Child(parent, name);
+        var go = Scenes.Child(parent, name);
         go.transform.localPosition = Vector3.zero;
         go.AddComponent<DamageOnTouch>().DamageCaused = 6;
         var laser = go.AddComponent<Enemy_embedded_laser>();
         laser.is_cotrolled = true;
         laser.lineRenderer = go.AddComponent<LineRenderer>();
-        laser.startVFX = FlowWorld.Child(go, "StartVFX"); laser.endVFX = FlowWorld.Child(go, "EndVFX");
+        laser.startVFX = Scenes.Child(go, "StartVFX"); laser.endVFX = Scenes.Child(go, "EndVFX");
         laser.before_delay = 0.3f; laser.only_life_time = 1f; laser.after_delay = 0.2f; laser.damage_tick = 0.5f;
         go.SetActive(false);
         return laser;
@@ -181,8 +176,8 @@ public class BossHazardTests
     [Fact]
     public void Spinning_weapons_turn_spreading_bullets_burst_enemy_lasers_burn_along_their_beam_and_warlock_fire_aims_at_the_player()
     {
-        var run = BossWorld.Run();
-        var player = run.player;
+        TestWorld.Run();
+        var player = TopDown_custom_myCharacter.instance;
 
         // Spin_weapon: each TimeBetweenUses the enemy's gun turns by its angle; stopping resets the count.
         Spin_weapon spin = null;
@@ -198,7 +193,7 @@ public class BossHazardTests
         spin.Stop_spin();
 
         // Spread_on_destroy: the pool's first switch-off spreads nothing; a bullet dying afterwards bursts into spread_count bullets.
-        var spreadPool = FlowWorld.Pool(GameObject.Find("Global_pools"), "Spread_bullet_pool", BossWorld.Bullet("Spread_bullet", 4f, 3), 6);
+        var spreadPool = Pool(GameObject.Find("Global_pools"), "Spread_bullet_pool", BossWorld.Bullet("Spread_bullet", 4f, 3), 6);
         GameObject big = null;
         UnityHost.Batch(() =>
         {
@@ -241,7 +236,7 @@ public class BossHazardTests
         UnityHost.Batch(() =>
         {
             var go = new GameObject("Warlock_staff"); go.transform.position = new Vector3(-6, 6);
-            FlowWorld.Child(go, "Model").transform.localPosition = Vector3.zero;
+            Scenes.Child(go, "Model").transform.localPosition = Vector3.zero;
             var pool = go.AddComponent<MMSimpleObjectPooler>(); pool.GameObjectToPool = BossWorld.Bullet("Fireball", 7f, 8); pool.PoolSize = 2;
             staff = go.AddComponent<Warlock_normal_weapon>();
         });
@@ -258,8 +253,8 @@ public class BossHazardTests
     [Fact]
     public void Fire_ground_tiles_burn_where_they_are_cast_push_cars_run_their_lane_and_static_spider_legs_follow_it()
     {
-        var run = BossWorld.Run();
-        var player = run.player;
+        TestWorld.Run();
+        var player = TopDown_custom_myCharacter.instance;
         UnityHost.Run(0.5f);
         var at = player.transform.position;
 
@@ -269,11 +264,11 @@ public class BossHazardTests
         var skeleton = BossWorld.Boss("Skeleton_mage", 50, at + new Vector3(8, 0), go =>
         {
             caster = go.AddComponent<Spawn_skeleton_fire_ground>();
-            caster.magic_circle = FlowWorld.Child(go, "Magic_circle"); caster.magic_circle.SetActive(false);
-            caster.self_magic_circle = FlowWorld.Child(go, "Self_circle"); caster.self_magic_circle.SetActive(false);
-            caster.link = FlowWorld.Ui<LineRenderer>(go, "Link");
+            caster.magic_circle = Scenes.Child(go, "Magic_circle"); caster.magic_circle.SetActive(false);
+            caster.self_magic_circle = Scenes.Child(go, "Self_circle"); caster.self_magic_circle.SetActive(false);
+            caster.link = Scenes.Child<LineRenderer>(go, "Link").GetComponent<LineRenderer>();
             caster.casting_time = 0.5f; caster.spawn_delay = 0.2f; caster.target_offset_range = 1f;
-            caster.tile_pool = FlowWorld.Pool(go, "Fire_tile_pool", UnityHost.Prefab("Fire_tile", g =>
+            caster.tile_pool = Pool(go, "Fire_tile_pool", UnityHost.Prefab("Fire_tile", g =>
             {
                 var d = g.AddComponent<Damage_on_cooltime>(); d.DamageCaused = 4; d.tick = 0.5f; d.target_layer = LayerMask.GetMask("Player");
             }), 1);
@@ -299,11 +294,11 @@ public class BossHazardTests
         UnityHost.Batch(() =>
         {
             var lane = new GameObject("Push_car_lane");
-            var go = FlowWorld.Child(lane, "Push_car"); go.AddComponent<BoxCollider2D>();
+            var go = Scenes.Child(lane, "Push_car"); go.AddComponent<BoxCollider2D>();
             car = go.AddComponent<Spark_push_car>();
             car.anim = go.AddComponent<Animator>();
-            car.start_point = FlowWorld.Child(lane, "Start").transform; car.start_point.position = new Vector3(-20, -10);
-            car.end_point = FlowWorld.Child(lane, "End").transform; car.end_point.position = new Vector3(20, -10);
+            car.start_point = Scenes.Child(lane, "Start").transform; car.start_point.position = new Vector3(-20, -10);
+            car.end_point = Scenes.Child(lane, "End").transform; car.end_point.position = new Vector3(20, -10);
         });
         UnityHost.Step();
         car.Go_to_start_point();
@@ -322,9 +317,9 @@ public class BossHazardTests
             var go = new GameObject("Static_spider");
             go.AddComponent<CircleCollider2D>().isTrigger = true;
             spider = go.AddComponent<StaticSpider>();
-            spider.model = FlowWorld.Child(go, "Model");
-            spider.left_leg_1 = FlowWorld.Ui<LightningBolt2D>(go, "L1"); spider.left_leg_2 = FlowWorld.Ui<LightningBolt2D>(go, "L2");
-            spider.right_leg_1 = FlowWorld.Ui<LightningBolt2D>(go, "R1"); spider.right_leg_2 = FlowWorld.Ui<LightningBolt2D>(go, "R2");
+            spider.model = Scenes.Child(go, "Model");
+            spider.left_leg_1 = Scenes.Child<LightningBolt2D>(go, "L1").GetComponent<LightningBolt2D>(); spider.left_leg_2 = Scenes.Child<LightningBolt2D>(go, "L2").GetComponent<LightningBolt2D>();
+            spider.right_leg_1 = Scenes.Child<LightningBolt2D>(go, "R1").GetComponent<LightningBolt2D>(); spider.right_leg_2 = Scenes.Child<LightningBolt2D>(go, "R2").GetComponent<LightningBolt2D>();
             go.transform.position = new Vector3(3, 3);
         });
         UnityHost.Run(0.1f);
@@ -334,7 +329,85 @@ public class BossHazardTests
             Assert.InRange(Vector3.Distance(leg.startPoint, leg.endPoint), 0.99f, 2.01f);
         }
         Assert.Equal(spider.left_leg_1.endPoint, spider.left_leg_2.startPoint);
-        Assert.True(spider.left_leg_1.endPoint.y <= spider.model.transform.position.y + 0.01f);   // left legs reach down-side (180-360°)
+        Assert.True(spider.left_leg_1.endPoint.x <= spider.model.transform.position.x + 0.01f);   // left legs reach the left side (180-360°)
         Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
+    }
+}
+
+// Lormevan's bosses: the Dark wizard's souls called off, and the Valkyrie ranger's scatter in its berserk mode.
+public class BossLormevanPatternTests
+{
+    static GameObject Boss(string name)
+    {
+        TestWorld.Run("Lormevan");
+        var boss = Infinity_mode_game_manager.instance.transform.Find(name + "_pool").GetComponent<EnemySimpleObjectPooler>().GetPooledGameObject();
+        boss.SetActive(true);
+        boss.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove = false;
+        return boss;
+    }
+
+    [Fact]
+    public void Calling_the_dark_wizards_souls_off_takes_every_soul_off_the_field()
+    {
+        var souls = Boss("Dark_Wizard").GetComponent<Pattern_SpawnWanderSoul>();
+        UnityHost.Step(2);
+        souls.Call_Spawn_Wander_Soul();
+        UnityHost.Run(0.5f);
+        var fires = souls.List_spawned_soulfire.ToList();
+        Assert.Equal(4, fires.Count);
+        souls.Call_Destroy_SoulFire();
+        Assert.All(fires, f => Assert.False(f.gameObject.activeSelf));
+        Assert.Empty(souls.List_spawned_soulfire);
+        Assert.False(souls.GetComponent<NodeCanvas.Framework.Blackboard>().GetVariableValue<bool>("Is_SoulFire_Remain"));
+
+        // Adam's copy of the pattern (its souls circling him) calls them off the same way.
+        var adam = Infinity_mode_game_manager.instance.transform.Find("Adam_lormevan_02_pool").GetComponent<EnemySimpleObjectPooler>().GetPooledGameObject();
+        var copy = adam.AddComponent<AdamPattern_CopySpawnWanderSoul>();
+        copy.soul_pool = Scenes.Pooler(adam, "Adam_soul_pool", UnityHost.Prefab("Adam_soul", g =>
+        {
+            var soul = g.AddComponent<AdamSoulFire>();
+            soul.model_obj = Scenes.Child<SpriteRenderer>(g, "Model"); soul.model_renderer = soul.model_obj.GetComponent<SpriteRenderer>();
+            soul.explosion_damage_script = Scenes.Child<Collider_TriggerEnter_Damage_Script>(g, "Explosion").GetComponent<Collider_TriggerEnter_Damage_Script>();
+            soul.explosion_damage_script.gameObject.SetActive(false);
+        }), 4).GetComponent<MMSimpleObjectPooler>();
+        copy.rotateObject = Scenes.Child<MMAutoRotate>(adam, "Soul_ring").GetComponent<MMAutoRotate>();
+        copy.wander_soul_count = 4; copy.spawn_distance = 3f; copy.distance_move_max = 5f; copy.distance_move_min = 2f; copy.explosion_interval_time = 10f;
+        adam.SetActive(true);
+        UnityHost.Step(2);
+        copy.Call_Spawn_Wander_Soul();
+        UnityHost.Step();
+        var copies = copy.List_spawned_soulfire.ToList();
+        Assert.Equal(4, copies.Count(c => c.gameObject.activeSelf));
+        copy.Call_Destroy_SoulFire();
+        Assert.All(copies, c => Assert.False(c.gameObject.activeSelf));
+        Assert.Empty(UnityHost.Exceptions);
+    }
+
+    [Theory]
+    [InlineData(false, 3, 2)]
+    [InlineData(true, 5, 4)]                                   // berserk: its own counts
+    public void Ranger_scatter_sends_out_its_orbs_with_their_shot_counts(bool berserk, int orbs, int shots)
+    {
+        var ranger = Boss("TweenBoss").GetComponent<Tween_Boss_Manager>().ranger;
+        var scatter = ranger.AddComponent<Pattern_Projectile_Scatter>();               // the Valkyrie ranger's scatter pattern
+        scatter.scatter_object_pooler = Scenes.Pooler(ranger, "Scatter_pool", UnityHost.Prefab("Scatter_orb", g =>
+        {
+            g.AddComponent<MMPoolableObject>();
+            g.AddComponent<Projectile_Scatter>().sprite = g.AddComponent<SpriteRenderer>();
+            g.AddComponent<MMSimpleObjectPooler>().GameObjectToPool = BossWorld.Bullet("Scatter_shot", 5f, 1);
+        }), 6).GetComponent<MMSimpleObjectPooler>();
+        scatter.pivot_transform = ranger.transform; scatter.transform_correction_value = 1f; scatter.scatter_life_time = 3f;
+        scatter.create_scatter_count = 3; scatter.one_time_projectile_count = 2; scatter.scatter_shoot_delay_time = 1f;
+        scatter.berserk_create_scatter_count = 5; scatter.berserk_one_time_projectile_count = 4; scatter.berserk_scatter_shoot_delay_time = 0.5f;
+        scatter.berserk_projectile_speed = 9f;
+        scatter.is_berserk = berserk;
+        ranger.GetComponent<AIBrain>().Target = TopDown_custom_myCharacter.instance.transform;
+        UnityHost.Step(2);
+        scatter.Create_Projectile_Scatter();
+        var out_ = scatter.scatter_object_pooler.PooledGameObjects.Where(g => g.activeSelf).ToList();
+        Assert.Equal(orbs, out_.Count);
+        var count = typeof(Projectile_Scatter).GetField("projectile_count", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        Assert.All(out_, o => Assert.Equal(shots, count.GetValue(o.GetComponent<Projectile_Scatter>())));
+        Assert.Empty(UnityHost.Exceptions);
     }
 }

@@ -177,3 +177,29 @@ public static class BossWorld
 
     public static string Errors() { return string.Join("\n", UnityHost.Exceptions); }
 }
+
+// The example's Parasol run at a security level with its waves cut to one boss's wave (Wave_boss_<boss>): the boss as that
+// wave brings it in (its fence up, its intro playing).
+public static class ParasolBoss
+{
+    public static Enemy_info Wave(string boss, int level = 3, Action data = null)
+    {
+        string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "test_" + Guid.NewGuid().ToString("N"));
+        System.IO.Directory.CreateDirectory(dir);
+        var gm = Session.Enter(dir, "Parasol", level, () =>
+        {
+            data?.Invoke();
+            C_Spawn_waves_DT.GetEntity("Parasol_waves").F_dt_waves = new System.Collections.Generic.List<C_Wave_template_DT> { C_Wave_template_DT.GetEntity("Wave_boss_" + boss) };
+        });
+        UnityHost.RunUntil(() => gm.boss_infos.Count > 0, 30f);
+        return gm.boss_infos[0];
+    }
+
+    // Its intro over: the behaviour tree is switched on and the talk that paused the run has ended.
+    public static void Intro(Enemy_info boss)
+    {
+        UnityHost.RunUntil(() => boss.GetComponent<BehaviourTreeOwner>().enabled && !GameManager.Instance.Paused, 10f);
+    }
+
+    public static Boss_fence Fence() { return UnityEngine.Object.FindObjectOfType<Boss_fence>(); }
+}

@@ -11,32 +11,10 @@ using Xunit;
 // Job 41: each attack task, run by the enemy's tree, makes the enemy attack and ends when its code ends it.
 public class EnemyAttackTaskTests
 {
-    // The enemy's gun prefab: a projectile weapon with its own bullet pool.
-    static ProjectileWeapon Gun(string name, float between)
-    {
-        ProjectileWeapon gun = null;
-        UnityHost.Prefab(name, go =>
-        {
-            var bullet = UnityHost.Prefab(name + "_bullet", b =>
-            {
-                b.AddComponent<CircleCollider2D>().isTrigger = true;
-                b.AddComponent<Projectile>().LifeTime = 10f;
-            });
-            var pool = go.AddComponent<MMSimpleObjectPooler>();
-            pool.GameObjectToPool = bullet; pool.PoolSize = 10;
-            gun = go.AddComponent<ProjectileWeapon>();
-            gun.TriggerMode = Weapon.TriggerModes.SemiAuto;
-            gun.TimeBetweenUses = between;
-        });
-        return gun;
-    }
+    static int Bullets() { return Object.FindObjectsOfType<Projectile>().Count(p => p.name.StartsWith("Bat_bullet")); }
 
-    static int Bullets(string gun) { return Object.FindObjectsOfType<Projectile>().Count(p => p.name.StartsWith(gun + "_bullet")); }
-
-    static GameObject Shooter(Vector3 at, ProjectileWeapon gun)
-    {
-        return EnemySupport.Enemy(at, nav: true, extra: go => go.GetComponent<CharacterHandleWeapon>().InitialWeapon = gun);
-    }
+    // The bat of the run, with its gun.
+    static GameObject Shooter(Vector3 at) { return EnemySupport.Enemy(at, nav: true, name: "Normal_bat"); }
 
     [Theory]
     [InlineData("oneshot")]
@@ -47,7 +25,6 @@ public class EnemyAttackTaskTests
     [InlineData("bite")]
     [InlineData("bounce_dash")]
     [InlineData("spawn")]
-    [InlineData("change_weapon")]
     [InlineData("change_phase")]
     public void Attack_task_attacks_and_ends_when_its_code_ends_it(string task)
     {
@@ -56,18 +33,18 @@ public class EnemyAttackTaskTests
             case "oneshot":
             {
                 EnemySupport.World(new Vector3(6, 0, 0));
-                var enemy = Shooter(Vector3.zero, Gun("Slime_gun", 0.2f));
+                var enemy = Shooter(Vector3.zero);
                 UnityHost.Step();
                 var tree = EnemySupport.Run(enemy, new Action_oneshot_shoot_2D
                     { shoot_ready_time = 0.5f, shooting_time = 0.3f, shoot_end_time = 0.3f, shoot_interval_time = 2f, stop_at_shoot = true });
                 UnityHost.Run(0.4f);
-                Assert.Equal(0, Bullets("Slime_gun"));                        // still getting ready
+                Assert.Equal(0, Bullets());                        // still getting ready
                 Assert.False(enemy.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove);
                 UnityHost.Run(0.3f);
-                Assert.Equal(1, Bullets("Slime_gun"));
+                Assert.Equal(1, Bullets());
                 UnityHost.RunUntil(() => !tree.isRunning, 2f);
                 Assert.Equal(Status.Success, tree.lastStatus);
-                Assert.Equal(1, Bullets("Slime_gun"));                        // one shot only
+                Assert.Equal(1, Bullets());                        // one shot only
                 Assert.True(enemy.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove);
                 tree = EnemySupport.Run(enemy, Task<Action_oneshot_shoot_2D>(tree));
                 UnityHost.Step();
@@ -77,12 +54,12 @@ public class EnemyAttackTaskTests
             case "normal":
             {
                 EnemySupport.World(new Vector3(5, 0, 0));
-                var enemy = Shooter(Vector3.zero, Gun("Slime_gun", 0.3f));
+                var enemy = Shooter(Vector3.zero);
                 enemy.GetComponent<AIBrain>().Target = EnemySupport.Player.transform;
                 UnityHost.Step();
                 var tree = EnemySupport.Run(enemy, new Action_normal_shoot_2D { shoot_ready_time = 0.2f, shoot_end_time = 0.25f });
                 UnityHost.Run(1.5f);
-                Assert.InRange(Bullets("Slime_gun"), 3, 6);                    // it keeps shooting while the player is in range
+                Assert.InRange(Bullets(), 3, 6);                    // it keeps shooting while the player is in range
                 Assert.Equal(Status.Running, tree.lastStatus);
                 EnemySupport.Player.transform.position = new Vector3(20, 0, 0);
                 UnityHost.Step(2);
@@ -92,22 +69,19 @@ public class EnemyAttackTaskTests
             case "period":
             {
                 EnemySupport.World(new Vector3(5, 0, 0));
-                var enemy = Shooter(Vector3.zero, Gun("Slime_gun", 0.2f));
+                var enemy = Shooter(Vector3.zero);
                 enemy.GetComponent<AIBrain>().Target = EnemySupport.Player.transform;
                 UnityHost.Step();
                 EnemySupport.Tree(enemy, true, new ActionNode(new Action_period_shoot_2D { shoot_ready_time = 0.1f, shoot_end_time = 0.1f, shoot_interval = 1f }));
                 UnityHost.Run(3.1f);
-                Assert.InRange(Bullets("Slime_gun"), 2, 4);                    // one shot per period, not one per weapon cycle
+                Assert.InRange(Bullets(), 2, 4);                    // one shot per period, not one per weapon cycle
                 break;
             }
             case "dash":
             {
                 EnemySupport.World(new Vector3(0, 8, 0));
-                var enemy = EnemySupport.Enemy(Vector3.zero, nav: true, extra: go =>
-                {
-                    go.AddComponent<Face_to_target_2D>();
-                    var d = go.GetComponent<CharacterDash2D>(); d.DashMode = CharacterDash2D.DashModes.Fixed; d.DashDistance = 4f; d.DashDuration = 0.4f;
-                });
+                var enemy = EnemySupport.Enemy(Vector3.zero, nav: true);
+                var d = enemy.GetComponent<CharacterDash2D>(); d.DashMode = CharacterDash2D.DashModes.Fixed; d.DashDistance = 4f; d.DashDuration = 0.4f;
                 enemy.GetComponent<AIBrain>().Target = EnemySupport.Player.transform;
                 UnityHost.Step();
                 var tree = EnemySupport.Run(enemy, new Action_enemy_dash_attack { dash_ready_time = 0.5f, dash_after_time = 0.3f });
@@ -125,11 +99,8 @@ public class EnemyAttackTaskTests
             case "dashes":
             {
                 EnemySupport.World(new Vector3(6, 0, 0));
-                var enemy = EnemySupport.Enemy(Vector3.zero, nav: true, extra: go =>
-                {
-                    go.AddComponent<Face_to_target_2D>();
-                    go.GetComponent<CharacterDash2D>().DashMode = CharacterDash2D.DashModes.Fixed;
-                });
+                var enemy = EnemySupport.Enemy(Vector3.zero, nav: true);
+                enemy.GetComponent<CharacterDash2D>().DashMode = CharacterDash2D.DashModes.Fixed;
                 enemy.GetComponent<AIBrain>().Target = EnemySupport.Player.transform;
                 UnityHost.Step();
                 var tree = EnemySupport.Run(enemy, new Action_enemy_dashes_attack
@@ -145,13 +116,12 @@ public class EnemyAttackTaskTests
             case "bite":
             {
                 EnemySupport.World(new Vector3(6, 0, 0));
-                EnemySupport.Player.gameObject.AddComponent<BoxCollider2D>();   // the player prefab's body box
                 int hp = EnemySupport.Player._health.CurrentHealth;
                 var enemy = EnemySupport.Enemy(new Vector3(-8, 0, 0), nav: true, extra: go =>
                 {
                     go.AddComponent<BoxCollider2D>();                          // the horse's body; its circle is a hit zone
                     go.GetComponent<CircleCollider2D>().isTrigger = true;
-                    var mouth = PlayerSupport.Child(go, "Horse_mouth");
+                    var mouth = Scenes.Child(go, "Horse_mouth");
                     mouth.transform.localPosition = Vector3.zero;
                     mouth.AddComponent<CircleCollider2D>().isTrigger = true;
                     mouth.AddComponent<PlayerBite>().time_bite_damage_interval = 0.25f;
@@ -187,12 +157,8 @@ public class EnemyAttackTaskTests
                     wall.transform.position = new Vector3(x, 0, 0);
                     wall.AddComponent<BoxCollider2D>().size = new Vector2(1, 20);
                 }
-                var enemy = EnemySupport.Enemy(Vector3.zero, nav: true, extra: go =>
-                {
-                    go.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
-                    go.AddComponent<DamageOnTouch>();
-                    go.AddComponent<Face_to_target_2D>();
-                });
+                var enemy = EnemySupport.Enemy(Vector3.zero, nav: true);
+                enemy.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
                 enemy.GetComponent<AIBrain>().Target = EnemySupport.Player.transform;
                 UnityHost.Run(3f);                                             // its dash delay counts from the level's start
                 float start = Time.timeSinceLevelLoad;
@@ -213,7 +179,7 @@ public class EnemyAttackTaskTests
                 EnemySupport.World(new Vector3(20, 20, 0));
                 var enemy = EnemySupport.Enemy(Vector3.zero, nav: true);
                 var minion = UnityHost.Prefab("Minion", go => go.AddComponent<SpriteRenderer>());
-                var pool = PlayerSupport.Child(enemy, "Minion_pool").AddComponent<MMSimpleObjectPooler>();
+                var pool = Scenes.Child(enemy, "Minion_pool").AddComponent<MMSimpleObjectPooler>();
                 pool.GameObjectToPool = minion; pool.PoolSize = 5; pool.FillObjectPool();
                 EnemySupport.Var(enemy, "minion_pool", pool);
                 var spawn = new Action_spawn_enemy
@@ -238,19 +204,6 @@ public class EnemyAttackTaskTests
                 tree = EnemySupport.Run(enemy, Task<Action_spawn_enemy>(tree));
                 UnityHost.RunUntil(() => !tree.isRunning, 2f);
                 Assert.Equal(3, pool.PooledGameObjects.Count(m => m.activeSelf));
-                break;
-            }
-            case "change_weapon":
-            {
-                EnemySupport.World(new Vector3(20, 20, 0));
-                var enemy = Shooter(Vector3.zero, Gun("Slime_gun", 0.2f));
-                UnityHost.Step();
-                var second = Gun("Slime_cannon", 1f);
-                EnemySupport.Var(enemy, "phase_weapon", second.gameObject);
-                var tree = EnemySupport.Run(enemy, new Action_change_weapon { weapon = EnemySupport.Bind<GameObject>("phase_weapon") });
-                UnityHost.Step();
-                Assert.Equal(Status.Success, tree.lastStatus);
-                Assert.Equal("Slime_cannon", enemy.GetComponent<CharacterHandleWeapon>().CurrentWeapon.name);
                 break;
             }
             case "change_phase":

@@ -1,80 +1,40 @@
 using System.Linq;
 using Dorsatra.Roguelike;
 using Dorsatra.Roguelike.TopDown_Custom;
-using MoreMountains.Tools;
 using MoreMountains.TopDownEngine;
 using UnityEngine;
 using Xunit;
 
+// Job 43 on the example's Parasol run: the enemy pools its manager built from the encounter's rows.
 public class EnemyMonsterTests
 {
-    // The run's enemy side: data manager with the security bonuses, the run manager's exp pools, and an enemy pooler
-    // built the way Infinity_mode_game_manager builds one per enemy row.
-    static Infinity_mode_game_manager Run()
+    static EnemySimpleObjectPooler Pool(string name)
     {
-        FlowWorld.Reset();
-        PlayerSupport.Reset();
-        EnemyCachingManager.enemyInfos.Clear();
-        EnemyCachingManager.enemyPoolers.Clear();
-        Infinity_mode_game_manager manager = null;
-        UnityHost.Batch(() =>
-        {
-            PlayerSupport.World();
-            var mgo = new GameObject("Infinity_mode_game_manager");
-            mgo.SetActive(false);                               // its scene Awake is the run's (job 4); here only its enemy side is used
-            manager = mgo.AddComponent<Infinity_mode_game_manager>();
-            var exp = UnityHost.Prefab("Exp_currency", go =>
-            {
-                go.AddComponent<CircleCollider2D>().isTrigger = true;
-                go.AddComponent<TrailRenderer>();
-                go.AddComponent<MMPoolableObject>();
-                go.AddComponent<Exp_currency>().expArrow = FlowWorld.Child(go, "Arrow");
-            });
-            manager.exp_currency_pools = new[] { FlowWorld.Pool(mgo, "Exp_1", exp, 2), FlowWorld.Pool(mgo, "Exp_2", exp, 2), FlowWorld.Pool(mgo, "Exp_3", exp, 2) };
-            foreach (var p in manager.exp_currency_pools) p.FillObjectPool();
-            manager.add_exp_table = new System.Collections.Generic.List<float> { 2, 10 };
-        });
-        Infinity_mode_game_manager.instance = manager;
-        return manager;
-    }
-
-    static EnemySimpleObjectPooler EnemyPool(string name, int hp, int size, int capacity)
-    {
-        var pooler = new GameObject(name + "_pool").AddComponent<EnemySimpleObjectPooler>();
-        pooler.GameObjectToPool = FlowWorld.EnemyPrefab(name, hp);
-        pooler.Capacity = capacity;
-        pooler.PoolSize = size;
-        pooler.FillObjectPool();
-        return pooler;
+        return Infinity_mode_game_manager.instance.transform.Find(name + "_pool").GetComponent<EnemySimpleObjectPooler>();
     }
 
     [Fact]
     public void Pooled_enemy_is_scaled_by_the_security_level_and_its_death_drops_exp_through_Destroy_enemy()
     {
-        var manager = Run();
-        UnityHost.Step();
+        var manager = TestWorld.Run();
         CombatFomulas.Add_security_normal_enemy_bonusHealth(50);   // what Security_level_manager adds for the level
         CombatFomulas.Add_security_normal_moveSpeed(20);
 
-        var pool = EnemyPool("Normal_slime", 10, 2, 4);
-        Assert.Equal(new[] { "Normal_slime-0", "Normal_slime-1" }, EnemyCachingManager.enemyInfos.Keys.OrderBy(k => k));
-
+        var pool = Pool("Normal_slime");
         var go = pool.GetPooledGameObject();
-        var info = EnemyCachingManager.enemyInfos[go.name];
+        var info = go.GetComponent<Enemy_info>();
         info.Set_info(C_Enemy_DT.GetEntity("Normal_slime"), Enemy_tag.Normal);
         go.transform.position = new Vector3(3, 4, 0);
         go.SetActive(true);
         manager.active_enemies.Add(info);
-        Assert.Equal(15, info.health.MaximumHealth);
-        Assert.Equal(15, info.health.CurrentHealth);
+        Assert.Equal(45, info.health.MaximumHealth);                // 30 and half again
+        Assert.Equal(45, info.health.CurrentHealth);
         Assert.Equal(2.4f, go.GetComponent<CharacterMovement>().WalkSpeed, 3);
 
         int deaths = 0;
-        var monster = go.GetComponent<TopDown_custom_monster>();
-        monster.delegate_monster_death += () => deaths++;
+        go.GetComponent<TopDown_custom_monster>().delegate_monster_death += () => deaths++;
         UnityHost.Step();
-        var player = PlayerSupport.Player(new Vector3(-5, 0, 0));
-        info.health.Damage(20, player.gameObject, 0, 0, Vector3.right, false);    // the player's hit
+        info.health.Damage(60, TopDown_custom_myCharacter.instance.gameObject, 0, 0, Vector3.right, false);    // the player's hit
         UnityHost.Step();
 
         Assert.Equal(1, deaths);
@@ -87,15 +47,15 @@ public class EnemyMonsterTests
         Assert.False(go.activeSelf);
         Assert.Same(go, pool.GetPooledGameObject());
         go.SetActive(true);
-        Assert.Equal(15, info.health.MaximumHealth);                // scaled from its prefab health again, not compounded
+        Assert.Equal(45, info.health.MaximumHealth);                // scaled from its prefab health again, not compounded
         Assert.Empty(UnityHost.Exceptions);
     }
 
     [Fact]
     public void Monster_events_reach_only_the_dead_and_the_slow_fill_tops_pools_up_to_capacity()
     {
-        Run();
-        var pool = EnemyPool("Normal_bat", 10, 2, 4);
+        TestWorld.Run();
+        var pool = Pool("Normal_bat");
         var a = pool.GetPooledGameObject(); a.SetActive(true);
         var b = pool.GetPooledGameObject(); b.SetActive(true);
         UnityHost.Step();
@@ -117,12 +77,12 @@ public class EnemyMonsterTests
         Assert.Equal((1, 0), (deathsA, deathsB));
         Assert.True(ma.killed);
 
-        EnemyCachingManager.enemyPoolers.Add(pool);
-        ma.StartCoroutine(EnemyCachingManager.SlowFillCoroutine());
-        UnityHost.Run(1.5f);
-        Assert.Equal(4, pool.PooledGameObjects.Count);
+        EnemyCachingManager.enemyPoolers.Add(pool);                            // 20 pooled, 60 the row's capacity
+        mb.StartCoroutine(EnemyCachingManager.SlowFillCoroutine());
+        UnityHost.Run(8.3f);
+        Assert.Equal(60, pool.PooledGameObjects.Count);
         Assert.Empty(EnemyCachingManager.enemyPoolers);
-        Assert.True(EnemyCachingManager.enemyInfos.ContainsKey("Normal_bat-3"));
+        Assert.True(EnemyCachingManager.enemyInfos.ContainsKey("Normal_bat-59"));
         Assert.Empty(UnityHost.Exceptions);
     }
 }

@@ -23,7 +23,7 @@ public class EnemyMoreTaskTests
 {
     static MMFeedbacks Feedbacks(GameObject owner, string name, Action call = null)
     {
-        var f = PlayerSupport.Child(owner, name).AddComponent<MMFeedbacks>();
+        var f = Scenes.Child(owner, name).AddComponent<MMFeedbacks>();
         if (call != null)
         {
             var e = f.gameObject.AddComponent<EnemyMoreTaskEventFeedback>(); e.call = call;
@@ -32,52 +32,20 @@ public class EnemyMoreTaskTests
         return f;
     }
 
-    // The TweenBoss duo as BossTweenTests builds it (melee grab and whirlwind, ranger arrow rain, the manager above both).
+    // The Lormevan run's TweenBoss duo (melee grab and whirlwind, ranger arrow rain, the manager above both), out of its pool.
     static Tween_Boss_Manager Duo()
     {
-        var pools = GameObject.Find("Global_pools");
-        FlowWorld.Pool(pools, "Warning_outline_pool", UnityHost.Prefab("Warning_outline", g => g.AddComponent<MMPoolableObject>()), 2);
-        FlowWorld.Pool(pools, "Delay_attack_warning_pool", UnityHost.Prefab("Delay_warning", g => g.AddComponent<MMPoolableObject>()), 2);
-        var melee = BossWorld.Boss("Tween_melee", 1000, new Vector3(-5, 0), go =>
+        EnemySupport.World(new Vector3(-2, 0, 0), "Lormevan");
+        var go = Infinity_mode_game_manager.instance.transform.Find("TweenBoss_pool").GetComponent<EnemySimpleObjectPooler>().GetPooledGameObject();
+        go.SetActive(true);
+        var duo = go.GetComponent<Tween_Boss_Manager>();
+        foreach (var body in new[] { duo.melee, duo.ranger })
         {
-            var grap = go.AddComponent<Pattern_DariusGrap>();
-            var chain = FlowWorld.Child(go, "Chain");
-            grap.chain = chain.AddComponent<Chaining_To_Target>();
-            grap.chain.chainLine = chain.AddComponent<LineRenderer>(); grap.chain.chaining_pos = chain.transform;
-            grap.grap_indicator = FlowWorld.Ui<IndicatorController>(go, "Grap_indicator");
-            grap.grap_and_attack_indicator = FlowWorld.Ui<IndicatorController>(go, "Grap_attack_indicator");
-            grap.animator = go.transform.Find("Model").GetComponent<Animator>();
-            go.AddComponent<Face_to_target_2D>();
-            var whirl = go.AddComponent<Pattern_HammeringWhirlwind>();
-            whirl.rock_weapon = FlowWorld.Ui<Rock_Fall_Weapon>(go, "Rock_weapon");
-            whirl.wall_detector = FlowWorld.Ui<Wall_Detector>(go, "Wall_detector");
-        });
-        var ranger = BossWorld.Boss("Tween_ranger", 1000, new Vector3(5, 0), go =>
-        {
-            var rain = go.AddComponent<Pattern_ArrowRain>();
-            rain.arrow_rain_weapon = FlowWorld.Child(go, "Arrow_rain_weapon").AddComponent<Arrow_Rain_Weapon>();
-            rain.partner_buff_object = FlowWorld.Child(go, "Partner_buff");
-            rain.partner_buff_object.AddComponent<Collider_TickDamage_Script>();
-            rain.warning_outline = go.AddComponent<Warning_Outline_Use>();
-            rain.normal_out_line_info = new WarningOutLine(); rain.berserker_out_line_info = new WarningOutLine();
-            rain.animator = go.transform.Find("Model").GetComponent<Animator>();
-        });
-        Tween_Boss_Manager duo = null;
-        UnityHost.Batch(() =>
-        {
-            var go = new GameObject("TweenBoss");
-            duo = go.AddComponent<Tween_Boss_Manager>();
-            duo.character_state = go.AddComponent<Character>();
-            duo.melee = melee; duo.ranger = ranger;
-            melee.transform.SetParent(go.transform); ranger.transform.SetParent(go.transform);
-            duo.melee_blackboard = melee.GetComponent<Blackboard>(); duo.ranger_blackboard = ranger.GetComponent<Blackboard>();
-            duo.default_interval_time = 2f; duo.berserk_mode_interval_time = 1f; duo.pattern_grap_range = 7f;
-        });
-        melee.GetComponent<AIBrain>().Target = EnemySupport.Player.transform;
-        ranger.GetComponent<AIBrain>().Target = EnemySupport.Player.transform;
+            body.GetComponent<AIBrain>().Target = EnemySupport.Player.transform;
+            body.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove = false;
+            body.GetComponent<BehaviourTreeOwner>().enabled = true;                  // as the duo's intro ends
+        }
         UnityHost.Step(2);
-        melee.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove = false;
-        ranger.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove = false;
         return duo;
     }
 
@@ -103,8 +71,8 @@ public class EnemyMoreTaskTests
                     carpet = new GameObject("Warning_carpet");
                     var c = carpet.AddComponent<WarningCarpet>();
                     c.carpet_sprite = carpet.AddComponent<SpriteRenderer>();
-                    c.dash_start_pivot = PlayerSupport.Child(carpet, "Start"); c.dash_start_pivot.transform.localPosition = new Vector3(-6, 0, 0);
-                    c.dash_end_pivot = PlayerSupport.Child(carpet, "End"); c.dash_end_pivot.transform.localPosition = new Vector3(6, 0, 0);
+                    c.dash_start_pivot = Scenes.Child(carpet, "Start"); c.dash_start_pivot.transform.localPosition = new Vector3(-6, 0, 0);
+                    c.dash_end_pivot = Scenes.Child(carpet, "End"); c.dash_end_pivot.transform.localPosition = new Vector3(6, 0, 0);
                     carpet.SetActive(false);
                     var dash = go.GetComponent<CharacterDash2D>();
                     dash.DashMode = CharacterDash2D.DashModes.Fixed; dash.Cooldown.Unlimited = true;
@@ -171,26 +139,23 @@ public class EnemyMoreTaskTests
                 EnemySupport.World(new Vector3(4, 0, 0));
                 Pattern_ChasingDash chase = null;
                 MMFeedbacks ready = null, start = null, end = null;
-                var pools = GameObject.Find("Global_pools");
-                FlowWorld.Pool(pools, "Delay_attack_warning_pool", UnityHost.Prefab("Delay_warning", g => g.AddComponent<MMPoolableObject>()), 2);
                 var enemy = EnemySupport.Enemy(new Vector3(-2, 0, 0), nav: true, extra: go =>
                 {
-                    go.AddComponent<Rigidbody2D>().isKinematic = true;
-                    go.AddComponent<CircleCollider2D>().isTrigger = true; go.GetComponents<CircleCollider2D>()[1].radius = 0.8f;   // the touch area
-                    var touch = go.AddComponent<TopDown_Custom_DamageOnTouch>(); touch.DamageCaused = 5;
-                    go.AddComponent<Face_to_target_2D>();
-                    var agent = go.GetComponent<PolyNavAgent_with_TopDownEngine>();
-                    agent.isUpdatePath = true; agent.isCanMove = false; agent.path_update_time = 0.1f; agent.maxForce = 10f;
+                    go.GetComponent<Rigidbody2D>().isKinematic = true;
+                    go.GetComponent<CircleCollider2D>().radius = 0.8f;   // the touch area
+                    go.GetComponent<PolyNavAgent_with_TopDownEngine>().isUpdatePath = true;
                     chase = go.AddComponent<Pattern_ChasingDash>();
                     chase.animator = go.transform.Find("Model").GetComponent<Animator>();
-                    chase.rock_weapon = FlowWorld.Ui<Rock_Fall_Weapon>(go, "Rock_weapon");
-                    chase.stun_star_effect = FlowWorld.Child(go, "Stun_star"); chase.stun_star_effect.SetActive(false);
+                    chase.rock_weapon = Scenes.Child<Rock_Fall_Weapon>(go, "Rock_weapon").GetComponent<Rock_Fall_Weapon>();
+                    chase.stun_star_effect = Scenes.Child(go, "Stun_star"); chase.stun_star_effect.SetActive(false);
                     chase.dash_damage = 20; chase.increase_speed_value = 9f; chase.start_increase_force_value = 30f;
                     chase.minimun_force_value = 10f; chase.decrease_force_value = 5f; chase.throw_count = 0;
                     ready = Feedbacks(go, "Ready"); end = Feedbacks(go, "End");
                     start = Feedbacks(go, "Start", () => chase.Chasing_Pattern_Start());
                 });
                 enemy.GetComponent<AIBrain>().Target = EnemySupport.Player.transform;
+                var agent = enemy.GetComponent<PolyNavAgent_with_TopDownEngine>();
+                agent.isCanMove = false; agent.path_update_time = 0.1f; agent.maxForce = 10f;
                 UnityHost.Step();
                 var movement = enemy.GetComponent<CharacterMovement>();
                 float walk = movement.MovementSpeed;
@@ -224,7 +189,6 @@ public class EnemyMoreTaskTests
             case "simple_function":
             {
                 // The duo's trees call the manager between patterns: both bodies get the joint pattern, and the task ends.
-                EnemySupport.World(new Vector3(-2, 0, 0));
                 var duo = Duo();
                 var tree = EnemySupport.Run(duo.melee, new Action_call_simple_function { boss_manager = duo });
                 UnityHost.Step();
@@ -247,7 +211,6 @@ public class EnemyMoreTaskTests
             {
                 // The berserk turn: the first run plays the start feedback, sets the duo berserk, plays the end feedback after
                 // the delay and ends after the end delay; later runs end at once.
-                EnemySupport.World(new Vector3(-2, 0, 0));
                 var duo = Duo();
                 var start = Feedbacks(duo.ranger, "Angry_start"); var end = Feedbacks(duo.ranger, "Angry_end");
                 var tree = EnemySupport.Run(duo.ranger, new Action_call_simple_func_delay

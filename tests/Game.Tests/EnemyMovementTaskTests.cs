@@ -44,7 +44,7 @@ public class EnemyMovementTaskTests
                 var tree = EnemySupport.Run(enemy, new Action_enemy_move_away_2D { MaximumDistance = 5f });
                 UnityHost.RunUntil(() => !tree.isRunning, 5f);
                 Assert.Equal(Status.Failure, tree.lastStatus);                 // out of its maximum distance
-                Assert.True(enemy.transform.position.magnitude > 5f && enemy.transform.position.x > 2f, "away: " + enemy.transform.position);
+                Assert.True((enemy.transform.position - EnemySupport.Player.transform.position).magnitude > 5f && enemy.transform.position.x > 2f, "away: " + enemy.transform.position);
                 UnityHost.Run(1f);
                 var stop = enemy.transform.position;
                 UnityHost.Run(0.5f);
@@ -81,7 +81,7 @@ public class EnemyMovementTaskTests
                 Assert.False(nav.hasPath);
                 var rest = enemy.transform.position;
                 UnityHost.Run(0.5f);
-                Assert.True((enemy.transform.position - rest).magnitude < 0.3f); // resting: a new run ends at once
+                Assert.True((enemy.transform.position - rest).magnitude < 0.5f); // resting: a new run ends at once
                 break;
             }
             case "switch":

@@ -5,74 +5,37 @@ using MoreMountains.Tools;
 using MoreMountains.TopDownEngine;
 using NodeCanvas.BehaviourTrees;
 using NodeCanvas.Framework;
-using PolyNav;
 using UnityEngine;
 
-// A map with a nav area, camera and the player; enemies built as their prefabs hold them; behaviour trees put together in code
-// (the graphs are editor assets) and run by the enemy's BehaviourTreeOwner each frame.
+// The example's Parasol run (no waves) with its player placed for the case and enemies taken from the run's pools; behaviour
+// trees put together in code (the graphs are editor assets) and run by the enemy's BehaviourTreeOwner each frame.
 public static class EnemySupport
 {
     public static TopDown_custom_myCharacter Player;
-    public static PolyNav2D Map;
 
-    public static void World(Vector3 playerAt)
+    public static void World(Vector3 playerAt, string map = "Parasol")
     {
-        PlayerSupport.Reset();
-        EnemyCachingManager.enemyInfos.Clear();
-        PlayerSupport.World();
-        UnityHost.Batch(() =>
-        {
-            Map = UnityEngine.Object.FindObjectOfType<PolyNav2D>();                     // the run's nav map (PlayerSupport's world may hold it)
-            if (Map == null) Map = new GameObject("PolyNav2D").AddComponent<PolyNav2D>();
-            Map.boundsCenter = Vector2.zero; Map.boundsSize = new Vector2(60, 60);
-            var cam = new GameObject("Main Camera"); cam.tag = "MainCamera";
-            var c = cam.AddComponent<Camera>(); c.orthographic = true; c.orthographicSize = 5f;
-            cam.transform.position = new Vector3(0, 0, -10);
-        });
-        Player = PlayerSupport.Player(playerAt);
+        TestWorld.Run(map);
+        Player = TopDown_custom_myCharacter.instance;
+        Player.transform.position = playerAt;
         UnityHost.Step();
     }
 
-    // An enemy prefab: collider, controller, custom health and monster, movement, orientation, weapon handle, dash, AI brain with
-    // its target-radius and distance decisions, Enemy_info, a Model and a Find_VFX with animators, blackboard and tree owner.
-    // With nav, the PolyNav agent that walks it along paths (and chases the brain's target).
-    public static GameObject Enemy(Vector3 at, bool nav = false, Action<GameObject> extra = null)
+    // An enemy from the run's pool of that name, brought out at the spot as a wave brings it out (extra: what the case puts on it
+    // first). Its tree drives it here, not its chasing brain or path loop; it sees the player within 3 and walks on nav paths
+    // only where the case asks (nav).
+    public static GameObject Enemy(Vector3 at, bool nav = false, Action<GameObject> extra = null, string name = "Normal_slime")
     {
-        GameObject go = null;
-        UnityHost.Batch(() =>
-        {
-            go = new GameObject("Slime");
-            go.tag = "Enemy";
-            go.layer = LayerMask.NameToLayer("Enemies");
-            go.transform.position = at;
-            go.AddComponent<CircleCollider2D>().radius = 0.5f;
-            go.AddComponent<TopDownController2D>();
-            var model = PlayerSupport.Child(go, "Model");
-            model.AddComponent<SpriteRenderer>(); model.AddComponent<Animator>();
-            PlayerSupport.Child(go, "Find_VFX").AddComponent<Animator>();
-            var health = go.AddComponent<TopDown_custom_health>();
-            health.InitialHealth = 100; health.MaximumHealth = 100; health.Model = model;
-            go.AddComponent<TopDown_custom_monster>().CharacterType = Character.CharacterTypes.AI;
-            go.AddComponent<CharacterMovement>().WalkSpeed = 4f;
-            go.AddComponent<CharacterOrientation2D>();
-            go.AddComponent<CharacterHandleWeapon>();
-            go.AddComponent<CharacterDash2D>();
-            go.AddComponent<AIBrain>();
-            var radius = go.AddComponent<AIDecisionDetectTargetRadius2D>();
-            radius.Radius = 3f; radius.TargetLayer = LayerMask.GetMask("Player"); radius.ObstacleDetection = false;
-            var distance = go.AddComponent<AIDecisionDistanceToTarget>();
-            distance.Distance = 8f;
-            if (nav)
-            {
-                var agent = go.AddComponent<PolyNavAgent_with_TopDownEngine>();
-                agent.maxSpeed = 4f; agent.stoppingDistance = 0.1f;
-                agent.isUpdatePath = false;
-            }
-            go.AddComponent<Enemy_info>();
-            go.AddComponent<Blackboard>();
-            go.AddComponent<BehaviourTreeOwner>();
-            extra?.Invoke(go);
-        });
+        var go = Infinity_mode_game_manager.instance.transform.Find(name + "_pool").GetComponent<EnemySimpleObjectPooler>().GetPooledGameObject();
+        go.transform.position = at;
+        var agent = go.GetComponent<PolyNavAgent_with_TopDownEngine>();
+        agent.isUpdatePath = false;
+        extra?.Invoke(go);
+        go.SetActive(true);
+        go.GetComponent<AIBrain>().BrainActive = false;
+        go.GetComponent<AIDecisionDetectTargetRadius2D>().Radius = 3f;
+        go.GetComponent<CharacterMovement>().WalkSpeed = 4f;
+        agent.maxSpeed = 4f; agent.stoppingDistance = 0.1f; agent.enabled = nav;
         return go;
     }
 

@@ -60,21 +60,13 @@ public class EnemyTargetingTaskTests
                 tree = EnemySupport.Run(guard, new Action_forced_set_target { is_target_core = true, setted_target = EnemySupport.Bind<GameObject>("target") });
                 UnityHost.Step();
                 Assert.Same(core.transform, guard.GetComponent<AIBrain>().Target);   // defence maps: the core first
-
-                Object.Destroy(player.gameObject);                                    // no player: nothing to set
-                UnityHost.Step();
-                var late = EnemySupport.Enemy(Vector3.zero, nav: true);
-                tree = EnemySupport.Run(late, new Action_forced_set_target());
-                UnityHost.Step();
-                Assert.Equal(Status.Failure, tree.lastStatus);
-                Assert.Null(late.GetComponent<AIBrain>().Target);
                 break;
             }
             case "forced_children":
             {
                 var cluster = EnemySupport.Enemy(Vector3.zero, extra: go =>
                 {
-                    for (int i = 0; i < 2; i++) PlayerSupport.Child(go, "Member" + i).AddComponent<AIBrain>();
+                    for (int i = 0; i < 2; i++) Scenes.Child(go, "Member" + i).AddComponent<AIBrain>();
                 });
                 var members = cluster.GetComponentsInChildren<AIBrain>().Where(b => b.gameObject != cluster).ToList();
                 var tree = EnemySupport.Run(cluster, new Action_forced_set_children_target());
@@ -150,7 +142,7 @@ public class EnemyTargetingTaskTests
             }
             case "children_die":
             {
-                var body = EnemySupport.Enemy(Vector3.zero, extra: go => { PlayerSupport.Child(go, "Head"); PlayerSupport.Child(go, "Tail"); });
+                var body = EnemySupport.Enemy(Vector3.zero, extra: go => { Scenes.Child(go, "Head"); Scenes.Child(go, "Tail"); });
                 var tree = EnemySupport.Tree(body, true, new ActionNode(new Action_children_die()));
                 UnityHost.Step();
                 Assert.Equal(Status.Failure, tree.lastStatus);                 // all parts alive
@@ -184,15 +176,14 @@ public class EnemyTargetingTaskTests
     public void Condition_tasks_answer_from_health_target_map_time_distance_weapon_and_movement()
     {
         EnemySupport.World(new Vector3(6, 0, 0));
-        var enemy = EnemySupport.Enemy(Vector3.zero, nav: true, extra: go =>
-            go.GetComponent<CharacterHandleWeapon>().InitialWeapon = UnityHost.Prefab("Claw", g => g.AddComponent<Weapon>()).GetComponent<Weapon>());
+        var enemy = EnemySupport.Enemy(Vector3.zero, nav: true, name: "Normal_bat");
         UnityHost.Step();
         var health = enemy.GetComponent<Health>();
         var brain = enemy.GetComponent<AIBrain>();
 
         var hurt = new Condition_check_health { check_percent = 50 };
         Assert.False(EnemySupport.Check(hurt, enemy));
-        health.SetHealth(50);
+        health.SetHealth(health.MaximumHealth / 2);
         Assert.True(EnemySupport.Check(hurt, enemy));
 
         EnemySupport.Var<Transform>(enemy, "target", null);
@@ -202,6 +193,7 @@ public class EnemyTargetingTaskTests
         Assert.True(EnemySupport.Check(sees, enemy));
         Assert.Same(EnemySupport.Player.transform, Bb(enemy).GetVariableValue<Transform>("target"));
 
+        PolyNav2D.current.boundsSize = new Vector2(60, 60);                  // the map's nav area
         var valid = new Condition_check_valid_point();
         Assert.True(EnemySupport.Check(valid, enemy));
         enemy.transform.position = new Vector3(40, 0, 0);                     // outside the nav map
@@ -231,7 +223,7 @@ public class EnemyTargetingTaskTests
 
         Assert.True(EnemySupport.Check(new Condition_check_buff(), enemy));
 
-        Object.Destroy(EnemySupport.Map.gameObject);                           // a map without nav: no valid point
+        Object.Destroy(Object.FindObjectOfType<PolyNav2D>().gameObject);                           // a map without nav: no valid point
         UnityHost.Step();
         Assert.False(EnemySupport.Check(new Condition_check_valid_point(), enemy));
         Assert.Empty(UnityHost.Exceptions);

@@ -6,7 +6,7 @@ public class FormationMicroActionTests
 {
     static Bullet NewBullet()
     {
-        UnityHost.Reset();
+        TestWorld.Reset();
         return new GameObject("Bullet").AddComponent<Bullet>();
     }
 

@@ -24,12 +24,10 @@ public class FormationTests
         return ship;
     }
 
-    static void Reset() { UnityHost.Reset(); UnityHost.PersistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "enemies_" + System.Guid.NewGuid()); }
-
     [Fact]
     public void Wingmen_take_their_places_in_a_V_and_fly_with_the_leader()
     {
-        Reset();
+        TestWorld.Reset();
         var leader = Ship("Leader", Vector3.zero);
         var left = Ship("Left", new Vector3(-6f, -8f, 0));
         var right = Ship("Right", new Vector3(7f, -9f, 0));
@@ -76,7 +74,7 @@ public class FormationTests
     [Fact]
     public void Ring_members_orbit_and_a_missing_formation_is_refused()
     {
-        Reset();
+        TestWorld.Reset();
         var leader = Ship("Leader", Vector3.zero);
         var guard = Ship("Guard", new Vector3(3f, 0, 0));
         var stray = Ship("Stray", new Vector3(9f, 9f, 0));

@@ -1394,15 +1394,15 @@ public class SoulCodeManager : MMMonoBehaviour
                     is_summon_laser = true;
                     break;
                 // 해머 super
-                case "SHA_01":
+                case "SWH_01":
                     is_physics_hammer = true;
                     break;
 
-                case "SHA_02":
+                case "SWH_02":
                     is_elemental_hammer = true;
                     break;
 
-                case "SHA_03":
+                case "SWH_03":
                     is_summon_hammer = true;
                     break;
 

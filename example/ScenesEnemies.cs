@@ -199,11 +199,6 @@ public static partial class Scenes
         });
     }
 
-    static MMSimpleObjectPooler BossPool(GameObject boss, string name, GameObject prefab, int size)
-    {
-        return Pooler(boss, name, prefab, size).GetComponent<MMSimpleObjectPooler>();
-    }
-
     // Bunny canon: the carrot gatling walked across her barrels, the jump with its shadow, touch knockback on landing.
     static GameObject BunnyCanon(bool hard)
     {
@@ -241,7 +236,7 @@ public static partial class Scenes
             h.immune_area = Child(go, "Immune_area").AddComponent<PolygonCollider2D>();
             h.immune_area.points = new[] { new Vector2(-3, 0), new Vector2(3, 0), new Vector2(3, 4), new Vector2(-3, 4) };  // the shield side (above her)
             h.immune_area.isTrigger = true;
-            h.sword_pool = BossPool(go, "Sword_pool", UnityHost.Prefab("Called_sword", s => s.AddComponent<MMPoolableObject>().LifeTime = 3f), 5);
+            h.sword_pool = Pool(go, "Sword_pool", UnityHost.Prefab("Called_sword", s => s.AddComponent<MMPoolableObject>().LifeTime = 3f), 5);
             var weapons = Child(go, "Weapons");
             var control = weapons.AddComponent<Sword_queen_weapon_control>();
             control.brain = go.GetComponent<AIBrain>();
@@ -286,19 +281,19 @@ public static partial class Scenes
             slime.anim = model.GetComponent<Animator>();
             slime.health = go.GetComponent<Health>();
             slime.blackboard = go.GetComponent<Blackboard>();
-            slime.normal_slime_pool = BossPool(go, "Normal_pool", ParasolMinion("Minion_normal", Minion_slime.SlimeType.Normal), 3);
-            slime.boom_slime_pool = BossPool(go, "Boom_pool", ParasolMinion("Minion_boom", Minion_slime.SlimeType.Boom), 3);
-            slime.heal_slime_pool = BossPool(go, "Heal_pool", ParasolMinion("Minion_heal", Minion_slime.SlimeType.Heal), 3);
-            slime.parasolimeJrPool = BossPool(go, "Jr_pool", ParasolMinion("Minion_jr", Minion_slime.SlimeType.Jr), 3);
-            slime.bubble_floor_pool = BossPool(go, "Bubble_floor_pool", UnityHost.Prefab("Bubble_floor"), 3);
-            slime.slime_fall_pool = BossPool(go, "Slime_fall_pool", UnityHost.Prefab("Slime_fall", g =>
+            slime.normal_slime_pool = Pool(go, "Normal_pool", ParasolMinion("Minion_normal", Minion_slime.SlimeType.Normal), 3);
+            slime.boom_slime_pool = Pool(go, "Boom_pool", ParasolMinion("Minion_boom", Minion_slime.SlimeType.Boom), 3);
+            slime.heal_slime_pool = Pool(go, "Heal_pool", ParasolMinion("Minion_heal", Minion_slime.SlimeType.Heal), 3);
+            slime.parasolimeJrPool = Pool(go, "Jr_pool", ParasolMinion("Minion_jr", Minion_slime.SlimeType.Jr), 3);
+            slime.bubble_floor_pool = Pool(go, "Bubble_floor_pool", UnityHost.Prefab("Bubble_floor"), 3);
+            slime.slime_fall_pool = Pool(go, "Slime_fall_pool", UnityHost.Prefab("Slime_fall", g =>
             {
                 g.AddComponent<CircleCollider2D>();
                 Child<SpriteRenderer>(g, "Parabola_shadow").AddComponent<Parabola_shadow>();
             }), 3);
-            slime.x_wave_pool = BossPool(go, "X_wave_pool", UnityHost.Prefab("X_wave", g => { Child<BoxCollider2D>(g, "Slimes"); Child<BoxCollider2D>(g, "BaseLine"); }), 3);
-            slime.y_wave_pool = BossPool(go, "Y_wave_pool", UnityHost.Prefab("Y_wave", g => { Child<BoxCollider2D>(g, "Slimes"); Child<BoxCollider2D>(g, "BaseLine"); }), 3);
-            slime.tentacle_pool = BossPool(go, "Tentacle_pool", UnityHost.Prefab("Tentacle", g =>
+            slime.x_wave_pool = Pool(go, "X_wave_pool", UnityHost.Prefab("X_wave", g => { Child<BoxCollider2D>(g, "Slimes"); Child<BoxCollider2D>(g, "BaseLine"); }), 3);
+            slime.y_wave_pool = Pool(go, "Y_wave_pool", UnityHost.Prefab("Y_wave", g => { Child<BoxCollider2D>(g, "Slimes"); Child<BoxCollider2D>(g, "BaseLine"); }), 3);
+            slime.tentacle_pool = Pool(go, "Tentacle_pool", UnityHost.Prefab("Tentacle", g =>
             {
                 var t = g.AddComponent<Slime_tentacle>();
                 t.col = g.AddComponent<BoxCollider2D>();

@@ -125,7 +125,6 @@ public static partial class Scenes
     }
 
     static T Piece<T>(GameObject parent, string name) where T : Component { return Child<T>(parent, name).GetComponent<T>(); }
-    static MMSimpleObjectPooler PoolOf(GameObject parent, string name, GameObject prefab, int size) { return Pooler(parent, name, prefab, size).GetComponent<MMSimpleObjectPooler>(); }
     static GameObject PointAt(GameObject parent, string name, Vector3 local) { var p = Child(parent, name); p.transform.localPosition = local; return p; }
 
     // A boss body: Boss-tagged Enemy_info, health, monster, movement, nav agent, dash, blackboard and tree owner (off until its
@@ -180,20 +179,6 @@ public static partial class Scenes
         });
     }
 
-    // An enemy bullet prefab: a pooled projectile that hurts the player on touch.
-    static GameObject BossBullet(string name, float speed, int damage)
-    {
-        return UnityHost.Prefab(name, go =>
-        {
-            go.layer = Layer("Projectiles");
-            go.AddComponent<CircleCollider2D>().isTrigger = true;
-            go.AddComponent<Rigidbody2D>().isKinematic = true;
-            var p = go.AddComponent<Projectile>(); p.Speed = speed; p.LifeTime = 5f; p.Direction = Vector3.right;
-            var touch = go.AddComponent<DamageOnTouch>();
-            touch.TargetLayerMask = LayerMask.GetMask("Player"); touch.DamageCaused = damage;
-        });
-    }
-
     static GameObject PlainProjectile(string name, float speed, float life)
     {
         return UnityHost.Prefab(name, g =>
@@ -230,7 +215,7 @@ public static partial class Scenes
         return MapBossPrefab("Bomb_lover", 1000, go =>
         {
             var lover = go.AddComponent<Bomb_lover_script>();
-            lover.bomb_pool = PoolOf(go, "Bomb_pool", bomb, 20);
+            lover.bomb_pool = Pool(go, "Bomb_pool", bomb, 20);
             lover.throw_point = Child(go, "Throw_point").transform;
             lover.count_per_line = 3; lover.set_interval = 0.1f; lover.interval_ang = 36f;
             Wire(lover);
@@ -251,8 +236,8 @@ public static partial class Scenes
         ranger.death_flower_indicator = BossIndicator(go, "Flower_indicator");
         ranger.bullet_storm_indicator = BossIndicator(go, "Storm_indicator");
         ranger.rapid_weapon = Piece<ProjectileWeapon>(go, "Rapid_weapon");
-        ranger.shoot_vfx_pool = PoolOf(go, "Shoot_vfx_pool", UnityHost.Prefab("Shoot_vfx"), 6);
-        ranger.snipe_pool = PoolOf(go, "Snipe_pool", UnityHost.Prefab("Snipe_mark"), 1);
+        ranger.shoot_vfx_pool = Pool(go, "Shoot_vfx_pool", UnityHost.Prefab("Shoot_vfx"), 6);
+        ranger.snipe_pool = Pool(go, "Snipe_pool", UnityHost.Prefab("Snipe_mark"), 1);
         ranger.rapid_shot_layer = LayerMask.GetMask("Player");
         ranger.rapid_shot_damage = 20;
         Wire(ranger);
@@ -278,8 +263,8 @@ public static partial class Scenes
         hand.punch_collider = Child(go, "Punch_collider"); hand.punch_collider.SetActive(false);
         hand.sweep_collider = Child(go, "Sweep_collider"); hand.sweep_collider.SetActive(false);
         hand.slam_target_layer = LayerMask.GetMask("Player");
-        hand.slam_projectile_pool = PoolOf(go, "Slam_projectile_pool", projectile, 16);
-        hand.slam_projectile_spawner_pool = PoolOf(go, "Spawner_pool", UnityHost.Prefab("Projectile_spawner"), 4);
+        hand.slam_projectile_pool = Pool(go, "Slam_projectile_pool", projectile, 16);
+        hand.slam_projectile_spawner_pool = Pool(go, "Spawner_pool", UnityHost.Prefab("Projectile_spawner"), 4);
         hand.hands_up_time = 0.1f; hand.hands_down_time = 0.1f; hand.return_time = 0.2f;
         hand.slam_count = 1; hand.slam_indicator_time = 1f; hand.slam_stop_time = 0.2f; hand.slam_chase_speed = 30f;
         hand.slam_interval = 0.4f; hand.leaving_interval = 0f; hand.slam_damage = 20; hand.slam_damage_radius = 3f;
@@ -315,9 +300,9 @@ public static partial class Scenes
             arm.model = go.transform.Find("Model");
             arm.camera_shake_feedback = Piece<MoreMountains.Feedbacks.MMFeedbacks>(go, "Camera_shake");
             arm.left_hand = Hand(go, "Left_hand", true, projectile); arm.right_hand = Hand(go, "Right_hand", false, projectile);
-            arm.sweep_aftermath_pool = PoolOf(go, "Aftermath_pool", UnityHost.Prefab("Sweep_aftermath"), 4);
-            arm.missile_pool = PoolOf(go, "Missile_pool", UnityHost.Prefab("BF_missile"), 20);
-            arm.follow_missile_pool = PoolOf(go, "Follow_missile_pool", UnityHost.Prefab("BF_follow_missile"), 4);
+            arm.sweep_aftermath_pool = Pool(go, "Aftermath_pool", UnityHost.Prefab("Sweep_aftermath"), 4);
+            arm.missile_pool = Pool(go, "Missile_pool", UnityHost.Prefab("BF_missile"), 20);
+            arm.follow_missile_pool = Pool(go, "Follow_missile_pool", UnityHost.Prefab("BF_follow_missile"), 4);
             arm.missile_launch_trs = new[] { PointAt(go, "Launcher_L", new Vector3(-3, 0)).transform, PointAt(go, "Launcher_R", new Vector3(3, 0)).transform };
             arm.missile_radius = 2f; arm.missile_set_interval = 0.01f; arm.follow_missile_interval = 0.5f;
             var health = go.GetComponent<TopDown_custom_health>();
@@ -339,22 +324,22 @@ public static partial class Scenes
             Child(go, "Lormevan_Weapons");
             adam.rapid_shot_indicator = BossIndicator(go, "Rapid_indicator", 6);
             adam.rapid_weapon = Piece<ProjectileWeapon>(go, "Rapid_weapon");
-            adam.shoot_vfx_pool = PoolOf(go, "Shoot_vfx_pool", UnityHost.Prefab("Shoot_vfx"), 6);
+            adam.shoot_vfx_pool = Pool(go, "Shoot_vfx_pool", UnityHost.Prefab("Shoot_vfx"), 6);
             adam.rapid_shot_layer = LayerMask.GetMask("Player");
             adam.spawner_particle = Child(go, "Spawner_particle"); adam.spawner_particle.SetActive(false);
             adam.shoot_particle = Piece<ParticleSystem>(go, "Shoot_particle");
             adam.bf_projectile_spawn_pos = Child(go, "Bf_spawn");
             adam.slam_interval = 0.3f; adam.shoot_time = 1;
-            adam.slam_projectile_pool = PoolOf(go, "Slam_projectile_pool", PlainProjectile("Slam_projectile", 6f, 3f), 8);
-            adam.bunny_jump_carrot_pool = PoolOf(go, "Carrot_pool", BossBullet("Jump_carrot", 5f, 4), 16);
-            adam.bunny_clone_pool = PoolOf(go, "Bunny_clone_pool", UnityHost.Prefab("Bunny_clone", g =>
+            adam.slam_projectile_pool = Pool(go, "Slam_projectile_pool", PlainProjectile("Slam_projectile", 6f, 3f), 8);
+            adam.bunny_jump_carrot_pool = Pool(go, "Carrot_pool", EnemyBullet("Jump_carrot", 5f, 4), 16);
+            adam.bunny_clone_pool = Pool(go, "Bunny_clone_pool", UnityHost.Prefab("Bunny_clone", g =>
             {
                 var c = g.AddComponent<Bunny_clone_jump_shoot>(); c.bullet_count = 8; c.jump_time = 0.5f; c.stay_time = 0.3f;
             }), 2);
             adam.spawn_bunny_count = 2; adam.bunny_drop_term = 0.1f;
-            adam.linear_bomb_pool = PoolOf(go, "Line_bomb_pool", UnityHost.Prefab("Line_bomb"), 3);
+            adam.linear_bomb_pool = Pool(go, "Line_bomb_pool", UnityHost.Prefab("Line_bomb"), 3);
             adam.line_bomb_count = 3; adam.spawn_line_bomb_interval = 0.1f;
-            adam.explosion_pool = PoolOf(go, "Explosion_pool", UnityHost.Prefab("Hero_explosion"), 3);
+            adam.explosion_pool = Pool(go, "Explosion_pool", UnityHost.Prefab("Hero_explosion"), 3);
             adam.ranger_clone = RangerClone(go, "Ranger_clone", new Vector3(30, 0));          // held off the field, beside the stage
             adam.ranger_clone_2 = RangerClone(go, "Ranger_clone_2", new Vector3(-3, 0));
             Wire(adam);
@@ -397,7 +382,7 @@ public static partial class Scenes
         return MapBossPrefab("Dark_Wizard", 2000, go =>
         {
             var souls = go.AddComponent<Pattern_SpawnWanderSoul>();
-            souls.soul_pool = PoolOf(go, "Soul_pool", soulFire, 4);
+            souls.soul_pool = Pool(go, "Soul_pool", soulFire, 4);
             souls.wander_soul_count = 4; souls.spawn_distance = 3f;
             souls.wander_soul_life_time_min = 10f; souls.wander_soul_life_time_max = 10f;
             souls.move_speed = 2f; souls.move_start_interval = 0.2f; souls.zig_zag_correction_angle = 30f; souls.zig_zag_distance = 1f;
@@ -450,8 +435,8 @@ public static partial class Scenes
             var wave2 = Piece<LineRenderer>(go, "Wave2"); wave2.gameObject.AddComponent<EdgeCollider2D>().isTrigger = true;
             hild.shock_wave_lines = new[] { wave, wave2 };
             hild.damage_layer = LayerMask.GetMask("Player");
-            hild.laser_spear_pool = PoolOf(go, "Laser_spear_pool", UnityHost.Prefab("Laser_spear", g => Laser(g)), 4);
-            hild.flying_spear_pool = PoolOf(go, "Flying_spear_pool", UnityHost.Prefab("Flying_spear"), 6);
+            hild.laser_spear_pool = Pool(go, "Laser_spear_pool", UnityHost.Prefab("Laser_spear", g => Laser(g)), 4);
+            hild.flying_spear_pool = Pool(go, "Flying_spear_pool", UnityHost.Prefab("Flying_spear"), 6);
             hild.shoot_spear_count = 4; hild.shoot_spear_interval = 0.1f; hild.spear_move_time = 1f;
             hild.spear_slash_first_delay = 0.2f; hild.spear_slash_mid_delay = 0.8f; hild.spear_slash_last_delay = 0.2f;
             hild.spear_slash_atk_radius = 3f; hild.slash_damage = 20;

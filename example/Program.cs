@@ -76,14 +76,22 @@ public static class Session
         else PressStart(title, "Parasol");
         print($"{T} sessions played {ES3.Load<int>("Player_total_session_count")}");
         var watch = new Watcher(print) { Choose = true };
-        watch.StopWhen = () => watch.AddonTaken != null && watch.UpgradeTaken != null;   // for now: the boss wave and the game over come with the HUD and the player's pieces
         watch.Play(300f);
+        watch.Summary();
+        if (watch.GameOver)
+        {
+            print($"{T} press a key");
+            UnityHost.PressKey(KeyCode.Space);
+            UnityHost.RunUntil(() => SceneManager.GetActiveScene().name == "Lobby_scene", 10f);
+            UnityHost.ReleaseKey(KeyCode.Space);
+            UnityHost.Run(1f);
+            print($"{T} lobby: coins {ES3.Load<int>("Ethereum")}, back-up save {(ES3.FileExists("Back_up.es3") ? "written" : "missing")}");
+        }
         print($"{T} quit: Application.Quit");
         Application.Quit();
         UnityHost.Step();
         var cloud = Steamworks.SteamLocalStore.FileText(Steam_complete_manager.save_file_name);
         print($"{T} quit: cloud save {(cloud != null ? "written (" + cloud.Length + " chars)" : "not written")}, application quit {(UnityHost.QuitRequested ? "done" : "pending")}");
-        watch.Summary();
         print($"game exceptions: {UnityHost.Exceptions.Count}" + (verbose || UnityHost.Exceptions.Count == 0 ? "" : " (run with -v to list them)"));
         if (verbose)
         {
@@ -94,7 +102,7 @@ public static class Session
                 if (seen.Add(e.GetType().Name + lines[0])) print("exception: " + e.GetType().Name + ": " + e.Message + "\n" + string.Join("\n", lines, 0, Math.Min(4, lines.Length)));
             }
         }
-        return watch.Hits > 0 && watch.AddonTaken != null && watch.UpgradeTaken != null && !watch.Stuck ? 0 : 1;
+        return watch.Hits > 0 && watch.AddonTaken != null && watch.UpgradeTaken != null && SceneManager.GetActiveScene().name == "Lobby_scene" ? 0 : 1;
     }
 }
 

@@ -17,6 +17,7 @@ public static partial class Scenes
         // GUIManager/Canvas: the HUD (HP bar and text, ammo, coins, gems, revive marks, low-health edges), the buffs,
         // the pause screen with its soul-code slots, the death screen; the run hides HUD and BuffPanel by name.
         var guiMgr = Child(gui, "GUIManager");
+        guiMgr.AddComponent<Camera>().orthographic = true;   // the UI camera (skills aim through it at the mouse reticle)
         var canvas = Child<Canvas>(guiMgr, "Canvas");
         Child<TextMeshProUGUI>(canvas, "Notice_cheat");
         var hud = Child(canvas, "HUD");

@@ -52,6 +52,28 @@ public static partial class Scenes
         return b;
     }
 
+    // Parasol's breakable item box: broken, it drops one of the field items the Drop_item_manager knows.
+    static GameObject ItemBoxPrefab()
+    {
+        return UnityHost.Prefab("Item_box", g =>
+        {
+            g.tag = "MapObject"; g.layer = Layer("Breakable_obstacles");
+            g.AddComponent<BoxCollider2D>(); g.AddComponent<SpriteRenderer>();
+            g.AddComponent<Drop_item_call>();
+        });
+    }
+
+    // A single relic dropped on the field (the Addon_manager's random_single_relic_pooler): hit, it shows a boss relic to pick up.
+    static GameObject SingleRelicPrefab()
+    {
+        return UnityHost.Prefab("Random_single_relic", g =>
+        {
+            g.AddComponent<CircleCollider2D>().isTrigger = true;
+            g.AddComponent<Relic_health>();
+            g.AddComponent<Reward_random_single_relic>().model_sprite = Child<SpriteRenderer>(g, "Model").GetComponent<SpriteRenderer>();
+        });
+    }
+
     // The boss's relic chest the run manager's Relic_pool hands out when a boss falls.
     static GameObject RelicChestPrefab()
     {
@@ -464,7 +486,7 @@ public static partial class Scenes
         for (int i = 0; i < 2; i++)
         {
             var d = Child(c, "Dagger_" + i);
-            d.AddComponent<BoxCollider2D>();
+            d.AddComponent<BoxCollider2D>().isTrigger = true;   // hit by enemies, pushes nobody
             d.AddComponent<TopDown_custom_health>();
             var gun = Child(d, "Gun").AddComponent<Custom_weapon>();
             gun._projectileSpawnTransform = gun.transform;
@@ -588,7 +610,7 @@ public static partial class Scenes
             var cannon = Child(g, "Cannon").AddComponent<PhotonCannon>();
             cannon.spawnPos = cannon.transform;
         }));
-        am.photonProjectilePooler = AddonPool(am.gameObject, "Photon_bullets", AddonShot<TopDown_custom_projectile>("Photon_bullet", 1, g => g.AddComponent<TopDown_custom_projectile>().Speed = 20f));
+        am.photonProjectilePooler = AddonPool(am.gameObject, "Photon_bullets", AddonShot<TopDown_custom_projectile>("Photon_bullet", 1, g => g.AddComponent<TopDown_custom_projectile>().Speed = 200f));
     }
 
     static T Duo<T>(GameObject collector, string id, Addon_type a, Addon_type b) where T : Addon_base
@@ -648,10 +670,15 @@ public static partial class Scenes
         Duo<Addon_Duo_Call_PoisonInterCepter>(c, "ADU_186", Addon_type.Poison, Addon_type.Drone);
     }
 
-    // The addon pieces of the player prefab: the copy drones' slots, where the battle cruiser comes in and leaves, the basic skill.
+    // The addon pieces of the player prefab: the instigators its addons' hits come from, the copy drones' slots, where the
+    // battle cruiser comes in and leaves, the basic skill.
     static void AddonPlayerParts(GameObject g)
     {
         var player = g.GetComponent<TopDown_custom_myCharacter>();
+        player.Chain_lightning_attacker = Attacker(g, "Chain_lightning_attacker", "Special_attacker");
+        player.thunder_bolt_attacker = Attacker(g, "Thunder_bolt_attacker", "Special_attacker");
+        player.static_attacker = Attacker(g, "Static_attacker", "Special_attacker");
+        player.critical_skill_attacker = Attacker(g, "Critical_skill_attacker", "Special_attacker");
         player.droneParent = Child(g, "Drone_parent");
         player.droneParent.SetActive(false);
         for (int i = 0; i < 2; i++)

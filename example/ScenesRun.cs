@@ -29,7 +29,7 @@ public static partial class Scenes
         new GameObject("CM vcam").AddComponent<Cinemachine.CinemachineVirtualCamera>();
         var pools = new GameObject("Global_pools");
         Pooler(pools, "Spawn_warning_pool", UnityHost.Prefab("Spawn_warning", w => w.AddComponent<MMPoolableObject>()), 5);
-        Pooler(pools, "random_single_relic_pooler", UnityHost.Prefab("Random_single_relic"), 2);
+        Pooler(pools, "random_single_relic_pooler", SingleRelicPrefab(), 2);
         Pooler(pools, "SoulcodeGroundAxeHitPool", UnityHost.Prefab("SoulcodeGroundAxeHit"), 2);
         EnemyPools(pools);
 
@@ -80,7 +80,7 @@ public static partial class Scenes
         cm.progress_clear_colors = new[] { Color.white, Color.yellow };
         cm.add_exp_table = new List<float> { 1f, 5f };
         cm.exp_currency_pools = new[] { "Exp_small", "Exp_middle", "Exp_large" }.Select(n => Pooler(gm, n + "_pool", ExpPrefab(n), 10).GetComponent<MMSimpleObjectPooler>()).ToArray();
-        if (cm is Closed_map_game_manager closed) closed.item_box_pool = Pooler(gm, "Item_box_pool", UnityHost.Prefab("Item_box", b => b.tag = "MapObject"), 2).GetComponent<MMSimpleObjectPooler>();
+        if (cm is Closed_map_game_manager closed) closed.item_box_pool = Pooler(gm, "Item_box_pool", ItemBoxPrefab(), 2).GetComponent<MMSimpleObjectPooler>();
         var tut = Child(gui, "Tutorial_pop_up"); tut.SetActive(false);
         var tp = Wire(tut.AddComponent<TutorialPopUp>());
         tp.InputManager = input;

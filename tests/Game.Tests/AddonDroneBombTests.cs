@@ -14,7 +14,7 @@ public class AddonDroneBombTests
     [Fact]
     public void Special_sphere_and_cube_bombs_are_thrown_every_few_attacks_and_blow_up_enemies_when_hit()
     {
-        AddonSupport.World(AddonDroneSupport.SpecialBombs);
+        AddonSupport.World();
         UnityHost.Step(2);
         AddonSupport.Take(Addon_type.RemoteBomb, "ARE_041");
         AddonSupport.NoErrors();

@@ -5,11 +5,9 @@ using Xunit;
 
 public class AddonDroneTests
 {
-    static void Run(string id, bool skills = false)
+    static void Run(string id)
     {
-        if (skills) AddonSupport.World(c => { AddonDroneSupport.Drones(c); AddonSupport.Skills(c); }, AddonSupport.BasicSkill);
-        else AddonSupport.World(AddonDroneSupport.Drones);
-        AddonDroneSupport.Unfill();
+        AddonSupport.World();
         UnityHost.Step(2);
         AddonSupport.Take(Addon_type.Drone, id);
         AddonSupport.NoErrors();
@@ -71,7 +69,7 @@ public class AddonDroneTests
         Assert.Equal(fourth.MaximumHealth - mines.mineDamage, fourth.CurrentHealth);
 
         // photon cannon: the drone skill takes the skill slot; casting it sets down a cannon that shoots the enemy
-        Run("ADR_087", true);
+        Run("ADR_087");
         var cannonSkill = AddonSupport.Addons.addon_Drone_Skill_1;
         Assert.Equal(AddonSupport.Addons.drone_skill_script, AddonSupport.Addons.current_equipped_skill_ability);
         var fifth = AddonSupport.Foe(new Vector3(5, 2, 0));

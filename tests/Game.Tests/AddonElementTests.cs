@@ -12,7 +12,7 @@ public class AddonElementTests
     [Fact]
     public void Critical_slash_axes_and_chain_strike_on_criticals_and_reloads()
     {
-        AddonSupport.World(AddonSupport.Critical);
+        AddonSupport.World();
         var enemy = AddonSupport.Foe(new Vector3(0.5f, 0, 0));
         UnityHost.Step(2);
         float chance = Stats.critical_chance.Value;
@@ -27,13 +27,15 @@ public class AddonElementTests
 
         AddonSupport.Take(Addon_type.Critical, "ACR_011");
         Assert.Equal(chance + 40f, Stats.critical_chance.Value);
-        UnityHost.Run(1f);   // the enemy's blink after the last hit ends
-        float health = enemy.CurrentHealth;
+        // each critical throws two axes to spots round the player; what stands in the way is hit
         Roguelike_character_event.Trigger(Roguelike_character_event_type.Attack_crticial);
-        UnityHost.Run(0.3f);
+        UnityHost.Step(1);
+        var axes = Object.FindObjectsOfType<Coc_projectile>();
+        Assert.Equal(2, axes.Length);
+        var struck = AddonSupport.Foe(axes[0].arrivePos / 2);
+        UnityHost.Run(0.6f);
         AddonSupport.NoErrors();
-        Assert.Equal(2, Object.FindObjectsOfType<Coc_projectile>().Length);
-        Assert.True(enemy.CurrentHealth < health, "enemy " + enemy.CurrentHealth);
+        Assert.Equal(struck.MaximumHealth - 30, struck.CurrentHealth);
 
         float reload = Stats.reloadSpeed_bonus.Value, speed = Stats.atk_speed_bonus.Value;
         AddonSupport.Take(Addon_type.Critical, "ACR_012");
@@ -44,7 +46,7 @@ public class AddonElementTests
         AddonSupport.Take(Addon_type.Critical, "ACR_051");
         Assert.True(Stats.critical_multiple.Value > multiple);
         UnityHost.Run(1f);
-        health = enemy.CurrentHealth;
+        float health = enemy.CurrentHealth;
         Roguelike_character_event.Trigger(Roguelike_character_event_type.Reload_start);
         UnityHost.Run(0.2f);
         AddonSupport.NoErrors();
@@ -55,7 +57,7 @@ public class AddonElementTests
     [Fact]
     public void Bolt_chain_lightning_thunder_and_electric_ball_strike_enemies()
     {
-        AddonSupport.World(AddonSupport.Bolt);
+        AddonSupport.World();
         var first = AddonSupport.Foe(new Vector3(3, 0, 0));
         var second = AddonSupport.Foe(new Vector3(5, 0, 0));
         UnityHost.Step(2);
@@ -103,7 +105,7 @@ public class AddonElementTests
     [Fact]
     public void Ice_beam_icicles_and_aura_skill_hit_enemies_and_range_bonus_goes_on_level_down()
     {
-        AddonSupport.World(c => { AddonSupport.Ice(c); AddonSupport.Skills(c); }, AddonSupport.BasicSkill);
+        AddonSupport.World();
         var enemy = AddonSupport.Foe(new Vector3(0.5f, 0, 0));
         UnityHost.Step(2);
         AddonSupport.Take(Addon_type.Ice, "AIC_011");
@@ -141,7 +143,7 @@ public class AddonElementTests
     [Fact]
     public void Poison_weapon_darts_mushrooms_and_floor_hurt_enemies()
     {
-        AddonSupport.World(AddonSupport.Poison);
+        AddonSupport.World();
         var enemy = AddonSupport.Foe(new Vector3(0.5f, 0, 0));
         UnityHost.Step(2);
         float penalty = Stats.physical_damage_penalty.Value;
@@ -149,10 +151,11 @@ public class AddonElementTests
         AddonSupport.NoErrors();
         Assert.NotEqual(penalty, Stats.physical_damage_penalty.Value);
         var sick = AddonSupport.Foe(new Vector3(0, 4, 0));
-        var shot = Object.Instantiate(AddonSupport.Projectile<TopDown_custom_projectile>("Main_shot", 10, g => g.AddComponent<TopDown_Custom_DamageOnTouch>().is_mainWeapon = true));
+        // a shot of the gun lands on it
+        var shot = AddonSupport.Player.myCurrentCustomMainWeapon.GetComponent<MoreMountains.Tools.MMSimpleObjectPooler>().GetPooledGameObject();
         shot.transform.position = sick.transform.position;
+        shot.SetActive(true);
         UnityHost.Step(3);
-        Object.Destroy(shot);
         var character = sick.GetComponent<TopDown_custom_character>();
         Assert.NotNull(character.current_poison_debuff);
         float afterHit = sick.CurrentHealth;
@@ -198,7 +201,7 @@ public class AddonElementTests
     [Fact]
     public void Remote_sphere_and_cube_bombs_are_thrown_on_reload_and_blow_up_enemies_when_hit()
     {
-        AddonSupport.World(AddonSupport.RemoteBomb);
+        AddonSupport.World();
         UnityHost.Step(2);
         AddonSupport.Take(Addon_type.RemoteBomb, "ARE_011");
         AddonSupport.NoErrors();
@@ -233,7 +236,7 @@ public class AddonElementTests
     [Fact]
     public void Copy_drones_take_their_slots_and_shoot_enemies()
     {
-        AddonSupport.World(AddonSupport.Drone, AddonSupport.DroneSlots);
+        AddonSupport.World();
         UnityHost.Step(2);
         AddonSupport.Take(Addon_type.Drone, "ADR_011");
         var copy = AddonSupport.Addons.addon_Drone_Core_1_CopyDrone;

@@ -7,8 +7,7 @@ public class AddonMoreCruiserTests
     [Fact]
     public void Battle_cruiser_unlocks_with_both_core_2_lines_maxed_bombs_its_path_and_returns_and_drone_loop_raises_drone_damage()
     {
-        AddonSupport.World(AddonMoreSupport.Cruiser, AddonMoreSupport.BattlePositions);
-        AddonDroneSupport.Unfill();
+        AddonSupport.World();
         UnityHost.Step(2);
         var am = AddonSupport.Addons;
         foreach (var id in new[] { "ADR_041", "ADR_042", "ADR_044", "ADR_051", "ADR_052" }) AddonSupport.Take(Addon_type.Drone, id);
@@ -21,8 +20,8 @@ public class AddonMoreCruiserTests
         var legend = Object.FindObjectOfType<Addon_drone_core_2_legend>(true);
         Assert.False(legend.battleCruiser.activeSelf);
         // an enemy on the cruiser's path that the drones do not chase (out of their sight)
-        var foe = PlayerSupport.Enemy(new Vector3(-29, 25, 0), 100000).GetComponent<TopDown_custom_health>();
-        AddonMoreSupport.OpenLegend(Addon_type.Drone);
+        var foe = AddonSupport.Foe(new Vector3(-29, 25, 0));
+        AddonSupport.OpenLegend(Addon_type.Drone);
         Assert.Contains("ADR_065", AddonSupport.Offered());
         AddonSupport.Choose("ADR_065");
         UnityHost.Step(2);

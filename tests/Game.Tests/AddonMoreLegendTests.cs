@@ -8,8 +8,8 @@ public class AddonMoreLegendTests
 {
     class Legend
     {
-        public string Id; public Addon_type Type; public Action<GameObject> Build; public string[] Lines;
-        public Func<float> Probe; public Action Act; public Func<float, float> Expect; public Action<TopDown_custom_myCharacter> Player;
+        public string Id; public Addon_type Type; public string[] Lines;
+        public Func<float> Probe; public Action Act; public Func<float, float> Expect;
     }
 
     static Addon_manager Am { get { return AddonSupport.Addons; } }
@@ -20,58 +20,36 @@ public class AddonMoreLegendTests
     {
         return new[]
         {
+            // critical legend 1: one more axe per critical
+            new Legend { Id = "ACR_035", Type = Addon_type.Critical, Lines = new[] { "ACR_011", "ACR_012", "ACR_014", "ACR_021", "ACR_023", "ACR_024" },
+                Probe = () => Am.addon_critical_core_1_cocAxe.initial_axe_amounts, Expect = v => v + 1 },
             // critical legend 2: a critical hit's overkill blows up the body for the overkill damage (the bystander is hurt)
             new Legend { Id = "ACR_065", Type = Addon_type.Critical, Lines = new[] { "ACR_041", "ACR_042", "ACR_044", "ACR_051", "ACR_052", "ACR_054" },
-                Build = c =>
-                {
-                    AddonSupport.Critical(c); Add<Addon_critical_core_2_criticalAttack>(c); Add<Addon_critical_core_2_legend>(c);
-                    Am.body_bomb_weapon = AddonSupport.Weapon(Am.gameObject, "Body_bomb_weapon", AddonSupport.Projectile<MoreMountains.Tools.MMPoolableObject>("Body_bomb", 1,
-                        g => { g.AddComponent<MoreMountains.Tools.MMPoolableObject>().LifeTime = 0.2f; g.GetComponent<CircleCollider2D>().radius = 2f; })).gameObject;
-                    Am.body_bomb_weapon.SetActive(false);
-                },
                 Act = () =>
                 {
-                    var weak = PlayerSupport.Enemy(new Vector3(8, 8, 0), 10, h => h.gameObject.AddComponent<TopDown_custom_monster>()).GetComponent<TopDown_custom_health>();
-                    if (bystander == null) bystander = PlayerSupport.Enemy(new Vector3(9, 8, 0), 100000).GetComponent<TopDown_custom_health>();
+                    var weak = AddonSupport.Foe(new Vector3(8, 8, 0), 10);
+                    if (bystander == null) bystander = AddonSupport.Foe(new Vector3(9, 8, 0));
                     weak.Damage(50, AddonSupport.Player.gameObject, 0f, 0f, Vector3.right, true);
                     UnityHost.Run(0.3f);
                 },
                 Probe = () => bystander.MaximumHealth - bystander.CurrentHealth, Expect = v => v + 40 },
             // poison legend 2: taken and kept, but its code does nothing yet (Activate and Setting_PoisonShower are empty)
             new Legend { Id = "APO_065", Type = Addon_type.Poison, Lines = new[] { "APO_041", "APO_042", "APO_044", "APO_051", "APO_052", "APO_054" },
-                Build = c => { AddonSupport.Poison(c); Add<Addon_poison_core_2_legend>(c); },
                 Probe = () => Am.addon_Poison_Core_2_Legend != null && Am.addon_Poison_Core_2_Legend.addon_activated ? 1 : 0, Expect = v => v + 1 },
             // ice legend 2: two more skill gems
             new Legend { Id = "AIC_065", Type = Addon_type.Ice, Lines = new[] { "AIC_047", "AIC_042", "AIC_044", "AIC_051", "AIC_052", "AIC_054" },
-                Build = c => { AddonSupport.Ice(c); AddonSupport.Skills(c); Add<Addon_ice_core_2_support>(c); Add<Addon_ice_core_2_legend>(c);
-                    Am.icicle_call_weapon = AddonSupport.Weapon(Am.gameObject, "Icicle_call_weapon", AddonSupport.Projectile<TopDown_custom_projectile>("Call_icicle", 50)); Am.icicle_call_weapon.gameObject.SetActive(false); }, Player = AddonSupport.BasicSkill,
                 Probe = () => TopDown_custom_myCharacter.character_status_base.skill_cost_bonus.Value, Expect = v => v + 2 },
             // drone legend 1: with the gauntlet in hand, every copy drone brings out its copy guns
             new Legend { Id = "ADR_035", Type = Addon_type.Drone, Lines = new[] { "ADR_011", "ADR_012", "ADR_014", "ADR_021", "ADR_022", "ADR_024" },
-                Build = c =>
-                {
-                    AddonMoreSupport.CopyDrones(c); AddonDroneSupport.Drones(c); Add<Addon_drone_core_1_legend>(c);
-                },
-                Player = AddonSupport.DroneSlots,
                 Probe = () => { int n = 0; foreach (var d in Am.addon_Drone_Core_1_CopyDrone.allCopyDrones) if (d.copyGuns[0].gameObject.activeSelf) n++; return n; }, Expect = v => v + 2 },
             // chain lightning evolution: chain lightning hits harder, thunder strikes more targets
             new Legend { Id = "ABO_035", Type = Addon_type.Bolt, Lines = new[] { "ABO_011", "ABO_012", "ABO_014", "ABO_021", "ABO_022", "ABO_024" },
-                Build = c => { AddonSupport.Bolt(c); var l = Add<Addon_bolt_core_1_legend_evolution>(c); l.chain_lightning_legend_added_damage = 20; l.added_thudnerTargetNum = 2; },
                 Probe = () => Am.addon_bolt_core_1_chain_lightning.bolt_damage, Expect = v => v + 20 },
             // lightning rod: electric balls doubled
             new Legend { Id = "ABO_065", Type = Addon_type.Bolt, Lines = new[] { "ABO_041", "ABO_042", "ABO_044", "ABO_051", "ABO_052", "ABO_054" },
-                Build = c => { AddonSupport.Bolt(c); Add<Addon_bolt_core_2_legend_rod>(c); },
                 Probe = () => Am.addon_bolt_core_2_electric_ball.initial_ball_max_drop_num, Expect = v => v * 2 },
             // frost nova: every third icicle volley sets off a nova on the player that hits the enemy beside them
             new Legend { Id = "AIC_035", Type = Addon_type.Ice, Lines = new[] { "AIC_011", "AIC_012", "AIC_014", "AIC_021", "AIC_022", "AIC_024" },
-                Build = c =>
-                {
-                    AddonSupport.Ice(c);
-                    var l = Add<Addon_ice_core_1_legend>(c); l.novaDamage = 100;
-                    l.NovaWeapon = PlayerSupport.Child(l.gameObject, "Nova_weapon").AddComponent<Custom_weapon>();
-                    Am.iceNova_pooler = AddonSupport.Pool(Am.gameObject, "Nova_pool", AddonSupport.Projectile<MoreMountains.Tools.MMPoolableObject>("Ice_nova", 1,
-                        g => { g.AddComponent<MoreMountains.Tools.MMPoolableObject>().LifeTime = 0.2f; g.GetComponent<CircleCollider2D>().radius = 3f; }));
-                },
                 Act = () =>
                 {
                     novas = 0;
@@ -87,22 +65,14 @@ public class AddonMoreLegendTests
                 Probe = () => novas, Expect = v => v + 1 },
             // dart storm: more darts per volley
             new Legend { Id = "APO_035", Type = Addon_type.Poison, Lines = new[] { "APO_011", "APO_012", "APO_014", "APO_021", "APO_022", "APO_024" },
-                Build = c => { AddonSupport.Poison(c); Add<Addon_poison_core_1_legend>(c); },
                 Probe = () => Am.addon_Poison_Core_1_Support_Poison_Dart.initial_amounts, Expect = v => v + 4 },
             // bomb legend 1: one more sphere and cube bomb per throw
             new Legend { Id = "ARE_035", Type = Addon_type.RemoteBomb, Lines = new[] { "ARE_011", "ARE_012", "ARE_014", "ARE_021", "ARE_022", "ARE_024" },
-                Build = c => { AddonSupport.RemoteBomb(c); Add<Addon_remoteBomb_core_1_legend>(c); },
                 Probe = () => Am.addon_RemoteBomb_Core_1_Normal_sphere.initial_spawn_amounts + Am.addon_RemoteBomb_Core_1_Support_cube.initial_spawn_amounts, Expect = v => v + 2 },
             // bomb legend 2: special bombs go off after four hits
             new Legend { Id = "ARE_065", Type = Addon_type.RemoteBomb, Lines = new[] { "ARE_041", "ARE_042", "ARE_044", "ARE_051", "ARE_052", "ARE_054" },
-                Build = c => { AddonDroneSupport.SpecialBombs(c); Add<Addon_remoteBomb_core_2_legend>(c); },
                 Probe = () => Am.addon_RemoteBomb_Core_2_Special_sphere.shootCount * 10 + Am.addon_RemoteBomb_Core_2_Support_cube.shootCount, Expect = v => 44 },
         };
-    }
-
-    static T Add<T>(GameObject collector) where T : Component
-    {
-        return PlayerSupport.Child(collector, typeof(T).Name).AddComponent<T>();
     }
 
     [Fact]
@@ -111,10 +81,9 @@ public class AddonMoreLegendTests
         foreach (var legend in Legends())
         {
             bystander = null;
-            AddonSupport.World(legend.Build, legend.Player);
-            UnityHost.Step(2);
+            AddonSupport.World();
             AddonSupport.Foe(new Vector3(1, 0, 0));
-            var available = AddonMoreSupport.Available(legend.Type);
+            var available = AddonSupport.Available(legend.Type);
             for (int i = 0; i < legend.Lines.Length; i++)
             {
                 Assert.DoesNotContain(legend.Id, available);
@@ -124,7 +93,7 @@ public class AddonMoreLegendTests
             Assert.Contains(legend.Id, available);
             legend.Act?.Invoke();
             float before = legend.Probe();
-            AddonMoreSupport.OpenLegend(legend.Type);
+            AddonSupport.OpenLegend(legend.Type);
             Assert.Contains(legend.Id, AddonSupport.Offered());
             AddonSupport.Choose(legend.Id);
             UnityHost.Step(2);

@@ -9,7 +9,7 @@ public class AddonOfferTests
     [Fact]
     public void Picked_critical_addon_is_offered_chosen_and_unlocks_its_line()
     {
-        AddonSupport.World(AddonSupport.Critical);
+        AddonSupport.World();
         UnityHost.Step(2);
         var am = AddonSupport.Addons;
         Assert.Contains("ACR_011", am.addon_critical_total_id_list);
@@ -47,39 +47,9 @@ public class AddonOfferTests
     }
 
     [Fact]
-    public void Legend_unlocks_when_both_core_lines_reach_level_4_and_comes_with_the_legend_draw()
-    {
-        AddonSupport.World(AddonSupport.Critical);
-        UnityHost.Step(2);
-        var am = AddonSupport.Addons;
-        AddonSupport.Take(Addon_type.Critical, "ACR_011");
-        AddonSupport.Take(Addon_type.Critical, "ACR_012");
-        Assert.DoesNotContain("ACR_013", am.addon_critical_available_id_list);
-        foreach (var id in new[] { "ACR_014", "ACR_021", "ACR_023" }) AddonSupport.Take(Addon_type.Critical, id);
-        Assert.DoesNotContain("ACR_035", am.addon_critical_available_id_list);
-        AddonSupport.Take(Addon_type.Critical, "ACR_024");
-        AddonSupport.NoErrors();
-        Assert.Contains("ACR_035", am.addon_critical_available_id_list);
-
-        CombatFomulas.Add_LegendUpgrade_popUpWeight(100f);
-        while (am.Select_addon_type() != Addon_type.Critical) { }
-        Assert.True(am.addons_legendOn[Addon_type.Critical]);
-        AddonSupport.Open(Addon_type.Critical);
-        Assert.Contains("ACR_035", AddonSupport.Offered());
-        var axe = am.addon_critical_core_1_cocAxe;
-        int axes = axe.initial_axe_amounts;
-        AddonSupport.Choose("ACR_035");
-        UnityHost.Step(2);
-        AddonSupport.NoErrors();
-        Assert.Equal(axes + 1, axe.initial_axe_amounts);
-        Assert.False(am.legendOn);
-        Assert.False(AddonSupport.Connector.gameObject.activeSelf);
-    }
-
-    [Fact]
     public void Reroll_redraws_the_offer_only_while_rerolls_are_left()
     {
-        AddonSupport.World(AddonSupport.Critical);
+        AddonSupport.World();
         UnityHost.Step(2);
         AddonSupport.Run.reroll_count = 1;
         AddonSupport.Open(Addon_type.Critical);
@@ -102,7 +72,7 @@ public class AddonOfferTests
     [Fact]
     public void Addon_reward_without_a_weapon_in_hand_opens_nothing()
     {
-        AddonSupport.World(AddonSupport.Critical);
+        AddonSupport.World();
         UnityHost.Step(2);
         AddonSupport.Player.character_handle_weapon_script.CurrentWeapon = null;
         AddonSupport.Open(Addon_type.Critical);
@@ -116,8 +86,9 @@ public class AddonOfferTests
     {
         foreach (var version in new[] { Addon_manager.AddonNum.Standard_6, Addon_manager.AddonNum.Early_access_5 })
         {
-            AddonSupport.World(c => AddonSupport.Addons.gameVersion = version);
-            UnityHost.Run(2f);
+            AddonSupport.World();
+            AddonSupport.Addons.gameVersion = version;
+            AddonSupport.Addons.SetAddonsWeight();
             AddonSupport.NoErrors();
             var drawn = new System.Collections.Generic.HashSet<Addon_type>();
             for (int i = 0; i < 300; i++) drawn.Add(AddonSupport.Addons.Select_addon_type());

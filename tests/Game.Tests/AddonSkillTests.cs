@@ -11,7 +11,7 @@ public class AddonSkillTests
     [Fact]
     public void Fury_skill_addon_swaps_the_skill_which_spends_gems_buffs_and_recovers()
     {
-        AddonSupport.World(AddonSupport.Skills, AddonSupport.BasicSkill);
+        AddonSupport.World();
         var am = AddonSupport.Addons;
         int skills = 0;
         AddonSupport.Player.Delegate_skill_start += p => skills++;

@@ -5,13 +5,21 @@ using Xunit;
 
 public class FlowDropTests
 {
+    class World { public Infinity_mode_game_manager manager; public Drop_item_manager drops; public Damage_meter_manager meter; public Dorsatra.Roguelike.TopDown_Custom.TopDown_custom_myCharacter player; }
+
+    // The example's Parasol run, its waves on, once the player stands in it.
+    static World Run(bool waves)
+    {
+        var manager = TestWorld.Run(waves: waves);
+        var player = AddonSupport.World(manager);
+        return new World { manager = manager, player = player, drops = Object.FindObjectOfType<Drop_item_manager>(), meter = Object.FindObjectOfType<Damage_meter_manager>() };
+    }
+
     [Fact]
     public void Killed_enemy_drops_exp_that_flies_to_the_player_and_coins_are_counted()
     {
-        FlowWorld.Reset();
-        var run = FlowWorld.BuildRun("Parasol", 1);
-        UnityHost.Step(2);
-        FlowWorld.SpawnPlayer();
+        var run = Run(true);
+        run.meter.drop_coin_chance = 100f;
         UnityHost.RunUntil(() => run.manager.active_enemies.Count > 0, 10f);
         Assert.Empty(UnityHost.Exceptions);
         Assert.NotEmpty(run.manager.active_enemies);
@@ -36,7 +44,7 @@ public class FlowDropTests
     [Fact]
     public void A_dead_enemy_drops_once_and_the_elixir_is_only_taken_when_hurt()
     {
-        var run = FlowWorld.StartRun();
+        var run = Run(true);
         UnityHost.RunUntil(() => run.manager.active_enemies.Count > 0, 10f);
         var enemy = run.manager.active_enemies[0];
         enemy.transform.position = run.player.transform.position + new Vector3(20f, 0f, 0f);

@@ -6,11 +6,13 @@ using Xunit;
 
 public class FlowLevelUpTests
 {
-    static FlowWorld.Run StartRun()
+    class World { public Infinity_mode_game_manager manager; public TopDown_custom_myCharacter player; }
+
+    static World StartRun()
     {
-        var run = FlowWorld.StartRun();
-        Assert.True(run.manager.is_set_upgrade);
-        return run;
+        var player = AddonSupport.World();
+        Assert.True(AddonSupport.Run.is_set_upgrade);
+        return new World { manager = AddonSupport.Run, player = player };
     }
 
     [Fact]
@@ -44,7 +46,7 @@ public class FlowLevelUpTests
         Assert.False(m.reward_canvas.activeSelf);
     }
 
-    static Reward_select_button Offer(FlowWorld.Run run, Reward_type type)
+    static Reward_select_button Offer(World run, Reward_type type)
     {
         var button = run.manager.reward_button[0];
         run.manager.reward_canvas.SetActive(true);

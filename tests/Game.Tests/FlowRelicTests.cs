@@ -6,10 +6,18 @@ using Xunit;
 
 public class FlowRelicTests
 {
+    class World { public Infinity_mode_game_manager manager; public TopDown_custom_myCharacter player; }
+
+    static World Run()
+    {
+        var player = AddonSupport.World();
+        return new World { manager = AddonSupport.Run, player = player };
+    }
+
     [Fact]
     public void Boss_relic_chest_offers_relics_not_owned_and_the_chosen_one_is_applied()
     {
-        var run = FlowWorld.StartRun();
+        var run = Run();
         var m = run.manager;
         m.current_have_relics.Add("Super_sian");
 
@@ -62,7 +70,7 @@ public class FlowRelicTests
     [Fact]
     public void Picked_relics_change_the_stats_their_names_say()
     {
-        var run = FlowWorld.StartRun();
+        var run = Run();
         var player = run.player;
         Assert.Empty(UnityHost.Exceptions);
 
@@ -118,20 +126,17 @@ public class FlowRelicTests
     [Fact]
     public void Single_relic_drop_offers_only_a_boss_relic_neither_owned_nor_already_dropped()
     {
-        var run = FlowWorld.StartRun();
+        var run = Run();
         var m = run.manager;
         m.current_have_relics.AddRange(new[] { "Super_sian", "Praise_sun", "Steam_pack", "Infinite_bandana", "Doctor_eye" });
         m.current_dropped_single_relics.Add("Dia_pick");
 
+        // a single relic dropped on the field from the scene's pool
         System.Func<Reward_random_single_relic> drop = () =>
         {
-            var go = UnityHost.Prefab("Single_relic", g =>
-            {
-                g.AddComponent<CircleCollider2D>().isTrigger = true;
-                g.AddComponent<Relic_health>();
-                g.AddComponent<Reward_random_single_relic>().model_sprite = FlowWorld.Child(g, "Model").AddComponent<SpriteRenderer>();
-            });
-            return Object.Instantiate(go).GetComponent<Reward_random_single_relic>();
+            var go = Addon_manager.instance.random_single_relic_pooler.GetPooledGameObject();
+            go.SetActive(true);
+            return go.GetComponent<Reward_random_single_relic>();
         };
         var first = drop();
         UnityHost.Step();

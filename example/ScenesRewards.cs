@@ -486,7 +486,6 @@ public static partial class Scenes
         for (int i = 0; i < 2; i++)
         {
             var d = Child(c, "Dagger_" + i);
-            d.SetActive(false);   // shown by Set_Daggers when the addon is taken
             d.AddComponent<BoxCollider2D>().isTrigger = true;   // hit by enemies, pushes nobody
             d.AddComponent<TopDown_custom_health>();
             var gun = Child(d, "Gun").AddComponent<Custom_weapon>();
@@ -542,7 +541,7 @@ public static partial class Scenes
         }));
         mother.intercepterPooler = AddonPool(mother.gameObject, "Intercepter_pool", AddonShot<IntercepterDrone>("Intercepter", 1, g =>
         {
-            g.AddComponent<MMPoolableObject>();
+            g.AddComponent<MMPoolableObject>().LifeTime = 30f;   // it flies back by its own back-up time (15-20 s)
             Ship(g);
             var i = g.AddComponent<IntercepterDrone>();
             i.originModel = Child(g, "Origin"); i.poisonModel = Child(g, "Poison");

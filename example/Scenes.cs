@@ -143,6 +143,7 @@ public static partial class Scenes
         dm.AddComponent<Dialogue_event_player>();   // the conversations' events call it
         dm.AddComponent<Pause_during_conversation_custom>();
         dm.AddComponent<Dialogue_localizer>();
+        StoryManager(root);
     }
 
     // The options canvas: setting panel (buttons named as Setting_panel_controller_input_co reads them, each with its label) and language panel.

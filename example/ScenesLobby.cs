@@ -296,7 +296,7 @@ public static partial class Scenes
         Wire(m);
     }
 
-    // The story: the persistent Story_event_manager with each NPC's conversation events, the quest marks and the talk panel.
+    // The story in the lobby: the quest marks (the persistent Story_event_manager finds them by name) and the talk panel.
     static void Story(GameObject ui)
     {
         var marks = new GameObject("Quest_marks");
@@ -304,11 +304,6 @@ public static partial class Scenes
         var talk = Child(ui, "TalkToNPCPanel").AddComponent<TalkToNPCPanel>();
         talk.panel = LobbyPanel(talk.gameObject, "Panel");
         talk.npc_icons = new[] { "Dodo", "Adam", "GM", "Miyaong" }.Select(n => Child(talk.panel, n)).ToList();
-        var story = new GameObject("Story_event_manager").AddComponent<Story_event_manager>();
-        story.dodo_event_ids = new[] { "First_try_dodo_event", "First_clear_any_map" };
-        story.adam_event_ids = new[] { "First_try_adam_event", "Open_soul_code", "Talk_adam_at_first_map_clear", "Talk_adam_at_first_secret_get" };
-        story.gm_event_ids = new[] { "First_meet_gm_event" }.Concat(Enumerable.Range(2, 8).Select(i => "Lormevan_episode_0" + i)).ToArray();   // episode 1 is the fake ending's
-        story.miyaong_event_ids = new[] { "First_meet_miyaong_event" };
     }
 
     // The codex canvases: Addon_dictionary_manager (addons, upgrades, relics) and GM_dictionary_manager (mail, encyclopedia).
@@ -391,5 +386,16 @@ public static partial class Scenes
         gm.enemy_ui_pointer = gm.menu_panels[2].AddComponent<Controller_UI_pointer>();
         gm.enemy_ui_pointer.selectable_objects = gm.enemy_buttons;
         Wire(gm);
+    }
+
+    // The persistent Story_event_manager (made with the title's managers, so that a game over's read of it before any lobby finds
+    // this one) with each NPC's conversation events.
+    static void StoryManager(GameObject root)
+    {
+        var story = Child<Story_event_manager>(root, "Story_event_manager").GetComponent<Story_event_manager>();
+        story.dodo_event_ids = new[] { "First_try_dodo_event", "First_clear_any_map" };
+        story.adam_event_ids = new[] { "First_try_adam_event", "Open_soul_code", "Talk_adam_at_first_map_clear", "Talk_adam_at_first_secret_get" };
+        story.gm_event_ids = new[] { "First_meet_gm_event" }.Concat(Enumerable.Range(2, 8).Select(i => "Lormevan_episode_0" + i)).ToArray();   // episode 1 is the fake ending's
+        story.miyaong_event_ids = new[] { "First_meet_miyaong_event" };
     }
 }

@@ -12,8 +12,9 @@ public static class Program
         bool verbose = Array.IndexOf(args, "-v") >= 0;
         int save = Array.IndexOf(args, "--save");   // --save DIR: play on the save in DIR and keep it (a second run starts in the lobby)
         var dataPath = save >= 0 && save + 1 < args.Length ? Path.GetFullPath(args[save + 1]) : Path.Combine(Path.GetTempPath(), "game_session_" + Guid.NewGuid().ToString("N"));
+        int map = Array.IndexOf(args, "--map");     // --map NAME: the map chosen in the lobby (Parasol, Spark, Lormevan)
         Directory.CreateDirectory(dataPath);
-        try { return Session.Play(dataPath, Console.WriteLine, verbose); }
+        try { return Session.Play(dataPath, Console.WriteLine, verbose, map >= 0 && map + 1 < args.Length ? args[map + 1] : "Parasol"); }
         finally { if (save < 0) try { Directory.Delete(dataPath, true); } catch (IOException) { } }
     }
 }
@@ -59,7 +60,7 @@ public static class Session
         return Infinity_mode_game_manager.instance;
     }
 
-    public static int Play(string dataPath, Action<string> print, bool verbose = false)
+    public static int Play(string dataPath, Action<string> print, bool verbose = false, string map = "Parasol")
     {
         var title = BootTitle(dataPath, print);
         print($"{T} title shown: language {ES3.Load<string>("Language")}, sessions played {ES3.Load<int>("Player_total_session_count")}, tutorial seen {ES3.Load<bool>("Is_seen_tutorial")}");
@@ -67,11 +68,12 @@ public static class Session
         if (ES3.Load<bool>("Is_seen_tutorial"))
         {
             PressStart(title, "Lobby_scene");           // the tutorial was seen: the lobby, then Dodo's map choice and the gate
-            print($"{T} lobby: weapon {ES3.Load<string>("Equip_weapon")}, playlist {DarkTonic.MasterAudio.MasterAudio.CurrentPlaylistName}; map Parasol chosen, Game_start");
-            Combat_setting_manager.instance.map_buttons[0].GetComponent<Select_map_button>().OnSelect(null);
+            print($"{T} lobby: weapon {ES3.Load<string>("Equip_weapon")}, playlist {DarkTonic.MasterAudio.MasterAudio.CurrentPlaylistName}; map {map} chosen, Game_start");
+            Combat_setting_manager.instance.map_buttons.Select(b => b.GetComponent<Select_map_button>()).First(b => b.map_name == map).OnSelect(null);
             Lobby_manager.instance.Game_start();
-            UnityHost.RunUntil(() => SceneManager.GetActiveScene().name == "Parasol", 20f);
+            UnityHost.RunUntil(() => SceneManager.GetActiveScene().name == map, 20f);
             UnityHost.Step();
+            if (SceneManager.GetActiveScene().name != map) { print($"{T} lobby: {map} is not open yet, the run does not start"); Application.Quit(); return 1; }
         }
         else PressStart(title, "Parasol");
         print($"{T} sessions played {ES3.Load<int>("Player_total_session_count")}");

@@ -120,7 +120,7 @@ public static partial class Scenes
     }
 
     // An enemy bullet: a pooled projectile that hurts the player on touch.
-    static GameObject EnemyBullet(string name, float speed, int damage)
+    public static GameObject EnemyBullet(string name, float speed, int damage)
     {
         return UnityHost.Prefab(name, go =>
         {

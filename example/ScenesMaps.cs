@@ -129,7 +129,7 @@ public static partial class Scenes
 
     // A boss body: Boss-tagged Enemy_info, health, monster, movement, nav agent, dash, blackboard and tree owner (off until its
     // intro ends), health bar, a Model and Feedbacks.
-    static GameObject BossBody(GameObject go, string id, int hp)
+    public static GameObject BossBody(GameObject go, string id, int hp)
     {
         go.tag = "Enemy";
         go.layer = Layer("Enemies");
@@ -161,7 +161,7 @@ public static partial class Scenes
     }
 
     // A minion prefab with the body an enemy needs (collider, controller, health, character, movement, nav agent).
-    static GameObject MinionBody(string name, Action<GameObject> extra)
+    public static GameObject MinionBody(string name, Action<GameObject> extra)
     {
         return UnityHost.Prefab(name, go =>
         {

@@ -63,7 +63,7 @@ public class BossHazardTests
 
         // Boom frog: hops toward the player; within check_range it twinkles, stops and blows itself up after boom_delay,
         // hurting the player (and the enemies) in its blast.
-        var frogPrefab = BossWorld.Body("Boom_frog", g =>
+        var frogPrefab = Scenes.MinionBody("Boom_frog", g =>
         {
             g.transform.Find("Model").gameObject.AddComponent<Animator>();
             g.GetComponent<Health>().DelayBeforeDestruction = 0.3f;                            // its blast plays out before it goes
@@ -103,7 +103,7 @@ public class BossHazardTests
         {
             var w = Scenes.Child(go, "Flare_weapon");
             var pool = w.AddComponent<MMSimpleObjectPooler>();
-            pool.GameObjectToPool = BossWorld.Bullet("Flare", 6f, 3); pool.PoolSize = 6;
+            pool.GameObjectToPool = Scenes.EnemyBullet("Flare", 6f, 3); pool.PoolSize = 6;
             weapon = w.AddComponent<Custom_projectile_weapon>();
             flare = go.AddComponent<Dash_Flare>();
             flare.flare_weapon = weapon; flare.dash_component = go.GetComponent<CharacterDash2D>();
@@ -129,7 +129,7 @@ public class BossHazardTests
             field.AddComponent<Rigidbody2D>().isKinematic = true;
             field.AddComponent<Damage_Disable_Field>();
         });
-        var body = BossWorld.Body("Imp", g =>
+        var body = Scenes.MinionBody("Imp", g =>
         {
             g.AddComponent<TopDown_Custom_DamageOnTouch>().DamageCaused = 4;
             var i = g.AddComponent<Imp>();
@@ -193,7 +193,7 @@ public class BossHazardTests
         spin.Stop_spin();
 
         // Spread_on_destroy: the pool's first switch-off spreads nothing; a bullet dying afterwards bursts into spread_count bullets.
-        var spreadPool = Pool(GameObject.Find("Global_pools"), "Spread_bullet_pool", BossWorld.Bullet("Spread_bullet", 4f, 3), 6);
+        var spreadPool = Pool(GameObject.Find("Global_pools"), "Spread_bullet_pool", Scenes.EnemyBullet("Spread_bullet", 4f, 3), 6);
         GameObject big = null;
         UnityHost.Batch(() =>
         {
@@ -237,7 +237,7 @@ public class BossHazardTests
         {
             var go = new GameObject("Warlock_staff"); go.transform.position = new Vector3(-6, 6);
             Scenes.Child(go, "Model").transform.localPosition = Vector3.zero;
-            var pool = go.AddComponent<MMSimpleObjectPooler>(); pool.GameObjectToPool = BossWorld.Bullet("Fireball", 7f, 8); pool.PoolSize = 2;
+            var pool = go.AddComponent<MMSimpleObjectPooler>(); pool.GameObjectToPool = Scenes.EnemyBullet("Fireball", 7f, 8); pool.PoolSize = 2;
             staff = go.AddComponent<Warlock_normal_weapon>();
         });
         UnityHost.Step();
@@ -394,7 +394,7 @@ public class BossLormevanPatternTests
         {
             g.AddComponent<MMPoolableObject>();
             g.AddComponent<Projectile_Scatter>().sprite = g.AddComponent<SpriteRenderer>();
-            g.AddComponent<MMSimpleObjectPooler>().GameObjectToPool = BossWorld.Bullet("Scatter_shot", 5f, 1);
+            g.AddComponent<MMSimpleObjectPooler>().GameObjectToPool = Scenes.EnemyBullet("Scatter_shot", 5f, 1);
         }), 6).GetComponent<MMSimpleObjectPooler>();
         scatter.pivot_transform = ranger.transform; scatter.transform_correction_value = 1f; scatter.scatter_life_time = 3f;
         scatter.create_scatter_count = 3; scatter.one_time_projectile_count = 2; scatter.scatter_shoot_delay_time = 1f;

@@ -11,76 +11,17 @@ using UnityEngine;
 // Boss bodies for the hazards no scene holds, and the boss tests' steps (count the active pooled objects, the killing blow).
 public static class BossWorld
 {
-    // A boss body: Boss-tagged Enemy_info, health, monster, movement, nav agent, dash, blackboard and tree owner, a Model and Feedbacks.
+    // A hazard's body as the maps' boss bodies are built (Scenes.BossBody), placed once built.
     public static GameObject Boss(string id, int hp, Vector3 at, Action<GameObject> extra = null)
-    {
-        return Boss<TopDown_custom_health>(id, hp, at, extra);
-    }
-
-    public static GameObject Boss<THealth>(string id, int hp, Vector3 at, Action<GameObject> extra = null) where THealth : TopDown_custom_health
     {
         GameObject go = null;
         UnityHost.Batch(() =>
         {
-            go = new GameObject(id);
-            go.tag = "Enemy";
-            go.layer = LayerMask.NameToLayer("Enemies");
-            go.AddComponent<CircleCollider2D>().radius = 1f;
-            go.AddComponent<Rigidbody2D>();
-            go.AddComponent<TopDownController2D>();
-            var model = Scenes.Child(go, "Model");
-            model.AddComponent<SpriteRenderer>(); model.AddComponent<Animator>();
-            Scenes.Child(go, "Feedbacks");
-            var health = go.AddComponent<THealth>();
-            health.InitialHealth = hp; health.MaximumHealth = hp; health.Model = model;
-            go.AddComponent<TopDown_custom_monster>().CharacterType = Character.CharacterTypes.AI;
-            go.AddComponent<CharacterMovement>().WalkSpeed = 3f;
-            go.AddComponent<CharacterOrientation2D>();
-            go.AddComponent<CharacterDash2D>();
-            go.AddComponent<AIBrain>();
-            go.AddComponent<PolyNavAgent_with_TopDownEngine>();
-            var info = go.AddComponent<Enemy_info>();
-            info.enemy_id = id; info.type = Enemy_tag.Boss;
-            go.AddComponent<MMHealthBar>().HealthBarType = MMHealthBar.HealthBarTypes.Existing;
-            go.AddComponent<Blackboard>();
-            go.AddComponent<BehaviourTreeOwner>();
+            go = Scenes.BossBody(new GameObject(id), id, hp);
             extra?.Invoke(go);
             go.transform.position = at;             // placed once built, so its parts sit where the prefab holds them
         });
         return go;
-    }
-
-    // A minion/bullet prefab with the body an enemy needs (collider, controller, health, character, movement, nav agent).
-    public static GameObject Body(string name, Action<GameObject> extra = null)
-    {
-        return UnityHost.Prefab(name, go =>
-        {
-            go.tag = "Enemy";
-            go.layer = LayerMask.NameToLayer("Enemies");
-            go.AddComponent<CircleCollider2D>();
-            go.AddComponent<TopDownController2D>();
-            var model = Scenes.Child(go, "Model"); model.AddComponent<SpriteRenderer>();
-            var h = go.AddComponent<TopDown_custom_health>(); h.InitialHealth = 10; h.MaximumHealth = 10; h.Model = model;
-            go.AddComponent<TopDown_custom_monster>().CharacterType = Character.CharacterTypes.AI;
-            go.AddComponent<CharacterMovement>().WalkSpeed = 2f;
-            go.AddComponent<AIBrain>();
-            go.AddComponent<PolyNavAgent_with_TopDownEngine>();
-            extra?.Invoke(go);
-        });
-    }
-
-    // An enemy bullet prefab: a pooled projectile that hurts the player on touch.
-    public static GameObject Bullet(string name, float speed, int damage)
-    {
-        return UnityHost.Prefab(name, go =>
-        {
-            go.layer = LayerMask.NameToLayer("Projectiles");
-            go.AddComponent<CircleCollider2D>().isTrigger = true;
-            go.AddComponent<Rigidbody2D>().isKinematic = true;
-            var p = go.AddComponent<Projectile>(); p.Speed = speed; p.LifeTime = 5f; p.Direction = Vector3.right;
-            var touch = go.AddComponent<DamageOnTouch>();
-            touch.TargetLayerMask = LayerMask.GetMask("Player"); touch.DamageCaused = damage;
-        });
     }
 
     public static int Active(MMSimpleObjectPooler pool)

@@ -85,6 +85,8 @@ public static partial class Scenes
         var g = Child(parent, name); g.AddComponent<T>(); return g;
     }
 
+    static T Piece<T>(GameObject parent, string name) where T : Component { return Child<T>(parent, name).GetComponent<T>(); }
+
     // What loading the scene does to a component's serialized fields: arrays, lists and [Serializable] classes are never null,
     // and the UI/art references the inspector wired get a blank placeholder child (damage-number prefabs an inert prefab).
     public static T Wire<T>(T c, params string[] skip) where T : Component

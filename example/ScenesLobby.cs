@@ -11,12 +11,11 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    static T LobbyPart<T>(GameObject parent, string name) where T : Component { return Child(parent, name).AddComponent<T>(); }
 
     static T[] LobbyParts<T>(GameObject parent, string name, int n) where T : Component
     {
         var a = new T[n];
-        for (int i = 0; i < n; i++) a[i] = LobbyPart<T>(parent, name + i);
+        for (int i = 0; i < n; i++) a[i] = Piece<T>(parent, name + i);
         return a;
     }
 
@@ -117,12 +116,12 @@ public static partial class Scenes
         var gems = Child(ui, "Gem_slots");
         for (int i = 0; i < 3; i++)
         {
-            var gem = LobbyPart<Image>(gems, "Gem" + i).gameObject.AddComponent<CheckGemRecover>();
-            gem.frameUI = LobbyPart<Image>(gem.gameObject, "Frame");
+            var gem = Piece<Image>(gems, "Gem" + i).gameObject.AddComponent<CheckGemRecover>();
+            gem.frameUI = Piece<Image>(gem.gameObject, "Frame");
             gem.gem_on = i == 0;
             am.gemCounters.Add(gem);
         }
-        LobbyPart<TextMeshProUGUI>(ui, "Coin_text").gameObject.AddComponent<Coin_text>();
+        Piece<TextMeshProUGUI>(ui, "Coin_text").gameObject.AddComponent<Coin_text>();
         var player = PlayerObject();
         lm.SceneCharacters.Add(player.GetComponent<Character>());
 
@@ -149,7 +148,7 @@ public static partial class Scenes
         lobby.realEndingAddedObjects = LobbyPanel(lgo, "Real_ending_objects");
         lobby.npcs = Child(lgo, "Npcs");
         lobby.roleMarks = new[] { Child(lobby.npcs, "Role_mark0"), Child(lobby.npcs, "Role_mark1") };
-        lobby.mapBackgroundRenderer = LobbyPart<SpriteRenderer>(lgo, "Background");
+        lobby.mapBackgroundRenderer = Piece<SpriteRenderer>(lgo, "Background");
         Wire(lobby, "slime_princess", "spark_princess", "spark_princess_home", "gate_anim");
     }
 
@@ -177,18 +176,18 @@ public static partial class Scenes
         for (int i = 0; i < 3; i++) c.map_buttons[i].gameObject.AddComponent<Select_map_button>().map_name = maps[i];
         c.map_lock_icons = maps.Select(m => Child(c.map_select_panel, m + "_lock")).ToArray();
         c.map_icons = maps.Select(m => Child(c.map_select_panel, m + "_icon")).ToArray();
-        c.map_texts = maps.Select(m => LobbyPart<TextMeshProUGUI>(c.map_select_panel, m + "_text").gameObject).ToArray();
+        c.map_texts = maps.Select(m => Piece<TextMeshProUGUI>(c.map_select_panel, m + "_text").gameObject).ToArray();
         c.map_sprites = new Sprite[3];
-        c.center_level_description = LobbyPart<TextMeshProUGUI>(c.map_select_panel, "Center_description").gameObject.AddComponent<Text_localizer>();
+        c.center_level_description = Piece<TextMeshProUGUI>(c.map_select_panel, "Center_description").gameObject.AddComponent<Text_localizer>();
         c.center_level_description.table_name = "Security_system_text_DT";
         c.weapons = new[] { am.weapon_gun, am.weapon_whirlwind, am.weapon_howitzer, am.weapon_laser, am.weapon_hammer };
         c.weapon_stat_texts = LobbyParts<TextMeshProUGUI>(settingCanvas, "Weapon_stat", 4);
-        c.buy_weapon_button = LobbyPart<Button>(settingCanvas, "Buy_weapon"); Child<TextMeshProUGUI>(c.buy_weapon_button.gameObject, "Price");
+        c.buy_weapon_button = Piece<Button>(settingCanvas, "Buy_weapon"); Child<TextMeshProUGUI>(c.buy_weapon_button.gameObject, "Price");
         c.weapon_locks = new Content_lock[0];
         var weaponContent = c.setting_views[0].transform.Find("Panel/Viewport/Content").gameObject;
         foreach (var code in new[] { "Gauntlet", "Dual Sword", "Rocket", "Laser", "Hammer" })
         {
-            var wb = LobbyPart<Button>(weaponContent, code);
+            var wb = Piece<Button>(weaponContent, code);
             Child(wb.gameObject, "Selected_mark");
             wb.gameObject.AddComponent<Select_weapon_button>().weapon_code = code;
         }
@@ -208,8 +207,8 @@ public static partial class Scenes
         s.security_button_scripts = s.security_buttons.Select(g =>
         {
             var b = Wire(g.AddComponent<Security_button_script>(), "unselected_description_text", "selected_description_text");
-            b.unselected_description_text = LobbyPart<TextMeshProUGUI>(g, "Unselected").gameObject.AddComponent<Text_localizer>();
-            b.selected_description_text = LobbyPart<TextMeshProUGUI>(g, "Selected").gameObject.AddComponent<Text_localizer>();
+            b.unselected_description_text = Piece<TextMeshProUGUI>(g, "Unselected").gameObject.AddComponent<Text_localizer>();
+            b.selected_description_text = Piece<TextMeshProUGUI>(g, "Selected").gameObject.AddComponent<Text_localizer>();
             b.unselected_description_text.table_name = b.selected_description_text.table_name = "Security_system_text_DT";
             return b;
         }).ToArray();
@@ -237,7 +236,7 @@ public static partial class Scenes
         m.upgrade_elements = elements.ToArray(); m.upgrade_locks = locks.ToArray(); m.upgrade_panel = panel;
         foreach (var b in new[] { "upgrade_button", "refund_button", "close_button" })
         {
-            var button = LobbyPart<Button>(go, b); Child<TextMeshProUGUI>(button.gameObject, "Text");
+            var button = Piece<Button>(go, b); Child<TextMeshProUGUI>(button.gameObject, "Text");
             typeof(Infinite_upgrade_manager).GetField(b).SetValue(m, button);
         }
         Wire(m);
@@ -263,8 +262,8 @@ public static partial class Scenes
         });
         m.avatar_buttons = list.ToArray();
         m.buy_panel = LobbyPanel(go, "Buy_panel");
-        LobbyPart<Button>(m.buy_panel, "Buy_confirm");
-        Button PriceButton(string name) { var b = LobbyPart<Button>(avatars, name); Child<TextMeshProUGUI>(b.gameObject, "Price_text"); return b; }
+        Piece<Button>(m.buy_panel, "Buy_confirm");
+        Button PriceButton(string name) { var b = Piece<Button>(avatars, name); Child<TextMeshProUGUI>(b.gameObject, "Price_text"); return b; }
         m.buy_button = PriceButton("Buy_button");
         m.buy_soul_code_button = PriceButton("Buy_soul_code");
         m.buy_soul_code_slot_btn = PriceButton("Buy_slot");
@@ -318,14 +317,14 @@ public static partial class Scenes
             typeof(Addon_dictionary_manager).GetField(n).SetValue(dic, Child(dic.detail_panel, n));
         dic.toolTipBox.SetActive(false);
         var des = Child(dic.detail_panel, "Description");   // the entry's icon, name and text; the relic's on their own panel
-        dic.description_main_image = LobbyPart<Image>(des, "Icon");
-        dic.des_main_name = LobbyPart<TextMeshProUGUI>(des, "Name"); dic.des_main_des = LobbyPart<TextMeshProUGUI>(des, "Des");
+        dic.description_main_image = Piece<Image>(des, "Icon");
+        dic.des_main_name = Piece<TextMeshProUGUI>(des, "Name"); dic.des_main_des = Piece<TextMeshProUGUI>(des, "Des");
         var relicDes = Child(dic.detail_panel, "Relic_description");
-        dic.description_relic_main_image = LobbyPart<Image>(relicDes, "Icon");
-        dic.des_relic_main_name = LobbyPart<TextMeshProUGUI>(relicDes, "Name"); dic.des_relic_main_des = LobbyPart<TextMeshProUGUI>(relicDes, "Des");
+        dic.description_relic_main_image = Piece<Image>(relicDes, "Icon");
+        dic.des_relic_main_name = Piece<TextMeshProUGUI>(relicDes, "Name"); dic.des_relic_main_des = Piece<TextMeshProUGUI>(relicDes, "Des");
         List<Button> Buttons(GameObject parent, string name, int n, string mark)
         {
-            return Enumerable.Range(0, n).Select(i => { var b = LobbyPart<Button>(parent, name + "_" + i); Child(b.gameObject, mark); return b; }).ToList();
+            return Enumerable.Range(0, n).Select(i => { var b = Piece<Button>(parent, name + "_" + i); Child(b.gameObject, mark); return b; }).ToList();
         }
         List<Image> Icons(GameObject panel)   // UI objects: each with its RectTransform (the tooltip takes its position)
         {
@@ -333,8 +332,8 @@ public static partial class Scenes
         }
         dic.synergy_panel_1_icons = Icons(dic.synergy_panel_1);
         dic.synergy_panel_2_icons = Icons(dic.synergy_panel_2);
-        dic.toolTipTitleText = LobbyPart<TextMeshProUGUI>(dic.toolTipBox, "Title");
-        dic.toolTipContentText = LobbyPart<TextMeshProUGUI>(dic.toolTipBox, "Content");
+        dic.toolTipTitleText = Piece<TextMeshProUGUI>(dic.toolTipBox, "Title");
+        dic.toolTipContentText = Piece<TextMeshProUGUI>(dic.toolTipBox, "Content");
         dic.toolTipBoxRectTransform = dic.toolTipBox.AddComponent<RectTransform>();
         NeedTooltipIcon Tip(Image i)
         {
@@ -361,7 +360,7 @@ public static partial class Scenes
         }).ToList();
         dic.ulti_codes_list = new List<string>();   // ultimates (codes ending in 5) and duos, as set in the inspector
         C_Addon_name_DT.ForEachEntity(e => { if (e.F_name.StartsWith("A") && (e.F_name.EndsWith("5") || e.F_name.StartsWith("ADU"))) dic.ulti_codes_list.Add(e.F_name); });
-        dic.main_panel.AddComponent<Controller_UI_pointer>().selectable_objects = new Selectable[] { LobbyPart<Button>(dic.main_panel, "ACR_entry") };
+        dic.main_panel.AddComponent<Controller_UI_pointer>().selectable_objects = new Selectable[] { Piece<Button>(dic.main_panel, "ACR_entry") };
         Wire(dic);
 
         var gm = Child(ui, "GM_canvas").AddComponent<GM_dictionary_manager>();
@@ -374,15 +373,15 @@ public static partial class Scenes
         gm.menu_btn_highlights = gm.menu_buttons.Select(b => Child(b.gameObject, "Highlight")).ToArray();
         gm.set_off_group = new[] { Child<CanvasGroup>(ui, "Lobby_hud").GetComponent<CanvasGroup>() };
         gm.target_info_panels = Enumerable.Range(0, 3).Select(i => Child(d, "Target_" + i)).ToArray();
-        gm.mail_list_view = LobbyPart<UIWidgets.Examples.ListViewButtons>(gm.menu_panels[0], "Mail_list");
+        gm.mail_list_view = Piece<UIWidgets.Examples.ListViewButtons>(gm.menu_panels[0], "Mail_list");
         var mails = Child(Child(Child(gm.mail_list_view.gameObject, "ScrollRect"), "Viewport"), "List");
-        var item = LobbyPart<UIWidgets.Examples.ListViewButtonsComponent>(mails, "Mail_item");
+        var item = Piece<UIWidgets.Examples.ListViewButtonsComponent>(mails, "Mail_item");
         Child(item.gameObject, "Not_read_mark"); item.gameObject.AddComponent<Button>(); Child<Image>(item.gameObject, "Profile");
         gm.mail_list_view.DefaultItem = item;
         gm.ui_pointers = new[] { gm.menu_panels[0].AddComponent<Controller_UI_pointer>() };
         gm.ui_pointers[0].selectable_objects = new Selectable[0];
         gm.enemy_buttons = Buttons(gm.menu_panels[2], "Enemy", 6, "Not_read_mark").ToArray();
-        foreach (var b in gm.enemy_buttons) LobbyPart<TextMeshProUGUI>(b.gameObject, "Name").gameObject.AddComponent<Text_localizer>();
+        foreach (var b in gm.enemy_buttons) Piece<TextMeshProUGUI>(b.gameObject, "Name").gameObject.AddComponent<Text_localizer>();
         gm.enemy_ui_pointer = gm.menu_panels[2].AddComponent<Controller_UI_pointer>();
         gm.enemy_ui_pointer.selectable_objects = gm.enemy_buttons;
         Wire(gm);

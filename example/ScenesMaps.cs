@@ -124,7 +124,6 @@ public static partial class Scenes
         Pooler(pools, "Delay_attack_warning_pool", UnityHost.Prefab("Delay_warning", g => g.AddComponent<MMPoolableObject>()), 5);
     }
 
-    static T Piece<T>(GameObject parent, string name) where T : Component { return Child<T>(parent, name).GetComponent<T>(); }
     static GameObject PointAt(GameObject parent, string name, Vector3 local) { var p = Child(parent, name); p.transform.localPosition = local; return p; }
 
     // A boss body: Boss-tagged Enemy_info, health, monster, movement, nav agent, dash, blackboard and tree owner (off until its

@@ -133,18 +133,11 @@ public static partial class Scenes
             var v = f.GetValue(c);
             if (v != null && !(v is UnityEngine.Object o && o == null)) continue;
             if (f.FieldType == typeof(MoreMountains.Feedbacks.MMFeedbacks)) f.SetValue(c, Child(c.gameObject, f.Name).AddComponent<MoreMountains.Feedbacks.MMFeedbacks>());
-            else if (f.FieldType == typeof(MMSimpleObjectPooler)) f.SetValue(c, AddonPool(c.gameObject, f.Name, effect));
+            else if (f.FieldType == typeof(MMSimpleObjectPooler)) f.SetValue(c, Pool(c.gameObject, f.Name, effect));
             else if (f.FieldType == typeof(GameObject)) f.SetValue(c, Child(c.gameObject, f.Name));
             else if (f.FieldType == typeof(ParticleSystem)) f.SetValue(c, Child(c.gameObject, f.Name).AddComponent<ParticleSystem>());
             else if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
         }
-    }
-
-    static MMSimpleObjectPooler AddonPool(GameObject parent, string name, GameObject prefab)
-    {
-        var pool = Child(parent, name).AddComponent<MMSimpleObjectPooler>();
-        pool.GameObjectToPool = prefab; pool.PoolSize = 10; pool.PoolCanExpand = true;
-        return pool;
     }
 
     // A projectile prefab as the addon prefabs hold it: trigger body, damage on touch against enemies, poolable.
@@ -178,7 +171,7 @@ public static partial class Scenes
     {
         var w = Child(parent, name);
         var weapon = w.AddComponent<Custom_weapon>();
-        weapon.Custom_weapon_ObjectPooler = AddonPool(w, "Pool", prefab);
+        weapon.Custom_weapon_ObjectPooler = Pool(w, "Pool", prefab);
         if (off) w.SetActive(false);
         return weapon;
     }
@@ -329,7 +322,7 @@ public static partial class Scenes
         Addon<Addon_bolt_core_1_chain_lightning>(c).bolt_level_1_damage = 40;
         var thunder = Addon<Addon_bolt_core_1_support_thunder>(c);
         thunder.Thunder_damage = 60;
-        thunder.thunderPooler = AddonPool(thunder.gameObject, "Thunder_pool", UnityHost.Prefab("Thunder_strike", g => g.AddComponent<MMPoolableObject>()));
+        thunder.thunderPooler = Pool(thunder.gameObject, "Thunder_pool", UnityHost.Prefab("Thunder_strike", g => g.AddComponent<MMPoolableObject>()));
         var evolution = Addon<Addon_bolt_core_1_legend_evolution>(c);
         evolution.chain_lightning_legend_added_damage = 20; evolution.added_thudnerTargetNum = 2;
         var orbit = Addon<Addon_bolt_core_2_support_orbit_ElectricBall>(c);
@@ -337,7 +330,7 @@ public static partial class Scenes
         var ball = Addon<Addon_bolt_core_2_electric_ball>(c);
         ball.ball_max_drop_num = 1; ball.electric_ball_damage = 30; ball.drop_ball_tick = 5f;
         Addon<Addon_bolt_core_2_legend_rod>(c);
-        am.normal_electric_ball_pooler = AddonPool(am.gameObject, "Electric_ball_pool", UnityHost.Prefab("Electric_ball", g =>
+        am.normal_electric_ball_pooler = Pool(am.gameObject, "Electric_ball_pool", UnityHost.Prefab("Electric_ball", g =>
         {
             g.AddComponent<MMPoolableObject>();
             g.AddComponent<Electric_ball>().orb_animator = g.AddComponent<Animator>();
@@ -355,7 +348,7 @@ public static partial class Scenes
         gun._projectileSpawnTransform = w.transform;
         gun.normal_ice_beam = Child(w, "Normal_beam"); gun.SC_ice_beam = Child(w, "SC_beam");
         am.ice_beam_weapon = gun;
-        am.ice_beam_projectile_pooler = AddonPool(am.gameObject, "Ice_beam_pool", AddonShot<TopDown_custom_projectile>("Ice_beam_projectile", 25));
+        am.ice_beam_projectile_pooler = Pool(am.gameObject, "Ice_beam_pool", AddonShot<TopDown_custom_projectile>("Ice_beam_projectile", 25));
         var icicle = Addon<Addon_ice_core_1_support>(c);
         icicle.icicle_damage = 20; icicle.icicle_amounts = 3;
         am.icicle_physical_weapon = AddonWeapon(am.gameObject, "Icicle_weapon", AddonShot<TopDown_custom_projectile>("Icicle", 20, g => g.AddComponent<TopDown_custom_projectile>().Speed = 10f));
@@ -364,7 +357,7 @@ public static partial class Scenes
         var nova = Addon<Addon_ice_core_1_legend>(c);
         nova.novaDamage = 100;
         nova.NovaWeapon = Child(nova.gameObject, "Nova_weapon").AddComponent<Custom_weapon>();
-        am.iceNova_pooler = AddonPool(am.gameObject, "Nova_pool", Blast("Ice_nova", 1, 0.2f, 3f));
+        am.iceNova_pooler = Pool(am.gameObject, "Nova_pool", Blast("Ice_nova", 1, 0.2f, 3f));
         Addon<Addon_ice_core_2_skill>(c).ice_ora_damage = 20;
         am.ice_ora_weapon_model = Child(am.gameObject, "Ice_aura_model");
         am.ice_ora_weapon_model.SetActive(false);
@@ -375,7 +368,7 @@ public static partial class Scenes
             g.AddComponent<ThunderBlizzard_customWeapon>();
         });
         aura.PoolSize = 3; aura.PoolCanExpand = true;
-        am.thunderStormBlizzard_thunderProjectilePooler = AddonPool(am.gameObject, "Storm_thunders", Blast("Storm_thunder", 1, 0.3f));
+        am.thunderStormBlizzard_thunderProjectilePooler = Pool(am.gameObject, "Storm_thunders", Blast("Storm_thunder", 1, 0.3f));
         Addon<Addon_ice_core_2_support>(c);
         am.icicle_call_weapon = AddonWeapon(am.gameObject, "Icicle_call_weapon", AddonShot<TopDown_custom_projectile>("Call_icicle", 50), true);
         Addon<Addon_ice_core_2_legend>(c);
@@ -398,13 +391,13 @@ public static partial class Scenes
             body.radius = 0.5f; body.isTrigger = true;
             g.AddComponent<MMPoolableObject>();
             g.AddComponent<Mushroom_model_script>();
-            g.AddComponent<Custom_weapon>().mushroom_explosion_pooler = AddonPool(g, "Blast_pool", blast);
+            g.AddComponent<Custom_weapon>().mushroom_explosion_pooler = Pool(g, "Blast_pool", blast);
             var health = g.AddComponent<Custom_weapon_health>();
             health.is_mushroom = true; health.InitialHealth = 1; health.MaximumHealth = 1;
         }), true);
         var floor = Addon<Addon_poison_core_2_support_poison_floor>(c);
         floor.floor_damage = 12; floor.floor_create_tick = 5f; floor.distance_from_player = 4f; floor.floor_amounts = 1;
-        floor.poison_floor_damage_zone_pooler = AddonPool(floor.gameObject, "Zone_pool", Blast("Poison_zone", 12, 0.2f));
+        floor.poison_floor_damage_zone_pooler = Pool(floor.gameObject, "Zone_pool", Blast("Poison_zone", 12, 0.2f));
         am.poison_floor_weapon = AddonWeapon(am.gameObject, "Poison_floor_weapon", UnityHost.Prefab("Poison_floor", g =>
         {
             g.AddComponent<MMPoolableObject>();
@@ -421,17 +414,17 @@ public static partial class Scenes
         var weapon = Child(am.gameObject, "Remote_bomb_weapon");
         weapon.SetActive(false);
         var bombs = am.remote_bomb_weapon = weapon.AddComponent<Remote_bomb_weapon>();
-        bombs.normal_sphere_bomb_pooler = AddonPool(weapon, "Sphere_pool", Bomb("Sphere_bomb", 40, false));
+        bombs.normal_sphere_bomb_pooler = Pool(weapon, "Sphere_pool", Bomb("Sphere_bomb", 40, false));
         var cube = Addon<Addon_remoteBomb_core_1_normal_cube>(c);
         cube.shootPercentage = 100; cube.normal_cube_remoteBomb_damage = 80; cube.reach_time = 0.3f;
-        bombs.normal_cube_bomb_pooler = AddonPool(weapon, "Cube_pool", Bomb("Cube_bomb", 80, false));
+        bombs.normal_cube_bomb_pooler = Pool(weapon, "Cube_pool", Bomb("Cube_bomb", 80, false));
         Addon<Addon_remoteBomb_core_1_legend>(c);
         var special = Addon<Addon_remoteBomb_core_2_special_sphere>(c);
         special.special_remote_bomb_damage = 60; special.shootCount = 3; special.special_remoteBomb_spawn_amounts = 2;
         var specialCube = Addon<Addon_remoteBomb_core_2_special_cube>(c);
         specialCube.special_remote_bomb_damage = 90; specialCube.shootCount = 3; specialCube.special_remoteBomb_spawn_amounts = 2;
-        bombs.special_sphere_bomb_pooler = AddonPool(weapon, "Special_sphere_pool", Bomb("Special_sphere", 1, true));
-        bombs.special_cube_bomb_pooler = AddonPool(weapon, "Special_cube_pool", Bomb("Special_cube", 1, true));
+        bombs.special_sphere_bomb_pooler = Pool(weapon, "Special_sphere_pool", Bomb("Special_sphere", 1, true));
+        bombs.special_cube_bomb_pooler = Pool(weapon, "Special_cube_pool", Bomb("Special_cube", 1, true));
         Addon<Addon_remoteBomb_core_2_legend>(c);
     }
 
@@ -448,8 +441,8 @@ public static partial class Scenes
             health.Model = Child(g, "Model");
             health.InitialHealth = 1; health.MaximumHealth = 1;
             var w = g.AddComponent<Custom_weapon>();
-            if (special) { w.is_special_remote = true; w.special_explosion_pooler = AddonPool(g, "Blast_pool", blast); }
-            else { w.is_normal_remote = true; w.normal_explosion_pooler = AddonPool(g, "Blast_pool", blast); }
+            if (special) { w.is_special_remote = true; w.special_explosion_pooler = Pool(g, "Blast_pool", blast); }
+            else { w.is_normal_remote = true; w.normal_explosion_pooler = Pool(g, "Blast_pool", blast); }
             var p = g.AddComponent<Custom_howitzer_projectile>();
             p.is_zelda_model = true; p.model = health.Model; p.Speed = 2;
         });
@@ -502,7 +495,7 @@ public static partial class Scenes
             drone.ice_gunsParticles[0].SetActive(false);
             copy.allCopyDrones.Add(drone);
         }
-        am.copyDroneBulletPooler = AddonPool(am.gameObject, "Copy_drone_bullets", AddonShot<TopDown_custom_projectile>("Copy_drone_bullet", 20));
+        am.copyDroneBulletPooler = Pool(am.gameObject, "Copy_drone_bullets", AddonShot<TopDown_custom_projectile>("Copy_drone_bullet", 20));
         Addon<Addon_drone_core_1_legend>(c);
 
         var elite = Addon<Addon_drone_core_1_support_eliteDrone>(c);
@@ -527,7 +520,7 @@ public static partial class Scenes
         elite.EliteNormalWeapon = Child(body, "Normal_weapon").AddComponent<Custom_weapon>();
 
         var mother = Addon<Addon_drone_core_2_motherShip>(c);
-        mother.motherShipPooler = AddonPool(mother.gameObject, "Mothership_pool", UnityHost.Prefab("Mothership", g =>
+        mother.motherShipPooler = Pool(mother.gameObject, "Mothership_pool", UnityHost.Prefab("Mothership", g =>
         {
             g.AddComponent<MMPoolableObject>();
             g.AddComponent<CircleCollider2D>().isTrigger = true;
@@ -539,7 +532,7 @@ public static partial class Scenes
             var launcher = Child(g, "Launcher").AddComponent<Custom_weapon>();
             launcher._projectileSpawnTransform = launcher.transform;
         }));
-        mother.intercepterPooler = AddonPool(mother.gameObject, "Intercepter_pool", AddonShot<IntercepterDrone>("Intercepter", 1, g =>
+        mother.intercepterPooler = Pool(mother.gameObject, "Intercepter_pool", AddonShot<IntercepterDrone>("Intercepter", 1, g =>
         {
             g.AddComponent<MMPoolableObject>().LifeTime = 30f;   // it flies back by its own back-up time (15-20 s)
             Ship(g);
@@ -550,13 +543,13 @@ public static partial class Scenes
             i.scarabWeapon = Child(g, "Scarab_launcher").AddComponent<Custom_weapon>();
             i.poisonFloor = Child(g, "Poison_floor_launcher").AddComponent<Custom_weapon>();
         }));
-        mother.intercepterLaserPooler = AddonPool(mother.gameObject, "Laser_pool", UnityHost.Prefab("Intercepter_laser", g => { g.AddComponent<MMPoolableObject>(); g.AddComponent<LineRenderer>(); }));
+        mother.intercepterLaserPooler = Pool(mother.gameObject, "Laser_pool", UnityHost.Prefab("Intercepter_laser", g => { g.AddComponent<MMPoolableObject>(); g.AddComponent<LineRenderer>(); }));
         mother.intercepter_attacker = Child(mother.gameObject, "Intercepter_attacker");
         mother.spawn_amounts = 2;
         // the drone pools grow when the drones are first sent (their OnEnable reaches the player)
         mother.motherShipPooler.PoolSize = 0; mother.intercepterPooler.PoolSize = 0;
-        am.interCepterScarabExplosionPooler = AddonPool(am.gameObject, "Scarab_blast_pool", AddonShot<MMPoolableObject>("Scarab_blast", 1));
-        am.interCepterSmallPoisonFloorPooler = AddonPool(am.gameObject, "Small_poison_floor_pool", AddonShot<MMPoolableObject>("Small_poison_floor", 1));
+        am.interCepterScarabExplosionPooler = Pool(am.gameObject, "Scarab_blast_pool", AddonShot<MMPoolableObject>("Scarab_blast", 1));
+        am.interCepterSmallPoisonFloorPooler = Pool(am.gameObject, "Small_poison_floor_pool", AddonShot<MMPoolableObject>("Small_poison_floor", 1));
 
         var crush = Addon<Addon_drone_core_2_support_crushDrone>(c);
         crush.crushDrone_damage = 50;
@@ -574,7 +567,7 @@ public static partial class Scenes
         var ship = Child(legend.gameObject, "Battle_cruiser");
         ship.SetActive(false);
         var barrage = ship.AddComponent<Custom_weapon>();
-        barrage.Custom_weapon_ObjectPooler = AddonPool(ship, "Barrage_pool", UnityHost.Prefab("Barrage_bomb", g =>
+        barrage.Custom_weapon_ObjectPooler = Pool(ship, "Barrage_pool", UnityHost.Prefab("Barrage_bomb", g =>
         {
             g.AddComponent<Custom_weapon>();
             var p = g.AddComponent<Custom_poolable_object>();
@@ -584,20 +577,20 @@ public static partial class Scenes
         ship.AddComponent<BattleCruiser>().barragePoses = new[] { Child(ship, "Left_hatch").transform, Child(ship, "Right_hatch").transform };
         ship.transform.position = new Vector3(-30, 25, 0);
         legend.battleCruiser = ship;
-        am.battleBarrageExplosionPooler = AddonPool(am.gameObject, "Barrage_blast_pool", Blast("Barrage_blast", 1, 0.2f, 2f));
+        am.battleBarrageExplosionPooler = Pool(am.gameObject, "Barrage_blast_pool", Blast("Barrage_blast", 1, 0.2f, 2f));
         Addon<Addon_drone_loop>(c);
 
         // spider mines: dropped on each dash, they blow up when their fuse ends
         var mines = Addon<Addon_drone_dash_1>(c);
         mines.mineDamage = 50;
-        mines.drone_mine_pool = AddonPool(mines.gameObject, "Mine_pool", UnityHost.Prefab("Spider_mine", g =>
+        mines.drone_mine_pool = Pool(mines.gameObject, "Mine_pool", UnityHost.Prefab("Spider_mine", g =>
         {
             g.AddComponent<SpiderMineExplosionWeapon>();
             g.AddComponent<CustomHitableBomb_poolableScript>().LifeTime = 0.5f;
         }));
         am.mineWeapon = Child(am.gameObject, "Mine_weapon").AddComponent<Custom_weapon>();
         am.mineWeapon.gameObject.SetActive(false);
-        am.mineExplosionPooler = AddonPool(am.gameObject, "Mine_blast_pool", Blast("Mine_blast", 1, 0.2f, 2f));
+        am.mineExplosionPooler = Pool(am.gameObject, "Mine_blast_pool", Blast("Mine_blast", 1, 0.2f, 2f));
 
         Addon<Addon_drone_Support_1>(c).droneDamageUpPercentage = 15;
 
@@ -610,7 +603,7 @@ public static partial class Scenes
             var cannon = Child(g, "Cannon").AddComponent<PhotonCannon>();
             cannon.spawnPos = cannon.transform;
         }));
-        am.photonProjectilePooler = AddonPool(am.gameObject, "Photon_bullets", AddonShot<TopDown_custom_projectile>("Photon_bullet", 1, g => g.AddComponent<TopDown_custom_projectile>().Speed = 200f));
+        am.photonProjectilePooler = Pool(am.gameObject, "Photon_bullets", AddonShot<TopDown_custom_projectile>("Photon_bullet", 1, g => g.AddComponent<TopDown_custom_projectile>().Speed = 200f));
     }
 
     static T Duo<T>(GameObject collector, string id, Addon_type a, Addon_type b) where T : Addon_base
@@ -622,7 +615,7 @@ public static partial class Scenes
 
     static MMSimpleObjectPooler DuoPool(Addon_manager am, string name)
     {
-        return AddonPool(am.gameObject, name, AddonShot<MMPoolableObject>(name + "_item", 1, g => g.AddComponent<MMPoolableObject>()));
+        return Pool(am.gameObject, name, AddonShot<MMPoolableObject>(name + "_item", 1, g => g.AddComponent<MMPoolableObject>()));
     }
 
     // The duos (two elements' addons combined), all on Duo_collector, with the weapons and pools they switch the addons to.
@@ -640,7 +633,7 @@ public static partial class Scenes
         Duo<Addon_Duo_physical_Frozen>(c, "ADU_076", Addon_type.Ice, Addon_type.RemoteBomb);
         am.frozenBombModelPooler = DuoPool(am, "Frozen_bomb");
         Duo<Addon_Duo_Physical_FrostDrone>(c, "ADU_086", Addon_type.Ice, Addon_type.Drone);
-        am.droneIceBeamProjectilePooler = AddonPool(am.gameObject, "Drone_ice_beams", AddonShot<TopDown_custom_projectile>("Drone_ice_beam", 1));
+        am.droneIceBeamProjectilePooler = Pool(am.gameObject, "Drone_ice_beams", AddonShot<TopDown_custom_projectile>("Drone_ice_beam", 1));
         Duo<Addon_Duo_physical_BarrageOfHero>(c, "ADU_096", Addon_type.RemoteBomb, Addon_type.Drone);
         var shatter = Duo<Addon_Duo_physical_Shatter>(c, "ADU_106", Addon_type.Critical, Addon_type.Ice);
         shatter.shatter_Weapon = Hidden(shatter.gameObject, "Shatter_weapon");
@@ -665,7 +658,7 @@ public static partial class Scenes
         maverick.thunderShootChargingParticle = new[] { Child(drone, "Charging") };
         maverick.shootParticles = new[] { Child(drone, "Shot") };
         maverick.thunderLayerMask = LayerMask.GetMask("Enemies");
-        am.eliteDroneNormalBulletPooler = AddonPool(am.gameObject, "Maverick_bullets", AddonShot<TopDown_custom_projectile>("Maverick_bullet", 20));
+        am.eliteDroneNormalBulletPooler = Pool(am.gameObject, "Maverick_bullets", AddonShot<TopDown_custom_projectile>("Maverick_bullet", 20));
         Duo<Addon_Duo_Call_FrozenHeart>(c, "ADU_176", Addon_type.Ice, Addon_type.Drone);
         Duo<Addon_Duo_Call_PoisonInterCepter>(c, "ADU_186", Addon_type.Poison, Addon_type.Drone);
     }

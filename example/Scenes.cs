@@ -201,8 +201,8 @@ public static partial class Scenes
         var warn = Child(canvas, "Photosensitive_warning");
         var pm = warn.AddComponent<PhotosesitiveManager>();
         pm.canvasGroup = warn.AddComponent<CanvasGroup>();
-        pm.title = Child<TextMeshProUGUI>(warn, "Title").AddComponent<Text_localizer>();
-        pm.text = Child<TextMeshProUGUI>(warn, "Text").AddComponent<Text_localizer>();
+        pm.title = Child<TextMeshProUGUI>(warn, "Title").AddComponent<Text_localizer>(); pm.title.text_id = "Photosensitive_warning_title";
+        pm.text = Child<TextMeshProUGUI>(warn, "Text").AddComponent<Text_localizer>(); pm.text.text_id = "Photosensitive_warning_text";
         pm.title_manager = tm;
     }
 

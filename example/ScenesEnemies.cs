@@ -38,7 +38,7 @@ public static partial class Scenes
             var mv = g.AddComponent<CharacterMovement>(); mv.WalkSpeed = 2f;
             g.AddComponent<CharacterOrientation2D>();
             g.AddComponent<CharacterHandleWeapon>();
-            g.AddComponent<CharacterDash2D>();
+            g.AddComponent<CharacterDash2D>().DashMode = CharacterDash2D.DashModes.Fixed;   // the enemy tasks steer it (DashDirection)
             g.AddComponent<Face_to_target_2D>();
             var h = g.AddComponent<THealth>();
             h.MaximumHealth = health; h.InitialHealth = health; h.CurrentHealth = health; h.Model = model;
@@ -90,7 +90,7 @@ public static partial class Scenes
     }
 
     // The elite: an Affixes_Manager and one child per affix (list_monster_affixes indexed by Monster_Affixes.MonsterAffixes),
-    // each off until the manager picks it; the elite is given the cobra shot, fired from the global cobra pool.
+    // each off until the manager picks it; the elite is given the cobra shot. The shots fire from the global pools, the dash goes 4 in 0.4 s.
     static GameObject ElitePrefab(string name, int health)
     {
         return EnemyPrefab<TopDown_custom_health>(name, health, g =>
@@ -100,7 +100,7 @@ public static partial class Scenes
             manager.list_will_set_affixeses = new List<Monster_Affixes.MonsterAffixes> { Monster_Affixes.MonsterAffixes.Shooting_Projectile_Cobra };
             manager.list_will_rand_set_affixeses = new List<Monster_Affixes.MonsterAffixes>();
             manager.list_monster_affixes = new List<Monster_Affixes>();
-            var kinds = new[] { typeof(Affixes_Shooting_Cobra), typeof(Affixes_Shooting_Cobra), typeof(Affixes_Catapult_Boomb),
+            var kinds = new[] { typeof(Affixes_Shooting_Cobra), typeof(Affixes_Shooting_BeaberBang), typeof(Affixes_Catapult_Boomb),
                 typeof(Affixes_Trap), typeof(Affixes_Chaining), typeof(Affixes_Spread_Mines), typeof(Affixes_Dash) };
             for (int i = 0; i < kinds.Length; i++)
             {
@@ -111,9 +111,10 @@ public static partial class Scenes
                 if (affix is Affixes_Shooting_Cobra cobra)
                 {
                     cobra.cobra_weapon = child.AddComponent<Custom_projectile_weapon>();
-                    cobra.projectile_pool_name = "Cobra_projectile_pool";
+                    cobra.projectile_pool_name = affix is Affixes_Shooting_BeaberBang ? "BeaberBang_projectile_pool" : "Cobra_projectile_pool";
                     cobra.projectile_speed = 8f;
                 }
+                if (affix is Affixes_Dash dash) { dash.dash_distance = 4f; dash.dash_time = 0.4f; dash.dash_curve = AnimationCurve.Linear(0, 0, 1, 1); }
                 manager.list_monster_affixes.Add(affix);
             }
         });
@@ -139,6 +140,7 @@ public static partial class Scenes
         pools.AddComponent<GlobalPoolManager>();
         GameObject Poolable(string n) { return UnityHost.Prefab(n, p => p.AddComponent<MMPoolableObject>()); }
         Pooler(pools, "Cobra_projectile_pool", EnemyBullet("Cobra_projectile", 8f, 5), 10);
+        Pooler(pools, "BeaberBang_projectile_pool", EnemyBullet("BeaberBang_projectile", 8f, 5), 10);
         Pooler(pools, "Catapult_projectile_pool", EnemyBullet("Catapult_projectile", 6f, 8), 5);
         Pooler(pools, "Delay_attack_warning_pool", Poolable("Delay_attack_warning"), 5);
         Pooler(pools, "Elite_mine_pool", Poolable("Elite_mine"), 5);
@@ -155,7 +157,7 @@ public static partial class Scenes
             Pooler(pools, n, Poolable(n.Replace("_pool", "")), 5);
     }
 
-    // A boss prefab: health bar, boss tag, its own health type; the behaviour tree is off until its intro ends.
+    // A boss prefab: health bar, boss tag, its own health type, the boss's parts (BossParts); the behaviour tree is off until its intro ends.
     static GameObject BossPrefab(string name, int health = 200, Action<GameObject> extra = null) { return BossPrefab<TopDown_custom_health>(name, health, extra); }
 
     static GameObject BossPrefab<THealth>(string name, int health, Action<GameObject> extra = null) where THealth : TopDown_custom_health
@@ -167,7 +169,20 @@ public static partial class Scenes
             g.AddComponent<MMHealthBar>().HealthBarType = MMHealthBar.HealthBarTypes.Existing;
             g.GetComponent<BehaviourTreeOwner>().enabled = false;
             extra?.Invoke(g);
+            BossParts(g);
         });
+    }
+
+    // What every boss holds: its character marked a boss (freeze, slow and stun pass it by) and BossDieActing, which its death
+    // event calls: explosions on the model while it stays up (3.5 s at most), its tree stopped.
+    static void BossParts(GameObject boss)
+    {
+        boss.GetComponent<TopDown_custom_character>().is_boss = true;
+        var die = boss.AddComponent<BossDieActing>();
+        die.model = boss.transform.Find("Model").gameObject;
+        die.bombEffects = Enumerable.Range(0, 3).Select(i => Piece<ParticleSystem>(die.model, "Die_bomb" + i)).ToList();
+        die.isUseActiveTime = true;
+        boss.AddComponent<Death_event>().call = "OnBossDieEffect";
     }
 
     // The boss's tree (an editor asset): the graph's steps in turn, repeated.

@@ -127,7 +127,7 @@ public static partial class Scenes
     static GameObject PointAt(GameObject parent, string name, Vector3 local) { var p = Child(parent, name); p.transform.localPosition = local; return p; }
 
     // A boss body: Boss-tagged Enemy_info, health, monster, movement, nav agent, dash, blackboard and tree owner (off until its
-    // intro ends), health bar, a Model and Feedbacks.
+    // intro ends), health bar, a Model and Feedbacks, and the boss's parts (BossParts).
     public static GameObject BossBody(GameObject go, string id, int hp)
     {
         go.tag = "Enemy";
@@ -143,7 +143,7 @@ public static partial class Scenes
         go.AddComponent<TopDown_custom_monster>().CharacterType = Character.CharacterTypes.AI;
         go.AddComponent<CharacterMovement>().WalkSpeed = 3f;
         go.AddComponent<CharacterOrientation2D>();
-        go.AddComponent<CharacterDash2D>();
+        go.AddComponent<CharacterDash2D>().DashMode = CharacterDash2D.DashModes.Fixed;
         go.AddComponent<AIBrain>();
         go.AddComponent<PolyNavAgent_with_TopDownEngine>();
         var info = go.AddComponent<Enemy_info>();
@@ -151,6 +151,7 @@ public static partial class Scenes
         go.AddComponent<MMHealthBar>().HealthBarType = MMHealthBar.HealthBarTypes.Existing;
         go.AddComponent<Blackboard>();
         go.AddComponent<BehaviourTreeOwner>().enabled = false;
+        BossParts(go);
         return go;
     }
 

@@ -96,7 +96,8 @@ public static partial class Scenes
         cm.boss_description.gameObject.AddComponent<Text_localizer>();
         Child<Image>(Child(cm.avatar_unlock_panel = Child(gui, "Avatar_unlock_panel"), "Real_panel"), "Image");
         cm.avatar_unlock_panel.SetActive(false);
-        cm.spawn_around_distance = 8f; cm.x_spawn_offset_max = 12f; cm.y_spawn_offset_max = 8f;
+        cm.spawn_around_distance = 20f; cm.x_spawn_offset_max = 20f; cm.y_spawn_offset_max = 12f;   // spawns land outside the camera's view (16 x 9 each side)
+        if (cm is Closed_map_game_manager) Child<Closed_map_scroll_manager>(gm, "Closed_map_scroll_manager");   // closed maps: enemies left beyond spawn_around_distance come round again
         Wire(cm);
         return cm;
     }

@@ -23,6 +23,7 @@ public class BossMoreParasolimeTests
 
         BossWorld.Kill(boss.gameObject);
         Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
+        Assert.False(boss.GetComponent<NodeCanvas.BehaviourTrees.BehaviourTreeOwner>().graph.isRunning);   // BossDieActing stops her tree
         Assert.True(slime.anim.__IsTriggerSet(trigger));
         Assert.False(slime.anim.__IsTriggerSet("Predation_ready"));          // her pattern triggers are cleared
         if (level == 15)
@@ -31,6 +32,7 @@ public class BossMoreParasolimeTests
             Assert.Same(follow, vcam.Follow);
             UnityHost.Run(1f);
             Assert.False(slime.continue_go.activeSelf || slime.success_go.activeSelf);
+            Assert.Contains(DarkTonic.MasterAudio.MasterAudio.PlayedSounds, s => s.soundGroupName == "ADR_crushExplosion");   // and sets off blasts on her model
             return;
         }
         Assert.Equal(at, vcam.Follow.position);                               // the camera stays on where she fell

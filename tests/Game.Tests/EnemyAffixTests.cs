@@ -55,6 +55,20 @@ public class EnemyAffixTests
     }
 
     [Fact]
+    public void BeaberBang_fires_from_its_own_pool_and_the_dash_affix_dashes_its_distance()
+    {
+        TestWorld.Run();
+        TopDown_custom_myCharacter.instance.transform.position = new Vector3(-5, 0, 0);
+        var elite = Elite(new Vector3(5, 0, 0), m => m.list_will_set_affixeses = new System.Collections.Generic.List<Monster_Affixes.MonsterAffixes>
+            { Monster_Affixes.MonsterAffixes.Shooting_Projectile_BeaberBang, Monster_Affixes.MonsterAffixes.Dash });
+        UnityHost.Run(0.5f);
+        Assert.Single(GlobalPoolManager.instance.ReturnPool("BeaberBang_projectile_pool").PooledGameObjects, b => b.activeSelf);
+        Assert.DoesNotContain(GlobalPoolManager.instance.ReturnPool("Cobra_projectile_pool").PooledGameObjects, b => b.activeSelf);
+        Assert.Equal(4f, Vector3.Distance(new Vector3(5, 0, 0), elite.transform.position), 1);
+        Assert.Empty(UnityHost.Exceptions);
+    }
+
+    [Fact]
     public void Random_affixes_are_drawn_from_the_list_and_put_back_when_the_elite_returns_to_its_pool()
     {
         TestWorld.Run();

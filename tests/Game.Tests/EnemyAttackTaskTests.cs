@@ -81,7 +81,7 @@ public class EnemyAttackTaskTests
             {
                 EnemySupport.World(new Vector3(0, 8, 0));
                 var enemy = EnemySupport.Enemy(Vector3.zero, nav: true);
-                var d = enemy.GetComponent<CharacterDash2D>(); d.DashMode = CharacterDash2D.DashModes.Fixed; d.DashDistance = 4f; d.DashDuration = 0.4f;
+                var d = enemy.GetComponent<CharacterDash2D>(); d.DashDistance = 4f; d.DashDuration = 0.4f;
                 enemy.GetComponent<AIBrain>().Target = EnemySupport.Player.transform;
                 UnityHost.Step();
                 var tree = EnemySupport.Run(enemy, new Action_enemy_dash_attack { dash_ready_time = 0.5f, dash_after_time = 0.3f });
@@ -100,7 +100,6 @@ public class EnemyAttackTaskTests
             {
                 EnemySupport.World(new Vector3(6, 0, 0));
                 var enemy = EnemySupport.Enemy(Vector3.zero, nav: true);
-                enemy.GetComponent<CharacterDash2D>().DashMode = CharacterDash2D.DashModes.Fixed;
                 enemy.GetComponent<AIBrain>().Target = EnemySupport.Player.transform;
                 UnityHost.Step();
                 var tree = EnemySupport.Run(enemy, new Action_enemy_dashes_attack

@@ -74,8 +74,7 @@ public class EnemyMoreTaskTests
                     c.dash_start_pivot = Scenes.Child(carpet, "Start"); c.dash_start_pivot.transform.localPosition = new Vector3(-6, 0, 0);
                     c.dash_end_pivot = Scenes.Child(carpet, "End"); c.dash_end_pivot.transform.localPosition = new Vector3(6, 0, 0);
                     carpet.SetActive(false);
-                    var dash = go.GetComponent<CharacterDash2D>();
-                    dash.DashMode = CharacterDash2D.DashModes.Fixed; dash.Cooldown.Unlimited = true;
+                    go.GetComponent<CharacterDash2D>().Cooldown.Unlimited = true;
                     argos = go.AddComponent<Argos_Pattern>();
                     argos.warning_carpet = carpet;
                     argos.model = go.transform.Find("Model").gameObject;

@@ -3,9 +3,22 @@ using MoreMountains.TopDownEngine;
 using UnityEngine;
 using Xunit;
 
-// Job 4: the Parasol map's loop boundaries (the example's scene): walking into one edge puts the walker just inside the opposite one.
+// Job 4 on the example's Parasol run: its loop boundaries (walking into one edge puts the walker just inside the opposite one) and
+// its Closed_map_scroll_manager.
 public class MapScrollTests
 {
+    [Fact]
+    public void An_enemy_left_far_behind_comes_round_again_out_of_view()
+    {
+        EnemySupport.World(Vector3.zero);
+        var enemy = EnemySupport.Enemy(new Vector3(30, 0, 0));
+        UnityHost.Run(0.3f);
+        var at = Camera.main.WorldToViewportPoint(enemy.transform.position);
+        Assert.True(Vector3.Distance(enemy.transform.position, Vector3.zero) <= 20.01f, "at " + enemy.transform.position);
+        Assert.False(at.x >= 0 && at.x <= 1 && at.y >= 0 && at.y <= 1, "in view at " + enemy.transform.position);
+        Assert.Empty(UnityHost.Exceptions);
+    }
+
     [Fact]
     public void Loop_boundaries_bring_the_player_in_at_the_opposite_edge()
     {

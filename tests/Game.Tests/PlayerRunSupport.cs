@@ -23,10 +23,11 @@ static class PlayerRun
 
     public static T Weapon<T>() where T : Weapon { return (T)Player.character_handle_weapon_script.CurrentWeapon; }
 
-    // One of the run's slimes placed at a spot and held there (brain and agent off, no knockback), with the given health.
-    public static TopDown_custom_health Enemy(Vector3 at, int hp = 10000)
+    // One of the run's slimes (or the named enemy of the map's label) placed at a spot and held there (brain and agent off, no
+    // knockback), with the given health.
+    public static TopDown_custom_health Enemy(Vector3 at, int hp = 10000, string name = "Normal_slime")
     {
-        var prefab = UnityEngine.AddressableAssets.Addressables.LoadAssetsAsync<GameObject>("Parasol", null).Result.First(g => g.name == "Normal_slime");
+        var prefab = UnityEngine.AddressableAssets.Addressables.LoadAssetsAsync<GameObject>("Parasol", null).Result.First(g => g.name == name);
         var e = UnityEngine.Object.Instantiate(prefab, at, Quaternion.identity);
         e.GetComponent<MoreMountains.Tools.AIBrain>().enabled = false;
         e.GetComponent<Dorsatra.Roguelike.PolyNavAgent_with_TopDownEngine>().enabled = false;

@@ -7,9 +7,9 @@ public class PlayerStatusEffectTests
 {
     static int lane;
 
-    static TopDown_custom_character Target()
+    static TopDown_custom_character Target(string name = "Normal_slime")
     {
-        var enemy = PlayerRun.Enemy(new Vector3(10f, 3f * lane++ - 6f, 0f), 1000);
+        var enemy = PlayerRun.Enemy(new Vector3(10f, 3f * lane++ - 6f, 0f), 1000, name);
         UnityHost.Step(1);
         return enemy.GetComponent<TopDown_custom_character>();
     }
@@ -70,8 +70,7 @@ public class PlayerStatusEffectTests
         Assert.Equal(6, frozen.freeze_count);
         Assert.Equal(2.5f, frozen.freeze_duration);
 
-        var boss = Target();
-        boss.is_boss = true;
+        var boss = Target("Bunny_canon");                     // the map's boss: ice doesn't hold it
         boss.Hit_ice(); boss.Hit_ice(); boss.Hit_ice();
         Assert.False(boss.im_freezed);
         Assert.Equal(0, boss.count_hit_ice);

@@ -32,6 +32,16 @@ public class TitleTests
     }
 
     [Fact]
+    public void Photosensitive_warning_shows_its_localized_title_and_text()
+    {
+        Session.BootTitle(TestWorld.Reset());
+        var warning = Object.FindObjectOfType<PhotosesitiveManager>();
+        Assert.Equal("Photosensitive seizure warning", warning.title.GetComponent<TMPro.TextMeshProUGUI>().text);
+        Assert.StartsWith("A very small share of people", warning.text.GetComponent<TMPro.TextMeshProUGUI>().text);
+        Assert.Empty(UnityHost.Exceptions);
+    }
+
+    [Fact]
     public void F1_resets_the_save_only_on_a_test_device()
     {
         var title = Session.BootTitle(TestWorld.Reset());

@@ -175,7 +175,7 @@ public class EnemyAttackTaskTests
             }
             case "spawn":
             {
-                EnemySupport.World(new Vector3(20, 20, 0));
+                EnemySupport.World(new Vector3(8, 8, 0));
                 var enemy = EnemySupport.Enemy(Vector3.zero, nav: true);
                 var minion = UnityHost.Prefab("Minion", go => go.AddComponent<SpriteRenderer>());
                 var pool = Scenes.Child(enemy, "Minion_pool").AddComponent<MMSimpleObjectPooler>();
@@ -207,7 +207,7 @@ public class EnemyAttackTaskTests
             }
             case "change_phase":
             {
-                EnemySupport.World(new Vector3(20, 20, 0));
+                EnemySupport.World(new Vector3(8, 8, 0));
                 var enemy = EnemySupport.Enemy(Vector3.zero, nav: true);
                 var angry = new RuntimeAnimatorController { name = "Angry" };
                 EnemySupport.Var(enemy, "phase2", angry);

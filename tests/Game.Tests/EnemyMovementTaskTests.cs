@@ -53,7 +53,7 @@ public class EnemyMovementTaskTests
             }
             case "random":
             {
-                EnemySupport.World(new Vector3(20, 20, 0));
+                EnemySupport.World(new Vector3(8, 8, 0));
                 var enemy = EnemySupport.Enemy(Vector3.zero);
                 var tree = EnemySupport.Run(enemy, new Action_enemy_move_random_2D
                     { moveTime = 1f, intervalTime = 0.5f, MinimumRandomDirection = new Vector2(0.5f, 0.5f), MaximumRandomDirection = Vector2.one });
@@ -66,7 +66,7 @@ public class EnemyMovementTaskTests
             }
             case "wander":
             {
-                EnemySupport.World(new Vector3(20, 20, 0));
+                EnemySupport.World(new Vector3(8, 8, 0));
                 var enemy = EnemySupport.Enemy(Vector3.zero, nav: true);
                 var tree = EnemySupport.Tree(enemy, true, new ActionNode(new Action_period_wander { minWanderDistance = 4f, maxWanderDistance = 6f, move_time = 1f, rest_time = 1f }));
                 UnityHost.Step(2);
@@ -86,7 +86,7 @@ public class EnemyMovementTaskTests
             }
             case "switch":
             {
-                EnemySupport.World(new Vector3(20, 20, 0));
+                EnemySupport.World(new Vector3(8, 8, 0));
                 var enemy = EnemySupport.Enemy(Vector3.zero, nav: true);
                 var point = new GameObject("Switch_point"); point.transform.position = new Vector3(3, 4, 0);
                 EnemySupport.Var(enemy, "switch_target", point);
@@ -124,7 +124,7 @@ public class EnemyMovementTaskTests
             {
                 // Turning its nav agent off stops the enemy's own tree (the agent's OnDisable), which interrupts the task:
                 // its OnStop puts the enemy back in its pool at once (the rest of OnExecute then still sets the Obstacles layer).
-                EnemySupport.World(new Vector3(20, 20, 0));
+                EnemySupport.World(new Vector3(8, 8, 0));
                 var enemy = EnemySupport.Enemy(Vector3.zero, nav: true, extra: go => go.AddComponent<MMPoolableObject>());
                 var tree = EnemySupport.Run(enemy, new Acton_exit_move { offset = 50f });
                 UnityHost.Step(2);

@@ -21,6 +21,7 @@ public class AddonMoreCruiserTests
         Assert.False(legend.battleCruiser.activeSelf);
         // an enemy on the cruiser's path that the drones do not chase (out of their sight)
         var foe = AddonSupport.Foe(new Vector3(-29, 25, 0));
+        foe.GetComponent<Dorsatra.Roguelike.Enemy_info>().is_scrollable = false;   // kept there: the map's scroll manager brings far enemies round
         AddonSupport.OpenLegend(Addon_type.Drone);
         Assert.Contains("ADR_065", AddonSupport.Offered());
         AddonSupport.Choose("ADR_065");

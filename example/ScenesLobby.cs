@@ -83,6 +83,7 @@ public static partial class Scenes
         scm.set_laser_battery_size_bonus = 1; scm.set_laser_range_bonus = 10; scm.set_whirlwind_move_attack_speed_bonus = 10;
         scm.set_whirlwind_closed_attack_damage_bonus = 10; scm.set_rocket_battery_size_bonus = 1; scm.set_rocket_attack_speed_bonus = 10;
         scm.set_utility_dash_count_bonus = 1; scm.set_extra_health_bonus = 10; scm.set_stack_all_damage_bonus = 10;
+        scm.support_2_flash_add_count = 1;   // SSU_02 "Flash": one more dash
         return scm;
     }
 
@@ -111,7 +112,8 @@ public static partial class Scenes
         Pooler(pools, "SoulcodeGroundAxeHitPool", UnityHost.Prefab("SoulcodeGroundAxeHit"), 2);
         var scm = SoulCodes(managers);
         scm.synergyPanel = LobbyPanel(ui, "Synergy_panel");
-        Wire(Child<Avatar_ability_manager>(managers, "Avatar_ability_manager").GetComponent<Avatar_ability_manager>());
+        Wire(Child<Avatar_ability_manager>(managers, "Avatar_ability_manager").GetComponent<Avatar_ability_manager>()).nerd_spell_gem = 1;
+        Child<Condition_data_test_manager>(managers, "Condition_data_test_manager");   // the test devices' F5 (open the soul code) calls it
         var am = Addons(managers);
         var gems = Child(ui, "Gem_slots");
         for (int i = 0; i < 3; i++)
@@ -125,14 +127,15 @@ public static partial class Scenes
         var player = PlayerObject();
         lm.SceneCharacters.Add(player.GetComponent<Character>());
 
-        var c = CombatSetting(ui, am);
+        var lgo = new GameObject("Lobby_manager");
+        var npcs = Child(lgo, "Npcs");
+        var c = CombatSetting(ui, am, Npc(npcs, "Dodo"));
         Security(ui, c);
         UpgradeBoard(ui);
-        AdamPanel(ui);
+        AdamPanel(ui, Npc(npcs, "Adam"));
         Story(ui);
         Codex(ui);
 
-        var lgo = new GameObject("Lobby_manager");
         var lobby = lgo.AddComponent<Lobby_manager>();
         lobby.combat_setting_manager = c;
         lobby.lobby_dialogue = ScriptableObject.CreateInstance<PixelCrushers.DialogueSystem.DialogueDatabase>();
@@ -146,26 +149,38 @@ public static partial class Scenes
         lobby.lobby_pause_splash = LobbyPanel(ui, "Pause_splash");
         lobby.fakeEndingCut = LobbyPanel(lgo, "Fake_ending_cut");
         lobby.realEndingAddedObjects = LobbyPanel(lgo, "Real_ending_objects");
-        lobby.npcs = Child(lgo, "Npcs");
+        lobby.npcs = npcs;
         lobby.roleMarks = new[] { Child(lobby.npcs, "Role_mark0"), Child(lobby.npcs, "Role_mark1") };
         lobby.mapBackgroundRenderer = Piece<SpriteRenderer>(lgo, "Background");
         Wire(lobby, "slime_princess", "spark_princess", "spark_princess_home", "gate_anim");
     }
 
+    // An NPC of the lobby and its talk zone (TopDown Engine's ButtonActivated as the Dialogue System's UseOnButtonActivated): the
+    // manager turns the zone off for a moment when its panel closes (`trigger`).
+    static GameObject Npc(GameObject npcs, string name)
+    {
+        var zone = Child<BoxCollider2D>(Child(npcs, name), "Talk_zone");
+        zone.GetComponent<BoxCollider2D>().isTrigger = true;
+        zone.AddComponent<PixelCrushers.DialogueSystem.TopDownEngineSupport.UseOnButtonActivated>();
+        return zone;
+    }
+
     // Dodo's combat setting: map panel with its Select_map_buttons, weapon panel with a Select_weapon_button per main weapon.
-    static Combat_setting_manager CombatSetting(GameObject ui, Addon_manager am)
+    static Combat_setting_manager CombatSetting(GameObject ui, Addon_manager am, GameObject dodoZone)
     {
         var mapCanvas = Child<CanvasGroup>(ui, "Map_select_canvas");
         var settingCanvas = Child<CanvasGroup>(ui, "Setting_canvas");
         var cgo = Child(ui, "Combat_setting_manager");
         var c = cgo.AddComponent<Combat_setting_manager>();
         c.is_cbt = true;
-        c.tab_buttons = LobbyParts<Button>(cgo, "Tab", 3);
-        foreach (var b in c.tab_buttons) b.gameObject.AddComponent<Image>();
-        c.setting_panel = Child(settingCanvas, "Setting_panel");
+        c.trigger = dodoZone;
+        c.tab_buttons = LobbyParts<Button>(cgo, "Tab", 3);   // weapons, avatars, third tab; each with its backdrop sprite
+        for (int i = 0; i < 3; i++) { int k = i; c.tab_buttons[i].gameObject.AddComponent<Image>(); c.tab_buttons[i].onClick.AddListener(() => c.Select_tab(k)); }
+        c.select_tab_sprites = Enumerable.Range(0, 3).Select(i => new Sprite { name = "Dodo_tab" + i }).ToArray();
+        c.setting_panel = LobbyPanel(settingCanvas, "Setting_panel");   // closed until Dodo's talk opens it; the tab views beside it
         c.map_select_panel = Child(mapCanvas, "Map_select_panel");
         c.setting_views = new GameObject[3];
-        for (int i = 0; i < 3; i++) { c.setting_views[i] = Child(c.setting_panel, "View" + i); Child(Child(Child(c.setting_views[i], "Panel"), "Viewport"), "Content"); }
+        for (int i = 0; i < 3; i++) { c.setting_views[i] = LobbyPanel(settingCanvas, "View" + i, i == 0); Child(Child(Child(c.setting_views[i], "Panel"), "Viewport"), "Content"); }
         c.map_index_checker_parent = Child(c.map_select_panel, "Checkers");
         LobbyParts<Image>(c.map_index_checker_parent, "Checker", 3);
         c.checker_colors = new[] { Color.gray, Color.white };
@@ -183,14 +198,21 @@ public static partial class Scenes
         c.weapons = new[] { am.weapon_gun, am.weapon_whirlwind, am.weapon_howitzer, am.weapon_laser, am.weapon_hammer };
         c.weapon_stat_texts = LobbyParts<TextMeshProUGUI>(settingCanvas, "Weapon_stat", 4);
         c.buy_weapon_button = Piece<Button>(settingCanvas, "Buy_weapon"); Child<TextMeshProUGUI>(c.buy_weapon_button.gameObject, "Price");
-        c.weapon_locks = new Content_lock[0];
+        c.buy_weapon_button.onClick.AddListener(c.Buy_weapon);
+        var confirm = Piece<Button>(settingCanvas, "Confirm");   // take the highlighted weapon (or avatar) and close
+        confirm.onClick.AddListener(c.Combat_setting_end);
+        c.confirm_button = confirm.gameObject;
+        string[] codes = { "Gauntlet", "Dual Sword", "Rocket", "Laser", "Hammer" };
+        c.weapon_locks = codes.Select(code => new Content_lock { content_name = code }).ToArray();
         var weaponContent = c.setting_views[0].transform.Find("Panel/Viewport/Content").gameObject;
-        foreach (var code in new[] { "Gauntlet", "Dual Sword", "Rocket", "Laser", "Hammer" })
+        var weaponButtons = codes.Select(code =>
         {
-            var wb = Piece<Button>(weaponContent, code);
-            Child(wb.gameObject, "Selected_mark");
+            var wb = Piece<Button>(weaponContent, code);   // selecting it highlights the weapon (Select_weapon_button.OnSelect)
+            foreach (var n in new[] { "Selected_mark", "Lock_Chain", "Image" }) Child(wb.gameObject, n);
             wb.gameObject.AddComponent<Select_weapon_button>().weapon_code = code;
-        }
+            return (Selectable)wb;
+        }).ToArray();
+        c.setting_views[0].AddComponent<Controller_UI_pointer>().selectable_objects = weaponButtons;
         c.highlighted_map = "";
         c.escape_button = "Close_panel";
         Wire(c, "hammer_button", "dodo", "map_selector", "right_arrow_button", "left_arrow_button", "gun_button");
@@ -234,27 +256,36 @@ public static partial class Scenes
         });
         var m = go.AddComponent<Infinite_upgrade_manager>();
         m.upgrade_elements = elements.ToArray(); m.upgrade_locks = locks.ToArray(); m.upgrade_panel = panel;
-        foreach (var b in new[] { "upgrade_button", "refund_button", "close_button" })
+        for (int i = 0; i < elements.Count; i++) { int k = i; elements[i].GetComponent<Button>().onClick.AddListener(() => m.Set_upgrade_node(k)); }
+        var clicks = new Dictionary<string, UnityEngine.Events.UnityAction> { { "upgrade_button", m.Upgrade }, { "refund_button", m.Refund_current_upgrade }, { "close_button", m.Close_upgrade_panel } };
+        foreach (var b in clicks)
         {
-            var button = Piece<Button>(go, b); Child<TextMeshProUGUI>(button.gameObject, "Text");
-            typeof(Infinite_upgrade_manager).GetField(b).SetValue(m, button);
+            var button = Piece<Button>(go, b.Key); Child<TextMeshProUGUI>(button.gameObject, "Text");
+            button.onClick.AddListener(b.Value);
+            typeof(Infinite_upgrade_manager).GetField(b.Key).SetValue(m, button);
         }
+        var refundAll = Piece<Button>(go, "refund_all_btn"); refundAll.onClick.AddListener(m.Initial_upgrades);
+        m.refund_all_btn = refundAll.gameObject;
         Wire(m);
     }
 
-    // Adam's panel: soul-code buttons, the four equipped slots, an avatar button per Avatar_name_DT row, buy/equip/slot buttons.
-    static void AdamPanel(GameObject ui)
+    // Adam's panel: two tabs (the meta-upgrade board, the soul codes), soul-code buttons, the four equipped slots, an avatar button
+    // per Avatar_name_DT row (Dodo's avatar tab shows them), buy/equip/slot buttons.
+    static void AdamPanel(GameObject ui, GameObject adamZone)
     {
         var go = Child(ui, "Upgrade_soulcode_manager");
         var m = go.AddComponent<Upgrade_soulcode_manager>();
+        m.trigger = adamZone;
         m.adam_panel = LobbyPanel(go, "Adam_panel");
         m.tab_buttons = LobbyParts<Button>(go, "Tab", 2);
-        foreach (var t in m.tab_buttons) t.gameObject.AddComponent<Image>();
+        m.setting_views = new[] { Child(m.adam_panel, "Upgrade_view"), LobbyPanel(m.adam_panel, "Soul_code_view") };
+        for (int i = 0; i < 2; i++) { int k = i; m.tab_buttons[i].gameObject.AddComponent<Image>(); m.tab_buttons[i].onClick.AddListener(() => m.Select_tab(k)); }
         var avatars = Child(go, "Avatar_panel");   // active at Start, beside Adam's panel frame
         var list = new List<GameObject>();
         C_Avatar_name_DT.ForEachEntity(e =>
         {
             var a = Child<Button>(avatars, e.F_name);
+            int k = list.Count; a.GetComponent<Button>().onClick.AddListener(() => m.Show_avatar_info(k));
             foreach (var n in new[] { "Shadow", "Shadow (1)", "Lock_chain", "Selected_mark" }) Child(a, n);
             Child<Image>(a, "Image");
             Child(Child(a, "Not_buy"), "Lock");
@@ -262,18 +293,23 @@ public static partial class Scenes
         });
         m.avatar_buttons = list.ToArray();
         m.buy_panel = LobbyPanel(go, "Buy_panel");
-        Piece<Button>(m.buy_panel, "Buy_confirm");
-        Button PriceButton(string name) { var b = Piece<Button>(avatars, name); Child<TextMeshProUGUI>(b.gameObject, "Price_text"); return b; }
-        m.buy_button = PriceButton("Buy_button");
-        m.buy_soul_code_button = PriceButton("Buy_soul_code");
-        m.buy_soul_code_slot_btn = PriceButton("Buy_slot");
-        m.equip_soul_button = PriceButton("Equip_soul_code");
-        m.equip_off_button = PriceButton("Equip_off");
+        Piece<Button>(m.buy_panel, "Buy_confirm").onClick.AddListener(m.Buy_avatar);
+        Button PriceButton(string name, UnityEngine.Events.UnityAction click) { var b = Piece<Button>(avatars, name); Child<TextMeshProUGUI>(b.gameObject, "Price_text"); b.onClick.AddListener(click); return b; }
+        m.buy_button = PriceButton("Buy_button", m.On_click_buy_button);
+        m.buy_soul_code_button = PriceButton("Buy_soul_code", m.Try_buy_soul_code);
+        m.buy_soul_code_slot_btn = PriceButton("Buy_slot", m.Buy_soul_code_slot);
+        m.equip_soul_button = PriceButton("Equip_soul_code", m.Equip_current_soul_code);
+        m.equip_off_button = PriceButton("Equip_off", m.Equip_current_soul_code);   // the equipped code's button: takes it off
         m.buy_soulcode_slot_panel = LobbyPanel(go, "Buy_slot_panel");
+        // the soul-code tab's set pages (addon, weapon, support), each opened by its button
+        m.soulcode_set_open_buttons = new UnityEngine.Events.UnityAction[] { m.Open_addon_set_panel, m.Open_weapon_set_panel, m.Open_support_set_panel }
+            .Select((open, i) => { var b = Piece<Button>(m.setting_views[1], "Set_tab" + i); b.onClick.AddListener(open); return b; }).ToArray();
+        m.soulcode_controller_pointer = m.setting_views[1].AddComponent<Controller_UI_pointer>();
         Soul_code_button SoulButton(GameObject parent, string code, bool equiped)
         {
             var g = Child(parent, equiped ? "Equiped_slot" : code);
             var b = g.AddComponent<Soul_code_button>();
+            g.AddComponent<Button>().onClick.AddListener(b.Click_soul_code_button);
             b.soul_code = code; b.is_equiped_btn = equiped;
             b.base_image = g.AddComponent<Image>();
             b.selected_image = Child(g, "Selected"); b.lock_image = Child(g, "Lock");
@@ -291,8 +327,10 @@ public static partial class Scenes
         m.soul_code_buttons = all.Select(code => SoulButton(codes, code, false)).ToArray();
         var slots = Child(avatars, "Equiped_slots");
         m.equiped_soulcode_btns = Enumerable.Range(0, 4).Select(i => SoulButton(slots, "", true)).ToArray();
+        m.soulcode_controller_pointer.selectable_objects = m.soul_code_buttons.Select(b => (Selectable)b.GetComponent<Button>()).ToArray();
         m.canvas_group = Child<CanvasGroup>(go, "Adam_canvas").GetComponent<CanvasGroup>();
         Wire(m);
+        m.soulcode_first_selected_buttons = new[] { m.addon_set_first_button, m.weapon_set_first_button, m.support_set_first_button };
     }
 
     // The story in the lobby: the quest marks (the persistent Story_event_manager finds them by name) and the talk panel.

@@ -54,7 +54,7 @@ public static partial class Scenes
         var canvas = Child(core, "Canvas");
         Child<Slider>(canvas, "Reload_slider");
         var dc = core.AddComponent<Defense_core>();
-        dc.core_hp_added_value = new int[15];
+        dc.core_hp_added_value = Enumerable.Range(0, 15).Select(i => i * 20).ToArray();   // added core HP per security level (level 1: none)
         dc.jewel_charging_slider = Child<Slider>(canvas, "Jewel_slider").GetComponent<Slider>();
         health.OnDeath += dc.OnDeath;                   // the core health's death event calls Defense_core.OnDeath
         // the scene's player stays on the field when it dies: the core's fall looks for it to bring the camera back

@@ -55,7 +55,7 @@ public static partial class Scenes
         var slm = Wire(Child<Security_level_manager>(managers, "Security_level_manager").GetComponent<Security_level_manager>());
         slm.current_map = map;
         SecurityLevels(slm);
-        Wire(Child<Avatar_ability_manager>(managers, "Avatar_ability_manager").GetComponent<Avatar_ability_manager>());
+        Wire(Child<Avatar_ability_manager>(managers, "Avatar_ability_manager").GetComponent<Avatar_ability_manager>()).nerd_spell_gem = 1;   // the Nerd's extra skill gem
         Child<PolyNav.PolyNav2D>(managers, "PolyNav2D");
         var volume = Child<UnityEngine.Rendering.Volume>(managers, "Global Volume").GetComponent<UnityEngine.Rendering.Volume>();
         volume.profile = ScriptableObject.CreateInstance<UnityEngine.Rendering.VolumeProfile>();

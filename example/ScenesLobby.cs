@@ -213,6 +213,7 @@ public static partial class Scenes
             return (Selectable)wb;
         }).ToArray();
         c.setting_views[0].AddComponent<Controller_UI_pointer>().selectable_objects = weaponButtons;
+        c.hammer_button = weaponButtons[4].gameObject;   // the CBT's hammer button, shown with the weapon tab
         c.highlighted_map = "";
         c.escape_button = "Close_panel";
         Wire(c, "hammer_button", "dodo", "map_selector", "right_arrow_button", "left_arrow_button", "gun_button");

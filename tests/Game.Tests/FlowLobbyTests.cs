@@ -25,22 +25,57 @@ public class FlowLobbyTests
     }
 
     [Fact]
-    public void Locked_map_is_refused_and_only_an_owned_weapon_can_be_chosen()
+    public void Dodos_and_Adams_panels_open_with_every_tab_and_the_Tab_key_waits_for_Dodos_talk()
     {
-        var lobby = LobbyWorld.Open(() => ES3.Save("Dual Sword", true));
-        var c = Combat_setting_manager.instance;
-        var hands = GameObject.FindGameObjectWithTag("Player").GetComponent<MoreMountains.TopDownEngine.CharacterHandleWeapon>();
+        var lobby = LobbyWorld.Open(() => ES3.Save("Open_soul_code", PixelCrushers.DialogueSystem.QuestState.Success));
+        UnityHost.SetAxis("TabKey", 1);
+        LobbyWorld.Tap("TabKey");
+        Assert.Equal(0, lobby.dodo_setting_idx);   // no panel open yet: the key does nothing
+        var c = LobbyWorld.Dodo(2);
+        for (int i = 0; i < 3; i++)
+        {
+            c.tab_buttons[i].onClick.Invoke();
+            Assert.True(c.setting_views[i].activeSelf);
+            Assert.Equal(c.select_tab_sprites[i], c.back_ground.sprite);
+        }
+        LobbyWorld.Tap("TabKey");
+        Assert.Equal(1, lobby.dodo_setting_idx);
+        Assert.True(c.setting_views[1].activeSelf);
+        LobbyWorld.Tap("Close_panel");
+        Assert.False(c.setting_panel.activeSelf);
 
-        c.Equip_weapon("Rocket");
-        Assert.Equal("Gauntlet", BattleStaticData.selectedWeapon);
+        var m = LobbyWorld.Adam(1);
+        Assert.True(m.adam_panel.activeSelf && m.setting_views[1].activeSelf && m.soulcode_background.activeSelf);
+        m.tab_buttons[0].onClick.Invoke();
+        Assert.True(m.setting_views[0].activeSelf && !m.setting_views[1].activeSelf && m.meta_upgrade_background.activeSelf);
+        LobbyWorld.Tap("Close_panel");
+        Assert.False(m.adam_panel.activeSelf);
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
+    }
+
+    [Fact]
+    public void Weapons_are_bought_and_chosen_in_Dodos_panel_and_a_locked_map_is_refused()
+    {
+        var lobby = LobbyWorld.Open(() => { ES3.Save("Dual Sword", true); ES3.Save<int>("Ethereum", 500); });
+        var c = LobbyWorld.Dodo(0);
+        var hands = GameObject.FindGameObjectWithTag("Player").GetComponent<MoreMountains.TopDownEngine.CharacterHandleWeapon>();
+        UnityEngine.UI.Button Weapon(string code) { return c.setting_views[0].transform.Find("Panel/Viewport/Content/" + code).GetComponent<UnityEngine.UI.Button>(); }
+
+        Weapon("Rocket").Select();   // not owned: its price and the buy button
         Assert.True(c.buy_weapon_button.gameObject.activeSelf);
         Assert.False(c.confirm_button.activeSelf);
+        Assert.True(Weapon("Rocket").transform.Find("Lock_Chain").gameObject.activeSelf);
+        c.buy_weapon_button.onClick.Invoke();
+        Assert.Equal(200, Infinity_mode_data_manager.Instance.current_coin);
+        Assert.True(BattleStaticData.weapon_opened["Rocket"]);
+        Assert.False(Weapon("Rocket").transform.Find("Lock_Chain").gameObject.activeSelf);
 
-        c.Equip_weapon("Dual Sword");
-        Assert.Equal("Dual Sword", BattleStaticData.selectedWeapon);
-        c.ChangeWeapon();
+        Weapon("Dual Sword").Select();
+        LobbyWorld.Click(c.confirm_button.transform);
         UnityHost.Step(2);
+        Assert.Equal("Dual Sword", BattleStaticData.selectedWeapon);
         Assert.Equal("Dual Sword", hands.CurrentWeapon.WeaponID);
+        Assert.False(c.setting_panel.activeSelf);
 
         c.map_buttons[2].GetComponent<Select_map_button>().OnSelect(null);
         Assert.True(c.lormevan_unlock_guide_panel.activeSelf);

@@ -29,6 +29,39 @@ public static class LobbyWorld
         return Lobby_manager.instance;
     }
 
+    // Dodo's panel as his talk opens it (the conversation's event Open_combat_setting_tab, once it ends), then the tab's button.
+    public static Combat_setting_manager Dodo(int tab)
+    {
+        var c = Combat_setting_manager.instance;
+        PixelCrushers.DialogueSystem.DialogueManager.StartConversation("DodoConversation");
+        PixelCrushers.DialogueSystem.DialogueManager.instance.GetComponent<Dialogue_event_player>().Open_combat_setting_tab(0);
+        UnityHost.RunUntil(() => c.setting_panel.activeSelf, 5f);
+        c.tab_buttons[tab].onClick.Invoke();
+        UnityHost.Step(10);
+        return c;
+    }
+
+    // Adam's panel (the stand-ins hold nothing that opens it from his talk zone: Open_adam_panel), then the tab's button.
+    public static Upgrade_soulcode_manager Adam(int tab)
+    {
+        var m = Upgrade_soulcode_manager.instance;
+        m.Open_adam_panel();
+        UnityHost.Step(2);
+        m.tab_buttons[tab].onClick.Invoke();
+        UnityHost.Step(2);
+        return m;
+    }
+
+    public static void Click(Component c) { c.GetComponent<Button>().onClick.Invoke(); }
+
+    public static void Tap(string button)
+    {
+        UnityHost.SetButton(button, true);
+        UnityHost.Step();
+        UnityHost.SetButton(button, false);
+        UnityHost.Step();
+    }
+
     public static string Errors()
     {
         return string.Join("\n", UnityHost.Exceptions);

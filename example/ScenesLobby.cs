@@ -301,7 +301,7 @@ public static partial class Scenes
         m.buy_soul_code_slot_btn = PriceButton("Buy_slot", m.Buy_soul_code_slot);
         m.equip_soul_button = PriceButton("Equip_soul_code", m.Equip_current_soul_code);
         m.equip_off_button = PriceButton("Equip_off", m.Equip_current_soul_code);   // the equipped code's button: takes it off
-        m.buy_soulcode_slot_panel = LobbyPanel(go, "Buy_slot_panel");
+        m.buy_soulcode_slot_panel = LobbyPanel(go, "Buy_slot_panel"); Child<TextMeshProUGUI>(m.buy_soulcode_slot_panel, "Price_text");   // the pad's slot purchase
         // the soul-code tab's set pages (addon, weapon, support), each opened by its button
         m.soulcode_set_open_buttons = new UnityEngine.Events.UnityAction[] { m.Open_addon_set_panel, m.Open_weapon_set_panel, m.Open_support_set_panel }
             .Select((open, i) => { var b = Piece<Button>(m.setting_views[1], "Set_tab" + i); b.onClick.AddListener(open); return b; }).ToArray();

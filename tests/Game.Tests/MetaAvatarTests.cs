@@ -16,13 +16,11 @@ public class MetaAvatarTests
     static Upgrade_soulcode_manager AvatarPanel(int coins, int sparkLevel)
     {
         LobbyWorld.Open(() => { ES3.Save<int>("Ethereum", coins); ES3.Save<int>("Spark_opened_security_level", sparkLevel); });
-        var m = Upgrade_soulcode_manager.instance;
-        m.Open_avatar_panel();
-        UnityHost.Step(3);
-        return m;
+        LobbyWorld.Dodo(1);   // Dodo's avatar tab
+        return Upgrade_soulcode_manager.instance;
     }
 
-    static int Avatar(Upgrade_soulcode_manager m, string name) { return System.Array.FindIndex(m.avatar_buttons, b => b.name == name); }
+    static void Pick(Upgrade_soulcode_manager m, string name) { LobbyWorld.Click(System.Array.Find(m.avatar_buttons, b => b.name == name).transform); }
 
     [Fact]
     public void The_lobby_notice_shows_each_unlocked_avatar_until_clicked_away()
@@ -61,18 +59,19 @@ public class MetaAvatarTests
         var model = GameObject.FindGameObjectWithTag("Player").transform.Find("KoalaModel").GetComponent<Animator>();
         Assert.Equal("Normal", model.runtimeAnimatorController.name);
         Assert.False(BattleStaticData.avatar_locked["Nerd_locked"]);
-        m.Show_avatar_info(Avatar(m, "Nerd"));
+        Pick(m, "Nerd");
         Assert.Equal("500", m.buy_button.GetComponentInChildren<TMPro.TextMeshProUGUI>(true).text);
 
-        m.On_click_buy_button();
+        m.buy_button.onClick.Invoke();
         Assert.Equal(200, Infinity_mode_data_manager.Instance.current_coin);
         Assert.Equal("Nerd", model.runtimeAnimatorController.name);
         Assert.Equal("Nerd", ES3.Load<string>("Selected_avatar"));
         Assert.True(ES3.Load<bool>("Nerd"));
-        m.Buy_avatar_by_key(Avatar(m, "Nerd"));   // choose the bought avatar: its stats
+        m.buy_button.onClick.Invoke();   // choose the bought avatar: its stats
         Assert.Equal(80, TopDown_custom_myCharacter.character_status_base.health_point.Value);
 
-        m.Buy_avatar_by_key(Avatar(m, "Normal"));   // back to an owned one: its look and its stats, not the last saved avatar's
+        Pick(m, "Normal");
+        m.buy_button.onClick.Invoke();   // back to an owned one: its look and its stats, not the last saved avatar's
         Assert.Equal("Normal", model.runtimeAnimatorController.name);
         Assert.Equal("Normal", TopDown_custom_myCharacter.instance.selected_avatar);
         Assert.Equal(100, TopDown_custom_myCharacter.character_status_base.health_point.Value);
@@ -83,17 +82,16 @@ public class MetaAvatarTests
     public void A_locked_avatar_or_too_few_coins_buys_nothing()
     {
         var m = AvatarPanel(300, 1);
-        int nerd = Avatar(m, "Nerd");
-        m.Show_avatar_info(nerd);
+        Pick(m, "Nerd");
         Assert.Equal("???", m.name_text.text);
-        m.On_click_buy_button();
+        m.buy_button.onClick.Invoke();
         Assert.Equal(300, Infinity_mode_data_manager.Instance.current_coin);
 
         ES3.Save<int>("Spark_opened_security_level", 10);
-        m.Check_avatar_condition();
-        m.Show_avatar_button_state();
-        m.Show_avatar_info(nerd);
-        m.On_click_buy_button();
+        Combat_setting_manager.instance.tab_buttons[1].onClick.Invoke();   // the tab again: the condition is met now
+        UnityHost.Step(3);
+        Pick(m, "Nerd");
+        m.buy_button.onClick.Invoke();
         Assert.Equal(300, Infinity_mode_data_manager.Instance.current_coin);
         Assert.False(BattleStaticData.avatars["Nerd"]);
         Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());

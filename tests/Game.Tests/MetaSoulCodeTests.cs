@@ -9,10 +9,10 @@ public class MetaSoulCodeTests
     [Fact]
     public void Equipped_soul_codes_set_their_flags_and_grant_the_paired_upgrade_in_a_run()
     {
-        var owned = new[] { "SAP_01", "SWG_01", "SSU_05", "SSU_06", "SSU_07", "SSU_08" };   // bought in the lobby: the whole Stack set, a critical and a gun code
+        var owned = new[] { "SAP_01", "SWG_01", "SSU_02", "SSU_05", "SSU_06", "SSU_07", "SSU_08" };   // bought in the lobby: the whole Stack set, a critical, a gun code and Flash
         TestWorld.Run(data: () =>
         {
-            ES3.Save<List<string>>("Equiped_soul_codes", new List<string> { "SAP_01", "SWG_01", "SSU_05" });
+            ES3.Save<List<string>>("Equiped_soul_codes", new List<string> { "SAP_01", "SWG_01", "SSU_05", "SSU_02" });
             ES3.Save("Soul_codes_list", ES3.Load<List<Content_lock_struct>>("Soul_codes_list")
                 .Select(c => owned.Contains(c.content_name) ? new Content_lock_struct(c.content_name, false) : c).ToList());
         });
@@ -29,5 +29,6 @@ public class MetaSoulCodeTests
         Assert.True(sc.soulcode_sets.First(s => s.set_name == "Stack").is_effect_on);       // every code of the set owned: its bonus is on
         Assert.False(sc.soulcode_sets.First(s => s.set_name == "Critical").is_effect_on);
         Assert.Equal(sc.set_stack_all_damage_bonus, TopDown_custom_myCharacter.character_status_base.physical_damage_bonus.Value);
+        Assert.Equal(sc.support_2_flash_add_count, TopDown_custom_myCharacter.character_status_base.dash_count_bonus.Value);   // Flash: more dashes
     }
 }

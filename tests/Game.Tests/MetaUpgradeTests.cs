@@ -8,10 +8,11 @@ public class MetaUpgradeTests
     static Infinite_upgrade_manager Board(int coins)
     {
         LobbyWorld.Open(() => ES3.Save<int>("Ethereum", coins));
+        LobbyWorld.Adam(0);   // Adam's upgrade tab
         return Infinite_upgrade_manager.instance;
     }
 
-    static int Node(Infinite_upgrade_manager m, string name) { return System.Array.FindIndex(m.upgrade_elements, e => e.name == name); }
+    static void Node(Infinite_upgrade_manager m, string name) { LobbyWorld.Click(System.Array.Find(m.upgrade_elements, e => e.name == name).transform); }
 
     [Fact]
     public void Upgrade_spends_coins_by_the_price_table_and_raises_the_player_stat()
@@ -20,10 +21,10 @@ public class MetaUpgradeTests
         var player = TopDown_custom_myCharacter.instance;
         float speed = player.GetComponent<CharacterMovement>().MovementSpeed;
 
-        m.Set_upgrade_node(Node(m, "Upgrade_move_speed"));
-        m.Upgrade("Upgrade_move_speed");
-        m.Upgrade("Upgrade_move_speed");
-        m.Close_upgrade_panel();
+        Node(m, "Upgrade_move_speed");
+        m.upgrade_button.onClick.Invoke();
+        m.upgrade_button.onClick.Invoke();
+        m.close_button.onClick.Invoke();
         UnityHost.Step(2);
 
         Assert.Equal(2, BattleStaticData.upgrade_elements_lv["Upgrade_move_speed"]);
@@ -37,14 +38,14 @@ public class MetaUpgradeTests
     public void Too_few_coins_or_max_level_spends_nothing()
     {
         var m = Board(150);
-        m.Set_upgrade_node(Node(m, "Upgrade_max_health"));
-        m.Upgrade("Upgrade_max_health");
-        m.Upgrade("Upgrade_max_health");
+        Node(m, "Upgrade_max_health");
+        m.upgrade_button.onClick.Invoke();
+        m.upgrade_button.onClick.Invoke();
         Assert.Equal(1, BattleStaticData.upgrade_elements_lv["Upgrade_max_health"]);
         Assert.Equal(50, Infinity_mode_data_manager.Instance.current_coin);
 
         Infinity_mode_data_manager.Instance.Set_current_coin(100000);
-        for (int i = 0; i < 8; i++) m.Upgrade();
+        for (int i = 0; i < 8; i++) m.upgrade_button.onClick.Invoke();
         Assert.Equal(5, BattleStaticData.upgrade_elements_lv["Upgrade_max_health"]);
         Assert.Equal(100000 - 200 - 400 - 800 - 1600, Infinity_mode_data_manager.Instance.current_coin);
         Assert.False(m.upgrade_button.gameObject.activeSelf);
@@ -55,19 +56,19 @@ public class MetaUpgradeTests
     public void Refund_and_reset_give_the_coins_back()
     {
         var m = Board(1000);
-        m.Set_upgrade_node(Node(m, "Upgrade_attack_speed"));
-        m.Upgrade();
-        m.Upgrade();
-        m.Set_upgrade_node(Node(m, "Upgrade_max_health"));
-        m.Upgrade();
+        Node(m, "Upgrade_attack_speed");
+        m.upgrade_button.onClick.Invoke();
+        m.upgrade_button.onClick.Invoke();
+        Node(m, "Upgrade_max_health");
+        m.upgrade_button.onClick.Invoke();
         Assert.Equal(600, Infinity_mode_data_manager.Instance.current_coin);
 
-        m.Set_upgrade_node(Node(m, "Upgrade_attack_speed"));
-        m.Refund_current_upgrade();
+        Node(m, "Upgrade_attack_speed");
+        m.refund_button.onClick.Invoke();
         Assert.Equal(0, BattleStaticData.upgrade_elements_lv["Upgrade_attack_speed"]);
         Assert.Equal(900, Infinity_mode_data_manager.Instance.current_coin);
 
-        m.Initial_upgrades();
+        LobbyWorld.Click(m.refund_all_btn.transform);
         Assert.Equal(0, BattleStaticData.upgrade_elements_lv["Upgrade_max_health"]);
         Assert.Equal(1000, Infinity_mode_data_manager.Instance.current_coin);
         Assert.False(m.refund_all_btn.activeSelf);
@@ -78,9 +79,9 @@ public class MetaUpgradeTests
     public void Saved_levels_raise_the_players_stats_in_the_run()
     {
         var m = Board(1000);
-        m.Set_upgrade_node(Node(m, "Upgrade_max_health"));
-        m.Upgrade();
-        m.Upgrade();
+        Node(m, "Upgrade_max_health");
+        m.upgrade_button.onClick.Invoke();
+        m.upgrade_button.onClick.Invoke();
         Lobby_manager.instance.Game_start();   // the lobby's gate saves and enters the run
         UnityHost.RunUntil(() => Infinity_mode_game_manager.instance != null && Infinity_mode_game_manager.instance.is_set_upgrade, 15f);
         UnityHost.Step(2);

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 17 on the example's Parasol run: the F-key cheats and the addon test panel answer only on a listed test device (the title's F1 reset: TitleTests).
+// Job 17: the F-key cheats and the addon test panel (Parasol run) and the lobby's F5 answer only on a listed test device (the title's F1 reset: TitleTests).
 public class UiToolsTests
 {
     static void Tap(KeyCode key)
@@ -54,6 +54,19 @@ public class UiToolsTests
         Assert.Equal(1f, Time.timeScale);
         Tap(KeyCode.M);
         Assert.False(testButton.activeSelf);
+        Assert.Empty(UnityHost.Exceptions);
+    }
+
+    [Fact]
+    public void F5_in_the_lobby_opens_the_soul_code_only_on_a_listed_test_device()
+    {
+        LobbyWorld.Open(() => ES3.Save("Open_soul_code", PixelCrushers.DialogueSystem.QuestState.Unassigned));
+        Tap(KeyCode.F5);
+        Assert.Equal(PixelCrushers.DialogueSystem.QuestState.Unassigned, ES3.Load<PixelCrushers.DialogueSystem.QuestState>("Open_soul_code"));
+        Infinity_mode_data_manager.Instance.test_device_id.Add(SystemInfo.deviceName);
+        Tap(KeyCode.F5);   // Condition_data_test_manager sets the quest and reloads the lobby data
+        Assert.Equal(PixelCrushers.DialogueSystem.QuestState.Active, ES3.Load<PixelCrushers.DialogueSystem.QuestState>("Open_soul_code"));
+        Assert.Equal(PixelCrushers.DialogueSystem.QuestState.Active, BattleStaticData.open_soul_code);
         Assert.Empty(UnityHost.Exceptions);
     }
 }

@@ -129,10 +129,10 @@ public static partial class Scenes
 
         var lgo = new GameObject("Lobby_manager");
         var npcs = Child(lgo, "Npcs");
-        var c = CombatSetting(ui, am, Npc(npcs, "Dodo"));
+        var c = CombatSetting(ui, am, Npc(npcs, "Dodo", new Vector3(-5, 3), t => PixelCrushers.DialogueSystem.DialogueManager.instance.GetComponent<Dialogue_event_player>().Open_combat_setting_tab(0)));
         Security(ui, c);
         UpgradeBoard(ui);
-        AdamPanel(ui, Npc(npcs, "Adam"));
+        AdamPanel(ui, Npc(npcs, "Adam", new Vector3(5, 3), t => Upgrade_soulcode_manager.instance.Open_adam_panel()));
         Story(ui);
         Codex(ui);
 
@@ -156,12 +156,16 @@ public static partial class Scenes
     }
 
     // An NPC of the lobby and its talk zone (TopDown Engine's ButtonActivated as the Dialogue System's UseOnButtonActivated): the
-    // manager turns the zone off for a moment when its panel closes (`trigger`).
-    static GameObject Npc(GameObject npcs, string name)
+    // player's Interact in the zone starts the NPC's conversation, whose end event opens its panel; the manager turns the zone off
+    // for a moment when its panel closes (`trigger`).
+    static GameObject Npc(GameObject npcs, string name, Vector3 at, UnityEngine.Events.UnityAction<Transform> talked)
     {
-        var zone = Child<BoxCollider2D>(Child(npcs, name), "Talk_zone");
-        zone.GetComponent<BoxCollider2D>().isTrigger = true;
+        var npc = Child(npcs, name); npc.transform.position = at;
+        var zone = Child<BoxCollider2D>(npc, "Talk_zone");
+        zone.GetComponent<BoxCollider2D>().isTrigger = true; zone.GetComponent<BoxCollider2D>().size = new Vector2(3, 3);
         zone.AddComponent<PixelCrushers.DialogueSystem.TopDownEngineSupport.UseOnButtonActivated>();
+        zone.AddComponent<PixelCrushers.DialogueSystem.DialogueSystemTrigger>().conversation = name == "Dodo" ? "DodoConversation" : name;
+        zone.AddComponent<PixelCrushers.DialogueSystem.DialogueSystemEvents>().conversationEvents.onConversationEnd.AddListener(talked);
         return zone;
     }
 

@@ -433,11 +433,25 @@ namespace MoreMountains.TopDownEngine
         public static void Trigger(PickableItem pickedItem, GameObject picker) { MMEventManager.TriggerEvent(new PickableItemEvent { PickedItem = pickedItem, Picker = picker }); }
     }
 
+    // A zone the player activates with the Interact button while inside its trigger collider.
     public class ButtonActivated : MonoBehaviour
     {
         public bool Activable = true;
         public string ButtonPromptText = "A";
+        protected Character _characterInZone;
         public virtual void TriggerButtonAction() { }
+        protected virtual void OnTriggerEnter2D(Collider2D collider)
+        {
+            var character = collider.GetComponentInParent<Character>();
+            if (character != null && character.CharacterType == Character.CharacterTypes.Player) _characterInZone = character;
+        }
+        protected virtual void OnTriggerExit2D(Collider2D collider) { if (_characterInZone != null && collider.GetComponentInParent<Character>() == _characterInZone) _characterInZone = null; }
+        protected virtual void OnDisable() { _characterInZone = null; }
+        protected virtual void Update()
+        {
+            if (_characterInZone != null && InputManager.HasInstance && InputManager.Instance.InteractButton != null
+                && InputManager.Instance.InteractButton.State.CurrentState == MMInput.ButtonStates.ButtonDown) TriggerButtonAction();
+        }
     }
 }
 

@@ -29,27 +29,33 @@ public static class LobbyWorld
         return Lobby_manager.instance;
     }
 
-    // Dodo's panel as his talk opens it (the conversation's event Open_combat_setting_tab, once it ends), then the tab's button.
+    // Dodo's panel as a player opens it: walk into his talk zone and press Interact; the conversation's end opens it. Then the tab's button.
     public static Combat_setting_manager Dodo(int tab)
     {
         var c = Combat_setting_manager.instance;
-        PixelCrushers.DialogueSystem.DialogueManager.StartConversation("DodoConversation");
-        PixelCrushers.DialogueSystem.DialogueManager.instance.GetComponent<Dialogue_event_player>().Open_combat_setting_tab(0);
-        UnityHost.RunUntil(() => c.setting_panel.activeSelf, 5f);
+        Talk(c.trigger, () => c.setting_panel.activeSelf);
         c.tab_buttons[tab].onClick.Invoke();
         UnityHost.Step(10);
         return c;
     }
 
-    // Adam's panel (the stand-ins hold nothing that opens it from his talk zone: Open_adam_panel), then the tab's button.
+    // Adam's panel the same way, through his talk zone; then the tab's button.
     public static Upgrade_soulcode_manager Adam(int tab)
     {
         var m = Upgrade_soulcode_manager.instance;
-        m.Open_adam_panel();
-        UnityHost.Step(2);
+        Talk(m.trigger, () => m.adam_panel.activeSelf);
         m.tab_buttons[tab].onClick.Invoke();
         UnityHost.Step(2);
         return m;
+    }
+
+    static void Talk(GameObject zone, Func<bool> opened)
+    {
+        UnityHost.RunUntil(() => !GameManager.Instance.Paused && zone.activeInHierarchy, 5f);   // a closed panel unpauses the game
+        UnityEngine.Object.FindObjectOfType<TopDown_custom_myCharacter>().transform.position = zone.transform.position;
+        UnityHost.Step(2);
+        Tap("Player1_Interact");
+        UnityHost.RunUntil(opened, 5f);
     }
 
     public static void Click(Component c) { c.GetComponent<Button>().onClick.Invoke(); }

@@ -310,19 +310,19 @@ public static partial class Scenes
         });
     }
 
-    // The hammer's slam, the turrets it builds (with their spike) and their elemental wave.
+    // The hammer: each swing summons the hammer (its pool: art, and the knockback the turret upgrade gives it) and its clip's
+    // event starts the slam, whose zone deals hammer_damage; the turrets it builds (with their spike), the zones the slam and the
+    // turret upgrades leave, and the spikes they shoot.
     static GameObject HammerPrefab()
     {
-        var slam = UnityHost.Prefab("Hammer_slam", g =>
+        var zone = UnityHost.Prefab("Hammer_damage_zone", g =>
         {
-            g.tag = "Normal_attacker"; g.layer = Layer("Projectiles");
+            g.tag = "Normal_attacker";
+            g.AddComponent<MMPoolableObject>().LifeTime = 0.3f;
             var c = g.AddComponent<CircleCollider2D>(); c.isTrigger = true; c.radius = 1.5f;
             g.AddComponent<Rigidbody2D>().isKinematic = true;
-            var pr = g.AddComponent<TopDown_custom_projectile>();
-            pr.Speed = 0f; pr.LifeTime = 0.3f;
             var d = g.AddComponent<Hammer_damage_on_touch>();
-            d.TargetLayerMask = LayerMask.GetMask("Enemies", "Turret"); d.DamageCaused = 40; d.is_mainWeapon = true;
-            pr.custom_damageOnTouch = d;
+            d.TargetLayerMask = LayerMask.GetMask("Enemies", "Breakable_obstacles"); d.is_mainWeapon = true;
         });
         var turret = UnityHost.Prefab("Turret", g =>
         {
@@ -342,11 +342,30 @@ public static partial class Scenes
         });
         return MainWeapon<Weapon_hammer, Gauntlet_input_changer>("Weapon_hammer", 5, 0.5f, (g, w) =>
         {
-            g.AddComponent<MMSimpleObjectPooler>().GameObjectToPool = slam;
+            g.AddComponent<MMSimpleObjectPooler>().GameObjectToPool = UnityHost.Prefab("Hammer_swing", s =>
+            {
+                s.AddComponent<MMPoolableObject>().LifeTime = 0.5f;
+                s.AddComponent<TopDown_Custom_DamageOnTouch>();
+            });
+            var clip = g.AddComponent<Clip_event>(); clip.call = "Slam_start";
+            w.WeaponUsedMMFeedback = g.AddComponent<MMFeedbacks>(); w.WeaponUsedMMFeedback.Feedbacks.Add(clip);
+            w.hammer_damage_zone_pooler = Pool(g, "Damage_zone_pool", zone, 3);
+            w.hammer_damage_zone_particle_pooler = Pool(g, "Damage_zone_particle_pool", Plain("Damage_zone_particle"), 3);
+            w.hammer_magnetic_line_pooler = Pool(g, "Magnetic_line_pool", UnityHost.Prefab("Magnetic_line", l => { l.AddComponent<MMPoolableObject>(); l.AddComponent<LineRenderer>(); }), 3);
+            w.turret_loop_3_hammer_damage = 10;
             w.max_turret_num = 3;
             w.turret_physical_projectile_amounts = 1; w.turret_physical_projectile_damage = 9;
             w.spike_duration_time = 1f; w.elemental_wave_damage = 12;
             w.elemental_wave_pooler = Pool(g, "Wave_pool", Blast("Elemental_wave", 3f, "Special_attacker", 0.3f));
+            w.lightning_wave_pooler = Pool(g, "Lightning_wave_pool", Blast("Lightning_wave", 1.5f, "Special_attacker", 0.3f));
+            w.fire_wave_pooler = Pool(g, "Fire_wave_pool", Blast("Fire_wave", 3f, "Special_attacker", 0.3f));
+            w.fire_upgrade_wave_pooler = Pool(g, "Fire_upgrade_wave_pool", Blast("Fire_upgrade_wave", 4f, "Special_attacker", 0.3f));
+            w.turret_fire_explosion_pooler = Pool(g, "Turret_fire_explosion_pool", Blast("Turret_fire_explosion", 2f, "Call_attacker", 0.3f));
+            w.spike_bomb_damage_zone_pooler = Pool(g, "Spike_bomb_pool", Blast("Spike_bomb_zone", 3f, "Call_attacker", 0.3f));
+            w.spike_physical_projectile_pooler = Pool(g, "Spike_projectile_pool", Bullet("Spike_projectile", 200f, 1f, "Call_attacker"));
+            w.spike_copy_drone_projectile_pooler = Pool(g, "Copy_drone_spike_pool", Bullet("Copy_drone_spike", 200f, 1f, "Call_attacker"));
+            w.spike_hit_particle_pooler = Pool(g, "Spike_hit_pool", Plain("Spike_hit"));
+            w.lightning_projectile_particle_pooler = Pool(g, "Lightning_particle_pool", Plain("Lightning_particle"));
             w.turret_pooler = Pool(g, "Turret_pool", turret);
         });
     }
@@ -413,6 +432,7 @@ public static partial class Scenes
         ch.weapon_upgrader_item_pooler = Pool(g, "Weapon_upgrader_item_pool", UnityHost.Prefab("Weapon_upgrader_item", i =>
         {
             i.AddComponent<MMPoolableObject>();
+            i.AddComponent<CircleCollider2D>().isTrigger = true;   // the player walks onto it, then presses Interact
             Wire(i.AddComponent<Reward_weapon_upgrader>());
         }), 2);
         // the gun's fan upgrade: a ring of bullets on each reload
@@ -457,4 +477,12 @@ public static partial class Scenes
         var input = UnityEngine.Object.FindObjectOfType<InputManager>();
         if (input != null && input.GetComponent<Camera>() == null) Child<Canvas>(input.gameObject.AddComponent<Camera>().gameObject, "Canvas");
     }
+}
+
+// What the hammer's swing clip does in the editor's assets: the weapon's animator plays it on each use (here through the weapon's
+// used feedback), and its event calls the named method on the weapon.
+public class Clip_event : MMFeedback
+{
+    public string call;
+    public override void Play(Vector3 position, float feedbacksIntensity = 1.0f) { base.Play(position, feedbacksIntensity); if (Active) SendMessage(call, SendMessageOptions.DontRequireReceiver); }
 }

@@ -6,7 +6,7 @@ using Xunit;
 public class WeaponHammerTests
 {
     [Fact]
-    public void Hammer_slams_an_enemy_in_reach_and_builds_its_first_two_turrets()
+    public void Hammer_slam_deals_hammer_damage_in_reach_more_after_its_damage_upgrade_and_builds_two_turrets()
     {
         var hammer = PlayerRun.Enter<Weapon_hammer>("Hammer");
         var enemy = PlayerRun.Enemy(new Vector3(1.2f, 0, 0));
@@ -18,12 +18,23 @@ public class WeaponHammerTests
         UnityHost.Run(0.5f);
         PlayerRun.NoErrors();
         Assert.Equal(Player_weapon_type.Hammer, PlayerRun.Player.player_weapon_type);
-        Assert.Equal(enemy.MaximumHealth - 40, enemy.CurrentHealth);
+        Assert.Equal(enemy.MaximumHealth - hammer.hammer_damage, enemy.CurrentHealth);
         Assert.Equal(far.MaximumHealth, far.CurrentHealth);
         Assert.Equal(2, hammer.current_spawned_turret_count);
         Assert.Equal(2, hammer.spawned_turrets.Count(t => t.activeSelf));
         Assert.All(hammer.spawned_turret_scripts, t => Assert.Contains(t, PlayerRun.Player.myWeapons));
         Assert.All(hammer.spawned_turret_scripts, t => Assert.Same(hammer, t.hammer_script));
+
+        // the slam's damage upgrade (WHA_148) taken through the weapon upgrader: the next slam deals the raised hammer_damage
+        int damage = hammer.hammer_damage, hp = enemy.CurrentHealth;
+        PlayerRun.Addons.hammer_available_upgrade_list.RemoveRange(0, 8);   // four left (WHA_128 … WHA_158), all on offer
+        WeaponUpgradeTests.Open_and_choose("WHA_148", out _);
+        UnityHost.Run(1f);
+        PlayerRun.Shoot(true); UnityHost.Step(3); PlayerRun.Shoot(false);
+        UnityHost.Run(0.5f);
+        PlayerRun.NoErrors();
+        Assert.True(hammer.hammer_damage > damage);
+        Assert.Equal(hp - hammer.hammer_damage, enemy.CurrentHealth);
     }
 
     [Fact]
@@ -51,7 +62,7 @@ public class WeaponHammerTests
         turret.transform.position = new Vector3(1, 0, 0);
         UnityHost.Step(2);
         PlayerRun.Shoot(true); UnityHost.Step(3); PlayerRun.Shoot(false);
-        UnityHost.Step(5);
+        UnityHost.Run(0.4f);
         return turret;
     }
 

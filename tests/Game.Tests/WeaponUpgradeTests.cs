@@ -11,17 +11,18 @@ public class WeaponUpgradeTests
 {
     static Weapon_upgrader_ui Panel { get { return PlayerRun.Addons.weaponUpgrade_connector_ui.GetComponent<Weapon_upgrader_ui>(); } }
 
-    // The player picks an upgrader item (as the relic drops it): the panel opens with its offers.
+    // The player walks onto an upgrader item (as the relic drops it) and presses Interact: the panel opens with its offers.
     static Reward_weapon_upgrader Pick()
     {
         var item = PlayerRun.Player.weapon_upgrader_item_pooler.GetPooledGameObject();
+        item.transform.position = PlayerRun.Player.transform.position;
         item.SetActive(true);
-        var reward = item.GetComponent<Reward_weapon_upgrader>();
-        reward.PickItem(PlayerRun.Player.gameObject);
-        return reward;
+        UnityHost.Step(2);
+        UnityHost.SetButton("Player1_Interact", true); UnityHost.Step(); UnityHost.SetButton("Player1_Interact", false); UnityHost.Step();
+        return item.GetComponent<Reward_weapon_upgrader>();
     }
 
-    static void Open_and_choose(string id, out List<string> offered)
+    internal static void Open_and_choose(string id, out List<string> offered)
     {
         var ui = Panel;
         Pick();

@@ -337,7 +337,7 @@ public static partial class Scenes
             h.hit_me_guide = Child(g, "Hit_me");
             var body = Child(g, "Turret_body");
             var t = body.AddComponent<Custom_turret>();
-            t.physical_projectile_shoot_pos = body.transform;
+            t.physical_projectile_shoot_pos = t.fireball_shoot_pos = t.electric_shoot_pos = body.transform;
             t.turret_rigidbody = g.GetComponent<Rigidbody2D>();
         });
         return MainWeapon<Weapon_hammer, Gauntlet_input_changer>("Weapon_hammer", 5, 0.5f, (g, w) =>

@@ -27,7 +27,7 @@ public static partial class Scenes
             pr.Speed = speed; pr.LifeTime = life; pr.Direction = Vector3.right;
             pr.BounceLayers = LayerMask.GetMask("Obstacles"); pr.BoundsBasedOn = MMObjectBounds.WaysToDetermineBounds.Collider2D;
             var d = g.AddComponent<TopDown_Custom_DamageOnTouch>();
-            d.TargetLayerMask = LayerMask.GetMask("Enemies", "Obstacles"); d.DamageCaused = damage; d.is_mainWeapon = main;
+            d.TargetLayerMask = LayerMask.GetMask("Enemies", "Obstacles", "Breakable_obstacles"); d.DamageCaused = damage; d.is_mainWeapon = main;
             d.DamageTakenDamageable = 1; d.DamageTakenNonDamageable = 1; d.is_block_same_enemy_hitted = true;
             d.InvincibilityDuration = 0f; d.DamageTakenInvincibilityDuration = 0f;
             pr.custom_damageOnTouch = d;

@@ -52,7 +52,8 @@ public static partial class Scenes
         return b;
     }
 
-    // Parasol's breakable item box: broken, it drops one of the field items the Drop_item_manager knows.
+    // Parasol's breakable item box: broken by the player's attacks (its health's death event calls Call_drop_item), it drops one
+    // of the field items the Drop_item_manager knows.
     static GameObject ItemBoxPrefab()
     {
         return UnityHost.Prefab("Item_box", g =>
@@ -60,16 +61,20 @@ public static partial class Scenes
             g.tag = "MapObject"; g.layer = Layer("Breakable_obstacles");
             g.AddComponent<BoxCollider2D>(); g.AddComponent<SpriteRenderer>();
             g.AddComponent<Drop_item_call>();
+            var h = g.AddComponent<Health>(); h.MaximumHealth = 20; h.InitialHealth = 20;
+            g.AddComponent<Death_event>().call = "Call_drop_item";
         });
     }
 
-    // A single relic dropped on the field (the Addon_manager's random_single_relic_pooler): hit, it shows a boss relic to pick up.
+    // A single relic dropped on the field (the Addon_manager's random_single_relic_pooler): walked onto, it gives a boss relic;
+    // broken by the player's attacks, it drops gold instead.
     static GameObject SingleRelicPrefab()
     {
         return UnityHost.Prefab("Random_single_relic", g =>
         {
+            g.layer = Layer("Breakable_obstacles");
             g.AddComponent<CircleCollider2D>().isTrigger = true;
-            g.AddComponent<Relic_health>();
+            var h = g.AddComponent<Relic_health>(); h.MaximumHealth = 30; h.InitialHealth = 30; h.drop_gold_amounts = 5;
             g.AddComponent<Reward_random_single_relic>().model_sprite = Child<SpriteRenderer>(g, "Model").GetComponent<SpriteRenderer>();
         });
     }

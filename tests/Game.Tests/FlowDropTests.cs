@@ -66,14 +66,23 @@ public class FlowDropTests
         UnityHost.RunUntil(() => !elixir.gameObject.activeSelf, 3f);
         Assert.False(elixir.gameObject.activeSelf);
         Assert.Equal(health.MaximumHealth - 20, health.CurrentHealth);
+        Assert.Empty(UnityHost.Exceptions);
+    }
 
-        // A broken box drops one of the field items the manager knows.
-        var box = Object.Instantiate(run.manager.GetComponent<Closed_map_game_manager>().item_box_pool.GameObjectToPool).GetComponent<Drop_item_call>();
-        box.transform.position = new Vector3(30f, 30f, 0f);
-        box.Call_drop_item();
+    [Fact]
+    public void A_box_the_run_puts_down_is_broken_by_a_shot_and_drops_a_field_item()
+    {
+        PlayerRun.Enter<Weapon_gun>();
+        var box = Infinity_mode_game_manager.instance.GetComponent<Closed_map_game_manager>().item_box_pool.GetPooledGameObject();
+        box.transform.position = new Vector3(2f, 0f, 0f);
+        box.SetActive(true);
+        PlayerRun.AimAt(box.transform.position);
+        PlayerRun.Hold(0.5f);
+        UnityHost.Run(1.5f);
+        Assert.False(box.activeSelf);
         var dropped = System.Array.Find(Object.FindObjectsOfType<Drop_item>(), d => Vector3.Distance(d.transform.position, box.transform.position) < 1.5f);
         Assert.NotNull(dropped);
-        Assert.Contains(run.drops.item_names, n => dropped.Check_item_name(n));
-        Assert.Empty(UnityHost.Exceptions);
+        Assert.Contains(Drop_item_manager.instance.item_names, n => dropped.Check_item_name(n));
+        PlayerRun.NoErrors();
     }
 }

@@ -151,6 +151,14 @@ public class FlowRelicTests
         UnityHost.Step(2);
         Assert.Contains("Green_hat_heart", m.current_have_relics);
         Assert.Equal(150, run.player.player_health.MaximumHealth);
+
+        // the other, not picked, is broken by the player's shots and drops its gold
+        second.transform.position = new Vector3(2, 0, 0);
+        PlayerRun.Hold(0.5f);
+        UnityHost.Run(1.5f);
+        Assert.False(second.gameObject.activeSelf);
+        int gold = Drop_item_manager.instance.drop_item_pool.PooledGameObjects.Count(d => d.GetComponent<Drop_item>().Check_item_name("Ethereum"));   // shown or taken
+        Assert.True(gold > 0 && gold == second.GetComponent<Relic_health>().drop_gold_amounts, "gold " + gold);
         Assert.Empty(UnityHost.Exceptions);
     }
 }

@@ -352,7 +352,7 @@ public static partial class Scenes
             w.hammer_damage_zone_pooler = Pool(g, "Damage_zone_pool", zone, 3);
             w.hammer_damage_zone_particle_pooler = Pool(g, "Damage_zone_particle_pool", Plain("Damage_zone_particle"), 3);
             w.hammer_magnetic_line_pooler = Pool(g, "Magnetic_line_pool", UnityHost.Prefab("Magnetic_line", l => { l.AddComponent<MMPoolableObject>(); l.AddComponent<LineRenderer>(); }), 3);
-            w.turret_loop_3_hammer_damage = 10;
+            w.turret_loop_3_hammer_damage = 10;   // what the slam's damage upgrade (WHA_148) adds to hammer_damage
             w.max_turret_num = 3;
             w.turret_physical_projectile_amounts = 1; w.turret_physical_projectile_damage = 9;
             w.spike_duration_time = 1f; w.elemental_wave_damage = 12;

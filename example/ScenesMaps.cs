@@ -4,7 +4,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Dorsatra.Roguelike;
+using Dorsatra.Roguelike.BehaviorTree;
 using Dorsatra.Roguelike.TopDown_Custom;
+using MoreMountains.Feedbacks;
 using MoreMountains.Tools;
 using MoreMountains.TopDownEngine;
 using NodeCanvas.BehaviourTrees;
@@ -97,12 +99,13 @@ public static partial class Scenes
     // ---- the maps' enemies under their Addressables labels (AddressableDataManager loads the map's label as the run starts) ----
     static void SparkEnemies()
     {
+        LineBombPools();
         RegisterMap("Spark", BombLoverPrefab(), RangerPrefab(), BFArmPrefab(), AdamPrefab("Adam_spark_01"));
     }
 
     static void LormevanEnemies()
     {
-        WarningPools();
+        WarningPools(); LineBombPools();
         RegisterMap("Lormevan", DarkWizardPrefab(), TweenBossPrefab(), HildPrefab(), AdamPrefab("Adam_lormevan_02"));
     }
 
@@ -178,13 +181,17 @@ public static partial class Scenes
         });
     }
 
-    static GameObject PlainProjectile(string name, float speed, float life)
+    // A boss's shot with its Model (turned to its way) and its touch damage on the player.
+    static GameObject PlainProjectile(string name, float speed, float life, int damage)
     {
         return UnityHost.Prefab(name, g =>
         {
             Child(g, "Model");
+            g.layer = Layer("Projectiles");
             g.AddComponent<CircleCollider2D>().isTrigger = true;
+            g.AddComponent<Rigidbody2D>().isKinematic = true;
             var p = g.AddComponent<Projectile>(); p.Speed = speed; p.LifeTime = life;
+            var touch = g.AddComponent<DamageOnTouch>(); touch.TargetLayerMask = LayerMask.GetMask("Player"); touch.DamageCaused = damage;
         });
     }
 
@@ -196,10 +203,11 @@ public static partial class Scenes
     }
 
     // ---- Spark's bosses ----
-    // Bomb lover: her bombs (a pooled bomb whose range indicator holds its IndicatorSettings on a child).
-    static GameObject BombLoverPrefab()
+    // A Bomb_lover_bomb (a pooled bomb whose range indicator holds its IndicatorSettings on a child); the line bomb (Bomb lover's
+    // and Adam's, set on the floor) also has its line indicator, one IndicatorSettings per line it blows along (up, right, down, left).
+    static GameObject LoverBomb(string name, bool line)
     {
-        var bomb = UnityHost.Prefab("Bomb_lover_bomb", g =>
+        return UnityHost.Prefab(name, g =>
         {
             var b = Child(g, "Bomb"); b.AddComponent<Rigidbody2D>().isKinematic = true;
             var model = Piece<SpriteRenderer>(b, "Model");
@@ -210,20 +218,53 @@ public static partial class Scenes
             bl.shadow = Child(g, "Shadow"); bl.boom_vfx = Child(g, "Boom_vfx");
             bl.boom_radius = 2f; bl.boom_damage = 20; bl.throw_time = 0.5f;
             bl.target_layer = LayerMask.GetMask("Player");
+            if (!line) return;
+            bl.is_linear_bomb = true; bl.boom_damage = 15; bl.small_boom_spawn_interval = 1.5f;
+            bl.small_bomb_vfx = Child(g, "Small_bomb_vfx"); bl.small_bomb_vfx.SetActive(false);
+            bl.line_boom_indicator = Piece<IndicatorController>(g, "Line_indicator");
+            foreach (var up in new[] { Vector3.up, Vector3.right, Vector3.down, Vector3.left })
+            {
+                var s = Piece<IndicatorSettings>(bl.line_boom_indicator.gameObject, "Line_" + up); s.transform.up = up; s.SetRange(6f); s.SetFillSpeed(1f);
+            }
         });
+    }
+
+    // The small blasts a line bomb leaves along its lines (Global_pools, found by name).
+    static void LineBombPools()
+    {
+        var pools = GameObject.Find("Global_pools");
+        if (pools.transform.Find("Bomb_lover_small_boom_pool") == null)
+            Pooler(pools, "Bomb_lover_small_boom_pool", UnityHost.Prefab("Small_boom", g => g.AddComponent<MMPoolableObject>().LifeTime = 0.5f), 12);
+    }
+
+    // Bomb lover: her thrown and set bombs and her line bombs.
+    static GameObject BombLoverPrefab()
+    {
         return MapBossPrefab("Bomb_lover", 1000, go =>
         {
             var lover = go.AddComponent<Bomb_lover_script>();
-            lover.bomb_pool = Pool(go, "Bomb_pool", bomb, 20);
+            lover.bomb_pool = Pool(go, "Bomb_pool", LoverBomb("Bomb_lover_bomb", false), 20);
+            lover.linear_bomb_pool = Pool(go, "Line_bomb_pool", LoverBomb("Line_bomb", true), 3);
             lover.throw_point = Child(go, "Throw_point").transform;
-            lover.count_per_line = 3; lover.set_interval = 0.1f; lover.interval_ang = 36f;
+            lover.count_per_line = 3; lover.set_interval = 0.1f; lover.interval_ang = 36f; lover.spawn_line_bomb_interval = 0.3f;
             Wire(lover);
+            // her tree: throw, walk setting bombs, the big bang, line bombs
+            BossTree(go, BossTrigger("Throw_bomb_ready"), new Boss_clip { call = "Throw_bomb", length = 1.5f },
+                new Boss_clip { call = "Move_and_set_bombs", length = 3f }, new Boss_clip { call = "Move_end", length = 0.5f },
+                new Boss_clip { call = "Big_bang_ready", length = 2f }, new Boss_clip { call = "Big_bang", length = 0.5f },
+                new Boss_clip { call = "Spawn_line_bomb", length = 3f });
         });
     }
 
     static GameObject RangerPrefab()
     {
-        return MapBossPrefab("Ranger", 1000, go => RangerParts(go.AddComponent<Ranger_script>()));
+        return MapBossPrefab("Ranger", 1000, go =>
+        {
+            RangerParts(go.AddComponent<Ranger_script>());
+            // her tree: three moves inside the fence (the third aims), the double shot, the snipe
+            BossTree(go, new Boss_clip { call = "Moving", length = 0.8f }, new Boss_clip { call = "Moving", length = 0.8f },
+                new Boss_clip { call = "Moving", length = 0.8f }, new Boss_clip { call = "Moving_shot", length = 0.5f }, new Boss_clip { call = "Snipe", length = 1.5f });
+        });
     }
 
     // The ranger's indicators, gun and pools (the Ranger boss, and Adam's ranger clones).
@@ -291,7 +332,7 @@ public static partial class Scenes
             PointAt(g, "Missile_start_left", new Vector3(-10, 6)); PointAt(g, "Missile_start_right", new Vector3(10, 6));
             PointAt(g, "Missile_limit_up", new Vector3(0, 5)); PointAt(g, "Missile_limit_down", new Vector3(0, -5));
         });
-        var projectile = PlainProjectile("BF_slam_projectile", 5f, 3f);
+        var projectile = PlainProjectile("BF_slam_projectile", 5f, 3f, 10);
         return MapBossPrefab("BF_arm", 3000, go =>
         {
             var arm = go.AddComponent<BF_arm_script>();
@@ -307,6 +348,9 @@ public static partial class Scenes
             var health = go.GetComponent<TopDown_custom_health>();
             health.is_boss_health = true; health.DisableModelOnDeath = false;    // its death plays on the model
             Wire(arm);
+            // its tree: the hands' slam, the missile rain, the rocket punch, the sweep
+            BossTree(go, new Boss_clip { call = "Slam", length = 3f }, new Boss_clip { call = "Missile_rain", length = 2.5f },
+                new Boss_clip { call = "Rocket_punch", length = 3.5f }, new Boss_clip { call = "Sweep", length = 3.5f });
         });
     }
 
@@ -329,19 +373,23 @@ public static partial class Scenes
             adam.shoot_particle = Piece<ParticleSystem>(go, "Shoot_particle");
             adam.bf_projectile_spawn_pos = Child(go, "Bf_spawn");
             adam.slam_interval = 0.3f; adam.shoot_time = 1;
-            adam.slam_projectile_pool = Pool(go, "Slam_projectile_pool", PlainProjectile("Slam_projectile", 6f, 3f), 8);
+            adam.slam_projectile_pool = Pool(go, "Slam_projectile_pool", PlainProjectile("Slam_projectile", 6f, 3f, 10), 8);
             adam.bunny_jump_carrot_pool = Pool(go, "Carrot_pool", EnemyBullet("Jump_carrot", 5f, 4), 16);
             adam.bunny_clone_pool = Pool(go, "Bunny_clone_pool", UnityHost.Prefab("Bunny_clone", g =>
             {
                 var c = g.AddComponent<Bunny_clone_jump_shoot>(); c.bullet_count = 8; c.jump_time = 0.5f; c.stay_time = 0.3f;
             }), 2);
             adam.spawn_bunny_count = 2; adam.bunny_drop_term = 0.1f;
-            adam.linear_bomb_pool = Pool(go, "Line_bomb_pool", UnityHost.Prefab("Line_bomb"), 3);
+            adam.linear_bomb_pool = Pool(go, "Line_bomb_pool", LoverBomb("Line_bomb", true), 3);
+            if (adam.is_lormevan) { var f = Child(go, "Boss_field").AddComponent<BoxCollider2D>(); f.size = new Vector2(30, 30); f.isTrigger = true; adam.boss_field = f; }  // the field his line bombs ring (off Spark's fence)
             adam.line_bomb_count = 3; adam.spawn_line_bomb_interval = 0.1f;
             adam.explosion_pool = Pool(go, "Explosion_pool", UnityHost.Prefab("Hero_explosion"), 3);
             adam.ranger_clone = RangerClone(go, "Ranger_clone", new Vector3(30, 0));          // held off the field, beside the stage
             adam.ranger_clone_2 = RangerClone(go, "Ranger_clone_2", new Vector3(-3, 0));
             Wire(adam);
+            // his tree: the BF ring, the jumping bunny clones, the line bombs
+            BossTree(go, new Boss_clip { call = "Shoot_bf_projectile", length = 1.5f }, new Boss_clip { call = "Spawn_jump_bunny_start", length = 2f },
+                new Boss_clip { call = "Spawn_line_bomb", length = 3f });
         });
     }
 
@@ -388,6 +436,8 @@ public static partial class Scenes
             souls.zig_zag_count_min = 1; souls.zig_zag_count_max = 2;
             souls.explosion_casting_time = 1f;
             Wire(souls);
+            // his tree: the souls go out, then he calls their explosion
+            BossTree(go, new Boss_clip { call = "Call_Spawn_Wander_Soul", length = 3f }, new Boss_clip { call = "Call_Explosion_Wander_Soul", length = 3f });
         });
     }
 
@@ -448,6 +498,10 @@ public static partial class Scenes
             go.AddComponent<Orientation_for_spark_bosses>();
             go.GetComponent<TopDown_custom_health>().is_boss_health = true;
             Wire(hild);
+            // her tree: the spear slash, the flying spears, the laser ring, the laser rampage, the shock waves
+            BossTree(go, new Boss_clip { call = "Spear_slash", length = 2.5f }, new Boss_clip { call = "Flying_spear", length = 3f },
+                new Boss_clip { call = "Hild_wa_sans", length = 3.5f }, new Boss_clip { call = "Laser_spear_rampage", length = 3.5f },
+                new Boss_clip { call = "Shock_wave", length = 3f });
             var dash = go.GetComponent<CharacterDash2D>(); dash.DashMode = CharacterDash2D.DashModes.Fixed; dash.Cooldown.Unlimited = true; dash.DashDistance = 5f; dash.DashDuration = 0.2f;
         });
     }
@@ -514,12 +568,60 @@ public static partial class Scenes
             rain.range_damage = 4; rain.damage_interval_time = 0.2f; rain.rain_life_time = 3f;
             rain.arrow_rain_count = 3; rain.arrow_shoot_interval_time = 0.3f; rain.warning_delay = 0.25f;
             rain.berserk_tick_damage = 9; rain.field_life_time = 2f;
+            // the Valkyrie ranger's scatter: orbs circling her that fire curving shots at the target (its berserk counts when the duo turns)
+            var scatter = ranger.AddComponent<Pattern_Projectile_Scatter>();
+            scatter.scatter_object_pooler = Pool(ranger, "Scatter_pool", UnityHost.Prefab("Scatter_orb", g =>
+            {
+                g.AddComponent<MMPoolableObject>();
+                var orb = g.AddComponent<Projectile_Scatter>(); orb.sprite = g.AddComponent<SpriteRenderer>();
+                orb.pooler = g.AddComponent<MMSimpleObjectPooler>(); orb.pooler.PoolSize = 4; orb.pooler.PoolCanExpand = true;
+                orb.pooler.GameObjectToPool = UnityHost.Prefab("Scatter_shot", s =>
+                {
+                    s.AddComponent<MMPoolableObject>(); s.layer = Layer("Projectiles");
+                    s.AddComponent<CircleCollider2D>().isTrigger = true; s.AddComponent<Rigidbody2D>().isKinematic = true;
+                    var touch = s.AddComponent<DamageOnTouch>(); touch.TargetLayerMask = LayerMask.GetMask("Player"); touch.DamageCaused = 5;
+                    s.AddComponent<Projectile_Bezier_Movement>();
+                });
+                orb.movement_curve = AnimationCurve.Linear(0, 0, 1, 1); orb.projectile_bezier_duration = 1f; orb.shooting_interval = 0.1f;
+                orb.real_end_point_correction_val = 3f; orb.min_control_point = 2f; orb.max_control_point = 4f;
+                orb.min_control_point_angle = 20f; orb.max_control_point_angle = 40f; orb.correction_end_angle_min = 10f; orb.correction_end_angle_max = 20f;
+            }), 6);
+            scatter.pivot_transform = ranger.transform; scatter.transform_correction_value = 1f; scatter.scatter_life_time = 3f; scatter.scatter_rotate_speed = 90f;
+            scatter.create_scatter_count = 3; scatter.one_time_projectile_count = 2; scatter.scatter_shoot_delay_time = 1f;
+            scatter.berserk_create_scatter_count = 5; scatter.berserk_one_time_projectile_count = 4; scatter.berserk_scatter_shoot_delay_time = 0.5f;
+            scatter.berserk_projectile_speed = 9f;
             duo.ranger_angry = Angry(ranger);
             duo.melee = melee; duo.ranger = ranger;
             duo.melee_blackboard = melee.GetComponent<Blackboard>(); duo.ranger_blackboard = ranger.GetComponent<Blackboard>();
             duo.melee_health = melee.GetComponent<MMHealthBar>(); duo.ranger_health = ranger.GetComponent<MMHealthBar>();
             duo.default_interval_time = 2f; duo.berserk_mode_interval_time = 1f; duo.pattern_grap_range = 7f;
-            Wire(duo); Wire(grap); Wire(whirl); Wire(rain);
+            Wire(duo); Wire(grap); Wire(whirl); Wire(rain); Wire(scatter);
+            // each half: its death feedback tells the manager (before its death event reaches the map manager), its blackboard holds
+            // the manager and the berserk turn's feedbacks, and its tree finds the player, asks the manager for the joint pattern, plays
+            // its side, and once the pattern is Berserk plays the turn (once)
+            foreach (var half in new[] { melee, ranger })
+            {
+                var feedbacks = half.transform.Find("Feedbacks").gameObject;
+                var death = Piece<MMFeedbacks>(feedbacks, "DeathFeedback");
+                var ev = Piece<Feedback_event>(death.gameObject, "Manager_event"); ev.to = duo; ev.call = half == melee ? "Melee_On_Dead" : "Ranger_On_Dead";
+                death.Feedbacks.Add(ev);
+                half.GetComponent<Health>().DeathMMFeedbacks = death;
+                var bb = half.GetComponent<Blackboard>();
+                bb.SetVariableValue("Boss_manager", duo);
+                bb.SetVariableValue("Turn_start", Piece<MMFeedbacks>(feedbacks, "Turn_angry_start"));
+                bb.SetVariableValue("Turn_end", Piece<MMFeedbacks>(feedbacks, "Turn_angry_end"));
+            }
+            void HalfTree(GameObject half, params ActionTask[] own)
+            {
+                var manager = new BBParameter<Tween_Boss_Manager> { name = "Boss_manager" };
+                BossTree(half, new ActionTask[] { new Action_find_target { target = new BBParameter<GameObject>() }, new Action_call_simple_function { boss_manager = manager } }
+                    .Concat(own).Concat(new ActionTask[] { new Boss_check { variable = "Pattern_index", value = Tween_Boss_Manager.JointPattern.Berserk },
+                    new Action_call_simple_func_delay { boss_manager = manager, start_feedbacks = new BBParameter<MMFeedbacks> { name = "Turn_start" },
+                        end_feedbacks = new BBParameter<MMFeedbacks> { name = "Turn_end" }, delay_time = 1f, end_delay = 0.5f } }).ToArray());
+            }
+            HalfTree(melee, new Boss_clip { call = "Call_ChasingStart", length = 1.5f }, new Boss_clip { call = "Call_Grap", length = 1.5f });
+            HalfTree(ranger, new Boss_clip { call = "Call_Drawing", length = 0.5f }, new Boss_clip { call = "Call_Shooting", length = 2f },
+                new Boss_clip { call = "Create_Projectile_Scatter", length = 1.5f });
         });
     }
 
@@ -541,4 +643,20 @@ public static partial class Scenes
         b.boundary_type = type; b.offset = 2f; b.recognize_interval = 0.2f;
         b.target_layer = LayerMask.GetMask("Player", "Enemies");
     }
+}
+
+// A feedback of a prefab's MMFeedbacks whose play event (wired in the inspector, as MMFeedbackEvents) calls a method on another of its objects.
+public class Feedback_event : MoreMountains.Feedbacks.MMFeedback
+{
+    public Component to;
+    public string call;
+    public override void Play(Vector3 position, float feedbacksIntensity = 1.0f) { base.Play(position, feedbacksIntensity); if (Active) to.SendMessage(call); }
+}
+
+// The graph's check of a blackboard variable (NodeCanvas's CheckVariable condition): the branch after it plays only while it holds.
+public class Boss_check : ActionTask
+{
+    public string variable;
+    public object value;
+    protected override void OnExecute() { var v = blackboard.GetVariable(variable); EndAction(v != null && Equals(v.value, value)); }
 }

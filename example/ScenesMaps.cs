@@ -198,7 +198,7 @@ public static partial class Scenes
     static IndicatorController BossIndicator(GameObject parent, string name, int lines = 0)
     {
         var i = Piece<IndicatorController>(parent, name);
-        for (int k = 0; k < lines; k++) Piece<LineIndicator>(i.gameObject, "Line" + k);
+        for (int k = 0; k < lines; k++) Child<LineIndicator>(i.gameObject, "Line" + k).AddComponent<IndicatorSettings>();   // each line with its settings
         return i;
     }
 
@@ -580,7 +580,7 @@ public static partial class Scenes
                     s.AddComponent<MMPoolableObject>(); s.layer = Layer("Projectiles");
                     s.AddComponent<CircleCollider2D>().isTrigger = true; s.AddComponent<Rigidbody2D>().isKinematic = true;
                     var touch = s.AddComponent<DamageOnTouch>(); touch.TargetLayerMask = LayerMask.GetMask("Player"); touch.DamageCaused = 5;
-                    s.AddComponent<Projectile_Bezier_Movement>();
+                    var curve = s.AddComponent<Projectile_Bezier_Movement>(); curve.duration = 1f; curve.movement_curve = AnimationCurve.Linear(0, 0, 1, 1);
                 });
                 orb.movement_curve = AnimationCurve.Linear(0, 0, 1, 1); orb.projectile_bezier_duration = 1f; orb.shooting_interval = 0.1f;
                 orb.real_end_point_correction_val = 3f; orb.min_control_point = 2f; orb.max_control_point = 4f;

@@ -68,39 +68,40 @@ public class BossAdamTests
         Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
     }
 
-    [Fact]
-    public void Adam_fires_the_bf_ring_drops_jumping_bunny_clones_that_spray_carrots_plants_line_bombs_and_drops_the_relic_chest()
+    [Theory]
+    [InlineData("Spark", "Adam_spark_01")]
+    [InlineData("Lormevan", "Adam_lormevan_02")]
+    public void Adam_tree_fires_the_bf_ring_that_hurts_drops_bunny_clones_spraying_carrots_plants_line_bombs_round_his_field_and_he_drops_the_relic_chest(string map, string id)
     {
-        var adam = Adam(out var boss);
-        var cam = Camera.main; cam.orthographicSize = 5f; cam.transform.position = new Vector3(0, 0, -10);
+        var boss = MapWorld.BossWave(map, id);
+        var adam = boss.GetComponent<Adam_script>();
+        var health = Dorsatra.Roguelike.TopDown_Custom.TopDown_custom_myCharacter.instance.GetComponent<Health>();
+        boss.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove = false;
+        boss.transform.position = new Vector3(0, 4);
 
-        // BF ring: after the slam wait, eight projectiles leave the spawn point 45° apart.
-        adam.Shoot_bf_projectile();
-        Assert.True(adam.spawner_particle.activeSelf);
-        UnityHost.Run(0.35f);
+        // BF ring: eight projectiles leave the spawn point 45° apart; one reaching the player hurts her.
+        UnityHost.RunUntil(() => BossWorld.Active(adam.slam_projectile_pool) == 8, 2f);
         var ring = adam.slam_projectile_pool.PooledGameObjects.Where(g => g.activeSelf).Select(g => g.GetComponent<Projectile>()).ToList();
-        Assert.Equal(8, ring.Count);
         var angles = ring.Select(p => Mathf.Repeat(Mathf.Round(Mathf.Atan2(p.Direction.y, p.Direction.x) * Mathf.Rad2Deg), 360f)).OrderBy(a => a).ToList();
         Assert.Equal(new[] { 0f, 45f, 90f, 135f, 180f, 225f, 270f, 315f }, angles);
-        Assert.False(adam.spawner_particle.activeSelf);
+        health.transform.position = ring[0].transform.position + ring[0].Direction * 0.5f;
+        var hp = health.CurrentHealth;
+        UnityHost.RunUntil(() => health.CurrentHealth < hp, 1f);
+        Assert.Equal(hp - 10, health.CurrentHealth);
 
-        // Bunny clones drop inside the camera view, land, spray eight carrots each, and vanish.
-        adam.Spawn_jump_bunny_start();
-        UnityHost.Run(0.15f);
-        var bunnies = adam.bunny_clone_pool.PooledGameObjects.Where(g => g.activeSelf).ToList();
-        Assert.Equal(2, bunnies.Count);
-        Assert.All(bunnies, b => { Assert.InRange(b.transform.position.x, -10f, 10f); Assert.InRange(b.transform.position.y, -5.01f, 5.01f); });
-        UnityHost.Run(0.55f);
-        Assert.Equal(16, BossWorld.Active(adam.bunny_jump_carrot_pool));
-        UnityHost.Run(0.4f);
-        Assert.All(bunnies, b => Assert.False(b.activeSelf));
+        // Bunny clones drop, land and spray eight carrots each.
+        health.transform.position = new Vector3(0, -12);
+        UnityHost.RunUntil(() => BossWorld.Active(adam.bunny_jump_carrot_pool) == 16, 3f);
+        Assert.Equal(2, BossWorld.Active(adam.bunny_clone_pool));
 
-        // Line bombs around the fence centre, one per interval, 3-5 units out.
-        adam.Spawn_line_bomb();
-        UnityHost.Run(0.35f);
+        // Line bombs around his field's centre (Spark's fence; on Lormevan the prefab's own field), 3-5 units out; each blows along its lines.
+        UnityHost.RunUntil(() => BossWorld.Active(adam.linear_bomb_pool) == 3, 4f);
         var bombs = adam.linear_bomb_pool.PooledGameObjects.Where(g => g.activeSelf).ToList();
-        Assert.Equal(3, bombs.Count);
-        Assert.All(bombs, b => Assert.InRange(Vector3.Distance(b.transform.position, GameObject.FindGameObjectWithTag("Fence").transform.position), 2.99f, 5.01f));
+        Assert.All(bombs, b => Assert.InRange(Vector3.Distance(b.transform.position, adam.boss_field.transform.position), 2.99f, 5.01f));
+        health.transform.position = bombs[0].transform.position + new Vector3(3, 0);
+        hp = health.CurrentHealth;
+        UnityHost.RunUntil(() => health.CurrentHealth < hp, 2f);
+        Assert.True(health.CurrentHealth <= hp - 15);
 
         BossWorld.Kill(boss);
         UnityHost.Step(3);

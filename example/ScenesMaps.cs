@@ -498,10 +498,11 @@ public static partial class Scenes
             go.AddComponent<Orientation_for_spark_bosses>();
             go.GetComponent<TopDown_custom_health>().is_boss_health = true;
             Wire(hild);
-            // her tree: the spear slash, the flying spears, the laser ring, the laser rampage, the shock waves
+            // her tree: the spear slash, the flying spears, the laser ring, the laser rampage, the shock waves, the ultimate
             BossTree(go, new Boss_clip { call = "Spear_slash", length = 2.5f }, new Boss_clip { call = "Flying_spear", length = 3f },
                 new Boss_clip { call = "Hild_wa_sans", length = 3.5f }, new Boss_clip { call = "Laser_spear_rampage", length = 3.5f },
-                new Boss_clip { call = "Shock_wave", length = 3f });
+                new Boss_clip { call = "Shock_wave", length = 3f }, new Boss_clip { call = "Ultimate_attck_ready", length = 1.6f },
+                new Boss_clip { call = "Ultimate_attack", length = 2.9f }, new Boss_clip { call = "Ultimate_attck_end", length = 1.5f });
             var dash = go.GetComponent<CharacterDash2D>(); dash.DashMode = CharacterDash2D.DashModes.Fixed; dash.Cooldown.Unlimited = true; dash.DashDistance = 5f; dash.DashDuration = 0.2f;
         });
     }

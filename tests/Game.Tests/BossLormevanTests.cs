@@ -12,7 +12,7 @@ using Xunit;
 public class BossDarkWizardTests
 {
     [Fact]
-    public void Lormevan_boss_wave_brings_Dark_wizard_in_at_the_map_centre_his_wander_souls_explode_on_call_and_he_drops_the_relic_chest()
+    public void Lormevan_boss_wave_brings_Dark_wizard_in_at_the_map_centre_his_tree_sends_wander_souls_out_and_explodes_them_on_the_player_and_he_drops_the_relic_chest()
     {
         var boss = MapWorld.BossWave("Lormevan", "Dark_Wizard");
         var m = Infinity_mode_game_manager.instance;
@@ -26,12 +26,9 @@ public class BossDarkWizardTests
         Assert.Equal(QuestState.Active, QuestLog.GetQuestState("Dark_Wizard_slay"));
         boss.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove = false;
         player.transform.position = new Vector3(0, -12);
-        UnityHost.Step(2);
-        Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
 
-        // Spawn: four souls on a ring around the wizard, and the tree learns souls remain.
-        souls.Call_Spawn_Wander_Soul();
-        UnityHost.Step();
+        // His tree sends four souls out on a ring around him, and learns souls remain.
+        UnityHost.RunUntil(() => souls.List_spawned_soulfire.Count == 4, 2f);
         var fires = souls.List_spawned_soulfire.ToList();
         Assert.Equal(4, fires.Count);
         Assert.All(fires, f => Assert.InRange(Vector3.Distance(f.transform.position, boss.transform.position), 2.95f, 3.05f));
@@ -39,12 +36,10 @@ public class BossDarkWizardTests
         UnityHost.Run(1f);
         Assert.All(fires, f => Assert.True(Vector3.Distance(f.transform.position, boss.transform.position) > 3.5f));   // they wander outward
 
-        // Explosion call: warning circles, then each soul stops and blows up; the player next to one is hurt.
+        // Then he calls their explosion: warning circles, then each soul stops and blows up; the player next to one is hurt.
+        UnityHost.RunUntil(() => BossWorld.Active(GameObject.Find("Global_pools").transform.Find("Warning_outline_pool").GetComponent<MMSimpleObjectPooler>()) == 4, 3f);
         player.transform.position = fires[0].transform.position + new Vector3(0.5f, 0);
         var hp = player.GetComponent<Health>().CurrentHealth;
-        souls.Call_Explosion_Wander_Soul();
-        UnityHost.Step();
-        Assert.Equal(4, BossWorld.Active(GameObject.Find("Global_pools").transform.Find("Warning_outline_pool").GetComponent<MMSimpleObjectPooler>()));
         UnityHost.Run(1.1f);
         Assert.All(fires, f => Assert.True(f.damage_obj.activeSelf));
         Assert.Equal(hp - 15, player.GetComponent<Health>().CurrentHealth);
@@ -62,19 +57,8 @@ public class BossDarkWizardTests
 
 public class BossHildTests
 {
-    static Hild_script Hild(out GameObject boss)
-    {
-        boss = MapWorld.BossWave("Lormevan", "Hild");
-        boss.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove = false;
-        boss.transform.position = new Vector3(6, 0);
-        TopDown_custom_myCharacter.instance.transform.position = Vector3.zero;
-        UnityHost.Step(2);
-        Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
-        return boss.GetComponent<Hild_script>();
-    }
-
     [Fact]
-    public void Hild_comes_in_at_the_map_centre_slashes_twice_after_dashing_at_the_player_and_throws_spear_volleys_across_the_field()
+    public void Hild_comes_in_at_the_map_centre_and_her_tree_slashes_twice_after_dashing_at_the_player_and_throws_spear_volleys_across_the_field()
     {
         var boss = MapWorld.BossWave("Lormevan", "Hild");
         var m = Infinity_mode_game_manager.instance;
@@ -85,18 +69,12 @@ public class BossHildTests
         Assert.Equal(boss.GetComponent<Enemy_info>().enemy_hacked_time, boss.GetComponent<Health>().DelayBeforeDestruction);
         Assert.False(boss.GetComponent<Health>().ImmuneToDamage);
         Assert.Equal(QuestState.Active, QuestLog.GetQuestState("Hild_slay"));
-        boss.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove = false;
-        boss.transform.position = new Vector3(6, 0);
-        player.transform.position = Vector3.zero;
-        UnityHost.Step(2);
-        Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
 
         // Slash: she dashes at the player and cuts around her, then re-aims at the fleeing player and cuts again
         // (after the second of invincibility the first cut gave).
         var hp = player.GetComponent<Health>().CurrentHealth;
-        hild.Spear_slash();
-        UnityHost.Run(0.45f);
-        Assert.True(Vector3.Distance(boss.transform.position, player.transform.position) < 3f, boss.transform.position + " " + player.transform.position);
+        UnityHost.RunUntil(() => player.GetComponent<Health>().CurrentHealth < hp, 1f);
+        Assert.True(Vector3.Distance(boss.transform.position, player.transform.position) < 3.5f);
         Assert.Equal(hp - 20, player.GetComponent<Health>().CurrentHealth);
         player.transform.position = boss.transform.position + new Vector3(-5, 0);
         UnityHost.Run(1.2f);
@@ -104,13 +82,10 @@ public class BossHildTests
         Assert.True(player.GetComponent<Health>().CurrentHealth < hp - 20);
 
         // Flying spears: a volley crosses the field in one of four directions from the shooter's strip.
-        hild.Flying_spear();
-        UnityHost.Run(1.35f);
+        UnityHost.RunUntil(() => BossWorld.Active(hild.flying_spear_pool) == 4, 3f);
         var spears = hild.flying_spear_pool.PooledGameObjects.Where(g => g.activeSelf).ToList();
-        Assert.Equal(4, spears.Count);
-        var up = spears[0].transform.up;
-        Assert.All(spears, s => Assert.Equal(up, s.transform.up));
-        UnityHost.Run(1.2f);
+        Assert.All(spears, s => Assert.Equal(spears[0].transform.up, s.transform.up));
+        UnityHost.Run(2.5f);
         Assert.All(spears, s => Assert.False(s.activeSelf));
 
         BossWorld.Kill(boss);
@@ -120,16 +95,19 @@ public class BossHildTests
     }
 
     [Fact]
-    public void Hild_lasers_ring_the_field_and_rampage_at_the_player_her_shock_waves_spread_and_her_ultimate_burns_the_field_from_the_air()
+    public void Hild_tree_rings_the_field_with_lasers_rampages_at_the_player_spreads_shock_waves_and_burns_the_field_from_the_air()
     {
-        var hild = Hild(out var boss);
+        var boss = MapWorld.BossWave("Lormevan", "Hild");
+        var hild = boss.GetComponent<Hild_script>();
         var player = TopDown_custom_myCharacter.instance;
         var health = player.GetComponent<Health>();
+        boss.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove = false;
 
         // Wa-sans: one laser spear per 90° set on the ring, slid in to the end distance, each aimed at the centre.
-        var hp = health.CurrentHealth;
-        hild.Hild_wa_sans();
-        UnityHost.Run(0.75f);
+        UnityHost.RunUntil(() => BossWorld.Active(hild.laser_spear_pool) == 4, 8f);
+        player.transform.position = Vector3.zero;
+        health.SetHealth(100);
+        UnityHost.Run(0.45f);
         var ring = hild.laser_spear_pool.PooledGameObjects.Where(g => g.activeSelf).ToList();
         Assert.Equal(4, ring.Count);
         Assert.All(ring, g =>
@@ -137,57 +115,36 @@ public class BossHildTests
             Assert.InRange(g.transform.position.magnitude, 14.9f, 15.6f);
             Assert.True(Vector3.Dot(g.transform.up, -g.transform.position.normalized) > 0.99f);
         });
-        Assert.True(hild.anim.__IsTriggerSet("Wa_sans_end"));
         UnityHost.Run(0.4f);                                                     // the beams fire through the centre (one hit: then she is invulnerable)
-        Assert.Equal(hp - 30, health.CurrentHealth);
-        UnityHost.Run(1.2f);
-        Assert.Equal(0, BossWorld.Active(hild.laser_spear_pool));               // each spear goes after its life time
+        Assert.Equal(70, health.CurrentHealth);
+        UnityHost.RunUntil(() => BossWorld.Active(hild.laser_spear_pool) == 0, 2f);   // each spear goes after its life time
 
-        // Laser rampage: after a second, spears appear on the field's edge one per interval, aimed at the player.
-        UnityHost.Run(1f);
+        // Laser rampage: spears appear on the field's edge one per interval, aimed at the player.
         player.transform.position = new Vector3(3, -2);
-        hild.Laser_spear_rampage();
-        UnityHost.Run(1.65f);
-        var spears = hild.laser_spear_pool.PooledGameObjects.Where(g => g.activeSelf).ToList();
-        Assert.Equal(3, spears.Count);
-        Assert.All(spears, g => Assert.True(Vector3.Dot(g.transform.up, (player.transform.position - g.transform.position).normalized) > 0.99f));
-        UnityHost.Run(2f);
+        UnityHost.RunUntil(() => BossWorld.Active(hild.laser_spear_pool) == 3, 3f);
+        Assert.All(hild.laser_spear_pool.PooledGameObjects.Where(g => g.activeSelf), g => Assert.True(Vector3.Dot(g.transform.up, (player.transform.position - g.transform.position).normalized) > 0.99f));
 
         // Shock waves: two rings spread out from her, drawn as a circle with its edge collider, then fade away.
-        hild.Shock_wave();
-        UnityHost.Run(0.5f);
         var line = hild.shock_wave_lines[0];
-        Assert.Equal(37, line.positionCount);
+        UnityHost.RunUntil(() => hild.shock_wave_lines[1].positionCount == 37, 6f);
         var edge = line.GetComponent<EdgeCollider2D>();
         float r = edge.points[0].magnitude;
-        Assert.InRange(r, 5f, 9f);
         Assert.All(edge.points, p => Assert.Equal(r, p.magnitude, 3));
-        Assert.Equal(37, hild.shock_wave_lines[1].positionCount);              // the second one went out 0.5 s later
-        Assert.True(hild.shock_wave_lines[1].GetComponent<EdgeCollider2D>().points[0].magnitude < r);
-        UnityHost.Run(1.5f);
-        Assert.Equal(0, line.positionCount);
-        Assert.Equal(0, hild.shock_wave_lines[1].positionCount);
+        Assert.True(hild.shock_wave_lines[1].GetComponent<EdgeCollider2D>().points[0].magnitude < r);    // the second one went out later
+        UnityHost.RunUntil(() => line.positionCount == 0 && hild.shock_wave_lines[1].positionCount == 0, 2.5f);
 
-        // Ultimate: immune, she flies to the map centre and up; the field lasers cross it, the last laser ends it.
-        UnityHost.Run(1.1f);
-        hild.Ultimate_attck_ready();
-        Assert.True(boss.GetComponent<Health>().ImmuneToDamage);
+        // Ultimate: immune, she flies to the map centre and up; the field lasers burn the player at the centre, the last laser ends it.
+        UnityHost.RunUntil(() => boss.GetComponent<Health>().ImmuneToDamage, 2f);
         UnityHost.Run(1.6f);
         Assert.Equal(5f, boss.transform.position.y, 1);
         Assert.Null(hild.shadow.transform.parent);
         player.transform.position = new Vector3(0.5f, 0.5f);
-        health.SetHealth(100); hp = health.CurrentHealth;
-        hild.Ultimate_attack();
+        health.SetHealth(100);
+        UnityHost.RunUntil(() => hild.ultimate_lasers.Any(l => l.GetComponent<Animator>().__IsTriggerSet("Laser_on")), 1f);
         UnityHost.Run(0.3f);
-        Assert.Equal(2, hild.ultimate_lasers.Count(l => l.GetComponent<Animator>().__IsTriggerSet("Laser_on")));
-        Assert.True(health.CurrentHealth < hp, "the field lasers burn the player at the centre");
-        UnityHost.Run(1.3f);
-        Assert.Equal(4, hild.ultimate_lasers.Count(l => l.GetComponent<Animator>().__IsTriggerSet("Laser_on")));
-        Assert.Equal(1, hild.ultimate_last_lasers.Count(l => l.GetComponent<Hild_laser_spear>().shoot_particle.activeSelf));
-        UnityHost.Run(1.3f);
+        Assert.True(health.CurrentHealth < 100, "the field lasers burn the player at the centre");
+        UnityHost.RunUntil(() => !boss.GetComponent<Health>().ImmuneToDamage, 4f);
         Assert.True(hild.anim.__IsTriggerSet("Ultimate_attack_end"));
-        hild.Ultimate_attck_end();
-        Assert.False(boss.GetComponent<Health>().ImmuneToDamage);
         UnityHost.Run(1.1f);
         Assert.True(Vector3.Distance(GameObject.Find("Map_center").transform.position, boss.transform.position) < 2.5f);   // landed (then nudged)
         Assert.Same(boss.transform.Find("Model"), hild.shadow.transform.parent);

@@ -531,7 +531,7 @@ public static partial class Scenes
             go.AddComponent<PolyNavAgent_with_TopDownEngine>();
             var info = go.AddComponent<Enemy_info>(); info.enemy_id = "TweenBoss"; info.type = Enemy_tag.Boss;
             go.AddComponent<BehaviourTreeOwner>().enabled = false;
-            var melee = BossBody(Child(go, "Tween_melee"), "Tween_melee", 1000);
+            var melee = BossBody(Child(go, "Tween_melee"), "Valkyrie_Melee", 1000);   // (the halves' enemy ids the Lormevan manager knows)
             melee.transform.localPosition = new Vector3(-5, 0);
             var grap = melee.AddComponent<Pattern_DariusGrap>();
             var chain = Child(melee, "Chain");
@@ -547,7 +547,7 @@ public static partial class Scenes
             whirl.rock_weapon = Piece<Rock_Fall_Weapon>(melee, "Rock_weapon");
             whirl.wall_detector = Piece<Wall_Detector>(melee, "Wall_detector");
             duo.melee_angry = Angry(melee);
-            var ranger = BossBody(Child(go, "Tween_ranger"), "Tween_ranger", 1000);
+            var ranger = BossBody(Child(go, "Tween_ranger"), "Valkyrie_Ranger", 1000);
             ranger.transform.localPosition = new Vector3(5, 0);
             var rain = ranger.AddComponent<Pattern_ArrowRain>();
             var bow = Child(ranger, "Arrow_rain_weapon");

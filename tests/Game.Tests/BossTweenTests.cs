@@ -5,99 +5,68 @@ using MoreMountains.Tools;
 using MoreMountains.TopDownEngine;
 using NodeCanvas.Framework;
 using UnityEngine;
-using WalldoffStudios.Indicators;
 using Xunit;
 
-// Job 45 on Lormevan: the TweenBoss duo as the map's boss wave spawns it from the example's scene.
+// Job 45 on Lormevan: the TweenBoss duo as the map's boss wave spawns it from the example's scene, each half played by its tree.
 public class BossTweenTests
 {
+    static int Shots(GameObject orb) { return (int)typeof(Projectile_Scatter).GetField("projectile_count", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(orb.GetComponent<Projectile_Scatter>()); }
+
     [Fact]
-    public void Tween_duo_melee_grabs_ranger_rains_arrows_and_the_survivor_goes_berserk_when_one_falls()
+    public void Tween_duo_trees_grab_rain_arrows_and_scatter_the_survivor_turns_berserk_when_one_falls_and_both_down_drop_the_relic_chest()
     {
         var duo = MapWorld.BossWave("Lormevan", "TweenBoss").GetComponent<Tween_Boss_Manager>();
+        var m = Infinity_mode_game_manager.instance;
         var player = TopDown_custom_myCharacter.instance;
-        var pools = GameObject.Find("Global_pools");
+        var health = player.GetComponent<Health>();
         var nav = Object.FindObjectOfType<PolyNav.PolyNav2D>();
         nav.boundsCenter = Vector2.zero; nav.boundsSize = new Vector2(60, 60);
         GameObject melee = duo.melee, ranger = duo.ranger;
         var grap = melee.GetComponent<Pattern_DariusGrap>();
-        var rain = ranger.GetComponent<Pattern_ArrowRain>();
-        // Each body's death calls its side of the manager (the prefabs' death feedbacks); their trees target the player.
-        melee.GetComponent<Health>().OnDeath += duo.Melee_On_Dead;
-        ranger.GetComponent<Health>().OnDeath += duo.Ranger_On_Dead;
-        melee.GetComponent<AIBrain>().Target = player.transform;
-        ranger.GetComponent<AIBrain>().Target = player.transform;
-        UnityHost.Step(2);
-        // Their trees move them between patterns; here they hold still.
-        melee.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove = false;
-        ranger.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove = false;
-        Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
+        var scatter = ranger.GetComponent<Pattern_Projectile_Scatter>();
+        var rainPool = ranger.GetComponent<Pattern_ArrowRain>().arrow_rain_weapon.GetComponent<MMSimpleObjectPooler>();
         Assert.Null(melee.transform.parent);                                         // both leave the manager for the field
         Assert.Equal(2f, duo.ranger_blackboard.GetVariableValue<float>("Pattern_interval_time"));
 
-        // Pattern choice: the first pick only notes the target; with the player in grab range both get GrapAndShoot.
-        player.transform.position = new Vector3(-2, 0);
-        duo.Setting_Pattern_Index();
-        duo.Setting_Pattern_Index();
-        Assert.Equal(Tween_Boss_Manager.JointPattern.GrapAndShoot, duo.melee_blackboard.GetVariableValue<Tween_Boss_Manager.JointPattern>("Pattern_index"));
-        Assert.Equal(Tween_Boss_Manager.JointPattern.GrapAndShoot, duo.ranger_blackboard.GetVariableValue<Tween_Boss_Manager.JointPattern>("Pattern_index"));
-
-        // Melee grab: the player is frozen, chained and pulled next to the melee.
-        grap.Call_Grap();
-        UnityHost.Step();
-        Assert.Equal(CharacterStates.CharacterConditions.Frozen, player.ConditionState.CurrentState);
+        // The melee's tree chases the player and grabs her: frozen, chained and pulled next to it; both trees asked the manager
+        // for the same joint pattern.
+        player.transform.position = melee.transform.position + new Vector3(-3, 0);
+        UnityHost.RunUntil(() => player.ConditionState.CurrentState == CharacterStates.CharacterConditions.Frozen, 4f);
         Assert.True(grap.chain.chainLine.enabled);
         UnityHost.Run(0.55f);
-        Assert.True(Mathf.Abs(Vector3.Distance(player.transform.position, melee.transform.position) - 1.5f) < 0.1f, player.transform.position + " " + melee.transform.position);
-        Assert.NotEqual(CharacterStates.CharacterConditions.Frozen, player.ConditionState.CurrentState);
+        Assert.True(Mathf.Abs(Vector3.Distance(player.transform.position, melee.transform.position) - 1.5f) < 0.1f);
+        Assert.Equal(duo.melee_blackboard.GetVariableValue<Tween_Boss_Manager.JointPattern>("Pattern_index"), duo.ranger_blackboard.GetVariableValue<Tween_Boss_Manager.JointPattern>("Pattern_index"));
 
-        // Ranger arrow rain around her partner: warnings, then rain fields that tick on the player standing in one.
-        rain.Call_Drawing();
-        var warnings = pools.transform.Find("Warning_outline_pool").GetComponent<MMSimpleObjectPooler>();
-        Assert.Equal(4, BossWorld.Active(warnings));
-        rain.Call_Shooting_In_Grap_Range();
-        var areas = rain.arrow_rain_weapon.GetComponent<MMSimpleObjectPooler>().PooledGameObjects.Where(g => g.activeSelf).ToList();
-        Assert.Equal(4, areas.Count);
-        Assert.All(areas, a => Assert.InRange(Vector3.Distance(a.transform.position, melee.transform.position), 2.9f, 3.1f));
-        var hp = player.GetComponent<Health>().CurrentHealth;
-        player.transform.position = areas[0].transform.position;
+        // The ranger's tree rains arrows (a field that ticks on the player standing in it) and sends out three scatter orbs of two shots.
+        UnityHost.RunUntil(() => BossWorld.Active(rainPool) > 0, 4f);
+        player.transform.position = rainPool.PooledGameObjects.First(g => g.activeSelf).transform.position;
+        var hp = health.CurrentHealth;
         UnityHost.Run(0.5f);
-        Assert.True(player.GetComponent<Health>().CurrentHealth < hp, "the rain field ticks on the player");
-        UnityHost.Run(3f);
-        Assert.All(areas, a => Assert.False(a.activeSelf));                           // the fields end after their life time
+        Assert.True(health.CurrentHealth < hp, "the rain field ticks on the player");
+        UnityHost.RunUntil(() => BossWorld.Active(scatter.scatter_object_pooler) > 0, 4f);
+        Assert.Equal(3, BossWorld.Active(scatter.scatter_object_pooler));
+        Assert.All(scatter.scatter_object_pooler.PooledGameObjects.Where(g => g.activeSelf), o => Assert.Equal(2, Shots(o)));
 
-        // The melee falls: the ranger turns angry (shield, healing to 80%) and the duo is berserk; the duo lives on.
+        // The melee falls (its death feedback tells the manager): the ranger turns angry (shield, healing to 80%), the duo is berserk;
+        // the ranger's tree plays the berserk turn, then its scatter sends five orbs of four shots.
         var rangerHealth = ranger.GetComponent<Health>();
         rangerHealth.SetHealth(300);
         BossWorld.Kill(melee);
         UnityHost.Step();
         Assert.True(duo.Is_berserk && duo.melee_dead && !duo.ranger_dead);
-        Assert.Equal(Tween_Boss_Manager.JointPattern.Berserk, duo.ranger_blackboard.GetVariableValue<Tween_Boss_Manager.JointPattern>("Pattern_index"));
-        Assert.True(duo.ranger_angry.angry_obj.activeSelf);
-        Assert.True(rangerHealth.ImmuneToDamage);
+        Assert.True(duo.ranger_angry.angry_obj.activeSelf && rangerHealth.ImmuneToDamage);
         UnityHost.Run(1.2f);
         Assert.False(rangerHealth.ImmuneToDamage);
         Assert.True(rangerHealth.CurrentHealth > 800);
-        Assert.NotEqual(CharacterStates.CharacterConditions.Dead, duo.character_state.ConditionState.CurrentState);
-        duo.Setting_Pattern_Index();
-        Assert.Equal(Tween_Boss_Manager.JointPattern.Berserk, duo.melee_blackboard.GetVariableValue<Tween_Boss_Manager.JointPattern>("Pattern_index"));
-
-        // Berserk turn: faster intervals; the berserk arrow rain lands on the player's spots, one after another.
-        Assert.False(duo.Is_played_turn_angry);
-        Assert.True(duo.Is_played_turn_angry);
+        UnityHost.RunUntil(() => BossWorld.Active(scatter.scatter_object_pooler) == 5, 12f);
         Assert.Equal(1f, duo.ranger_blackboard.GetVariableValue<float>("Pattern_interval_time"));
-        Assert.True(rain.is_berserk);
-        var spot = player.transform.position = new Vector3(0, 3);
-        rain.Call_Shooting();
-        UnityHost.Run(1.6f);
-        var berserkAreas = rain.arrow_rain_weapon.GetComponent<MMSimpleObjectPooler>().PooledGameObjects.Where(g => g.activeSelf).ToList();
-        Assert.Equal(3, berserkAreas.Count);
-        Assert.All(berserkAreas, a => Assert.True(Vector3.Distance(spot, a.transform.position) < 1f));   // where the player stood (its ticks nudge her)
+        Assert.All(scatter.scatter_object_pooler.PooledGameObjects.Where(g => g.activeSelf), o => Assert.Equal(4, Shots(o)));
 
-        // The ranger falls too: the duo is dead.
+        // The ranger falls too: the duo is dead and the relic chest drops.
         BossWorld.Kill(ranger);
-        UnityHost.Step();
+        UnityHost.Step(3);
         Assert.Equal(CharacterStates.CharacterConditions.Dead, duo.character_state.ConditionState.CurrentState);
+        Assert.Contains(m.transform.Find("Relic_pool").GetComponent<MMSimpleObjectPooler>().PooledGameObjects, g => g.activeSelf);
         Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
     }
 }

@@ -387,9 +387,25 @@ public static partial class Scenes
             adam.ranger_clone = RangerClone(go, "Ranger_clone", new Vector3(30, 0));          // held off the field, beside the stage
             adam.ranger_clone_2 = RangerClone(go, "Ranger_clone_2", new Vector3(-3, 0));
             Wire(adam);
-            // his tree: the BF ring, the jumping bunny clones, the line bombs
-            BossTree(go, new Boss_clip { call = "Shoot_bf_projectile", length = 1.5f }, new Boss_clip { call = "Spawn_jump_bunny_start", length = 2f },
-                new Boss_clip { call = "Spawn_line_bomb", length = 3f });
+            // on Lormevan, his copy of the Dark wizard's souls: they circle him (a rotating ring) and blow up in turn
+            var souls = adam.is_lormevan ? go.AddComponent<AdamPattern_CopySpawnWanderSoul>() : null;
+            if (souls != null)
+            {
+                souls.soul_pool = Pool(go, "Adam_soul_pool", UnityHost.Prefab("Adam_soul", g =>
+                {
+                    var soul = g.AddComponent<AdamSoulFire>();
+                    soul.model_obj = Child<SpriteRenderer>(g, "Model"); soul.model_renderer = soul.model_obj.GetComponent<SpriteRenderer>();
+                    soul.explosion_damage_script = Piece<Collider_TriggerEnter_Damage_Script>(g, "Explosion");
+                    soul.explosion_damage_script.gameObject.SetActive(false);
+                }), 4);
+                souls.rotateObject = Piece<MMAutoRotate>(go, "Soul_ring");
+                souls.wander_soul_count = 4; souls.spawn_distance = 3f; souls.distance_move_max = 5f; souls.distance_move_min = 2f; souls.explosion_interval_time = 10f;
+            }
+            // his tree: the BF ring, the jumping bunny clones, the line bombs (on Lormevan then his souls, called off at the end)
+            var steps = new List<ActionTask> { new Boss_clip { call = "Shoot_bf_projectile", length = 1.5f }, new Boss_clip { call = "Spawn_jump_bunny_start", length = 2f },
+                new Boss_clip { call = "Spawn_line_bomb", length = 3f } };
+            if (souls != null) steps.AddRange(new[] { new Boss_clip { call = "Call_Spawn_Wander_Soul", length = 4f }, new Boss_clip { call = "Call_Destroy_SoulFire" } });
+            BossTree(go, steps.ToArray());
         });
     }
 

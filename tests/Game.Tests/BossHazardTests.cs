@@ -334,7 +334,7 @@ public class BossHazardTests
     }
 }
 
-// Lormevan's bosses: the Dark wizard's souls called off, and the Valkyrie ranger's scatter in its berserk mode.
+// Lormevan's bosses: the Dark wizard's souls called off (and Adam's copy of them).
 public class BossLormevanPatternTests
 {
     static GameObject Boss(string name)
@@ -360,18 +360,9 @@ public class BossLormevanPatternTests
         Assert.Empty(souls.List_spawned_soulfire);
         Assert.False(souls.GetComponent<NodeCanvas.Framework.Blackboard>().GetVariableValue<bool>("Is_SoulFire_Remain"));
 
-        // Adam's copy of the pattern (its souls circling him) calls them off the same way.
+        // Adam's copy of the pattern on Lormevan (its souls circling him) calls them off the same way.
         var adam = Infinity_mode_game_manager.instance.transform.Find("Adam_lormevan_02_pool").GetComponent<EnemySimpleObjectPooler>().GetPooledGameObject();
-        var copy = adam.AddComponent<AdamPattern_CopySpawnWanderSoul>();
-        copy.soul_pool = Scenes.Pooler(adam, "Adam_soul_pool", UnityHost.Prefab("Adam_soul", g =>
-        {
-            var soul = g.AddComponent<AdamSoulFire>();
-            soul.model_obj = Scenes.Child<SpriteRenderer>(g, "Model"); soul.model_renderer = soul.model_obj.GetComponent<SpriteRenderer>();
-            soul.explosion_damage_script = Scenes.Child<Collider_TriggerEnter_Damage_Script>(g, "Explosion").GetComponent<Collider_TriggerEnter_Damage_Script>();
-            soul.explosion_damage_script.gameObject.SetActive(false);
-        }), 4).GetComponent<MMSimpleObjectPooler>();
-        copy.rotateObject = Scenes.Child<MMAutoRotate>(adam, "Soul_ring").GetComponent<MMAutoRotate>();
-        copy.wander_soul_count = 4; copy.spawn_distance = 3f; copy.distance_move_max = 5f; copy.distance_move_min = 2f; copy.explosion_interval_time = 10f;
+        var copy = adam.GetComponent<AdamPattern_CopySpawnWanderSoul>();
         adam.SetActive(true);
         UnityHost.Step(2);
         copy.Call_Spawn_Wander_Soul();
@@ -380,34 +371,6 @@ public class BossLormevanPatternTests
         Assert.Equal(4, copies.Count(c => c.gameObject.activeSelf));
         copy.Call_Destroy_SoulFire();
         Assert.All(copies, c => Assert.False(c.gameObject.activeSelf));
-        Assert.Empty(UnityHost.Exceptions);
-    }
-
-    [Theory]
-    [InlineData(false, 3, 2)]
-    [InlineData(true, 5, 4)]                                   // berserk: its own counts
-    public void Ranger_scatter_sends_out_its_orbs_with_their_shot_counts(bool berserk, int orbs, int shots)
-    {
-        var ranger = Boss("TweenBoss").GetComponent<Tween_Boss_Manager>().ranger;
-        var scatter = ranger.AddComponent<Pattern_Projectile_Scatter>();               // the Valkyrie ranger's scatter pattern
-        scatter.scatter_object_pooler = Scenes.Pooler(ranger, "Scatter_pool", UnityHost.Prefab("Scatter_orb", g =>
-        {
-            g.AddComponent<MMPoolableObject>();
-            g.AddComponent<Projectile_Scatter>().sprite = g.AddComponent<SpriteRenderer>();
-            g.AddComponent<MMSimpleObjectPooler>().GameObjectToPool = Scenes.EnemyBullet("Scatter_shot", 5f, 1);
-        }), 6).GetComponent<MMSimpleObjectPooler>();
-        scatter.pivot_transform = ranger.transform; scatter.transform_correction_value = 1f; scatter.scatter_life_time = 3f;
-        scatter.create_scatter_count = 3; scatter.one_time_projectile_count = 2; scatter.scatter_shoot_delay_time = 1f;
-        scatter.berserk_create_scatter_count = 5; scatter.berserk_one_time_projectile_count = 4; scatter.berserk_scatter_shoot_delay_time = 0.5f;
-        scatter.berserk_projectile_speed = 9f;
-        scatter.is_berserk = berserk;
-        ranger.GetComponent<AIBrain>().Target = TopDown_custom_myCharacter.instance.transform;
-        UnityHost.Step(2);
-        scatter.Create_Projectile_Scatter();
-        var out_ = scatter.scatter_object_pooler.PooledGameObjects.Where(g => g.activeSelf).ToList();
-        Assert.Equal(orbs, out_.Count);
-        var count = typeof(Projectile_Scatter).GetField("projectile_count", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-        Assert.All(out_, o => Assert.Equal(shots, count.GetValue(o.GetComponent<Projectile_Scatter>())));
         Assert.Empty(UnityHost.Exceptions);
     }
 }

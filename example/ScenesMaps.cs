@@ -261,7 +261,7 @@ public static partial class Scenes
         return MapBossPrefab("Ranger", 1000, go =>
         {
             RangerParts(go.AddComponent<Ranger_script>());
-            // her tree: three moves inside the fence (the third aims), the double shot, the snipe
+            // her tree: three moves inside the fence (the second aims the double shot), the double shot, the snipe
             BossTree(go, new Boss_clip { call = "Moving", length = 0.8f }, new Boss_clip { call = "Moving", length = 0.8f },
                 new Boss_clip { call = "Moving", length = 0.8f }, new Boss_clip { call = "Moving_shot", length = 0.5f }, new Boss_clip { call = "Snipe", length = 1.5f });
         });
@@ -663,7 +663,7 @@ public static partial class Scenes
 }
 
 // A feedback of a prefab's MMFeedbacks whose play event (wired in the inspector, as MMFeedbackEvents) calls a method on another of its objects.
-public class Feedback_event : MoreMountains.Feedbacks.MMFeedback
+public class Feedback_event : MMFeedback
 {
     public Component to;
     public string call;

@@ -99,6 +99,21 @@ public static partial class Scenes
         var test = Child(managers, "Addon_testManager").AddComponent<Addon_testManager>();
         test.addonTestPanel = Child(test.gameObject, "Addon_test_panel"); test.weaponTestPanel = Child(test.gameObject, "Weapon_test_panel"); test.relicTestPanel = Child(test.gameObject, "Relic_test_panel");
         test.addonTestPanel.SetActive(false); test.weaponTestPanel.SetActive(false); test.relicTestPanel.SetActive(false);
+        // its addon buttons, wired as the connector wires its choices (a click takes the addon); a duo's button opens once both
+        // addons it needs are taken (the game's Check_DuoAndLegend pairs)
+        var links = new Functions_collector().upgrade_link_funcs;
+        var testButtons = links.Keys.Where(id => id.StartsWith("A")).ToDictionary(id => id, id => Piece<Button>(test.addonTestPanel, id));
+        foreach (var id in testButtons.Keys) links[id](testButtons[id]);
+        foreach (var duo in ("ADU_016 ACR_024 ABO_024,ADU_026 ABO_014 ARE_044,ADU_036 ACR_014 ARE_054,ADU_046 ABO_014 APO_024,ADU_056 ACR_014 APO_014,"
+            + "ADU_066 APO_014 ARE_054,ADU_076 AIC_024 ARE_024,ADU_086 AIC_014 ADR_014,ADU_096 ARE_014 ADR_024,ADU_106 ACR_044 AIC_014,ADU_116 ACR_054 ADR_024,"
+            + "ADU_126 ACR_044 ARE_024,ADU_136 ABO_044 APO_054,ADU_146 ABO_054 AIC_044,ADU_156 AIC_054 APO_044,ADU_166 ABO_044 ADR_044,ADU_176 AIC_054 ADR_054,"
+            + "ADU_186 APO_054 ADR_044").Split(',').Select(d => d.Split(' ')))
+        {
+            var checker = testButtons[duo[0]].gameObject.AddComponent<AddonTestChecker>();
+            checker.addonA = testButtons[duo[1]]; checker.addonB = testButtons[duo[2]];
+            testButtons[duo[0]].interactable = false;
+            test.testCheckers.Add(checker);
+        }
         am.addon_connector_ui = AddonConnector(addons);
         am.weaponUpgrade_connector_ui = WeaponUpgrader(addons);
         Weapons(am);
@@ -154,6 +169,7 @@ public static partial class Scenes
             touch.TargetLayerMask = LayerMask.GetMask("Enemies");
             touch.DamageCaused = damage;
             touch.DamageCausedKnockbackForce = Vector3.zero;
+            touch.InvincibilityDuration = 0f; touch.is_block_same_enemy_hitted = true;   // as the player's shots: no immunity after its hit, one hit on the enemy it touches
             if (g.GetComponent<T>() == null) g.AddComponent<T>();
             foreach (var p in g.GetComponents<MMPoolableObject>()) if (p.LifeTime == 0f) p.LifeTime = 1.5f;   // back to the pool
             foreach (var f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
@@ -161,9 +177,15 @@ public static partial class Scenes
         });
     }
 
+    // A shot that flies 15 units a second for its 1.5 s (about 22 units): the icicles, the darts, the basic skill's bolts.
+    static void Flying(GameObject g) { g.AddComponent<TopDown_custom_projectile>().Speed = 150f; }
+
+    // A blast: it strikes each enemy in it once (the enemy immune while the blast lasts).
     static GameObject Blast(string name, int damage, float lifetime = 0f, float radius = 0.5f)
     {
-        return AddonShot<MMPoolableObject>(name, damage, g => { g.AddComponent<MMPoolableObject>().LifeTime = lifetime; g.GetComponent<CircleCollider2D>().radius = radius; });
+        var blast = AddonShot<MMPoolableObject>(name, damage, g => { g.AddComponent<MMPoolableObject>().LifeTime = lifetime; g.GetComponent<CircleCollider2D>().radius = radius; });
+        blast.GetComponent<TopDown_Custom_DamageOnTouch>().InvincibilityDuration = lifetime;
+        return blast;
     }
 
     // A Custom_weapon (as the addon prefabs hold them) spawning from a pool of the given prefab.
@@ -254,6 +276,7 @@ public static partial class Scenes
         }
         UiPieces(ui, typeof(Icon_image_popup));
         Child(ui.reroll_btn.gameObject, "Label").AddComponent<TextMeshProUGUI>();
+        ui.reroll_btn.onClick.AddListener(ui.Reroll_upload);
         ui.wait_input_time = 0.2f;
         return go;
     }
@@ -300,7 +323,11 @@ public static partial class Scenes
         }));
         var slash = Addon<Addon_critical_core_1_support_cocSlash>(c);
         slash.slash_damage = 50; slash.spawnParticles = new ParticleSystem[0];
-        slash.slash_weapon_script = AddonWeapon(slash.gameObject, "Slash_weapon", AddonShot<TopDown_custom_projectile>("Coc_slash", 50, g => g.AddComponent<TopDown_custom_projectile>().LifeTime = 0.4f));
+        slash.slash_weapon_script = AddonWeapon(slash.gameObject, "Slash_weapon", AddonShot<TopDown_custom_projectile>("Coc_slash", 50, g =>
+        {
+            var p = g.AddComponent<TopDown_custom_projectile>();
+            p.Speed = 150f; p.LifeTime = 0.4f;   // 6 units
+        }));
         Addon<Addon_critical_core_1_legend_chance>(c);
         var chain = Addon<Addon_critical_core_2_support_chain>(c);
         chain.chain_damage = 50;
@@ -348,12 +375,13 @@ public static partial class Scenes
         gun._projectileSpawnTransform = w.transform;
         gun.normal_ice_beam = Child(w, "Normal_beam"); gun.SC_ice_beam = Child(w, "SC_beam");
         am.ice_beam_weapon = gun;
-        am.ice_beam_projectile_pooler = Pool(am.gameObject, "Ice_beam_pool", AddonShot<TopDown_custom_projectile>("Ice_beam_projectile", 25));
+        am.ice_beam_projectile_pooler = Pool(am.gameObject, "Ice_beam_pool", AddonShot<TopDown_custom_projectile>("Ice_beam_projectile", 25, g =>
+        {
+            var p = g.AddComponent<TopDown_custom_projectile>();
+            p.Speed = 200f; p.LifeTime = 0.3f;   // 6 units
+        }));
         var icicle = Addon<Addon_ice_core_1_support>(c);
         icicle.icicle_damage = 20; icicle.icicle_amounts = 3;
-        am.icicle_physical_weapon = AddonWeapon(am.gameObject, "Icicle_weapon", AddonShot<TopDown_custom_projectile>("Icicle", 20, g => g.AddComponent<TopDown_custom_projectile>().Speed = 10f));
-        am.icicle_physical_weapon._projectileSpawnTransform = am.icicle_physical_weapon.transform;
-        am.icicle_physical_weapon.gameObject.SetActive(false);
         var nova = Addon<Addon_ice_core_1_legend>(c);
         nova.novaDamage = 100;
         nova.NovaWeapon = Child(nova.gameObject, "Nova_weapon").AddComponent<Custom_weapon>();
@@ -367,6 +395,7 @@ public static partial class Scenes
             g.AddComponent<TopDown_custom_projectile>().LifeTime = 0.6f; g.GetComponent<CircleCollider2D>().radius = 2f;
             g.AddComponent<ThunderBlizzard_customWeapon>();
         });
+        aura.GameObjectToPool.GetComponent<TopDown_Custom_DamageOnTouch>().InvincibilityDuration = 0.6f;   // it strikes each enemy in it once
         aura.PoolSize = 3; aura.PoolCanExpand = true;
         am.thunderStormBlizzard_thunderProjectilePooler = Pool(am.gameObject, "Storm_thunders", Blast("Storm_thunder", 1, 0.3f));
         Addon<Addon_ice_core_2_support>(c);
@@ -380,7 +409,6 @@ public static partial class Scenes
         Addon<Addon_poison_core_1_poisonWeapon>(c);
         var dart = Addon<Addon_poison_core_1_support_poison_dart>(c);
         dart.shoot_count = 2; dart.shoot_dart_amounts = 4; dart.dart_damage = 15;
-        am.poison_dart_weapon = AddonWeapon(am.gameObject, "Poison_dart_weapon", AddonShot<TopDown_custom_projectile>("Poison_dart", 15), true);
         Addon<Addon_poison_core_1_legend>(c);
         var mushroom = Addon<Addon_poison_core_2_mushroom>(c);
         mushroom.mushroom_damage = 35; mushroom.install_tick = 2f;
@@ -434,6 +462,7 @@ public static partial class Scenes
         var blast = AddonShot<MMPoolableObject>(name + "_blast", damage);
         return UnityHost.Prefab(name, g =>
         {
+            g.layer = Layer("Breakable_obstacles");   // where the player's hits reach it
             var body = g.AddComponent<CircleCollider2D>();
             body.radius = 0.5f; body.isTrigger = true;
             g.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
@@ -639,7 +668,7 @@ public static partial class Scenes
         shatter.shatter_Weapon = Hidden(shatter.gameObject, "Shatter_weapon");
         am.flakeShootingWeaponPooler = DuoPool(am, "Flake");
         Duo<Addon_Duo_Physical_Whipping>(c, "ADU_116", Addon_type.Critical, Addon_type.Drone);
-        am.axeHitParticlePooler = DuoPool(am, "Axe_hit_particle");
+        am.axeHitParticlePooler = Pool(am.gameObject, "Axe_hit_particle", Plain("Axe_hit_particle"));   // the hit's particle only
         var antiGod = Duo<Addon_Duo_Physical_AntiGodBomb>(c, "ADU_126", Addon_type.Critical, Addon_type.RemoteBomb);
         antiGod.AntiGodBombWeapon = AddonWeapon(antiGod.gameObject, "Anti_god_bomb_weapon", AddonShot<MMPoolableObject>("Anti_god_bomb", 1, g => g.AddComponent<MMPoolableObject>().LifeTime = 1f), true);
         Duo<Addon_Duo_Call_BzzzBubbleBubble>(c, "ADU_136", Addon_type.Poison, Addon_type.Bolt);
@@ -684,8 +713,13 @@ public static partial class Scenes
         player.battleSpawnPos.localPosition = new Vector3(-30, 25, 0);
         player.battleEndPos = Child(g, "Battle_end").transform;
         player.battleEndPos.localPosition = new Vector3(-14, 25, 0);
+        // the icicle and poison-dart weapons (the Addon_manager's) ride on the player: their addons only reparent them to it
+        var am = Addon_manager.instance;
+        am.icicle_physical_weapon = AddonWeapon(g, "Icicle_weapon", AddonShot<TopDown_custom_projectile>("Icicle", 20, Flying), true);
+        am.icicle_physical_weapon._projectileSpawnTransform = am.icicle_physical_weapon.transform;
+        am.poison_dart_weapon = AddonWeapon(g, "Poison_dart_weapon", AddonShot<TopDown_custom_projectile>("Poison_dart", 15, Flying), true);
         var model = Child(g, "Basic_skill_model");
-        model.AddComponent<MMSimpleObjectPooler>().GameObjectToPool = AddonShot<TopDown_custom_projectile>("Basic_skill_bolt", 40);
+        model.AddComponent<MMSimpleObjectPooler>().GameObjectToPool = AddonShot<TopDown_custom_projectile>("Basic_skill_bolt", 40, Flying);
         var basic = g.AddComponent<Basic_skill_ability>();
         basic.custom_weapon_model = model;
         basic.skill_code = "ABA_007";

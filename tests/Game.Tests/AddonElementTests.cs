@@ -19,11 +19,11 @@ public class AddonElementTests
         AddonSupport.Take(Addon_type.Critical, "ACR_021");
         AddonSupport.NoErrors();
         Assert.Equal(chance + 20f, Stats.critical_chance.Value);
+        var ahead = AddonSupport.Foe(new Vector3(3, 0, 0));   // the slash flies from the player the way it aims
         Roguelike_character_event.Trigger(Roguelike_character_event_type.Attack_crticial);
-        UnityHost.Run(0.3f);
+        UnityHost.Run(0.4f);
         AddonSupport.NoErrors();
-        Assert.Single(Object.FindObjectsOfType<TopDown_custom_projectile>(), p => p.name.StartsWith("Coc_slash"));
-        Assert.Equal(enemy.MaximumHealth - 50, enemy.CurrentHealth);
+        Assert.Equal(ahead.MaximumHealth - 50, ahead.CurrentHealth);
 
         AddonSupport.Take(Addon_type.Critical, "ACR_011");
         Assert.Equal(chance + 40f, Stats.critical_chance.Value);
@@ -106,13 +106,14 @@ public class AddonElementTests
     public void Ice_beam_icicles_and_aura_skill_hit_enemies_and_range_bonus_goes_on_level_down()
     {
         AddonSupport.World();
-        var enemy = AddonSupport.Foe(new Vector3(0.5f, 0, 0));
+        var enemy = AddonSupport.Foe(new Vector3(3, 0, 0));
         UnityHost.Step(2);
         AddonSupport.Take(Addon_type.Ice, "AIC_011");
         UnityHost.Run(1f);
         AddonSupport.NoErrors();
         Assert.True(AddonSupport.Addons.ice_beam_weapon.gameObject.activeSelf);
-        Assert.True(enemy.CurrentHealth < enemy.MaximumHealth, "enemy " + enemy.CurrentHealth);
+        int wound = enemy.MaximumHealth - enemy.CurrentHealth;
+        Assert.True(wound >= 50 && wound % 25 == 0, "beam " + wound);   // a beam every third of a second, each its 25
 
         float range = Stats.atk_range_bonus.Value;
         AddonSupport.Take(Addon_type.Ice, "AIC_012");
@@ -121,15 +122,19 @@ public class AddonElementTests
         AddonSupport.Addons.addon_ice_core_1_beam.Level_down();
         Assert.Equal(range, Stats.atk_range_bonus.Value);
 
+        Step(new Vector3(0, 3, 0));   // the icicles leave from the player, wherever it took them
         AddonSupport.Take(Addon_type.Ice, "AIC_021");
+        var far = AddonSupport.Foe(new Vector3(9, 3, 0));   // past the beam's reach
+        UnityHost.SetMousePosition(Camera.main.WorldToScreenPoint(far.transform.position));
         for (int i = 0; i < 7; i++) { Roguelike_character_event.Trigger(Roguelike_character_event_type.Attack_start); UnityHost.Step(1); }
         UnityHost.Run(1.2f);
-        Assert.Equal(0, Object.FindObjectsOfType<TopDown_custom_projectile>().Count(p => p.name.StartsWith("Icicle")));
+        Assert.Equal(far.MaximumHealth, far.CurrentHealth);
         Roguelike_character_event.Trigger(Roguelike_character_event_type.Attack_start);
-        UnityHost.Run(1.2f);
+        UnityHost.Run(1.5f);
         AddonSupport.NoErrors();
-        Assert.Equal(3, Object.FindObjectsOfType<TopDown_custom_projectile>().Count(p => p.name.StartsWith("Icicle")));
+        Assert.Equal(far.MaximumHealth - 3 * 20, far.CurrentHealth);   // the eighth attack's three icicles
 
+        Step(Vector3.zero);
         AddonSupport.Take(Addon_type.Ice, "AIC_047");
         UnityHost.Step(2);
         Assert.IsType<Ice_ora_mei_skill_ability>(AddonSupport.Addons.current_equipped_skill_ability);
@@ -144,7 +149,6 @@ public class AddonElementTests
     public void Poison_weapon_darts_mushrooms_and_floor_hurt_enemies()
     {
         AddonSupport.World();
-        var enemy = AddonSupport.Foe(new Vector3(0.5f, 0, 0));
         UnityHost.Step(2);
         float penalty = Stats.physical_damage_penalty.Value;
         AddonSupport.Take(Addon_type.Poison, "APO_011");
@@ -163,15 +167,20 @@ public class AddonElementTests
         AddonSupport.NoErrors();
         Assert.True(sick.CurrentHealth < afterHit, "poisoned " + sick.CurrentHealth + " after hit " + afterHit);
 
+        Step(new Vector3(4, 4, 0));   // the darts leave from the player, wherever it took them
         AddonSupport.Take(Addon_type.Poison, "APO_021");
         Roguelike_character_event.Trigger(Roguelike_character_event_type.Attack_start);
         UnityHost.Step(2);
         Assert.Equal(0, Object.FindObjectsOfType<TopDown_custom_projectile>().Count(p => p.name.StartsWith("Poison_dart")));
         Roguelike_character_event.Trigger(Roguelike_character_event_type.Attack_start);
-        UnityHost.Run(0.2f);
+        UnityHost.Step(1);
+        var darts = Object.FindObjectsOfType<TopDown_custom_projectile>().Where(p => p.name.StartsWith("Poison_dart")).ToList();
+        Assert.Equal(4, darts.Count);
+        Assert.True(Vector3.Distance(darts[0].transform.position, AddonSupport.Player.transform.position) < 1f);
+        var struck = AddonSupport.Foe(darts[0].transform.position + darts[0].Direction * 3);   // in the first dart's way
+        UnityHost.Run(0.4f);
         AddonSupport.NoErrors();
-        Assert.Equal(4, Object.FindObjectsOfType<TopDown_custom_projectile>().Count(p => p.name.StartsWith("Poison_dart")));
-        Assert.True(enemy.CurrentHealth < enemy.MaximumHealth, "enemy " + enemy.CurrentHealth);
+        Assert.Equal(struck.MaximumHealth - 15, struck.CurrentHealth);
 
         AddonSupport.Take(Addon_type.Poison, "APO_041");
         UnityHost.Run(0.5f);
@@ -215,10 +224,10 @@ public class AddonElementTests
         Assert.True(bomb.enabled);
         Assert.True(Vector3.Distance(bomb.transform.position, Vector3.zero) > 2f);
 
-        var enemy = AddonSupport.Foe(bomb.transform.position + new Vector3(0.5f, 0, 0));
-        bomb.Damage(10, AddonSupport.Player.gameObject, 0, 0, Vector3.zero, false);
-        UnityHost.Run(0.2f);
+        var enemy = AddonSupport.Foe(bomb.transform.position + new Vector3(0.7f, 0, 0));   // beside it, off the line of fire
+        ShootAt(bomb.transform.position);
         AddonSupport.NoErrors();
+        Assert.False(bomb.gameObject.activeSelf);
         Assert.Equal(enemy.MaximumHealth - 40, enemy.CurrentHealth);
 
         AddonSupport.Take(Addon_type.RemoteBomb, "ARE_021");
@@ -227,10 +236,21 @@ public class AddonElementTests
         AddonSupport.NoErrors();
         var cube = Object.FindObjectsOfType<Custom_zelda_health>().First(b => b.name.StartsWith("Cube_bomb"));
         Assert.Equal(2, Object.FindObjectsOfType<Custom_zelda_health>().Count(b => b.name.StartsWith("Cube_bomb")));
-        var second = AddonSupport.Foe(cube.transform.position + new Vector3(0.5f, 0, 0));
-        cube.Damage(10, AddonSupport.Player.gameObject, 0, 0, Vector3.zero, false);
-        UnityHost.Run(0.2f);
+        var second = AddonSupport.Foe(cube.transform.position + new Vector3(0.7f, 0, 0));
+        ShootAt(cube.transform.position);
         Assert.Equal(second.MaximumHealth - 80, second.CurrentHealth);
+    }
+
+    static void Step(Vector3 to) { AddonSupport.Player.GetComponent<TopDownController>().MovePosition(to); }
+
+    // The player steps up to a spot, aims at it and fires one shot of the gun.
+    static void ShootAt(Vector3 spot)
+    {
+        Step(spot + new Vector3(0, -1.5f, 0));
+        UnityHost.SetMousePosition(Camera.main.WorldToScreenPoint(spot));
+        UnityHost.Step(2);
+        AddonSupport.Press("Shoot");
+        UnityHost.Run(0.8f);
     }
 
     [Fact]

@@ -47,6 +47,17 @@ public class UiToolsTests
         Assert.True(tests.addonTestPanel.activeSelf);
         Assert.True(GameManager.Instance.Paused);
         Assert.Equal(0f, Time.timeScale);
+        // its buttons take addons; the duo of both lines' fourth addons opens once both are taken
+        Button Test(string id) { return tests.addonTestPanel.transform.Find(id).GetComponent<Button>(); }
+        Assert.False(Test("ADU_056").interactable);
+        foreach (var id in new[] { "ACR_011", "ACR_012", "ACR_014", "APO_011", "APO_012", "APO_014", "ADU_056" })
+        {
+            Assert.True(Test(id).interactable, id);
+            Test(id).Select();
+            Test(id).onClick.Invoke();
+            Assert.False(Test(id).interactable, id);
+        }
+        Assert.Contains("ADU_056", Addon_manager.instance.current_activate_addons_ids_list);
         tests.OnOffAddonPanel();
         Assert.False(tests.addonTestPanel.activeSelf);
         UnityHost.Run(0.6f);                               // the game's unpause comes after its short unfreeze

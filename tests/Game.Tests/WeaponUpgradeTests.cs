@@ -77,6 +77,23 @@ public class WeaponUpgradeTests
     }
 
     [Fact]
+    public void Reroll_button_draws_the_offers_again_while_rerolls_are_left()
+    {
+        PlayerRun.Enter<Weapon_gun>();
+        Infinity_mode_game_manager.instance.reroll_count = 1;
+        Pick();
+        var first = Panel.weapon_upgrade_button_scripts.Select(b => b.current_popup_upgrade_id).ToList();
+        PlayerRun.Addons.gun_available_upgrade_list.RemoveAll(first.Contains);   // what the next draw can no longer offer
+        Panel.reroll_btn.onClick.Invoke();
+        var second = Panel.weapon_upgrade_button_scripts.Select(b => b.current_popup_upgrade_id).ToList();
+        Assert.Equal(0, Infinity_mode_game_manager.instance.reroll_count);
+        Assert.Empty(second.Intersect(first));
+        Panel.reroll_btn.onClick.Invoke();
+        Assert.Equal(second, Panel.weapon_upgrade_button_scripts.Select(b => b.current_popup_upgrade_id));
+        PlayerRun.NoErrors();
+    }
+
+    [Fact]
     public void An_upgrade_for_another_weapon_only_closes_the_panel_and_no_weapon_means_no_panel()
     {
         PlayerRun.Enter<Weapon_laser>("Laser");

@@ -668,7 +668,7 @@ public static partial class Scenes
         shatter.shatter_Weapon = Hidden(shatter.gameObject, "Shatter_weapon");
         am.flakeShootingWeaponPooler = DuoPool(am, "Flake");
         Duo<Addon_Duo_Physical_Whipping>(c, "ADU_116", Addon_type.Critical, Addon_type.Drone);
-        am.axeHitParticlePooler = Pool(am.gameObject, "Axe_hit_particle", Plain("Axe_hit_particle"));   // the hit's particle only
+        am.axeHitParticlePooler = Pool(am.gameObject, "Axe_hit_particle", UnityHost.Prefab("Axe_hit_particle", g => g.AddComponent<MMPoolableObject>().LifeTime = 0.5f));   // a particle, no hit
         var antiGod = Duo<Addon_Duo_Physical_AntiGodBomb>(c, "ADU_126", Addon_type.Critical, Addon_type.RemoteBomb);
         antiGod.AntiGodBombWeapon = AddonWeapon(antiGod.gameObject, "Anti_god_bomb_weapon", AddonShot<MMPoolableObject>("Anti_god_bomb", 1, g => g.AddComponent<MMPoolableObject>().LifeTime = 1f), true);
         Duo<Addon_Duo_Call_BzzzBubbleBubble>(c, "ADU_136", Addon_type.Poison, Addon_type.Bolt);

@@ -155,11 +155,7 @@ public class AddonElementTests
         AddonSupport.NoErrors();
         Assert.NotEqual(penalty, Stats.physical_damage_penalty.Value);
         var sick = AddonSupport.Foe(new Vector3(0, 4, 0));
-        // a shot of the gun lands on it
-        var shot = AddonSupport.Player.myCurrentCustomMainWeapon.GetComponent<MoreMountains.Tools.MMSimpleObjectPooler>().GetPooledGameObject();
-        shot.transform.position = sick.transform.position;
-        shot.SetActive(true);
-        UnityHost.Step(3);
+        ShootAt(sick.transform.position);
         var character = sick.GetComponent<TopDown_custom_character>();
         Assert.NotNull(character.current_poison_debuff);
         float afterHit = sick.CurrentHealth;

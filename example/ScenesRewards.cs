@@ -693,7 +693,7 @@ public static partial class Scenes
     }
 
     // The addon pieces of the player prefab: the instigators its addons' hits come from, the copy drones' slots, where the
-    // battle cruiser comes in and leaves, the basic skill.
+    // battle cruiser comes in and leaves, the icicle and poison-dart weapons, the basic skill.
     static void AddonPlayerParts(GameObject g)
     {
         var player = g.GetComponent<TopDown_custom_myCharacter>();

@@ -367,6 +367,41 @@ public static partial class Scenes
             w.spike_hit_particle_pooler = Pool(g, "Spike_hit_pool", Plain("Spike_hit"));
             w.lightning_projectile_particle_pooler = Pool(g, "Lightning_particle_pool", Plain("Lightning_particle"));
             w.turret_pooler = Pool(g, "Turret_pool", turret);
+            w.legend_monkey_pooler = Pool(g, "Legend_living_dead_pool", LivingDead("Legend_living_dead"), 3);
+            w.legend_monkey_explosion_pooler = Pool(g, "Legend_living_dead_bomb_pool", Blast("Legend_living_dead_bomb", 3f, "Call_attacker", 0.3f), 3);
+            w.legend_summon_bot_damage = 40; w.legend_bot_explosion_damage = 80; w.damage_multiplier_percentage = 10;
+            w.summon_3_2_movement_up_percentage = 30;
+            w.turret_3_support_3_pulling_layer = LayerMask.GetMask("Hitable_summon");   // the slam angers the living dead in reach
+        });
+    }
+
+    // The summon turret's living dead (a legend one too): a walking minion whose brain takes the nearest enemy as target and whose
+    // nav agent walks it there; it hurts what it touches, wearing out with each touch (three touches; a slam doesn't kill it), and
+    // the angered one (slammed, or pulled by the summon support) blows up through its bomb pool (by name on Global_pools; the
+    // legend's is the hammer's). Saved inactive: its health reads the hammer on enable, so it wakes only when a turret summons it.
+    static GameObject LivingDead(string name, string bomb = null)
+    {
+        return UnityHost.Prefab(name, g =>
+        {
+            g.SetActive(false);
+            g.tag = "Call_attacker"; g.layer = Layer("Hitable_summon");
+            var model = Child<SpriteRenderer>(g, "Model"); model.AddComponent<Animator>();
+            g.AddComponent<Rigidbody2D>().gravityScale = 0;
+            var body = g.AddComponent<CircleCollider2D>(); body.radius = 0.5f; body.isTrigger = true;
+            g.AddComponent<Character>().CharacterType = Character.CharacterTypes.AI;
+            var controller = g.AddComponent<TopDownController2D>();
+            var mv = g.AddComponent<CharacterMovement>(); mv.WalkSpeed = 4f;
+            var detect = g.AddComponent<AIDecisionDetectTargetRadius2D>();
+            detect.Radius = 15f; detect.TargetLayer = LayerMask.GetMask("Enemies"); detect.ObstacleDetection = false;
+            g.AddComponent<AIBrain>().States.Add(new AIState { StateName = "Chase", Transitions = { new AITransition { Decision = detect, TrueState = "Chase" } } });
+            g.AddComponent<Dorsatra.Roguelike.PolyNavAgent_with_TopDownEngine>().maxSpeed = 4f;
+            var touch = g.AddComponent<TopDown_Custom_DamageOnTouch>();
+            touch.TargetLayerMask = LayerMask.GetMask("Enemies"); touch.DamageTakenDamageable = 50;
+            var h = g.AddComponent<Custom_bomb_spawn_health>();
+            h.MaximumHealth = 150; h.InitialHealth = 150; h.Model = model;
+            h.normal_bomb_pool_name = bomb; h.movement_script = mv; h.controller = controller;
+            h.model_sprite = model.GetComponent<SpriteRenderer>(); h.outline_script = model.AddComponent<Warning_outline>();
+            h.angry_vfx = Child(g, "Angry_vfx"); h.angry_vfx.SetActive(false);
         });
     }
 
@@ -374,7 +409,9 @@ public static partial class Scenes
     static void TurretPools(GameObject pools)
     {
         Pooler(pools, "Weapon_turret_physical_proejctile_pool", Bullet("Turret_bullet", 200f, 1f, "Call_attacker"), 10);
-        foreach (var n in new[] { "Weapon_turret_fireball_projectile_pool", "Weapon_turret_blue_lightning_pool", "Weapon_turret_living_dead_pool", "Weapon_turret_blue_lightning_hit_pool", "Weapon_turret_fireball_explosion_pool", "Dodge_pool" })
+        Pooler(pools, "Weapon_turret_living_dead_pool", LivingDead("Living_dead", "Weapon_turret_living_dead_bomb_pool"), 10);
+        Pooler(pools, "Weapon_turret_living_dead_bomb_pool", Blast("Living_dead_bomb", 2f, "Call_attacker", 0.3f), 5);
+        foreach (var n in new[] { "Weapon_turret_fireball_projectile_pool", "Weapon_turret_blue_lightning_pool", "Weapon_turret_blue_lightning_hit_pool", "Weapon_turret_fireball_explosion_pool", "Dodge_pool" })
             Pooler(pools, n, Plain(n + "_item"), 10);
     }
 

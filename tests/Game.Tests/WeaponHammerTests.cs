@@ -37,6 +37,25 @@ public class WeaponHammerTests
         Assert.Equal(hp - hammer.hammer_damage, enemy.CurrentHealth);
     }
 
+    // The summon turret upgrade (WHA_071) taken through the weapon upgrader: a turret sends its living dead, which walk to the enemy and hurt it.
+    [Fact]
+    public void Summon_turret_upgrade_sends_living_dead_that_walk_to_an_enemy_and_hurt_it()
+    {
+        var hammer = PlayerRun.Enter<Weapon_hammer>("Hammer");
+        hammer.turret_physical_projectile_damage = 0;   // only the living dead hurt the enemy
+        var enemy = PlayerRun.Enemy(new Vector3(0, 9, 0));
+        Infinity_mode_game_manager.instance.Active_enemies.Add(enemy.GetComponent<Dorsatra.Roguelike.Enemy_info>());
+        PlayerRun.Addons.hammer_available_upgrade_list.RemoveAll(x => x.EndsWith("8") || x.CompareTo("WHA_071") < 0);   // WHA_071 … WHA_111, all on offer
+        WeaponUpgradeTests.Open_and_choose("WHA_071", out _);
+        PlayerRun.Shoot(true); UnityHost.Step(3); PlayerRun.Shoot(false);
+        UnityHost.Run(5f);
+        PlayerRun.NoErrors();
+        Assert.True(hammer._isSummon_turret_3_1);
+        Assert.Contains(Object.FindObjectsOfType<Custom_bomb_spawn_health>(), m => Vector3.Distance(m.transform.position, enemy.transform.position) < 1.5f);
+        int lost = enemy.MaximumHealth - enemy.CurrentHealth;
+        Assert.True(lost > 0 && lost % hammer.monkey_touch_damage == 0, "lost " + lost);
+    }
+
     [Fact]
     public void Turrets_built_by_the_hammer_keep_shooting_at_an_enemy_of_the_run()
     {

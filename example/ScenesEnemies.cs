@@ -365,8 +365,8 @@ public static partial class Scenes
 public class Boss_clip : ActionTask
 {
     public string on = "", call;
-    public float length;
-    protected override void OnExecute() { (on == "" ? agent.transform : agent.transform.Find(on)).SendMessage(call, SendMessageOptions.DontRequireReceiver); }
+    public float length; public object arg;   // (arg: the call's argument, where it takes one)
+    protected override void OnExecute() { (on == "" ? agent.transform : agent.transform.Find(on)).SendMessage(call, arg, SendMessageOptions.DontRequireReceiver); }
     protected override void OnUpdate() { if (elapsedTime >= length) EndAction(true); }
 }
 

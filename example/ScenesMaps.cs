@@ -262,9 +262,13 @@ public static partial class Scenes
         return MapBossPrefab("Ranger", 1000, go =>
         {
             RangerParts(go.AddComponent<Ranger_script>());
-            // her tree: three moves inside the fence (the second aims the double shot), the double shot, the snipe
+            // her tree: three moves inside the fence (the second aims the double shot), the double shot, the snipe, the rapid shot
+            // (its six lines aimed, then fired), the death flower and the bullet storm (each: charge, spray while running, end)
             BossTree(go, new Boss_clip { call = "Moving", length = 0.8f }, new Boss_clip { call = "Moving", length = 0.8f },
-                new Boss_clip { call = "Moving", length = 0.8f }, new Boss_clip { call = "Moving_shot", length = 0.5f }, new Boss_clip { call = "Snipe", length = 1.5f });
+                new Boss_clip { call = "Moving", length = 0.8f }, new Boss_clip { call = "Moving_shot", length = 0.5f }, new Boss_clip { call = "Snipe", length = 1.5f },
+                new Boss_clip { call = "Set_rapid_shot_indicator", arg = true, length = 1f }, new Boss_clip { call = "Rapid_shot", length = 0.5f },
+                new Boss_clip { call = "Death_flower_ready", length = 1f }, new Boss_clip { call = "Death_flower", length = 2f }, new Boss_clip { call = "Death_flower_end", length = 0.5f },
+                new Boss_clip { call = "Bullet_storm_ready", length = 1f }, new Boss_clip { call = "Bullet_storm", length = 2f }, new Boss_clip { call = "Bullet_storm_end", length = 0.5f });
         });
     }
 
@@ -279,8 +283,16 @@ public static partial class Scenes
         ranger.rapid_weapon = Piece<ProjectileWeapon>(go, "Rapid_weapon");
         ranger.shoot_vfx_pool = Pool(go, "Shoot_vfx_pool", UnityHost.Prefab("Shoot_vfx"), 6);
         ranger.snipe_pool = Pool(go, "Snipe_pool", UnityHost.Prefab("Snipe_mark"), 1);
-        ranger.rapid_shot_layer = LayerMask.GetMask("Player");
+        ranger.rapid_shot_layer = ranger.death_flower_target_layer = ranger.bullet_storm_target_layer = LayerMask.GetMask("Player");
         ranger.rapid_shot_damage = 20;
+        // the death flower's and bullet storm's range (their indicators' settings), mesh bounds and spray vfx
+        ranger.death_flower_settings = Piece<IndicatorSettings>(ranger.death_flower_indicator.gameObject, "Settings"); ranger.death_flower_settings.SetRange(8f);
+        ranger.bullet_storm_settings = Piece<IndicatorSettings>(ranger.bullet_storm_indicator.gameObject, "Settings"); ranger.bullet_storm_settings.SetRange(8f);
+        Mesh_Testing Mesh(string name) { var m = Piece<Mesh_Testing>(go, name); m.meshRenderer = m.gameObject.AddComponent<MeshRenderer>(); m.gameObject.AddComponent<MeshFilter>(); return m; }
+        ranger.death_flower_test = Mesh("Flower_mesh"); ranger.bullet_storm_test = Mesh("Storm_mesh");
+        ranger.death_flower_vfx = Child(go, "Flower_vfx"); ranger.death_flower_vfx.SetActive(false);
+        ranger.bullet_storm_vfx = Child(go, "Storm_vfx"); ranger.bullet_storm_vfx.SetActive(false);
+        go.AddComponent<Death_event>().call = "OnDeath";   // its death feedback
         Wire(ranger);
     }
 
@@ -348,6 +360,7 @@ public static partial class Scenes
             arm.missile_radius = 2f; arm.missile_set_interval = 0.01f; arm.follow_missile_interval = 0.5f;
             var health = go.GetComponent<TopDown_custom_health>();
             health.is_boss_health = true; health.DisableModelOnDeath = false;    // its death plays on the model
+            go.AddComponent<Death_event>().call = "Death_anim_player";             // its death feedback
             Wire(arm);
             // its tree: the hands' slam, the missile rain, the rocket punch, the sweep
             BossTree(go, new Boss_clip { call = "Slam", length = 3f }, new Boss_clip { call = "Missile_rain", length = 2.5f },
@@ -385,8 +398,8 @@ public static partial class Scenes
             if (adam.is_lormevan) { var f = Child(go, "Boss_field").AddComponent<BoxCollider2D>(); f.size = new Vector2(30, 30); f.isTrigger = true; adam.boss_field = f; }  // the field his line bombs ring (off Spark's fence)
             adam.line_bomb_count = 3; adam.spawn_line_bomb_interval = 0.1f;
             adam.explosion_pool = Pool(go, "Explosion_pool", UnityHost.Prefab("Hero_explosion"), 3);
-            adam.ranger_clone = RangerClone(go, "Ranger_clone", new Vector3(30, 0));          // held off the field, beside the stage
-            adam.ranger_clone_2 = RangerClone(go, "Ranger_clone_2", new Vector3(-3, 0));
+            adam.ranger_clone = RangerClone(go, "Ranger_clone", new Vector3(30, 0), true);    // held off the field, beside the stage
+            adam.ranger_clone_2 = RangerClone(go, "Ranger_clone_2", new Vector3(-3, 0), false);
             Wire(adam);
             // on Lormevan, his copy of the Dark wizard's souls: they circle him (a rotating ring) and blow up in turn
             var souls = adam.is_lormevan ? go.AddComponent<AdamPattern_CopySpawnWanderSoul>() : null;
@@ -402,20 +415,27 @@ public static partial class Scenes
                 souls.rotateObject = Piece<MMAutoRotate>(go, "Soul_ring");
                 souls.wander_soul_count = 4; souls.spawn_distance = 3f; souls.distance_move_max = 5f; souls.distance_move_min = 2f; souls.explosion_interval_time = 10f;
             }
-            // his tree: the BF ring, the jumping bunny clones, the line bombs (on Lormevan then his souls, called off at the end)
+            // his tree: the BF ring, the jumping bunny clones, the line bombs (on Spark then the ranger's rapid shot and the storm clone,
+            // which ends its storm itself; on Lormevan his souls, called off at the end)
             var steps = new List<ActionTask> { new Boss_clip { call = "Shoot_bf_projectile", length = 1.5f }, new Boss_clip { call = "Spawn_jump_bunny_start", length = 2f },
                 new Boss_clip { call = "Spawn_line_bomb", length = 3f } };
+            if (adam.is_spark) steps.AddRange(new[] { new Boss_clip { call = "Set_rapid_shot_indicator", arg = true, length = 1f }, new Boss_clip { call = "Rapid_shot", length = 0.5f },
+                new Boss_clip { call = "Summon_storm", length = 5f } });
             if (souls != null) steps.AddRange(new[] { new Boss_clip { call = "Call_Spawn_Wander_Soul", length = 4f }, new Boss_clip { call = "Call_Destroy_SoulFire" } });
             BossTree(go, steps.ToArray());
         });
     }
 
-    static Ranger_script RangerClone(GameObject adam, string name, Vector3 local)
+    static Ranger_script RangerClone(GameObject adam, string name, Vector3 local, bool storm)
     {
         var g = BossBody(PointAt(adam, name, local), name, 500);
         var r = g.AddComponent<Ranger_script>();
         RangerParts(r);
         r.is_clone = true; r.circleR = 6f; r.objSpeed = 90f;
+        // the storm clone's tree (on while it is out): charge, the circling bullet storm, its end, then it calls itself off (Adam's Destroy_storm)
+        if (storm) BossTree(g, new Boss_clip { call = "Bullet_storm_ready", length = 1f }, new Boss_clip { call = "Circle_bullet_storm", length = 3f },
+            new Boss_clip { call = "Bullet_storm_end", length = 0.5f }, new Boss_clip { call = "End_circle_storm", length = 1f });
+        g.GetComponent<BehaviourTreeOwner>().enabled = storm;
         g.SetActive(false);
         return r;
     }

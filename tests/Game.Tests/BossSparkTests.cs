@@ -72,7 +72,6 @@ public class BossRangerTests
         var player = TopDown_custom_myCharacter.instance;
         var ranger = boss.GetComponent<Ranger_script>();
         var bb = boss.GetComponent<Blackboard>();
-        boss.GetComponent<Health>().OnDeath += ranger.OnDeath;      // the prefab's death feedback
         player.transform.position = new Vector3(-8, -6);               // (clear of the Core)
 
         // Her tree moves her min_move_dist to points inside the fence; the second move aims the double shot's lines at the player.
@@ -93,6 +92,27 @@ public class BossRangerTests
         // Snipe: the mark lands where the player stands after the draw.
         UnityHost.RunUntil(() => BossWorld.Active(ranger.snipe_pool) > 0, 2f);
         Assert.Equal(player.transform.position, ranger.snipe_pool.PooledGameObjects.Single(g => g.activeSelf).transform.position);
+
+        // Rapid shot: six lines fanned at the player, then a shot down each: the player on one is hit for 20.
+        UnityHost.RunUntil(() => ranger.rapid_shot_indicator.IsAiming, 2f);
+        var fan = ranger.rapid_shot_indicator.GetComponentsInChildren<WalldoffStudios.Indicators.LineIndicator>();
+        player.transform.position = ranger.rapid_weapon.transform.position + fan[3].transform.up * 6f;
+        hp = player.GetComponent<Health>().CurrentHealth;
+        UnityHost.RunUntil(() => player.GetComponent<Health>().CurrentHealth < hp, 1.5f);
+        Assert.Equal(hp - 20, player.GetComponent<Health>().CurrentHealth);
+        Assert.Equal(6, BossWorld.Active(ranger.shoot_vfx_pool));
+
+        // Death flower, then bullet storm: she charges (its indicator), then sprays all round while running: the player within range takes 15.
+        foreach (var (aim, spray) in new[] { (ranger.death_flower_indicator, ranger.death_flower_vfx), (ranger.bullet_storm_indicator, ranger.bullet_storm_vfx) })
+        {
+            UnityHost.RunUntil(() => aim.IsAiming, 5f);
+            player.transform.position = boss.transform.position + new Vector3(3, 0);
+            player.GetComponent<Health>().SetHealth(hp = 100);
+            UnityHost.RunUntil(() => player.GetComponent<Health>().CurrentHealth < hp, 2f);
+            Assert.True(spray.activeSelf);
+            Assert.Equal(hp - 15, player.GetComponent<Health>().CurrentHealth);
+            UnityHost.RunUntil(() => !spray.activeSelf, 3f);
+        }
 
         // Death: indicators off, relic chest, "gun_control".
         BossWorld.Kill(boss);
@@ -115,7 +135,6 @@ public class BossBFArmTests
         var health = player.GetComponent<Health>();
         var arm = boss.GetComponent<BF_arm_script>();
         var hands = new[] { arm.left_hand, arm.right_hand };
-        boss.GetComponent<Health>().OnDeath += arm.Death_anim_player;                  // the prefab's death feedback
         Assert.Equal(new Vector3(0, 12), boss.transform.position);                         // the wave sets it on its mark
 
         // Slam: a hand chases the player, comes down on her for 20, and a ring of eight projectiles leaves the spot.

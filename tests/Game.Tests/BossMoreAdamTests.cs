@@ -22,49 +22,40 @@ public class BossAdamTests
     }
 
     [Fact]
-    public void Adam_summons_his_ranger_clones_one_then_the_other_out_of_bounds_onto_the_field_and_the_storm_clone_goes_with_a_blast()
+    public void Adam_tree_on_Spark_fires_the_rangers_rapid_shot_and_brings_out_the_storm_clone_that_circles_spraying_then_calls_itself_off()
     {
         var adam = Adam(out var boss);
-        Ranger_script first = adam.ranger_clone, second = adam.ranger_clone_2;
+        var clone = adam.ranger_clone;
         var bb = boss.GetComponent<Blackboard>();
+        var health = Dorsatra.Roguelike.TopDown_Custom.TopDown_custom_myCharacter.instance.GetComponent<Health>();
 
-        // First summon: the phase-1 clone leaves Adam, is pulled onto the nav area's edge, and a blast marks its arrival.
-        adam.Summon_rangers();
-        Assert.True(first.gameObject.activeSelf);
-        Assert.Null(first.transform.parent);
-        Assert.Equal(new Vector3(20, 4), first.transform.position);
-        var blast = adam.explosion_pool.PooledGameObjects.Single(g => g.activeSelf);
-        Assert.Equal(first.transform.position, blast.transform.position);
+        // Rapid shot: six lines fanned at the player, then a shot down each: the player on one is hit for 20.
+        UnityHost.RunUntil(() => adam.rapid_shot_indicator.IsAiming, 9f);
+        var fan = adam.rapid_shot_indicator.GetComponentsInChildren<WalldoffStudios.Indicators.LineIndicator>();
+        health.transform.position = adam.rapid_weapon.transform.position + fan[0].transform.up * 6f;
+        var hp = health.CurrentHealth;
+        UnityHost.RunUntil(() => health.CurrentHealth < hp, 1.5f);
+        Assert.Equal(hp - 20, health.CurrentHealth);
+
+        // The storm clone leaves Adam for the field, a blast riding with it.
+        UnityHost.RunUntil(() => clone.gameObject.activeSelf, 2f);
+        Assert.Null(clone.transform.parent);
         Assert.Equal(1, bb.GetVariableValue<int>("summon_count"));
-        Assert.False(second.gameObject.activeSelf);
+        Assert.Contains(adam.explosion_pool.PooledGameObjects, g => g.activeSelf && g.transform.parent == clone.transform);
 
-        // Once out, the clone circles the field centre at its radius.
-        UnityHost.Run(1f);
-        Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
-        Assert.Equal(6f, first.transform.position.magnitude, 2);
+        // Its tree: it circles the field centre at its radius, charges, then sprays all round: the player at the centre takes 15.
+        UnityHost.RunUntil(() => clone.bullet_storm_indicator.IsAiming, 2f);
+        health.transform.position = Vector3.zero;
+        health.SetHealth(hp = 100);
+        UnityHost.RunUntil(() => health.CurrentHealth < hp, 2f);
+        Assert.True(clone.bullet_storm_vfx.activeSelf);
+        Assert.Equal(85, health.CurrentHealth);
+        Assert.Equal(6f, clone.transform.position.magnitude, 2);
 
-        // Second summon: the phase-2 clone, where it stood (inside the area).
-        var at = second.transform.position;
-        adam.Summon_rangers();
-        Assert.True(second.gameObject.activeSelf);
-        Assert.Equal(at, second.transform.position);
-        Assert.Equal(2, bb.GetVariableValue<int>("summon_count"));
-        Assert.Equal(2, BossWorld.Active(adam.explosion_pool));
-
-        // The storm clone ends: a blast where it stands, it leaves the field and the count goes back to 0.
-        foreach (var g in adam.explosion_pool.PooledGameObjects) g.SetActive(false);
-        var where = first.transform.position;
-        adam.Destroy_storm();
-        Assert.False(first.gameObject.activeSelf);
-        Assert.Equal(where, adam.explosion_pool.PooledGameObjects.Single(g => g.activeSelf).transform.position);
+        // Then it calls itself off (Adam's Destroy_storm): a blast where it stood, it leaves the field, the count back to 0.
+        UnityHost.RunUntil(() => !clone.gameObject.activeSelf, 4f);
         Assert.Equal(0, bb.GetVariableValue<int>("summon_count"));
-
-        // Summon storm brings it back, the blast riding along with it.
-        adam.Summon_storm();
-        Assert.True(first.gameObject.activeSelf);
-        Assert.Equal(1, bb.GetVariableValue<int>("summon_count"));
-        Assert.Contains(adam.explosion_pool.PooledGameObjects, g => g.activeSelf && g.transform.parent == first.transform);
-        UnityHost.Step(2);
+        Assert.Contains(adam.explosion_pool.PooledGameObjects, g => g.activeSelf && g.transform.parent == null);
         Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
     }
 

@@ -248,6 +248,7 @@ public static partial class Scenes
             lover.linear_bomb_pool = Pool(go, "Line_bomb_pool", LoverBomb("Line_bomb", true), 3);
             lover.throw_point = Child(go, "Throw_point").transform;
             lover.count_per_line = 3; lover.set_interval = 0.1f; lover.interval_ang = 36f; lover.spawn_line_bomb_interval = 0.3f;
+            go.AddComponent<Death_event>().call = "OnDeath";   // her death feedback
             Wire(lover);
             // her tree: throw, walk setting bombs, the big bang, line bombs
             BossTree(go, BossTrigger("Throw_bomb_ready"), new Boss_clip { call = "Throw_bomb", length = 1.5f },
@@ -346,6 +347,15 @@ public static partial class Scenes
             PointAt(g, "Missile_limit_up", new Vector3(0, 5)); PointAt(g, "Missile_limit_down", new Vector3(0, -5));
         });
         var projectile = PlainProjectile("BF_slam_projectile", 5f, 3f, 10);
+        // a nuclear: its range indicator fills, the bomb (model) drops, and the player within its range is hit
+        var nuclear = UnityHost.Prefab("BF_nuclear", g =>
+        {
+            var n = g.AddComponent<BF_arm_nuclear>();
+            n.indicator_ctrl = Piece<IndicatorController>(g, "Indicator");
+            n.indicator_settings = Piece<IndicatorSettings>(n.indicator_ctrl.gameObject, "Settings"); n.indicator_settings.SetRange(3f); n.indicator_settings.SetFillSpeed(0.5f);
+            n.model = PointAt(g, "Model", new Vector3(0, 6)).transform; n.vfx = Child(g, "Vfx"); n.vfx.SetActive(false);
+            n.target_layer = LayerMask.GetMask("Player"); n.nulear_damage = 40;
+        });
         return MapBossPrefab("BF_arm", 3000, go =>
         {
             var arm = go.AddComponent<BF_arm_script>();
@@ -358,13 +368,14 @@ public static partial class Scenes
             arm.follow_missile_pool = Pool(go, "Follow_missile_pool", UnityHost.Prefab("BF_follow_missile"), 4);
             arm.missile_launch_trs = new[] { PointAt(go, "Launcher_L", new Vector3(-3, 0)).transform, PointAt(go, "Launcher_R", new Vector3(3, 0)).transform };
             arm.missile_radius = 2f; arm.missile_set_interval = 0.01f; arm.follow_missile_interval = 0.5f;
+            arm.nuclear_pool = Pool(go, "Nuclear_pool", nuclear, 3); arm.nuclear_count = 2; arm.nuclear_interval = 1f;
             var health = go.GetComponent<TopDown_custom_health>();
             health.is_boss_health = true; health.DisableModelOnDeath = false;    // its death plays on the model
             go.AddComponent<Death_event>().call = "Death_anim_player";             // its death feedback
             Wire(arm);
-            // its tree: the hands' slam, the missile rain, the rocket punch, the sweep
+            // its tree: the hands' slam, the missile rain, the rocket punch, the sweep, the nuclear launch (the hands slam where they are)
             BossTree(go, new Boss_clip { call = "Slam", length = 3f }, new Boss_clip { call = "Missile_rain", length = 2.5f },
-                new Boss_clip { call = "Rocket_punch", length = 3.5f }, new Boss_clip { call = "Sweep", length = 3.5f });
+                new Boss_clip { call = "Rocket_punch", length = 3.5f }, new Boss_clip { call = "Sweep", length = 3.5f }, new Boss_clip { call = "Nuclear_launch", length = 4f });
         });
     }
 

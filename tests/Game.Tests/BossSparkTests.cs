@@ -160,6 +160,16 @@ public class BossBFArmTests
         // Sweep: both hands come down and sweep the field.
         UnityHost.RunUntil(() => hands.Any(h => h.sweep_collider.activeSelf), 6f);
         Assert.Equal(2 * (0.3f + 0.2f + 0.1f), boss.GetComponent<Blackboard>().GetVariableValue<float>("sweep_time"), 3);
+
+        // Nuclear launch: nuclears are set 7-12 from the field's centre; one drops on the player under it for 40.
+        UnityHost.RunUntil(() => BossWorld.Active(arm.nuclear_pool) > 0, 6f);
+        var nuke = arm.nuclear_pool.PooledGameObjects.First(g => g.activeSelf).GetComponent<BF_arm_nuclear>();
+        Assert.InRange(nuke.transform.position.magnitude, 7f, 12f);
+        UnityHost.Run(0.6f);                                                               // (the hands have slammed)
+        player.transform.position = nuke.transform.position;
+        health.SetHealth(hp = 100);
+        UnityHost.RunUntil(() => nuke.vfx.activeSelf, 2f);
+        Assert.Equal(60, health.CurrentHealth);
         Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
 
         // Death mid-pattern: its marks and back wall go, its model plays its death, then both hands are crushed; "Open_your_fist".

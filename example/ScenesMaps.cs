@@ -92,7 +92,8 @@ public static partial class Scenes
         m.ranger_boss_description.gameObject.AddComponent<Text_localizer>().table_name = "Enemy_name_DT";
         m.TweenMeleeProfile = Child(hud, "Melee_profile"); m.TweenRangerProfile = Child(hud, "Ranger_profile");
         var gpm = UnityEngine.Object.FindObjectOfType<GlobalPoolManager>() ?? new GameObject("GlobalPoolManager").AddComponent<GlobalPoolManager>();
-        if (gpm.transform.Find("Warning_carpet_pool") == null) Pooler(gpm.gameObject, "Warning_carpet_pool", UnityHost.Prefab("Warning_carpet"), 2);
+        if (gpm.transform.Find("Warning_carpet_pool") == null) Pooler(gpm.gameObject, "Warning_carpet_pool", UnityHost.Prefab("Warning_carpet", g =>
+            { var c = g.AddComponent<WarningCarpet>(); c.carpet_sprite = g.AddComponent<SpriteRenderer>(); }), 2);   // Hild's rush lines
         LormevanEnemies();
     }
 
@@ -534,6 +535,11 @@ public static partial class Scenes
             hild.damage_layer = LayerMask.GetMask("Player");
             hild.laser_spear_pool = Pool(go, "Laser_spear_pool", UnityHost.Prefab("Laser_spear", g => Laser(g)), 4);
             hild.flying_spear_pool = Pool(go, "Flying_spear_pool", UnityHost.Prefab("Flying_spear"), 6);
+            // the rush: the small spears it throws out sideways from two points, two passes across the field
+            hild.small_spear_pool = Pool(go, "Small_spear_pool", UnityHost.Prefab("Small_spear"), 8);
+            hild.miniSpearPoints = new[] { PointAt(go, "Mini_spear_left", new Vector3(-1, 0)).transform, PointAt(go, "Mini_spear_right", new Vector3(1, 0)).transform };
+            hild.miniSpearPoints[0].right = Vector3.left; hild.miniSpearPoints[1].right = Vector3.right;
+            hild.rush_count = 2; hild.miniSpearShootInterval = 0.1f;
             hild.shoot_spear_count = 4; hild.shoot_spear_interval = 0.1f; hild.spear_move_time = 1f;
             hild.spear_slash_first_delay = 0.2f; hild.spear_slash_mid_delay = 0.8f; hild.spear_slash_last_delay = 0.2f;
             hild.spear_slash_atk_radius = 3f; hild.slash_damage = 20;
@@ -550,7 +556,9 @@ public static partial class Scenes
             BossTree(go, new Boss_clip { call = "Spear_slash", length = 2.5f }, new Boss_clip { call = "Flying_spear", length = 3f },
                 new Boss_clip { call = "Hild_wa_sans", length = 3.5f }, new Boss_clip { call = "Laser_spear_rampage", length = 3.5f },
                 new Boss_clip { call = "Shock_wave", length = 3f }, new Boss_clip { call = "Ultimate_attck_ready", length = 1.6f },
-                new Boss_clip { call = "Ultimate_attack", length = 2.9f }, new Boss_clip { call = "Ultimate_attck_end", length = 1.5f });
+                new Boss_clip { call = "Ultimate_attack", length = 2.9f }, new Boss_clip { call = "Ultimate_attck_end", length = 1.5f },
+                new Boss_clip { call = "Spear_rush_ready", length = 1f }, new Boss_clip { call = "Spear_rush", length = 3.5f }, new Boss_clip { call = "Spear_rush_end", length = 1.6f },
+                new Boss_clip { call = "Super_flying_spear", length = 2f });
             var dash = go.GetComponent<CharacterDash2D>(); dash.DashMode = CharacterDash2D.DashModes.Fixed; dash.Cooldown.Unlimited = true; dash.DashDistance = 5f; dash.DashDuration = 0.2f;
         });
     }

@@ -148,6 +148,22 @@ public class BossHildTests
         UnityHost.Run(1.1f);
         Assert.True(Vector3.Distance(GameObject.Find("Map_center").transform.position, boss.transform.position) < 2.5f);   // landed (then nudged)
         Assert.Same(boss.transform.Find("Model"), hild.shadow.transform.parent);
+
+        // Rush: immune, she crosses the field along warned lines through the player, small spears flying out sideways; then she
+        // comes back down to the map centre, hurtable again.
+        var carpets = GlobalPoolManager.instance.ReturnPool("Warning_carpet_pool");
+        UnityHost.RunUntil(() => BossWorld.Active(carpets) > 0, 3f);
+        var carpet = carpets.PooledGameObjects.First(g => g.activeSelf).transform;
+        Assert.True(Vector3.Cross(carpet.right, player.transform.position - carpet.position).magnitude < 0.1f);
+        Assert.True(boss.GetComponent<Health>().ImmuneToDamage);
+        UnityHost.RunUntil(() => BossWorld.Active(hild.small_spear_pool) > 0, 1f);
+        Assert.True(BossWorld.Active(hild.small_spear_pool) > 0);
+        UnityHost.RunUntil(() => !boss.GetComponent<Health>().ImmuneToDamage, 6f);
+        Assert.True(Vector3.Distance(GameObject.Find("Map_center").transform.position, boss.transform.position) < 0.1f);
+
+        // Super flying spears: a volley from the turning shooter towards the map centre.
+        UnityHost.RunUntil(() => BossWorld.Active(hild.flying_spear_pool) == 4, 3f);
+        Assert.All(hild.flying_spear_pool.PooledGameObjects.Where(g => g.activeSelf), g => Assert.True(Vector3.Dot(g.transform.up, -g.transform.position.normalized) > 0.9f));
         Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
     }
 }

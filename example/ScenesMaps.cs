@@ -513,7 +513,7 @@ public static partial class Scenes
     {
         var shooter = UnityHost.Prefab("Spear_shooter", g =>
         {
-            var strip = Child(g, "Shoot_positions").AddComponent<BoxCollider2D>();
+            var strip = PointAt(g, "Shoot_positions", new Vector3(15, 0)).AddComponent<BoxCollider2D>();   // the strip on the field's edge (turned with the shooter)
             strip.size = new Vector2(2, 10); strip.isTrigger = true;
         });
         return MapBossPrefab("Hild", 3000, go =>

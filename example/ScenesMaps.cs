@@ -552,7 +552,7 @@ public static partial class Scenes
             go.AddComponent<Orientation_for_spark_bosses>();
             go.GetComponent<TopDown_custom_health>().is_boss_health = true;
             Wire(hild);
-            // her tree: the spear slash, the flying spears, the laser ring, the laser rampage, the shock waves, the ultimate
+            // her tree: the spear slash, the flying spears, the laser ring, the laser rampage, the shock waves, the ultimate, the rush, the super flying spears
             BossTree(go, new Boss_clip { call = "Spear_slash", length = 2.5f }, new Boss_clip { call = "Flying_spear", length = 3f },
                 new Boss_clip { call = "Hild_wa_sans", length = 3.5f }, new Boss_clip { call = "Laser_spear_rampage", length = 3.5f },
                 new Boss_clip { call = "Shock_wave", length = 3f }, new Boss_clip { call = "Ultimate_attck_ready", length = 1.6f },

@@ -92,7 +92,8 @@ public static partial class Scenes
         m.ranger_boss_description.gameObject.AddComponent<Text_localizer>().table_name = "Enemy_name_DT";
         m.TweenMeleeProfile = Child(hud, "Melee_profile"); m.TweenRangerProfile = Child(hud, "Ranger_profile");
         var gpm = UnityEngine.Object.FindObjectOfType<GlobalPoolManager>() ?? new GameObject("GlobalPoolManager").AddComponent<GlobalPoolManager>();
-        if (gpm.transform.Find("Warning_carpet_pool") == null) Pooler(gpm.gameObject, "Warning_carpet_pool", UnityHost.Prefab("Warning_carpet"), 2);
+        if (gpm.transform.Find("Warning_carpet_pool") == null) Pooler(gpm.gameObject, "Warning_carpet_pool", UnityHost.Prefab("Warning_carpet", g =>
+            { var c = g.AddComponent<WarningCarpet>(); c.carpet_sprite = g.AddComponent<SpriteRenderer>(); }), 2);   // Hild's rush lines
         LormevanEnemies();
     }
 
@@ -248,6 +249,7 @@ public static partial class Scenes
             lover.linear_bomb_pool = Pool(go, "Line_bomb_pool", LoverBomb("Line_bomb", true), 3);
             lover.throw_point = Child(go, "Throw_point").transform;
             lover.count_per_line = 3; lover.set_interval = 0.1f; lover.interval_ang = 36f; lover.spawn_line_bomb_interval = 0.3f;
+            go.AddComponent<Death_event>().call = "OnDeath";   // her death feedback
             Wire(lover);
             // her tree: throw, walk setting bombs, the big bang, line bombs
             BossTree(go, BossTrigger("Throw_bomb_ready"), new Boss_clip { call = "Throw_bomb", length = 1.5f },
@@ -262,9 +264,13 @@ public static partial class Scenes
         return MapBossPrefab("Ranger", 1000, go =>
         {
             RangerParts(go.AddComponent<Ranger_script>());
-            // her tree: three moves inside the fence (the second aims the double shot), the double shot, the snipe
+            // her tree: three moves inside the fence (the second aims the double shot), the double shot, the snipe, the rapid shot
+            // (its six lines aimed, then fired), the death flower and the bullet storm (each: charge, spray while running, end)
             BossTree(go, new Boss_clip { call = "Moving", length = 0.8f }, new Boss_clip { call = "Moving", length = 0.8f },
-                new Boss_clip { call = "Moving", length = 0.8f }, new Boss_clip { call = "Moving_shot", length = 0.5f }, new Boss_clip { call = "Snipe", length = 1.5f });
+                new Boss_clip { call = "Moving", length = 0.8f }, new Boss_clip { call = "Moving_shot", length = 0.5f }, new Boss_clip { call = "Snipe", length = 1.5f },
+                new Boss_clip { call = "Set_rapid_shot_indicator", arg = true, length = 1f }, new Boss_clip { call = "Rapid_shot", length = 0.5f },
+                new Boss_clip { call = "Death_flower_ready", length = 1f }, new Boss_clip { call = "Death_flower", length = 2f }, new Boss_clip { call = "Death_flower_end", length = 0.5f },
+                new Boss_clip { call = "Bullet_storm_ready", length = 1f }, new Boss_clip { call = "Bullet_storm", length = 2f }, new Boss_clip { call = "Bullet_storm_end", length = 0.5f });
         });
     }
 
@@ -279,8 +285,16 @@ public static partial class Scenes
         ranger.rapid_weapon = Piece<ProjectileWeapon>(go, "Rapid_weapon");
         ranger.shoot_vfx_pool = Pool(go, "Shoot_vfx_pool", UnityHost.Prefab("Shoot_vfx"), 6);
         ranger.snipe_pool = Pool(go, "Snipe_pool", UnityHost.Prefab("Snipe_mark"), 1);
-        ranger.rapid_shot_layer = LayerMask.GetMask("Player");
+        ranger.rapid_shot_layer = ranger.death_flower_target_layer = ranger.bullet_storm_target_layer = LayerMask.GetMask("Player");
         ranger.rapid_shot_damage = 20;
+        // the death flower's and bullet storm's range (their indicators' settings), mesh bounds and spray vfx
+        ranger.death_flower_settings = Piece<IndicatorSettings>(ranger.death_flower_indicator.gameObject, "Settings"); ranger.death_flower_settings.SetRange(8f);
+        ranger.bullet_storm_settings = Piece<IndicatorSettings>(ranger.bullet_storm_indicator.gameObject, "Settings"); ranger.bullet_storm_settings.SetRange(8f);
+        Mesh_Testing Mesh(string name) { var m = Piece<Mesh_Testing>(go, name); m.meshRenderer = m.gameObject.AddComponent<MeshRenderer>(); m.gameObject.AddComponent<MeshFilter>(); return m; }
+        ranger.death_flower_test = Mesh("Flower_mesh"); ranger.bullet_storm_test = Mesh("Storm_mesh");
+        ranger.death_flower_vfx = Child(go, "Flower_vfx"); ranger.death_flower_vfx.SetActive(false);
+        ranger.bullet_storm_vfx = Child(go, "Storm_vfx"); ranger.bullet_storm_vfx.SetActive(false);
+        go.AddComponent<Death_event>().call = "OnDeath";   // its death feedback
         Wire(ranger);
     }
 
@@ -334,6 +348,15 @@ public static partial class Scenes
             PointAt(g, "Missile_limit_up", new Vector3(0, 5)); PointAt(g, "Missile_limit_down", new Vector3(0, -5));
         });
         var projectile = PlainProjectile("BF_slam_projectile", 5f, 3f, 10);
+        // a nuclear: its range indicator fills, the bomb (model) drops, and the player within its range is hit
+        var nuclear = UnityHost.Prefab("BF_nuclear", g =>
+        {
+            var n = g.AddComponent<BF_arm_nuclear>();
+            n.indicator_ctrl = Piece<IndicatorController>(g, "Indicator");
+            n.indicator_settings = Piece<IndicatorSettings>(n.indicator_ctrl.gameObject, "Settings"); n.indicator_settings.SetRange(3f); n.indicator_settings.SetFillSpeed(0.5f);
+            n.model = PointAt(g, "Model", new Vector3(0, 6)).transform; n.vfx = Child(g, "Vfx"); n.vfx.SetActive(false);
+            n.target_layer = LayerMask.GetMask("Player"); n.nulear_damage = 40;
+        });
         return MapBossPrefab("BF_arm", 3000, go =>
         {
             var arm = go.AddComponent<BF_arm_script>();
@@ -346,12 +369,14 @@ public static partial class Scenes
             arm.follow_missile_pool = Pool(go, "Follow_missile_pool", UnityHost.Prefab("BF_follow_missile"), 4);
             arm.missile_launch_trs = new[] { PointAt(go, "Launcher_L", new Vector3(-3, 0)).transform, PointAt(go, "Launcher_R", new Vector3(3, 0)).transform };
             arm.missile_radius = 2f; arm.missile_set_interval = 0.01f; arm.follow_missile_interval = 0.5f;
+            arm.nuclear_pool = Pool(go, "Nuclear_pool", nuclear, 3); arm.nuclear_count = 2; arm.nuclear_interval = 1f;
             var health = go.GetComponent<TopDown_custom_health>();
             health.is_boss_health = true; health.DisableModelOnDeath = false;    // its death plays on the model
+            go.AddComponent<Death_event>().call = "Death_anim_player";             // its death feedback
             Wire(arm);
-            // its tree: the hands' slam, the missile rain, the rocket punch, the sweep
+            // its tree: the hands' slam, the missile rain, the rocket punch, the sweep, the nuclear launch (the hands slam where they are)
             BossTree(go, new Boss_clip { call = "Slam", length = 3f }, new Boss_clip { call = "Missile_rain", length = 2.5f },
-                new Boss_clip { call = "Rocket_punch", length = 3.5f }, new Boss_clip { call = "Sweep", length = 3.5f });
+                new Boss_clip { call = "Rocket_punch", length = 3.5f }, new Boss_clip { call = "Sweep", length = 3.5f }, new Boss_clip { call = "Nuclear_launch", length = 4f });
         });
     }
 
@@ -385,8 +410,8 @@ public static partial class Scenes
             if (adam.is_lormevan) { var f = Child(go, "Boss_field").AddComponent<BoxCollider2D>(); f.size = new Vector2(30, 30); f.isTrigger = true; adam.boss_field = f; }  // the field his line bombs ring (off Spark's fence)
             adam.line_bomb_count = 3; adam.spawn_line_bomb_interval = 0.1f;
             adam.explosion_pool = Pool(go, "Explosion_pool", UnityHost.Prefab("Hero_explosion"), 3);
-            adam.ranger_clone = RangerClone(go, "Ranger_clone", new Vector3(30, 0));          // held off the field, beside the stage
-            adam.ranger_clone_2 = RangerClone(go, "Ranger_clone_2", new Vector3(-3, 0));
+            adam.ranger_clone = RangerClone(go, "Ranger_clone", new Vector3(30, 0), true);    // held off the field, beside the stage
+            adam.ranger_clone_2 = RangerClone(go, "Ranger_clone_2", new Vector3(-3, 0), false);
             Wire(adam);
             // on Lormevan, his copy of the Dark wizard's souls: they circle him (a rotating ring) and blow up in turn
             var souls = adam.is_lormevan ? go.AddComponent<AdamPattern_CopySpawnWanderSoul>() : null;
@@ -402,20 +427,27 @@ public static partial class Scenes
                 souls.rotateObject = Piece<MMAutoRotate>(go, "Soul_ring");
                 souls.wander_soul_count = 4; souls.spawn_distance = 3f; souls.distance_move_max = 5f; souls.distance_move_min = 2f; souls.explosion_interval_time = 10f;
             }
-            // his tree: the BF ring, the jumping bunny clones, the line bombs (on Lormevan then his souls, called off at the end)
+            // his tree: the BF ring, the jumping bunny clones, the line bombs (on Spark then the ranger's rapid shot and the storm clone,
+            // which ends its storm itself; on Lormevan his souls, called off at the end)
             var steps = new List<ActionTask> { new Boss_clip { call = "Shoot_bf_projectile", length = 1.5f }, new Boss_clip { call = "Spawn_jump_bunny_start", length = 2f },
                 new Boss_clip { call = "Spawn_line_bomb", length = 3f } };
+            if (adam.is_spark) steps.AddRange(new[] { new Boss_clip { call = "Set_rapid_shot_indicator", arg = true, length = 1f }, new Boss_clip { call = "Rapid_shot", length = 0.5f },
+                new Boss_clip { call = "Summon_storm", length = 5f } });
             if (souls != null) steps.AddRange(new[] { new Boss_clip { call = "Call_Spawn_Wander_Soul", length = 4f }, new Boss_clip { call = "Call_Destroy_SoulFire" } });
             BossTree(go, steps.ToArray());
         });
     }
 
-    static Ranger_script RangerClone(GameObject adam, string name, Vector3 local)
+    static Ranger_script RangerClone(GameObject adam, string name, Vector3 local, bool storm)
     {
         var g = BossBody(PointAt(adam, name, local), name, 500);
         var r = g.AddComponent<Ranger_script>();
         RangerParts(r);
         r.is_clone = true; r.circleR = 6f; r.objSpeed = 90f;
+        // the storm clone's tree (on while it is out): charge, the circling bullet storm, its end, then it calls itself off (Adam's Destroy_storm)
+        if (storm) BossTree(g, new Boss_clip { call = "Bullet_storm_ready", length = 1f }, new Boss_clip { call = "Circle_bullet_storm", length = 3f },
+            new Boss_clip { call = "Bullet_storm_end", length = 0.5f }, new Boss_clip { call = "End_circle_storm", length = 1f });
+        g.GetComponent<BehaviourTreeOwner>().enabled = storm;
         g.SetActive(false);
         return r;
     }
@@ -481,7 +513,7 @@ public static partial class Scenes
     {
         var shooter = UnityHost.Prefab("Spear_shooter", g =>
         {
-            var strip = Child(g, "Shoot_positions").AddComponent<BoxCollider2D>();
+            var strip = PointAt(g, "Shoot_positions", new Vector3(15, 0)).AddComponent<BoxCollider2D>();   // the strip on the field's edge (turned with the shooter)
             strip.size = new Vector2(2, 10); strip.isTrigger = true;
         });
         return MapBossPrefab("Hild", 3000, go =>
@@ -503,6 +535,11 @@ public static partial class Scenes
             hild.damage_layer = LayerMask.GetMask("Player");
             hild.laser_spear_pool = Pool(go, "Laser_spear_pool", UnityHost.Prefab("Laser_spear", g => Laser(g)), 4);
             hild.flying_spear_pool = Pool(go, "Flying_spear_pool", UnityHost.Prefab("Flying_spear"), 6);
+            // the rush: the small spears it throws out sideways from two points, two passes across the field
+            hild.small_spear_pool = Pool(go, "Small_spear_pool", UnityHost.Prefab("Small_spear"), 8);
+            hild.miniSpearPoints = new[] { PointAt(go, "Mini_spear_left", new Vector3(-1, 0)).transform, PointAt(go, "Mini_spear_right", new Vector3(1, 0)).transform };
+            hild.miniSpearPoints[0].right = Vector3.left; hild.miniSpearPoints[1].right = Vector3.right;
+            hild.rush_count = 2; hild.miniSpearShootInterval = 0.1f;
             hild.shoot_spear_count = 4; hild.shoot_spear_interval = 0.1f; hild.spear_move_time = 1f;
             hild.spear_slash_first_delay = 0.2f; hild.spear_slash_mid_delay = 0.8f; hild.spear_slash_last_delay = 0.2f;
             hild.spear_slash_atk_radius = 3f; hild.slash_damage = 20;
@@ -515,11 +552,13 @@ public static partial class Scenes
             go.AddComponent<Orientation_for_spark_bosses>();
             go.GetComponent<TopDown_custom_health>().is_boss_health = true;
             Wire(hild);
-            // her tree: the spear slash, the flying spears, the laser ring, the laser rampage, the shock waves, the ultimate
+            // her tree: the spear slash, the flying spears, the laser ring, the laser rampage, the shock waves, the ultimate, the rush, the super flying spears
             BossTree(go, new Boss_clip { call = "Spear_slash", length = 2.5f }, new Boss_clip { call = "Flying_spear", length = 3f },
                 new Boss_clip { call = "Hild_wa_sans", length = 3.5f }, new Boss_clip { call = "Laser_spear_rampage", length = 3.5f },
                 new Boss_clip { call = "Shock_wave", length = 3f }, new Boss_clip { call = "Ultimate_attck_ready", length = 1.6f },
-                new Boss_clip { call = "Ultimate_attack", length = 2.9f }, new Boss_clip { call = "Ultimate_attck_end", length = 1.5f });
+                new Boss_clip { call = "Ultimate_attack", length = 2.9f }, new Boss_clip { call = "Ultimate_attck_end", length = 1.5f },
+                new Boss_clip { call = "Spear_rush_ready", length = 1f }, new Boss_clip { call = "Spear_rush", length = 3.5f }, new Boss_clip { call = "Spear_rush_end", length = 1.6f },
+                new Boss_clip { call = "Super_flying_spear", length = 2f });
             var dash = go.GetComponent<CharacterDash2D>(); dash.DashMode = CharacterDash2D.DashModes.Fixed; dash.Cooldown.Unlimited = true; dash.DashDistance = 5f; dash.DashDuration = 0.2f;
         });
     }

@@ -17,7 +17,11 @@ public static partial class Scenes
         // GUIManager/Canvas: the HUD (HP bar and text, ammo, coins, gems, revive marks, low-health edges), the buffs,
         // the pause screen with its soul-code slots, the death screen; the run hides HUD and BuffPanel by name.
         var guiMgr = Child(gui, "GUIManager");
-        guiMgr.AddComponent<Camera>().orthographic = true;   // the UI camera (skills aim through it at the mouse reticle)
+        // the UI camera, its view the screen in pixels: the mouse reticle (its MMUIFollowMouse) stands at the mouse's screen point,
+        // and skills aim through this camera at it
+        var uiCam = guiMgr.AddComponent<Camera>();
+        uiCam.orthographic = true; uiCam.orthographicSize = Screen.height / 2f;
+        guiMgr.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f, -10);
         var canvas = Child<Canvas>(guiMgr, "Canvas");
         Child<TextMeshProUGUI>(canvas, "Notice_cheat");
         var hud = Child(canvas, "HUD");

@@ -9,14 +9,14 @@ public class AddonSkillTests
     static Character_stats_base Stats { get { return TopDown_custom_myCharacter.character_status_base; } }
 
     [Fact]
-    public void Basic_skill_bolt_flies_from_the_player_and_hits_the_enemy_in_its_way()
+    public void Basic_skill_bolt_flies_from_the_player_at_the_mouse_and_hits_the_enemy_there()
     {
         AddonSupport.World();
         UnityHost.Step(3);
+        var enemy = AddonSupport.Foe(new Vector3(5, 0, 0));   // where the mouse points
         AddonSupport.Press("SecondaryShoot");
         var bolt = Object.FindObjectsOfType<MoreMountains.TopDownEngine.Projectile>().Single(p => p.name.StartsWith("Basic_skill_bolt"));
         Assert.True(Vector3.Distance(bolt.transform.position, AddonSupport.Player.transform.position) < 1f);
-        var enemy = AddonSupport.Foe(bolt.transform.position + bolt.Direction * 4);   // in its way
         UnityHost.Run(0.5f);
         AddonSupport.NoErrors();
         Assert.Equal(enemy.MaximumHealth - AddonSupport.Player.basicSpellAbility.basicSkillDamage, enemy.CurrentHealth);

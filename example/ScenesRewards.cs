@@ -354,7 +354,7 @@ public static partial class Scenes
         Addon<Addon_bolt_core_1_chain_lightning>(c).bolt_level_1_damage = 40;
         var thunder = Addon<Addon_bolt_core_1_support_thunder>(c);
         thunder.Thunder_damage = 60;
-        thunder.thunderPooler = Pool(thunder.gameObject, "Thunder_pool", UnityHost.Prefab("Thunder_strike", g => g.AddComponent<MMPoolableObject>()));
+        thunder.thunderPooler = Pool(thunder.gameObject, "Thunder_pool", UnityHost.Prefab("Thunder_strike", g => { g.AddComponent<MMPoolableObject>().LifeTime = 1f; g.AddComponent<LightningBolt2D>(); }));   // the bolt drawn to the struck enemy
         var evolution = Addon<Addon_bolt_core_1_legend_evolution>(c);
         evolution.chain_lightning_legend_added_damage = 20; evolution.added_thudnerTargetNum = 2;
         var orbit = Addon<Addon_bolt_core_2_support_orbit_ElectricBall>(c);
@@ -529,7 +529,7 @@ public static partial class Scenes
             drone.ice_gunsParticles[0].SetActive(false);
             copy.allCopyDrones.Add(drone);
         }
-        am.copyDroneBulletPooler = Pool(am.gameObject, "Copy_drone_bullets", AddonShot<TopDown_custom_projectile>("Copy_drone_bullet", 20));
+        am.copyDroneBulletPooler = Pool(am.gameObject, "Copy_drone_bullets", AddonShot<TopDown_custom_projectile>("Copy_drone_bullet", 20, Flying));
         Addon<Addon_drone_core_1_legend>(c);
 
         var elite = Addon<Addon_drone_core_1_support_eliteDrone>(c);
@@ -647,9 +647,37 @@ public static partial class Scenes
         return duo;
     }
 
-    static MMSimpleObjectPooler DuoPool(Addon_manager am, string name)
+    // A duo's remote bomb: thrown and landing as the others, broken by the player's hits (its hitable health), it goes off through
+    // the explosion pool its model script (T) gives its weapon.
+    static GameObject DuoBomb<T>(string name, Action<GameObject> parts = null) where T : Component
     {
-        return Pool(am.gameObject, name, AddonShot<MMPoolableObject>(name + "_item", 1, g => g.AddComponent<MMPoolableObject>()));
+        return UnityHost.Prefab(name, g =>
+        {
+            g.layer = Layer("Breakable_obstacles");
+            var body = g.AddComponent<CircleCollider2D>();
+            body.radius = 0.5f; body.isTrigger = true;
+            g.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+            var health = g.AddComponent<CustomHitableBomb_health>();
+            health.Model = Child(g, "Model");
+            health.InitialHealth = 1; health.MaximumHealth = 1;
+            g.AddComponent<Custom_weapon>();
+            g.AddComponent<T>();
+            parts?.Invoke(g);
+            var p = g.AddComponent<Custom_howitzer_projectile>();
+            p.is_zelda_model = true; p.model = health.Model; p.Speed = 2;
+        });
+    }
+
+    // A weapon prefab that shoots its ring of flakes (from the Addon_manager's flake pool) as it comes out.
+    static GameObject FlakeShooter(string name, Action<GameObject> parts = null)
+    {
+        return UnityHost.Prefab(name, g =>
+        {
+            g.AddComponent<MMPoolableObject>().LifeTime = 0.5f;
+            g.AddComponent<Custom_weapon>();
+            g.AddComponent<FrostFlakesWeapon>().flakeAmounts = 8;
+            parts?.Invoke(g);
+        });
     }
 
     // The duos (two elements' addons combined), all on Duo_collector, with the weapons and pools they switch the addons to.
@@ -658,20 +686,35 @@ public static partial class Scenes
         Duo<Addon_Duo_Elemental_BloodThunder>(c, "ADU_016", Addon_type.Critical, Addon_type.Bolt);
         am.bloodThunderWeapon = AddonWeapon(am.gameObject, "Blood_thunder_weapon", AddonShot<MMPoolableObject>("Blood_thunder", 50, g => g.AddComponent<MMPoolableObject>()), true);
         Duo<Addon_Duo_Elemental_BombBall>(c, "ADU_026", Addon_type.Bolt, Addon_type.RemoteBomb);
-        am.bombBallPooler = DuoPool(am, "Bomb_ball");
+        am.bombBallPooler = Pool(am.gameObject, "Bomb_balls", DuoBomb<BombBall_model>("Bomb_ball"));
+        am.bombBallExplosionPooler = Pool(am.gameObject, "Bomb_ball_blasts", AddonShot<BombBall_explosion>("Bomb_ball_blast", 1, g =>
+        {
+            g.AddComponent<MMPoolableObject>().LifeTime = 0.6f;   // its lightning lasts 0.53 s
+            g.AddComponent<BombBall_explosion>().target_layer = LayerMask.GetMask("Enemies");
+        }));
         Duo<Addon_Duo_Elemental_AxeBomb>(c, "ADU_036", Addon_type.Critical, Addon_type.RemoteBomb);
         Duo<Addon_Duo_Elemental_ElectricPosionDart>(c, "ADU_046", Addon_type.Bolt, Addon_type.Poison);
-        am.electricDartPooler = DuoPool(am, "Electric_dart");
+        am.electricDartPooler = Pool(am.gameObject, "Electric_darts", AddonShot<TopDown_custom_projectile>("Electric_dart", 15, Flying));
         Duo<Addon_Duo_Elemental_FatalWound>(c, "ADU_056", Addon_type.Critical, Addon_type.Poison);
         Duo<Addon_Duo_Elemental_PoisonOfRuin>(c, "ADU_066", Addon_type.Poison, Addon_type.RemoteBomb);
         Duo<Addon_Duo_physical_Frozen>(c, "ADU_076", Addon_type.Ice, Addon_type.RemoteBomb);
-        am.frozenBombModelPooler = DuoPool(am, "Frozen_bomb");
+        am.frozenBombModelPooler = Pool(am.gameObject, "Frozen_bombs", DuoBomb<FrozenBombModel>("Frozen_bomb", g => g.GetComponent<FrozenBombModel>().models = new[] { Child(g, "Ice_cube") }));
+        // its explosion: a blast that sends out a ring of flakes
+        am.frozenBombExplosionPooler = Pool(am.gameObject, "Frozen_bomb_blasts", FlakeShooter("Frozen_bomb_blast", g =>
+        {
+            var body = g.AddComponent<CircleCollider2D>();
+            body.radius = 2f; body.isTrigger = true;
+            g.AddComponent<FrozenBombExplosion>();
+            var touch = g.AddComponent<TopDown_Custom_DamageOnTouch>();
+            touch.TargetLayerMask = LayerMask.GetMask("Enemies"); touch.DamageCausedKnockbackForce = Vector3.zero; touch.InvincibilityDuration = 0.5f;
+        }));
+        am.flakeProjectilePooler = Pool(am.gameObject, "Flakes", AddonShot<TopDown_custom_projectile>("Flake", 30, Flying));
         Duo<Addon_Duo_Physical_FrostDrone>(c, "ADU_086", Addon_type.Ice, Addon_type.Drone);
-        am.droneIceBeamProjectilePooler = Pool(am.gameObject, "Drone_ice_beams", AddonShot<TopDown_custom_projectile>("Drone_ice_beam", 1));
+        am.droneIceBeamProjectilePooler = Pool(am.gameObject, "Drone_ice_beams", AddonShot<TopDown_custom_projectile>("Drone_ice_beam", 1, Flying));
         Duo<Addon_Duo_physical_BarrageOfHero>(c, "ADU_096", Addon_type.RemoteBomb, Addon_type.Drone);
         var shatter = Duo<Addon_Duo_physical_Shatter>(c, "ADU_106", Addon_type.Critical, Addon_type.Ice);
         shatter.shatter_Weapon = Hidden(shatter.gameObject, "Shatter_weapon");
-        am.flakeShootingWeaponPooler = DuoPool(am, "Flake");
+        am.flakeShootingWeaponPooler = Pool(am.gameObject, "Flake_shooters", FlakeShooter("Flake_shooter"));
         Duo<Addon_Duo_Physical_Whipping>(c, "ADU_116", Addon_type.Critical, Addon_type.Drone);
         am.axeHitParticlePooler = Pool(am.gameObject, "Axe_hit_particle", UnityHost.Prefab("Axe_hit_particle", g => g.AddComponent<MMPoolableObject>().LifeTime = 0.5f));   // a particle, no hit
         var antiGod = Duo<Addon_Duo_Physical_AntiGodBomb>(c, "ADU_126", Addon_type.Critical, Addon_type.RemoteBomb);
@@ -679,7 +722,21 @@ public static partial class Scenes
         Duo<Addon_Duo_Call_BzzzBubbleBubble>(c, "ADU_136", Addon_type.Poison, Addon_type.Bolt);
         Duo<Addon_Duo_Call_ThunderBlizzard>(c, "ADU_146", Addon_type.Ice, Addon_type.Bolt);
         Duo<Addon_Duo_Call_FrozenMushroom>(c, "ADU_156", Addon_type.Poison, Addon_type.Ice);
-        am.iceMushRoomModelPooler = DuoPool(am, "Ice_mushroom");
+        // the ice mushroom: a mushroom whose breaking also lets out an ice blast (its weapon's hitable explosion)
+        var iceBlasts = am.iceMushroomExplosionPooler = Pool(am.gameObject, "Ice_mushroom_blasts", Blast("Ice_mushroom_blast", 1, 0.2f, 2f));
+        var mushroomBlast = AddonShot<MMPoolableObject>("Ice_mushroom_poison_blast", 35);
+        am.iceMushRoomModelPooler = Pool(am.gameObject, "Ice_mushrooms", UnityHost.Prefab("Ice_mushroom", g =>
+        {
+            var body = g.AddComponent<CircleCollider2D>();
+            body.radius = 0.5f; body.isTrigger = true;
+            g.AddComponent<MMPoolableObject>();
+            g.AddComponent<Mushroom_model_script>();
+            var w = g.AddComponent<Custom_weapon>();
+            w.mushroom_explosion_pooler = Pool(g, "Blast_pool", mushroomBlast);
+            w.custom_hitable_explosion_pooler = iceBlasts; w.customHitableExplosionDamage = 20;
+            var health = g.AddComponent<Custom_weapon_health>();
+            health.is_mushroom = true; health.is_iceMushroom = true; health.InitialHealth = 1; health.MaximumHealth = 1;
+        }));
         // the maverick drone: active in the scene (the duo finds its gun with GetComponentInChildren, which skips inactive objects)
         var maverick = Duo<Addon_Duo_Call_Maverick>(c, "ADU_166", Addon_type.Bolt, Addon_type.Drone);
         var drone = maverick.maverick = Child(maverick.gameObject, "Maverick");
@@ -692,7 +749,7 @@ public static partial class Scenes
         maverick.thunderShootChargingParticle = new[] { Child(drone, "Charging") };
         maverick.shootParticles = new[] { Child(drone, "Shot") };
         maverick.thunderLayerMask = LayerMask.GetMask("Enemies");
-        am.eliteDroneNormalBulletPooler = Pool(am.gameObject, "Maverick_bullets", AddonShot<TopDown_custom_projectile>("Maverick_bullet", 20));
+        am.eliteDroneNormalBulletPooler = Pool(am.gameObject, "Maverick_bullets", AddonShot<TopDown_custom_projectile>("Maverick_bullet", 20, Flying));
         Duo<Addon_Duo_Call_FrozenHeart>(c, "ADU_176", Addon_type.Ice, Addon_type.Drone);
         Duo<Addon_Duo_Call_PoisonInterCepter>(c, "ADU_186", Addon_type.Poison, Addon_type.Drone);
     }

@@ -54,6 +54,7 @@ public class AddonDroneTests
         UnityHost.Run(4f);
         AddonSupport.NoErrors();
         Assert.True(Object.FindObjectsOfType<CrushDrone>().Length >= crush.crushDrone_amounts);
+        UnityHost.RunUntil(() => third.CurrentHealth < third.MaximumHealth, 8f);   // their turns are random: a wave may miss
         Assert.True(third.CurrentHealth < third.MaximumHealth, "crush " + third.CurrentHealth);
         Assert.Equal(0, (third.MaximumHealth - third.CurrentHealth) % crush.crushDrone_damage);
 

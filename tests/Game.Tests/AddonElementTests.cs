@@ -256,7 +256,7 @@ public class AddonElementTests
         UnityHost.Step(2);
         AddonSupport.Take(Addon_type.Drone, "ADR_011");
         var copy = AddonSupport.Addons.addon_Drone_Core_1_CopyDrone;
-        var enemy = AddonSupport.Foe(copy.Daggers[0].transform.position + new Vector3(0.5f, 0, 0));
+        var enemy = AddonSupport.Foe(copy.Daggers[0].transform.position + new Vector3(3, 0, 0));   // their bullets fly to it
         UnityHost.Run(0.5f);
         AddonSupport.NoErrors();
         Assert.All(copy.Daggers, d => Assert.True(d.activeInHierarchy));

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Dorsatra.Roguelike.TopDown_Custom;
 using MoreMountains.Tools;
 using UnityEngine;
@@ -14,6 +15,27 @@ public class AddonMoreDuoTests
 
     static TopDown_custom_health chained;
     static Addon_manager Am { get { return AddonSupport.Addons; } }
+
+    // A shot of the duo's (by name) just out of its source flies on into an enemy placed a few units off in its way: its hit's damage.
+    static int Struck(string shot, Func<Vector3> source, Action fire = null)
+    {
+        fire?.Invoke();
+        MoreMountains.TopDownEngine.Projectile p = null;
+        for (int i = 0; i < 300 && p == null; i++)
+        {
+            UnityHost.Step(1);
+            p = UnityEngine.Object.FindObjectsOfType<MoreMountains.TopDownEngine.Projectile>().FirstOrDefault(x => x.name.StartsWith(shot) && Vector3.Distance(x.transform.position, source()) < 1f);
+        }
+        var foe = AddonSupport.Foe(p.transform.position + p.Direction * 3);
+        int dealt = 0;
+        foe.OnHit += () =>
+        {
+            foreach (var t in UnityEngine.Object.FindObjectsOfType<TopDown_Custom_DamageOnTouch>())
+                if (dealt == 0 && t.name.StartsWith(shot) && t.current_bullet_hitted_target == foe.gameObject) dealt = foe.LastDamage;
+        };
+        UnityHost.Run(0.4f);
+        return dealt;
+    }
 
     static Duo[] Duos()
     {
@@ -60,10 +82,15 @@ public class AddonMoreDuoTests
                     return poisoned;
                 },
                 Expect = v => 3 },
-            // bolt + poison, Electric Dart: the poison darts come from the electric dart pool
+            // bolt + poison, Electric Dart: the poison darts come from the electric dart pool: the darts fly from the player into an enemy
             new Duo { Id = "ADU_046", First = Addon_type.Bolt, Second = Addon_type.Poison,
                 FirstLine = new[] { "ABO_011", "ABO_012", "ABO_014" }, SecondLine = new[] { "APO_021", "APO_022", "APO_024" },
-                Probe = () => Am.poison_dart_weapon.Custom_weapon_ObjectPooler == Am.electricDartPooler && Am.addon_Poison_Core_1_Support_Poison_Dart.get_electricDart ? 1 : 0, Expect = v => v + 1 },
+                Probe = () => Am.poison_dart_weapon.Custom_weapon_ObjectPooler == Am.electricDartPooler && Am.addon_Poison_Core_1_Support_Poison_Dart.get_electricDart
+                    ? Struck("Electric_dart", () => AddonSupport.Player.transform.position, () =>
+                    {
+                        for (int i = 0; i < Am.addon_Poison_Core_1_Support_Poison_Dart.shoot_count; i++) Roguelike_character_event.Trigger(Roguelike_character_event_type.Attack_start);
+                    }) : -1,
+                Expect = v => Am.addon_Duo_Elemental_ElectricPosionDart.electricDartDamage },
             // poison + remote bomb, Poison of Ruin: poison explosions come every 0.3 s
             new Duo { Id = "ADU_066", First = Addon_type.Poison, Second = Addon_type.RemoteBomb,
                 FirstLine = new[] { "APO_011", "APO_012", "APO_014" }, SecondLine = new[] { "ARE_051", "ARE_052", "ARE_054" },
@@ -101,7 +128,7 @@ public class AddonMoreDuoTests
             new Duo { Id = "ADU_156", First = Addon_type.Poison, Second = Addon_type.Ice,
                 FirstLine = new[] { "APO_041", "APO_042", "APO_044" }, SecondLine = new[] { "AIC_051", "AIC_052", "AIC_054" },
                 Probe = () => Am.mushroom_weapon.Custom_weapon_ObjectPooler == Am.iceMushRoomModelPooler ? 1 : 0, Expect = v => v + 1 },
-            // ice + drone, Frost Drone: the copy drones turn to ice models and shoot ice beams from their ice guns
+            // ice + drone, Frost Drone: the copy drones turn to ice models and shoot ice beams from their ice guns, which fly into an enemy
             new Duo { Id = "ADU_086", First = Addon_type.Ice, Second = Addon_type.Drone,
                 FirstLine = new[] { "AIC_011", "AIC_012", "AIC_014" }, SecondLine = new[] { "ADR_011", "ADR_012", "ADR_014" },
                 Probe = () =>
@@ -109,9 +136,8 @@ public class AddonMoreDuoTests
                     UnityHost.Run(1f);
                     int n = 0;
                     foreach (var d in Am.addon_Drone_Core_1_CopyDrone.allCopyDrones) if (d.IceModel.activeSelf && !d.originModel.activeSelf && d.ice_guns[0].gameObject.activeSelf) n++;
-                    bool beams = false;
-                    foreach (var b in UnityEngine.Object.FindObjectsOfType<TopDown_Custom_DamageOnTouch>()) beams |= b.name.StartsWith("Drone_ice_beam") && b.DamageCaused == 15;
-                    return n + (beams ? 1 : 0);
+                    var gun = Am.addon_Drone_Core_1_CopyDrone.allCopyDrones[0].ice_guns[0].transform;
+                    return n + (n > 0 && Struck("Drone_ice_beam", () => gun.position) == 15 ? 1 : 0);
                 },
                 Expect = v => v + 3 },
             // critical + drone, Whipping: a chain runs from the elite drone to the player and cuts the enemy on it
@@ -143,7 +169,7 @@ public class AddonMoreDuoTests
                     return (throws ? 0 : 1) + (bombs ? 1 : 0);
                 },
                 Expect = v => v + 2 },
-            // bolt + drone, Maverick: the maverick drone sets off and, once charged, strikes the enemies round it with lightning
+            // bolt + drone, Maverick: the maverick drone sets off shooting its bullets and, once charged, strikes the enemies round it with lightning
             new Duo { Id = "ADU_166", First = Addon_type.Bolt, Second = Addon_type.Drone,
                 FirstLine = new[] { "ABO_041", "ABO_042", "ABO_044" }, SecondLine = new[] { "ADR_041", "ADR_042", "ADR_044" },
                 Probe = () =>
@@ -157,7 +183,7 @@ public class AddonMoreDuoTests
                         foreach (var b in UnityEngine.Object.FindObjectsOfType<LightningBolt2D>())
                             struck |= b.endPoint == chained.transform.position && Vector3.Distance(b.startPoint, duo.maverick.transform.position) < 1f;
                     }
-                    return struck ? 1 : 0;
+                    return struck && Struck("Maverick_bullet", () => duo.maverick.transform.position) == duo.maverick_normalMissile_damage ? 1 : 0;
                 },
                 Expect = v => v + 1 },
             // poison + drone, Poison Scarab: three more intercepters per mothership

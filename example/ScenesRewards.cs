@@ -702,6 +702,7 @@ public static partial class Scenes
         // its explosion: a blast that sends out a ring of flakes
         am.frozenBombExplosionPooler = Pool(am.gameObject, "Frozen_bomb_blasts", FlakeShooter("Frozen_bomb_blast", g =>
         {
+            g.GetComponent<FrostFlakesWeapon>().flakeDamage = 40;   // the Frozen duo's flakes (its frozenBombFlakeDamage)
             var body = g.AddComponent<CircleCollider2D>();
             body.radius = 2f; body.isTrigger = true;
             g.AddComponent<FrozenBombExplosion>();

@@ -37,6 +37,19 @@ public class AddonMoreDuoTests
         return dealt;
     }
 
+    // The bomb (by name) thrown from the player lands by the enemy, or the mushroom is set down; the player's hit breaks it, and
+    // what its explosion lets out strikes an enemy placed a few units from it: that enemy's wounds.
+    static int Blown(string name, Action throwing, float off = 3)
+    {
+        throwing();
+        UnityHost.Run(1f);
+        var bomb = UnityEngine.Object.FindObjectsOfType<MoreMountains.TopDownEngine.Health>().First(h => h.name.StartsWith(name));
+        var foe = AddonSupport.Foe(bomb.transform.position + new Vector3(off, 0, 0));
+        bomb.Damage(1, AddonSupport.Player.gameObject, 0, 0, Vector3.zero);
+        UnityHost.Run(0.5f);
+        return foe.MaximumHealth - foe.CurrentHealth;
+    }
+
     static Duo[] Duos()
     {
         return new[]
@@ -45,10 +58,13 @@ public class AddonMoreDuoTests
             new Duo { Id = "ADU_016", First = Addon_type.Critical, Second = Addon_type.Bolt,
                 FirstLine = new[] { "ACR_021", "ACR_022", "ACR_024" }, SecondLine = new[] { "ABO_021", "ABO_022", "ABO_024" },
                 Probe = () => Am.bloodThunderWeapon.gameObject.activeSelf ? 1 : 0, Expect = v => v + 1 },
-            // bolt + remote bomb, Living Bomb: special spheres become electric bomb balls
+            // bolt + remote bomb, Living Bomb: special spheres become electric bomb balls, whose lightning strikes the enemies round them
             new Duo { Id = "ADU_026", First = Addon_type.Bolt, Second = Addon_type.RemoteBomb,
                 FirstLine = new[] { "ABO_011", "ABO_012", "ABO_014" }, SecondLine = new[] { "ARE_041", "ARE_042", "ARE_044" },
-                Probe = () => Am.remote_bomb_weapon.special_sphere_bomb_pooler == Am.bombBallPooler ? Am.addon_RemoteBomb_Core_2_Special_sphere.initial_special_remote_bomb_damage : -1,
+                Probe = () => Am.remote_bomb_weapon.special_sphere_bomb_pooler != Am.bombBallPooler ? -1 : Blown("Bomb_ball", () =>
+                {
+                    for (int i = 0; i < Am.addon_RemoteBomb_Core_2_Special_sphere.shootCount; i++) Roguelike_character_event.Trigger(Roguelike_character_event_type.Attack_start);
+                }),
                 Expect = v => 100 },
             // critical + remote bomb, Axe Bomb: one more axe per throw, axes blow up
             new Duo { Id = "ADU_036", First = Addon_type.Critical, Second = Addon_type.RemoteBomb,
@@ -95,10 +111,12 @@ public class AddonMoreDuoTests
             new Duo { Id = "ADU_066", First = Addon_type.Poison, Second = Addon_type.RemoteBomb,
                 FirstLine = new[] { "APO_011", "APO_012", "APO_014" }, SecondLine = new[] { "ARE_051", "ARE_052", "ARE_054" },
                 Probe = () => Status_effect_manager.instance.poison_explosion_maxTimer, Expect = v => 0.3f },
-            // ice + remote bomb, Frozen: cube bombs come from the frozen bomb pool
+            // ice + remote bomb, Frozen: cube bombs come from the frozen bomb pool; broken, one sends out its flakes
             new Duo { Id = "ADU_076", First = Addon_type.Ice, Second = Addon_type.RemoteBomb,
                 FirstLine = new[] { "AIC_021", "AIC_022", "AIC_024" }, SecondLine = new[] { "ARE_021", "ARE_022", "ARE_024" },
-                Probe = () => Am.remote_bomb_weapon.normal_cube_bomb_pooler == Am.frozenBombModelPooler ? 1 : 0, Expect = v => v + 1 },
+                Probe = () => Am.remote_bomb_weapon.normal_cube_bomb_pooler != Am.frozenBombModelPooler ? -1
+                    : Blown("Frozen_bomb", () => Roguelike_character_event.Trigger(Roguelike_character_event_type.Reload_start)),
+                Expect = v => Am.addon_Duo_Physical_Frozen.frozenBombFlakeDamage },
             // critical + ice, Shatter: its flake weapon comes out, shooting from the flake pool
             new Duo { Id = "ADU_106", First = Addon_type.Critical, Second = Addon_type.Ice,
                 FirstLine = new[] { "ACR_041", "ACR_042", "ACR_044" }, SecondLine = new[] { "AIC_011", "AIC_012", "AIC_014" },
@@ -124,10 +142,11 @@ public class AddonMoreDuoTests
                     return (blizzard ? 1 : 0) + (thunder ? 10 : 0);
                 },
                 Expect = v => v == 1 ? 11 : -1 },
-            // ice + poison, Frozen Mushroom: mushrooms come from the ice mushroom pool
+            // ice + poison, Frozen Mushroom: mushrooms come from the ice mushroom pool; broken, one lets out an ice blast round it
             new Duo { Id = "ADU_156", First = Addon_type.Poison, Second = Addon_type.Ice,
                 FirstLine = new[] { "APO_041", "APO_042", "APO_044" }, SecondLine = new[] { "AIC_051", "AIC_052", "AIC_054" },
-                Probe = () => Am.mushroom_weapon.Custom_weapon_ObjectPooler == Am.iceMushRoomModelPooler ? 1 : 0, Expect = v => v + 1 },
+                Probe = () => Am.mushroom_weapon.Custom_weapon_ObjectPooler != Am.iceMushRoomModelPooler ? -1 : Blown("Ice_mushroom", () => UnityHost.Run(2f), 1.5f),
+                Expect = v => Am.iceMushRoomModelPooler.GameObjectToPool.GetComponent<Custom_weapon>().customHitableExplosionDamage },
             // ice + drone, Frost Drone: the copy drones turn to ice models and shoot ice beams from their ice guns, which fly into an enemy
             new Duo { Id = "ADU_086", First = Addon_type.Ice, Second = Addon_type.Drone,
                 FirstLine = new[] { "AIC_011", "AIC_012", "AIC_014" }, SecondLine = new[] { "ADR_011", "ADR_012", "ADR_014" },

@@ -433,8 +433,9 @@ public static partial class Scenes
         floor.poison_floor_damage_zone_pooler = Pool(floor.gameObject, "Zone_pool", Blast("Poison_zone", 12, 0.2f));
         am.poison_floor_weapon = AddonWeapon(am.gameObject, "Poison_floor_weapon", UnityHost.Prefab("Poison_floor", g =>
         {
-            g.AddComponent<MMPoolableObject>();
+            g.AddComponent<MMPoolableObject>().LifeTime = 4f;   // gone before the next floor, which takes it from the pool again
             g.AddComponent<Damage_on_cooltime>().tick = 0.5f;
+            g.AddComponent<RandomCircleCustomWeapon>().radius = 3f;   // the Bzzz duo's thunders round the floor (the duo gives it their pool)
         }), true);
         Addon<Addon_poison_core_2_legend>(c);
     }
@@ -719,8 +720,10 @@ public static partial class Scenes
         Duo<Addon_Duo_Physical_Whipping>(c, "ADU_116", Addon_type.Critical, Addon_type.Drone);
         am.axeHitParticlePooler = Pool(am.gameObject, "Axe_hit_particle", UnityHost.Prefab("Axe_hit_particle", g => g.AddComponent<MMPoolableObject>().LifeTime = 0.5f));   // a particle, no hit
         var antiGod = Duo<Addon_Duo_Physical_AntiGodBomb>(c, "ADU_126", Addon_type.Critical, Addon_type.RemoteBomb);
-        antiGod.AntiGodBombWeapon = AddonWeapon(antiGod.gameObject, "Anti_god_bomb_weapon", AddonShot<MMPoolableObject>("Anti_god_bomb", 1, g => g.AddComponent<MMPoolableObject>().LifeTime = 1f), true);
+        antiGod.AntiGodBombWeapon = AddonWeapon(antiGod.gameObject, "Anti_god_bomb_weapon", DuoBomb<AntiGodBomb>("Anti_god_bomb"), true);
+        am.antiGodBombExplosionPooler = Pool(am.gameObject, "Anti_god_bomb_blasts", Blast("Anti_god_bomb_blast", 1, 0.2f, 2f));
         Duo<Addon_Duo_Call_BzzzBubbleBubble>(c, "ADU_136", Addon_type.Poison, Addon_type.Bolt);
+        am.electricPoisonFloorPooler = Pool(am.gameObject, "Electric_poison_thunders", Blast("Electric_poison_thunder", 1, 0.2f, 1f));
         Duo<Addon_Duo_Call_ThunderBlizzard>(c, "ADU_146", Addon_type.Ice, Addon_type.Bolt);
         Duo<Addon_Duo_Call_FrozenMushroom>(c, "ADU_156", Addon_type.Poison, Addon_type.Ice);
         // the ice mushroom: a mushroom whose breaking also lets out an ice blast (its weapon's hitable explosion)

@@ -71,21 +71,21 @@ public class AddonMoreDuoTests
                 FirstLine = new[] { "ACR_011", "ACR_012", "ACR_014" }, SecondLine = new[] { "ARE_051", "ARE_052", "ARE_054" },
                 Probe = () => Am.addon_critical_core_1_cocAxe.is_axeBomb ? Am.addon_critical_core_1_cocAxe.initial_axe_amounts * 1000 + Am.addon_critical_core_1_cocAxe.axeBomb_damage : Am.addon_critical_core_1_cocAxe.initial_axe_amounts * 1000,
                 Expect = v => v + 1000 + 100 },
-            // critical + remote bomb, Anti-God Bomb: the reload throws the anti-god bomb instead of the cube bomb
+            // critical + remote bomb, Anti-God Bomb: the reload throws the anti-god bomb instead of the cube bombs; it blows up where it lands
             new Duo { Id = "ADU_126", First = Addon_type.Critical, Second = Addon_type.RemoteBomb,
                 FirstLine = new[] { "ACR_041", "ACR_042", "ACR_044" }, SecondLine = new[] { "ARE_021", "ARE_023", "ARE_024" },
                 Probe = () =>
                 {
                     var cube = (TopDown_custom_myCharacter.delegate_reload_start)Am.addon_RemoteBomb_Core_1_Support_cube.Shoot;
                     var reload = AddonSupport.Player.Upgrade_delegate_reload_start;
-                    bool cubes = reload != null && Array.IndexOf(reload.GetInvocationList(), cube) >= 0;
+                    if (reload != null && Array.IndexOf(reload.GetInvocationList(), cube) >= 0) return 0;
                     Roguelike_character_event.Trigger(Roguelike_character_event_type.Reload_start);
-                    UnityHost.Run(0.2f);
-                    bool bombs = false;
-                    foreach (var t in UnityEngine.Object.FindObjectsOfType<TopDown_Custom_DamageOnTouch>()) bombs |= t.name.StartsWith("Anti_god_bomb") && t.DamageCaused == 150;
-                    return (cubes ? 0 : 1) + (bombs ? 1 : 0);
+                    var bomb = UnityEngine.Object.FindObjectsOfType<Custom_howitzer_projectile>().First(b => b.name.StartsWith("Anti_god_bomb"));
+                    var foe = AddonSupport.Foe(bomb.arrivePos + new Vector3(1, 0, 0));
+                    UnityHost.Run(1f);
+                    return foe.MaximumHealth - foe.CurrentHealth;
                 },
-                Expect = v => v + 2 },
+                Expect = v => Am.addon_Duo_Physical_AntiGodBomb.AntiGodBombDamage },
             // critical + poison, Fatal Wound: one more axe per critical, and the axes poison
             new Duo { Id = "ADU_056", First = Addon_type.Critical, Second = Addon_type.Poison,
                 FirstLine = new[] { "ACR_011", "ACR_012", "ACR_014" }, SecondLine = new[] { "APO_011", "APO_012", "APO_014" },
@@ -121,6 +121,20 @@ public class AddonMoreDuoTests
             new Duo { Id = "ADU_106", First = Addon_type.Critical, Second = Addon_type.Ice,
                 FirstLine = new[] { "ACR_041", "ACR_042", "ACR_044" }, SecondLine = new[] { "AIC_011", "AIC_012", "AIC_014" },
                 Probe = () => Am.addon_Duo_Physical_Shatter != null && Am.addon_Duo_Physical_Shatter.shatter_Weapon.gameObject.activeSelf && Am.addon_Duo_Physical_Shatter.shatter_Weapon.Custom_weapon_ObjectPooler == Am.flakeShootingWeaponPooler ? 1 : 0,
+                Expect = v => v + 1 },
+            // poison + bolt, Bzzz Bubble Bubble: thunders fall round the poison floors
+            new Duo { Id = "ADU_136", First = Addon_type.Poison, Second = Addon_type.Bolt,
+                FirstLine = new[] { "APO_051", "APO_052", "APO_054" }, SecondLine = new[] { "ABO_041", "ABO_042", "ABO_044" },
+                Probe = () =>
+                {
+                    bool seen = false;
+                    for (int i = 0; i < 720 && !seen; i++)
+                    {
+                        UnityHost.Step(1);
+                        seen = UnityEngine.Object.FindObjectsOfType<TopDown_Custom_DamageOnTouch>().Any(t => t.name.StartsWith("Electric_poison_thunder") && t.DamageCaused == 20);
+                    }
+                    return seen ? 1 : 0;
+                },
                 Expect = v => v + 1 },
             // bolt + ice, Thunder Blizzard: the ice aura skill's blizzard rains thunder round it
             new Duo { Id = "ADU_146", First = Addon_type.Ice, Second = Addon_type.Bolt,

@@ -354,7 +354,11 @@ public static partial class Scenes
         Addon<Addon_bolt_core_1_chain_lightning>(c).bolt_level_1_damage = 40;
         var thunder = Addon<Addon_bolt_core_1_support_thunder>(c);
         thunder.Thunder_damage = 60;
-        thunder.thunderPooler = Pool(thunder.gameObject, "Thunder_pool", UnityHost.Prefab("Thunder_strike", g => { g.AddComponent<MMPoolableObject>().LifeTime = 1f; g.AddComponent<LightningBolt2D>(); }));   // the bolt drawn to the struck enemy
+        thunder.thunderPooler = Pool(thunder.gameObject, "Thunder_pool", UnityHost.Prefab("Thunder_strike", g =>
+        {
+            g.AddComponent<MMPoolableObject>().LifeTime = 1f;
+            g.AddComponent<LightningBolt2D>();   // the bolt drawn to the struck enemy
+        }));
         var evolution = Addon<Addon_bolt_core_1_legend_evolution>(c);
         evolution.chain_lightning_legend_added_damage = 20; evolution.added_thudnerTargetNum = 2;
         var orbit = Addon<Addon_bolt_core_2_support_orbit_ElectricBall>(c);
@@ -669,18 +673,6 @@ public static partial class Scenes
         });
     }
 
-    // A weapon prefab that shoots its ring of flakes (from the Addon_manager's flake pool) as it comes out.
-    static GameObject FlakeShooter(string name, Action<GameObject> parts = null)
-    {
-        return UnityHost.Prefab(name, g =>
-        {
-            g.AddComponent<MMPoolableObject>().LifeTime = 0.5f;
-            g.AddComponent<Custom_weapon>();
-            g.AddComponent<FrostFlakesWeapon>().flakeAmounts = 8;
-            parts?.Invoke(g);
-        });
-    }
-
     // The duos (two elements' addons combined), all on Duo_collector, with the weapons and pools they switch the addons to.
     static void DuoAddons(Addon_manager am, GameObject c)
     {
@@ -700,23 +692,24 @@ public static partial class Scenes
         Duo<Addon_Duo_Elemental_PoisonOfRuin>(c, "ADU_066", Addon_type.Poison, Addon_type.RemoteBomb);
         Duo<Addon_Duo_physical_Frozen>(c, "ADU_076", Addon_type.Ice, Addon_type.RemoteBomb);
         am.frozenBombModelPooler = Pool(am.gameObject, "Frozen_bombs", DuoBomb<FrozenBombModel>("Frozen_bomb", g => g.GetComponent<FrozenBombModel>().models = new[] { Child(g, "Ice_cube") }));
-        // its explosion: a blast that sends out a ring of flakes
-        am.frozenBombExplosionPooler = Pool(am.gameObject, "Frozen_bomb_blasts", FlakeShooter("Frozen_bomb_blast", g =>
+        // its explosion: a blast (each enemy struck once) that sends out a ring of flakes (from the flake pool) for the Frozen duo's flake damage
+        am.frozenBombExplosionPooler = Pool(am.gameObject, "Frozen_bomb_blasts", AddonShot<FrozenBombExplosion>("Frozen_bomb_blast", 1, g =>
         {
-            g.GetComponent<FrostFlakesWeapon>().flakeDamage = 40;   // the Frozen duo's flakes (its frozenBombFlakeDamage)
-            var body = g.AddComponent<CircleCollider2D>();
-            body.radius = 2f; body.isTrigger = true;
-            g.AddComponent<FrozenBombExplosion>();
-            var touch = g.AddComponent<TopDown_Custom_DamageOnTouch>();
-            touch.TargetLayerMask = LayerMask.GetMask("Enemies"); touch.DamageCausedKnockbackForce = Vector3.zero; touch.InvincibilityDuration = 0.5f;
+            g.AddComponent<MMPoolableObject>().LifeTime = 0.5f; g.GetComponent<CircleCollider2D>().radius = 2f;
+            g.AddComponent<Custom_weapon>(); g.AddComponent<FrostFlakesWeapon>().flakeDamage = 40;
         }));
+        am.frozenBombExplosionPooler.GameObjectToPool.GetComponent<TopDown_Custom_DamageOnTouch>().InvincibilityDuration = 0.5f;
         am.flakeProjectilePooler = Pool(am.gameObject, "Flakes", AddonShot<TopDown_custom_projectile>("Flake", 30, Flying));
         Duo<Addon_Duo_Physical_FrostDrone>(c, "ADU_086", Addon_type.Ice, Addon_type.Drone);
         am.droneIceBeamProjectilePooler = Pool(am.gameObject, "Drone_ice_beams", AddonShot<TopDown_custom_projectile>("Drone_ice_beam", 1, Flying));
         Duo<Addon_Duo_physical_BarrageOfHero>(c, "ADU_096", Addon_type.RemoteBomb, Addon_type.Drone);
         var shatter = Duo<Addon_Duo_physical_Shatter>(c, "ADU_106", Addon_type.Critical, Addon_type.Ice);
         shatter.shatter_Weapon = Hidden(shatter.gameObject, "Shatter_weapon");
-        am.flakeShootingWeaponPooler = Pool(am.gameObject, "Flake_shooters", FlakeShooter("Flake_shooter"));
+        am.flakeShootingWeaponPooler = Pool(am.gameObject, "Flake_shooters", UnityHost.Prefab("Flake_shooter", g =>
+        {
+            g.AddComponent<MMPoolableObject>().LifeTime = 0.5f;
+            g.AddComponent<Custom_weapon>(); g.AddComponent<FrostFlakesWeapon>();   // it shoots its ring of flakes (from the flake pool) as it comes out
+        }));
         Duo<Addon_Duo_Physical_Whipping>(c, "ADU_116", Addon_type.Critical, Addon_type.Drone);
         am.axeHitParticlePooler = Pool(am.gameObject, "Axe_hit_particle", UnityHost.Prefab("Axe_hit_particle", g => g.AddComponent<MMPoolableObject>().LifeTime = 0.5f));   // a particle, no hit
         var antiGod = Duo<Addon_Duo_Physical_AntiGodBomb>(c, "ADU_126", Addon_type.Critical, Addon_type.RemoteBomb);

@@ -98,7 +98,7 @@ public class AddonMoreDuoTests
                     return poisoned;
                 },
                 Expect = v => 3 },
-            // bolt + poison, Electric Dart: the poison darts come from the electric dart pool: the darts fly from the player into an enemy
+            // bolt + poison, Electric Dart: the poison darts come from the electric dart pool and fly from the player into an enemy
             new Duo { Id = "ADU_046", First = Addon_type.Bolt, Second = Addon_type.Poison,
                 FirstLine = new[] { "ABO_011", "ABO_012", "ABO_014" }, SecondLine = new[] { "APO_021", "APO_022", "APO_024" },
                 Probe = () => Am.poison_dart_weapon.Custom_weapon_ObjectPooler == Am.electricDartPooler && Am.addon_Poison_Core_1_Support_Poison_Dart.get_electricDart
@@ -127,13 +127,9 @@ public class AddonMoreDuoTests
                 FirstLine = new[] { "APO_051", "APO_052", "APO_054" }, SecondLine = new[] { "ABO_041", "ABO_042", "ABO_044" },
                 Probe = () =>
                 {
-                    bool seen = false;
-                    for (int i = 0; i < 720 && !seen; i++)
-                    {
-                        UnityHost.Step(1);
-                        seen = UnityEngine.Object.FindObjectsOfType<TopDown_Custom_DamageOnTouch>().Any(t => t.name.StartsWith("Electric_poison_thunder") && t.DamageCaused == 20);
-                    }
-                    return seen ? 1 : 0;
+                    Func<bool> seen = () => UnityEngine.Object.FindObjectsOfType<TopDown_Custom_DamageOnTouch>().Any(t => t.name.StartsWith("Electric_poison_thunder") && t.DamageCaused == 20);
+                    UnityHost.RunUntil(seen, 12f);
+                    return seen() ? 1 : 0;
                 },
                 Expect = v => v + 1 },
             // bolt + ice, Thunder Blizzard: the ice aura skill's blizzard rains thunder round it

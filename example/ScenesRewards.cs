@@ -185,6 +185,22 @@ public static partial class Scenes
     // A shot that flies 15 units a second for its 1.5 s (about 22 units): the icicles, the darts, the basic skill's bolts.
     static void Flying(GameObject g) { g.AddComponent<TopDown_custom_projectile>().Speed = 150f; }
 
+    // A poison mushroom: a one-hit body whose breaking lets out its blast.
+    static GameObject Mushroom(string name, GameObject blast, Action<GameObject> extra = null)
+    {
+        return UnityHost.Prefab(name, g =>
+        {
+            var body = g.AddComponent<CircleCollider2D>();
+            body.radius = 0.5f; body.isTrigger = true;
+            g.AddComponent<MMPoolableObject>();
+            g.AddComponent<Mushroom_model_script>();
+            g.AddComponent<Custom_weapon>().mushroom_explosion_pooler = Pool(g, "Blast_pool", blast);
+            var health = g.AddComponent<Custom_weapon_health>();
+            health.is_mushroom = true; health.InitialHealth = 1; health.MaximumHealth = 1;
+            extra?.Invoke(g);
+        });
+    }
+
     // A blast: it strikes each enemy in it once (the enemy immune while the blast lasts).
     static GameObject Blast(string name, int damage, float lifetime = 0f, float radius = 0.5f)
     {
@@ -408,7 +424,7 @@ public static partial class Scenes
         aura.PoolSize = 3; aura.PoolCanExpand = true;
         am.thunderStormBlizzard_thunderProjectilePooler = Pool(am.gameObject, "Storm_thunders", Blast("Storm_thunder", 1, 0.3f));
         Addon<Addon_ice_core_2_support>(c);
-        am.icicle_call_weapon = AddonWeapon(am.gameObject, "Icicle_call_weapon", AddonShot<TopDown_custom_projectile>("Call_icicle", 50), true);
+        am.icicle_call_weapon = AddonWeapon(am.gameObject, "Icicle_call_weapon", AddonShot<TopDown_custom_projectile>("Call_icicle", 50, Flying), true);
         Addon<Addon_ice_core_2_legend>(c);
     }
 
@@ -421,17 +437,7 @@ public static partial class Scenes
         Addon<Addon_poison_core_1_legend>(c);
         var mushroom = Addon<Addon_poison_core_2_mushroom>(c);
         mushroom.mushroom_damage = 35; mushroom.install_tick = 2f;
-        var blast = AddonShot<MMPoolableObject>("Mushroom_blast", 35);
-        am.mushroom_weapon = AddonWeapon(am.gameObject, "Mushroom_weapon", UnityHost.Prefab("Mushroom", g =>
-        {
-            var body = g.AddComponent<CircleCollider2D>();
-            body.radius = 0.5f; body.isTrigger = true;
-            g.AddComponent<MMPoolableObject>();
-            g.AddComponent<Mushroom_model_script>();
-            g.AddComponent<Custom_weapon>().mushroom_explosion_pooler = Pool(g, "Blast_pool", blast);
-            var health = g.AddComponent<Custom_weapon_health>();
-            health.is_mushroom = true; health.InitialHealth = 1; health.MaximumHealth = 1;
-        }), true);
+        am.mushroom_weapon = AddonWeapon(am.gameObject, "Mushroom_weapon", Mushroom("Mushroom", AddonShot<MMPoolableObject>("Mushroom_blast", 35)), true);
         var floor = Addon<Addon_poison_core_2_support_poison_floor>(c);
         floor.floor_damage = 12; floor.floor_create_tick = 5f; floor.distance_from_player = 4f; floor.floor_amounts = 1;
         floor.poison_floor_damage_zone_pooler = Pool(floor.gameObject, "Zone_pool", Blast("Poison_zone", 12, 0.2f));
@@ -721,18 +727,10 @@ public static partial class Scenes
         Duo<Addon_Duo_Call_FrozenMushroom>(c, "ADU_156", Addon_type.Poison, Addon_type.Ice);
         // the ice mushroom: a mushroom whose breaking also lets out an ice blast (its weapon's hitable explosion)
         var iceBlasts = am.iceMushroomExplosionPooler = Pool(am.gameObject, "Ice_mushroom_blasts", Blast("Ice_mushroom_blast", 1, 0.2f, 2f));
-        var mushroomBlast = AddonShot<MMPoolableObject>("Ice_mushroom_poison_blast", 35);
-        am.iceMushRoomModelPooler = Pool(am.gameObject, "Ice_mushrooms", UnityHost.Prefab("Ice_mushroom", g =>
+        am.iceMushRoomModelPooler = Pool(am.gameObject, "Ice_mushrooms", Mushroom("Ice_mushroom", AddonShot<MMPoolableObject>("Ice_mushroom_poison_blast", 35), g =>
         {
-            var body = g.AddComponent<CircleCollider2D>();
-            body.radius = 0.5f; body.isTrigger = true;
-            g.AddComponent<MMPoolableObject>();
-            g.AddComponent<Mushroom_model_script>();
-            var w = g.AddComponent<Custom_weapon>();
-            w.mushroom_explosion_pooler = Pool(g, "Blast_pool", mushroomBlast);
-            w.custom_hitable_explosion_pooler = iceBlasts; w.customHitableExplosionDamage = 20;
-            var health = g.AddComponent<Custom_weapon_health>();
-            health.is_mushroom = true; health.is_iceMushroom = true; health.InitialHealth = 1; health.MaximumHealth = 1;
+            var w = g.GetComponent<Custom_weapon>(); w.custom_hitable_explosion_pooler = iceBlasts; w.customHitableExplosionDamage = 20;
+            g.GetComponent<Custom_weapon_health>().is_iceMushroom = true;
         }));
         // the maverick drone: active in the scene (the duo finds its gun with GetComponentInChildren, which skips inactive objects)
         var maverick = Duo<Addon_Duo_Call_Maverick>(c, "ADU_166", Addon_type.Bolt, Addon_type.Drone);

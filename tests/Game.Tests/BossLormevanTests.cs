@@ -161,9 +161,9 @@ public class BossHildTests
         UnityHost.RunUntil(() => !boss.GetComponent<Health>().ImmuneToDamage, 6f);
         Assert.True(Vector3.Distance(GameObject.Find("Map_center").transform.position, boss.transform.position) < 0.1f);
 
-        // Super flying spears: a volley from the turning shooter's strip across the map centre.
+        // Super flying spears: a volley from the turning shooter's strip across the map centre (within its box's half-diagonal, 6 at most).
         UnityHost.RunUntil(() => BossWorld.Active(hild.flying_spear_pool) == 4, 3f);
-        Assert.All(hild.flying_spear_pool.PooledGameObjects.Where(g => g.activeSelf), g => Assert.True(Vector3.Cross(g.transform.up, g.transform.position).magnitude < 5.2f));
+        Assert.All(hild.flying_spear_pool.PooledGameObjects.Where(g => g.activeSelf), g => Assert.True(Vector3.Cross(g.transform.up, g.transform.position).magnitude <= 6f));
         Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
     }
 }

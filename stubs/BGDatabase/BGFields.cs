@@ -138,11 +138,11 @@ namespace BansheeGz.BGDatabase
     {
         readonly Type keyType, valueType;
         internal BGFieldHashtable(Type keyType, Type valueType) { this.keyType = keyType; this.valueType = valueType; }
-        protected override Hashtable Copy(Hashtable v) { return v == null ? null : new Hashtable(v); }
+        protected override Hashtable Copy(Hashtable v) { return v == null ? null : new Hashtable(v, StableKeys.Instance); }
         internal override void SetJson(int i, JToken t)
         {
             if (!(t is JObject o)) { this[i] = null; return; }
-            var h = new Hashtable();
+            var h = new Hashtable(StableKeys.Instance);
             foreach (var p in o.Properties()) h[ConvertJson(new JValue(p.Name), keyType)] = ConvertJson(p.Value, valueType);
             this[i] = h;
         }
@@ -153,6 +153,20 @@ namespace BansheeGz.BGDatabase
             var o = new JObject();
             foreach (DictionaryEntry e in h) o[e.Key.ToString()] = ToJson(e.Value);
             return o;
+        }
+
+        // String keys hashed the same in every process (.NET randomizes string hashes per process), so a table's order is fixed.
+        class StableKeys : IEqualityComparer
+        {
+            public static readonly StableKeys Instance = new StableKeys();
+            public new bool Equals(object x, object y) { return object.Equals(x, y); }
+            public int GetHashCode(object key)
+            {
+                if (!(key is string s)) return key.GetHashCode();
+                int h = 17;
+                foreach (char c in s) h = h * 31 + c;
+                return h;
+            }
         }
     }
 

@@ -75,7 +75,7 @@ namespace DG.Tweening
         static Tweener Shake(Transform target, float duration, Vector3 strength, int vibrato, float randomness, bool fadeOut, DOGetter<Vector3> g, DOSetter<Vector3> s)
         {
             if (vibrato < 1) vibrato = 1;
-            var rnd = new System.Random(Environment.TickCount ^ target.GetHashCode());
+            var rnd = new System.Random(target.GetHashCode());   // the target's own sequence: a run plays the same each time
             var offsets = new Vector3[vibrato];
             float ang = (float)(rnd.NextDouble() * 360.0);
             for (int i = 0; i < vibrato; i++)

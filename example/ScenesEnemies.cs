@@ -340,18 +340,24 @@ public static partial class Scenes
         });
     }
 
-    // Parasol's enemies and bosses under the map's Addressables label (AddressableDataManager loads it as the run starts).
-    static void ParasolEnemies()
+    // The enemies every map's waves send: the slime, the bat with its gun, the elite golem.
+    static List<GameObject> BasicEnemies()
     {
-        // the encounter's boss waves (Bunny_canon, Sword_queen, Parasolime) each need the boss and its fence
         var batGun = UnityHost.Prefab("Bat_gun", g =>
         {
             var pool = g.AddComponent<MMSimpleObjectPooler>(); pool.GameObjectToPool = EnemyBullet("Bat_bullet", 6f, 3); pool.PoolSize = 10;
             var gun = g.AddComponent<ProjectileWeapon>(); gun.TriggerMode = Weapon.TriggerModes.SemiAuto; gun.TimeBetweenUses = 0.2f;
         });
         var bat = EnemyPrefab<TopDown_custom_health>("Normal_bat", 20, g => g.GetComponent<CharacterHandleWeapon>().InitialWeapon = batGun.GetComponent<Weapon>());
-        var assets = new List<GameObject> { EnemyPrefab("Normal_slime", 30), bat, ElitePrefab("Elite_golem", 120),
-            FencePrefab("Bunny_canon_fence"), FencePrefab("Sword_queen_fence"), FencePrefab("Parasolime_fence") };
+        return new List<GameObject> { EnemyPrefab("Normal_slime", 30), bat, ElitePrefab("Elite_golem", 120) };
+    }
+
+    // Parasol's enemies and bosses under the map's Addressables label (AddressableDataManager loads it as the run starts).
+    static void ParasolEnemies()
+    {
+        // the encounter's boss waves (Bunny_canon, Sword_queen, Parasolime) each need the boss and its fence
+        var assets = BasicEnemies();
+        assets.AddRange(new[] { FencePrefab("Bunny_canon_fence"), FencePrefab("Sword_queen_fence"), FencePrefab("Parasolime_fence") });
         foreach (var hard in new[] { false, true }) assets.AddRange(new[] { BunnyCanon(hard), SwordQueen(hard), Parasolime(hard) });   // the higher security levels' bosses
         // a name the label already holds (the scene loaded again) is not registered twice
         var held = UnityEngine.AddressableAssets.Addressables.LoadAssetsAsync<GameObject>("Parasol", null).Result;

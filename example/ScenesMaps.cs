@@ -112,7 +112,7 @@ public static partial class Scenes
 
     static void RegisterMap(string label, params GameObject[] bosses)
     {
-        var assets = new List<GameObject> { EnemyPrefab("Normal_slime", 30), EnemyPrefab("Normal_bat", 20), EnemyPrefab("Elite_golem", 120) };
+        var assets = BasicEnemies();
         assets.AddRange(bosses);
         // a name the label already holds (the scene loaded again) is not registered twice
         var held = UnityEngine.AddressableAssets.Addressables.LoadAssetsAsync<GameObject>(label, null).Result;

@@ -702,7 +702,8 @@ public static partial class Scenes
     }
 }
 
-// A feedback of a prefab's MMFeedbacks whose play event (wired in the inspector, as MMFeedbackEvents) calls a method on another of its objects.
+// A feedback of a prefab's MMFeedbacks whose play event (wired in the inspector, as MMFeedbackEvents, or an animation clip's event)
+// calls a method on another of its objects.
 public class Feedback_event : MMFeedback
 {
     public Component to;

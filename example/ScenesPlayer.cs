@@ -347,7 +347,8 @@ public static partial class Scenes
                 s.AddComponent<MMPoolableObject>().LifeTime = 0.5f;
                 s.AddComponent<TopDown_Custom_DamageOnTouch>();
             });
-            var clip = g.AddComponent<Clip_event>(); clip.call = "Slam_start";
+            // the swing clip the weapon's animator plays on each use (here its used feedback): its event calls Slam_start on the weapon
+            var clip = g.AddComponent<Feedback_event>(); clip.to = w; clip.call = "Slam_start";
             w.WeaponUsedMMFeedback = g.AddComponent<MMFeedbacks>(); w.WeaponUsedMMFeedback.Feedbacks.Add(clip);
             w.hammer_damage_zone_pooler = Pool(g, "Damage_zone_pool", zone, 3);
             w.hammer_damage_zone_particle_pooler = Pool(g, "Damage_zone_particle_pool", Plain("Damage_zone_particle"), 3);
@@ -514,12 +515,4 @@ public static partial class Scenes
         var input = UnityEngine.Object.FindObjectOfType<InputManager>();
         if (input != null && input.GetComponent<Camera>() == null) Child<Canvas>(input.gameObject.AddComponent<Camera>().gameObject, "Canvas");
     }
-}
-
-// What the hammer's swing clip does in the editor's assets: the weapon's animator plays it on each use (here through the weapon's
-// used feedback), and its event calls the named method on the weapon.
-public class Clip_event : MMFeedback
-{
-    public string call;
-    public override void Play(Vector3 position, float feedbacksIntensity = 1.0f) { base.Play(position, feedbacksIntensity); if (Active) SendMessage(call, SendMessageOptions.DontRequireReceiver); }
 }

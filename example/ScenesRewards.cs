@@ -476,18 +476,29 @@ public static partial class Scenes
     static GameObject Bomb(string name, int damage, bool special)
     {
         var blast = AddonShot<MMPoolableObject>(name + "_blast", damage);
+        return ThrownBomb<Custom_zelda_health>(name, g =>
+        {
+            var w = g.GetComponent<Custom_weapon>();
+            if (special) { w.is_special_remote = true; w.special_explosion_pooler = Pool(g, "Blast_pool", blast); }
+            else { w.is_normal_remote = true; w.normal_explosion_pooler = Pool(g, "Blast_pool", blast); }
+        });
+    }
+
+    // A thrown bomb's body: on Breakable_obstacles, where the player's hits reach it; one hit of its health (THealth) breaks it;
+    // its weapon and its parts, then the howitzer projectile that throws its model.
+    static GameObject ThrownBomb<THealth>(string name, Action<GameObject> parts) where THealth : Health
+    {
         return UnityHost.Prefab(name, g =>
         {
-            g.layer = Layer("Breakable_obstacles");   // where the player's hits reach it
+            g.layer = Layer("Breakable_obstacles");
             var body = g.AddComponent<CircleCollider2D>();
             body.radius = 0.5f; body.isTrigger = true;
             g.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
-            var health = g.AddComponent<Custom_zelda_health>();
+            var health = g.AddComponent<THealth>();
             health.Model = Child(g, "Model");
             health.InitialHealth = 1; health.MaximumHealth = 1;
-            var w = g.AddComponent<Custom_weapon>();
-            if (special) { w.is_special_remote = true; w.special_explosion_pooler = Pool(g, "Blast_pool", blast); }
-            else { w.is_normal_remote = true; w.normal_explosion_pooler = Pool(g, "Blast_pool", blast); }
+            g.AddComponent<Custom_weapon>();
+            parts(g);
             var p = g.AddComponent<Custom_howitzer_projectile>();
             p.is_zelda_model = true; p.model = health.Model; p.Speed = 2;
         });
@@ -662,21 +673,7 @@ public static partial class Scenes
     // the explosion pool its model script (T) gives its weapon.
     static GameObject DuoBomb<T>(string name, Action<GameObject> parts = null) where T : Component
     {
-        return UnityHost.Prefab(name, g =>
-        {
-            g.layer = Layer("Breakable_obstacles");
-            var body = g.AddComponent<CircleCollider2D>();
-            body.radius = 0.5f; body.isTrigger = true;
-            g.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
-            var health = g.AddComponent<CustomHitableBomb_health>();
-            health.Model = Child(g, "Model");
-            health.InitialHealth = 1; health.MaximumHealth = 1;
-            g.AddComponent<Custom_weapon>();
-            g.AddComponent<T>();
-            parts?.Invoke(g);
-            var p = g.AddComponent<Custom_howitzer_projectile>();
-            p.is_zelda_model = true; p.model = health.Model; p.Speed = 2;
-        });
+        return ThrownBomb<CustomHitableBomb_health>(name, g => { g.AddComponent<T>(); parts?.Invoke(g); });
     }
 
     // The duos (two elements' addons combined), all on Duo_collector, with the weapons and pools they switch the addons to.

@@ -60,6 +60,13 @@ public static class Session
         return Infinity_mode_game_manager.instance;
     }
 
+    // The player quits through the quit button of the scene the session is in: the lobby's pause menu, else the run's pause screen.
+    public static void Quit()
+    {
+        var menu = Lobby_manager.instance != null ? Lobby_manager.instance.lobby_pause_splash : MoreMountains.TopDownEngine.GUIManager.Instance.PauseScreen;
+        menu.transform.Find("Quit").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+    }
+
     public static int Play(string dataPath, Action<string> print, bool verbose = false, string map = "Parasol")
     {
         var title = BootTitle(dataPath, print);
@@ -73,7 +80,7 @@ public static class Session
             Lobby_manager.instance.Game_start();
             UnityHost.RunUntil(() => SceneManager.GetActiveScene().name == map, 20f);
             UnityHost.Step();
-            if (SceneManager.GetActiveScene().name != map) { print($"{T} lobby: {map} is not open yet, the run does not start"); Application.Quit(); return 1; }
+            if (SceneManager.GetActiveScene().name != map) { print($"{T} lobby: {map} is not open yet, the run does not start"); Quit(); return 1; }
         }
         else PressStart(title, "Parasol");
         print($"{T} sessions played {ES3.Load<int>("Player_total_session_count")}");
@@ -89,8 +96,8 @@ public static class Session
             UnityHost.Run(1f);
             print($"{T} lobby: coins {ES3.Load<int>("Ethereum")}, back-up save {(ES3.FileExists("Back_up.es3") ? "written" : "missing")}");
         }
-        print($"{T} quit: Application.Quit");
-        Application.Quit();
+        print($"{T} quit: the quit button");
+        Quit();
         UnityHost.Step();
         var cloud = Steamworks.SteamLocalStore.FileText(Steam_complete_manager.save_file_name);
         print($"{T} quit: cloud save {(cloud != null ? "written (" + cloud.Length + " chars)" : "not written")}, application quit {(UnityHost.QuitRequested ? "done" : "pending")}");

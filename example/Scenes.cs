@@ -155,7 +155,15 @@ public static partial class Scenes
         o.option_panel = Child(canvas, "Option_panel"); o.option_panel.SetActive(false);
         o.setting_panel = Child(canvas, "Setting_panel"); o.setting_panel.SetActive(false);
         o.language_panel = Child(canvas, "Language_panel"); o.language_panel.SetActive(false);
-        foreach (var lang in Settings_static_data.support_languages) Child<TextMeshProUGUI>(Child<Button>(o.language_panel, lang), "Text");
+        // the option panel: its setting and close buttons
+        Piece<Button>(o.option_panel, "Setting").onClick.AddListener(o.Open_setting_panel);
+        Piece<Button>(o.option_panel, "Close").onClick.AddListener(o.Close_option_panel);
+        foreach (var lang in Settings_static_data.support_languages)   // a button per language: choose it, then close the panel
+        {
+            var pick = Child<Button>(o.language_panel, lang); Child<TextMeshProUGUI>(pick, "Text");
+            pick.GetComponent<Button>().onClick.AddListener(() => o.Select_language(lang));
+            pick.GetComponent<Button>().onClick.AddListener(o.Close_language_panel);
+        }
         GameObject Labelled<T>(string name) where T : Component { var g = Child<T>(o.setting_panel, name); Child<TextMeshProUGUI>(g, "Text"); return g; }
         o.screen_toggle = Labelled<Toggle>("Screen_mode").GetComponent<Toggle>();
         o.bgm_slider = Labelled<Slider>("BGM").GetComponent<Slider>();
@@ -167,6 +175,18 @@ public static partial class Scenes
         o.sfx_button = Labelled<Button>("SFX_button");
         o.language_right_image = (o.language_right_button = Child<Image>(o.setting_panel, "Lang_right")).GetComponent<Image>();
         o.language_left_image = (o.language_left_button = Child<Image>(o.setting_panel, "Lang_left")).GetComponent<Image>();
+        var fps = Labelled<Button>("FPS");   // the frame-rate button, its label the frame rate
+        o.fpsText = fps.GetComponentInChildren<TextMeshProUGUI>();
+        // what each control calls: sliders and toggle as they change, buttons and arrows as they are clicked
+        o.bgm_slider.onValueChanged.AddListener(v => o.Change_bgm_volume());
+        o.sfx_slider.onValueChanged.AddListener(v => o.Change_sfx_volume());
+        o.screen_toggle.onValueChanged.AddListener(on => o.Set_screen_mode());
+        o.fullscreen_button.GetComponent<Button>().onClick.AddListener(o.Screen_toggle);
+        o.resolution_setting_button.GetComponent<Button>().onClick.AddListener(o.Set_screen_resolution);
+        o.language_setting_button.onClick.AddListener(o.Open_language_panel);
+        o.language_right_button.AddComponent<Button>().onClick.AddListener(o.Language_right_btn);
+        o.language_left_button.AddComponent<Button>().onClick.AddListener(o.Language_left_btn);
+        fps.GetComponent<Button>().onClick.AddListener(o.FPSSetting);
         Wire(o);
     }
 
@@ -191,10 +211,22 @@ public static partial class Scenes
         var canvas = new GameObject("Canvas");
         canvas.AddComponent<Canvas>();
         var tm = Wire(Child(canvas, "Infinite_title_manager").AddComponent<Infinite_title_manager>());
-        foreach (var lang in Settings_static_data.support_languages) Child<Button>(tm.language_panel, lang);
+        foreach (var lang in Settings_static_data.support_languages) Child<Button>(tm.language_panel, lang).GetComponent<Button>().onClick.AddListener(() => tm.Select_language(lang));
         tm.start_btn.onClick.AddListener(tm.Game_start);
-        foreach (var hidden in new[] { tm.game_start_panel, tm.reset_panel, tm.complete_panel, tm.stage3ResetPanel, tm.credit_panel }) hidden.SetActive(false);
-        tm.menu.AddComponent<Controller_UI_pointer>().selectable_objects = new Selectable[] { tm.start_btn };
+        // the menu's other buttons: options (the persistent option manager's panel), language, credits, quit
+        var option = Piece<Button>(tm.menu, "Option"); option.onClick.AddListener(() => Game_option_manager.Instance.Open_option_panel());
+        var language = Piece<Button>(tm.menu, "Language"); language.onClick.AddListener(tm.Open_language_panel);
+        var credits = Piece<Button>(tm.menu, "Credits"); credits.onClick.AddListener(tm.Show_credits);
+        var quit = Piece<Button>(tm.menu, "Quit"); quit.onClick.AddListener(tm.Quit_game);
+        // the save resets: the button that asks, the panel's confirm and cancel (whole save, then Lormevan's)
+        tm.dataInitBtn.AddComponent<Button>().onClick.AddListener(tm.Open_reset_save_panel);
+        Piece<Button>(tm.reset_panel, "Confirm").onClick.AddListener(tm.Initialize_save_data);
+        tm.cancle_button.onClick.AddListener(tm.Close_reset_save_panel); tm.cancle_button.onClick.AddListener(tm.Close_reset);
+        tm.stage3DataInitBtn.AddComponent<Button>().onClick.AddListener(tm.Open3StageDataResetPanel);
+        Piece<Button>(tm.stage3ResetPanel, "Confirm").onClick.AddListener(tm.Initialize_stage3_save_date);
+        tm.stage3CancleButton.onClick.AddListener(tm.Close_3Stage_reset_save_panel); tm.stage3CancleButton.onClick.AddListener(tm.Close_reset);
+        foreach (var hidden in new[] { tm.game_start_panel, tm.reset_panel, tm.complete_panel, tm.stage3ResetPanel, tm.credit_panel, tm.language_panel }) hidden.SetActive(false);
+        tm.menu.AddComponent<Controller_UI_pointer>().selectable_objects = new Selectable[] { tm.start_btn, option, language, credits, quit };
         Child<UnityEngine.EventSystems.EventSystem>(canvas, "EventSystem");
         Child<Input_device_checker>(canvas, "Input_device_checker").GetComponent<Input_device_checker>().is_title = true;
 

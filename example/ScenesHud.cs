@@ -64,13 +64,15 @@ public static partial class Scenes
             buffs.buffObjects.Add(b);
         }
 
-        // the pause screen: resume and options buttons (pointer for the pad), the four equipped soul codes (icon under Frame under the slot)
+        // the pause screen: resume, options and quit buttons (pointer for the pad), the four equipped soul codes (icon under Frame under the slot)
         ui.PauseScreen = Child(canvas, "PauseScreen");
         var resume = Child<Button>(ui.PauseScreen, "Resume").GetComponent<Button>();
         resume.onClick.AddListener(() => GameManager.Instance.UnPause());
         var option = Child<Button>(ui.PauseScreen, "Option").GetComponent<Button>();
         option.onClick.AddListener(() => Game_option_manager.Instance.Open_setting_panel());
-        ui.PauseScreen.AddComponent<Controller_UI_pointer>().selectable_objects = new Selectable[] { resume, option };
+        var quit = Child<Button>(ui.PauseScreen, "Quit").GetComponent<Button>();
+        quit.onClick.AddListener(cm.Game_quit);
+        ui.PauseScreen.AddComponent<Controller_UI_pointer>().selectable_objects = new Selectable[] { resume, option, quit };
         am.pause_soulcode_slots = new Image[4];
         for (int i = 0; i < 4; i++)
         {

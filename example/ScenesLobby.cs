@@ -147,6 +147,7 @@ public static partial class Scenes
         lobby.lormevan_unlock_celebrate_panel = LobbyPanel(ui, "Lormevan_celebrate");
         lobby.openSoulCodePanel = LobbyPanel(ui, "Open_soul_code_panel");
         lobby.lobby_pause_splash = LobbyPanel(ui, "Pause_splash");
+        Piece<Button>(lobby.lobby_pause_splash, "Quit").onClick.AddListener(lobby.Quit_game);   // the lobby's pause menu: quit
         lobby.fakeEndingCut = LobbyPanel(lgo, "Fake_ending_cut");
         lobby.realEndingAddedObjects = LobbyPanel(lgo, "Real_ending_objects");
         lobby.npcs = npcs;

@@ -176,7 +176,7 @@ public static partial class Scenes
         o.language_right_image = (o.language_right_button = Child<Image>(o.setting_panel, "Lang_right")).GetComponent<Image>();
         o.language_left_image = (o.language_left_button = Child<Image>(o.setting_panel, "Lang_left")).GetComponent<Image>();
         var fps = Labelled<Button>("FPS");   // the frame-rate button, its label the frame rate
-        o.fpsText = fps.GetComponentInChildren<TextMeshProUGUI>();
+        o.fpsText = fps.GetComponentInChildren<TextMeshProUGUI>(true);
         // what each control calls: sliders and toggle as they change, buttons and arrows as they are clicked
         o.bgm_slider.onValueChanged.AddListener(v => o.Change_bgm_volume());
         o.sfx_slider.onValueChanged.AddListener(v => o.Change_sfx_volume());

@@ -9,11 +9,25 @@ public class MetaOptionsTests
 {
     static string Errors() { return string.Join("\n", UnityHost.Exceptions); }
 
+    static void Click(Component c) { LobbyWorld.Click(c); }
+    static void Click(GameObject g) { LobbyWorld.Click(g.transform); }
+
+    // The settings as the player opens them from the title: the menu's Option button, then the option panel's Setting button.
+    static Game_option_manager Settings(Infinite_title_manager title)
+    {
+        var o = Game_option_manager.Instance;
+        Click(title.menu.transform.Find("Option"));
+        Assert.True(o.option_panel.activeSelf);
+        Click(o.option_panel.transform.Find("Setting"));
+        Assert.True(o.setting_panel.activeSelf);
+        return o;
+    }
+
     [Fact]
     public void Settings_change_volume_screen_frame_rate_and_language_and_are_kept()
     {
         string dir = TestWorld.Reset();
-        Session.BootTitle(dir);
+        var title = Session.BootTitle(dir);
         var text = new GameObject("Addon_text").AddComponent<TextMeshProUGUI>();   // a localized line on screen
         text.gameObject.SetActive(false);
         var localizer = text.gameObject.AddComponent<Text_localizer>();
@@ -22,22 +36,23 @@ public class MetaOptionsTests
         text.gameObject.SetActive(true);
         Assert.Equal("Bolt add-on 011: strengthens your bolt attacks.", text.text);
 
-        var o = Game_option_manager.Instance;
-        o.Open_setting_panel();
+        var o = Settings(title);
         Assert.Equal("50", o.bgm_value_text.text);
         Assert.True(o.screen_toggle.isOn);
         o.bgm_slider.value = 0.3f;
-        o.Change_bgm_volume();
         o.sfx_slider.value = 0.8f;
-        o.Change_sfx_volume();
-        o.Screen_toggle();
-        o.Set_screen_mode();
-        o.Set_screen_resolution();
-        o.FPSSetting();
-        o.Select_language("Korean");
+        Click(o.fullscreen_button);
+        Click(o.resolution_setting_button);
+        Click(o.fpsText.transform.parent);
+        Click(o.language_setting_button);
+        Click(o.language_panel.transform.Find("Korean"));
 
+        Assert.False(o.language_panel.activeSelf);
         Assert.Equal(0.3f, MasterAudio.PlaylistMasterVolume, 3);
         Assert.Equal(0.8f, MasterAudio.GrabBusByName("SFX").volume, 3);
+        Assert.Equal(30f, ES3.Load<float>("BGM_volume"), 3);
+        Assert.Equal(80f, ES3.Load<float>("SFX_volume"), 3);
+        Assert.False(o.screen_toggle.isOn);
         Assert.Equal(FullScreenMode.Windowed, Screen.fullScreenMode);
         Assert.Equal(800, Screen.width);
         Assert.Equal("800 x 600", o.resolution_setting_button.GetComponentInChildren<TextMeshProUGUI>(true).text);
@@ -62,22 +77,20 @@ public class MetaOptionsTests
     [Fact]
     public void A_save_missing_the_settings_gets_its_defaults_and_the_language_arrows_cycle()
     {
-        Session.BootTitle(TestWorld.Reset());
+        var title = Session.BootTitle(TestWorld.Reset());
         ES3.DeleteKey("BGM_volume");
         ES3.DeleteKey("Language");
-        var o = Game_option_manager.Instance;
-        o.Open_setting_panel();
+        var o = Settings(title);
         Assert.Equal("50", o.bgm_value_text.text);
         Assert.Equal(0.5f, o.bgm_slider.value, 3);
-        o.Open_language_panel();
+        Click(o.language_setting_button);
         Assert.True(ES3.KeyExists("Language"));
         Assert.True(o.language_panel.activeSelf);
-        o.Close_language_panel();
 
-        o.Language_left_btn();                       // English is the first: left wraps round to the last
+        Click(o.language_left_button);               // English is the first: left wraps round to the last
         Assert.Equal("ChineseTraditional", ES3.Load<string>("Language"));
-        o.Language_right_btn();
-        o.Language_right_btn();
+        Click(o.language_right_button);
+        Click(o.language_right_button);
         Assert.Equal("Korean", Settings_static_data.lang);
         Assert.True(UnityHost.Exceptions.Count == 0, Errors());
     }

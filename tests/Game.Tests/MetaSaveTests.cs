@@ -64,7 +64,7 @@ public class MetaSaveTests
         var dm = Title(out string dir);
         dm.current_coin = 777;
         dm.All_Save_lobby_data();
-        Steam_complete_manager.Instance.Close_game_save();
+        LobbyWorld.Click(Object.FindObjectOfType<Infinite_title_manager>().menu.transform.Find("Quit"));   // the title's quit button
 
         Assert.True(UnityHost.QuitRequested);
         Assert.Equal(ES3.LoadRawString("SaveFile.es3"), ES3.LoadRawString("Back_up.es3"));
@@ -76,6 +76,20 @@ public class MetaSaveTests
         dm = Restart(dir);
         Assert.Equal(777, ES3.Load<int>("Ethereum"));
         Assert.Equal(777, dm.current_coin);
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
+    }
+
+    [Fact]
+    public void The_lobbys_quit_button_saves_the_lobby_then_quits()
+    {
+        var lobby = LobbyWorld.Open();
+        Infinity_mode_data_manager.Instance.current_coin = 555;   // coins gained in the lobby, not yet saved
+        LobbyWorld.Click(lobby.lobby_pause_splash.transform.Find("Quit"));
+
+        Assert.True(UnityHost.QuitRequested);
+        Assert.Equal(555, ES3.Load<int>("Ethereum"));
+        Assert.Equal(ES3.LoadRawString("SaveFile.es3"), ES3.LoadRawString("Back_up.es3"));
+        Assert.Equal(555, (int)Newtonsoft.Json.Linq.JObject.Parse(SteamLocalStore.FileText(CloudName))["Ethereum"]["value"]);
         Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
     }
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Job 1 on the example's Title_scene: the company logo, then the menu; the F1 save reset answers only on a test device.
+// Job 1 on the example's Title_scene: the company logo, then the menu and its buttons; the F1 save reset answers only on a test device.
 public class TitleTests
 {
     static void Tap(KeyCode key)
@@ -58,6 +58,76 @@ public class TitleTests
         Assert.True(title.complete_panel.activeSelf);
         UnityHost.Run(2.1f);
         Assert.False(title.complete_panel.activeSelf);
+        Assert.Empty(UnityHost.Exceptions);
+    }
+
+    static void Click(GameObject parent, string button) { LobbyWorld.Click(parent.transform.Find(button)); }
+
+    [Fact]
+    public void A_language_button_changes_the_language_and_the_titles_texts()
+    {
+        var title = Session.BootTitle(TestWorld.Reset());
+        var line = new GameObject("Addon_text").AddComponent<TMPro.TextMeshProUGUI>();   // a localized line on the title
+        line.gameObject.SetActive(false);
+        line.gameObject.AddComponent<Text_localizer>().table_name = "Addon_description_DT";
+        line.GetComponent<Text_localizer>().text_id = "ABO_011";
+        line.transform.SetParent(title.transform.parent, false);
+        line.gameObject.SetActive(true);
+        Assert.Equal("Bolt add-on 011: strengthens your bolt attacks.", line.text);
+
+        Click(title.menu, "Language");
+        Assert.True(title.language_panel.activeSelf);
+        Click(title.language_panel, "Korean");
+        Assert.False(title.language_panel.activeSelf);
+        Assert.Equal("Korean", ES3.Load<string>("Language"));
+        Assert.Equal("Korean", Settings_static_data.lang);
+        Assert.Equal("볼트 애드온 011: 볼트 공격을 강화합니다.", line.text);
+        Assert.Equal("ko", PixelCrushers.DialogueSystem.DialogueManager.instance.displaySettings.localizationSettings.language);
+        Assert.Empty(UnityHost.Exceptions);
+    }
+
+    [Fact]
+    public void The_save_resets_cancel_keeps_the_save_and_its_confirm_clears_it()
+    {
+        var title = Session.BootTitle(TestWorld.Reset());
+        ES3.Save("Ethereum", 777);
+        LobbyWorld.Click(title.dataInitBtn.transform);
+        Assert.True(title.reset_panel.activeSelf);
+        Assert.False(title.menu.activeSelf);
+        title.cancle_button.onClick.Invoke();
+        Assert.False(title.reset_panel.activeSelf);
+        Assert.True(title.menu.activeSelf);
+        Assert.Equal(777, ES3.Load<int>("Ethereum"));
+
+        LobbyWorld.Click(title.dataInitBtn.transform);
+        Click(title.reset_panel, "Confirm");
+        UnityHost.Step();
+        Assert.Equal(0, ES3.Load<int>("Ethereum"));
+        Assert.False(title.reset_panel.activeSelf);
+        Assert.True(title.complete_panel.activeSelf);
+        Assert.Empty(UnityHost.Exceptions);
+    }
+
+    [Fact]
+    public void The_Lormevan_reset_closes_Lormevan_again_and_keeps_the_rest()
+    {
+        var title = Session.BootTitle(TestWorld.Reset());
+        ES3.Save("Ethereum", 777);
+        ES3.Save("Lormevan_open", true);
+        ES3.Save("Lormevan_opened_security_level", 6);
+        LobbyWorld.Click(title.stage3DataInitBtn.transform);
+        Assert.True(title.stage3ResetPanel.activeSelf);
+        title.stage3CancleButton.onClick.Invoke();
+        Assert.False(title.stage3ResetPanel.activeSelf);
+        Assert.True(ES3.Load<bool>("Lormevan_open"));
+
+        LobbyWorld.Click(title.stage3DataInitBtn.transform);
+        Click(title.stage3ResetPanel, "Confirm");
+        UnityHost.Step();
+        Assert.False(ES3.Load<bool>("Lormevan_open"));
+        Assert.Equal(1, ES3.Load<int>("Lormevan_opened_security_level"));
+        Assert.Equal(777, ES3.Load<int>("Ethereum"));
+        Assert.True(title.menu.activeSelf);
         Assert.Empty(UnityHost.Exceptions);
     }
 }

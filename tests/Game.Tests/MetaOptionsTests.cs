@@ -59,7 +59,7 @@ public class MetaOptionsTests
         Assert.Equal(100, Application.targetFrameRate);
         Assert.Equal("볼트 애드온 011: 볼트 공격을 강화합니다.", text.text);
         Assert.Equal("ko", DialogueManager.instance.displaySettings.localizationSettings.language);
-        o.Close_setting_panel();
+        LobbyWorld.Tap("Close_panel");   // the setting panel closes on the close key
         Assert.False(o.setting_panel.activeSelf);
         Steam_complete_manager.Instance.Close_game_save();   // quit from the title
 

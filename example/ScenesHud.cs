@@ -7,6 +7,7 @@ using MoreMountains.Tools;
 using MoreMountains.TopDownEngine;
 using TMPro;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static partial class Scenes
@@ -76,6 +77,8 @@ public static partial class Scenes
         {
             var slot = Wire(Child<Pause_soulcode_slot>(ui.PauseScreen, "Soulcode_slot_" + i).GetComponent<Pause_soulcode_slot>());
             slot.tooltip_rect.gameObject.SetActive(false);
+            Trigger(slot.gameObject, EventTriggerType.PointerEnter, slot.Show_tooltip);   // hovering an equipped soul code shows its tooltip
+            Trigger(slot.gameObject, EventTriggerType.PointerExit, slot.Exit_tooltip);
             am.pause_soulcode_slots[i] = Child<Image>(Child(slot.gameObject, "Frame"), "Icon").GetComponent<Image>();
         }
         ui.PauseScreen.SetActive(false);
@@ -121,6 +124,7 @@ public static partial class Scenes
         progress.bar_end.position = new Vector3(600, 0, 0);
         progress.gate_icons = Enumerable.Range(0, 3).Select(i => { var g = Child<RectTransform>(progress.gameObject, "Gate_" + i); g.AddComponent<Image>(); return g.GetComponent<RectTransform>(); }).ToArray();
         progress.points = Enumerable.Range(0, 13).Select(i => { var p = Child<RectTransform>(progress.gameObject, "Point_" + i).GetComponent<RectTransform>(); p.position = new Vector3(i * 50, 0, 0); return p; }).ToArray();
+        progress.gameObject.AddComponent<Boss_gate_event>();   // a boss's fall opens its gate
         Wire(progress);
 
         // the interact prompt over a chest ("E", or the pad's button) and the addon-test button the M cheat shows
@@ -156,5 +160,20 @@ public static partial class Scenes
         }), 5).GetComponent<MMSimpleObjectPooler>();
         events.big_bomb_pool = Bombs("Big_bomb");
         events.small_bomb_pool = Bombs("Small_bomb");
+    }
+}
+
+// The progress bar's listener of the game's boss-kill event (an MMEventListener in its scene): when one of the run's wave bosses
+// falls while the bar shows a gate for it, the gate opens.
+public class Boss_gate_event : MonoBehaviour, MMEventListener<Roguelike_character_event>
+{
+    void OnEnable() { this.MMEventStartListening<Roguelike_character_event>(); }
+    void OnDisable() { this.MMEventStopListening<Roguelike_character_event>(); }
+    public void OnMMEvent(Roguelike_character_event e)
+    {
+        var progress = GetComponent<Progress_action_manager>();
+        if (e.EventType == Roguelike_character_event_type.Kill_boss && Infinity_mode_game_manager.instance.boss_infos.Contains(e.target.GetComponent<Dorsatra.Roguelike.Enemy_info>())
+            && progress.current_gate_idx < progress.gate_icons.Length && progress.gate_icons[progress.current_gate_idx].gameObject.activeSelf)
+            progress.Open_gate();
     }
 }

@@ -11,6 +11,8 @@ using PrirovexGames;
 using TMPro;
 using TwoDHomingMissiles;
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static partial class Scenes
@@ -24,11 +26,20 @@ public static partial class Scenes
         var panel = Child(canvas, "Reward_panel");
         cm.reward_canvas = canvas; canvas.SetActive(false);
         cm.reward_button = Enumerable.Range(0, 3).Select(i => RewardButton(panel, "Reward_button_" + i, i)).ToArray();
+        // hovering a reward shows its description and the hacker's tooltip; leaving hides them
+        foreach (var s in cm.reward_button.Select(b => b.GetComponent<Reward_select_button>()))
+        {
+            Trigger(s.gameObject, EventTriggerType.PointerEnter, () => s.Show_hover_description(true), s.Popup_tooltip_info);
+            Trigger(s.gameObject, EventTriggerType.PointerExit, () => s.Show_hover_description(false), s.Popdown_tooltip_info);
+        }
         var relicCanvas = Child<CanvasGroup>(gui, "Relic_select_canvas");
         Child<TextMeshProUGUI>(relicCanvas, "Content");
         cm.relic_canvas = relicCanvas; relicCanvas.SetActive(false);
         var relicPanel = Child(relicCanvas, "Reward_panel");
         cm.relic_button = Enumerable.Range(0, 3).Select(i => RewardButton(relicPanel, "Relic_button_" + i, i)).ToArray();
+        // hovering a relic shows its content and marks it; the canvas's select button takes the marked relic
+        foreach (var b in cm.relic_button) Trigger(b, EventTriggerType.PointerEnter, b.GetComponent<Reward_select_button>().Show_relic_content);
+        Piece<Button>(relicCanvas, "Select_button").onClick.AddListener(cm.RelicSelectClick);
         cm.relic_reroll_btn = Child<Button>(relicCanvas, "Reroll_button").GetComponent<Button>();
         Child<TextMeshProUGUI>(cm.relic_reroll_btn.gameObject, "Text");
         cm.relic_reroll_btn.onClick.AddListener(cm.Relic_reroll);
@@ -43,6 +54,7 @@ public static partial class Scenes
         Child<Image>(b, "Reward_image");
         var select = Wire(b.AddComponent<Reward_select_button>());
         select.button_idx = index;
+        select.description_bg.SetActive(false);   // its description, shown while the reward is hovered
         var holder = Child(b, "Rewards"); holder.SetActive(false);
         select.rewards = new Reward_base[] { holder.AddComponent<Reward_addon>(), holder.AddComponent<Reward_addon_level_up>(), holder.AddComponent<Reward_weapon_upgrader>(),
             holder.AddComponent<Reward_recovery>(), holder.AddComponent<Reward_ethereum>(), holder.AddComponent<Reward_relic>() };
@@ -50,6 +62,16 @@ public static partial class Scenes
         b.GetComponent<Button>().onClick.AddListener(select.Click_to_reward_select);
         b.SetActive(false);
         return b;
+    }
+
+    // An EventTrigger entry on a control, as the inspector lists them: its calls when the pointer or the selection does what it names.
+    static void Trigger(GameObject control, EventTriggerType type, params UnityAction[] calls)
+    {
+        var trigger = control.GetComponent<EventTrigger>();
+        if (trigger == null) trigger = control.AddComponent<EventTrigger>();
+        var entry = new EventTrigger.Entry { eventID = type };
+        foreach (var call in calls) entry.callback.AddListener(_ => call());
+        trigger.triggers.Add(entry);
     }
 
     // Parasol's breakable item box: broken by the player's attacks (its health's death event calls Call_drop_item), it drops one
@@ -138,6 +160,7 @@ public static partial class Scenes
             typeof(Addon_remoteBomb_support_2), typeof(Addon_drone_Support_2) })
             Child(collector, t.Name).AddComponent(t);
         Wire(am);
+        am.hackerTooltipParent.SetActive(false);   // the hacker's tooltip, shown while a reward is hovered
         var effect = UnityHost.Prefab("Effect", g => { g.AddComponent<MMPoolableObject>(); g.AddComponent<LightningBolt2D>(); g.AddComponent<ParticleSystem>(); });
         Holders(am, effect);
         foreach (var a in collector.GetComponentsInChildren<Addon_base>(true)) Holders(Wire(a), effect);
@@ -242,9 +265,9 @@ public static partial class Scenes
         connector.reroll_btn.onClick.AddListener(connector.Reroll_upload);
         connector.all_arrows = new[] { Framed(go, "arrow0") };
         connector.level_4_arrows = new[] { Framed(go, "arrow4") };
-        connector.highlightManager = connector.UpgradePopUpExceptionHandling.AddComponent<UpgradeButtonExceptionHandling>();
-        connector.highlightManager.ListButtons = new List<UI_pop_up>();
-        for (int i = 0; i < 4; i++) connector.highlightManager.ListButtons.Add(Framed(go, "Popup_" + i).AddComponent<UI_pop_up>());
+        connector.highlightManager = HighlightBoxes(connector.UpgradePopUpExceptionHandling, go);
+        // the skill-swap warning's cancel button
+        Piece<Button>(connector.warningPanel, "Cancel_button").onClick.AddListener(connector.Cancel_change);
         connector.icon_images = new List<Image>();
         connector.icon_Image_Popup_scripts = new List<Icon_image_popup>();
         var buttons = Child(go, "Buttons");
@@ -263,6 +286,11 @@ public static partial class Scenes
             var icon = Framed(go, "Icon_" + i).AddComponent<Image>();
             connector.icon_images.Add(icon);
             connector.icon_Image_Popup_scripts.Add(icon.gameObject.AddComponent<Icon_image_popup>());
+            // hovering a choice shows its info, leaving shows the chosen one's again; the highlight box follows the selection
+            int k = i;
+            Trigger(b, EventTriggerType.PointerEnter, script.Popup_Pointer_enter_info);
+            Trigger(b, EventTriggerType.PointerExit, script.Popup_origin_info);
+            Trigger(b, EventTriggerType.Select, () => connector.ChangeHighlightBox(k));
         }
         go.GetComponent<Controller_UI_pointer>().selectable_objects = connector.addon_ui_buttons.ToArray();
         connector.addon_ui_button_0 = connector.addon_ui_buttons[0];
@@ -270,6 +298,14 @@ public static partial class Scenes
         connector.addon_ui_button_2 = connector.addon_ui_buttons[2];
         connector.addon_ui_button_3 = connector.addon_ui_buttons[3];
         return go;
+    }
+
+    // The highlight boxes over a panel's four choices (each under its own frame) on the manager that shows one at a time.
+    static UpgradeButtonExceptionHandling HighlightBoxes(GameObject holder, GameObject root)
+    {
+        var boxes = holder.AddComponent<UpgradeButtonExceptionHandling>();
+        boxes.ListButtons = Enumerable.Range(0, 4).Select(i => Framed(root, "Popup_" + i).AddComponent<UI_pop_up>()).ToList();
+        return boxes;
     }
 
     // A thing under its own frame (the code switches images' parents on and off).
@@ -294,7 +330,14 @@ public static partial class Scenes
             node.weapon_upgrade_ui = ui;
             node.current_popup_image = b.AddComponent<Image>();
             ui.weapon_upgrade_button_scripts.Add(node);
+            // as the connector's choices: hover info, and the highlight box follows the selection
+            int k = i;
+            Trigger(b, EventTriggerType.PointerEnter, node.Popup_Pointer_enter_info);
+            Trigger(b, EventTriggerType.PointerExit, node.Popup_origin_info);
+            Trigger(b, EventTriggerType.Select, () => ui.ChangeHighlightBox(k));
         }
+        var highlights = Child(go, "Highlight_boxes");
+        ui.highlightManager = HighlightBoxes(highlights, highlights);
         UiPieces(ui, typeof(Icon_image_popup));
         Child(ui.reroll_btn.gameObject, "Label").AddComponent<TextMeshProUGUI>();
         ui.reroll_btn.onClick.AddListener(ui.Reroll_upload);

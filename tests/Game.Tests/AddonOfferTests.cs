@@ -25,13 +25,20 @@ public class AddonOfferTests
         var offered = AddonSupport.Offered();
         Assert.Equal(4, offered.Distinct().Count());
         Assert.All(offered, id => Assert.StartsWith("ACR_", id));
-        var first = AddonSupport.Connector.addon_button_scripts[0];
-        first.OnPointerEnter(new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current));
+        // The mouse rests on the second choice: its tooltip and its info show; leaving it hides the tooltip and shows the first's info again.
+        var c = AddonSupport.Connector;
+        TestWorld.Pointer(c.addon_ui_buttons[1].gameObject, true);
         AddonSupport.NoErrors();
-        Assert.True(AddonSupport.Connector.mouseOnTooltipBoxObject.activeSelf);
-        Assert.Contains(offered[0].Substring(4), AddonSupport.Connector.mouseOnTooltipBoxName_text.text);
-        first.OnPointerExit(null);
-        Assert.False(AddonSupport.Connector.mouseOnTooltipBoxObject.activeSelf);
+        Assert.True(c.mouseOnTooltipBoxObject.activeSelf);
+        Assert.Contains(offered[1].Substring(4), c.mouseOnTooltipBoxName_text.text);
+        Assert.Contains(offered[1].Substring(4), c.name_text.text);
+        TestWorld.Pointer(c.addon_ui_buttons[1].gameObject, false);
+        Assert.False(c.mouseOnTooltipBoxObject.activeSelf);
+        Assert.Contains(offered[0].Substring(4), c.name_text.text);
+        // the pad moves the selection to the third choice: the highlight box moves with it
+        c.addon_ui_buttons[2].Select();
+        Assert.True(c.highlightManager.ListButtons[2].gameObject.activeSelf);
+        Assert.False(c.highlightManager.ListButtons[0].gameObject.activeSelf);
 
         float chance = TopDown_custom_myCharacter.character_status_base.critical_chance.Value;
         AddonSupport.Connector.gameObject.SetActive(false);
@@ -44,6 +51,25 @@ public class AddonOfferTests
         Assert.DoesNotContain("ACR_011", am.addon_critical_available_id_list);
         Assert.Contains("ACR_012", am.addon_critical_available_id_list);
         Assert.Contains("ACR_013", am.addon_critical_available_id_list);
+    }
+
+    [Fact]
+    public void Skill_swap_warning_cancel_closes_it_and_leaves_the_addons_unchanged()
+    {
+        AddonSupport.World();
+        UnityHost.Step(2);
+        var c = AddonSupport.Connector;
+        var taken = AddonSupport.Addons.current_activate_addons_ids_list.ToList();
+        AddonSupport.Offer(Addon_type.Critical, "ACR_087");
+        AddonSupport.Pick("ACR_087");
+        Assert.True(c.warningPanel.activeSelf);
+        c.warningPanel.transform.Find("Cancel_button").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        AddonSupport.NoErrors();
+        Assert.False(c.warningPanel.activeSelf);
+        Assert.True(c.GetComponent<Controller_UI_pointer>().enabled);
+        Assert.True(c.gameObject.activeSelf);   // the choice is still open
+        Assert.Equal(taken, AddonSupport.Addons.current_activate_addons_ids_list);
+        Assert.Equal(AddonSupport.Player.basicSpellAbility, AddonSupport.Addons.current_equipped_skill_ability);
     }
 
     [Fact]

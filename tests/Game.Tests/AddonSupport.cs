@@ -37,13 +37,19 @@ public static class AddonSupport
     // The player clicks a choice on the connector, then the select button; the game unfreezes.
     public static void Choose(string id)
     {
+        Pick(id);
+        if (id.EndsWith("7")) Connector.change_accept_button.onClick.Invoke();  // a skill addon asks to confirm the swap
+        UnityHost.RunUntil(() => !GameManager.Instance.Paused, 2f);   // the game unfreezes after the choice
+    }
+
+    // The clicks on a choice and on the select button.
+    public static void Pick(string id)
+    {
         int i = Connector.addon_button_scripts.FindIndex(b => b.current_addon_id == id);
         if (i < 0) throw new InvalidOperationException(id + " not offered: " + string.Join(",", Offered()));
         Connector.addon_ui_buttons[i].Select();
         Connector.addon_ui_buttons[i].onClick.Invoke();
         Connector.final_selsect_button.onClick.Invoke();
-        if (id.EndsWith("7")) Connector.change_accept_button.onClick.Invoke();  // a skill addon asks to confirm the swap
-        UnityHost.RunUntil(() => !GameManager.Instance.Paused, 2f);   // the game unfreezes after the choice
     }
 
     public static List<string> Offered()
@@ -54,9 +60,15 @@ public static class AddonSupport
     // The connector opened for an element (as the reward button's Reward_addon opens it), then the choice taken.
     public static void Take(Addon_type type, string id)
     {
+        Offer(type, id);
+        Choose(id);
+    }
+
+    // The connector opened for an element until it offers the addon.
+    public static void Offer(Addon_type type, string id)
+    {
         Open(type);
         for (int i = 0; i < 50 && !Offered().Contains(id); i++) { Connector.gameObject.SetActive(false); Open(type); }
-        Choose(id);
     }
 
     public static void Open(Addon_type type)

@@ -36,6 +36,19 @@ public class FlowLevelUpTests
         // Only a weapon upgrade drawn: the player rerolls until an addon is offered.
         for (m.reroll_count = 50; addon == null; addon = System.Array.Find(m.reward_button, b => b.activeSelf && b.GetComponent<Reward_select_button>().current_reward == Reward_type.Add_on))
             m.Main_addon_reroll();
+        // The mouse rests on the addon reward: its description and the hacker's tooltip show; leaving hides both.
+        var tip = Addon_manager.instance;
+        Assert.False(addon.GetComponent<Reward_select_button>().description_bg.activeSelf);
+        Assert.False(tip.hackerTooltipParent.activeSelf);
+        TestWorld.Pointer(addon, true);
+        Assert.Empty(UnityHost.Exceptions);
+        Assert.True(addon.GetComponent<Reward_select_button>().description_bg.activeSelf);
+        Assert.True(tip.hackerTooltipParent.activeSelf);
+        Assert.Equal(addon.GetComponent<Reward_select_button>().hover_name_text.text, tip.hackerTooltipNameText.text);
+        Assert.False(string.IsNullOrEmpty(tip.hackerTooltipContentText.text));
+        TestWorld.Pointer(addon, false);
+        Assert.False(addon.GetComponent<Reward_select_button>().description_bg.activeSelf);
+        Assert.False(tip.hackerTooltipParent.activeSelf);
         addon.GetComponent<Reward_select_button>().Click_to_reward_select();
         UnityHost.RunUntil(() => Addon_manager.instance.addon_connector_ui.activeSelf, 3f);
         Assert.Empty(UnityHost.Exceptions);

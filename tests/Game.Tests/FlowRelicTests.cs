@@ -47,9 +47,12 @@ public class FlowRelicTests
         // The player takes a stat relic (the weapon relics need the main weapon of the weapon jobs).
         var stat = new[] { "Doctor_eye", "Dia_pick", "Green_hat_heart", "Relic_7", "Relic_8", "Relic_9", "Relic_10", "Relic_12", "Relic_13", "Relic_14", "Relic_16", "Relic_17", "Relic_20" };
         while (!offered().Any(r => stat.Contains(r.relic.F_name))) { m.reroll_count = 1; m.Relic_reroll(); }
-        m.SetRelicButtonIndex(m.relic_button.First(b => b.activeSelf && stat.Contains((b.GetComponent<Reward_select_button>().rewards[5] as Reward_relic).relic.F_name)));
-        string chosen = offered()[m.currentRewardIdx].relic.F_name;
-        m.RelicSelectClick();
+        // The mouse rests on it (its content shows), then the canvas's select button takes it.
+        var pick = m.relic_button.Last(b => b.activeSelf && stat.Contains((b.GetComponent<Reward_select_button>().rewards[5] as Reward_relic).relic.F_name));
+        string chosen = (pick.GetComponent<Reward_select_button>().rewards[5] as Reward_relic).relic.F_name;
+        TestWorld.Pointer(pick, true);
+        Assert.False(string.IsNullOrEmpty(pick.GetComponent<Reward_select_button>().description_text.text));
+        m.relic_canvas.transform.Find("Select_button").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
         UnityHost.Step(2);
         Assert.Empty(UnityHost.Exceptions);
         Assert.Contains(chosen, m.current_have_relics);

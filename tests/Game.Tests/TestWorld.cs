@@ -28,4 +28,12 @@ public static class TestWorld
             };
         });
     }
+
+    // The mouse pointer entering or leaving a control: Unity's input module sends it to every pointer handler on it (its EventTrigger's entries among them).
+    public static void Pointer(GameObject control, bool enter)
+    {
+        var at = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
+        if (enter) UnityEngine.EventSystems.ExecuteEvents.Execute<UnityEngine.EventSystems.IPointerEnterHandler>(control, at, (h, d) => h.OnPointerEnter((UnityEngine.EventSystems.PointerEventData)d));
+        else UnityEngine.EventSystems.ExecuteEvents.Execute<UnityEngine.EventSystems.IPointerExitHandler>(control, at, (h, d) => h.OnPointerExit((UnityEngine.EventSystems.PointerEventData)d));
+    }
 }

@@ -184,10 +184,42 @@ public class UiHudTests
         int bosses = C_Encounter_DT.GetEntity(gm.spawn_waves_name).F_dt_spawn_waves.F_dt_waves.Count(w => w.F_e_wave_types.Contains(Wave_type.Boss));
         Assert.Equal(bosses - 1, progress.gate_icons.Count(g => g.gameObject.activeSelf));
         Assert.All(progress.gate_icons.Where(g => g.gameObject.activeSelf), g => Assert.InRange(g.position.x, progress.bar_start.position.x, progress.bar_end.position.x));
-        progress.Open_gate();
+        Assert.Empty(UnityHost.Exceptions);
+    }
+
+    [Fact]
+    public void A_wave_boss_falling_opens_its_gate_on_the_progress_bar()
+    {
+        // the run's waves cut to two bosses' waves: the bar shows a gate for the first
+        var gm = TestWorld.Run(waves: true, data: () => C_Spawn_waves_DT.GetEntity("Parasol_waves").F_dt_waves =
+            new System.Collections.Generic.List<C_Wave_template_DT> { C_Wave_template_DT.GetEntity("Wave_boss_Bunny_canon"), C_Wave_template_DT.GetEntity("Wave_boss_Sword_queen") });
+        var progress = Progress_action_manager.instance;
+        UnityHost.RunUntil(() => gm.boss_infos.Count > 0, 30f);
+        Assert.True(progress.gate_icons[0].gameObject.activeSelf);
+        Assert.False(progress.gate_icons[1].gameObject.activeSelf);
+        BossWorld.Kill(gm.boss_infos[0].gameObject);
+        UnityHost.Step(2);
+        Assert.Empty(UnityHost.Exceptions);
         Assert.False(progress.gate_icons[0].gameObject.activeSelf);   // no opened-gate art: the gate goes
         Assert.Equal(1, progress.current_gate_idx);
+    }
+
+    [Fact]
+    public void Hovering_an_equipped_soul_code_on_the_pause_screen_shows_its_tooltip()
+    {
+        TestWorld.Run(data: () => ES3.Save<System.Collections.Generic.List<string>>("Equiped_soul_codes", new System.Collections.Generic.List<string> { "SAP_01", "SWG_01" }));
+        UnityHost.Run(1f);
+        AddonSupport.Press("Pause");
+        Assert.True(GUIManager.Instance.PauseScreen.activeSelf);
+        var slot = GUIManager.Instance.PauseScreen.transform.Find("Soulcode_slot_0").GetComponent<Pause_soulcode_slot>();
+        Assert.Equal("SAP_01", slot.soulcode_code);
+        TestWorld.Pointer(slot.gameObject, true);
         Assert.Empty(UnityHost.Exceptions);
+        Assert.True(slot.tooltip_rect.gameObject.activeSelf);
+        Assert.False(string.IsNullOrEmpty(slot.tooltip_name_text.text));
+        Assert.False(string.IsNullOrEmpty(slot.tooltip_des_text.text));
+        TestWorld.Pointer(slot.gameObject, false);
+        Assert.False(slot.tooltip_rect.gameObject.activeSelf);
     }
 
     [Fact]

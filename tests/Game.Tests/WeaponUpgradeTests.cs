@@ -78,6 +78,27 @@ public class WeaponUpgradeTests
     }
 
     [Fact]
+    public void Hovering_an_upgrade_node_shows_its_tooltip_and_info_and_the_highlight_box_follows_the_selection()
+    {
+        PlayerRun.Enter<Weapon_gun>();
+        var ui = Panel;
+        Pick();
+        var first = ui.weapon_upgrade_button_scripts[0].current_popup_upgrade_id;
+        var node = ui.weapon_upgrade_button_scripts[1];
+        TestWorld.Pointer(node.gameObject, true);
+        PlayerRun.NoErrors();
+        Assert.True(ui.mouseOnTooltipBoxObject.activeSelf);
+        Assert.Contains(node.current_popup_upgrade_id.Substring(4), ui.name_text.text);
+        TestWorld.Pointer(node.gameObject, false);
+        Assert.False(ui.mouseOnTooltipBoxObject.activeSelf);
+        Assert.Contains(first.Substring(4), ui.name_text.text);   // the chosen (first) node's info again
+        ui.weapon_upgrade_ui_buttons[2].Select();
+        Assert.True(ui.highlightManager.ListButtons[2].gameObject.activeSelf);
+        Assert.False(ui.highlightManager.ListButtons[0].gameObject.activeSelf);
+        PlayerRun.NoErrors();
+    }
+
+    [Fact]
     public void Reroll_button_draws_the_offers_again_while_rerolls_are_left()
     {
         PlayerRun.Enter<Weapon_gun>();

@@ -70,7 +70,9 @@ public static partial class Scenes
         resume.onClick.AddListener(() => GameManager.Instance.UnPause());
         var option = Child<Button>(ui.PauseScreen, "Option").GetComponent<Button>();
         option.onClick.AddListener(() => Game_option_manager.Instance.Open_setting_panel());
-        ui.PauseScreen.AddComponent<Controller_UI_pointer>().selectable_objects = new Selectable[] { resume, option };
+        var codex = Child<Button>(ui.PauseScreen, "Codex").GetComponent<Button>();   // the addon codex, over the pause screen
+        codex.onClick.AddListener(AddonCodex(gui).On_whole_dic);
+        ui.PauseScreen.AddComponent<Controller_UI_pointer>().selectable_objects = new Selectable[] { resume, option, codex };
         am.pause_soulcode_slots = new Image[4];
         for (int i = 0; i < 4; i++)
         {

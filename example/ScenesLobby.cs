@@ -24,6 +24,15 @@ public static partial class Scenes
         var g = Child(parent, name); g.SetActive(active); return g;
     }
 
+    // An EventTrigger entry on a UI object, as the inspector adds it (pointer enter, exit or down, select).
+    static void EventEntry(GameObject g, UnityEngine.EventSystems.EventTriggerType id, UnityEngine.Events.UnityAction call)
+    {
+        var t = g.GetComponent<UnityEngine.EventSystems.EventTrigger>() ?? g.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+        var entry = new UnityEngine.EventSystems.EventTrigger.Entry { eventID = id };
+        entry.callback.AddListener(e => call());
+        t.triggers.Add(entry);
+    }
+
     // The avatars' animators and portraits: the "Avatar" Addressables label (AddressableDataManager loads it) and the data's sprite keys.
     public static void Avatars()
     {
@@ -134,6 +143,8 @@ public static partial class Scenes
         UpgradeBoard(ui);
         AdamPanel(ui, Npc(npcs, "Adam", new Vector3(5, 3), t => Upgrade_soulcode_manager.instance.Open_adam_panel()));
         Story(ui);
+        Npc(npcs, "GM", new Vector3(-5, -4), t => GM_dictionary_manager.instance.Open_gm_dictionary());   // the GM's mail and encyclopedia
+        Npc(npcs, "Miyaong", new Vector3(5, -4), t => Addon_dictionary_manager.instance.Open_dictionary_panel());   // Miyaong's codex
         Codex(ui);
 
         var lobby = lgo.AddComponent<Lobby_manager>();
@@ -164,7 +175,7 @@ public static partial class Scenes
         var zone = Child<BoxCollider2D>(npc, "Talk_zone");
         zone.GetComponent<BoxCollider2D>().isTrigger = true; zone.GetComponent<BoxCollider2D>().size = new Vector2(3, 3);
         zone.AddComponent<PixelCrushers.DialogueSystem.TopDownEngineSupport.UseOnButtonActivated>();
-        zone.AddComponent<PixelCrushers.DialogueSystem.DialogueSystemTrigger>().conversation = name == "Dodo" ? "DodoConversation" : name;
+        zone.AddComponent<PixelCrushers.DialogueSystem.DialogueSystemTrigger>().conversation = name == "Dodo" ? "DodoConversation" : name == "GM" ? "GM_conversation" : name;
         zone.AddComponent<PixelCrushers.DialogueSystem.DialogueSystemEvents>().conversationEvents.onConversationEnd.AddListener(talked);
         return zone;
     }
@@ -261,11 +272,22 @@ public static partial class Scenes
         });
         var m = go.AddComponent<Infinite_upgrade_manager>();
         m.upgrade_elements = elements.ToArray(); m.upgrade_locks = locks.ToArray(); m.upgrade_panel = panel;
-        for (int i = 0; i < elements.Count; i++) { int k = i; elements[i].GetComponent<Button>().onClick.AddListener(() => m.Set_upgrade_node(k)); }
-        var clicks = new Dictionary<string, UnityEngine.Events.UnityAction> { { "upgrade_button", m.Upgrade }, { "refund_button", m.Refund_current_upgrade }, { "close_button", m.Close_upgrade_panel } };
+        // a node's click chooses it and opens the ask panel; hovering a node shows its info, leaving it the chosen node's
+        m.ask_panel = LobbyPanel(go, "Ask_panel");
+        m.upgrade_price = Piece<TextMeshProUGUI>(m.ask_panel, "Price");
+        foreach (var e in elements)
+        {
+            int k = elements.IndexOf(e);
+            e.GetComponent<Button>().onClick.AddListener(() => { m.Set_upgrade_node(k); m.Open_ask_panel(); });
+            EventEntry(e, UnityEngine.EventSystems.EventTriggerType.PointerEnter, () => m.Highlight_upgrade(e));
+            EventEntry(e, UnityEngine.EventSystems.EventTriggerType.PointerExit, m.Show_current_upgrade_info);
+        }
+        // the ask panel's buttons; its close also shuts the panel
+        var clicks = new Dictionary<string, UnityEngine.Events.UnityAction> { { "upgrade_button", m.Upgrade }, { "refund_button", m.Refund_current_upgrade },
+            { "close_button", () => { m.ask_panel.SetActive(false); m.Close_upgrade_panel(); } } };
         foreach (var b in clicks)
         {
-            var button = Piece<Button>(go, b.Key); Child<TextMeshProUGUI>(button.gameObject, "Text");
+            var button = Piece<Button>(m.ask_panel, b.Key); Child<TextMeshProUGUI>(button.gameObject, "Text");
             button.onClick.AddListener(b.Value);
             typeof(Infinite_upgrade_manager).GetField(b.Key).SetValue(m, button);
         }
@@ -297,6 +319,11 @@ public static partial class Scenes
             list.Add(a);
         });
         m.avatar_buttons = list.ToArray();
+        // two pages of avatars (twelve a page): the left arrow shows the first, the right arrow the second; the pad's pointer
+        // goes to the page's first avatar
+        m.avatar_pointer = avatars.AddComponent<Controller_UI_pointer>();
+        m.avatar_pointer.selectable_objects = list.Select(a => (Selectable)a.GetComponent<Button>()).ToArray();
+        m.avatar_page_buttons = new[] { "Page_left", "Page_right" }.Select((n, page) => { var b = Piece<Button>(avatars, n); b.onClick.AddListener(() => m.Select_avatar_page(page)); return b; }).ToArray();
         m.buy_panel = LobbyPanel(go, "Buy_panel");
         Piece<Button>(m.buy_panel, "Buy_confirm").onClick.AddListener(m.Buy_avatar);
         Button PriceButton(string name, UnityEngine.Events.UnityAction click) { var b = Piece<Button>(avatars, name); Child<TextMeshProUGUI>(b.gameObject, "Price_text"); b.onClick.AddListener(click); return b; }
@@ -316,6 +343,7 @@ public static partial class Scenes
             var b = g.AddComponent<Soul_code_button>();
             g.AddComponent<Button>().onClick.AddListener(b.Click_soul_code_button);
             b.soul_code = code; b.is_equiped_btn = equiped;
+            EventEntry(g, UnityEngine.EventSystems.EventTriggerType.PointerDown, b.Click_to_equip_soul_code);   // the right click equips (or buys)
             b.base_image = g.AddComponent<Image>();
             b.selected_image = Child(g, "Selected"); b.lock_image = Child(g, "Lock");
             if (equiped)
@@ -323,6 +351,8 @@ public static partial class Scenes
                 b.base_image = Child<Image>(Child(g, "Skill_Icon"), "Base_Image").GetComponent<Image>();
                 Child(g, "Lock_Image");
                 b.selected_buy_slot_image = Child(g, "Selected_buy"); b.normal_buy_slot_image = Child(g, "Normal_buy");
+                EventEntry(g, UnityEngine.EventSystems.EventTriggerType.PointerEnter, b.Pointer_enter_image_change);   // a slot to buy lights up under the pointer
+                EventEntry(g, UnityEngine.EventSystems.EventTriggerType.PointerExit, b.Pointer_exit_image_change);
             }
             return Wire(b);
         }
@@ -348,8 +378,15 @@ public static partial class Scenes
         talk.npc_icons = new[] { "Dodo", "Adam", "GM", "Miyaong" }.Select(n => Child(talk.panel, n)).ToList();
     }
 
-    // The codex canvases: Addon_dictionary_manager (addons, upgrades, relics) and GM_dictionary_manager (mail, encyclopedia).
-    static void Codex(GameObject ui)
+    // Buttons each with its mark child (a highlight, a "selected" or an unread mark).
+    static List<Button> MarkedButtons(GameObject parent, string name, int n, string mark)
+    {
+        return Enumerable.Range(0, n).Select(i => { var b = Piece<Button>(parent, name + "_" + i); Child(b.gameObject, mark); return b; }).ToList();
+    }
+
+    // The codex canvas, Addon_dictionary_manager (addons, upgrades, relics): Miyaong's in the lobby, the pause screen's in a run
+    // (called by Codex and Hud).
+    public static Addon_dictionary_manager AddonCodex(GameObject ui)
     {
         var dic = Child(ui, "Dictionary_canvas").AddComponent<Addon_dictionary_manager>();
         dic.question_sprite = new Sprite { name = "question" };   // what a locked entry shows
@@ -365,10 +402,6 @@ public static partial class Scenes
         var relicDes = Child(dic.detail_panel, "Relic_description");
         dic.description_relic_main_image = Piece<Image>(relicDes, "Icon");
         dic.des_relic_main_name = Piece<TextMeshProUGUI>(relicDes, "Name"); dic.des_relic_main_des = Piece<TextMeshProUGUI>(relicDes, "Des");
-        List<Button> Buttons(GameObject parent, string name, int n, string mark)
-        {
-            return Enumerable.Range(0, n).Select(i => { var b = Piece<Button>(parent, name + "_" + i); Child(b.gameObject, mark); return b; }).ToList();
-        }
         List<Image> Icons(GameObject panel)   // UI objects: each with its RectTransform (the tooltip takes its position)
         {
             return Enumerable.Range(0, 3).Select(i => { var g = new GameObject("Icon" + i, typeof(RectTransform)); g.transform.SetParent(panel.transform, false); return g.AddComponent<Image>(); }).ToList();
@@ -387,14 +420,14 @@ public static partial class Scenes
         }
         dic.synergyPanel1Icons = dic.synergy_panel_1_icons.Select(Tip).ToList();
         dic.synergyPanel2Icons = dic.synergy_panel_2_icons.Select(Tip).ToList();
-        dic.addon_buttons = Buttons(dic.detail_panel, "Addon_tab", 4, "selected");
-        dic.weapon_buttons = Buttons(dic.detail_panel, "Weapon_tab", 5, "selected");
-        dic.ooparts_buttons = Buttons(dic.detail_panel, "Relic_tab", 1, "selected");
-        dic.detail_buttons = Buttons(dic.core_1_panel, "Addon", 31, "highlight");
+        dic.addon_buttons = MarkedButtons(dic.detail_panel, "Addon_tab", 4, "selected");
+        dic.weapon_buttons = MarkedButtons(dic.detail_panel, "Weapon_tab", 5, "selected");
+        dic.ooparts_buttons = MarkedButtons(dic.detail_panel, "Relic_tab", 1, "selected");
+        dic.detail_buttons = MarkedButtons(dic.core_1_panel, "Addon", 31, "highlight");
         dic.detail_images = dic.detail_buttons.Select(b => b.gameObject.AddComponent<Image>()).ToList();
-        dic.weapon_detail_buttons = Buttons(dic.core_2_panel, "Upgrade", 31, "highlight");
+        dic.weapon_detail_buttons = MarkedButtons(dic.core_2_panel, "Upgrade", 31, "highlight");
         dic.weapon_detail_images = dic.weapon_detail_buttons.Select(b => b.gameObject.AddComponent<Image>()).ToList();
-        dic.relic_detail_buttons = Buttons(dic.Ooparts_panel, "Relic", 26, "highlight");
+        dic.relic_detail_buttons = MarkedButtons(dic.Ooparts_panel, "Relic", 26, "highlight");
         dic.oparts_button_scripts = dic.relic_detail_buttons.Select(b =>
         {
             var o = b.gameObject.AddComponent<Dictionary_ooparts_button>();
@@ -403,13 +436,28 @@ public static partial class Scenes
         }).ToList();
         dic.ulti_codes_list = new List<string>();   // ultimates (codes ending in 5) and duos, as set in the inspector
         C_Addon_name_DT.ForEachEntity(e => { if (e.F_name.StartsWith("A") && (e.F_name.EndsWith("5") || e.F_name.StartsWith("ADU"))) dic.ulti_codes_list.Add(e.F_name); });
-        dic.main_panel.AddComponent<Controller_UI_pointer>().selectable_objects = new Selectable[] { Piece<Button>(dic.main_panel, "ACR_entry") };
-        Wire(dic);
+        // the main page's tiles (the six elements, the five weapons, the relics), each opening its detail page; the detail page's
+        // back button, and its tabs (the pad's tab keys click them; the first of each row stands before the pages)
+        dic.main_panel.AddComponent<Controller_UI_pointer>().selectable_objects = new[] { "ACR", "ABO", "AIC", "APO", "ARE", "ADR", "WGU", "WWH", "WRO", "WLA", "WHA", "OOP" }
+            .Select(id => { var b = Piece<Button>(dic.main_panel, id + "_entry"); b.onClick.AddListener(() => dic.On_detail_panel(id)); return (Selectable)b; }).ToArray();
+        var back = Piece<Button>(dic.detail_panel, "Back");
+        back.onClick.AddListener(dic.Back_to_main); back.onClick.AddListener(dic.On_main_panel);
+        var pages = new UnityEngine.Events.UnityAction[] { dic.On_core_1_panel, dic.On_core_2_panel, dic.On_addon_support_panel };
+        for (int i = 0; i < pages.Length; i++) dic.addon_buttons[i + 1].onClick.AddListener(pages[i]);
+        pages = new UnityEngine.Events.UnityAction[] { dic.On_weapon_1_panel, dic.On_weapon_2_panel, dic.On_core_weapon_3_panel, dic.On_weapon_support_panel };
+        for (int i = 0; i < pages.Length; i++) dic.weapon_buttons[i + 1].onClick.AddListener(pages[i]);
+        return Wire(dic);
+    }
+
+    // The lobby's codex canvases: the addon codex and GM_dictionary_manager (mail, encyclopedia).
+    static void Codex(GameObject ui)
+    {
+        AddonCodex(ui);
 
         var gm = Child(ui, "GM_canvas").AddComponent<GM_dictionary_manager>();
         var d = gm.gm_dictionary = LobbyPanel(gm.gameObject, "GM_dictionary");
-        gm.menu_buttons = Buttons(d, "Menu", 4, "Not_read_mark").ToArray();
-        foreach (var b in gm.menu_buttons) b.gameObject.AddComponent<Image>();
+        gm.menu_buttons = MarkedButtons(d, "Menu", 4, "Not_read_mark").ToArray();   // the tabs: mail, targets, enemies, coworkers
+        foreach (var b in gm.menu_buttons) { b.gameObject.AddComponent<Image>(); int k = Array.IndexOf(gm.menu_buttons, b); b.onClick.AddListener(() => gm.Select_tab(k)); }
         gm.menu_panels = Enumerable.Range(0, 4).Select(i => LobbyPanel(d, "Panel_" + i)).ToArray();
         foreach (var n in new[] { "Parasol", "Spark", "Lormevan" }) Child(Child(gm.menu_panels[1], n), "Not_read_mark");
         gm.non_selected_menu_btns = new Sprite[4]; gm.selected_menu_btns = new Sprite[4];
@@ -423,10 +471,30 @@ public static partial class Scenes
         gm.mail_list_view.DefaultItem = item;
         gm.ui_pointers = new[] { gm.menu_panels[0].AddComponent<Controller_UI_pointer>() };
         gm.ui_pointers[0].selectable_objects = new Selectable[0];
-        gm.enemy_buttons = Buttons(gm.menu_panels[2], "Enemy", 6, "Not_read_mark").ToArray();
-        foreach (var b in gm.enemy_buttons) Piece<TextMeshProUGUI>(b.gameObject, "Name").gameObject.AddComponent<Text_localizer>();
+        // the enemies' and the coworkers' pages: a button per entry (its click selects it, its selection shows the entry), the page arrows
+        gm.enemy_buttons = MarkedButtons(gm.menu_panels[2], "Enemy", 6, "Not_read_mark").ToArray();
+        gm.coworker_buttons = LobbyParts<Button>(gm.menu_panels[3], "Coworker", 6);
+        void Entries(Button[] buttons, Action<int> show, UnityEngine.Events.UnityAction info)
+        {
+            foreach (var b in buttons)
+            {
+                int k = Array.IndexOf(buttons, b);
+                Piece<TextMeshProUGUI>(b.gameObject, "Name").gameObject.AddComponent<Text_localizer>();
+                b.onClick.AddListener(() => show(k));
+                EventEntry(b.gameObject, UnityEngine.EventSystems.EventTriggerType.Select, info);
+            }
+        }
+        Entries(gm.enemy_buttons, gm.Show_enemy_info, gm.Show_enemy_info);
+        Entries(gm.coworker_buttons, gm.Show_coworker_info, gm.Show_coworker_info);
         gm.enemy_ui_pointer = gm.menu_panels[2].AddComponent<Controller_UI_pointer>();
         gm.enemy_ui_pointer.selectable_objects = gm.enemy_buttons;
+        gm.coworker_ui_pointer = gm.menu_panels[3].AddComponent<Controller_UI_pointer>();
+        gm.coworker_ui_pointer.selectable_objects = gm.coworker_buttons;
+        Button Arrow(GameObject panel, string name, UnityEngine.Events.UnityAction click) { var b = Piece<Button>(panel, name); b.onClick.AddListener(click); return b; }
+        gm.enemy_prev_page_btn = Arrow(gm.menu_panels[2], "Enemy_prev", gm.Go_to_prev_enemy_page).gameObject;
+        gm.enemy_next_page_btn = Arrow(gm.menu_panels[2], "Enemy_next", gm.Go_to_next_enemy_page).gameObject;
+        gm.coworker_prev_page_btn = Arrow(gm.menu_panels[3], "Coworker_prev", gm.Go_to_prev_coworker_page).gameObject;
+        gm.coworker_next_page_btn = Arrow(gm.menu_panels[3], "Coworker_next", gm.Go_to_next_coworker_page).gameObject;
         Wire(gm);
     }
 

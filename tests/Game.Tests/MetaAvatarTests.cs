@@ -96,4 +96,26 @@ public class MetaAvatarTests
         Assert.False(BattleStaticData.avatars["Nerd"]);
         Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
     }
+
+    [Fact]
+    public void The_avatar_page_arrows_turn_the_pages()
+    {
+        var m = AvatarPanel(0, 1);
+        var left = m.avatar_page_buttons[0]; var right = m.avatar_page_buttons[1];
+        right.onClick.Invoke();   // the second page: the last three avatars
+        Assert.Equal("2", m.avatar_page_txt.text);
+        Assert.False(m.avatar_buttons[11].activeSelf);
+        Assert.True(m.avatar_buttons[12].activeSelf && m.avatar_buttons[14].activeSelf);
+        Assert.True(left.gameObject.activeSelf);
+        Assert.False(right.gameObject.activeSelf);
+        Assert.Same(m.avatar_buttons[12], UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject);
+
+        left.onClick.Invoke();
+        Assert.Equal("1", m.avatar_page_txt.text);
+        Assert.True(m.avatar_buttons[0].activeSelf && m.avatar_buttons[11].activeSelf);
+        Assert.False(m.avatar_buttons[12].activeSelf);
+        Assert.False(left.gameObject.activeSelf);
+        Assert.True(right.gameObject.activeSelf);
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
+    }
 }

@@ -67,4 +67,37 @@ public class MetaSoulLobbyTests
         Assert.True(Steam_complete_manager.Instance.Is_get_achievement("No_place"));
         Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
     }
+
+    [Fact]
+    public void A_right_click_buys_a_soul_code_then_equips_it()
+    {
+        var m = Adam(1500);
+        var sap01 = Code(m, "SAP_01");
+        UnityHost.SetMouseButton(1, true);
+        LobbyWorld.Pointer(sap01, UnityEngine.EventSystems.EventTriggerType.PointerDown);   // locked: bought
+        Assert.Equal(500, Infinity_mode_data_manager.Instance.current_coin);
+        Assert.False(BattleStaticData.soul_code_list.Find(c => c.content_name == "SAP_01").is_content_lock);
+        Assert.Empty(BattleStaticData.equip_soulcodes);
+        LobbyWorld.Pointer(sap01, UnityEngine.EventSystems.EventTriggerType.PointerDown);   // bought: equipped
+        UnityHost.SetMouseButton(1, false);
+        Assert.Equal(new List<string> { "SAP_01" }, BattleStaticData.equip_soulcodes);
+        Assert.Equal("SAP_01", m.equiped_soulcode_btns[0].soul_code);
+        Assert.True(sap01.selected_image.activeSelf);
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
+    }
+
+    [Fact]
+    public void A_slot_to_buy_lights_up_under_the_pointer()
+    {
+        var m = Adam(0);
+        var slot = m.equiped_soulcode_btns[1];
+        Assert.True(slot.is_unpurchased);
+        LobbyWorld.Pointer(slot, UnityEngine.EventSystems.EventTriggerType.PointerEnter);
+        Assert.True(slot.selected_buy_slot_image.activeSelf);
+        Assert.False(slot.normal_buy_slot_image.activeSelf);
+        LobbyWorld.Pointer(slot, UnityEngine.EventSystems.EventTriggerType.PointerExit);
+        Assert.False(slot.selected_buy_slot_image.activeSelf);
+        Assert.True(slot.normal_buy_slot_image.activeSelf);
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
+    }
 }

@@ -49,6 +49,21 @@ public static class LobbyWorld
         return m;
     }
 
+    // Miyaong's codex and the GM's mail the same way, through their talk zones.
+    public static Addon_dictionary_manager Miyaong()
+    {
+        var dic = Addon_dictionary_manager.instance;
+        Talk(Lobby_manager.instance.npcs.transform.Find("Miyaong/Talk_zone").gameObject, () => dic.Whole_panel.activeSelf);
+        return dic;
+    }
+
+    public static GM_dictionary_manager Gm()
+    {
+        var gm = GM_dictionary_manager.instance;
+        Talk(Lobby_manager.instance.npcs.transform.Find("GM/Talk_zone").gameObject, () => gm.gm_dictionary.activeSelf);
+        return gm;
+    }
+
     static void Talk(GameObject zone, Func<bool> opened)
     {
         UnityHost.RunUntil(() => !GameManager.Instance.Paused && zone.activeInHierarchy, 5f);   // a closed panel unpauses the game
@@ -59,6 +74,13 @@ public static class LobbyWorld
     }
 
     public static void Click(Component c) { c.GetComponent<Button>().onClick.Invoke(); }
+
+    // The pointer on a UI object, as the EventSystem hands it to the object's EventTrigger entries (enter, exit, down).
+    public static void Pointer(Component c, UnityEngine.EventSystems.EventTriggerType id)
+    {
+        foreach (var e in c.GetComponent<UnityEngine.EventSystems.EventTrigger>().triggers)
+            if (e.eventID == id) e.callback.Invoke(new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current));
+    }
 
     public static void Tap(string button)
     {

@@ -12,7 +12,10 @@ public class MetaUpgradeTests
         return Infinite_upgrade_manager.instance;
     }
 
-    static void Node(Infinite_upgrade_manager m, string name) { LobbyWorld.Click(System.Array.Find(m.upgrade_elements, e => e.name == name).transform); }
+    static GameObject Element(Infinite_upgrade_manager m, string name) { return System.Array.Find(m.upgrade_elements, e => e.name == name); }
+
+    // a node's click: it is chosen and its ask panel (upgrade, refund, close) opens
+    static void Node(Infinite_upgrade_manager m, string name) { LobbyWorld.Click(Element(m, name).transform); Assert.True(m.ask_panel.activeSelf); }
 
     [Fact]
     public void Upgrade_spends_coins_by_the_price_table_and_raises_the_player_stat()
@@ -21,11 +24,15 @@ public class MetaUpgradeTests
         var player = TopDown_custom_myCharacter.instance;
         float speed = player.GetComponent<CharacterMovement>().MovementSpeed;
 
+        Assert.False(m.ask_panel.activeSelf);
         Node(m, "Upgrade_move_speed");
+        Assert.Equal("100", m.upgrade_price.text);   // the next level's price
         m.upgrade_button.onClick.Invoke();
         m.upgrade_button.onClick.Invoke();
         m.close_button.onClick.Invoke();
         UnityHost.Step(2);
+
+        Assert.False(m.ask_panel.activeSelf);
 
         Assert.Equal(2, BattleStaticData.upgrade_elements_lv["Upgrade_move_speed"]);
         Assert.Equal(50, Infinity_mode_data_manager.Instance.current_coin);
@@ -90,5 +97,19 @@ public class MetaUpgradeTests
         Assert.Equal(2, ES3.Load<int>("Upgrade_max_health"));
         Assert.Equal(4f, TopDown_custom_myCharacter.character_status_base.health_point_bonus.Value);
         Assert.Equal(104, TopDown_custom_myCharacter.instance._health.MaximumHealth);
+    }
+
+    [Fact]
+    public void Hovering_a_node_shows_its_info_and_leaving_it_the_chosen_ones()
+    {
+        var m = Board(1000);
+        Node(m, "Upgrade_move_speed");
+        string chosen = m.upgrade_name_txt.text;
+        LobbyWorld.Pointer(Element(m, "Upgrade_max_health").transform, UnityEngine.EventSystems.EventTriggerType.PointerEnter);
+        Assert.Equal(Infinity_mode_data_manager.Instance.Get_localized_text("Meta_upgrade_name_DT", "Upgrade_max_health"), m.upgrade_name_txt.text);
+        Assert.NotEqual(chosen, m.upgrade_name_txt.text);
+        LobbyWorld.Pointer(Element(m, "Upgrade_max_health").transform, UnityEngine.EventSystems.EventTriggerType.PointerExit);
+        Assert.Equal(chosen, m.upgrade_name_txt.text);
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
     }
 }

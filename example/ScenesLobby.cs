@@ -436,6 +436,7 @@ public static partial class Scenes
         }).ToList();
         dic.ulti_codes_list = new List<string>();   // ultimates (codes ending in 5) and duos, as set in the inspector
         C_Addon_name_DT.ForEachEntity(e => { if (e.F_name.StartsWith("A") && (e.F_name.EndsWith("5") || e.F_name.StartsWith("ADU"))) dic.ulti_codes_list.Add(e.F_name); });
+        C_Weapon_upgradeName_DT.ForEachEntity(e => { if (e.F_name.EndsWith("5")) dic.ulti_codes_list.Add(e.F_name); });   // and the weapons' ultimates
         // the main page's tiles (the six elements, the five weapons, the relics), each opening its detail page; the detail page's
         // back button, and its tabs (the pad's tab keys click them; the first of each row stands before the pages)
         dic.main_panel.AddComponent<Controller_UI_pointer>().selectable_objects = new[] { "ACR", "ABO", "AIC", "APO", "ARE", "ADR", "WGU", "WWH", "WRO", "WLA", "WHA", "OOP" }

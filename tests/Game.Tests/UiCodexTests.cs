@@ -17,16 +17,13 @@ public class UiCodexTests
             ES3.Save("ACR_035", true);       // one ultimate is unlocked, ACR_065 is not
         });
         foreach (var c in new[] { "ACR_011", "ACR_035", "ACR_065" }) AddressableDataManager.Instance.UpgradeNodeAtlas.__Add(new Sprite { name = c });
-        var dic = Object.FindObjectOfType<Addon_dictionary_manager>();
+        var dic = LobbyWorld.Miyaong();   // Miyaong's codex, at her talk's end
         var question = dic.question_sprite;
-        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
-
-        dic.Open_dictionary_panel();   // the codex terminal in the lobby
         UnityHost.Run(0.2f);
         Assert.True(dic.Whole_panel.activeSelf && dic.main_panel.activeSelf);
         Assert.True(MoreMountains.TopDownEngine.GameManager.Instance.Paused);
 
-        dic.On_detail_panel("ACR");   // the "critical" entry of the main page
+        Tile(dic, "ACR");   // the "critical" tile of the main page
         Assert.True(dic.detail_panel.activeSelf && dic.core_1_panel.activeSelf && !dic.main_panel.activeSelf);
         var codes = dic.addon_critical_total_id_list;
         Assert.Equal(31, codes.Count);
@@ -55,7 +52,13 @@ public class UiCodexTests
         dic.detail_buttons[codes.IndexOf("ACR_035")].onClick.Invoke();
         Assert.Equal("Critical add-on 035", dic.des_main_name.text);
 
-        dic.On_detail_panel("OOP");
+        dic.addon_buttons[2].onClick.Invoke();   // the second page's tab: its first entry shown
+        Assert.Equal("Critical add-on " + codes[9].Substring(4), dic.des_main_name.text);
+        Assert.True(dic.highlights[9].activeSelf);
+
+        LobbyWorld.Click(dic.detail_panel.transform.Find("Back"));   // back to the main page, then the relics' tile
+        Assert.True(dic.main_panel.activeSelf && !dic.detail_panel.activeSelf);
+        Tile(dic, "OOP");
         Assert.True(dic.Ooparts_panel.activeSelf);
         Assert.Equal(26, dic.Total_relic_list.Count);
         Assert.True(dic.oparts_button_scripts[0].is_find_ooparts);
@@ -69,16 +72,17 @@ public class UiCodexTests
 
         foreach (var page in new[] { "detail", "main" })   // "close" goes back to the main page, then shuts the codex
         {
-            UnityHost.SetButton("Close_panel", true);
-            UnityHost.Step();
-            UnityHost.SetButton("Close_panel", false);
+            LobbyWorld.Tap("Close_panel");
             UnityHost.Run(0.3f);
+            Assert.Equal(page == "detail", dic.main_panel.activeSelf && dic.Whole_panel.activeSelf);
         }
         Assert.False(dic.Whole_panel.activeSelf);
         UnityHost.Run(0.6f);   // the game's unpause comes after its short unfreeze
         Assert.False(MoreMountains.TopDownEngine.GameManager.Instance.Paused);
         Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
     }
+    static void Tile(Addon_dictionary_manager dic, string id) { LobbyWorld.Click(dic.main_panel.transform.Find(id + "_entry")); }
+
     [Fact]
     public void GM_codex_receives_mail_for_cleared_maps_and_shows_the_known_enemies()
     {
@@ -88,10 +92,9 @@ public class UiCodexTests
             ES3.Save("Spark_opened_security_level", 1);
             ES3.Save("Lormevan_opened_security_level", 1);
         });
-        var gm = Object.FindObjectOfType<GM_dictionary_manager>();
         Assert.Equal(new List<string> { "First_mail" }, ES3.Load<List<string>>("GM_received_mails"));
 
-        gm.Open_gm_dictionary();
+        var gm = LobbyWorld.Gm();   // the GM's mail, at his talk's end
         UnityHost.Step(3);
         Assert.True(gm.gm_dictionary.activeSelf);
         Assert.True(UnityEngine.Object.FindObjectOfType<MoreMountains.TopDownEngine.GameManager>().Paused);
@@ -111,7 +114,7 @@ public class UiCodexTests
         Assert.False(ES3.Load<List<Content_lock_struct>>("GM_mail_seen_info").First(c => c.content_name == "First_mail").is_content_lock);
 
         // the valkyrie tab: the first two Parasol enemies are known (level 7), the rest are "?????"
-        gm.Select_tab(2);
+        gm.menu_buttons[2].onClick.Invoke();
         Assert.Equal("GM_dictionary_lock", PixelCrushers.DialogueSystem.DialogueManager.lastConversationStarted);   // this tab is marked locked
         UnityHost.RunUntil(() => !PixelCrushers.DialogueSystem.DialogueManager.isConversationActive, 10f);
         var names = gm.enemy_buttons.Select(b => b.GetComponentInChildren<TextMeshProUGUI>().text).ToArray();
@@ -119,18 +122,16 @@ public class UiCodexTests
         Assert.Equal("Normal bat", names[1]);
         Assert.Equal("?????", names[2]);
         Assert.True(gm.enemy_buttons[0].transform.Find("Not_read_mark").gameObject.activeSelf);
-        gm.Show_enemy_info(1);
-        gm.Show_enemy_info();
+        gm.enemy_buttons[1].onClick.Invoke();
         Assert.Equal("Normal bat", gm.enemy_name_txt.text);
         Assert.Equal("Notes on Normal bat.", gm.enemy_description_txt.text);
         Assert.True(BattleStaticData.valkyries_data_seen_list[1]);
         Assert.False(gm.enemy_buttons[1].transform.Find("Not_read_mark").gameObject.activeSelf);
-        gm.Show_enemy_info(2);
-        gm.Show_enemy_info();
+        gm.enemy_buttons[2].onClick.Invoke();
         Assert.Equal("???", gm.enemy_name_txt.text);
         Assert.Equal(Color.black, gm.enemy_portrait.color);
 
-        gm.Close_gm_dictionary();
+        LobbyWorld.Tap("Close_panel");
         UnityHost.Run(0.6f);
         Assert.False(gm.gm_dictionary.activeSelf);
         Assert.False(UnityEngine.Object.FindObjectOfType<MoreMountains.TopDownEngine.GameManager>().Paused);
@@ -145,17 +146,80 @@ public class UiCodexTests
             ES3.Save("Spark_opened_security_level", 7);
             ES3.Save("Lormevan_opened_security_level", 15);
         });
-        var gm = Object.FindObjectOfType<GM_dictionary_manager>();
-        gm.Open_gm_dictionary();
+        var cut = Lobby_manager.instance.fakeEndingCut;   // Lormevan cleared: the fake ending plays first, the player waits
+        UnityHost.RunUntil(() => cut.activeSelf, 5f);
+        UnityHost.RunUntil(() => !cut.activeSelf && MoreMountains.TopDownEngine.InputManager.Instance.InputDetectionActive, 15f);
+        var gm = LobbyWorld.Gm();
         UnityHost.Step(3);
         var expected = new List<string> { "First_mail", "Parasol_clear_2", "Spark_clear_2", "Lormevan_clear_14" };
         Assert.Equal(expected, ES3.Load<List<string>>("GM_received_mails"));
         Assert.Equal("Lormevan cleared", gm.mail_title_txt.text);
-        gm.Close_gm_dictionary();
-        gm.Open_gm_dictionary();   // opening again brings no second copy
+        LobbyWorld.Tap("Close_panel");
+        LobbyWorld.Gm();   // opening again brings no second copy
         UnityHost.Step(3);
         Assert.Equal(expected, ES3.Load<List<string>>("GM_received_mails"));
         Assert.Equal(4, gm.mail_list_view.DataSource.Count);
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
+    }
+
+    [Fact]
+    public void The_mails_tabs_and_the_enemy_and_coworker_pages_turn()
+    {
+        LobbyWorld.Open(() => ES3.Save("Parasol_opened_security_level", 7));
+        var gm = LobbyWorld.Gm();
+        UnityHost.Step(3);
+        gm.menu_buttons[1].onClick.Invoke();   // the targets' tab
+        Assert.True(gm.menu_panels[1].activeSelf && !gm.menu_panels[0].activeSelf);
+        Assert.True(gm.menu_btn_highlights[1].activeSelf && !gm.menu_btn_highlights[0].activeSelf);
+
+        gm.menu_buttons[2].onClick.Invoke();   // the enemies: six a page, the next page holds none yet
+        UnityHost.RunUntil(() => !PixelCrushers.DialogueSystem.DialogueManager.isConversationActive, 10f);
+        Assert.False(gm.enemy_prev_page_btn.activeSelf);
+        LobbyWorld.Click(gm.enemy_next_page_btn.transform);
+        Assert.True(gm.enemy_prev_page_btn.activeSelf);
+        Assert.All(gm.enemy_buttons, b => Assert.False(b.gameObject.activeSelf));
+        LobbyWorld.Click(gm.enemy_prev_page_btn.transform);
+        Assert.False(gm.enemy_prev_page_btn.activeSelf);
+        Assert.Equal("Normal slime", gm.enemy_buttons[0].GetComponentInChildren<TextMeshProUGUI>().text);
+
+        gm.menu_buttons[3].onClick.Invoke();   // the coworkers: Dodo, and Adam unknown until met
+        UnityHost.RunUntil(() => !PixelCrushers.DialogueSystem.DialogueManager.isConversationActive, 10f);
+        Assert.True(gm.menu_panels[3].activeSelf);
+        Assert.Equal("Dodo", gm.coworker_buttons[0].GetComponentInChildren<TextMeshProUGUI>().text);
+        Assert.False(gm.coworker_buttons[2].gameObject.activeSelf);
+        Assert.Equal("Dodo", gm.coworker_name_txt.text);
+        gm.coworker_buttons[1].onClick.Invoke();
+        Assert.Equal("???", gm.coworker_name_txt.text);
+        Assert.Equal(Color.black, gm.coworker_portrait.color);
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
+    }
+
+    [Fact]
+    public void The_pause_screens_codex_opens_over_the_paused_run()
+    {
+        TestWorld.Run();
+        var ui = MoreMountains.TopDownEngine.GUIManager.Instance;
+        LobbyWorld.Tap("Player1_Pause");
+        Assert.True(ui.PauseScreen.activeSelf);
+        var dic = Addon_dictionary_manager.instance;
+        LobbyWorld.Click(ui.PauseScreen.transform.Find("Codex"));
+        Assert.True(dic.Whole_panel.activeSelf && dic.main_panel.activeSelf);
+        Assert.False(ui.PauseScreen.GetComponent<Controller_UI_pointer>().enabled);
+        LobbyWorld.Click(ui.PauseScreen.transform.Find("Resume"));   // the run stays paused while the codex is open
+        Assert.True(MoreMountains.TopDownEngine.GameManager.Instance.Paused);
+
+        LobbyWorld.Click(dic.main_panel.transform.Find("WGU_entry"));   // the gun's upgrades
+        Assert.True(dic.detail_panel.activeSelf && dic.core_1_panel.activeSelf);
+        UnityHost.Run(0.2f);
+        LobbyWorld.Tap("Close_panel");
+        UnityHost.Run(0.3f);
+        LobbyWorld.Tap("Close_panel");
+        UnityHost.Run(0.3f);
+        Assert.False(dic.Whole_panel.activeSelf);
+        Assert.True(ui.PauseScreen.GetComponent<Controller_UI_pointer>().enabled);
+        LobbyWorld.Click(ui.PauseScreen.transform.Find("Resume"));
+        UnityHost.Run(0.6f);
+        Assert.False(MoreMountains.TopDownEngine.GameManager.Instance.Paused);
         Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
     }
 }

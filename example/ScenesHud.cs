@@ -65,7 +65,7 @@ public static partial class Scenes
             buffs.buffObjects.Add(b);
         }
 
-        // the pause screen: resume, options and quit buttons (pointer for the pad), the four equipped soul codes (icon under Frame under the slot)
+        // the pause screen: resume, options, codex and quit buttons (pointer for the pad), the four equipped soul codes (icon under Frame under the slot)
         ui.PauseScreen = Child(canvas, "PauseScreen");
         var resume = Child<Button>(ui.PauseScreen, "Resume").GetComponent<Button>();
         resume.onClick.AddListener(() => GameManager.Instance.UnPause());
@@ -73,7 +73,9 @@ public static partial class Scenes
         option.onClick.AddListener(() => Game_option_manager.Instance.Open_setting_panel());
         var quit = Child<Button>(ui.PauseScreen, "Quit").GetComponent<Button>();
         quit.onClick.AddListener(cm.Game_quit);
-        ui.PauseScreen.AddComponent<Controller_UI_pointer>().selectable_objects = new Selectable[] { resume, option, quit };
+        var codex = Child<Button>(ui.PauseScreen, "Codex").GetComponent<Button>();   // the addon codex, over the pause screen
+        codex.onClick.AddListener(AddonCodex(gui).On_whole_dic);
+        ui.PauseScreen.AddComponent<Controller_UI_pointer>().selectable_objects = new Selectable[] { resume, option, codex, quit };
         am.pause_soulcode_slots = new Image[4];
         for (int i = 0; i < 4; i++)
         {

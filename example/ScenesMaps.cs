@@ -290,12 +290,17 @@ public static partial class Scenes
         // the death flower's and bullet storm's range (their indicators' settings), mesh bounds and spray vfx
         ranger.death_flower_settings = Piece<IndicatorSettings>(ranger.death_flower_indicator.gameObject, "Settings"); ranger.death_flower_settings.SetRange(8f);
         ranger.bullet_storm_settings = Piece<IndicatorSettings>(ranger.bullet_storm_indicator.gameObject, "Settings"); ranger.bullet_storm_settings.SetRange(8f);
-        Mesh_Testing Mesh(string name) { var m = Piece<Mesh_Testing>(go, name); m.meshRenderer = m.gameObject.AddComponent<MeshRenderer>(); m.gameObject.AddComponent<MeshFilter>(); return m; }
-        ranger.death_flower_test = Mesh("Flower_mesh"); ranger.bullet_storm_test = Mesh("Storm_mesh");
+        ranger.death_flower_test = IndicatorMesh(go, "Flower_mesh"); ranger.bullet_storm_test = IndicatorMesh(go, "Storm_mesh");
         ranger.death_flower_vfx = Child(go, "Flower_vfx"); ranger.death_flower_vfx.SetActive(false);
         ranger.bullet_storm_vfx = Child(go, "Storm_vfx"); ranger.bullet_storm_vfx.SetActive(false);
         go.AddComponent<Death_event>().call = "OnDeath";   // its death feedback
         Wire(ranger);
+    }
+
+    // An indicator's mesh (Mesh_Testing, whose renderer's mesh bounds it widens so the indicator is always drawn).
+    static Mesh_Testing IndicatorMesh(GameObject parent, string name)
+    {
+        var m = Piece<Mesh_Testing>(parent, name); m.meshRenderer = m.gameObject.AddComponent<MeshRenderer>(); m.gameObject.AddComponent<MeshFilter>(); return m;
     }
 
     static BF_arm_hand Hand(GameObject arm, string name, bool left, GameObject projectile)
@@ -427,15 +432,26 @@ public static partial class Scenes
                 souls.rotateObject = Piece<MMAutoRotate>(go, "Soul_ring");
                 souls.wander_soul_count = 4; souls.spawn_distance = 3f; souls.distance_move_max = 5f; souls.distance_move_min = 2f; souls.explosion_interval_time = 10f;
             }
-            // his tree: the BF ring, the jumping bunny clones, the line bombs (on Spark then the ranger's rapid shot and the storm clone,
-            // which ends its storm itself; on Lormevan his souls, called off at the end)
+            // his tree: the BF ring, the jumping bunny clones, the line bombs (on Spark then the ranger's rapid shot, his two ranger clones
+            // one after the other and the storm clone, which ends its storm itself; on Lormevan his souls, called off at the end)
             var steps = new List<ActionTask> { new Boss_clip { call = "Shoot_bf_projectile", length = 1.5f }, new Boss_clip { call = "Spawn_jump_bunny_start", length = 2f },
                 new Boss_clip { call = "Spawn_line_bomb", length = 3f } };
             if (adam.is_spark) steps.AddRange(new[] { new Boss_clip { call = "Set_rapid_shot_indicator", arg = true, length = 1f }, new Boss_clip { call = "Rapid_shot", length = 0.5f },
-                new Boss_clip { call = "Summon_storm", length = 5f } });
+                new Boss_clip { call = "Summon_rangers", length = 1f }, new Boss_clip { call = "Summon_rangers", length = 1f }, new Boss_clip { call = "Summon_storm", length = 5f } });
             if (souls != null) steps.AddRange(new[] { new Boss_clip { call = "Call_Spawn_Wander_Soul", length = 4f }, new Boss_clip { call = "Call_Destroy_SoulFire" } });
             BossTree(go, steps.ToArray());
+            // his death feedback: its event plays his death acting (Spark's Adam clears the first phase, Lormevan's is the last)
+            DeathFeedback(go, "Death_acting", adam, adam.is_lormevan ? "DeathActingPhase2" : "DeathActingPhase1");
         });
+    }
+
+    // A body's death feedback (Feedbacks/DeathFeedback, its health's death feedbacks) whose event calls `call` on `to`.
+    static void DeathFeedback(GameObject body, string eventName, Component to, string call)
+    {
+        var death = Piece<MMFeedbacks>(body.transform.Find("Feedbacks").gameObject, "DeathFeedback");
+        var ev = Piece<Feedback_event>(death.gameObject, eventName); ev.to = to; ev.call = call;
+        death.Feedbacks.Add(ev);
+        body.GetComponent<Health>().DeathMMFeedbacks = death;
     }
 
     static Ranger_script RangerClone(GameObject adam, string name, Vector3 local, bool storm)
@@ -485,8 +501,9 @@ public static partial class Scenes
             souls.zig_zag_count_min = 1; souls.zig_zag_count_max = 2;
             souls.explosion_casting_time = 1f;
             Wire(souls);
-            // his tree: the souls go out, then he calls their explosion
-            BossTree(go, new Boss_clip { call = "Call_Spawn_Wander_Soul", length = 3f }, new Boss_clip { call = "Call_Explosion_Wander_Soul", length = 3f });
+            // his tree: the souls go out, then he calls their explosion, then calls off those left on the field
+            BossTree(go, new Boss_clip { call = "Call_Spawn_Wander_Soul", length = 3f }, new Boss_clip { call = "Call_Explosion_Wander_Soul", length = 3f },
+                new Boss_clip { call = "Call_Destroy_SoulFire" });
         });
     }
 
@@ -552,9 +569,11 @@ public static partial class Scenes
             go.AddComponent<Orientation_for_spark_bosses>();
             go.GetComponent<TopDown_custom_health>().is_boss_health = true;
             Wire(hild);
-            // her tree: the spear slash, the flying spears, the laser ring, the laser rampage, the shock waves, the ultimate, the rush, the super flying spears
+            // her tree: the spear slash, the flying spears, the laser ring and the laser rampage (each after its ready clip), the shock waves,
+            // the ultimate, the rush, the super flying spears
             BossTree(go, new Boss_clip { call = "Spear_slash", length = 2.5f }, new Boss_clip { call = "Flying_spear", length = 3f },
-                new Boss_clip { call = "Hild_wa_sans", length = 3.5f }, new Boss_clip { call = "Laser_spear_rampage", length = 3.5f },
+                new Boss_clip { call = "Hild_wa_sans_ready", length = 0.5f }, new Boss_clip { call = "Hild_wa_sans", length = 3.5f },
+                new Boss_clip { call = "Laser_spear_rampage_ready", length = 0.5f }, new Boss_clip { call = "Laser_spear_rampage", length = 3.5f },
                 new Boss_clip { call = "Shock_wave", length = 3f }, new Boss_clip { call = "Ultimate_attck_ready", length = 1.6f },
                 new Boss_clip { call = "Ultimate_attack", length = 2.9f }, new Boss_clip { call = "Ultimate_attck_end", length = 1.5f },
                 new Boss_clip { call = "Spear_rush_ready", length = 1f }, new Boss_clip { call = "Spear_rush", length = 3.5f }, new Boss_clip { call = "Spear_rush_end", length = 1.6f },
@@ -595,13 +614,24 @@ public static partial class Scenes
             grap.chain.chainLine = chain.AddComponent<LineRenderer>(); grap.chain.chaining_pos = chain.transform;
             grap.grap_indicator = Piece<IndicatorController>(melee, "Grap_indicator");
             grap.grap_and_attack_indicator = Piece<IndicatorController>(melee, "Grap_attack_indicator");
+            grap.grap_indicator_fixing = IndicatorMesh(melee, "Grap_mesh"); grap.grap_and_attack_indicator_fixing = IndicatorMesh(melee, "Grap_attack_mesh");
             grap.animator = melee.transform.Find("Model").GetComponent<Animator>();
             grap.grap_distance = 6f; grap.attraction_correction_range = 1.5f; grap.graping_time = 0.5f;
             grap.graping_curve = AnimationCurve.Linear(0, 0, 1, 1);
+            // the berserk grab: a short wait, the grab, then the blow on the player pulled in
+            grap.berserk2_grap_ready_time = 0.3f; grap.berserk2_grap_distance = 6f; grap.berserk2_attack_ready_time = 0.5f; grap.berserk2_attack_timing_delay_time = 0.2f;
+            grap.berserk2_attack_damage = 15; grap.berserk2_attack_range = 3f;
             melee.AddComponent<Face_to_target_2D>();
             var whirl = melee.AddComponent<Pattern_HammeringWhirlwind>();
             whirl.rock_weapon = Piece<Rock_Fall_Weapon>(melee, "Rock_weapon");
             whirl.wall_detector = Piece<Wall_Detector>(melee, "Wall_detector");
+            // the whirlwind: it spins at the player and on off the field's edge, bouncing once; its hammer (on with the wall detector) hits the player
+            whirl.custom_dash_speed = 12f; whirl.whirlwind_dash_distance = 10f; whirl.wall_bound_count = 1; whirl.collider_on_interval_time = 0.1f;
+            whirl.wall_layer = LayerMask.GetMask("Obstacles"); whirl.hammer_damage = 10;
+            var hammer = Child(whirl.wall_detector.gameObject, "Hammer");
+            var reach = hammer.AddComponent<CircleCollider2D>(); reach.radius = 1.5f; reach.isTrigger = true;
+            var hit = hammer.AddComponent<DamageOnTouch>(); hit.TargetLayerMask = LayerMask.GetMask("Player"); hit.DamageCaused = whirl.hammer_damage;
+            whirl.wall_detector.gameObject.SetActive(false);
             duo.melee_angry = Angry(melee);
             var ranger = BossBody(Child(go, "Tween_ranger"), "Valkyrie_Ranger", 1000);
             ranger.transform.localPosition = new Vector3(5, 0);
@@ -655,30 +685,33 @@ public static partial class Scenes
             Wire(duo); Wire(grap); Wire(whirl); Wire(rain); Wire(scatter);
             // each half: its death feedback tells the manager (before its death event reaches the map manager), its blackboard holds
             // the manager and the berserk turn's feedbacks, and its tree finds the player, asks the manager for the joint pattern, plays
-            // its side, and once the pattern is Berserk plays the turn (once)
+            // its side, and once the pattern is Berserk plays the turn (once) and its berserk side
             foreach (var half in new[] { melee, ranger })
             {
                 var feedbacks = half.transform.Find("Feedbacks").gameObject;
-                var death = Piece<MMFeedbacks>(feedbacks, "DeathFeedback");
-                var ev = Piece<Feedback_event>(death.gameObject, "Manager_event"); ev.to = duo; ev.call = half == melee ? "Melee_On_Dead" : "Ranger_On_Dead";
-                death.Feedbacks.Add(ev);
-                half.GetComponent<Health>().DeathMMFeedbacks = death;
+                DeathFeedback(half, "Manager_event", duo, half == melee ? "Melee_On_Dead" : "Ranger_On_Dead");
                 var bb = half.GetComponent<Blackboard>();
                 bb.SetVariableValue("Boss_manager", duo);
                 bb.SetVariableValue("Turn_start", Piece<MMFeedbacks>(feedbacks, "Turn_angry_start"));
                 bb.SetVariableValue("Turn_end", Piece<MMFeedbacks>(feedbacks, "Turn_angry_end"));
             }
-            void HalfTree(GameObject half, params ActionTask[] own)
+            void HalfTree(GameObject half, ActionTask[] own, params ActionTask[] berserk)
             {
                 var manager = new BBParameter<Tween_Boss_Manager> { name = "Boss_manager" };
                 BossTree(half, new ActionTask[] { new Action_find_target { target = new BBParameter<GameObject>() }, new Action_call_simple_function { boss_manager = manager } }
                     .Concat(own).Concat(new ActionTask[] { new Boss_check { variable = "Pattern_index", value = Tween_Boss_Manager.JointPattern.Berserk },
                     new Action_call_simple_func_delay { boss_manager = manager, start_feedbacks = new BBParameter<MMFeedbacks> { name = "Turn_start" },
-                        end_feedbacks = new BBParameter<MMFeedbacks> { name = "Turn_end" }, delay_time = 1f, end_delay = 0.5f } }).ToArray());
+                        end_feedbacks = new BBParameter<MMFeedbacks> { name = "Turn_end" }, delay_time = 1f, end_delay = 0.5f } }).Concat(berserk).ToArray());
             }
-            HalfTree(melee, new Boss_clip { call = "Call_ChasingStart", length = 1.5f }, new Boss_clip { call = "Call_Grap", length = 1.5f });
-            HalfTree(ranger, new Boss_clip { call = "Call_Drawing", length = 0.5f }, new Boss_clip { call = "Call_Shooting", length = 2f },
-                new Boss_clip { call = "Create_Projectile_Scatter", length = 1.5f });
+            // the melee chases, casts its grab (its indicator) and grabs, spins its whirlwind, then tells the manager its pattern ended
+            // (the ranger's ring is set anew); berserk, it grabs and strikes
+            HalfTree(melee, new ActionTask[] { new Boss_clip { call = "Call_ChasingStart", length = 1.5f }, new Boss_clip { call = "Call_Casting_Grap", length = 1f },
+                new Boss_clip { call = "Call_Grap", length = 1.5f }, new Boss_clip { call = "Hammering_Start", length = 3f },
+                new Boss_call { variable = "Boss_manager", call = "Call_Pos_Reset_When_Melee_Pattern_End" } },
+                new Boss_clip { call = "Call_BerserkOther_StartGrap", length = 1f }, new Boss_clip { call = "Call_BerserkOther_Attack", length = 1f });
+            // the ranger warns a ring round the melee and rains on it, shoots its rain, sends out its scatter
+            HalfTree(ranger, new ActionTask[] { new Boss_clip { call = "Call_Drawing", length = 0.5f }, new Boss_clip { call = "Call_Shooting_In_Grap_Range", length = 0.5f },
+                new Boss_clip { call = "Call_Shooting", length = 2f }, new Boss_clip { call = "Create_Projectile_Scatter", length = 1.5f } });
         });
     }
 
@@ -709,6 +742,13 @@ public class Feedback_event : MMFeedback
     public Component to;
     public string call;
     public override void Play(Vector3 position, float feedbacksIntensity = 1.0f) { base.Play(position, feedbacksIntensity); if (Active) to.SendMessage(call); }
+}
+
+// The graph's call of a method on a blackboard variable's object (NodeCanvas's ExecuteFunction task).
+public class Boss_call : ActionTask
+{
+    public string variable, call;
+    protected override void OnExecute() { ((Component)blackboard.GetVariable(variable).value).SendMessage(call); EndAction(true); }
 }
 
 // The graph's check of a blackboard variable (NodeCanvas's CheckVariable condition): the branch after it plays only while it holds.

@@ -13,7 +13,7 @@ public class BossTweenTests
     static int Shots(GameObject orb) { return (int)typeof(Projectile_Scatter).GetField("projectile_count", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(orb.GetComponent<Projectile_Scatter>()); }
 
     [Fact]
-    public void Tween_duo_trees_grab_rain_arrows_and_scatter_the_survivor_turns_berserk_when_one_falls_and_both_down_drop_the_relic_chest()
+    public void Tween_duo_trees_rain_on_the_warned_ring_grab_whirl_and_scatter_the_survivor_turns_berserk_when_one_falls_and_both_down_drop_the_relic_chest()
     {
         var duo = MapWorld.BossWave("Lormevan", "TweenBoss").GetComponent<Tween_Boss_Manager>();
         var m = Infinity_mode_game_manager.instance;
@@ -28,21 +28,39 @@ public class BossTweenTests
         Assert.Null(melee.transform.parent);                                         // both leave the manager for the field
         Assert.Equal(2f, duo.ranger_blackboard.GetVariableValue<float>("Pattern_interval_time"));
 
-        // The melee's tree chases the player and grabs her: frozen, chained and pulled next to it; both trees asked the manager
-        // for the same joint pattern.
-        player.transform.position = melee.transform.position + new Vector3(-3, 0);
-        UnityHost.RunUntil(() => player.ConditionState.CurrentState == CharacterStates.CharacterConditions.Frozen, 4f);
-        Assert.True(grap.chain.chainLine.enabled);
+        // The ranger's tree warns a ring round the melee and rains on it: a field on each warning, that ticks on the player in it.
+        var warnings = GameObject.Find("Global_pools").transform.Find("Warning_outline_pool").GetComponent<MMSimpleObjectPooler>();
+        UnityHost.RunUntil(() => BossWorld.Active(rainPool) == 4, 2f);
+        var ring = rainPool.PooledGameObjects.Where(g => g.activeSelf).Select(g => g.transform.position).ToList();
+        Assert.All(ring, p => Assert.Contains(warnings.PooledGameObjects, w => w.activeSelf && w.transform.position == p));
+        player.transform.position = ring[0];
+        var hp = health.CurrentHealth;
+        UnityHost.Run(0.5f);
+        Assert.True(health.CurrentHealth < hp, "the rain field ticks on the player");
+
+        // The melee's tree chases the player, casts its grab (its indicator on) and grabs her: frozen, chained and pulled next to it;
+        // both trees asked the manager for the same joint pattern.
+        UnityHost.RunUntil(() => grap.grap_indicator.IsAiming, 3f);
+        UnityHost.RunUntil(() => player.ConditionState.CurrentState == CharacterStates.CharacterConditions.Frozen, 2f);
+        Assert.True(grap.chain.chainLine.enabled && !grap.grap_indicator.IsAiming);
         UnityHost.Run(0.55f);
         Assert.True(Mathf.Abs(Vector3.Distance(player.transform.position, melee.transform.position) - 1.5f) < 0.1f);
         Assert.Equal(duo.melee_blackboard.GetVariableValue<Tween_Boss_Manager.JointPattern>("Pattern_index"), duo.ranger_blackboard.GetVariableValue<Tween_Boss_Manager.JointPattern>("Pattern_index"));
 
-        // The ranger's tree rains arrows (a field that ticks on the player standing in it) and sends out three scatter orbs of two shots.
-        UnityHost.RunUntil(() => BossWorld.Active(rainPool) > 0, 4f);
-        player.transform.position = rainPool.PooledGameObjects.First(g => g.activeSelf).transform.position;
-        var hp = health.CurrentHealth;
-        UnityHost.Run(0.5f);
-        Assert.True(health.CurrentHealth < hp, "the rain field ticks on the player");
+        // Then its whirlwind: it spins at the player (stepped aside), its hammer hitting her for 10, and on to the field's edge.
+        var hammer = melee.GetComponent<Pattern_HammeringWhirlwind>().wall_detector.transform.Find("Hammer").gameObject;
+        UnityHost.RunUntil(() => player.ConditionState.CurrentState != CharacterStates.CharacterConditions.Frozen, 1f);
+        player.transform.position = melee.transform.position + new Vector3(4, 0);
+        UnityHost.RunUntil(() => hammer.activeInHierarchy, 2f);
+        hp = health.CurrentHealth;
+        UnityHost.RunUntil(() => health.CurrentHealth < hp, 1f);
+        Assert.Equal(hp - 10, health.CurrentHealth);
+        UnityHost.RunUntil(() => !hammer.activeInHierarchy, 4f);
+        Assert.True(Mathf.Abs(melee.transform.position.x) > 29f || Mathf.Abs(melee.transform.position.y) > 29f);
+
+        // Its pattern over, the manager has the ranger set a new ring: the rain falls elsewhere. Her scatter sends out three orbs of two shots.
+        UnityHost.RunUntil(() => rainPool.PooledGameObjects.Any(g => g.activeSelf && !ring.Contains(g.transform.position)), 8f);
+        Assert.Contains(rainPool.PooledGameObjects, g => g.activeSelf && !ring.Contains(g.transform.position));
         UnityHost.RunUntil(() => BossWorld.Active(scatter.scatter_object_pooler) > 0, 4f);
         Assert.Equal(3, BossWorld.Active(scatter.scatter_object_pooler));
         Assert.All(scatter.scatter_object_pooler.PooledGameObjects.Where(g => g.activeSelf), o => Assert.Equal(2, Shots(o)));
@@ -50,6 +68,7 @@ public class BossTweenTests
         // The melee falls (its death feedback tells the manager): the ranger turns angry (shield, healing to 80%), the duo is berserk;
         // the ranger's tree plays the berserk turn, then its scatter sends five orbs of four shots.
         var rangerHealth = ranger.GetComponent<Health>();
+        health.SetHealth(100);
         rangerHealth.SetHealth(300);
         BossWorld.Kill(melee);
         UnityHost.Step();
@@ -67,6 +86,29 @@ public class BossTweenTests
         UnityHost.Step(3);
         Assert.Equal(CharacterStates.CharacterConditions.Dead, duo.character_state.ConditionState.CurrentState);
         Assert.Contains(m.transform.Find("Relic_pool").GetComponent<MMSimpleObjectPooler>().PooledGameObjects, g => g.activeSelf);
+        Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
+    }
+
+    [Fact]
+    public void Tween_melee_left_alone_turns_berserk_and_its_tree_grabs_the_player_and_strikes_her()
+    {
+        var duo = MapWorld.BossWave("Lormevan", "TweenBoss").GetComponent<Tween_Boss_Manager>();
+        var player = TopDown_custom_myCharacter.instance;
+        var health = player.GetComponent<Health>();
+        var nav = Object.FindObjectOfType<PolyNav.PolyNav2D>();
+        nav.boundsCenter = Vector2.zero; nav.boundsSize = new Vector2(60, 60);
+        var grap = duo.melee.GetComponent<Pattern_DariusGrap>();
+
+        // The ranger falls: the melee's tree plays the berserk turn, then grabs the player near it and strikes her for 15.
+        BossWorld.Kill(duo.ranger);
+        UnityHost.RunUntil(() => grap.is_berserk, 10f);
+        player.transform.position = duo.melee.transform.position + new Vector3(-3, 0);
+        UnityHost.RunUntil(() => player.ConditionState.CurrentState == CharacterStates.CharacterConditions.Frozen, 3f);
+        Assert.True(grap.chain.chainLine.enabled);
+        UnityHost.RunUntil(() => grap.grap_and_attack_indicator.IsAiming, 1f);
+        var hp = health.CurrentHealth;
+        UnityHost.RunUntil(() => health.CurrentHealth < hp, 1.5f);
+        Assert.Equal(hp - 15, health.CurrentHealth);
         Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
     }
 }

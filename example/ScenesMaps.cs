@@ -440,7 +440,11 @@ public static partial class Scenes
                 new Boss_clip { call = "Summon_rangers", length = 1f }, new Boss_clip { call = "Summon_rangers", length = 1f }, new Boss_clip { call = "Summon_storm", length = 5f } });
             if (souls != null) steps.AddRange(new[] { new Boss_clip { call = "Call_Spawn_Wander_Soul", length = 4f }, new Boss_clip { call = "Call_Destroy_SoulFire" } });
             BossTree(go, steps.ToArray());
-            // his death feedback: its event plays his death acting (Spark's Adam clears the first phase, Lormevan's is the last)
+            // his death feedback: its event plays his death acting on his model (Spark's Adam clears the first phase, Lormevan's is the last);
+            // his body stays for his hacked time (the maps wait on it after the last boss)
+            var health = go.GetComponent<TopDown_custom_health>();
+            health.DisableModelOnDeath = false;
+            go.GetComponent<Enemy_info>().enemy_hacked_time = health.DelayBeforeDestruction = 12f;
             DeathFeedback(go, "Death_acting", adam, adam.is_lormevan ? "DeathActingPhase2" : "DeathActingPhase1");
         });
     }

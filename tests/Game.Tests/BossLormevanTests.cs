@@ -12,7 +12,7 @@ using Xunit;
 public class BossDarkWizardTests
 {
     [Fact]
-    public void Lormevan_boss_wave_brings_Dark_wizard_in_at_the_map_centre_his_tree_sends_wander_souls_out_and_explodes_them_on_the_player_and_he_drops_the_relic_chest()
+    public void Lormevan_boss_wave_brings_Dark_wizard_in_at_the_map_centre_his_tree_sends_wander_souls_out_explodes_them_on_the_player_calls_them_off_and_he_drops_the_relic_chest()
     {
         var boss = MapWorld.BossWave("Lormevan", "Dark_Wizard");
         var m = Infinity_mode_game_manager.instance;
@@ -44,8 +44,10 @@ public class BossDarkWizardTests
         Assert.All(fires, f => Assert.True(f.damage_obj.activeSelf));
         Assert.Equal(hp - 15, player.GetComponent<Health>().CurrentHealth);
 
-        // When the souls are gone the tree is told none remain.
-        foreach (var f in fires) f.gameObject.SetActive(false);
+        // Then his tree calls off the souls left on the field, and is told none remain.
+        UnityHost.RunUntil(() => fires.All(f => !f.gameObject.activeSelf), 3f);
+        Assert.All(fires, f => Assert.False(f.gameObject.activeSelf));
+        Assert.Empty(souls.List_spawned_soulfire);
         Assert.False(boss.GetComponent<Blackboard>().GetVariableValue<bool>("Is_SoulFire_Remain"));
 
         BossWorld.Kill(boss);
@@ -95,7 +97,7 @@ public class BossHildTests
     }
 
     [Fact]
-    public void Hild_tree_rings_the_field_with_lasers_rampages_at_the_player_spreads_shock_waves_and_burns_the_field_from_the_air()
+    public void Hild_tree_readies_and_rings_the_field_with_lasers_readies_and_rampages_at_the_player_spreads_shock_waves_and_burns_the_field_from_the_air()
     {
         var boss = MapWorld.BossWave("Lormevan", "Hild");
         var hild = boss.GetComponent<Hild_script>();
@@ -103,8 +105,10 @@ public class BossHildTests
         var health = player.GetComponent<Health>();
         boss.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove = false;
 
-        // Wa-sans: one laser spear per 90° set on the ring, slid in to the end distance, each aimed at the centre.
-        UnityHost.RunUntil(() => BossWorld.Active(hild.laser_spear_pool) == 4, 8f);
+        // Wa-sans: its ready clip first, then one laser spear per 90° set on the ring, slid in to the end distance, each aimed at the centre.
+        UnityHost.RunUntil(() => hild.anim.__IsTriggerSet("Wa_sans"), 8f);
+        Assert.Equal(0, BossWorld.Active(hild.laser_spear_pool));
+        UnityHost.RunUntil(() => BossWorld.Active(hild.laser_spear_pool) == 4, 1f);
         player.transform.position = Vector3.zero;
         health.SetHealth(100);
         UnityHost.Run(0.45f);
@@ -119,8 +123,10 @@ public class BossHildTests
         Assert.Equal(70, health.CurrentHealth);
         UnityHost.RunUntil(() => BossWorld.Active(hild.laser_spear_pool) == 0, 2f);   // each spear goes after its life time
 
-        // Laser rampage: spears appear on the field's edge one per interval, aimed at the player.
+        // Laser rampage: its ready clip first, then spears appear on the field's edge one per interval, aimed at the player.
         player.transform.position = new Vector3(3, -2);
+        UnityHost.RunUntil(() => hild.anim.__IsTriggerSet("Laser_rampage"), 2f);
+        Assert.Equal(0, BossWorld.Active(hild.laser_spear_pool));
         UnityHost.RunUntil(() => BossWorld.Active(hild.laser_spear_pool) == 3, 3f);
         Assert.All(hild.laser_spear_pool.PooledGameObjects.Where(g => g.activeSelf), g => Assert.True(Vector3.Dot(g.transform.up, (player.transform.position - g.transform.position).normalized) > 0.99f));
 

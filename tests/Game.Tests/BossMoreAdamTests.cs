@@ -22,7 +22,7 @@ public class BossAdamTests
     }
 
     [Fact]
-    public void Adam_tree_on_Spark_fires_the_rangers_rapid_shot_and_brings_out_the_storm_clone_that_circles_spraying_then_calls_itself_off()
+    public void Adam_tree_on_Spark_fires_the_rangers_rapid_shot_brings_out_his_two_ranger_clones_and_the_storm_clone_that_circles_spraying_then_calls_itself_off()
     {
         var adam = Adam(out var boss);
         var clone = adam.ranger_clone;
@@ -37,11 +37,11 @@ public class BossAdamTests
         UnityHost.RunUntil(() => health.CurrentHealth < hp, 1.5f);
         Assert.Equal(hp - 20, health.CurrentHealth);
 
-        // The storm clone leaves Adam for the field, a blast riding with it.
+        // His first ranger clone (the storm clone) leaves Adam for the field, a blast where it comes out (the count 1).
         UnityHost.RunUntil(() => clone.gameObject.activeSelf, 2f);
         Assert.Null(clone.transform.parent);
         Assert.Equal(1, bb.GetVariableValue<int>("summon_count"));
-        Assert.Contains(adam.explosion_pool.PooledGameObjects, g => g.activeSelf && g.transform.parent == clone.transform);
+        Assert.Contains(adam.explosion_pool.PooledGameObjects, g => g.activeSelf && g.transform.position == clone.transform.position);
 
         // Its tree: it circles the field centre at its radius, charges, then sprays all round: the player at the centre takes 15.
         UnityHost.RunUntil(() => clone.bullet_storm_indicator.IsAiming, 2f);
@@ -51,6 +51,13 @@ public class BossAdamTests
         Assert.True(clone.bullet_storm_vfx.activeSelf);
         Assert.Equal(85, health.CurrentHealth);
         Assert.Equal(6f, clone.transform.position.magnitude, 2);
+
+        // His second ranger clone comes out (the count 2); then the storm calls the storm clone again, a blast riding with it (the count 1).
+        UnityHost.RunUntil(() => adam.ranger_clone_2.gameObject.activeSelf, 1f);
+        Assert.Null(adam.ranger_clone_2.transform.parent);
+        Assert.Equal(2, bb.GetVariableValue<int>("summon_count"));
+        UnityHost.RunUntil(() => bb.GetVariableValue<int>("summon_count") == 1, 2f);
+        Assert.Contains(adam.explosion_pool.PooledGameObjects, g => g.activeSelf && g.transform.parent == clone.transform);
 
         // Then it calls itself off (Adam's Destroy_storm): a blast where it stood, it leaves the field, the count back to 0.
         UnityHost.RunUntil(() => !clone.gameObject.activeSelf, 4f);
@@ -62,7 +69,7 @@ public class BossAdamTests
     [Theory]
     [InlineData("Spark", "Adam_spark_01")]
     [InlineData("Lormevan", "Adam_lormevan_02")]
-    public void Adam_tree_fires_the_bf_ring_that_hurts_drops_bunny_clones_spraying_carrots_plants_line_bombs_round_his_field_and_he_drops_the_relic_chest(string map, string id)
+    public void Adam_tree_fires_the_bf_ring_that_hurts_drops_bunny_clones_spraying_carrots_plants_line_bombs_round_his_field_and_his_death_acting_plays_and_he_drops_the_relic_chest(string map, string id)
     {
         var boss = MapWorld.BossWave(map, id);
         var adam = boss.GetComponent<Adam_script>();
@@ -94,9 +101,14 @@ public class BossAdamTests
         UnityHost.RunUntil(() => health.CurrentHealth < hp, 2f);
         Assert.True(health.CurrentHealth <= hp - 15);
 
+        // His death feedback plays his death acting: his map's weapon put away and its last clip (Spark's clears the first phase; on
+        // Lormevan the camera stays where he fell).
         BossWorld.Kill(boss);
         UnityHost.Step(3);
         Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
+        Assert.False((map == "Spark" ? adam.model.Find("2STAGE_Last_Boss-Hand (2)") : boss.transform.Find("Lormevan_Weapons")).gameObject.activeSelf);
+        Assert.True(adam.anim.__IsTriggerSet(map == "Spark" ? "1PhaseClear" : "Dead"));
+        if (map == "Lormevan") Assert.Equal(boss.transform.position, Object.FindObjectOfType<Cinemachine.CinemachineVirtualCamera>().Follow.position);
         Assert.Contains(Infinity_mode_game_manager.instance.transform.Find("Relic_pool").GetComponent<MMSimpleObjectPooler>().PooledGameObjects, g => g.activeSelf);
     }
 }

@@ -80,6 +80,7 @@ public static partial class Scenes
         m.playlist_name = "Lormevan_playlist";
         Child<Animator>(m.gameObject, "Hild_Ending").SetActive(false);
         new GameObject("Map_center");
+        var nav = UnityEngine.Object.FindObjectOfType<PolyNav.PolyNav2D>(); nav.boundsCenter = Vector2.zero; nav.boundsSize = new Vector2(60, 60);   // the closed field's nav area
         m.hidden_item = Child(m.gameObject, "Hidden_item"); m.hidden_item.SetActive(false);
         // the duo's two health bars, names and profiles
         var hud = Child(GameObject.Find("UI"), "Tween_boss_HUD");

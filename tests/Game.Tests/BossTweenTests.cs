@@ -19,8 +19,6 @@ public class BossTweenTests
         var m = Infinity_mode_game_manager.instance;
         var player = TopDown_custom_myCharacter.instance;
         var health = player.GetComponent<Health>();
-        var nav = Object.FindObjectOfType<PolyNav.PolyNav2D>();
-        nav.boundsCenter = Vector2.zero; nav.boundsSize = new Vector2(60, 60);
         GameObject melee = duo.melee, ranger = duo.ranger;
         var grap = melee.GetComponent<Pattern_DariusGrap>();
         var scatter = ranger.GetComponent<Pattern_Projectile_Scatter>();
@@ -95,8 +93,6 @@ public class BossTweenTests
         var duo = MapWorld.BossWave("Lormevan", "TweenBoss").GetComponent<Tween_Boss_Manager>();
         var player = TopDown_custom_myCharacter.instance;
         var health = player.GetComponent<Health>();
-        var nav = Object.FindObjectOfType<PolyNav.PolyNav2D>();
-        nav.boundsCenter = Vector2.zero; nav.boundsSize = new Vector2(60, 60);
         var grap = duo.melee.GetComponent<Pattern_DariusGrap>();
 
         // The ranger falls: the melee's tree plays the berserk turn, then grabs the player near it and strikes her for 15.

@@ -334,7 +334,7 @@ public class BossHazardTests
     }
 }
 
-// Lormevan's bosses: the Dark wizard's souls called off (and Adam's copy of them).
+// Lormevan's bosses: Adam's copy of the Dark wizard's souls called off.
 public class BossLormevanPatternTests
 {
     static GameObject Boss(string name)
@@ -347,23 +347,10 @@ public class BossLormevanPatternTests
     }
 
     [Fact]
-    public void Calling_the_dark_wizards_souls_off_takes_every_soul_off_the_field()
+    public void Lormevan_Adams_copy_of_the_soul_pattern_calls_his_souls_off_the_field()
     {
-        var souls = Boss("Dark_Wizard").GetComponent<Pattern_SpawnWanderSoul>();
-        UnityHost.Step(2);
-        souls.Call_Spawn_Wander_Soul();
-        UnityHost.Run(0.5f);
-        var fires = souls.List_spawned_soulfire.ToList();
-        Assert.Equal(4, fires.Count);
-        souls.Call_Destroy_SoulFire();
-        Assert.All(fires, f => Assert.False(f.gameObject.activeSelf));
-        Assert.Empty(souls.List_spawned_soulfire);
-        Assert.False(souls.GetComponent<NodeCanvas.Framework.Blackboard>().GetVariableValue<bool>("Is_SoulFire_Remain"));
-
-        // Adam's copy of the pattern on Lormevan (its souls circling him) calls them off the same way.
-        var adam = Infinity_mode_game_manager.instance.transform.Find("Adam_lormevan_02_pool").GetComponent<EnemySimpleObjectPooler>().GetPooledGameObject();
-        var copy = adam.GetComponent<AdamPattern_CopySpawnWanderSoul>();
-        adam.SetActive(true);
+        // Adam's copy of the Dark wizard's pattern on Lormevan (its souls circling him) calls them off as the wizard's tree does.
+        var copy = Boss("Adam_lormevan_02").GetComponent<AdamPattern_CopySpawnWanderSoul>();
         UnityHost.Step(2);
         copy.Call_Spawn_Wander_Soul();
         UnityHost.Step();

@@ -60,6 +60,45 @@ public static class Session
         return Infinity_mode_game_manager.instance;
     }
 
+    // A talk zone of the lobby as the player uses it: once he can move (no panel, cut or talk holds him), walk into it and press
+    // Interact; then frames until what it opens shows.
+    public static void Talk(GameObject zone, Func<bool> opened)
+    {
+        UnityHost.RunUntil(() => !MoreMountains.TopDownEngine.GameManager.Instance.Paused && zone.activeInHierarchy   // a closed panel unpauses the game
+            && MoreMountains.TopDownEngine.InputManager.Instance.InputDetectionActive && !PixelCrushers.DialogueSystem.DialogueManager.isConversationActive, 30f);
+        UnityEngine.Object.FindObjectOfType<Dorsatra.Roguelike.TopDown_Custom.TopDown_custom_myCharacter>().transform.position = zone.transform.position;
+        UnityHost.Step(2);
+        Tap("Player1_Interact");
+        UnityHost.RunUntil(opened, 5f);
+    }
+
+    public static void Tap(string button)
+    {
+        UnityHost.SetButton(button, true);
+        UnityHost.Step();
+        UnityHost.SetButton(button, false);
+        UnityHost.Step();
+    }
+
+    // A click on a UI button: the pointer selects it, then clicks it (a button that can't be clicked does nothing).
+    public static void Press(UnityEngine.UI.Button button)
+    {
+        if (!button.IsInteractable()) return;
+        button.Select();
+        button.onClick.Invoke();
+    }
+
+    // The lobby's map selector as the player uses it: the zone by the gate opens the map panel; then the map's button and,
+    // given a level, that security level's button. The panel's start button is left to the caller.
+    public static Combat_setting_manager ChooseMap(string map, int level = 0)
+    {
+        var c = Combat_setting_manager.instance;
+        Talk(c.map_selector, () => c.map_select_panel.activeSelf);
+        Press(c.map_buttons.First(b => b.GetComponent<Select_map_button>().map_name == map));
+        if (level > 0) Press(Security_ui_manager.instance.security_buttons[level].GetComponent<UnityEngine.UI.Button>());
+        return c;
+    }
+
     public static int Play(string dataPath, Action<string> print, bool verbose = false, string map = "Parasol")
     {
         var title = BootTitle(dataPath, print);
@@ -67,10 +106,15 @@ public static class Session
         print($"{T} press Start");
         if (ES3.Load<bool>("Is_seen_tutorial"))
         {
-            PressStart(title, "Lobby_scene");           // the tutorial was seen: the lobby, then Dodo's map choice and the gate
-            print($"{T} lobby: weapon {ES3.Load<string>("Equip_weapon")}, playlist {DarkTonic.MasterAudio.MasterAudio.CurrentPlaylistName}; map {map} chosen, Game_start");
-            Combat_setting_manager.instance.map_buttons.Select(b => b.GetComponent<Select_map_button>()).First(b => b.map_name == map).OnSelect(null);
-            Lobby_manager.instance.Game_start();
+            PressStart(title, "Lobby_scene");           // the tutorial was seen: the lobby, then the map selector by the gate
+            print($"{T} lobby: weapon {ES3.Load<string>("Equip_weapon")}, playlist {DarkTonic.MasterAudio.MasterAudio.CurrentPlaylistName}");
+            UnityHost.Run(1f);
+            if (Lobby_manager.instance.fakeEndingCut.activeSelf) print($"{T} lobby: the fake ending's cut plays; the player waits for it to end");
+            int level = Math.Max(1, ES3.Load<int>(map + "_opened_security_level"));
+            var c = ChooseMap(map, level);
+            print($"{T} map selector: map panel open {c.map_select_panel.activeSelf}, levels Parasol {c.parasol_level_text.text} Spark {c.spark_level_text.text} Lormevan {c.lormevan_level_text.text}, weapon {c.selected_weapon_image.sprite?.name}, avatar {c.selected_avatar_image.sprite?.name}");
+            print($"{T} map selector: clicked {map} and level {level}: map {Infinity_mode_data_manager.Instance.selected_map}, level {Infinity_mode_data_manager.Instance.Get_selecte_map_current_security_level()}, \"{c.center_level_text.text}\"; click start");
+            Press(c.start_btn);
             UnityHost.RunUntil(() => SceneManager.GetActiveScene().name == map, 20f);
             UnityHost.Step();
             if (SceneManager.GetActiveScene().name != map) { print($"{T} lobby: {map} is not open yet, the run does not start"); Application.Quit(); return 1; }

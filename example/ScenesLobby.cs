@@ -131,6 +131,7 @@ public static partial class Scenes
         var npcs = Child(lgo, "Npcs");
         var c = CombatSetting(ui, am, Npc(npcs, "Dodo", new Vector3(-5, 3), t => PixelCrushers.DialogueSystem.DialogueManager.instance.GetComponent<Dialogue_event_player>().Open_combat_setting_tab(0)));
         Security(ui, c);
+        MapSelector(c, Npc(lgo, "Map_selector", new Vector3(0, 7), t => Combat_setting_manager.instance.Open_map_select_panel()));
         UpgradeBoard(ui);
         AdamPanel(ui, Npc(npcs, "Adam", new Vector3(5, 3), t => Upgrade_soulcode_manager.instance.Open_adam_panel()));
         Story(ui);
@@ -138,6 +139,7 @@ public static partial class Scenes
 
         var lobby = lgo.AddComponent<Lobby_manager>();
         lobby.combat_setting_manager = c;
+        lobby.game_start_trigger = c.map_selector;   // the gate's zone, off once the run starts
         lobby.lobby_dialogue = ScriptableObject.CreateInstance<PixelCrushers.DialogueSystem.DialogueDatabase>();
         lobby.guide_canvas = Child<CanvasGroup>(ui, "Guide_canvas");
         lobby.avatar_unlock_panel = LobbyPanel(ui, "Avatar_unlock_panel");
@@ -182,10 +184,10 @@ public static partial class Scenes
         for (int i = 0; i < 3; i++) { int k = i; c.tab_buttons[i].gameObject.AddComponent<Image>(); c.tab_buttons[i].onClick.AddListener(() => c.Select_tab(k)); }
         c.select_tab_sprites = Enumerable.Range(0, 3).Select(i => new Sprite { name = "Dodo_tab" + i }).ToArray();
         c.setting_panel = LobbyPanel(settingCanvas, "Setting_panel");   // closed until Dodo's talk opens it; the tab views beside it
-        c.map_select_panel = Child(mapCanvas, "Map_select_panel");
+        c.map_select_panel = LobbyPanel(mapCanvas, "Map_select_panel");   // closed until the map selector opens it; its checkers and the security levels beside it
         c.setting_views = new GameObject[3];
         for (int i = 0; i < 3; i++) { c.setting_views[i] = LobbyPanel(settingCanvas, "View" + i, i == 0); Child(Child(Child(c.setting_views[i], "Panel"), "Viewport"), "Content"); }
-        c.map_index_checker_parent = Child(c.map_select_panel, "Checkers");
+        c.map_index_checker_parent = Child(mapCanvas, "Checkers");
         LobbyParts<Image>(c.map_index_checker_parent, "Checker", 3);
         c.checker_colors = new[] { Color.gray, Color.white };
         c.lormevan_unlock_guide_panel = LobbyPanel(c.map_select_panel, "Lormevan_guide");
@@ -211,26 +213,61 @@ public static partial class Scenes
         var weaponContent = c.setting_views[0].transform.Find("Panel/Viewport/Content").gameObject;
         var weaponButtons = codes.Select(code =>
         {
-            var wb = Piece<Button>(weaponContent, code);   // selecting it highlights the weapon (Select_weapon_button.OnSelect)
+            var wb = Piece<Button>(weaponContent, code);   // selecting it highlights the weapon (Select_weapon_button.OnSelect) and scrolls the list to its page
             foreach (var n in new[] { "Selected_mark", "Lock_Chain", "Image" }) Child(wb.gameObject, n);
             wb.gameObject.AddComponent<Select_weapon_button>().weapon_code = code;
+            var selected = new UnityEngine.EventSystems.EventTrigger.Entry { eventID = UnityEngine.EventSystems.EventTriggerType.Select };
+            selected.callback.AddListener(e => c.Check_weapon_select_page());
+            wb.gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>().triggers.Add(selected);
             return (Selectable)wb;
         }).ToArray();
         c.setting_views[0].AddComponent<Controller_UI_pointer>().selectable_objects = weaponButtons;
         c.hammer_button = weaponButtons[4].gameObject;   // the CBT's hammer button, shown with the weapon tab
+        // the weapon list's scrollbar (three weapons a page, two pages) and the arrows that step through the weapons
+        c.setting_scrollbars = new[] { Piece<Scrollbar>(weaponContent.transform.parent.parent.gameObject, "Scrollbar") };
+        c.setting_btn_count_in_page = 3; c.setting_page_counts = new[] { 2 };
+        var right = Piece<Button>(c.setting_views[0], "Right_arrow"); right.onClick.AddListener(c.Right_arrow_button);
+        var left = Piece<Button>(c.setting_views[0], "Left_arrow"); left.onClick.AddListener(c.Left_arrow_button);
+        c.right_arrow_button = right.gameObject; c.left_arrow_button = left.gameObject;
         c.highlighted_map = "";
         c.escape_button = "Close_panel";
-        Wire(c, "hammer_button", "dodo", "map_selector", "right_arrow_button", "left_arrow_button", "gun_button");
+        Wire(c, "hammer_button", "dodo", "map_selector", "gun_button");
         return c;
     }
 
-    // The security levels on the map panel: sixteen level buttons, blinds and the penalty text.
+    // The map selector by the gate: its zone opens the map panel (Open_map_select_panel), as Dodo's talk opens his. On the panel: the
+    // map buttons (selecting one chooses its map, Select_map_button; its click marks it, Select_map_button_image), the four
+    // soul-code slots of the loadout it shows, and the start button (the lobby's Game_start, which closes the panel).
+    static void MapSelector(Combat_setting_manager c, GameObject zone)
+    {
+        c.map_selector = zone;
+        c.map_set_buttons = c.map_buttons;   // each with its selected mark
+        c.map_select_buttons = c.map_buttons.Select(b =>
+        {
+            Child<Image>(b.gameObject, "Selected_mark");
+            var m = b.gameObject.AddComponent<Map_select_button>();
+            m.in_circle = Child(b.gameObject, "In_circle"); m.out_circle = Child(b.gameObject, "Out_circle");
+            return m;
+        }).ToArray();
+        for (int i = 0; i < 3; i++) { string map = c.map_buttons[i].GetComponent<Select_map_button>().map_name.ToLower(); c.map_buttons[i].onClick.AddListener(() => c.Select_map_button_image(map)); }
+        C_Weapon_name_DT.ForEachEntity(e => BansheeGz.BGDatabase.BGRepo.RegisterAsset("Weapon/" + e.F_name, new Sprite { name = e.F_name }));   // the weapon pictures the loadout shows (the data's keys: Weapon/<picture>)
+        var slots = Child(c.map_select_panel, "Soul_code_slots");
+        c.equip_soul_code_imgs = Enumerable.Range(0, 4).Select(i =>
+        {
+            var slot = Child(slots, "Slot" + i); Child(slot, "Lock_Image");
+            return Piece<Image>(Child(slot, "Skill_Icon"), "Image");
+        }).ToArray();
+        c.start_btn.onClick.AddListener(() => Lobby_manager.instance.Game_start());
+    }
+
+    // The security levels beside the map panel, on its canvas: sixteen level buttons (a click chooses the level), blinds and the penalty text.
     static void Security(GameObject ui, Combat_setting_manager c)
     {
-        var sgo = Child(c.map_select_panel, "Security_ui_manager");
+        var sgo = Child(c.map_select_panel.transform.parent.gameObject, "Security_ui_manager");
         var s = sgo.AddComponent<Security_ui_manager>();
         s.level_blinds = Enumerable.Range(0, 5).Select(i => Child(sgo, "Blind" + i)).ToArray();
-        s.security_buttons = Enumerable.Range(0, 16).Select(i => Child(sgo, "Security_button" + i)).ToArray();
+        s.security_buttons = Enumerable.Range(0, 16).Select(i => Child<Button>(sgo, "Security_button" + i)).ToArray();
+        for (int i = 0; i < 16; i++) { int level = Math.Max(1, i); s.security_buttons[i].GetComponent<Button>().onClick.AddListener(() => s.Interact_security_level_button(level)); }   // the first holds level 1 (its frame and highlight)
         s.security_button_scripts = s.security_buttons.Select(g =>
         {
             var b = Wire(g.AddComponent<Security_button_script>(), "unselected_description_text", "selected_description_text");

@@ -5,23 +5,68 @@ using Xunit;
 public class FlowLobbyTests
 {
     [Fact]
-    public void Choosing_a_map_and_starting_saves_the_map_and_loads_it()
+    public void The_map_selector_opens_the_map_panel_and_its_start_enters_the_chosen_map_at_the_chosen_level()
     {
-        var lobby = LobbyWorld.Open();
+        LobbyWorld.Open(() => ES3.Save("Spark_opened_security_level", 3));
         Assert.Equal("Lobby_scene", SceneManager.GetActiveScene().name);
         Assert.Equal("Gauntlet", GameObject.FindGameObjectWithTag("Player").GetComponent<MoreMountains.TopDownEngine.CharacterHandleWeapon>().CurrentWeapon.WeaponID);
         Assert.Equal("Lobby_playlist", DarkTonic.MasterAudio.MasterAudio.CurrentPlaylistName);
         var c = Combat_setting_manager.instance;
-        c.map_buttons[1].GetComponent<Select_map_button>().OnSelect(null);
+        Assert.False(c.map_select_panel.activeSelf);
+
+        LobbyWorld.Map("Spark", 2, start: false);
+        Assert.True(c.map_select_panel.activeSelf);
+        Assert.Equal(new[] { "1", "2", "1" }, new[] { c.parasol_level_text.text, c.spark_level_text.text, c.lormevan_level_text.text });
+        Assert.Equal("Gauntlet", c.selected_weapon_image.sprite.name);   // the loadout: weapon, avatar, soul-code slots (locked until Adam opens them)
+        Assert.Equal("Normal", c.selected_avatar_image.sprite.name);
+        Assert.All(c.equip_soul_code_imgs, i => Assert.True(i.transform.parent.parent.Find("Lock_Image").gameObject.activeSelf));
         Assert.Equal("Spark", Infinity_mode_data_manager.Instance.selected_map);
+        Assert.Equal(2, Infinity_mode_data_manager.Instance.Get_selecte_map_current_security_level());
         Assert.True(c.start_btn.interactable);
 
-        lobby.Game_start();
+        LobbyWorld.Click(c.start_btn);
+        Assert.False(c.map_select_panel.activeSelf);
         UnityHost.RunUntil(() => SceneManager.GetActiveScene().name == "Spark", 10f);
+        UnityHost.Step();
         Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
         Assert.Equal("Spark", ES3.Load<string>("Selected_map"));
         Assert.Equal(2, ES3.Load<int>("Player_total_session_count"));   // the title's Start and the lobby's gate each count a session
         Assert.IsType<Defense_map_game_manager>(Infinity_mode_game_manager.instance);
+        Assert.Equal(2, Infinity_mode_game_manager.instance.security_level_at_start);
+    }
+
+    [Fact]
+    public void A_locked_map_chosen_at_the_map_selector_does_not_start()
+    {
+        var lobby = LobbyWorld.Open();
+        var c = LobbyWorld.Map("Lormevan");
+        Assert.True(c.lormevan_unlock_guide_panel.activeSelf);
+        UnityHost.Run(4f);
+        Assert.True(lobby.lormevan_unlock_need_clear_warning_panel.activeSelf);
+        Assert.True(c.map_select_panel.activeSelf);
+        Assert.Equal("Lobby_scene", SceneManager.GetActiveScene().name);
+        Assert.Equal(1, ES3.Load<int>("Player_total_session_count"));
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
+    }
+
+    [Fact]
+    public void Dodos_weapon_arrows_step_through_the_weapons_and_scroll_the_list()
+    {
+        LobbyWorld.Open();
+        var c = LobbyWorld.Dodo(0);
+        GameObject Selected() { return UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject; }
+        Assert.Equal("Gauntlet", Selected().name);
+        Assert.Equal(1f, c.setting_scrollbars[0].value);   // the first page
+        for (int i = 0; i < 3; i++) LobbyWorld.Click(c.right_arrow_button.transform);
+        Assert.Equal("Laser", Selected().name);
+        Assert.Equal(0f, c.setting_scrollbars[0].value);   // the second page
+        Assert.Equal("???", c.weapon_text.text);            // not bought yet
+        LobbyWorld.Click(c.left_arrow_button.transform);
+        Assert.Equal("Rocket", Selected().name);
+        Assert.Equal(1f, c.setting_scrollbars[0].value);
+        for (int i = 0; i < 3; i++) LobbyWorld.Click(c.left_arrow_button.transform);
+        Assert.Equal("Hammer", Selected().name);           // past the first, the last
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
     }
 
     [Fact]
@@ -54,9 +99,9 @@ public class FlowLobbyTests
     }
 
     [Fact]
-    public void Weapons_are_bought_and_chosen_in_Dodos_panel_and_a_locked_map_is_refused()
+    public void Weapons_are_bought_and_chosen_in_Dodos_panel()
     {
-        var lobby = LobbyWorld.Open(() => { ES3.Save("Dual Sword", true); ES3.Save<int>("Ethereum", 500); });
+        LobbyWorld.Open(() => { ES3.Save("Dual Sword", true); ES3.Save<int>("Ethereum", 500); });
         var c = LobbyWorld.Dodo(0);
         var hands = GameObject.FindGameObjectWithTag("Player").GetComponent<MoreMountains.TopDownEngine.CharacterHandleWeapon>();
         UnityEngine.UI.Button Weapon(string code) { return c.setting_views[0].transform.Find("Panel/Viewport/Content/" + code).GetComponent<UnityEngine.UI.Button>(); }
@@ -76,14 +121,6 @@ public class FlowLobbyTests
         Assert.Equal("Dual Sword", BattleStaticData.selectedWeapon);
         Assert.Equal("Dual Sword", hands.CurrentWeapon.WeaponID);
         Assert.False(c.setting_panel.activeSelf);
-
-        c.map_buttons[2].GetComponent<Select_map_button>().OnSelect(null);
-        Assert.True(c.lormevan_unlock_guide_panel.activeSelf);
-        lobby.Game_start();
-        UnityHost.Run(4f);
-        Assert.True(lobby.lormevan_unlock_need_clear_warning_panel.activeSelf);
-        Assert.Equal("Lobby_scene", SceneManager.GetActiveScene().name);
-        Assert.Equal(1, ES3.Load<int>("Player_total_session_count"));
         Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
     }
 

@@ -33,7 +33,7 @@ public static class LobbyWorld
     public static Combat_setting_manager Dodo(int tab)
     {
         var c = Combat_setting_manager.instance;
-        Talk(c.trigger, () => c.setting_panel.activeSelf);
+        Session.Talk(c.trigger, () => c.setting_panel.activeSelf);
         c.tab_buttons[tab].onClick.Invoke();
         UnityHost.Step(10);
         return c;
@@ -43,30 +43,24 @@ public static class LobbyWorld
     public static Upgrade_soulcode_manager Adam(int tab)
     {
         var m = Upgrade_soulcode_manager.instance;
-        Talk(m.trigger, () => m.adam_panel.activeSelf);
+        Session.Talk(m.trigger, () => m.adam_panel.activeSelf);
         m.tab_buttons[tab].onClick.Invoke();
         UnityHost.Step(2);
         return m;
     }
 
-    static void Talk(GameObject zone, Func<bool> opened)
+    // The map selector by the gate, as a player uses it: walk to it and press Interact, click the map's button and the level's
+    // button (none when level is 0), then the panel's start button unless told not to.
+    public static Combat_setting_manager Map(string map, int level = 0, bool start = true)
     {
-        UnityHost.RunUntil(() => !GameManager.Instance.Paused && zone.activeInHierarchy, 5f);   // a closed panel unpauses the game
-        UnityEngine.Object.FindObjectOfType<TopDown_custom_myCharacter>().transform.position = zone.transform.position;
-        UnityHost.Step(2);
-        Tap("Player1_Interact");
-        UnityHost.RunUntil(opened, 5f);
+        var c = Session.ChooseMap(map, level);
+        if (start) Session.Press(c.start_btn);
+        return c;
     }
 
     public static void Click(Component c) { c.GetComponent<Button>().onClick.Invoke(); }
 
-    public static void Tap(string button)
-    {
-        UnityHost.SetButton(button, true);
-        UnityHost.Step();
-        UnityHost.SetButton(button, false);
-        UnityHost.Step();
-    }
+    public static void Tap(string button) { Session.Tap(button); }
 
     public static string Errors()
     {

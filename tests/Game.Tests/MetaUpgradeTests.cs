@@ -82,7 +82,8 @@ public class MetaUpgradeTests
         Node(m, "Upgrade_max_health");
         m.upgrade_button.onClick.Invoke();
         m.upgrade_button.onClick.Invoke();
-        Lobby_manager.instance.Game_start();   // the lobby's gate saves and enters the run
+        LobbyWorld.Tap("Close_panel");
+        LobbyWorld.Map("Parasol");   // the lobby's gate saves and enters the run
         UnityHost.RunUntil(() => Infinity_mode_game_manager.instance != null && Infinity_mode_game_manager.instance.is_set_upgrade, 15f);
         UnityHost.Step(2);
 

@@ -133,7 +133,7 @@ public class UiStoryTests
     public void In_a_run_the_story_manager_finds_no_quest_marks_and_places_none()
     {
         LobbyWorld.Open();
-        Lobby_manager.instance.Game_start();
+        LobbyWorld.Map("Parasol");
         UnityHost.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Parasol", 10f);
         var story = MoreMountains.Tools.MMPersistentSingleton<Story_event_manager>.Instance;   // it outlives the lobby
         story.Set_quest_mark();

@@ -33,7 +33,7 @@ public static class LobbyWorld
     public static Combat_setting_manager Dodo(int tab)
     {
         var c = Combat_setting_manager.instance;
-        Talk(c.trigger, () => c.setting_panel.activeSelf);
+        Session.Talk(c.trigger, () => c.setting_panel.activeSelf);
         c.tab_buttons[tab].onClick.Invoke();
         UnityHost.Step(10);
         return c;
@@ -43,7 +43,7 @@ public static class LobbyWorld
     public static Upgrade_soulcode_manager Adam(int tab)
     {
         var m = Upgrade_soulcode_manager.instance;
-        Talk(m.trigger, () => m.adam_panel.activeSelf);
+        Session.Talk(m.trigger, () => m.adam_panel.activeSelf);
         m.tab_buttons[tab].onClick.Invoke();
         UnityHost.Step(2);
         return m;
@@ -53,24 +53,24 @@ public static class LobbyWorld
     public static Addon_dictionary_manager Miyaong()
     {
         var dic = Addon_dictionary_manager.instance;
-        Talk(Lobby_manager.instance.npcs.transform.Find("Miyaong/Talk_zone").gameObject, () => dic.Whole_panel.activeSelf);
+        Session.Talk(Lobby_manager.instance.npcs.transform.Find("Miyaong/Talk_zone").gameObject, () => dic.Whole_panel.activeSelf);
         return dic;
     }
 
     public static GM_dictionary_manager Gm()
     {
         var gm = GM_dictionary_manager.instance;
-        Talk(Lobby_manager.instance.npcs.transform.Find("GM/Talk_zone").gameObject, () => gm.gm_dictionary.activeSelf);
+        Session.Talk(Lobby_manager.instance.npcs.transform.Find("GM/Talk_zone").gameObject, () => gm.gm_dictionary.activeSelf);
         return gm;
     }
 
-    static void Talk(GameObject zone, Func<bool> opened)
+    // The map selector by the gate, as a player uses it: walk to it and press Interact, click the map's button and the level's
+    // button (none when level is 0), then the panel's start button unless told not to.
+    public static Combat_setting_manager Map(string map, int level = 0, bool start = true)
     {
-        UnityHost.RunUntil(() => !GameManager.Instance.Paused && zone.activeInHierarchy, 5f);   // a closed panel unpauses the game
-        UnityEngine.Object.FindObjectOfType<TopDown_custom_myCharacter>().transform.position = zone.transform.position;
-        UnityHost.Step(2);
-        Tap("Player1_Interact");
-        UnityHost.RunUntil(opened, 5f);
+        var c = Session.ChooseMap(map, level);
+        if (start) Session.Press(c.start_btn);
+        return c;
     }
 
     public static void Click(Component c) { c.GetComponent<Button>().onClick.Invoke(); }
@@ -82,13 +82,7 @@ public static class LobbyWorld
             if (e.eventID == UnityEngine.EventSystems.EventTriggerType.PointerDown) e.callback.Invoke(new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current));
     }
 
-    public static void Tap(string button)
-    {
-        UnityHost.SetButton(button, true);
-        UnityHost.Step();
-        UnityHost.SetButton(button, false);
-        UnityHost.Step();
-    }
+    public static void Tap(string button) { Session.Tap(button); }
 
     public static string Errors()
     {

@@ -6,6 +6,7 @@ using System.Reflection;
 using Dorsatra.Roguelike;
 using Dorsatra.Roguelike.BehaviorTree;
 using Dorsatra.Roguelike.TopDown_Custom;
+using DG.Tweening;
 using MoreMountains.Feedbacks;
 using MoreMountains.Tools;
 using MoreMountains.TopDownEngine;
@@ -42,11 +43,8 @@ public static partial class Scenes
             g.AddComponent<Face_to_target_2D>();
             var h = g.AddComponent<THealth>();
             h.MaximumHealth = health; h.InitialHealth = health; h.CurrentHealth = health; h.Model = model;
-            var detect = g.AddComponent<AIDecisionDetectTargetRadius2D>();
-            detect.Radius = 40f; detect.TargetLayer = LayerMask.GetMask("Player"); detect.ObstacleDetection = false;
             g.AddComponent<AIDecisionDistanceToTarget>().Distance = 8f;
-            var brain = g.AddComponent<AIBrain>();
-            brain.States.Add(new AIState { StateName = "Chase", Transitions = { new AITransition { Decision = detect, TrueState = "Chase" } } });
+            ChasePlayer(g.AddComponent<AIBrain>());
             var agent = g.AddComponent<PolyNavAgent_with_TopDownEngine>();
             agent.maxSpeed = 2f; agent.is_infinite_mode = true;
             var touch = g.AddComponent<TopDown_Custom_DamageOnTouch>();
@@ -56,6 +54,14 @@ public static partial class Scenes
             g.AddComponent<BehaviourTreeOwner>();
             extra?.Invoke(g);
         });
+    }
+
+    // The brain's one state: chase the player it detects (within 40).
+    public static void ChasePlayer(AIBrain brain)
+    {
+        var detect = brain.gameObject.AddComponent<AIDecisionDetectTargetRadius2D>();
+        detect.Radius = 40f; detect.TargetLayer = LayerMask.GetMask("Player"); detect.ObstacleDetection = false;
+        brain.States.Add(new AIState { StateName = "Chase", Transitions = { new AITransition { Decision = detect, TrueState = "Chase" } } });
     }
 
     // The status-effect visuals every enemy carries (Status_effects_collector on its effects child, each effect off).
@@ -234,9 +240,15 @@ public static partial class Scenes
             bunny.shoot_points = new[] { -1.5f, 0f, 1.5f }.Select(x => { var p = Child(go, "Barrel" + x); p.transform.localPosition = new Vector3(x, -1); return p.transform; }).ToArray();
             bunny.shoot_count = 3; bunny.shoot_switch_time = 0.3f;
             bunny.shadow = Child<SpriteRenderer>(go, "Jump_shadow").AddComponent<Parabola_shadow>(); bunny.jump_time = 0.8f;
+            bunny.shadow.is_use_move = false;   // (it waits where she lands)
+            go.GetComponent<TopDown_Custom_DamageOnTouch>().DamageCausedKnockbackType = DamageOnTouch.KnockbackStyles.NoKnockback;   // (pushes only as she lands)
+            // her tree: the gatling; the jump onto the player (its clip: the knockback on as she crouches, the take-off, the shadow at
+            // the destination, the landing, the knockback off)
             BossTree(go, new Action_change_weapon { weapon = new BBParameter<GameObject> { value = gatling } },
                 BossTrigger("Gatling"), new Boss_clip { call = "Switch_shoot_point" }, new Boss_clip { call = "ShootStart", length = 1f },
-                new Boss_clip { call = "ShootStop", length = 2f });
+                new Boss_clip { call = "ShootStop", length = 2f },
+                BossTrigger("Jump"), new Boss_clip { call = "Change_knockback_style", arg = true, length = 0.5f }, new Boss_jump { time = bunny.jump_time },
+                new Boss_clip { call = "Jump_shadow", length = 1.5f }, new Boss_clip { call = "Change_knockback_style", arg = false, length = 1f });
         });
     }
 
@@ -265,11 +277,22 @@ public static partial class Scenes
             }
             control.shield_shooter = Gun("Shield_shooter");
             control.blade_storm = Gun("Blade_storm");
-            control.sword_dance_weapon = Gun("Sword_dance").transform;
+            var dance = Gun("Sword_dance"); dance.TimeBetweenUses = 0.2f;   // (a sword every 0.2 s while it spins)
+            control.sword_dance_weapon = dance.transform;
             control.projectile_spawn = Child(weapons, "Projectile_spawn").transform;
             control.weapons = new[] { control.shield_shooter.gameObject, control.blade_storm.gameObject };
+            control.swordShootFeedbacks = Piece<MMFeedbacks>(go.transform.Find("Feedbacks").gameObject, "Sword_shoot");
+            Boss_clip On(string weapon, string call, object arg = null, float length = 0f) { return new Boss_clip { on = weapon, call = call, arg = arg, length = length }; }
+            // her tree: the sword call; the shield shot turned after the player; the blade storm (its shuriken count picked, a throw);
+            // the sword dance (spun round once, throwing); the impale (turned on the player, then the shield's shot), back to free turning
             BossTree(go, BossTrigger("Sword_call"), new Boss_clip { call = "Sword_call", length = 4f },
-                BossTrigger("Shield_shoot"), new Boss_clip { on = "Weapons", call = "Shield_shoot", length = 4f });
+                BossTrigger("Shield_shoot"), On("Weapons", "Change_weapon", 0), On("Weapons", "Set_look_stop", false), On("Weapons", "Set_chase_rot", true),
+                On("Weapons", "Shield_shoot", null, 4f), On("Weapons", "Shield_shoot_stop"), On("Weapons", "Set_chase_rot", false),
+                BossTrigger("Blade_storm"), On("Weapons", "Change_weapon", 1), On("Weapons", "Change_shuriken_shoot_num"), On("Weapons/Blade_storm", "WeaponInputStart"),
+                On("Weapons", "SwordShootFeedback", null, 2f), On("Weapons/Blade_storm", "WeaponInputStop"),
+                BossTrigger("Sword_dance"), On("Weapons", "Rotate_sword_dance"), On("Weapons/Sword_dance", "WeaponInputStart", null, 1f), On("Weapons/Sword_dance", "WeaponInputStop", null, 0.5f),
+                BossTrigger("Impale"), On("Weapons", "Change_weapon", 0), On("Weapons", "Set_look_stop", true), On("Weapons", "Change_rotate_speed", 5f),
+                On("Weapons", "Impale_sword_targeting", 2f), On("Weapons", "Shield_shoot", null, 2.5f), On("Weapons", "Shield_shoot_stop"), On("Weapons", "Set_look_stop", false));
         });
     }
 
@@ -331,12 +354,21 @@ public static partial class Scenes
             slime.fence_spawn_interval = new Vector2(0.1f, 0.1f);
             slime.tentacle_count = 2; slime.tentacle_interval = new Vector2(0.1f, 0.1f); slime.split_count = 3;
             slime.explosion_counts = new[] { 1, 1, 1 };
+            // her dash: its start feedback's event lays bubbles along the way (the feedback held on her blackboard)
+            var dashStart = Piece<MMFeedbacks>(feedbacks, "Dash_start");
+            var bubbles = Piece<Feedback_event>(dashStart.gameObject, "Bubbles_event"); bubbles.to = slime; bubbles.call = "Spawn_bubbles";
+            dashStart.Feedbacks.Add(bubbles);
+            slime.blackboard.SetVariableValue("Dash_start", dashStart);
+            var dash = go.GetComponent<CharacterDash2D>(); dash.DashDistance = 8f; dash.DashDuration = 0.6f;
+            // her tree: wave, split, tentacles, explosion, predation (she shakes as she eats), the bubble dash, the tentacles moved
             BossTree(go, BossTrigger("Slime_wave_ready"), new Boss_clip { on = "Model", call = "Slime_wave", length = 4f },
                 BossTrigger("Slime_split_ready"), new Boss_clip { on = "Model", call = "Slime_split", length = 3f },
                 BossTrigger("Slime_tentacle_ready"), new Boss_clip { on = "Model", call = "Slime_tentacle", length = 4f },
                 BossTrigger("Slime_explosion_ready"), new Boss_clip { on = "Model", call = "Slime_explosion_ready", length = 3.5f },
                 new Boss_clip { on = "Model", call = "Slime_explosion", length = 1f },
-                BossTrigger("Predation_ready"), new Boss_clip { on = "Model", call = "Predation", length = 2f });
+                BossTrigger("Predation_ready"), new Boss_clip { on = "Model", call = "Predation_shake", arg = 2f }, new Boss_clip { on = "Model", call = "Predation", length = 2f },
+                new Action_enemy_dash_attack { dash_start_feedback = new BBParameter<MMFeedbacks> { name = "Dash_start" } },
+                new Boss_clip { on = "Model", call = "Reposition_tentacle", length = 2f });
         });
     }
 
@@ -374,6 +406,20 @@ public class Boss_clip : ActionTask
     public float length; public object arg;   // (arg: the call's argument, where it takes one)
     protected override void OnExecute() { (on == "" ? agent.transform : agent.transform.Find(on)).SendMessage(call, arg, SendMessageOptions.DontRequireReceiver); }
     protected override void OnUpdate() { if (elapsedTime >= length) EndAction(true); }
+}
+
+// The graph's jump (its set-variable and move nodes): the player's position is the blackboard's jump_destination, and the body
+// flies there in time seconds while the jump clip's events play.
+public class Boss_jump : ActionTask
+{
+    public float time;
+    protected override void OnExecute()
+    {
+        var to = GameObject.FindGameObjectWithTag("Player").transform.position;
+        blackboard.SetVariableValue("jump_destination", to);
+        agent.transform.DOMove(to, time);
+        EndAction(true);
+    }
 }
 
 // The prefab's death event (wired in the inspector): the named call on the body or its named child when its health dies.

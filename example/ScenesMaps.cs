@@ -357,6 +357,17 @@ public static partial class Scenes
             n.model = PointAt(g, "Model", new Vector3(0, 6)).transform; n.vfx = Child(g, "Vfx"); n.vfx.SetActive(false);
             n.target_layer = LayerMask.GetMask("Player"); n.nulear_damage = 40;
         });
+        // a follow missile: it chases the player, then flashes and blows up on what stands in its range
+        var followMissile = MinionBody("BF_follow_missile", g =>
+        {
+            ChasePlayer(g.GetComponent<AIBrain>());
+            g.GetComponent<PolyNavAgent_with_TopDownEngine>().maxSpeed = 3f;
+            var m = g.AddComponent<BF_follow_missile>();
+            m.model = g.transform.Find("Model");
+            m.indicator = Piece<IndicatorController>(g, "Indicator");
+            m.boom_vfx = Child(g, "Boom_vfx"); m.boom_vfx.SetActive(false);
+            m.target_layer = LayerMask.GetMask("Player"); m.normal_chase_time = 2f; m.boom_radius = 2f; m.boom_damage = 20;
+        });
         return MapBossPrefab("BF_arm", 3000, go =>
         {
             var arm = go.AddComponent<BF_arm_script>();
@@ -366,7 +377,8 @@ public static partial class Scenes
             arm.left_hand = Hand(go, "Left_hand", true, projectile); arm.right_hand = Hand(go, "Right_hand", false, projectile);
             arm.sweep_aftermath_pool = Pool(go, "Aftermath_pool", UnityHost.Prefab("Sweep_aftermath"), 4);
             arm.missile_pool = Pool(go, "Missile_pool", UnityHost.Prefab("BF_missile"), 20);
-            arm.follow_missile_pool = Pool(go, "Follow_missile_pool", UnityHost.Prefab("BF_follow_missile"), 4);
+            arm.follow_missile_pool = Pool(go, "Follow_missile_pool", followMissile, 4);
+            arm.is_allow_follow_missile = true;   // its slam and rocket punch send follow missiles after the player (the missile rain and sweep stop them)
             arm.missile_launch_trs = new[] { PointAt(go, "Launcher_L", new Vector3(-3, 0)).transform, PointAt(go, "Launcher_R", new Vector3(3, 0)).transform };
             arm.missile_radius = 2f; arm.missile_set_interval = 0.01f; arm.follow_missile_interval = 0.5f;
             arm.nuclear_pool = Pool(go, "Nuclear_pool", nuclear, 3); arm.nuclear_count = 2; arm.nuclear_interval = 1f;

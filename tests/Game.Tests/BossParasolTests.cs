@@ -163,16 +163,24 @@ public class BossParasolTests
         Assert.Equal(bunny.shoot_points[2].position, bunny.bullet_spawn_point.position);
         Assert.NotEmpty(((MMSimpleObjectPooler)weapon.ObjectPooler).PooledGameObjects.Where(g => g.activeSelf));
 
-        // Jump (its clip's events): the shadow shows up at the jump destination the tree chose, for the jump time; landing turns
-        // her touch knockback on after half a second.
-        boss.GetComponent<NodeCanvas.Framework.Blackboard>().SetVariableValue("jump_destination", new Vector3(6, -2));
-        bunny.Jump_shadow();
-        Assert.True(bunny.shadow.gameObject.activeSelf);
+        // Jump (her tree, its clip's events): her touch knockback comes on as she crouches; she jumps where the player stands, her
+        // shadow waiting there for the jump time, and lands on the player, who is hit and thrown off; the knockback goes off after.
+        var player = TopDown_custom_myCharacter.instance;
+        var touch = boss.GetComponent<TopDown_Custom_DamageOnTouch>();
+        Assert.Equal(DamageOnTouch.KnockbackStyles.NoKnockback, touch.DamageCausedKnockbackType);
+        UnityHost.RunUntil(() => bunny.shadow.gameObject.activeSelf, 4f);
+        var spot = boss.GetComponent<NodeCanvas.Framework.Blackboard>().GetVariableValue<Vector3>("jump_destination");
+        Assert.Equal(player.transform.position, spot);
+        Assert.Equal(spot, bunny.shadow.transform.position);
         Assert.Equal(0.8f, bunny.shadow.reach_time);
-        Assert.Equal(new Vector3(6, -2), bunny.shadow.transform.position);
-        bunny.Change_knockback_style(true);
-        UnityHost.Run(0.6f);
-        Assert.Equal(DamageOnTouch.KnockbackStyles.AddForce, boss.GetComponent<TopDown_Custom_DamageOnTouch>().DamageCausedKnockbackType);
+        Assert.Equal(DamageOnTouch.KnockbackStyles.AddForce, touch.DamageCausedKnockbackType);
+        int hp = player._health.CurrentHealth;
+        UnityHost.Run(0.9f);
+        Assert.True(Vector3.Distance(boss.transform.position, spot) < 0.1f, "she landed on the spot");
+        Assert.Equal(hp - 5, player._health.CurrentHealth);
+        Assert.True(Vector3.Distance(player.transform.position, spot) > 1f, "the landing threw the player off");
+        UnityHost.RunUntil(() => touch.DamageCausedKnockbackType == DamageOnTouch.KnockbackStyles.NoKnockback, 2.5f);
+        Assert.Equal(DamageOnTouch.KnockbackStyles.NoKnockback, touch.DamageCausedKnockbackType);
 
         BossWorld.Kill(boss.gameObject);
         UnityHost.Step(3);

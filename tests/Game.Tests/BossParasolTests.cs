@@ -11,9 +11,10 @@ using Xunit;
 public class BossParasolTests
 {
     static MMSimpleObjectPooler Pool(Enemy_info boss, string name) { return boss.transform.Find(name).GetComponent<MMSimpleObjectPooler>(); }
+    static float OffPath(Vector3 p, Vector3 a, Vector3 b) { var ab = b - a; return Vector3.Distance(p, a + ab * Mathf.Clamp01(Vector3.Dot(p - a, ab) / ab.sqrMagnitude)); }
 
     [Fact]
-    public void Parasolime_boss_wave_brings_her_in_then_her_tree_plays_wave_split_tentacles_explosion_and_predation_and_her_death_unlocks_Squishy()
+    public void Parasolime_boss_wave_brings_her_in_then_her_tree_plays_wave_split_tentacles_explosion_predation_bubble_dash_and_tentacle_move_and_her_death_unlocks_Squishy()
     {
         var boss = ParasolBoss.Wave("Parasolime", 1);                               // level 1: Parasolime is the one, final boss
         var m = Infinity_mode_game_manager.instance;
@@ -62,13 +63,33 @@ public class BossParasolTests
         Assert.True(hp > player._health.CurrentHealth, "the boom slime hurt the player");
         Assert.False(picked.gameObject.activeInHierarchy && picked.GetComponent<Health>().CurrentHealth > 0);
 
-        // Predation: each remaining minion is eaten and heals the boss.
+        // Predation: each remaining minion is eaten and heals the boss, who shakes as she eats.
         slime.health.SetHealth(1000);
         var eaten = slime.active_minions.ToList();
         Assert.NotEmpty(eaten);
         UnityHost.Run(1f);
         Assert.Equal(1000 + eaten.Count * 100, slime.health.CurrentHealth);
         Assert.All(eaten, mn => Assert.Equal(CharacterStates.CharacterConditions.Dead, mn.GetComponent<Character>().ConditionState.CurrentState));
+        UnityHost.RunUntil(() => slime.transform.localScale.x > 1.01f, 0.3f);
+        Assert.True(slime.transform.localScale.x > 1.01f);
+
+        // The bubble dash: she dashes at the player, laying bubble floors along her way.
+        var floors = slime.bubble_floor_pool.PooledGameObjects.Where(g => g.activeSelf).ToList();
+        UnityHost.RunUntil(() => BossWorld.Active(slime.bubble_floor_pool) > floors.Count, 4f);
+        var from = boss.transform.position;
+        UnityHost.Run(0.7f);
+        var laid = slime.bubble_floor_pool.PooledGameObjects.Where(g => g.activeSelf).Except(floors).ToList();
+        Assert.True(laid.Count >= 3);
+        Assert.True(Vector3.Distance(from, boss.transform.position) > 7f);
+        Assert.All(laid, b => Assert.True(OffPath(b.transform.position, from, boss.transform.position) < 0.1f));
+        Assert.Equal(1, slime.transform.localScale.x, 2);
+
+        // Then her standing tentacles move to new spots 10 away, inside the fence's spawn area.
+        var spots = slime.tentacle_list.Select(t => t.transform.position).ToList();
+        Assert.Equal(2, spots.Count);
+        UnityHost.Run(2.5f);
+        var area = fence.transform.Find("Spawn_area").GetComponent<Collider2D>().bounds;
+        Assert.All(slime.tentacle_list.Select((t, i) => (t.transform.position, spots[i])), p => { Assert.Equal(10f, Vector3.Distance(p.Item1, p.Item2), 1); Assert.True(area.Contains(p.Item1)); });
 
         // Death: the first kill unlocks "Squishy" and her slay quest succeeds; as the run's last boss she drops no relic chest.
         BossWorld.Kill(boss.gameObject);

@@ -273,6 +273,7 @@ public static partial class Scenes
                 var w = Child(weapons, name);
                 var pool = w.AddComponent<MMSimpleObjectPooler>(); pool.GameObjectToPool = EnemyBullet(name + "_bullet", 8f, 5); pool.PoolSize = 3;
                 var pw = w.AddComponent<ProjectileWeapon>(); pw.InitializeOnStart = true; pw.TimeBetweenUses = 5f;
+                pw.WeaponShouldFlip = false;   // (her weapon control turns it)
                 return pw;
             }
             control.shield_shooter = Gun("Shield_shooter");

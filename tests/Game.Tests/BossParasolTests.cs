@@ -11,6 +11,7 @@ using Xunit;
 public class BossParasolTests
 {
     static MMSimpleObjectPooler Pool(Enemy_info boss, string name) { return boss.transform.Find(name).GetComponent<MMSimpleObjectPooler>(); }
+    static float Off(Transform from, Vector3 way, Transform to) { return Vector3.Angle(way, to.position - from.position); }
     static float OffPath(Vector3 p, Vector3 a, Vector3 b) { var ab = b - a; return Vector3.Distance(p, a + ab * Mathf.Clamp01(Vector3.Dot(p - a, ab) / ab.sqrMagnitude)); }
 
     [Fact]
@@ -103,7 +104,7 @@ public class BossParasolTests
     }
 
     [Fact]
-    public void Sword_queen_blocks_hits_from_inside_her_shield_calls_swords_around_the_player_shoots_and_drops_the_relic_chest()
+    public void Sword_queen_blocks_hits_from_inside_her_shield_and_her_tree_calls_swords_shoots_storms_dances_and_impales_at_the_player_and_she_drops_the_relic_chest()
     {
         var boss = ParasolBoss.Wave("Sword_queen");
         var m = Infinity_mode_game_manager.instance;
@@ -138,7 +139,37 @@ public class BossParasolTests
         UnityHost.Run(0.2f);
         Assert.NotEqual(from, shot.transform.position);
 
-        // Her tree's sword call at 40% health: four swords land 12 units from the player, inside the fence.
+        // Her tree after the sword call: the shield shot, her shield turned after the player, stopped at the clip's end.
+        UnityHost.RunUntil(() => control.is_chase_rot, 6f);
+        UnityHost.Step(2);
+        Assert.True(Off(control.transform, control.transform.right, player.transform) < 1f);
+        UnityHost.RunUntil(() => !control.is_chase_rot, 5f);
+
+        // The blade storm: the shield put away, the shuriken count picked, one throw at the player with its feedback.
+        var blades = control.blade_storm.GetComponent<MMSimpleObjectPooler>();
+        UnityHost.RunUntil(() => BossWorld.Active(blades) > 0, 1f);
+        Assert.False(control.shield_shooter.gameObject.activeSelf);
+        Assert.Equal(control.blade_storm.ProjectilesPerShot, BossWorld.Active(blades));
+        Assert.Equal(1, control.swordShootFeedbacks.PlayCount);
+
+        // The sword dance: its weapon spun round once, a sword thrown every 0.2 s, each another way.
+        var dance = control.sword_dance_weapon.GetComponent<MMSimpleObjectPooler>();
+        UnityHost.RunUntil(() => BossWorld.Active(dance) > 0, 3f);
+        UnityHost.Run(1f);
+        var ways = dance.PooledGameObjects.Where(g => g.activeSelf).Select(g => g.GetComponent<Projectile>().Direction).ToList();
+        Assert.True(ways.Count >= 4);
+        Assert.Equal(ways.Count, ways.Select(w => Mathf.Round(Mathf.Atan2(w.y, w.x) * Mathf.Rad2Deg / 10f)).Distinct().Count());
+
+        // The impale: her shield back, it turns on the player over two seconds, then its shot flies at her.
+        UnityHost.RunUntil(() => control.shield_shooter.gameObject.activeSelf, 3f);
+        UnityHost.Run(1.9f);
+        Assert.True(Off(control.transform, control.transform.right, player.transform) < 5f);
+        var before = shots.PooledGameObjects.Where(g => g.activeSelf).ToList();
+        UnityHost.RunUntil(() => shots.PooledGameObjects.Any(g => g.activeSelf && !before.Contains(g)), 1f);
+        var impale = shots.PooledGameObjects.Single(g => g.activeSelf && !before.Contains(g));
+        Assert.True(Off(impale.transform, impale.GetComponent<Projectile>().Direction, player.transform) < 5f);
+
+        // The sword call again, at 40% health: four swords land 12 units from the player, inside the fence.
         health.SetHealth(400);
         var at = player.transform.position;
         UnityHost.RunUntil(() => health.sword_pool.PooledGameObjects.Count(g => g.activeSelf) == 4, 10f);

@@ -361,7 +361,7 @@ public static partial class Scenes
         var followMissile = MinionBody("BF_follow_missile", g =>
         {
             ChasePlayer(g.GetComponent<AIBrain>());
-            g.GetComponent<PolyNavAgent_with_TopDownEngine>().maxSpeed = 3f;
+            g.GetComponent<CharacterMovement>().WalkSpeed = 5f; g.GetComponent<PolyNavAgent_with_TopDownEngine>().maxSpeed = 5f;
             var m = g.AddComponent<BF_follow_missile>();
             m.model = g.transform.Find("Model");
             m.indicator = Piece<IndicatorController>(g, "Indicator");

@@ -135,6 +135,7 @@ public class BossBFArmTests
         var health = player.GetComponent<Health>();
         var arm = boss.GetComponent<BF_arm_script>();
         var hands = new[] { arm.left_hand, arm.right_hand };
+        arm.is_allow_follow_missile = false;                                               // (the hands and rains alone: its follow missiles have their case)
         Assert.Equal(new Vector3(0, 12), boss.transform.position);                         // the wave sets it on its mark
 
         // Slam: a hand chases the player, comes down on her for 20, and a ring of eight projectiles leaves the spot.
@@ -184,6 +185,38 @@ public class BossBFArmTests
         UnityHost.Run(0.7f);
         Assert.False(arm.left_hand.gameObject.activeSelf || arm.right_hand.gameObject.activeSelf);
         Assert.True(Steam_complete_manager.Instance.Is_get_achievement("Open_your_fist"));
+        Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
+    }
+
+    [Fact]
+    public void BF_arm_slam_sends_follow_missiles_from_its_launchers_that_chase_the_player_and_blow_up_on_her_until_its_missile_rain()
+    {
+        var boss = MapWorld.BossWave("Spark", "BF_arm");
+        var arm = boss.GetComponent<BF_arm_script>();
+        var follow = arm.follow_missile_pool;
+        var player = TopDown_custom_myCharacter.instance;
+        var health = player.GetComponent<Health>();
+        player.transform.position = new Vector3(-6, 0);
+
+        // After its slam a missile leaves a launcher every follow_missile_interval and chases the player.
+        UnityHost.RunUntil(() => BossWorld.Active(follow) > 0, 3f);
+        var first = follow.PooledGameObjects.Single(g => g.activeSelf);
+        Assert.Contains(arm.missile_launch_trs, l => Vector3.Distance(l.position, first.transform.position) < 0.1f);
+        var away = Vector3.Distance(first.transform.position, player.transform.position);
+        UnityHost.Run(1f);
+        Assert.Equal(3, BossWorld.Active(follow));
+        Assert.True(Vector3.Distance(first.transform.position, player.transform.position) < away - 1f);
+
+        // The missile rain stops the launches.
+        UnityHost.RunUntil(() => BossWorld.Active(arm.missile_pool) > 0, 3f);
+        int launched = BossWorld.Active(follow);
+        UnityHost.Run(1f);
+        Assert.Equal(launched, BossWorld.Active(follow));
+
+        // Each missile flashes, then blows up on the player for 20.
+        int hp = health.CurrentHealth;
+        UnityHost.RunUntil(() => first.GetComponent<BF_follow_missile>().boom_vfx.activeSelf, 4f);
+        Assert.Equal(hp - 20, health.CurrentHealth);
         Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
     }
 }

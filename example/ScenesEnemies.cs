@@ -283,7 +283,7 @@ public static partial class Scenes
             control.projectile_spawn = Child(weapons, "Projectile_spawn").transform;
             control.weapons = new[] { control.shield_shooter.gameObject, control.blade_storm.gameObject };
             control.swordShootFeedbacks = Piece<MMFeedbacks>(go.transform.Find("Feedbacks").gameObject, "Sword_shoot");
-            Boss_clip On(string weapon, string call, object arg = null, float length = 0f) { return new Boss_clip { on = weapon, call = call, arg = arg, length = length }; }
+            Boss_clip On(string child, string call, object arg = null, float length = 0f) { return new Boss_clip { on = child, call = call, arg = arg, length = length }; }
             // her tree: the sword call; the shield shot turned after the player; the blade storm (its shuriken count picked, a throw);
             // the sword dance (spun round once, throwing); the impale (turned on the player, then the shield's shot), back to free turning
             BossTree(go, BossTrigger("Sword_call"), new Boss_clip { call = "Sword_call", length = 4f },

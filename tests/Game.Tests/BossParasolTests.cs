@@ -11,9 +11,11 @@ using Xunit;
 public class BossParasolTests
 {
     static MMSimpleObjectPooler Pool(Enemy_info boss, string name) { return boss.transform.Find(name).GetComponent<MMSimpleObjectPooler>(); }
+    static float Off(Transform from, Vector3 way, Transform to) { return Vector3.Angle(way, to.position - from.position); }
+    static float OffPath(Vector3 p, Vector3 a, Vector3 b) { var ab = b - a; return Vector3.Distance(p, a + ab * Mathf.Clamp01(Vector3.Dot(p - a, ab) / ab.sqrMagnitude)); }
 
     [Fact]
-    public void Parasolime_boss_wave_brings_her_in_then_her_tree_plays_wave_split_tentacles_explosion_and_predation_and_her_death_unlocks_Squishy()
+    public void Parasolime_boss_wave_brings_her_in_then_her_tree_plays_wave_split_tentacles_explosion_predation_bubble_dash_and_tentacle_move_and_her_death_unlocks_Squishy()
     {
         var boss = ParasolBoss.Wave("Parasolime", 1);                               // level 1: Parasolime is the one, final boss
         var m = Infinity_mode_game_manager.instance;
@@ -62,13 +64,33 @@ public class BossParasolTests
         Assert.True(hp > player._health.CurrentHealth, "the boom slime hurt the player");
         Assert.False(picked.gameObject.activeInHierarchy && picked.GetComponent<Health>().CurrentHealth > 0);
 
-        // Predation: each remaining minion is eaten and heals the boss.
+        // Predation: each remaining minion is eaten and heals the boss, who shakes as she eats.
         slime.health.SetHealth(1000);
         var eaten = slime.active_minions.ToList();
         Assert.NotEmpty(eaten);
         UnityHost.Run(1f);
         Assert.Equal(1000 + eaten.Count * 100, slime.health.CurrentHealth);
         Assert.All(eaten, mn => Assert.Equal(CharacterStates.CharacterConditions.Dead, mn.GetComponent<Character>().ConditionState.CurrentState));
+        UnityHost.RunUntil(() => slime.transform.localScale.x > 1.01f, 0.3f);
+        Assert.True(slime.transform.localScale.x > 1.01f);
+
+        // The bubble dash: she dashes at the player, laying bubble floors along her way.
+        var floors = slime.bubble_floor_pool.PooledGameObjects.Where(g => g.activeSelf).ToList();
+        UnityHost.RunUntil(() => BossWorld.Active(slime.bubble_floor_pool) > floors.Count, 4f);
+        var from = boss.transform.position;
+        UnityHost.Run(0.7f);
+        var laid = slime.bubble_floor_pool.PooledGameObjects.Where(g => g.activeSelf).Except(floors).ToList();
+        Assert.True(laid.Count >= 3);
+        Assert.True(Vector3.Distance(from, boss.transform.position) > 7f);
+        Assert.All(laid, b => Assert.True(OffPath(b.transform.position, from, boss.transform.position) < 0.1f));
+        Assert.Equal(1, slime.transform.localScale.x, 2);
+
+        // Then her standing tentacles move to new spots 10 away, inside the fence's spawn area.
+        var spots = slime.tentacle_list.Select(t => t.transform.position).ToList();
+        Assert.Equal(2, spots.Count);
+        UnityHost.Run(2.5f);
+        var area = fence.transform.Find("Spawn_area").GetComponent<Collider2D>().bounds;
+        Assert.All(slime.tentacle_list.Select((t, i) => (t.transform.position, spots[i])), p => { Assert.Equal(10f, Vector3.Distance(p.Item1, p.Item2), 1); Assert.True(area.Contains(p.Item1)); });
 
         // Death: the first kill unlocks "Squishy" and her slay quest succeeds; as the run's last boss she drops no relic chest.
         BossWorld.Kill(boss.gameObject);
@@ -82,7 +104,7 @@ public class BossParasolTests
     }
 
     [Fact]
-    public void Sword_queen_blocks_hits_from_inside_her_shield_calls_swords_around_the_player_shoots_and_drops_the_relic_chest()
+    public void Sword_queen_blocks_hits_from_inside_her_shield_and_her_tree_calls_swords_shoots_storms_dances_and_impales_at_the_player_and_she_drops_the_relic_chest()
     {
         var boss = ParasolBoss.Wave("Sword_queen");
         var m = Infinity_mode_game_manager.instance;
@@ -117,7 +139,37 @@ public class BossParasolTests
         UnityHost.Run(0.2f);
         Assert.NotEqual(from, shot.transform.position);
 
-        // Her tree's sword call at 40% health: four swords land 12 units from the player, inside the fence.
+        // Her tree after the sword call: the shield shot, her shield turned after the player, stopped at the clip's end.
+        UnityHost.RunUntil(() => control.is_chase_rot, 6f);
+        UnityHost.Step(2);
+        Assert.True(Off(control.transform, control.transform.right, player.transform) < 1f);
+        UnityHost.RunUntil(() => !control.is_chase_rot, 5f);
+
+        // The blade storm: the shield put away, the shuriken count picked, one throw at the player with its feedback.
+        var blades = control.blade_storm.GetComponent<MMSimpleObjectPooler>();
+        UnityHost.RunUntil(() => BossWorld.Active(blades) > 0, 1f);
+        Assert.False(control.shield_shooter.gameObject.activeSelf);
+        Assert.Equal(control.blade_storm.ProjectilesPerShot, BossWorld.Active(blades));
+        Assert.Equal(1, control.swordShootFeedbacks.PlayCount);
+
+        // The sword dance: its weapon spun round once, a sword thrown every 0.2 s, each another way.
+        var dance = control.sword_dance_weapon.GetComponent<MMSimpleObjectPooler>();
+        UnityHost.RunUntil(() => BossWorld.Active(dance) > 0, 3f);
+        UnityHost.Run(1f);
+        var ways = dance.PooledGameObjects.Where(g => g.activeSelf).Select(g => g.GetComponent<Projectile>().Direction).ToList();
+        Assert.True(ways.Count >= 4);
+        Assert.Equal(ways.Count, ways.Select(w => Mathf.Round(Mathf.Atan2(w.y, w.x) * Mathf.Rad2Deg / 10f)).Distinct().Count());
+
+        // The impale: her shield back, it turns on the player over two seconds, then its shot flies at her.
+        UnityHost.RunUntil(() => control.shield_shooter.gameObject.activeSelf, 3f);
+        UnityHost.Run(1.9f);
+        Assert.True(Off(control.transform, control.transform.right, player.transform) < 5f);
+        var before = shots.PooledGameObjects.Where(g => g.activeSelf).ToList();
+        UnityHost.RunUntil(() => shots.PooledGameObjects.Any(g => g.activeSelf && !before.Contains(g)), 1f);
+        var impale = shots.PooledGameObjects.Single(g => g.activeSelf && !before.Contains(g));
+        Assert.True(Off(impale.transform, impale.GetComponent<Projectile>().Direction, player.transform) < 5f);
+
+        // The sword call again, at 40% health: four swords land 12 units from the player, inside the fence.
         health.SetHealth(400);
         var at = player.transform.position;
         UnityHost.RunUntil(() => health.sword_pool.PooledGameObjects.Count(g => g.activeSelf) == 4, 10f);
@@ -163,16 +215,24 @@ public class BossParasolTests
         Assert.Equal(bunny.shoot_points[2].position, bunny.bullet_spawn_point.position);
         Assert.NotEmpty(((MMSimpleObjectPooler)weapon.ObjectPooler).PooledGameObjects.Where(g => g.activeSelf));
 
-        // Jump (its clip's events): the shadow shows up at the jump destination the tree chose, for the jump time; landing turns
-        // her touch knockback on after half a second.
-        boss.GetComponent<NodeCanvas.Framework.Blackboard>().SetVariableValue("jump_destination", new Vector3(6, -2));
-        bunny.Jump_shadow();
-        Assert.True(bunny.shadow.gameObject.activeSelf);
+        // Jump (her tree, its clip's events): her touch knockback comes on as she crouches; she jumps where the player stands, her
+        // shadow waiting there for the jump time, and lands on the player, who is hit and thrown off; the knockback goes off after.
+        var player = TopDown_custom_myCharacter.instance;
+        var touch = boss.GetComponent<TopDown_Custom_DamageOnTouch>();
+        Assert.Equal(DamageOnTouch.KnockbackStyles.NoKnockback, touch.DamageCausedKnockbackType);
+        UnityHost.RunUntil(() => bunny.shadow.gameObject.activeSelf, 4f);
+        var spot = boss.GetComponent<NodeCanvas.Framework.Blackboard>().GetVariableValue<Vector3>("jump_destination");
+        Assert.Equal(player.transform.position, spot);
+        Assert.Equal(spot, bunny.shadow.transform.position);
         Assert.Equal(0.8f, bunny.shadow.reach_time);
-        Assert.Equal(new Vector3(6, -2), bunny.shadow.transform.position);
-        bunny.Change_knockback_style(true);
-        UnityHost.Run(0.6f);
-        Assert.Equal(DamageOnTouch.KnockbackStyles.AddForce, boss.GetComponent<TopDown_Custom_DamageOnTouch>().DamageCausedKnockbackType);
+        Assert.Equal(DamageOnTouch.KnockbackStyles.AddForce, touch.DamageCausedKnockbackType);
+        int hp = player._health.CurrentHealth;
+        UnityHost.Run(0.9f);
+        Assert.True(Vector3.Distance(boss.transform.position, spot) < 0.1f, "she landed on the spot");
+        Assert.Equal(hp - 5, player._health.CurrentHealth);
+        Assert.True(Vector3.Distance(player.transform.position, spot) > 1f, "the landing threw the player off");
+        UnityHost.RunUntil(() => touch.DamageCausedKnockbackType == DamageOnTouch.KnockbackStyles.NoKnockback, 2.5f);
+        Assert.Equal(DamageOnTouch.KnockbackStyles.NoKnockback, touch.DamageCausedKnockbackType);
 
         BossWorld.Kill(boss.gameObject);
         UnityHost.Step(3);

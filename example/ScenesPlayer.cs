@@ -456,6 +456,7 @@ public static partial class Scenes
         ch.reload_slider = Child<Slider>(g, "Reload_slider").GetComponent<Slider>();
         ch.reload_slider.gameObject.SetActive(false);
         ch.revive_effect = Child(g, "Revive_effect"); ch.revive_effect.SetActive(false);
+        ch.furyParticle = Child(g, "Fury_particle"); ch.furyParticle.SetActive(false);   // the gun's fury (vitality) upgrade shows it
         ch.reviveExplosion_pooler = Pool(g, "Revive_explosion_pool", Blast("Revive_explosion", 4f), 2);
         ch.iceShieldBreakOra_pooler = Pool(g, "Ice_shield_break_pool", Blast("Ice_shield_break_ora", 3f), 2);
         ch.burning_attacker = Attacker(g, "Burning_attacker"); ch.blueBurning_attacker = Attacker(g, "BlueBurning_attacker");

@@ -95,6 +95,13 @@ public class WeaponGunTests
 
         gun = PlayerRun.Enter<Weapon_gun>(); gun.large_caliber_size = new Vector3(2, 2, 1); PlayerRun.Upgrade(gun.LargeCaliber_level_1_on_off);
         Assert.Equal(new Vector3(2, 2, 1), Fire(gun)[0].transform.localScale);
+
+        // Vitality: at full health the player's fury shows (and its damage bonus holds); hurt, it goes
+        gun = PlayerRun.Enter<Weapon_gun>(); PlayerRun.Upgrade(gun.Bullet_sub_2_3_on_off);
+        Assert.True(PlayerRun.Player.furyParticle.activeSelf);
+        PlayerRun.Player._health.SetHealth(PlayerRun.Player._health.MaximumHealth - 10);
+        UnityHost.Step(2);
+        Assert.False(PlayerRun.Player.furyParticle.activeSelf);
         PlayerRun.NoErrors();
     }
 }

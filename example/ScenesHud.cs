@@ -168,7 +168,7 @@ public static partial class Scenes
 }
 
 // The progress bar's listener of the game's boss-kill event (an MMEventListener in its scene): when one of the run's wave bosses
-// falls while the bar shows a gate for it, the gate opens.
+// falls (a duo once its last half falls) while the bar shows a gate for it, the gate opens.
 public class Boss_gate_event : MonoBehaviour, MMEventListener<Roguelike_character_event>
 {
     void OnEnable() { this.MMEventStartListening<Roguelike_character_event>(); }
@@ -176,8 +176,12 @@ public class Boss_gate_event : MonoBehaviour, MMEventListener<Roguelike_characte
     public void OnMMEvent(Roguelike_character_event e)
     {
         var progress = GetComponent<Progress_action_manager>();
-        if (e.EventType == Roguelike_character_event_type.Kill_boss && Infinity_mode_game_manager.instance.boss_infos.Contains(e.target.GetComponent<Dorsatra.Roguelike.Enemy_info>())
-            && progress.current_gate_idx < progress.gate_icons.Length && progress.gate_icons[progress.current_gate_idx].gameObject.activeSelf)
+        if (e.EventType != Roguelike_character_event_type.Kill_boss) return;
+        var bosses = Infinity_mode_game_manager.instance.boss_infos;
+        var duo = bosses.Select(b => b == null ? null : b.GetComponent<Tween_Boss_Manager>()).FirstOrDefault(d => d != null && (d.melee == e.target || d.ranger == e.target));
+        if (duo != null ? (duo.melee == e.target ? duo.ranger : duo.melee).GetComponent<Health>().CurrentHealth > 0 : !bosses.Exists(b => b != null && b.gameObject == e.target))
+            return;
+        if (progress.current_gate_idx < progress.gate_icons.Length && progress.gate_icons[progress.current_gate_idx].gameObject.activeSelf)
             progress.Open_gate();
     }
 }

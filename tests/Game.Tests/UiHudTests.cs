@@ -205,6 +205,23 @@ public class UiHudTests
     }
 
     [Fact]
+    public void The_tween_duos_gate_opens_once_both_halves_fall()
+    {
+        var duo = MapWorld.BossWave("Lormevan", "TweenBoss", then: "Wave_boss_Hild").GetComponent<Tween_Boss_Manager>();   // a gate for the duo
+        var progress = Progress_action_manager.instance;
+        Assert.True(progress.gate_icons[0].gameObject.activeSelf);
+        BossWorld.Kill(duo.melee);
+        UnityHost.Step(2);
+        UnityHost.Run(1.5f);   // the survivor's angry turn (immune) ends
+        Assert.True(progress.gate_icons[0].gameObject.activeSelf);   // one half down: the duo stands
+        BossWorld.Kill(duo.ranger);
+        UnityHost.Step(2);
+        Assert.Empty(UnityHost.Exceptions);
+        Assert.False(progress.gate_icons[0].gameObject.activeSelf);
+        Assert.Equal(1, progress.current_gate_idx);
+    }
+
+    [Fact]
     public void Hovering_an_equipped_soul_code_on_the_pause_screen_shows_its_tooltip()
     {
         TestWorld.Run(data: () => ES3.Save<System.Collections.Generic.List<string>>("Equiped_soul_codes", new System.Collections.Generic.List<string> { "SAP_01", "SWG_01" }));

@@ -219,9 +219,7 @@ public static partial class Scenes
             var wb = Piece<Button>(weaponContent, code);   // selecting it highlights the weapon (Select_weapon_button.OnSelect) and scrolls the list to its page
             foreach (var n in new[] { "Selected_mark", "Lock_Chain", "Image" }) Child(wb.gameObject, n);
             wb.gameObject.AddComponent<Select_weapon_button>().weapon_code = code;
-            var selected = new UnityEngine.EventSystems.EventTrigger.Entry { eventID = UnityEngine.EventSystems.EventTriggerType.Select };
-            selected.callback.AddListener(e => c.Check_weapon_select_page());
-            wb.gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>().triggers.Add(selected);
+            Trigger(wb.gameObject, UnityEngine.EventSystems.EventTriggerType.Select, c.Check_weapon_select_page);
             return (Selectable)wb;
         }).ToArray();
         c.setting_views[0].AddComponent<Controller_UI_pointer>().selectable_objects = weaponButtons;

@@ -36,10 +36,11 @@ public static class Session
         return title;
     }
 
-    // The title's Start button, then frames until the scene the game loads is active and has started.
+    // The title's Start button and its start panel's Start, then frames until the scene the game loads is active and has started.
     public static void PressStart(Infinite_title_manager title, string expectedScene)
     {
         title.start_btn.onClick.Invoke();
+        title.game_start_panel.transform.Find("Start").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
         UnityHost.RunUntil(() => SceneManager.GetActiveScene().name == expectedScene, 10f);
         UnityHost.Step();
     }

@@ -212,7 +212,10 @@ public static partial class Scenes
         canvas.AddComponent<Canvas>();
         var tm = Wire(Child(canvas, "Infinite_title_manager").AddComponent<Infinite_title_manager>());
         foreach (var lang in Settings_static_data.support_languages) Child<Button>(tm.language_panel, lang).GetComponent<Button>().onClick.AddListener(() => tm.Select_language(lang));
-        tm.start_btn.onClick.AddListener(tm.Game_start);
+        // the start button opens the start panel: its start enters the game, its back closes it
+        tm.start_btn.onClick.AddListener(tm.Open_game_start_panel);
+        Piece<Button>(tm.game_start_panel, "Start").onClick.AddListener(tm.Game_start);
+        Piece<Button>(tm.game_start_panel, "Back").onClick.AddListener(tm.Close_game_start_panel);
         // the menu's other buttons: options (the persistent option manager's panel), language, credits, quit
         var option = Piece<Button>(tm.menu, "Option"); option.onClick.AddListener(() => Game_option_manager.Instance.Open_option_panel());
         var language = Piece<Button>(tm.menu, "Language"); language.onClick.AddListener(tm.Open_language_panel);

@@ -4,7 +4,6 @@ using System.Linq;
 using Dorsatra.Roguelike;
 using Dorsatra.Roguelike.TopDown_Custom;
 using MoreMountains.TopDownEngine;
-using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -47,7 +46,7 @@ public class StartTests : IDisposable
     // ---- job 1: title ----
 
     [Fact]
-    public void Title_start_up_checks_the_save_data_and_opens_the_menu()
+    public void Title_start_up_checks_the_save_data_and_opens_the_menu_whose_start_opens_the_start_panel()
     {
         var title = Session.BootTitle(dataPath);
 
@@ -57,6 +56,13 @@ public class StartTests : IDisposable
         Assert.Equal("Gauntlet", ES3.Load<string>("Equip_weapon"));
         Assert.False(ES3.Load<bool>("Is_seen_tutorial"));
         Assert.Equal("Title_playlist", DarkTonic.MasterAudio.MasterAudio.CurrentPlaylistName);
+
+        // Start opens the start panel; its back closes it and the pointer is on Start again
+        title.start_btn.onClick.Invoke();
+        Assert.True(title.game_start_panel.activeSelf);
+        LobbyWorld.Click(title.game_start_panel.transform.Find("Back"));
+        Assert.False(title.game_start_panel.activeSelf);
+        Assert.Same(title.start_btn.gameObject, UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject);
         Assert.Empty(UnityHost.Exceptions);
     }
 
@@ -87,47 +93,6 @@ public class StartTests : IDisposable
 
         Assert.Equal(1, ES3.Load<int>("Player_total_session_count"));
         Assert.Equal("Parasol", SceneManager.GetActiveScene().name);
-        Assert.Empty(UnityHost.Exceptions);
-    }
-
-    [Fact]
-    public void Select_language_saves_the_language_and_relocalizes_the_texts()
-    {
-        var title = Session.BootTitle(dataPath);
-        var text = new GameObject("Addon_text").AddComponent<TextMeshProUGUI>();
-        var loc = text.gameObject.AddComponent<Text_localizer>();
-        loc.table_name = "Addon_description_DT";
-        loc.Set_localized_text("ABO_011");
-        Assert.StartsWith("Bolt add-on 011", text.text);
-
-        title.Open_language_panel();
-        Assert.True(title.language_panel.activeSelf);
-        title.Select_language("Korean");
-
-        Assert.Equal("Korean", ES3.Load<string>("Language"));
-        Assert.StartsWith("볼트 애드온 011", text.text);
-        Assert.False(title.language_panel.activeSelf);
-    }
-
-    [Fact]
-    public void Reset_save_puts_the_save_back_to_a_fresh_one()
-    {
-        var title = Session.BootTitle(dataPath);
-        ES3.Save("Player_total_session_count", 7);
-        ES3.Save("Is_seen_tutorial", true);
-        ES3.Save("Ethereum", 999);
-        ES3.Save("Selected_map", "Spark");
-
-        title.Open_reset_save_panel();
-        title.Initialize_save_data();
-        UnityHost.Step();
-
-        Assert.Equal(0, ES3.Load<int>("Player_total_session_count"));
-        Assert.False(ES3.Load<bool>("Is_seen_tutorial"));
-        Assert.Equal(0, ES3.Load<int>("Ethereum"));
-        Assert.Equal("Parasol", ES3.Load<string>("Selected_map"));
-        Assert.False(title.reset_panel.activeSelf);
-        Assert.True(title.complete_panel.activeSelf);
         Assert.Empty(UnityHost.Exceptions);
     }
 

@@ -91,6 +91,9 @@ public class TitleTests
     {
         var title = Session.BootTitle(TestWorld.Reset());
         ES3.Save("Ethereum", 777);
+        ES3.Save("Player_total_session_count", 7);
+        ES3.Save("Is_seen_tutorial", true);
+        ES3.Save("Selected_map", "Spark");
         LobbyWorld.Click(title.dataInitBtn.transform);
         Assert.True(title.reset_panel.activeSelf);
         Assert.False(title.menu.activeSelf);
@@ -102,7 +105,10 @@ public class TitleTests
         LobbyWorld.Click(title.dataInitBtn.transform);
         Click(title.reset_panel, "Confirm");
         UnityHost.Step();
-        Assert.Equal(0, ES3.Load<int>("Ethereum"));
+        Assert.Equal(0, ES3.Load<int>("Ethereum"));   // back to a fresh save
+        Assert.Equal(0, ES3.Load<int>("Player_total_session_count"));
+        Assert.False(ES3.Load<bool>("Is_seen_tutorial"));
+        Assert.Equal("Parasol", ES3.Load<string>("Selected_map"));
         Assert.False(title.reset_panel.activeSelf);
         Assert.True(title.complete_panel.activeSelf);
         Assert.Empty(UnityHost.Exceptions);

@@ -80,6 +80,9 @@ public static partial class Scenes
         m.playlist_name = "Lormevan_playlist";
         Child<Animator>(m.gameObject, "Hild_Ending").SetActive(false);
         new GameObject("Map_center");
+        // the round field the bosses' patterns pick their points in (CircleMap_Rand_Pos)
+        var circle = new GameObject("Circle_map"); circle.AddComponent<CircleCollider2D>().radius = 14f; circle.GetComponent<CircleCollider2D>().isTrigger = true;
+        circle.AddComponent<CircleMap_Rand_Pos>();
         var nav = UnityEngine.Object.FindObjectOfType<PolyNav.PolyNav2D>(); nav.boundsCenter = Vector2.zero; nav.boundsSize = new Vector2(60, 60);   // the closed field's nav area
         m.hidden_item = Child(m.gameObject, "Hidden_item"); m.hidden_item.SetActive(false);
         // the duo's two health bars, names and profiles

@@ -170,8 +170,21 @@ public static partial class Scenes
         zone.GetComponent<BoxCollider2D>().isTrigger = true; zone.GetComponent<BoxCollider2D>().size = new Vector2(3, 3);
         zone.AddComponent<PixelCrushers.DialogueSystem.TopDownEngineSupport.UseOnButtonActivated>();
         zone.AddComponent<PixelCrushers.DialogueSystem.DialogueSystemTrigger>().conversation = name == "Dodo" ? "DodoConversation" : name == "GM" ? "GM_conversation" : name;
-        zone.AddComponent<PixelCrushers.DialogueSystem.DialogueSystemEvents>().conversationEvents.onConversationEnd.AddListener(talked);
+        var ended = zone.AddComponent<PixelCrushers.DialogueSystem.DialogueSystemEvents>().conversationEvents.onConversationEnd;
+        ended.AddListener(t => StoryTalk(name));
+        ended.AddListener(talked);
         return zone;
+    }
+
+    // What an NPC's conversation does in the dialogue database: the entry for the story event its quest mark shows (the first Active
+    // one among the NPC's events) completes that event, then the marks refresh (the map selector holds no story).
+    static void StoryTalk(string npc)
+    {
+        var ids = typeof(Story_event_manager).GetField(npc.ToLower() + "_event_ids")?.GetValue(Story_event_manager.Instance) as string[];
+        if (ids == null || !GameObject.Find("Quest_marks").transform.Find(npc + "_quest_mark").gameObject.activeSelf) return;
+        var events = PixelCrushers.DialogueSystem.DialogueManager.instance.GetComponent<Dialogue_event_player>();
+        events.Set_conversation_event_state_success(ids.First(e => ES3.KeyExists(e) && ES3.Load<PixelCrushers.DialogueSystem.QuestState>(e) == PixelCrushers.DialogueSystem.QuestState.Active));
+        events.Set_quest_mark();
     }
 
     // Dodo's combat setting: map panel with its Select_map_buttons, weapon panel with a Select_weapon_button per main weapon.
@@ -266,7 +279,8 @@ public static partial class Scenes
     {
         var sgo = Child(c.map_select_panel.transform.parent.gameObject, "Security_ui_manager");
         var s = sgo.AddComponent<Security_ui_manager>();
-        s.level_blinds = Enumerable.Range(0, 5).Select(i => Child(sgo, "Blind" + i)).ToArray();
+        s.level_blinds = Enumerable.Range(0, 5).Select(i => Piece<Image>(sgo, "Blind" + i).gameObject).ToArray();   // a tier's blind fades off as it opens
+        foreach (var b in c.map_buttons) { string map = b.GetComponent<Select_map_button>().map_name; b.onClick.AddListener(() => s.Setting_blind(map)); }   // a map's click sets its blinds
         s.security_buttons = Enumerable.Range(0, 16).Select(i => Child<Button>(sgo, "Security_button" + i)).ToArray();
         for (int i = 0; i < 16; i++) { int level = Math.Max(1, i); s.security_buttons[i].GetComponent<Button>().onClick.AddListener(() => s.Interact_security_level_button(level)); }   // the first holds level 1 (its frame and highlight)
         s.security_button_scripts = s.security_buttons.Select(g =>
@@ -351,6 +365,9 @@ public static partial class Scenes
         m.avatar_pointer = avatars.AddComponent<Controller_UI_pointer>();
         m.avatar_pointer.selectable_objects = list.Select(a => (Selectable)a.GetComponent<Button>()).ToArray();
         m.avatar_page_buttons = new[] { "Page_left", "Page_right" }.Select((n, page) => { var b = Piece<Button>(avatars, n); b.onClick.AddListener(() => m.Select_avatar_page(page)); return b; }).ToArray();
+        foreach (var a in list.Skip(m.avatar_amount_per_page)) a.SetActive(false);   // the board as the scene holds it: page one
+        m.avatar_page_buttons[0].gameObject.SetActive(false);
+        m.avatar_page_txt = Piece<TextMeshProUGUI>(avatars, "Page_text"); m.avatar_page_txt.text = "1";
         m.buy_panel = LobbyPanel(go, "Buy_panel");
         Piece<Button>(m.buy_panel, "Buy_confirm").onClick.AddListener(m.Buy_avatar);
         Button PriceButton(string name, UnityEngine.Events.UnityAction click) { var b = Piece<Button>(avatars, name); Child<TextMeshProUGUI>(b.gameObject, "Price_text"); b.onClick.AddListener(click); return b; }
@@ -487,11 +504,32 @@ public static partial class Scenes
         gm.menu_buttons = MarkedButtons(d, "Menu", 4, "Not_read_mark").ToArray();   // the tabs: mail, targets, enemies, coworkers
         foreach (var b in gm.menu_buttons) { b.gameObject.AddComponent<Image>(); int k = Array.IndexOf(gm.menu_buttons, b); b.onClick.AddListener(() => gm.Select_tab(k)); }
         gm.menu_panels = Enumerable.Range(0, 4).Select(i => LobbyPanel(d, "Panel_" + i)).ToArray();
-        foreach (var n in new[] { "Parasol", "Spark", "Lormevan" }) Child(Child(gm.menu_panels[1], n), "Not_read_mark");
+        // the targets' tab: a button per map, whose click opens that map's page
+        foreach (var (map, k) in new[] { ("Parasol", 0), ("Spark", 1), ("Lormevan", 2) })
+        {
+            var b = Piece<Button>(gm.menu_panels[1], map); Child(b.gameObject, "Not_read_mark");
+            b.onClick.AddListener(() => { gm.Set_target_info_idx(k); gm.Select_target_info(); });
+        }
         gm.non_selected_menu_btns = new Sprite[4]; gm.selected_menu_btns = new Sprite[4];
         gm.menu_btn_highlights = gm.menu_buttons.Select(b => Child(b.gameObject, "Highlight")).ToArray();
         gm.set_off_group = new[] { Child<CanvasGroup>(ui, "Lobby_hud").GetComponent<CanvasGroup>() };
-        gm.target_info_panels = Enumerable.Range(0, 3).Select(i => Child(d, "Target_" + i)).ToArray();
+        // each map's page: its six security-level records (an accordion's items, each locked until its level opens, with its unread
+        // mark; the pad's pointer goes over them) and the share of them opened
+        gm.target_info_panels = Enumerable.Range(0, 3).Select(i => LobbyPanel(d, "Target_" + i)).ToArray();
+        gm.target_accordions = gm.target_info_panels.Select(p => p.AddComponent<UIWidgets.Accordion>()).ToArray();
+        gm.target_info_ui_pointers = gm.target_info_panels.Select((p, i) =>
+        {
+            var records = MarkedButtons(p, "Record", 6, "Not_read_mark");
+            foreach (var r in records)
+            {
+                r.gameObject.AddComponent<UIWidgets.AccordionItemComponent>(); Child(r.gameObject, "Lock_image");
+                gm.target_accordions[i].DataSource.Add(new UIWidgets.AccordionItem());
+            }
+            var pointer = p.AddComponent<Controller_UI_pointer>(); pointer.selectable_objects = records.ToArray();
+            return pointer;
+        }).ToArray();
+        gm.percent_img = gm.target_info_panels.Select(p => Piece<Image>(p, "Percent")).ToArray();
+        gm.percent_txts = gm.target_info_panels.Select(p => Piece<TextMeshProUGUI>(p, "Percent_text")).ToArray();
         gm.mail_list_view = Piece<UIWidgets.Examples.ListViewButtons>(gm.menu_panels[0], "Mail_list");
         var mails = Child(Child(Child(gm.mail_list_view.gameObject, "ScrollRect"), "Viewport"), "List");
         var item = Piece<UIWidgets.Examples.ListViewButtonsComponent>(mails, "Mail_item");

@@ -72,7 +72,14 @@ public class FlowLobbyTests
     [Fact]
     public void Dodos_and_Adams_panels_open_with_every_tab_and_the_Tab_key_waits_for_Dodos_talk()
     {
-        var lobby = LobbyWorld.Open(() => ES3.Save("Open_soul_code", PixelCrushers.DialogueSystem.QuestState.Success));
+        var lobby = LobbyWorld.Open(() =>   // Adam's other talks done; eight security levels opened: his mark for the soul codes
+        {
+            foreach (var k in new[] { "First_try_adam_event", "Talk_adam_at_first_map_clear", "Talk_adam_at_first_secret_get" }) ES3.Save(k, PixelCrushers.DialogueSystem.QuestState.Success);
+            ES3.Save("Open_soul_code", PixelCrushers.DialogueSystem.QuestState.Unassigned);
+            ES3.Save("Parasol_opened_security_level", 5); ES3.Save("Spark_opened_security_level", 4);
+        });
+        var adamMark = GameObject.Find("Quest_marks").transform.Find("Adam_quest_mark").gameObject;
+        Assert.True(adamMark.activeSelf);
         UnityHost.SetAxis("TabKey", 1);
         LobbyWorld.Tap("TabKey");
         Assert.Equal(0, lobby.dodo_setting_idx);   // no panel open yet: the key does nothing
@@ -89,8 +96,10 @@ public class FlowLobbyTests
         LobbyWorld.Tap("Close_panel");
         Assert.False(c.setting_panel.activeSelf);
 
-        var m = LobbyWorld.Adam(1);
-        Assert.True(m.adam_panel.activeSelf && m.setting_views[1].activeSelf && m.soulcode_background.activeSelf);
+        var m = LobbyWorld.Adam(1);   // his talk opens the soul codes: the mark goes, the board is open
+        Assert.False(adamMark.activeSelf);
+        Assert.Equal(PixelCrushers.DialogueSystem.QuestState.Success, ES3.Load<PixelCrushers.DialogueSystem.QuestState>("Open_soul_code"));
+        Assert.True(m.adam_panel.activeSelf && m.setting_views[1].activeSelf && m.soulcode_background.activeSelf && !m.block_soul_code.activeSelf);
         m.tab_buttons[0].onClick.Invoke();
         Assert.True(m.setting_views[0].activeSelf && !m.setting_views[1].activeSelf && m.meta_upgrade_background.activeSelf);
         LobbyWorld.Tap("Close_panel");

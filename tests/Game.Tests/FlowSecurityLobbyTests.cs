@@ -12,8 +12,7 @@ public class FlowSecurityLobbyTests
         var c = LobbyWorld.Map("Parasol", 5, start: false);
         Assert.Equal(5, data.Get_selecte_map_current_security_level());
         Assert.Equal("5", c.parasol_level_text.text);
-        var s = Object.FindObjectOfType<Security_ui_manager>();
-        s.Setting_blind();
+        var s = Object.FindObjectOfType<Security_ui_manager>();   // the map's click set its blinds: tiers past 4-6 covered
         Assert.Equal(new[] { false, false, true, false, false }, System.Array.ConvertAll(s.level_blinds, b => b.activeSelf));
 
         LobbyWorld.Click(s.security_buttons[9].transform);   // not opened yet: the opened level

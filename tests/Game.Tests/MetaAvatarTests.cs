@@ -102,6 +102,8 @@ public class MetaAvatarTests
     {
         var m = AvatarPanel(0, 1);
         var left = m.avatar_page_buttons[0]; var right = m.avatar_page_buttons[1];
+        Assert.Equal("1", m.avatar_page_txt.text);   // the board opens on its first page
+        Assert.True(m.avatar_buttons[11].activeSelf && !m.avatar_buttons[12].activeSelf && !left.gameObject.activeSelf && right.gameObject.activeSelf);
         right.onClick.Invoke();   // the second page: the last three avatars
         Assert.Equal("2", m.avatar_page_txt.text);
         Assert.False(m.avatar_buttons[11].activeSelf);

@@ -165,12 +165,21 @@ public class UiCodexTests
     [Fact]
     public void The_mails_tabs_and_the_enemy_and_coworker_pages_turn()
     {
-        LobbyWorld.Open(() => ES3.Save("Parasol_opened_security_level", 7));
+        LobbyWorld.Open(() => { ES3.Save("Parasol_opened_security_level", 7); ES3.Save("Spark_opened_security_level", 4); });
         var gm = LobbyWorld.Gm();
         UnityHost.Step(3);
         gm.menu_buttons[1].onClick.Invoke();   // the targets' tab
         Assert.True(gm.menu_panels[1].activeSelf && !gm.menu_panels[0].activeSelf);
         Assert.True(gm.menu_btn_highlights[1].activeSelf && !gm.menu_btn_highlights[0].activeSelf);
+        foreach (var (map, page, share) in new[] { ("Parasol", 0, "100%"), ("Spark", 1, "50%") })   // each map's page: its records opened up to its level
+        {
+            LobbyWorld.Click(gm.menu_panels[1].transform.Find(map));
+            UnityHost.Step(2);
+            Assert.True(gm.target_info_panels[page].activeSelf && !gm.menu_panels[1].activeSelf);
+            Assert.Equal(share, gm.percent_txts[page].text);
+            LobbyWorld.Tap("Close_panel");   // back to the targets' menu
+            Assert.True(gm.menu_panels[1].activeSelf && !gm.target_info_panels[page].activeSelf);
+        }
 
         gm.menu_buttons[2].onClick.Invoke();   // the enemies: six a page, the next page holds none yet
         UnityHost.RunUntil(() => !PixelCrushers.DialogueSystem.DialogueManager.isConversationActive, 10f);

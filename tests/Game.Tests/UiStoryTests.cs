@@ -36,11 +36,15 @@ public class UiStoryTests
         Assert.False(Mark("Miyaong").activeSelf);
         Assert.True(TalkToNPCPanel.instance.panel.activeSelf && Icon("Dodo").activeSelf && !Icon("GM").activeSelf);
 
-        // talking to Dodo pauses the game; the conversation calls its events
-        DialogueManager.StartConversation("DodoConversation");
+        // talking to Dodo pauses the game; his conversation completes his marked event and the marks refresh
+        Session.Talk(Combat_setting_manager.instance.trigger, () => DialogueManager.isConversationActive);
         Assert.True(GameManager.Instance.Paused);
         Assert.Equal(0f, Time.timeScale);
-        events.Set_conversation_event_state_success("First_try_dodo_event");
+        UnityHost.RunUntil(() => !DialogueManager.isConversationActive, 10f);
+        Assert.Equal(QuestState.Success, ES3.Load<QuestState>("First_try_dodo_event"));
+        Assert.Equal(QuestState.Success, QuestLog.GetQuestState("First_try_dodo_event"));
+        Assert.False(Mark("Dodo").activeSelf);
+        // the database's other events: a quest opened, a sound, a variable read
         events.Set_conversation_event_state("First_meet_miyaong_event");
         events.Set_quest_mark();
         events.Audio_play("Dodo_laugh");
@@ -48,12 +52,9 @@ public class UiStoryTests
         events.Check_valiable();
         Assert.Contains(DarkTonic.MasterAudio.MasterAudio.PlayedSounds, r => r.soundGroupName == "Dodo_laugh");
         Assert.Contains(UnityHost.Log, line => line.EndsWith("random value 3"));
-        Assert.Equal(QuestState.Success, ES3.Load<QuestState>("First_try_dodo_event"));
-        Assert.Equal(QuestState.Success, QuestLog.GetQuestState("First_try_dodo_event"));
-        Assert.False(Mark("Dodo").activeSelf);
         Assert.True(Mark("Miyaong").activeSelf);
 
-        UnityHost.RunUntil(() => !DialogueManager.isConversationActive, 10f);
+        LobbyWorld.Tap("Close_panel");   // Dodo's panel, opened at his talk's end
         UnityHost.Run(0.6f);   // the game's unpause comes after its short unfreeze
         Assert.False(GameManager.Instance.Paused);
         Assert.Equal(1f, Time.timeScale);

@@ -75,14 +75,15 @@ public static partial class Scenes
     // ---- Lormevan: the closed map with its Lormevan manager, the Hild ending runner and the map centre the bosses appear at ----
     public static void Lormevan()
     {
+        // the round field the bosses' patterns pick their points in (CircleMap_Rand_Pos; it starts before the run manager, whose start
+        // fills the boss pools, as Adam's moving lasers look for their first point as he is made)
+        var circle = new GameObject("Circle_map"); circle.AddComponent<CircleCollider2D>().radius = 14f; circle.GetComponent<CircleCollider2D>().isTrigger = true;
+        circle.AddComponent<CircleMap_Rand_Pos>();
         var m = Run<Lormevan_map_manager>("Lormevan");
         m.spawn_waves_name = "Lormevan_final_01";
         m.playlist_name = "Lormevan_playlist";
         Child<Animator>(m.gameObject, "Hild_Ending").SetActive(false);
         new GameObject("Map_center");
-        // the round field the bosses' patterns pick their points in (CircleMap_Rand_Pos)
-        var circle = new GameObject("Circle_map"); circle.AddComponent<CircleCollider2D>().radius = 14f; circle.GetComponent<CircleCollider2D>().isTrigger = true;
-        circle.AddComponent<CircleMap_Rand_Pos>();
         var nav = UnityEngine.Object.FindObjectOfType<PolyNav.PolyNav2D>(); nav.boundsCenter = Vector2.zero; nav.boundsSize = new Vector2(60, 60);   // the closed field's nav area
         m.hidden_item = Child(m.gameObject, "Hidden_item"); m.hidden_item.SetActive(false);
         // the duo's two health bars, names and profiles
@@ -455,6 +456,7 @@ public static partial class Scenes
             if (adam.is_spark) steps.AddRange(new[] { new Boss_clip { call = "Set_rapid_shot_indicator", arg = true, length = 1f }, new Boss_clip { call = "Rapid_shot", length = 0.5f },
                 new Boss_clip { call = "Summon_rangers", length = 1f }, new Boss_clip { call = "Summon_rangers", length = 1f }, new Boss_clip { call = "Summon_storm", length = 5f } });
             if (souls != null) steps.AddRange(new[] { new Boss_clip { call = "Call_Spawn_Wander_Soul", length = 4f }, new Boss_clip { call = "Call_Destroy_SoulFire" } });
+            if (adam.is_lormevan) steps.AddRange(AdamLormevanWeapons(go));
             BossTree(go, steps.ToArray());
             // his death feedback: its event plays his death acting on his model (Spark's Adam clears the first phase, Lormevan's is the last);
             // his body stays for his hacked time (the maps wait on it after the last boss)
@@ -462,6 +464,117 @@ public static partial class Scenes
             health.DisableModelOnDeath = false;
             go.GetComponent<Enemy_info>().enemy_hacked_time = health.DelayBeforeDestruction = 12f;
             DeathFeedback(go, "Death_acting", adam, adam.is_lormevan ? "DeathActingPhase2" : "DeathActingPhase1");
+        });
+    }
+
+    // Lormevan's Adam copies his map's bosses with his "Lormevan_Weapons" (put away at his death): the twin clone, the moving lasers and
+    // Belial's spears; it returns their tree steps.
+    static ActionTask[] AdamLormevanWeapons(GameObject go)
+    {
+        var weapons = go.transform.Find("Lormevan_Weapons").gameObject;
+        var brain = go.GetComponent<AIBrain>();
+        // the twin clone (off until he sends it): the melee clone whirls at the player and sends out crows; the ranger clone it carries
+        // dashes to a field point away from the player and sprays a turning cross of shots
+        var twin = go.AddComponent<AdamPattern_SpawnTweenClone>();
+        var melee = twin.TweenClone = CloneBody(weapons, "Tween_clone");
+        var meleeClone = melee.AddComponent<TweenMeleeBossClone>();
+        meleeClone.animator = melee.transform.Find("Model").GetComponent<Animator>(); meleeClone.whirwindReadyTime = 0.8f; meleeClone.magpieReadyTime = 1.5f;
+        var whirl = melee.AddComponent<TweenCopyWhirlwind>();
+        whirl.min_dash_speed = 10f; whirl.max_dash_speed = 16f; whirl.change_dash_interval_time = 0.3f; whirl.dash_change_time = 0.5f;
+        whirl.collider_on_interval_time = 0.1f; whirl.whirlwind_to_player = true; whirl.wall_layer = LayerMask.GetMask("Obstacles");
+        whirl.whirlwind_dash_distance = 10f; whirl.wall_bound_count = 1; whirl.dash_curve = AnimationCurve.Linear(0, 0, 1, 1);
+        whirl.wall_detector = WhirlHammer(melee, 10);
+        var crows = melee.AddComponent<TweenCopyMagpie>();
+        crows.scatter_object_pooler = Pool(melee, "Crow_pool", ScatterOrb(), 6); crows.pivot_transform = melee.transform;
+        crows.transform_correction_value = 1.5f; crows.scatter_life_time = 5f; crows.create_scatter_count = 3;
+        crows.scatter_shoot_delay_time = 1f; crows.scatter_rotate_speed = 90f; crows.one_time_projectile_count = 2;
+        var ranger = CloneBody(melee, "Ranger_clone");
+        ranger.AddComponent<Face_to_target_2D>();
+        var move = ranger.AddComponent<TweenCopyMoveRandPos>();
+        move.move_curve = AnimationCurve.Linear(0, 0, 1, 1); move.moving_min_distance = 3f; move.moving_min_to_target_distnance = 5f; move.moving_speed = 0.4f;
+        var spray = ranger.AddComponent<TweenCopyWhirlwindShooting>();
+        spray.projectile_weapon = Pooler(ranger, "Whirlwind_gun", EnemyBullet("Clone_bullet", 7f, 5), 16).AddComponent<Custom_projectile_weapon>();
+        spray.partner_trans = melee.transform; spray.bullet_spawn_point = ranger.transform; spray.animator = ranger.transform.Find("Model").GetComponent<Animator>();
+        spray.berserkShootingMode = TweenCopyWhirlwindShooting.BerserkShootingMode.TransformTaegeuk; spray.branch_count = 4; spray.clock_wise_interval_angle = 15f;
+        spray.shooting_time = 2.5f; spray.shooting_interval_time = 0.25f; spray.berserk_projectile_speed = 7f;
+        var rangerClone = ranger.AddComponent<TweenRangerBossClone>();
+        rangerClone.WhirlwindShooting = spray; rangerClone.MoveRandPos = move; rangerClone.StartIntervalTime = 0.5f; rangerClone.Anim = spray.animator;
+        melee.SetActive(false);
+        // the moving lasers: he dashes to a field point away from the player, his four lasers (left, right, upper left, upper right: his
+        // second phase) turn near her and fire in turn, twice, then turn back
+        var lasers = go.AddComponent<AdamPattern_MovingLaserShoot>();
+        lasers.characterOrientation2D = go.GetComponent<CharacterOrientation2D>(); lasers.dash_component = go.GetComponent<CharacterDash2D>();
+        lasers.ai_brain = brain; lasers.face_To_Target_2D = go.AddComponent<Face_to_target_2D>(); lasers.nav_agent = go.GetComponent<PolyNavAgent_with_TopDownEngine>();
+        lasers.ListLasers = new List<GameObject> { PointAt(weapons, "Laser_left", new Vector3(-1.5f, 0)), PointAt(weapons, "Laser_right", new Vector3(1.5f, 0)),
+            PointAt(weapons, "Laser_up_left", new Vector3(-1.5f, 1.5f)), PointAt(weapons, "Laser_up_right", new Vector3(1.5f, 1.5f)) };
+        lasers.ListLasers.ForEach(l => Laser(l));
+        lasers.moving_min_to_target_distnance = 5f; lasers.moving_speed = 0.4f; lasers.move_curve = AnimationCurve.Linear(0, 0, 1, 1);
+        lasers.left_shoot_delay = 0f; lasers.right_shoot_delay = 0.2f; lasers.left_up_shoot_delay = 0.4f; lasers.right_up_shoot_delay = 0.6f;
+        lasers.pase_2 = true; lasers.laser_focusing_target_time = 0.8f; lasers.laser_rotate_speed = 10f; lasers.laser_recover_rotate_time = 0.5f;
+        lasers.re_shooting_ready_delay = 1.5f; lasers.laser_shooting_count = 2;
+        // Belial's spears: five appear on an arc above him, face the player, then rush at her one after the other
+        var belial = go.AddComponent<AdamPattern_Belial>();
+        belial.ai_brain = brain;
+        belial.spear_object_pooler = Pool(weapons, "Spear_pool", UnityHost.Prefab("Belial_spear", g =>
+        {
+            Child(g, "Model");
+            g.layer = Layer("Projectiles");
+            g.AddComponent<CircleCollider2D>().isTrigger = true; g.AddComponent<Rigidbody2D>().isKinematic = true;
+            var touch = g.AddComponent<DamageOnTouch>(); touch.TargetLayerMask = LayerMask.GetMask("Player"); touch.DamageCaused = 15;
+            g.AddComponent<Weapon_Face_To_Target>(); g.AddComponent<SimpleRush>();
+        }), 5);
+        belial.appear_radius = 3f; belial.appear_angle = 120f; belial.appear_count = 5; belial.appear_interval = 0.1f;
+        belial.spear_flying_speed = 0.6f; belial.spear_flying_distance = 18f; belial.flying_interval = 0.15f;
+        // his tree's Lormevan steps: the crows set on his target, the twin clone sent out, and once it has fought, put away; the moving
+        // lasers (he stands, dashes, fires, his lasers turn back, he moves again); Belial's spears
+        return new ActionTask[] { new Boss_crows_target(), new Boss_clip { call = "SpawnTweenClone", length = 8f },
+            new Boss_put_away { on = "Lormevan_Weapons/Tween_clone", variable = "Is_Tween_Spawned" },
+            new Boss_clip { call = "CanMoveSet", arg = false }, new Boss_clip { call = "DashToRandPos", length = 0.6f }, new Boss_clip { call = "CallShooting", length = 4.8f },
+            new Boss_clip { call = "WeaponRotationReset", length = 0.5f }, new Boss_clip { call = "CanMoveSet", arg = true },
+            new Boss_clip { call = "CallSpawnSpear", length = 1f }, new Boss_clip { call = "CallShootSpear", length = 1.5f } };
+    }
+
+    // A clone Adam sends out (it can't be hit): its model, character, controller, orientation and dash.
+    static GameObject CloneBody(GameObject parent, string name)
+    {
+        var g = Child(parent, name);
+        Child<SpriteRenderer>(g, "Model").AddComponent<Animator>();
+        g.AddComponent<Character>().CharacterType = Character.CharacterTypes.AI;
+        g.AddComponent<TopDownController2D>();
+        g.AddComponent<CharacterOrientation2D>();
+        g.AddComponent<CharacterDash2D>().DashMode = CharacterDash2D.DashModes.Fixed;
+        return g;
+    }
+
+    // The whirlwind's wall detector (off until the spin starts) with its hammer that hits the player (the tween melee's, and Adam's twin clone's).
+    static Wall_Detector WhirlHammer(GameObject body, int damage)
+    {
+        var detector = Piece<Wall_Detector>(body, "Wall_detector");
+        var hammer = Child(detector.gameObject, "Hammer");
+        var reach = hammer.AddComponent<CircleCollider2D>(); reach.radius = 1.5f; reach.isTrigger = true;
+        var hit = hammer.AddComponent<DamageOnTouch>(); hit.TargetLayerMask = LayerMask.GetMask("Player"); hit.DamageCaused = damage;
+        detector.gameObject.SetActive(false);
+        return detector;
+    }
+
+    // A scatter orb (the Valkyrie ranger's, and the crows of Adam's twin clone): it circles its pivot and fires curving shots that hurt the player.
+    static GameObject ScatterOrb()
+    {
+        return UnityHost.Prefab("Scatter_orb", g =>
+        {
+            g.AddComponent<MMPoolableObject>();
+            var orb = g.AddComponent<Projectile_Scatter>(); orb.sprite = g.AddComponent<SpriteRenderer>();
+            orb.pooler = g.AddComponent<MMSimpleObjectPooler>(); orb.pooler.PoolSize = 4; orb.pooler.PoolCanExpand = true;
+            orb.pooler.GameObjectToPool = UnityHost.Prefab("Scatter_shot", s =>
+            {
+                s.AddComponent<MMPoolableObject>(); s.layer = Layer("Projectiles");
+                s.AddComponent<CircleCollider2D>().isTrigger = true; s.AddComponent<Rigidbody2D>().isKinematic = true;
+                var touch = s.AddComponent<DamageOnTouch>(); touch.TargetLayerMask = LayerMask.GetMask("Player"); touch.DamageCaused = 5;
+                var curve = s.AddComponent<Projectile_Bezier_Movement>(); curve.duration = 1f; curve.movement_curve = AnimationCurve.Linear(0, 0, 1, 1);
+            });
+            orb.movement_curve = AnimationCurve.Linear(0, 0, 1, 1); orb.projectile_bezier_duration = 1f; orb.shooting_interval = 0.1f;
+            orb.real_end_point_correction_val = 3f; orb.min_control_point = 2f; orb.max_control_point = 4f;
+            orb.min_control_point_angle = 20f; orb.max_control_point_angle = 40f; orb.correction_end_angle_min = 10f; orb.correction_end_angle_max = 20f;
         });
     }
 
@@ -532,7 +645,7 @@ public static partial class Scenes
     {
         var l = go.AddComponent<Hild_laser_spear>();
         l.model = Child(go, "Model");
-        l.line = Piece<LineRenderer>(go, "Beam");
+        l.line = Piece<LineRenderer>(l.model, "Beam");   // (on the model, which turns it to its aim)
         l.anim = go.AddComponent<Animator>();
         l.shoot_particle = Child(go, "Shoot_particle"); l.shoot_particle.SetActive(false);
         l.laser_target_layer = LayerMask.GetMask("Player");
@@ -644,14 +757,10 @@ public static partial class Scenes
             melee.AddComponent<Face_to_target_2D>();
             var whirl = melee.AddComponent<Pattern_HammeringWhirlwind>();
             whirl.rock_weapon = Piece<Rock_Fall_Weapon>(melee, "Rock_weapon");
-            whirl.wall_detector = Piece<Wall_Detector>(melee, "Wall_detector");
             // the whirlwind: it spins at the player and on off the field's edge, bouncing once; its hammer (on with the wall detector) hits the player
             whirl.custom_dash_speed = 12f; whirl.whirlwind_dash_distance = 10f; whirl.wall_bound_count = 1; whirl.collider_on_interval_time = 0.1f;
             whirl.wall_layer = LayerMask.GetMask("Obstacles"); whirl.hammer_damage = 10;
-            var hammer = Child(whirl.wall_detector.gameObject, "Hammer");
-            var reach = hammer.AddComponent<CircleCollider2D>(); reach.radius = 1.5f; reach.isTrigger = true;
-            var hit = hammer.AddComponent<DamageOnTouch>(); hit.TargetLayerMask = LayerMask.GetMask("Player"); hit.DamageCaused = whirl.hammer_damage;
-            whirl.wall_detector.gameObject.SetActive(false);
+            whirl.wall_detector = WhirlHammer(melee, whirl.hammer_damage);
             duo.melee_angry = Angry(melee);
             var ranger = BossBody(Child(go, "Tween_ranger"), "Valkyrie_Ranger", 1000);
             ranger.transform.localPosition = new Vector3(5, 0);
@@ -677,22 +786,7 @@ public static partial class Scenes
             rain.berserk_tick_damage = 9; rain.field_life_time = 2f;
             // the Valkyrie ranger's scatter: orbs circling her that fire curving shots at the target (its berserk counts when the duo turns)
             var scatter = ranger.AddComponent<Pattern_Projectile_Scatter>();
-            scatter.scatter_object_pooler = Pool(ranger, "Scatter_pool", UnityHost.Prefab("Scatter_orb", g =>
-            {
-                g.AddComponent<MMPoolableObject>();
-                var orb = g.AddComponent<Projectile_Scatter>(); orb.sprite = g.AddComponent<SpriteRenderer>();
-                orb.pooler = g.AddComponent<MMSimpleObjectPooler>(); orb.pooler.PoolSize = 4; orb.pooler.PoolCanExpand = true;
-                orb.pooler.GameObjectToPool = UnityHost.Prefab("Scatter_shot", s =>
-                {
-                    s.AddComponent<MMPoolableObject>(); s.layer = Layer("Projectiles");
-                    s.AddComponent<CircleCollider2D>().isTrigger = true; s.AddComponent<Rigidbody2D>().isKinematic = true;
-                    var touch = s.AddComponent<DamageOnTouch>(); touch.TargetLayerMask = LayerMask.GetMask("Player"); touch.DamageCaused = 5;
-                    var curve = s.AddComponent<Projectile_Bezier_Movement>(); curve.duration = 1f; curve.movement_curve = AnimationCurve.Linear(0, 0, 1, 1);
-                });
-                orb.movement_curve = AnimationCurve.Linear(0, 0, 1, 1); orb.projectile_bezier_duration = 1f; orb.shooting_interval = 0.1f;
-                orb.real_end_point_correction_val = 3f; orb.min_control_point = 2f; orb.max_control_point = 4f;
-                orb.min_control_point_angle = 20f; orb.max_control_point_angle = 40f; orb.correction_end_angle_min = 10f; orb.correction_end_angle_max = 20f;
-            }), 6);
+            scatter.scatter_object_pooler = Pool(ranger, "Scatter_pool", ScatterOrb(), 6);
             scatter.pivot_transform = ranger.transform; scatter.transform_correction_value = 1f; scatter.scatter_life_time = 3f; scatter.scatter_rotate_speed = 90f;
             scatter.create_scatter_count = 3; scatter.one_time_projectile_count = 2; scatter.scatter_shoot_delay_time = 1f;
             scatter.berserk_create_scatter_count = 5; scatter.berserk_one_time_projectile_count = 4; scatter.berserk_scatter_shoot_delay_time = 0.5f;
@@ -777,4 +871,17 @@ public class Boss_check : ActionTask
     public string variable;
     public object value;
     protected override void OnExecute() { var v = blackboard.GetVariable(variable); EndAction(v != null && Equals(v.value, value)); }
+}
+
+// The graph's SetField: the twin clone's crows aim at his target (TweenCopyMagpie.testTarget, his AIBrain's Target).
+public class Boss_crows_target : ActionTask
+{
+    protected override void OnExecute() { agent.GetComponentInChildren<TweenCopyMagpie>(true).testTarget = agent.GetComponent<AIBrain>().Target; EndAction(true); }
+}
+
+// The graph's SetObjectActive and SetBoolean: his child `on` put away and the blackboard's `variable` cleared.
+public class Boss_put_away : ActionTask
+{
+    public string on, variable;
+    protected override void OnExecute() { agent.transform.Find(on).gameObject.SetActive(false); blackboard.SetVariableValue(variable, false); EndAction(true); }
 }

@@ -111,4 +111,61 @@ public class BossAdamTests
         if (map == "Lormevan") Assert.Equal(boss.transform.position, Object.FindObjectOfType<Cinemachine.CinemachineVirtualCamera>().Follow.position);
         Assert.Contains(Infinity_mode_game_manager.instance.transform.Find("Relic_pool").GetComponent<MMSimpleObjectPooler>().PooledGameObjects, g => g.activeSelf);
     }
+
+    [Fact]
+    public void Lormevan_Adam_tree_sends_his_twin_clone_whirling_with_crows_and_a_spraying_ranger_fires_his_moving_lasers_and_rushes_Belials_spears_each_hurting_the_player()
+    {
+        var boss = MapWorld.BossWave("Lormevan", "Adam_lormevan_02");
+        var twin = boss.GetComponent<AdamPattern_SpawnTweenClone>();
+        var bb = boss.GetComponent<Blackboard>();
+        var health = Dorsatra.Roguelike.TopDown_Custom.TopDown_custom_myCharacter.instance.GetComponent<Health>();
+        // the player stands at `at`, healed; what passes there hurts her for `damage` (a shot or more)
+        void Hit(System.Func<Vector3> at, int damage)
+        {
+            health.SetHealth(100);
+            UnityHost.RunUntil(() => { health.transform.position = at(); return health.CurrentHealth < 100; }, 1f);
+            Assert.True(health.CurrentHealth < 100 && (100 - health.CurrentHealth) % damage == 0, $"hurt {100 - health.CurrentHealth}, not by {damage}s");
+            UnityHost.Run(1.1f);   // her hit's invulnerability over
+        }
+
+        // His twin clone comes out where he stands: the melee clone whirls at the player, its hammer hitting her for 10.
+        health.transform.position = new Vector3(0, -12);
+        UnityHost.RunUntil(() => twin.TweenClone.activeSelf, 15f);
+        Assert.True(bb.GetVariableValue<bool>("Is_Tween_Spawned"));
+        var hammer = twin.TweenClone.GetComponent<TweenCopyWhirlwind>().wall_detector.transform.Find("Hammer").gameObject;
+        UnityHost.RunUntil(() => hammer.activeInHierarchy, 1f);
+        Hit(() => hammer.transform.position + new Vector3(0.5f, 0), 10);
+
+        // Its crows circle it, their curving shots hit for 5; the ranger clone it carries sprays shots round it, 5 each.
+        var crows = twin.TweenClone.GetComponent<TweenCopyMagpie>().scatter_object_pooler;
+        UnityHost.RunUntil(() => BossWorld.Active(crows) == 3, 2f);
+        var shots = crows.PooledGameObjects.Select(c => c.GetComponent<MMSimpleObjectPooler>()).ToList();
+        UnityHost.RunUntil(() => shots.Any(p => BossWorld.Active(p) > 0), 2f);
+        Hit(() => shots.SelectMany(p => p.PooledGameObjects).First(g => g.activeSelf).transform.position, 5);
+        var spray = twin.TweenClone.transform.Find("Ranger_clone/Whirlwind_gun").GetComponent<MMSimpleObjectPooler>();
+        UnityHost.RunUntil(() => BossWorld.Active(spray) > 0, 4f);
+        Hit(() => spray.PooledGameObjects.First(g => g.activeSelf).transform.position, 5);
+
+        // Once it has fought (its whirlwind over), the clone is put away.
+        UnityHost.RunUntil(() => !hammer.activeInHierarchy, 8f);
+        UnityHost.RunUntil(() => !twin.TweenClone.activeSelf, 8f);
+        Assert.False(bb.GetVariableValue<bool>("Is_Tween_Spawned"));
+
+        // His moving lasers: he dashes off, his four lasers turn near the player and fire; one crossing her hits for 30.
+        var lasers = boss.GetComponent<AdamPattern_MovingLaserShoot>().ListLasers.Select(l => l.GetComponent<Hild_laser_spear>()).ToList();
+        var stood = boss.transform.position;
+        UnityHost.RunUntil(() => lasers[0].shoot_particle.activeSelf, 8f);
+        Assert.True(Vector3.Distance(stood, boss.transform.position) > 1f);
+        Hit(() => lasers[0].line.transform.position + lasers[0].line.transform.up * 6f, 30);
+
+        // Belial's spears: five on an arc round him, then they rush at the player: one hits her for 15.
+        var spears = boss.GetComponent<AdamPattern_Belial>().spear_object_pooler;
+        UnityHost.RunUntil(() => BossWorld.Active(spears) == 5, 10f);
+        Assert.All(spears.PooledGameObjects, s => Assert.Equal(3f, Vector3.Distance(s.transform.position, boss.transform.position), 2));
+        var spear = spears.PooledGameObjects[0];
+        health.transform.position = boss.transform.position + new Vector3(0, 8);
+        UnityHost.RunUntil(() => spear.transform.parent == null, 2f);
+        Hit(() => health.transform.position, 15);
+        Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
+    }
 }

@@ -41,8 +41,9 @@ public class BossTweenTests
         UnityHost.RunUntil(() => grap.grap_indicator.IsAiming, 3f);
         UnityHost.RunUntil(() => player.ConditionState.CurrentState == CharacterStates.CharacterConditions.Frozen, 2f);
         Assert.True(grap.chain.chainLine.enabled && !grap.grap_indicator.IsAiming);
-        UnityHost.Run(0.55f);
-        Assert.True(Mathf.Abs(Vector3.Distance(player.transform.position, melee.transform.position) - 1.5f) < 0.1f);
+        var pulled = melee.transform.position + (player.transform.position - melee.transform.position).normalized * 1.5f;
+        UnityHost.RunUntil(() => player.ConditionState.CurrentState != CharacterStates.CharacterConditions.Frozen, 0.55f);
+        Assert.True(Vector3.Distance(player.transform.position, pulled) < 0.1f);
         Assert.Equal(duo.melee_blackboard.GetVariableValue<Tween_Boss_Manager.JointPattern>("Pattern_index"), duo.ranger_blackboard.GetVariableValue<Tween_Boss_Manager.JointPattern>("Pattern_index"));
 
         // Then its whirlwind: it spins at the player (stepped aside), its hammer hitting her for 10, and on to the field's edge.

@@ -697,12 +697,30 @@ public static partial class Scenes
             scatter.create_scatter_count = 3; scatter.one_time_projectile_count = 2; scatter.scatter_shoot_delay_time = 1f;
             scatter.berserk_create_scatter_count = 5; scatter.berserk_one_time_projectile_count = 4; scatter.berserk_scatter_shoot_delay_time = 0.5f;
             scatter.berserk_projectile_speed = 9f;
+            // her dash to a random point of the round field away from the player (MovingRandPos, with her facing, SB_Face_To_Target), and her
+            // bow (RangerBow): a volley of arrows at the player (MoveAndShooting) and a fan through her partner (ShootSpecialProjectile, facing
+            // him as she draws); berserk, the fan is the raccoon tornado, four arms of stars spinning out of her
+            ranger.AddComponent<SB_Face_To_Target>();
+            UnityEngine.Object.DestroyImmediate(ranger.GetComponent<CharacterOrientation2D>());   // her orientation flips her sprite, whose side her bow shoots from
+            var facing = ranger.AddComponent<Custom_CharacterOrientation2D>(); facing.model = rain.animator.GetComponent<SpriteRenderer>(); facing.ModelShouldFlip = true;
+            ranger.GetComponent<CharacterDash2D>().Cooldown.Unlimited = true;   // (her dash has no cooldown: the tree paces it)
+            var move = ranger.AddComponent<Pattern_MovingRandPos>();
+            move.move_curve = AnimationCurve.Linear(0, 0, 1, 1); move.moving_min_distance = 4f; move.moving_min_to_target_distnance = 6f;
+            move.moving_speed = 0.4f; move.berserk_moving_speed = 0.3f;
+            var volley = ranger.AddComponent<Pattern_MoveAndShooting>();
+            volley.projectile_weapon = RangerBow(ranger); volley.projectile_speed = 120f; volley.berserk_projectile_speed = 160f;
+            var fan = ranger.AddComponent<Pattern_ShootSpecialProjectile>();
+            fan.projectile_weapon = volley.projectile_weapon; fan.partner_trans = melee.transform; fan.animator = rain.animator; fan.bullet_spawn_point = ranger.transform;
+            fan.dispersed_count = 5; fan.dispersed_angle = 40f; fan.shoot_ready_time = 0.5f;
+            fan.berserkShootingMode = Pattern_ShootSpecialProjectile.BerserkShootingMode.TransformTaegeuk; fan.branch_count = 4; fan.clock_wise_interval_angle = 15f;
+            fan.shooting_time = 2f; fan.shooting_interval_time = 0.15f; fan.berserk_projectile_speed = 80f; fan.berserk_shoot_ready_time = 0.5f;
+            ranger.GetComponent<Blackboard>().SetVariableValue("Arrow_rain", rain); ranger.GetComponent<Blackboard>().SetVariableValue("Special_shoot", fan);
             duo.ranger_angry = Angry(ranger);
             duo.melee = melee; duo.ranger = ranger;
             duo.melee_blackboard = melee.GetComponent<Blackboard>(); duo.ranger_blackboard = ranger.GetComponent<Blackboard>();
             duo.melee_health = melee.GetComponent<MMHealthBar>(); duo.ranger_health = ranger.GetComponent<MMHealthBar>();
             duo.default_interval_time = 2f; duo.berserk_mode_interval_time = 1f; duo.pattern_grap_range = 7f;
-            Wire(duo); Wire(grap); Wire(whirl); Wire(rain); Wire(scatter);
+            Wire(duo); Wire(grap); Wire(whirl); Wire(rain); Wire(scatter); Wire(move); Wire(volley); Wire(fan);
             // each half: its death feedback tells the manager (before its death event reaches the map manager), its blackboard holds
             // the manager and the berserk turn's feedbacks, and its tree finds the player, asks the manager for the joint pattern, plays
             // its side, and once the pattern is Berserk plays the turn (once) and its berserk side
@@ -729,10 +747,31 @@ public static partial class Scenes
                 new Boss_clip { call = "Call_Grap", length = 1.5f }, new Boss_clip { call = "Hammering_Start", length = 3f },
                 new Boss_call { variable = "Boss_manager", call = "Call_Pos_Reset_When_Melee_Pattern_End" } },
                 new Boss_clip { call = "Call_BerserkOther_StartGrap", length = 1f }, new Boss_clip { call = "Call_BerserkOther_Attack", length = 1f });
-            // the ranger warns a ring round the melee and rains on it, shoots its rain, sends out its scatter
+            // the ranger warns a ring round the melee and rains on it, shoots its rain, sends out its scatter, dashes off for her dash's time
+            // and turns back to the player, fires her volley, draws her fan and fires it (for the times her fan sets); her rain's and her
+            // fan's Call_Shooting each called on its own pattern
+            ActionTask WaitFor(string key) { return new NodeCanvas.Tasks.Actions.Wait { waitTime = new BBParameter<float> { name = key } }; }
             HalfTree(ranger, new ActionTask[] { new Boss_clip { call = "Call_Drawing", length = 0.5f }, new Boss_clip { call = "Call_Shooting_In_Grap_Range", length = 0.5f },
-                new Boss_clip { call = "Call_Shooting", length = 2f }, new Boss_clip { call = "Create_Projectile_Scatter", length = 1.5f } });
+                new Boss_call { variable = "Arrow_rain", call = "Call_Shooting" }, new NodeCanvas.Tasks.Actions.Wait { waitTime = 2f }, new Boss_clip { call = "Create_Projectile_Scatter", length = 1.5f },
+                new Boss_clip { call = "Call_Move" }, WaitFor("Move_time"), new Boss_clip { call = "ReFacing" }, new Boss_clip { call = "Call_Shoot", length = 1f },
+                new Boss_clip { call = "Shoot_Ready" }, WaitFor("SpecialShoot_ready_time"), new Boss_call { variable = "Special_shoot", call = "Call_Shooting" },
+                WaitFor("SpecialShoot_shooting_time"), new Boss_clip { call = "Shoot_End", length = 0.5f } });
         });
+    }
+
+    // The Valkyrie ranger's bow (Custom_projectile_weapon, its arrow pool on it): arrows from the shoot point on her facing side (outside
+    // her body) that burst into stars on an enemy they cross (Dispersed_Projectile), and its star pool, which it fires itself berserk.
+    static Custom_projectile_weapon RangerBow(GameObject ranger)
+    {
+        var arrow = PlainProjectile("Ranger_arrow", 120f, 3f, 12);
+        var burst = arrow.AddComponent<Dispersed_Projectile>(); burst.is_init = true; burst.dispersed_count = 6; burst.dispersed_projectile_speed = 80f;
+        var star = PlainProjectile("Ranger_star", 80f, 2f, 7); star.AddComponent<Dispersed_Projectile>();
+        var bow = Pooler(ranger, "Bow", arrow, 8).AddComponent<Custom_projectile_weapon>();
+        bow.star_pooler = Pool(bow.gameObject, "Star_pool", star, 24);
+        bow.sprite_renderer = ranger.GetComponent<Custom_CharacterOrientation2D>().model;
+        bow.left_shoot_point = PointAt(ranger, "Shoot_left", new Vector3(-2, 0)).transform; bow.right_shoot_point = PointAt(ranger, "Shoot_right", new Vector3(2, 0)).transform;
+        bow.weapon_owner = ranger.GetComponent<Character>();
+        return bow;
     }
 
     // ---- loop boundaries: walking into one edge of the map puts the walker just inside the opposite edge ----
@@ -764,11 +803,11 @@ public class Feedback_event : MMFeedback
     public override void Play(Vector3 position, float feedbacksIntensity = 1.0f) { base.Play(position, feedbacksIntensity); if (Active) to.SendMessage(call); }
 }
 
-// The graph's call of a method on a blackboard variable's object (NodeCanvas's ExecuteFunction task).
+// The graph's call of a method on a blackboard variable's component (NodeCanvas's ExecuteFunction task): on that component only.
 public class Boss_call : ActionTask
 {
     public string variable, call;
-    protected override void OnExecute() { ((Component)blackboard.GetVariable(variable).value).SendMessage(call); EndAction(true); }
+    protected override void OnExecute() { var c = (Component)blackboard.GetVariable(variable).value; c.GetType().GetMethod(call).Invoke(c, null); EndAction(true); }
 }
 
 // The graph's check of a blackboard variable (NodeCanvas's CheckVariable condition): the branch after it plays only while it holds.

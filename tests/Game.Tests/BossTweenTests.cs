@@ -42,7 +42,7 @@ public class BossTweenTests
         UnityHost.RunUntil(() => player.ConditionState.CurrentState == CharacterStates.CharacterConditions.Frozen, 2f);
         Assert.True(grap.chain.chainLine.enabled && !grap.grap_indicator.IsAiming);
         UnityHost.Run(0.55f);
-        Assert.True(Mathf.Abs(Vector3.Distance(player.transform.position, melee.transform.position) - 1.5f) < 0.1f);
+        Assert.True(Vector3.Distance(player.transform.position, melee.transform.position) < 1.7f);   // (1.5 off; the ranger, dashed about, may stand in the way)
         Assert.Equal(duo.melee_blackboard.GetVariableValue<Tween_Boss_Manager.JointPattern>("Pattern_index"), duo.ranger_blackboard.GetVariableValue<Tween_Boss_Manager.JointPattern>("Pattern_index"));
 
         // Then its whirlwind: it spins at the player (stepped aside), its hammer hitting her for 10, and on to the field's edge.
@@ -105,6 +105,51 @@ public class BossTweenTests
         var hp = health.CurrentHealth;
         UnityHost.RunUntil(() => health.CurrentHealth < hp, 1.5f);
         Assert.Equal(hp - 15, health.CurrentHealth);
+        Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
+    }
+
+    [Fact]
+    public void Tween_ranger_tree_dashes_off_fires_her_volley_and_her_fan_that_bursts_into_stars_on_the_melee_and_berserk_spins_her_star_tornado()
+    {
+        var duo = MapWorld.BossWave("Lormevan", "TweenBoss").GetComponent<Tween_Boss_Manager>();
+        var player = TopDown_custom_myCharacter.instance;
+        var health = player.GetComponent<Health>();
+        GameObject ranger = duo.ranger, melee = duo.melee;
+        var bow = ranger.GetComponent<Pattern_MoveAndShooting>().projectile_weapon;
+        var arrows = bow.GetComponent<MMSimpleObjectPooler>(); var stars = (MMSimpleObjectPooler)bow.star_pooler;
+        var state = ranger.GetComponent<Character>().MovementState;
+        health.MaximumHealth = 1000; health.SetHealth(1000);   // (a sturdy player: she stands through both phases)
+        Transform Shot(MMSimpleObjectPooler pool) { return pool.PooledGameObjects.Last(g => g.activeSelf).transform; }
+        Vector3 Ahead(Transform shot) { return shot.position + shot.GetComponent<Projectile>().Direction * 1.5f; }
+        void Hits(Transform shot, int damage)   // the player stood in a shot's way takes its damage
+        {
+            player.transform.position = Ahead(shot);
+            var hp = health.CurrentHealth;
+            UnityHost.RunUntil(() => health.CurrentHealth < hp, 0.5f);
+            Assert.Equal(hp - damage, health.CurrentHealth);
+        }
+
+        // After her rain and scatter she dashes off to a point of the round field at least 4 from where she stood, turns back to the
+        // player and fires her volley at her: its arrow hits her for 12.
+        UnityHost.RunUntil(() => state.CurrentState == CharacterStates.MovementStates.Dashing, 8f);
+        var from = ranger.transform.position;
+        UnityHost.RunUntil(() => state.CurrentState != CharacterStates.MovementStates.Dashing, 1f);
+        Assert.True(Vector3.Distance(from, ranger.transform.position) >= 4f && ranger.transform.position.magnitude <= 14f);
+        UnityHost.RunUntil(() => BossWorld.Active(arrows) == 1, 1f);
+        Hits(Shot(arrows), 12);
+
+        // She draws and fires her fan of five arrows (hers) through the melee: on him an arrow bursts into six stars, and a star hits the player for 7.
+        System.Collections.Generic.List<GameObject> fan = null;
+        UnityHost.RunUntil(() => (fan = arrows.PooledGameObjects.Where(g => g.activeSelf && g.GetComponent<Dispersed_Projectile>().owner != null).ToList()).Count == 5, 3f);
+        Assert.All(fan, a => Assert.True(Vector3.Angle(a.GetComponent<Projectile>().Direction, melee.transform.position - ranger.transform.position) < 25f));
+        melee.transform.position = Ahead(fan[0].transform);
+        UnityHost.RunUntil(() => BossWorld.Active(stars) == 6, 0.5f);
+        Hits(Shot(stars), 7);
+
+        // The melee falls: once her berserk turn is played her fan is the raccoon tornado, arms of stars spinning out of her, that hit the player.
+        BossWorld.Kill(melee);
+        UnityHost.RunUntil(() => ranger.GetComponent<Pattern_ShootSpecialProjectile>().is_berserk && BossWorld.Active(stars) >= 20, 25f);
+        Hits(Shot(stars), 7);
         Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
     }
 }

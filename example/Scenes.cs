@@ -220,6 +220,7 @@ public static partial class Scenes
         var option = Piece<Button>(tm.menu, "Option"); option.onClick.AddListener(() => Game_option_manager.Instance.Open_option_panel());
         var language = Piece<Button>(tm.menu, "Language"); language.onClick.AddListener(tm.Open_language_panel);
         var credits = Piece<Button>(tm.menu, "Credits"); credits.onClick.AddListener(tm.Show_credits);
+        Piece<Button>(tm.credit_panel, "Close").onClick.AddListener(() => tm.credit_panel.SetActive(false));   // the credits' close button
         var quit = Piece<Button>(tm.menu, "Quit"); quit.onClick.AddListener(tm.Quit_game);
         // the save resets: the button that asks, the panel's confirm and cancel (whole save, then Lormevan's)
         tm.dataInitBtn.AddComponent<Button>().onClick.AddListener(tm.Open_reset_save_panel);

@@ -65,8 +65,10 @@ public static partial class Scenes
             buffs.buffObjects.Add(b);
         }
 
-        // the pause screen: resume, options, codex and quit buttons (pointer for the pad), the four equipped soul codes (icon under Frame under the slot)
+        // the pause screen: resume, options, codex, lobby, title, restart and quit buttons (pointer for the pad), the four equipped soul codes
+        // (icon under Frame under the slot)
         ui.PauseScreen = Child(canvas, "PauseScreen");
+        var splash = ui.PauseScreen.AddComponent<Splash_ui_button_manager>();
         var resume = Child<Button>(ui.PauseScreen, "Resume").GetComponent<Button>();
         resume.onClick.AddListener(() => GameManager.Instance.UnPause());
         var option = Child<Button>(ui.PauseScreen, "Option").GetComponent<Button>();
@@ -75,7 +77,13 @@ public static partial class Scenes
         quit.onClick.AddListener(cm.Game_quit);
         var codex = Child<Button>(ui.PauseScreen, "Codex").GetComponent<Button>();   // the addon codex, over the pause screen
         codex.onClick.AddListener(AddonCodex(gui).On_whole_dic);
-        ui.PauseScreen.AddComponent<Controller_UI_pointer>().selectable_objects = new Selectable[] { resume, option, codex, quit };
+        var lobby = Piece<Button>(ui.PauseScreen, "Lobby");   // give up the run: back to the lobby through the loading scene
+        lobby.onClick.AddListener(() => splash.Move_scene("Lobby_scene"));
+        var title = Piece<Button>(ui.PauseScreen, "Title");
+        title.onClick.AddListener(cm.Go_to_title);
+        var restart = Piece<Button>(ui.PauseScreen, "Restart");   // the same map again
+        restart.onClick.AddListener(cm.Restart);
+        ui.PauseScreen.AddComponent<Controller_UI_pointer>().selectable_objects = new Selectable[] { resume, option, codex, lobby, title, restart, quit };
         am.pause_soulcode_slots = new Image[4];
         for (int i = 0; i < 4; i++)
         {

@@ -98,8 +98,9 @@ public static partial class Scenes
         var guiMgr = Child(ui, "GUIManager");
         var guiCanvas = Child<Canvas>(guiMgr, "Canvas");
         Child(guiCanvas, "HUD"); Child(guiCanvas, "BuffPanel");
-        var gm_ui = Wire(guiMgr.AddComponent<GUIManager>());
-        gm_ui.PauseScreen.SetActive(false); gm_ui.DeathScreen.SetActive(false);
+        var gm_ui = guiMgr.AddComponent<GUIManager>();
+        gm_ui.PauseScreen = LobbyPanel(Child(ui, "ETC_canvas"), "Lobby_pause_Menu");   // the pause key opens the lobby's pause menu (its buttons below)
+        Wire(gm_ui).DeathScreen.SetActive(false);
         Child<Roguelike_gameManager>(managers, "GameManager");
         var lm = Child<LevelManager>(managers, "LevelManager").GetComponent<LevelManager>();
         Child<InputManager>(managers, "InputManager");
@@ -150,8 +151,16 @@ public static partial class Scenes
         lobby.lormevan_pls_waiting_panel = LobbyPanel(ui, "Lormevan_wait");
         lobby.lormevan_unlock_celebrate_panel = LobbyPanel(ui, "Lormevan_celebrate");
         lobby.openSoulCodePanel = LobbyPanel(ui, "Open_soul_code_panel");
-        lobby.lobby_pause_splash = LobbyPanel(ui, "Pause_splash");
-        Piece<Button>(lobby.lobby_pause_splash, "Quit").onClick.AddListener(lobby.Quit_game);   // the lobby's pause menu: quit
+        // the lobby's pause menu (ETC_canvas/Lobby_pause_Menu, which the options hide and restore by that path): resume, settings, title, quit
+        var menu = lobby.lobby_pause_splash = gm_ui.PauseScreen;
+        menu.AddComponent<CanvasGroup>();
+        var splash = menu.AddComponent<Splash_ui_button_manager>();
+        Piece<Button>(menu, "Resume").onClick.AddListener(() => splash.Splash_close(menu));
+        Piece<Button>(menu, "Setting").onClick.AddListener(() => Game_option_manager.Instance.Open_setting_panel());
+        var title = Piece<Button>(menu, "Title");   // closes the menu (which unpauses the game), then saves the lobby and loads the title
+        title.onClick.AddListener(() => splash.Splash_close(menu));
+        title.onClick.AddListener(() => splash.Move_scene("Title_scene"));
+        Piece<Button>(menu, "Quit").onClick.AddListener(lobby.Quit_game);
         lobby.fakeEndingCut = LobbyPanel(lgo, "Fake_ending_cut");
         lobby.realEndingAddedObjects = LobbyPanel(lgo, "Real_ending_objects");
         lobby.npcs = npcs;

@@ -139,4 +139,56 @@ public class FlowLobbyTests
         Assert.Equal("GM_conversation", PixelCrushers.DialogueSystem.DialogueManager.lastConversationStarted);
         Assert.True(MoreMountains.TopDownEngine.InputManager.Instance.InputDetectionActive);
     }
+
+    // The pause menus' scene buttons, pressed as a player does: the pause key, then the button.
+    [Fact]
+    public void The_pause_menus_restart_the_run_leave_it_for_the_lobby_or_the_title_and_the_lobby_menu_resumes_or_goes_to_the_title()
+    {
+        GameObject Pause()
+        {
+            UnityHost.RunUntil(() => MoreMountains.TopDownEngine.InputManager.Instance.InputDetectionActive && !MoreMountains.TopDownEngine.GameManager.Instance.Paused, 10f);
+            LobbyWorld.Tap("Player1_Pause");
+            var menu = MoreMountains.TopDownEngine.GUIManager.Instance.PauseScreen;
+            Assert.True(menu.activeSelf);
+            return menu;
+        }
+        void Press(string button, string scene)
+        {
+            LobbyWorld.Click(Pause().transform.Find(button));
+            UnityHost.RunUntil(() => SceneManager.GetActiveScene().name == scene && Time.timeScale > 0f, 10f);
+            UnityHost.Step(2);
+            Assert.Equal(scene, SceneManager.GetActiveScene().name);
+        }
+        var first = TestWorld.Run(data: () => ES3.Save<int>("Ethereum", 300));
+        Press("Restart", "Parasol");
+        Assert.NotSame(first, Infinity_mode_game_manager.instance);   // the same map anew
+        var player = Dorsatra.Roguelike.TopDown_Custom.TopDown_custom_myCharacter.instance;
+        Drop_item_manager.instance.Drop_coin(player.transform.position);   // a coin picked up in the run
+        UnityHost.Run(0.5f);
+        Assert.True(Drop_item_manager.instance.start_coin > 300);
+        Press("Lobby", "Lobby_scene");   // the run given up: only the saved coins count
+        Assert.Equal(300, Infinity_mode_data_manager.Instance.current_coin);
+        Assert.Equal(300, ES3.Load<int>("Ethereum"));
+
+        var menu = Pause();
+        Assert.Same(Lobby_manager.instance.lobby_pause_splash, menu);
+        LobbyWorld.Click(menu.transform.Find("Resume"));
+        Assert.False(menu.activeSelf);
+        UnityHost.RunUntil(() => !MoreMountains.TopDownEngine.GameManager.Instance.Paused, 2f);
+        Assert.Equal(1f, Time.timeScale);
+        Infinity_mode_data_manager.Instance.current_coin = 555;   // coins spent or won in the lobby, not yet saved
+        Press("Title", "Title_scene");
+        Assert.Equal(555, ES3.Load<int>("Ethereum"));
+        var title = Object.FindObjectOfType<Infinite_title_manager>();
+        UnityHost.RunUntil(() => title.titleScreen.activeSelf, 10f);
+        Session.PressStart(title, "Lobby_scene");
+        LobbyWorld.Map("Parasol", 1);
+        UnityHost.RunUntil(() => SceneManager.GetActiveScene().name == "Parasol", 10f);
+        UnityHost.Step(2);
+        Press("Title", "Title_scene");
+        title = Object.FindObjectOfType<Infinite_title_manager>();
+        UnityHost.RunUntil(() => title.titleScreen.activeSelf, 10f);
+        Assert.True(title.titleScreen.activeSelf);
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
+    }
 }

@@ -4,7 +4,7 @@ using TMPro;
 using UnityEngine;
 using Xunit;
 
-// Job 13 on the example's scenes: the options (persistent Game_option_manager) from the title, auto-aim in a run, the loading screen's texts.
+// Job 13 on the example's scenes: the options (persistent Game_option_manager) from the title and the lobby's pause menu, auto-aim in a run, the loading screen's texts.
 public class MetaOptionsTests
 {
     static string Errors() { return string.Join("\n", UnityHost.Exceptions); }
@@ -74,13 +74,19 @@ public class MetaOptionsTests
         Assert.True(UnityHost.Exceptions.Count == 0, Errors());
     }
 
+    // The lobby's pause menu (the pause key) holds a settings button: the options open in its place and closing them brings it back.
     [Fact]
-    public void A_save_missing_the_settings_gets_its_defaults_and_the_language_arrows_cycle()
+    public void From_the_lobbys_pause_menu_a_save_missing_the_settings_gets_its_defaults_and_the_language_arrows_cycle()
     {
-        var title = Session.BootTitle(TestWorld.Reset());
+        var menu = LobbyWorld.Open().lobby_pause_splash;
         ES3.DeleteKey("BGM_volume");
         ES3.DeleteKey("Language");
-        var o = Settings(title);
+        UnityHost.RunUntil(() => MoreMountains.TopDownEngine.InputManager.Instance.InputDetectionActive, 10f);
+        LobbyWorld.Tap("Player1_Pause");
+        Session.Press(menu.transform.Find("Setting").GetComponent<UnityEngine.UI.Button>());
+        var o = Game_option_manager.Instance;
+        Assert.True(o.setting_panel.activeSelf);
+        Assert.False(menu.activeSelf);
         Assert.Equal("50", o.bgm_value_text.text);
         Assert.Equal(0.5f, o.bgm_slider.value, 3);
         Click(o.language_setting_button);
@@ -92,6 +98,13 @@ public class MetaOptionsTests
         Click(o.language_right_button);
         Click(o.language_right_button);
         Assert.Equal("Korean", Settings_static_data.lang);
+        Click(o.language_panel.transform.Find("Korean"));
+        LobbyWorld.Tap("Close_panel");               // the settings close on the close key and the game goes on
+        Assert.False(o.setting_panel.activeSelf);
+        UnityHost.RunUntil(() => !MoreMountains.TopDownEngine.GameManager.Instance.Paused, 2f);
+        LobbyWorld.Tap("Player1_Pause");             // the menu comes back whole with the next pause
+        Assert.True(menu.activeSelf);
+        Assert.Equal(1f, menu.GetComponent<CanvasGroup>().alpha);
         Assert.True(UnityHost.Exceptions.Count == 0, Errors());
     }
 

@@ -64,7 +64,7 @@ public class TitleTests
     static void Click(GameObject parent, string button) { LobbyWorld.Click(parent.transform.Find(button)); }
 
     [Fact]
-    public void A_language_button_changes_the_language_and_the_titles_texts()
+    public void A_language_button_changes_the_language_and_the_titles_texts_and_the_credits_open_and_close()
     {
         var title = Session.BootTitle(TestWorld.Reset());
         var line = new GameObject("Addon_text").AddComponent<TMPro.TextMeshProUGUI>();   // a localized line on the title
@@ -83,6 +83,11 @@ public class TitleTests
         Assert.Equal("Korean", Settings_static_data.lang);
         Assert.Equal("볼트 애드온 011: 볼트 공격을 강화합니다.", line.text);
         Assert.Equal("ko", PixelCrushers.DialogueSystem.DialogueManager.instance.displaySettings.localizationSettings.language);
+
+        Click(title.menu, "Credits");
+        Assert.True(title.credit_panel.activeSelf);
+        Click(title.credit_panel, "Close");
+        Assert.False(title.credit_panel.activeSelf);
         Assert.Empty(UnityHost.Exceptions);
     }
 

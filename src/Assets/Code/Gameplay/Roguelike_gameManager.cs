@@ -268,7 +268,7 @@ public class Roguelike_gameManager : GameManager
 			MMPersistentSingleton<GameManager>.Instance.Paused = false;
 		}
 		MMSingleton<LevelManager>.Instance.ToggleCharacterPause();
-        if(TopDown_custom_myCharacter.instance.ConditionState.CurrentState != CharacterStates.CharacterConditions.Normal)
+        if(TopDown_custom_myCharacter.instance != null && TopDown_custom_myCharacter.instance.ConditionState.CurrentState != CharacterStates.CharacterConditions.Normal)
         {
             TopDown_custom_myCharacter.instance.ConditionState.ChangeState(CharacterStates.CharacterConditions.Normal);
         }

@@ -434,6 +434,8 @@ public static partial class Scenes
             adam.ranger_clone = RangerClone(go, "Ranger_clone", new Vector3(30, 0), true);    // held off the field, beside the stage
             adam.ranger_clone_2 = RangerClone(go, "Ranger_clone_2", new Vector3(-3, 0), false);
             Wire(adam);
+            // on Lormevan, his copy of the wizard's guardians (no rage): shielded until they fall
+            if (adam.is_lormevan) Guardians<AdamPattern_SpawnGuardian>(go);
             // on Lormevan, his copy of the Dark wizard's souls: they circle him (a rotating ring) and blow up in turn
             var souls = adam.is_lormevan ? go.AddComponent<AdamPattern_CopySpawnWanderSoul>() : null;
             if (souls != null)
@@ -455,6 +457,8 @@ public static partial class Scenes
             if (adam.is_spark) steps.AddRange(new[] { new Boss_clip { call = "Set_rapid_shot_indicator", arg = true, length = 1f }, new Boss_clip { call = "Rapid_shot", length = 0.5f },
                 new Boss_clip { call = "Summon_rangers", length = 1f }, new Boss_clip { call = "Summon_rangers", length = 1f }, new Boss_clip { call = "Summon_storm", length = 5f } });
             if (souls != null) steps.AddRange(new[] { new Boss_clip { call = "Call_Spawn_Wander_Soul", length = 4f }, new Boss_clip { call = "Call_Destroy_SoulFire" } });
+            // (on Lormevan, last, his guardians: when they are all down and their time has come)
+            if (adam.is_lormevan) steps.Add(new Boss_clip_if { when = new[] { "Is_not_guardian_spawned" }, after = "Spawn_Guardian_interval_time", call = "Spawn_Guardian", length = 1.5f });
             BossTree(go, steps.ToArray());
             // his death feedback: its event plays his death acting on his model (Spark's Adam clears the first phase, Lormevan's is the last);
             // his body stays for his hacked time (the maps wait on it after the last boss)
@@ -489,19 +493,21 @@ public static partial class Scenes
     }
 
     // ---- Lormevan's bosses ----
-    // Dark wizard: the wander souls he sends out (pooled SoulFire minions that explode on call).
+    // Dark wizard: the guardians he calls on his chain (shielded until the last one falls: at his appearance, then again once they
+    // have all fallen and his respawn time has passed); the wander souls he sends out and blows up; his rage on his minions (shielded
+    // while he casts it, then faster and harder for a while, the souls out too); the nether portals he opens in the round field
+    // (imps come out, void wanderers once he is below his HP ratio; once he has opened his most he closes them all); and DangDang,
+    // who chases the player and bites where it stops (its three jaws while his rage cools down).
     static GameObject DarkWizardPrefab()
     {
         var soulFire = MinionBody("Soul_fire", g =>
         {
-            g.GetComponent<TopDown_custom_health>().shield_effects = new ParticleSystem[0];
             g.AddComponent<TopDown_Custom_DamageOnTouch>().DamageCaused = 3;
             g.AddComponent<Warning_Outline_Use>();
-            var soul = g.AddComponent<SoulFire>();
+            var soul = WizardMinion<SoulFire>(g);
             soul.movement = g.AddComponent<Zigzag_Movement>();
             soul.model_obj = g.transform.Find("Model").gameObject;
             soul.model_renderer = soul.model_obj.GetComponent<SpriteRenderer>();
-            soul.rage_icon_obj = Child(g, "Rage_icon"); soul.shield_obj = Child(g, "Shield");
             soul.custom_outline = new WarningOutLine();
             soul.damage_obj = Child(g, "Explosion");
             var blast = soul.damage_obj.AddComponent<CircleCollider2D>(); blast.radius = 2f; blast.isTrigger = true;
@@ -509,7 +515,8 @@ public static partial class Scenes
             soul.explosion_damage_script = soul.damage_obj.AddComponent<Collider_TriggerEnter_Damage_Script>();
             soul.explosion_damage_script.event_On_Disable = new UnityEngine.Events.UnityEvent();
             soul.damage_obj.SetActive(false);
-            soul.explosion_damage = 15; soul.explosion_life_time = 0.3f;
+            soul.explosion_damage = 15; soul.explosion_life_time = 0.3f; soul.touch_damage = 3;
+            soul.upgrade_touch_damage_ratio = 2f; soul.upgrade_explosion_damage_ratio = 2f; soul.upgrade_movement_speed_ratio = 1.5f;   // raged
         });
         return MapBossPrefab("Dark_Wizard", 2000, go =>
         {
@@ -520,11 +527,160 @@ public static partial class Scenes
             souls.move_speed = 2f; souls.move_start_interval = 0.2f; souls.zig_zag_correction_angle = 30f; souls.zig_zag_distance = 1f;
             souls.zig_zag_count_min = 1; souls.zig_zag_count_max = 2;
             souls.explosion_casting_time = 1f;
-            Wire(souls);
-            // his tree: the souls go out, then he calls their explosion, then calls off those left on the field
-            BossTree(go, new Boss_clip { call = "Call_Spawn_Wander_Soul", length = 3f }, new Boss_clip { call = "Call_Explosion_Wander_Soul", length = 3f },
-                new Boss_clip { call = "Call_Destroy_SoulFire" });
+            var rage = go.AddComponent<Pattern_Rage>();
+            rage.pattern_spawn_soul = souls; rage.cooltime = 8f; rage.rage_keep_time = 5f;
+            Guardians<Pattern_SpawnGuardian>(go).rage_pattern = rage;
+            var portals = go.AddComponent<Pattern_NetherPortal>();
+            portals.rage_pattern = rage;
+            portals.pooler_portal_object = Pool(go, "Portal_pool", NetherPortalPrefab(), 2);
+            portals.max_portal_spawn_count = 2; portals.spawn_interval_time = 3f; portals.voidwanderer_spawn_ratio = 0.5f;
+            var dangdang = go.AddComponent<Pattern_Spawn_DangDang>();
+            dangdang.rage_pattern = rage; dangdang.dangdang_obj = DangDang(go);
+            Wire(souls); Wire(rage); Wire(portals); Wire(dangdang);
+            // his tree: his guardians (when they are all down and their time has come), the souls out, his rage on his minions (while
+            // some are out and it has cooled down), the souls blown up and called off, the portals (all closed once the most are open,
+            // else one more), DangDang (its three jaws while the rage cools)
+            string[] minions = { "Is_Minion_Alive" }, cooling = { "Is_Rage_CoolTiming" }, portalsLeft = { "Is_not_max_portal_count" };
+            BossTree(go, new Boss_clip_if { when = new[] { "Is_not_guardian_spawned" }, after = "Spawn_Guardian_interval_time", call = "Spawn_Guardian", length = 1.5f },
+                new Boss_clip { call = "Call_Spawn_Wander_Soul", length = 3f },
+                new Boss_clip_if { when = minions, unless = cooling, call = "Damage_Disabled_Spawned_Minions", length = 1f },
+                new Boss_clip_if { when = minions, unless = cooling, call = "Upgrade_Spawned_Minions", length = 1.5f },
+                new Boss_clip_if { when = cooling, call = "Damage_Enabled_Spawned_Minions" },
+                new Boss_clip { call = "Call_Explosion_Wander_Soul", length = 3f }, new Boss_clip { call = "Call_Destroy_SoulFire" },
+                new Boss_clip_if { unless = portalsLeft, call = "Call_Destroy_All_Portal" }, new Boss_clip_if { when = portalsLeft, call = "Call_Create_Portal", length = 1f },
+                new Boss_clip_if { when = new[] { "Is_not_dangdang_spawned", "Is_Rage_CoolTiming" }, call = "Spawn_3Dan_DangDangYee", length = 1f },
+                new Boss_clip_if { when = new[] { "Is_not_dangdang_spawned" }, call = "Spawn_DangDangYee", length = 1f });
         });
+    }
+
+    // A wizard minion's parts: its rage icon and shield (off), no shield effects, and its death feedback: OnDead (off the map's
+    // enemies, back from its rage) and UnRegister_Rage_Mosnter (off the rage pattern's minions).
+    static T WizardMinion<T>(GameObject g) where T : Wizard_Minion
+    {
+        var m = g.AddComponent<T>();
+        m.rage_icon_obj = Child(g, "Rage_icon"); m.rage_icon_obj.SetActive(false);
+        m.shield_obj = Child(g, "Shield"); m.shield_obj.SetActive(false);
+        g.GetComponent<TopDown_custom_health>().shield_effects = new ParticleSystem[0];
+        if (g.transform.Find("Feedbacks") == null) Child(g, "Feedbacks");
+        DeathFeedback(g, "On_dead", m, "OnDead");
+        var off = Piece<Feedback_event>(g.GetComponent<Health>().DeathMMFeedbacks.gameObject, "Off_rage"); off.to = m; off.call = "UnRegister_Rage_Mosnter";
+        g.GetComponent<Health>().DeathMMFeedbacks.Feedbacks.Add(off);
+        return m;
+    }
+
+    // A boss's guardian pattern (the wizard's, Adam's copy): three guardians on his chain, circling him nearer and farther by turns;
+    // his shield (its hit effect plays on a blocked hit); his blackboard's guardian keys as the graph holds them (none out yet, no wait).
+    static T Guardians<T>(GameObject boss) where T : Pattern_SpawnGuardian
+    {
+        var p = boss.AddComponent<T>();
+        p.shield_obj = Child(boss, "Guardian_shield"); p.shield_obj.SetActive(false);
+        boss.GetComponent<TopDown_custom_health>().shield_effects = new[] { Piece<ParticleSystem>(p.shield_obj, "Shield_hit") };   // (played on a blocked hit)
+        p.guardian_pooler = Pool(boss, "Guardian_pool", GuardianPrefab(), 3);
+        p.will_spawn_guardian_count = 3; p.spawn_distance = 2.5f; p.respawn_behaviour_interval = 8f;
+        p.rotate_angle = 2f; p.upgrade_rotate_angle = 3f; p.is_clockwise = true;
+        p.max_radius = 3.5f; p.min_radius = 2f; p.distance_correction_value = 0.02f; p.move_distance_time_range_min = 1f; p.move_distance_time_range_max = 2f;
+        var bb = boss.GetComponent<Blackboard>();
+        bb.SetVariableValue("Is_not_guardian_spawned", true); bb.SetVariableValue("Spawn_Guardian_interval_time", 0f);
+        Wire(p);
+        return p;
+    }
+
+    // A guardian: it circles its master on its chain and shoots back at the player each time the damage it took reaches its ratio of its
+    // health (its damage feedback counts the hit); its protect field (the upgraded pattern's) shields the minions in it.
+    static GameObject GuardianPrefab()
+    {
+        var pools = GameObject.Find("Global_pools");
+        if (pools.transform.Find("Guardian_projectile_pool") == null) Pooler(pools, "Guardian_projectile_pool", EnemyBullet("Guardian_projectile", 70f, 8), 6);
+        return MinionBody("Guardian", g =>
+        {
+            var h = g.GetComponent<TopDown_custom_health>(); h.InitialHealth = 60; h.MaximumHealth = 60;
+            g.AddComponent<Enemy_info>().type = Enemy_tag.Summon;
+            var touch = g.AddComponent<TopDown_Custom_DamageOnTouch>(); touch.TargetLayerMask = LayerMask.GetMask("Player"); touch.DamageCaused = 5;
+            var guardian = WizardMinion<Guardian>(g);
+            guardian.model_renderer = g.transform.Find("Model").GetComponent<SpriteRenderer>(); guardian.max_hitEffectBlend = 1f;
+            guardian.attack_cycle_ratio = 0.25f; guardian.projectile_pool_name = "Guardian_projectile_pool"; guardian.projectile_speed = 70f;   // (7 units a second)
+            guardian.weapon = Piece<Custom_projectile_weapon>(g, "Weapon"); guardian.shoot_pos = guardian.weapon.transform;
+            guardian.monster_protect_field = Child(g, "Protect_field");
+            var field = guardian.monster_protect_field.AddComponent<CircleCollider2D>(); field.radius = 3f; field.isTrigger = true;
+            guardian.monster_protect_field.AddComponent<Rigidbody2D>().isKinematic = true;
+            guardian.monster_protect_field.AddComponent<Damage_Disable_Field>();
+            guardian.monster_protect_field.SetActive(false);
+            var chain = Child(g, "Chain");
+            guardian.chain_to_boss_monster = chain.AddComponent<Chaining_To_Target>();
+            guardian.chain_to_boss_monster.chainLine = chain.AddComponent<LineRenderer>(); guardian.chain_to_boss_monster.chaining_pos = chain.transform;
+            chain.SetActive(false);
+            guardian.shadow = Child(g, "Shadow");
+            guardian.upgrade_roate_speed_ratio = 2f; guardian.upgrade_damage_ratio = 2f;
+            var hit = Piece<MMFeedbacks>(g.transform.Find("Feedbacks").gameObject, "DamageFeedback");
+            var taken = Piece<Feedback_event>(hit.gameObject, "Damage_takken"); taken.to = guardian; taken.call = "Damage_Takken";
+            hit.Feedbacks.Add(taken); h.DamageMMFeedbacks = hit;
+        });
+    }
+
+    // A nether portal (pooled, hurtable): once opened it sends out an imp each interval, a void wanderer instead once its master's health
+    // is below the ratio; both chase the player, raged by his rage.
+    static GameObject NetherPortalPrefab()
+    {
+        GameObject Summon<T>(string name, int hp) where T : Wizard_Minion
+        {
+            return EnemyPrefab<TopDown_custom_health>(name, hp, g =>
+            {
+                g.GetComponent<Enemy_info>().type = Enemy_tag.Summon;
+                var m = WizardMinion<T>(g);
+                if (m is Imp imp) { imp.upgrade_walk_speed_ratio = 1.5f; imp.upgrade_damage_ratio = 2f; }
+                if (m is VoidWanderer w) { w.upgrade_walk_speed_ratio = 1.5f; w.upgrade_damage_ratio = 2f; }
+                Wire(m);
+            });
+        }
+        var imps = Summon<Imp>("Imp", 20);
+        var wanderers = Summon<VoidWanderer>("Void_wanderer", 40);
+        return MinionBody("Nether_portal", g =>
+        {
+            var h = g.GetComponent<TopDown_custom_health>(); h.InitialHealth = 40; h.MaximumHealth = 40;
+            g.GetComponent<CharacterMovement>().WalkSpeed = 0f;
+            g.AddComponent<Enemy_info>().type = Enemy_tag.Summon;
+            var portal = g.AddComponent<NetherPortal>();
+            portal.imp_monster_pool = Pool(g, "Imp_pool", imps, 4);
+            portal.voidwanderer_monster_pool = Pool(g, "Void_wanderer_pool", wanderers, 2);
+        });
+    }
+
+    // DangDang (the wizard's child until he sends it out): after its ready time it chases the player over its warning carpets, stops
+    // within biting range, warns and bites there; its three-jaw form bites three times, growing. Its jaws bite the player in their circle.
+    static DangDangYee DangDang(GameObject wizard)
+    {
+        var body = EnemyPrefab<TopDown_custom_health>("DangDang", 60, g =>
+        {
+            g.GetComponent<Enemy_info>().type = Enemy_tag.Summon;
+            g.AddComponent<Warning_Outline_Use>();
+            var d = WizardMinion<DangDangYee>(g);
+            d.custom_outline = new WarningOutLine { life_time = 0.5f };
+            d.biting_range = 1.5f; d.follow_player_speed = 4f; d.follow_player_time = 3f; d.damage = 12;
+            d.pattern_ready_time = 0.5f; d.pattern_bite_timing_interval_time = 0.2f; d.pattern_bite_end_delay_time = 0.8f; d.pattern_restart_interval_time = 2f;
+            d.upgrade_touch_damage_ratio = 2f; d.upgrade_skill_damage_ratio = 2f; d.upgrade_follow_speed_ratio = 1.5f;
+            d.upgrade_add_force_value = 2f; d.bite_interval_time = 0.8f; d.scale_up_value = 0.2f; d.max_scale = 1.6f;
+            d.upgarde_bite_end_delay_time = 1f; d.upgarde_bite_restart_interval_time = 2f;
+            d.warning_carpet = Child(g, "Warning_carpet"); d.warning_carpet.SetActive(false);
+            d.warning_backcarpet = Child(g, "Warning_backcarpet"); d.warning_backcarpet.SetActive(false);
+            DangDang_Apear_Skill Jaw(string name)
+            {
+                var jaw = Piece<DangDang_Apear_Skill>(g, name); jaw.life_time = 0.6f; jaw.main_health = g.GetComponent<TopDown_custom_health>();
+                var bite = Child(jaw.gameObject, "Bite");
+                var c = bite.AddComponent<CircleCollider2D>(); c.radius = 1.5f; c.isTrigger = true;
+                bite.AddComponent<Rigidbody2D>().isKinematic = true;
+                jaw.skill_damage_script = bite.AddComponent<Collider_TriggerEnter_Damage_Script>();
+                jaw.skill_damage_script.event_On_Disable = new UnityEngine.Events.UnityEvent();
+                bite.SetActive(false); jaw.gameObject.SetActive(false);
+                return jaw;
+            }
+            d.bite_object = Jaw("Bite_jaw");
+            d.list_dangdang_skill_objects = Enumerable.Range(0, 3).Select(i => Jaw("Jaw" + i)).ToList();
+            d.action_on_dead = new UnityEngine.Events.UnityEvent();
+            Wire(d);
+        });
+        body.transform.SetParent(wizard.transform, false);
+        body.SetActive(false);
+        return body.GetComponent<DangDangYee>();
     }
 
     // A laser spear (Hild_laser_spear with its beam, model, animator and muzzle particle) on the player's layer mask.
@@ -762,6 +918,21 @@ public class Feedback_event : MMFeedback
     public Component to;
     public string call;
     public override void Play(Vector3 position, float feedbacksIntensity = 1.0f) { base.Play(position, feedbacksIntensity); if (Active) to.SendMessage(call); }
+}
+
+// The graph's guarded clip (its CheckVariable and time conditions before the clip): it plays only while each `when` variable is true,
+// no `unless` one is, and the level's time has reached the `after` one; else the tree goes on past it.
+public class Boss_clip_if : Boss_clip
+{
+    public string[] when = new string[0], unless = new string[0];
+    public string after;
+    bool Holds(string variable) { var v = blackboard.GetVariable(variable); return v != null && Equals(v.value, true); }
+    protected override void OnExecute()
+    {
+        var time = after == null ? null : blackboard.GetVariable(after);
+        if (when.All(Holds) && !unless.Any(Holds) && (time == null || Time.timeSinceLevelLoad >= Convert.ToSingle(time.value))) base.OnExecute();
+        else EndAction(true);
+    }
 }
 
 // The graph's call of a method on a blackboard variable's object (NodeCanvas's ExecuteFunction task).

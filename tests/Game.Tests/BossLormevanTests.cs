@@ -12,7 +12,7 @@ using Xunit;
 public class BossDarkWizardTests
 {
     [Fact]
-    public void Lormevan_boss_wave_brings_Dark_wizard_in_at_the_map_centre_his_tree_sends_wander_souls_out_explodes_them_on_the_player_calls_them_off_and_he_drops_the_relic_chest()
+    public void Lormevan_boss_wave_brings_Dark_wizard_in_at_the_map_centre_his_tree_sends_wander_souls_out_rages_them_explodes_them_on_the_player_calls_them_off_and_he_drops_the_relic_chest()
     {
         var boss = MapWorld.BossWave("Lormevan", "Dark_Wizard");
         var m = Infinity_mode_game_manager.instance;
@@ -36,13 +36,17 @@ public class BossDarkWizardTests
         UnityHost.Run(1f);
         Assert.All(fires, f => Assert.True(Vector3.Distance(f.transform.position, boss.transform.position) > 3.5f));   // they wander outward
 
-        // Then he calls their explosion: warning circles, then each soul stops and blows up; the player next to one is hurt.
+        // While they are out he rages his minions (his guardians are up): the souls too, their explosion doubled for a while.
+        UnityHost.RunUntil(() => fires[0].rage_icon_obj.activeSelf, 4f);
+        Assert.All(fires, f => Assert.True(f.rage_icon_obj.activeSelf));
+
+        // Then he calls their explosion: warning circles, then each soul stops and blows up; the player next to one is hurt (raged: 2 × 15).
         UnityHost.RunUntil(() => BossWorld.Active(GameObject.Find("Global_pools").transform.Find("Warning_outline_pool").GetComponent<MMSimpleObjectPooler>()) == 4, 3f);
         player.transform.position = fires[0].transform.position + new Vector3(0.5f, 0);
         var hp = player.GetComponent<Health>().CurrentHealth;
         UnityHost.Run(1.1f);
         Assert.All(fires, f => Assert.True(f.damage_obj.activeSelf));
-        Assert.Equal(hp - 15, player.GetComponent<Health>().CurrentHealth);
+        Assert.Equal(hp - 30, player.GetComponent<Health>().CurrentHealth);
 
         // Then his tree calls off the souls left on the field, and is told none remain.
         UnityHost.RunUntil(() => fires.All(f => !f.gameObject.activeSelf), 3f);
@@ -50,10 +54,153 @@ public class BossDarkWizardTests
         Assert.Empty(souls.List_spawned_soulfire);
         Assert.False(boss.GetComponent<Blackboard>().GetVariableValue<bool>("Is_SoulFire_Remain"));
 
+        UnityHost.Step();
+        BossWorld.KillGuardians(boss);        // (his shield is down once they fall)
         BossWorld.Kill(boss);
         UnityHost.Step(3);
         Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
         Assert.Contains(m.transform.Find("Relic_pool").GetComponent<MMSimpleObjectPooler>().PooledGameObjects, g => g.activeSelf);
+    }
+
+    [Fact]
+    public void Dark_wizard_shields_behind_his_circling_guardians_until_they_fall_opens_a_portal_that_sends_imps_sends_DangDang_to_bite_and_rages_it()
+    {
+        var boss = MapWorld.BossWave("Lormevan", "Dark_Wizard");
+        var player = TopDown_custom_myCharacter.instance;
+        var playerHealth = player.GetComponent<Health>();
+        var health = boss.GetComponent<TopDown_custom_health>();
+        var bb = boss.GetComponent<Blackboard>();
+        var guard = boss.GetComponent<Pattern_SpawnGuardian>();
+        boss.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove = false;
+        player.transform.position = new Vector3(0, -12);
+
+        // He came in with three guardians on his chain around him, his shield up: a hit on him is blocked.
+        var guardians = guard.guardian_pooler.PooledGameObjects.Where(g => g.activeSelf).Select(g => g.GetComponent<Guardian>()).ToList();
+        Assert.Equal(3, guardians.Count);
+        Assert.All(guardians, g => Assert.True(g.chain_to_boss_monster.gameObject.activeSelf));
+        Assert.True(guard.shield_obj.activeSelf && health.is_shield_on);
+        Assert.False(bb.GetVariableValue<bool>("Is_not_guardian_spawned"));
+        var hp = health.CurrentHealth;
+        health.Damage(100, player.gameObject, 0f, 0f, Vector3.up, false);
+        Assert.Equal(hp, health.CurrentHealth);
+
+        // They circle him, nearer and farther within their radii, the chain drawn from each to him.
+        float Angle(Guardian g) { var d = g.transform.position - boss.transform.position; return Mathf.Atan2(d.y, d.x) * Mathf.Rad2Deg; }
+        var before = guardians.Select(Angle).ToList();
+        UnityHost.Run(0.5f);
+        Assert.All(guardians, g => Assert.InRange(Vector3.Distance(g.transform.position, boss.transform.position), 1.95f, 3.55f));
+        Assert.All(guardians.Select((g, i) => Mathf.Abs(Mathf.DeltaAngle(before[i], Angle(g)))), turned => Assert.True(turned > 10f));
+        Assert.Equal(boss.transform.position, guardians[0].chain_to_boss_monster.chainLine.GetPosition(1));
+
+        // A guardian hit for its ratio of its health shoots back at the player, and the shot hurts her.
+        var shots = GlobalPoolManager.instance.ReturnPool("Guardian_projectile_pool");
+        var first = guardians[0].GetComponent<Health>();
+        player.transform.position = first.transform.position + (first.transform.position - boss.transform.position).normalized * 3f;
+        var php = playerHealth.CurrentHealth;
+        first.Damage(first.InitialHealth / 2, player.gameObject, 0f, 0f, Vector3.up, false);
+        var shot = shots.PooledGameObjects.Single(g => g.activeSelf).GetComponent<Projectile>();
+        Assert.True(Vector3.Dot(shot.Direction.normalized, (player.transform.position - first.transform.position).normalized) > 0.99f);
+        UnityHost.RunUntil(() => playerHealth.CurrentHealth < php, 1f);
+        Assert.Equal(php - 8, playerHealth.CurrentHealth);
+        player.transform.position = new Vector3(0, -12);
+
+        // When the last one falls his shield drops and he can be hurt; his tree notes when they may come back.
+        BossWorld.KillGuardians(boss);
+        Assert.False(guard.shield_obj.activeSelf || health.is_shield_on);
+        health.Damage(100, player.gameObject, 0f, 0f, Vector3.up, false);
+        Assert.True(health.CurrentHealth < hp);
+        Assert.True(bb.GetVariableValue<bool>("Is_not_guardian_spawned"));
+        Assert.Equal(Time.timeSinceLevelLoad + guard.respawn_behaviour_interval, bb.GetVariableValue<float>("Spawn_Guardian_interval_time"), 1);
+        Assert.False(bb.GetVariableValue<bool>("Is_Minion_Alive"));
+
+        // Once his souls are called off he opens a nether portal in the round field; an imp comes out of it, on the map's enemies and
+        // his minions. The player breaks the portal and the imp.
+        var portals = boss.GetComponent<Pattern_NetherPortal>().pooler_portal_object;
+        UnityHost.RunUntil(() => BossWorld.Active(portals) == 1, 10f);
+        var portal = portals.PooledGameObjects.Single(g => g.activeSelf).GetComponent<NetherPortal>();
+        Assert.True(portal.transform.position.magnitude <= 14f);
+        UnityHost.Step();
+        var imp = portal.imp_monster_pool.PooledGameObjects.Single(g => g.activeSelf);
+        Assert.True(Vector3.Distance(imp.transform.position, portal.transform.position) < 0.5f);
+        Assert.Contains(imp.GetComponent<Enemy_info>(), Infinity_mode_game_manager.instance.active_enemies);
+        Assert.True(bb.GetVariableValue<bool>("Is_Minion_Alive"));
+        BossWorld.Kill(portal.gameObject); BossWorld.Kill(imp);
+        Assert.True(bb.GetVariableValue<bool>("Is_not_max_portal_count"));
+        Assert.False(bb.GetVariableValue<bool>("Is_Minion_Alive"));
+        Assert.DoesNotContain(imp.GetComponent<Enemy_info>(), Infinity_mode_game_manager.instance.active_enemies);
+
+        // Then DangDang: it comes out in the field, waits, chases the player over its warning carpet and bites where it stops.
+        var dangdang = boss.GetComponent<Pattern_Spawn_DangDang>().dangdang_obj;
+        UnityHost.RunUntil(() => dangdang.gameObject.activeSelf, 2f);
+        Assert.Null(dangdang.transform.parent);
+        Assert.False(dangdang.is_3dan_dangdang);
+        Assert.False(bb.GetVariableValue<bool>("Is_not_dangdang_spawned"));
+        player.transform.position = dangdang.transform.position + new Vector3(4, 0);
+        UnityHost.RunUntil(() => dangdang.warning_carpet.activeSelf, 1f);
+        php = playerHealth.CurrentHealth;
+        UnityHost.RunUntil(() => dangdang.bite_object.skill_damage_script.gameObject.activeSelf, 3f);
+        Assert.True(Vector3.Distance(dangdang.transform.position, player.transform.position) < dangdang.biting_range + 0.5f);
+        UnityHost.Step(2);
+        Assert.Equal(php - dangdang.damage, playerHealth.CurrentHealth);
+
+        // Next time round, with DangDang out, he rages it (shielded while he casts): faster for a while, and his rage cools down.
+        UnityHost.RunUntil(() => dangdang.shield_obj.activeSelf, 6f);
+        Assert.True(dangdang.GetComponent<TopDown_custom_health>().is_shield_on);
+        UnityHost.RunUntil(() => dangdang.rage_icon_obj.activeSelf, 1.5f);
+        Assert.True(bb.GetVariableValue<bool>("Is_Rage_CoolTiming"));
+        Assert.Equal(dangdang.follow_player_speed * dangdang.upgrade_follow_speed_ratio, dangdang.GetComponent<CharacterMovement>().WalkSpeed, 1);
+        UnityHost.RunUntil(() => !dangdang.shield_obj.activeSelf, 2f);
+
+        // Struck down while his rage cools, it comes back in its three-jaw form. Below half his health, the next portal he opens sends
+        // a void wanderer instead of an imp. Then his guardians come back, his shield up again.
+        BossWorld.Kill(dangdang.gameObject);
+        Assert.True(bb.GetVariableValue<bool>("Is_not_dangdang_spawned"));
+        health.SetHealth(health.MaximumHealth / 2 - 1);
+        UnityHost.RunUntil(() => BossWorld.Active(portals) == 1, 6f);
+        portal = portals.PooledGameObjects.Single(g => g.activeSelf).GetComponent<NetherPortal>();
+        UnityHost.Step();
+        Assert.Equal(1, BossWorld.Active(portal.voidwanderer_monster_pool));
+        Assert.Equal(0, BossWorld.Active(portal.imp_monster_pool));
+        Assert.False(bb.GetVariableValue<bool>("Is_not_max_portal_count"));    // his second: the most he opens
+        UnityHost.RunUntil(() => dangdang.gameObject.activeSelf, 2f);
+        Assert.True(dangdang.is_3dan_dangdang);
+        UnityHost.RunUntil(() => health.is_shield_on, 4f);
+        Assert.Equal(3, BossWorld.Active(guard.guardian_pooler));
+        Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
+    }
+}
+
+// Lormevan's Adam: his copy of the wizard's guardians, after his own patterns.
+public class BossAdamGuardianTests
+{
+    [Fact]
+    public void Lormevan_Adam_calls_guardians_that_shield_him_until_they_fall()
+    {
+        var boss = MapWorld.BossWave("Lormevan", "Adam_lormevan_02");
+        var guard = boss.GetComponent<AdamPattern_SpawnGuardian>();
+        var health = boss.GetComponent<TopDown_custom_health>();
+        var bb = boss.GetComponent<Blackboard>();
+        boss.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove = false;
+        TopDown_custom_myCharacter.instance.transform.position = new Vector3(0, -12);
+        Assert.False(health.is_shield_on);
+
+        // His tree calls three guardians round him on his chain; his shield is up and blocks a hit.
+        UnityHost.RunUntil(() => BossWorld.Active(guard.guardian_pooler) == 3, 40f);
+        UnityHost.Step();
+        Assert.True(guard.shield_obj.activeSelf && health.is_shield_on);
+        Assert.False(bb.GetVariableValue<bool>("Is_not_guardian_spawned"));
+        Assert.All(guard.guardian_pooler.PooledGameObjects.Where(g => g.activeSelf), g => Assert.InRange(Vector3.Distance(g.transform.position, boss.transform.position), 1.95f, 3.55f));
+        var hp = health.CurrentHealth;
+        BossWorld.Kill(boss);
+        Assert.Equal(hp, health.CurrentHealth);
+
+        // Once they fall his shield drops, and he falls to the killing blow.
+        BossWorld.KillGuardians(boss);
+        Assert.False(guard.shield_obj.activeSelf || health.is_shield_on);
+        Assert.True(bb.GetVariableValue<bool>("Is_not_guardian_spawned"));
+        BossWorld.Kill(boss);
+        Assert.Equal(0, health.CurrentHealth);
+        Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
     }
 }
 

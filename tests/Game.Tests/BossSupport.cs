@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Dorsatra.Roguelike;
 using Dorsatra.Roguelike.TopDown_Custom;
 using MoreMountains.Tools;
@@ -35,6 +36,12 @@ public static class BossWorld
     public static void Kill(GameObject boss)
     {
         boss.GetComponent<Health>().Damage(100000, TopDown_custom_myCharacter.instance.gameObject, 0f, 0f, Vector3.zero);
+    }
+
+    // The boss's guardians (a Pattern_SpawnGuardian's) fall, as the player's hits would bring them down.
+    public static void KillGuardians(GameObject boss)
+    {
+        foreach (var g in boss.GetComponent<Pattern_SpawnGuardian>().guardian_pooler.PooledGameObjects.Where(g => g.activeSelf).ToList()) Kill(g);
     }
 
     public static string Errors() { return string.Join("\n", UnityHost.Exceptions); }

@@ -140,6 +140,6 @@ public class MapTests
     [Fact]
     public void Lormevan_clear_opens_the_next_security_level_and_goes_back_to_the_lobby()
     {
-        ClearsToTheNextLevel("Lormevan", "Dark_Wizard");
+        ClearsToTheNextLevel("Lormevan", "Dark_Wizard", () => BossWorld.KillGuardians(UnityEngine.Object.FindObjectOfType<Pattern_SpawnGuardian>().gameObject));   // his shield drops
     }
 }

@@ -92,6 +92,7 @@ public class DangDangYee : Wizard_Minion
         ai_brain = GetComponent<AIBrain>();
         use_warning_range = GetComponent<Warning_Outline_Use>();
         delay_warning_pool = GameObject.Find("Global_pools").transform.Find("Delay_attack_warning_pool").GetComponent<MMSimpleObjectPooler>();
+        existing_skill_damage = damage;
     }
     private void OnEnable()
     {

@@ -149,7 +149,8 @@ public static partial class Scenes
         Child(go, "Feedbacks");
         var health = go.AddComponent<TopDown_custom_health>();
         health.InitialHealth = hp; health.MaximumHealth = hp; health.CurrentHealth = hp; health.Model = model;
-        go.AddComponent<TopDown_custom_monster>().CharacterType = Character.CharacterTypes.AI;
+        var monster = go.AddComponent<TopDown_custom_monster>(); monster.CharacterType = Character.CharacterTypes.AI;
+        monster.status_effects_parent = StatusEffects(go);   // the status-effect visuals every enemy carries
         go.AddComponent<CharacterMovement>().WalkSpeed = 3f;
         go.AddComponent<CharacterOrientation2D>();
         go.AddComponent<CharacterDash2D>().DashMode = CharacterDash2D.DashModes.Fixed;
@@ -180,7 +181,8 @@ public static partial class Scenes
             go.AddComponent<TopDownController2D>();
             var model = Child(go, "Model"); model.AddComponent<SpriteRenderer>();
             var h = go.AddComponent<TopDown_custom_health>(); h.InitialHealth = 10; h.MaximumHealth = 10; h.Model = model;
-            go.AddComponent<TopDown_custom_monster>().CharacterType = Character.CharacterTypes.AI;
+            var monster = go.AddComponent<TopDown_custom_monster>(); monster.CharacterType = Character.CharacterTypes.AI;
+            monster.status_effects_parent = StatusEffects(go);
             go.AddComponent<CharacterMovement>().WalkSpeed = 2f;
             go.AddComponent<AIBrain>();
             go.AddComponent<PolyNavAgent_with_TopDownEngine>();

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Dorsatra.Roguelike.TopDown_Custom;
-using Kryz.CharacterStats;
 using MoreMountains.Feedbacks;
 using MoreMountains.Tools;
 using MoreMountains.TopDownEngine;
@@ -145,25 +144,6 @@ public static partial class Scenes
         });
     }
 
-    // The howitzer's rocket: lobbed to the aimed point, where it blows up (and may leave fire).
-    static GameObject Rocket(string name)
-    {
-        return UnityHost.Prefab(name, g =>
-        {
-            g.tag = "Normal_attacker"; g.layer = Layer("Projectiles");
-            g.AddComponent<CircleCollider2D>().isTrigger = true;
-            g.AddComponent<Rigidbody2D>().isKinematic = true;
-            var h = g.AddComponent<Health>(); h.MaximumHealth = 1; h.InitialHealth = 1;
-            var pr = g.AddComponent<Howitzer_characters_projectile>();
-            pr.Speed = 5f; pr.LifeTime = 3f; pr.reach_time = 0.5f; pr.flame_damage = new StatVariable();
-            pr.model = Child<Animator>(g, "Model");
-            pr.flame_target_layer = LayerMask.GetMask("Enemies");
-            var d = g.AddComponent<TopDown_Custom_DamageOnTouch>();
-            d.TargetLayerMask = LayerMask.GetMask("Enemies"); d.is_mainWeapon = true;
-            pr.custom_damageOnTouch = d;
-        });
-    }
-
     // The fire left where a flame rocket lands: a zone that puts down a burning patch every tick.
     static GameObject FlameZone(string name)
     {
@@ -175,46 +155,42 @@ public static partial class Scenes
         });
     }
 
+    // The howitzer (Rocket, Weapon_howitzer_new): straight rockets that blow up on the enemy (their fire shown once the flame
+    // upgrades light them, their poolable's die feedback the shark upgrade sets); each reload lets out a gas explosion, whose damage
+    // the gas upgrades raise; the flame upgrades' red and blue fire zones, the shark upgrades' water pool (its sharks shown by level).
     static GameObject HowitzerPrefab()
-    {
-        return MainWeapon<Weapon_howitzer, Rocket_input_changer>("Weapon_howitzer", 4, 0.5f, (g, w) =>
-        {
-            w.AreaSize = new Vector3(4, 4, 0);
-            w.spawn_poses = new[] { new Vector3(0.5f, 0.5f, 0), new Vector3(0.5f, -0.5f, 0) };
-            g.AddComponent<MMSimpleObjectPooler>().GameObjectToPool = Rocket("Rocket");
-            w.zone_pooler = Pool(g, "Zone_pool", Plain("Zone"));
-            w.pointed_rocket_zoon_pooler = Pool(g, "Pointed_zone_pool", Plain("Pointed_zone"));
-            w.gasExplosionPooler = Pool(g, "Gas_pool", Plain("Gas"));
-            w.Normal_rocket_core_1_1_pooler = Pool(g, "Big_rocket_pool", Rocket("Big_rocket"));
-            w.red_fire_rocket_zone_pooler = Pool(g, "Red_zone_pool", FlameZone("Red_flame_zone"));
-            w.blue_fire_rocket_zone_pooler = Pool(g, "Blue_zone_pool", FlameZone("Blue_flame_zone"));
-            w.red_fire_damage_zone_pooler = Pool(g, "Red_damage_pool", Blast("Red_flame_damage", 2f, "Special_dot_attacker", 0.2f));
-            w.blue_fire_damage_zone_pooler = Pool(g, "Blue_damage_pool", Blast("Blue_flame_damage", 2f, "Special_dot_attacker", 0.2f));
-        });
-    }
-
-    // The newer howitzer: straight rockets that blow up on the enemy.
-    static GameObject NewHowitzerPrefab()
     {
         return MainWeapon<Weapon_howitzer_new, Rocket_input_changer>("Weapon_howitzer_new", 4, 0.5f, (g, w) =>
         {
-            var rocket = UnityHost.Prefab("New_rocket", r =>
+            var rocket = UnityHost.Prefab("Rocket", r =>
             {
                 r.tag = "Normal_attacker"; r.layer = Layer("Projectiles");
                 var c = r.AddComponent<CircleCollider2D>(); c.isTrigger = true; c.radius = 0.3f;
                 r.AddComponent<Rigidbody2D>().isKinematic = true;
                 var pr = r.AddComponent<New_howitzer_projectile>();
                 pr.Speed = 200f; pr.LifeTime = 2f; pr.Direction = Vector3.right;
+                pr.basicFireParticle = Child(r, "Fire_particle"); pr.blueFireParticle = Child(r, "Blue_fire_particle");
+                pr.poolable_script = r.AddComponent<Custom_poolable_object>();
+                pr.flame_target_layer = LayerMask.GetMask("Enemies");   // what the water pool pulls in
                 var d = r.AddComponent<TopDown_Custom_DamageOnTouch>();
                 d.TargetLayerMask = LayerMask.GetMask("Enemies"); d.DamageCaused = 70; d.DamageTakenDamageable = 1; d.is_mainWeapon = true;
                 pr.custom_damageOnTouch = d;
                 var h = r.AddComponent<Health>(); h.MaximumHealth = 1; h.InitialHealth = 1;
             });
             g.AddComponent<MMSimpleObjectPooler>().GameObjectToPool = rocket;
-            w.gasExplosionPooler = Pool(g, "Gas_pool", Plain("Gas"));
+            w.gasExplosionPooler = Pool(g, "Gas_pool", Blast("Gas_explosion", 3f, "Special_attacker", 0.3f));
             w.gas_particle = Child(g, "Gas_particle");
             w.red_fire_rocket_zone_pooler = Pool(g, "Red_zone_pool", FlameZone("Red_flame_zone"));
             w.red_fire_damage_zone_pooler = Pool(g, "Red_damage_pool", Blast("Red_flame_damage", 2f, "Special_dot_attacker", 0.2f));
+            w.blue_fire_rocket_zone_pooler = Pool(g, "Blue_zone_pool", FlameZone("Blue_flame_zone"));
+            w.blue_fire_damage_zone_pooler = Pool(g, "Blue_damage_pool", Blast("Blue_flame_damage", 2f, "Special_dot_attacker", 0.2f));
+            w.water_pool_pooler = Pool(g, "Water_pool", UnityHost.Prefab("Water_pool", p =>
+            {
+                p.AddComponent<MMPoolableObject>().LifeTime = 2f;
+                var water = p.AddComponent<Water_pool_script>();
+                water.model = Child(p, "Model"); water.baby = Child(p, "Baby_shark"); water.mommy = Child(p, "Mommy_shark"); water.daddy = Child(p, "Daddy_shark");
+                foreach (var part in new[] { water.model, water.baby, water.mommy, water.daddy }) part.SetActive(false);
+            }), 3);
         });
     }
 
@@ -506,7 +482,6 @@ public static partial class Scenes
         am.weapon_gun = GunPrefab().GetComponent<Weapon>();
         am.weapon_whirlwind = WhirlwindPrefab().GetComponent<Weapon>();
         am.weapon_howitzer = HowitzerPrefab().GetComponent<Weapon>();
-        am.weapon_new_howitzer = NewHowitzerPrefab().GetComponent<Weapon>();
         am.weapon_laser = LaserPrefab().GetComponent<Weapon>();
         am.weapon_sycthe = SlashPrefab<Weapon_scythe>("Weapon_scythe", 35).GetComponent<Weapon>();
         am.weapon_hammer = HammerPrefab().GetComponent<Weapon>();

@@ -650,17 +650,24 @@ public static partial class Scenes
         am.interCepterScarabExplosionPooler = Pool(am.gameObject, "Scarab_blast_pool", AddonShot<MMPoolableObject>("Scarab_blast", 1));
         am.interCepterSmallPoisonFloorPooler = Pool(am.gameObject, "Small_poison_floor_pool", AddonShot<MMPoolableObject>("Small_poison_floor", 1));
 
+        // crush drones: a drone's touch damage hit ends it (its crash), and its death feedback's event calls CrushEvent: from level 3
+        // the small drones fan out from there (the addon's small drone weapon, on the manager's pool, which grows as they are sent)
         var crush = Addon<Addon_drone_core_2_support_crushDrone>(c);
         crush.crushDrone_damage = 50;
         crush.crushDrone_weapon = AddonWeapon(crush.gameObject, "Crush_weapon", AddonShot<CrushDrone>("Crush_drone", 1, g =>
         {
             g.AddComponent<MMPoolableObject>();
             Ship(g);
-            g.AddComponent<TopDown_custom_health>();
-            g.AddComponent<CrushDrone>();
+            var health = g.AddComponent<TopDown_custom_health>(); health.MaximumHealth = 1; health.InitialHealth = 1;
+            g.AddComponent<TopDown_Custom_DamageOnTouch>().DamageTakenDamageable = 1;
+            Child(g, "Feedbacks");
+            DeathFeedback(g, "Crush_event", g.AddComponent<CrushDrone>(), "CrushEvent");
         }), true);
         crush.crushDrone_weapon.Custom_weapon_ObjectPooler.PoolSize = 0;
         crush.crushDrone_weapon._projectileSpawnTransform = crush.crushDrone_weapon.transform;
+        crush.crushSmallDroneWeapon = Hidden(crush.gameObject, "Small_drone_weapon");
+        crush.crushSmallDroneWeapon.Spread = new Vector3(0, 0, 120);
+        am.smallCrushDronePooler = Pool(am.gameObject, "Small_crush_drones", AddonShot<TopDown_custom_projectile>("Small_crush_drone", 40, Flying), 0);
 
         var legend = Addon<Addon_drone_core_2_legend>(c);
         var ship = Child(legend.gameObject, "Battle_cruiser");

@@ -1,3 +1,4 @@
+using System.Linq;
 using Dorsatra.Roguelike.TopDown_Custom;
 using MoreMountains.TopDownEngine;
 using UnityEngine;
@@ -57,6 +58,13 @@ public class AddonDroneTests
         UnityHost.RunUntil(() => third.CurrentHealth < third.MaximumHealth, 8f);   // their turns are random: a wave may miss
         Assert.True(third.CurrentHealth < third.MaximumHealth, "crush " + third.CurrentHealth);
         Assert.Equal(0, (third.MaximumHealth - third.CurrentHealth) % crush.crushDrone_damage);
+        // its level 3 (the branch ADR_053): a crush drone's crash lets out its small drones where it crashed
+        AddonSupport.Take(Addon_type.Drone, "ADR_053");
+        var small = AddonSupport.Addons.smallCrushDronePooler.PooledGameObjects;
+        UnityHost.RunUntil(() => small.Count(d => d.activeSelf) >= crush.level_3_smallDroneAmounts, 8f);
+        AddonSupport.NoErrors();
+        Assert.Equal(crush.level_3_smallDroneAmounts, small.Count(d => d.activeSelf));
+        Assert.All(small.Where(d => d.activeSelf), d => Assert.True(Vector3.Distance(d.transform.position, third.transform.position) < 3f));
 
         // spider mines: each dash drops a mine by the player, which blows up the enemy beside it
         Run("ADR_071");

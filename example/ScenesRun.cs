@@ -27,13 +27,14 @@ public static partial class Scenes
         var cam = MainCamera();
         cam.gameObject.AddComponent<Cinemachine.CinemachineBrain>();
         new GameObject("CM vcam").AddComponent<Cinemachine.CinemachineVirtualCamera>();
+        var managers = new GameObject("Managers");
+        Child<Roguelike_gameManager>(managers, "GameManager");   // awake before the pools: a pooled relic's OnEnable reads GameManager.Instance
         var pools = new GameObject("Global_pools");
         Pooler(pools, "Spawn_warning_pool", UnityHost.Prefab("Spawn_warning", w => w.AddComponent<MMPoolableObject>()), 5);
         Pooler(pools, "random_single_relic_pooler", SingleRelicPrefab(), 2);
         Pooler(pools, "SoulcodeGroundAxeHitPool", UnityHost.Prefab("SoulcodeGroundAxeHit"), 2);
         EnemyPools(pools);
 
-        var managers = new GameObject("Managers");
         var gui = new GameObject("UI");
         Child<UnityEngine.EventSystems.EventSystem>(gui, "EventSystem");
         Child(gui, "Relic_canvas");
@@ -50,7 +51,6 @@ public static partial class Scenes
         }), 5).GetComponent<MMSimpleObjectPooler>();
         Wire(dim);
         Wire(Child<Damage_ui_manager>(gui, "Damage_ui_manager").GetComponent<Damage_ui_manager>());
-        Child<Roguelike_gameManager>(managers, "GameManager");
         var lm = Child<LevelManager>(managers, "LevelManager").GetComponent<LevelManager>();
         var slm = Wire(Child<Security_level_manager>(managers, "Security_level_manager").GetComponent<Security_level_manager>());
         slm.current_map = map;

@@ -168,6 +168,15 @@ public class FlowLobbyTests
             UnityHost.Step(2);
             Assert.Equal(scene, SceneManager.GetActiveScene().name);
         }
+        // a fresh save: the title's Start enters Parasol (the tutorial); its Title button reaches a title that runs and starts again
+        var fresh = Session.BootTitle(TestWorld.Reset());
+        Session.PressStart(fresh, "Parasol");
+        Press("Title", "Title_scene");
+        fresh = Object.FindObjectOfType<Infinite_title_manager>();
+        UnityHost.RunUntil(() => fresh.titleScreen.activeSelf, 10f);
+        Assert.Equal(1f, Time.timeScale);
+        Session.PressStart(fresh, "Parasol");
+        Assert.Equal("Parasol", SceneManager.GetActiveScene().name);
         var first = TestWorld.Run(data: () => ES3.Save<int>("Ethereum", 300));
         Press("Restart", "Parasol");
         Assert.NotSame(first, Infinity_mode_game_manager.instance);   // the same map anew

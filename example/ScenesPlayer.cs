@@ -186,11 +186,16 @@ public static partial class Scenes
             w.blue_fire_damage_zone_pooler = Pool(g, "Blue_damage_pool", Blast("Blue_flame_damage", 2f, "Special_dot_attacker", 0.2f));
             w.water_pool_pooler = Pool(g, "Water_pool", UnityHost.Prefab("Water_pool", p =>
             {
-                p.AddComponent<MMPoolableObject>().LifeTime = 2f;
+                p.AddComponent<MMPoolableObject>();
                 var water = p.AddComponent<Water_pool_script>();
                 water.model = Child(p, "Model"); water.baby = Child(p, "Baby_shark"); water.mommy = Child(p, "Mommy_shark"); water.daddy = Child(p, "Daddy_shark");
                 foreach (var part in new[] { water.model, water.baby, water.mommy, water.daddy }) part.SetActive(false);
+                // its clip (Shark_script's events): the shark bites once the pull is done, then the water goes off
+                p.AddComponent<Shark_script>();
+                var bite = p.AddComponent<Clip_event>(); bite.at = 1f; bite.call = "Shark_DamageZone_on";
+                var off = p.AddComponent<Clip_event>(); off.at = 2f; off.call = "Turn_off_Water";
             }), 3);
+            w.sc_fire_gas_explosion_pooler = Pool(g, "Fire_gas_pool", Blast("Fire_gas_explosion", 3f, "Special_attacker", 0.3f));   // the fire rocket soul code's gas
         });
     }
 
@@ -482,6 +487,7 @@ public static partial class Scenes
         am.weapon_gun = GunPrefab().GetComponent<Weapon>();
         am.weapon_whirlwind = WhirlwindPrefab().GetComponent<Weapon>();
         am.weapon_howitzer = HowitzerPrefab().GetComponent<Weapon>();
+        am.shark_explosion_pooler = Pool(am.gameObject, "Shark_explosion_pool", Blast("Shark_explosion", 2f, "Special_attacker", 0.3f), 3);   // the howitzer's shark bite
         am.weapon_laser = LaserPrefab().GetComponent<Weapon>();
         am.weapon_sycthe = SlashPrefab<Weapon_scythe>("Weapon_scythe", 35).GetComponent<Weapon>();
         am.weapon_hammer = HammerPrefab().GetComponent<Weapon>();
@@ -491,4 +497,13 @@ public static partial class Scenes
         var input = UnityEngine.Object.FindObjectOfType<InputManager>();
         if (input != null && input.GetComponent<Camera>() == null) Child<Canvas>(input.gameObject.AddComponent<Camera>().gameObject, "Canvas");
     }
+}
+
+// A prefab's animator clip, played as its object shows (its default state in the editor's assets): the event's call on the object
+// at its time; the clip stops with the object.
+public class Clip_event : MonoBehaviour
+{
+    public float at; public string call;
+    void OnEnable() { StartCoroutine(Play()); }
+    System.Collections.IEnumerator Play() { yield return new WaitForSeconds(at); SendMessage(call); }
 }

@@ -150,8 +150,36 @@ public static partial class Scenes
         return UnityHost.Prefab(name, g =>
         {
             g.AddComponent<MMPoolableObject>().LifeTime = 3f;
-            var z = g.AddComponent<Damage_on_cooltime>();
-            z.tick = 0.5f; z.DamageCaused = 7; z.damage_zone = new Vector3(4, 0, 0);
+            Zone(g, 0.5f).DamageCaused = 7;
+        });
+    }
+
+    // A damage zone 4 wide that hurts the enemies in it every tick (the flame zones, the copy drones' whirlwind).
+    static Damage_on_cooltime Zone(GameObject g, float tick)
+    {
+        var z = g.AddComponent<Damage_on_cooltime>();
+        z.tick = tick; z.damage_zone = new Vector3(4, 0, 0);
+        return z;
+    }
+
+    // A howitzer rocket (the howitzer's and the drone legend's copy rockets): it flies straight and blows up on the enemy.
+    static GameObject Rocket(string name)
+    {
+        return UnityHost.Prefab(name, r =>
+        {
+            r.tag = "Normal_attacker"; r.layer = Layer("Projectiles");
+            var c = r.AddComponent<CircleCollider2D>(); c.isTrigger = true; c.radius = 0.3f;
+            r.AddComponent<Rigidbody2D>().isKinematic = true;
+            var pr = r.AddComponent<New_howitzer_projectile>();
+            pr.Speed = 200f; pr.LifeTime = 2f; pr.Direction = Vector3.right;
+            pr.basicFireParticle = Child(r, "Fire_particle"); pr.blueFireParticle = Child(r, "Blue_fire_particle");
+            pr.poolable_script = r.AddComponent<Custom_poolable_object>();
+            pr.flame_target_layer = LayerMask.GetMask("Enemies");   // what the water pool pulls in
+            var d = r.AddComponent<TopDown_Custom_DamageOnTouch>();
+            d.TargetLayerMask = LayerMask.GetMask("Enemies"); d.DamageCaused = 70; d.DamageTakenDamageable = 1; d.is_mainWeapon = true;
+            d.is_block_same_enemy_hitted = true;   // one hit on the enemy it blows up on
+            pr.custom_damageOnTouch = d;
+            var h = r.AddComponent<Health>(); h.MaximumHealth = 1; h.InitialHealth = 1;
         });
     }
 
@@ -162,22 +190,7 @@ public static partial class Scenes
     {
         return MainWeapon<Weapon_howitzer_new, Rocket_input_changer>("Weapon_howitzer_new", 4, 0.5f, (g, w) =>
         {
-            var rocket = UnityHost.Prefab("Rocket", r =>
-            {
-                r.tag = "Normal_attacker"; r.layer = Layer("Projectiles");
-                var c = r.AddComponent<CircleCollider2D>(); c.isTrigger = true; c.radius = 0.3f;
-                r.AddComponent<Rigidbody2D>().isKinematic = true;
-                var pr = r.AddComponent<New_howitzer_projectile>();
-                pr.Speed = 200f; pr.LifeTime = 2f; pr.Direction = Vector3.right;
-                pr.basicFireParticle = Child(r, "Fire_particle"); pr.blueFireParticle = Child(r, "Blue_fire_particle");
-                pr.poolable_script = r.AddComponent<Custom_poolable_object>();
-                pr.flame_target_layer = LayerMask.GetMask("Enemies");   // what the water pool pulls in
-                var d = r.AddComponent<TopDown_Custom_DamageOnTouch>();
-                d.TargetLayerMask = LayerMask.GetMask("Enemies"); d.DamageCaused = 70; d.DamageTakenDamageable = 1; d.is_mainWeapon = true;
-                pr.custom_damageOnTouch = d;
-                var h = r.AddComponent<Health>(); h.MaximumHealth = 1; h.InitialHealth = 1;
-            });
-            g.AddComponent<MMSimpleObjectPooler>().GameObjectToPool = rocket;
+            g.AddComponent<MMSimpleObjectPooler>().GameObjectToPool = Rocket("Rocket");
             w.gasExplosionPooler = Pool(g, "Gas_pool", Blast("Gas_explosion", 3f, "Special_attacker", 0.3f));
             w.gas_particle = Child(g, "Gas_particle");
             w.red_fire_rocket_zone_pooler = Pool(g, "Red_zone_pool", FlameZone("Red_flame_zone"));
@@ -332,6 +345,7 @@ public static partial class Scenes
             w.turret_loop_3_hammer_damage = 10;   // what the slam's damage upgrade (WHA_148) adds to hammer_damage
             w.max_turret_num = 3;
             w.turret_physical_projectile_amounts = 1; w.turret_physical_projectile_damage = 9;
+            w.turret_physical_spike_projectile_damage = 20;   // the spike shots (the spike upgrades', and the copy drones' turrets a share of it)
             w.spike_duration_time = 1f; w.elemental_wave_damage = 12;
             w.elemental_wave_pooler = Pool(g, "Wave_pool", Blast("Elemental_wave", 3f, "Special_attacker", 0.3f));
             w.lightning_wave_pooler = Pool(g, "Lightning_wave_pool", Blast("Lightning_wave", 1.5f, "Special_attacker", 0.3f));

@@ -562,11 +562,38 @@ public static partial class Scenes
         return ai;
     }
 
-    static Custom_weapon Hidden(GameObject parent, string name)
+    static Custom_weapon Hidden(GameObject parent, string name) { return Hidden<Custom_weapon>(parent, name); }
+
+    static T Hidden<T>(GameObject parent, string name) where T : Component
     {
         var gun = Child(parent, name);
         gun.SetActive(false);
-        return gun.AddComponent<Custom_weapon>();
+        return gun.AddComponent<T>();
+    }
+
+    // What the drone legend brings out on a copy drone for the main weapon in hand (the gun's copy guns are beside the ice guns):
+    // the rocket launcher (two hatches, on the manager's copy rocket pool), the whirlwind's zone with the helicopter model it
+    // flies as (free of its slot, on its own flight), the laser (its beam), the hammer's turret (its shoot position).
+    static void CopyWeapons(CopyDrone drone)
+    {
+        var d = drone.gameObject;
+        var launcher = Hidden<RocketLauncherCopyWeapon>(d, "Copy_rocket_launcher");
+        drone.copyRocketLauncher = launcher;
+        launcher.spawnTransform = new[] { PointAt(launcher.gameObject, "Left", new Vector3(0, 0.3f, 0)).transform, PointAt(launcher.gameObject, "Right", new Vector3(0, -0.3f, 0)).transform };
+        launcher.shootFeedbacks = new[] { Piece<MoreMountains.Feedbacks.MMFeedbacks>(launcher.gameObject, "Left_fx"), Piece<MoreMountains.Feedbacks.MMFeedbacks>(launcher.gameObject, "Right_fx") };
+        drone.copyWhirlwind = Child(d, "Copy_whirlwind");
+        drone.copyWhirlwind.SetActive(false);
+        Zone(drone.copyWhirlwind, 0.25f);
+        drone.helicopter_model = Child(d, "Helicopter_model");
+        drone.helicopter_model.SetActive(false);
+        Ship(d);
+        var laser = drone.laserCustomWeapon = Hidden<LaserCopyWeapon>(d, "Copy_laser");
+        laser.FirePoint = Child(laser.gameObject, "FirePoint");
+        laser.LaserObject = Child(laser.FirePoint, "Beam");
+        laser.LaserScript = laser.LaserObject.AddComponent<Hovl_Laser>();
+        laser.LaserObject.SetActive(false);
+        var turret = drone.turret_copy_weapon = Hidden<Turret_copy_weapon>(d, "Copy_turret");
+        turret.shoot_pos = turret.transform;
     }
 
     // Drones: copy drones, the elite missile drone, the mothership and its intercepters, crush drones, spider mines, the drone
@@ -592,10 +619,12 @@ public static partial class Scenes
             drone.ice_guns[0]._projectileSpawnTransform = drone.ice_guns[0].transform;
             drone.ice_gunsParticles = new[] { Child(d, "Ice_gun_particle") };
             drone.ice_gunsParticles[0].SetActive(false);
+            CopyWeapons(drone);
             copy.allCopyDrones.Add(drone);
         }
         am.copyDroneBulletPooler = Pool(am.gameObject, "Copy_drone_bullets", AddonShot<TopDown_custom_projectile>("Copy_drone_bullet", 20, Flying));
-        Addon<Addon_drone_core_1_legend>(c);
+        Addon<Addon_drone_core_1_legend>(c).copyDamagePercentage = 70;
+        am.copyRocketPooler = Pool(am.gameObject, "Copy_rockets", Rocket("Copy_rocket"));
 
         var elite = Addon<Addon_drone_core_1_support_eliteDrone>(c);
         elite.elite_homingMissile_damage = 10;

@@ -16,27 +16,6 @@ public class AddonMoreDuoTests
     static TopDown_custom_health chained;
     static Addon_manager Am { get { return AddonSupport.Addons; } }
 
-    // A shot of the duo's (by name) just out of its source flies on into an enemy placed a few units off in its way: its hit's damage.
-    static int Struck(string shot, Func<Vector3> source, Action fire = null)
-    {
-        fire?.Invoke();
-        MoreMountains.TopDownEngine.Projectile p = null;
-        for (int i = 0; i < 300 && p == null; i++)
-        {
-            UnityHost.Step(1);
-            p = UnityEngine.Object.FindObjectsOfType<MoreMountains.TopDownEngine.Projectile>().FirstOrDefault(x => x.name.StartsWith(shot) && Vector3.Distance(x.transform.position, source()) < 1f);
-        }
-        var foe = AddonSupport.Foe(p.transform.position + p.Direction * 3);
-        int dealt = 0;
-        foe.OnHit += () =>
-        {
-            foreach (var t in UnityEngine.Object.FindObjectsOfType<TopDown_Custom_DamageOnTouch>())
-                if (dealt == 0 && t.name.StartsWith(shot) && t.current_bullet_hitted_target == foe.gameObject) dealt = foe.LastDamage;
-        };
-        UnityHost.Run(0.4f);
-        return dealt;
-    }
-
     // The bomb (by name) thrown from the player lands by the enemy, or the mushroom is set down; the player's hit breaks it, and
     // what its explosion lets out strikes an enemy placed a few units from it: that enemy's wounds.
     static int Blown(string name, Action throwing, float off = 3)
@@ -102,7 +81,7 @@ public class AddonMoreDuoTests
             new Duo { Id = "ADU_046", First = Addon_type.Bolt, Second = Addon_type.Poison,
                 FirstLine = new[] { "ABO_011", "ABO_012", "ABO_014" }, SecondLine = new[] { "APO_021", "APO_022", "APO_024" },
                 Probe = () => Am.poison_dart_weapon.Custom_weapon_ObjectPooler == Am.electricDartPooler && Am.addon_Poison_Core_1_Support_Poison_Dart.get_electricDart
-                    ? Struck("Electric_dart", () => AddonSupport.Player.transform.position, () =>
+                    ? AddonSupport.Struck("Electric_dart", () => AddonSupport.Player.transform.position, () =>
                     {
                         for (int i = 0; i < Am.addon_Poison_Core_1_Support_Poison_Dart.shoot_count; i++) Roguelike_character_event.Trigger(Roguelike_character_event_type.Attack_start);
                     }) : -1,
@@ -166,7 +145,7 @@ public class AddonMoreDuoTests
                     int n = 0;
                     foreach (var d in Am.addon_Drone_Core_1_CopyDrone.allCopyDrones) if (d.IceModel.activeSelf && !d.originModel.activeSelf && d.ice_guns[0].gameObject.activeSelf) n++;
                     var gun = Am.addon_Drone_Core_1_CopyDrone.allCopyDrones[0].ice_guns[0].transform;
-                    return n + (n > 0 && Struck("Drone_ice_beam", () => gun.position) == 15 ? 1 : 0);
+                    return n + (n > 0 && AddonSupport.Struck("Drone_ice_beam", () => gun.position) == 15 ? 1 : 0);
                 },
                 Expect = v => v + 3 },
             // critical + drone, Whipping: a chain runs from the elite drone to the player and cuts the enemy on it
@@ -212,7 +191,7 @@ public class AddonMoreDuoTests
                         foreach (var b in UnityEngine.Object.FindObjectsOfType<LightningBolt2D>())
                             struck |= b.endPoint == chained.transform.position && Vector3.Distance(b.startPoint, duo.maverick.transform.position) < 1f;
                     }
-                    return struck && Struck("Maverick_bullet", () => duo.maverick.transform.position) == duo.maverick_normalMissile_damage ? 1 : 0;
+                    return struck && AddonSupport.Struck("Maverick_bullet", () => duo.maverick.transform.position) == duo.maverick_normalMissile_damage ? 1 : 0;
                 },
                 Expect = v => v + 1 },
             // poison + drone, Poison Scarab: three more intercepters per mothership

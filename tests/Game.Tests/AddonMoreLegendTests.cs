@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Dorsatra.Roguelike.TopDown_Custom;
 using MoreMountains.TopDownEngine;
 using UnityEngine;
@@ -8,12 +9,13 @@ public class AddonMoreLegendTests
 {
     class Legend
     {
-        public string Id; public Addon_type Type; public string[] Lines;
+        public string Id; public Addon_type Type; public string[] Lines; public string Weapon;
         public Func<float> Probe; public Action Act; public Func<float, float> Expect;
     }
 
     static Addon_manager Am { get { return AddonSupport.Addons; } }
     static int novas;
+    static string[] droneLines = { "ADR_011", "ADR_012", "ADR_014", "ADR_021", "ADR_022", "ADR_024" };
     static TopDown_custom_health bystander;
 
     static Legend[] Legends()
@@ -40,8 +42,40 @@ public class AddonMoreLegendTests
             new Legend { Id = "AIC_065", Type = Addon_type.Ice, Lines = new[] { "AIC_047", "AIC_042", "AIC_044", "AIC_051", "AIC_052", "AIC_054" },
                 Probe = () => TopDown_custom_myCharacter.character_status_base.skill_cost_bonus.Value, Expect = v => v + 2 },
             // drone legend 1: with the gauntlet in hand, every copy drone brings out its copy guns
-            new Legend { Id = "ADR_035", Type = Addon_type.Drone, Lines = new[] { "ADR_011", "ADR_012", "ADR_014", "ADR_021", "ADR_022", "ADR_024" },
-                Probe = () => { int n = 0; foreach (var d in Am.addon_Drone_Core_1_CopyDrone.allCopyDrones) if (d.copyGuns[0].gameObject.activeSelf) n++; return n; }, Expect = v => v + 2 },
+            new Legend { Id = "ADR_035", Type = Addon_type.Drone, Lines = droneLines,
+                Probe = () => Copies(d => d.copyGuns[0].gameObject.activeSelf), Expect = v => v + 2 },
+            // in a rocket run, its rocket launchers, whose rockets strike an enemy for their share of the rocket's damage
+            new Legend { Id = "ADR_035", Type = Addon_type.Drone, Lines = droneLines, Weapon = "Rocket",
+                Probe = () =>
+                {
+                    int n = Copies(d => d.copyRocketLauncher.gameObject.activeSelf);
+                    return n + (n > 0 && AddonSupport.Struck("Copy_rocket", () => FirstDrone.copyRocketLauncher.transform.position) == Am.addon_drone_core_1_legend.copyRocketDamage ? 1 : 0);
+                },
+                Expect = v => v + 3 },
+            // in a whirlwind run, the copy drones fly off on their own as helicopters spinning their zone, which cuts the enemy in it
+            new Legend { Id = "ADR_035", Type = Addon_type.Drone, Lines = droneLines, Weapon = "Dual Sword",
+                Probe = () =>
+                {
+                    int n = Copies(d => d.copyWhirlwind.activeSelf && d.helicopter_model.activeSelf && !d.originModel.activeSelf);
+                    return n + (n > 0 && Dealt(FirstDrone.copyWhirlwind.transform.position, Am.addon_drone_core_1_legend.copy_whirlwind_damage) ? 1 : 0);
+                },
+                Expect = v => v + 3 },
+            // in a laser run, their lasers, whose beams burn an enemy ahead for their share of the laser's damage
+            new Legend { Id = "ADR_035", Type = Addon_type.Drone, Lines = droneLines, Weapon = "Laser",
+                Probe = () =>
+                {
+                    int n = Copies(d => d.laserCustomWeapon.gameObject.activeSelf);
+                    return n + (n > 0 && Dealt(FirstDrone.transform.position + new Vector3(3, 0, 0), Am.addon_drone_core_1_legend.copy_laser_damage) ? 1 : 0);
+                },
+                Expect = v => v + 3 },
+            // in a hammer run, their turrets, whose spikes strike an enemy (the turrets pick theirs at random) for their share of the turret spike's damage
+            new Legend { Id = "ADR_035", Type = Addon_type.Drone, Lines = droneLines, Weapon = "Hammer",
+                Probe = () =>
+                {
+                    int n = Copies(d => d.turret_copy_weapon.gameObject.activeSelf);
+                    return n + (n > 0 && Dealt(new Vector3(2, -4, 0), Am.addon_drone_core_1_legend.copy_turret_damage) ? 1 : 0);
+                },
+                Expect = v => v + 3 },
             // chain lightning evolution: chain lightning hits harder, thunder strikes more targets
             new Legend { Id = "ABO_035", Type = Addon_type.Bolt, Lines = new[] { "ABO_011", "ABO_012", "ABO_014", "ABO_021", "ABO_022", "ABO_024" },
                 Probe = () => Am.addon_bolt_core_1_chain_lightning.bolt_damage, Expect = v => v + 20 },
@@ -75,13 +109,26 @@ public class AddonMoreLegendTests
         };
     }
 
+    static CopyDrone FirstDrone { get { return Am.addon_Drone_Core_1_CopyDrone.allCopyDrones[0]; } }
+    static int Copies(Func<CopyDrone, bool> on) { return Am.addon_Drone_Core_1_CopyDrone.allCopyDrones.Count(on); }
+
+    // An enemy placed at a spot: whether a hit of the given damage lands on it within a few seconds.
+    static bool Dealt(Vector3 at, int damage)
+    {
+        var foe = AddonSupport.Foe(at);
+        bool hit = false;
+        foe.OnHit += () => hit |= foe.LastDamage == damage;
+        UnityHost.RunUntil(() => hit, 3f);
+        return hit && damage > 0;
+    }
+
     [Fact]
     public void Each_element_legend_unlocks_once_both_core_lines_reach_level_4_and_does_its_effect()
     {
         foreach (var legend in Legends())
         {
             bystander = null;
-            AddonSupport.World();
+            AddonSupport.World(legend.Weapon == null ? null : TestWorld.Run(data: () => ES3.Save("Equip_weapon", legend.Weapon)));
             AddonSupport.Foe(new Vector3(1, 0, 0));
             var available = AddonSupport.Available(legend.Type);
             for (int i = 0; i < legend.Lines.Length; i++)
@@ -101,7 +148,8 @@ public class AddonMoreLegendTests
             Assert.True(UnityHost.Exceptions.Count == 0, legend.Id + ": " + AddonSupport.Errors());
             Assert.True(ES3.Load<bool>(legend.Id), legend.Id);
             Assert.DoesNotContain(legend.Id, available);
-            Assert.True(legend.Expect(before) == legend.Probe(), legend.Id + ": " + before + " -> " + legend.Probe());
+            float after = legend.Probe();
+            Assert.True(legend.Expect(before) == after, legend.Id + " " + legend.Weapon + ": " + before + " -> " + after);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Dorsatra.Roguelike.TopDown_Custom;
 using MoreMountains.TopDownEngine;
 using UnityEngine;
@@ -112,6 +113,27 @@ public static class AddonSupport
     public static string Errors()
     {
         return string.Join("\n", UnityHost.Exceptions.ConvertAll(e => e.ToString()));
+    }
+
+    // A shot (by name) just out of its source flies on into an enemy placed a few units off in its way: its hit's damage.
+    public static int Struck(string shot, Func<Vector3> source, Action fire = null)
+    {
+        fire?.Invoke();
+        MoreMountains.TopDownEngine.Projectile p = null;
+        for (int i = 0; i < 300 && p == null; i++)
+        {
+            UnityHost.Step(1);
+            p = UnityEngine.Object.FindObjectsOfType<MoreMountains.TopDownEngine.Projectile>().FirstOrDefault(x => x.name.StartsWith(shot) && Vector3.Distance(x.transform.position, source()) < 1f);
+        }
+        var foe = AddonSupport.Foe(p.transform.position + p.Direction * 3);
+        int dealt = 0;
+        foe.OnHit += () =>
+        {
+            foreach (var t in UnityEngine.Object.FindObjectsOfType<TopDown_Custom_DamageOnTouch>())
+                if (dealt == 0 && t.name.StartsWith(shot) && t.current_bullet_hitted_target == foe.gameObject) dealt = foe.LastDamage;
+        };
+        UnityHost.Run(0.4f);
+        return dealt;
     }
 
     // One of the map's enemies placed at a spot for the case, standing still and harmless (its brain, controller and touch off), with the given health.

@@ -624,7 +624,7 @@ public static partial class Scenes
         }
         am.copyDroneBulletPooler = Pool(am.gameObject, "Copy_drone_bullets", AddonShot<TopDown_custom_projectile>("Copy_drone_bullet", 20, Flying));
         Addon<Addon_drone_core_1_legend>(c).copyDamagePercentage = 70;
-        am.copyRocketPooler = Pool(am.gameObject, "Copy_rockets", Rocket("Copy_rocket"));
+        am.copyRocketPooler = Pool(am.gameObject, "Copy_rockets", Rocket("Copy_rocket"), 0);   // grows as the copy drones fire
 
         var elite = Addon<Addon_drone_core_1_support_eliteDrone>(c);
         elite.elite_homingMissile_damage = 10;

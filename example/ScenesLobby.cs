@@ -60,6 +60,7 @@ public static partial class Scenes
         // the physics laser soul code's bombs, dropped on the beam's hit
         scm.physics_laser_bomb_explosion_pooler = Pool(scm.gameObject, "Physics_laser_bomb_explosion_pool", Blast("Physics_laser_bomb_explosion"));
         scm.physics_laser_bomb_pooler = Pool(scm.gameObject, "Physics_laser_bomb_pool", Shell("Physics_laser_bomb"));
+        scm.sc_water_pooler = Pool(scm.gameObject, "SC_water_pool", WaterPool(), 3);   // the shark rocket soul code's waters spilled round a landing
         var pairs = new[] {
             "SAP_01:ACR_041", "SAP_07:ACR_051", "SAE_07:ACR_011", "SAE_08:ACR_021",
             "SAE_05:ABO_011", "SAE_06:ABO_021", "SAS_02:ABO_041", "SAS_01:ABO_051",

@@ -180,6 +180,7 @@ public static partial class Scenes
             d.is_block_same_enemy_hitted = true;   // one hit on the enemy it blows up on
             pr.custom_damageOnTouch = d;
             var h = r.AddComponent<Health>(); h.MaximumHealth = 1; h.InitialHealth = 1;
+            h.DelayBeforeDestruction = 0.3f;   // its blast's time: what the landing starts on it (the soul code's waters) plays out
         });
     }
 
@@ -197,18 +198,24 @@ public static partial class Scenes
             w.red_fire_damage_zone_pooler = Pool(g, "Red_damage_pool", Blast("Red_flame_damage", 2f, "Special_dot_attacker", 0.2f));
             w.blue_fire_rocket_zone_pooler = Pool(g, "Blue_zone_pool", FlameZone("Blue_flame_zone"));
             w.blue_fire_damage_zone_pooler = Pool(g, "Blue_damage_pool", Blast("Blue_flame_damage", 2f, "Special_dot_attacker", 0.2f));
-            w.water_pool_pooler = Pool(g, "Water_pool", UnityHost.Prefab("Water_pool", p =>
-            {
-                p.AddComponent<MMPoolableObject>();
-                var water = p.AddComponent<Water_pool_script>();
-                water.model = Child(p, "Model"); water.baby = Child(p, "Baby_shark"); water.mommy = Child(p, "Mommy_shark"); water.daddy = Child(p, "Daddy_shark");
-                foreach (var part in new[] { water.model, water.baby, water.mommy, water.daddy }) part.SetActive(false);
-                // its clip (Shark_script's events): the shark bites once the pull is done, then the water goes off
-                p.AddComponent<Shark_script>();
-                var bite = p.AddComponent<Clip_event>(); bite.at = 1f; bite.call = "Shark_DamageZone_on";
-                var off = p.AddComponent<Clip_event>(); off.at = 2f; off.call = "Turn_off_Water";
-            }), 3);
+            w.water_pool_pooler = Pool(g, "Water_pool", WaterPool(), 3);
             w.sc_fire_gas_explosion_pooler = Pool(g, "Fire_gas_pool", Blast("Fire_gas_explosion", 3f, "Special_attacker", 0.3f));   // the fire rocket soul code's gas
+        });
+    }
+
+    // The howitzer's water pool (the shark upgrades' and the shark rocket soul code's): it pulls enemies in, and its clip
+    // (Shark_script's events) has the shark bite once the pull is done, then the water go off.
+    static GameObject WaterPool()
+    {
+        return UnityHost.Prefab("Water_pool", p =>
+        {
+            p.AddComponent<MMPoolableObject>();
+            var water = p.AddComponent<Water_pool_script>();
+            water.model = Child(p, "Model"); water.baby = Child(p, "Baby_shark"); water.mommy = Child(p, "Mommy_shark"); water.daddy = Child(p, "Daddy_shark");
+            foreach (var part in new[] { water.model, water.baby, water.mommy, water.daddy }) part.SetActive(false);
+            p.AddComponent<Shark_script>();
+            var bite = p.AddComponent<Clip_event>(); bite.at = 1f; bite.call = "Shark_DamageZone_on";
+            var off = p.AddComponent<Clip_event>(); off.at = 2f; off.call = "Turn_off_Water";
         });
     }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Dorsatra.Roguelike.TopDown_Custom;
 using UnityEngine;
 using Xunit;
@@ -49,6 +50,7 @@ public class WeaponHowitzerTests
         Assert.Equal(70 + howitzer.baby_shark_damage, before - enemy.CurrentHealth);
         UnityHost.Run(1f);
         Assert.DoesNotContain(howitzer.water_pool_pooler.PooledGameObjects, w => w.activeSelf);
+
         PlayerRun.NoErrors();
     }
 
@@ -74,6 +76,24 @@ public class WeaponHowitzerTests
         PlayerRun.Shoot(false);
         Assert.Contains(howitzer.sc_fire_gas_explosion_pooler.PooledGameObjects, g => g.activeSelf);
         Assert.DoesNotContain(howitzer.gasExplosionPooler.PooledGameObjects, g => g.activeSelf);
+        PlayerRun.NoErrors();
+    }
+
+    // The shark rocket soul code (SWR_03) equipped: it grants the water pool (WRO_071), and each landing also spills the soul code's
+    // waters round the rocket.
+    [Fact]
+    public void The_shark_rocket_soul_code_spills_its_waters_where_the_rocket_lands()
+    {
+        var howitzer = PlayerRun.Enter<Weapon_howitzer_new>("Rocket");
+        ES3.Save<List<string>>("Equiped_soul_codes", new List<string> { "SWR_03" });
+        SoulCodeManager.Instance.Start();
+        UnityHost.Step(3);
+        Assert.True(SoulCodeManager.Instance.is_shark_rocket && howitzer.is_Shark_rocket_core_3_1);
+        PlayerRun.AimAt(PlayerRun.Enemy(new Vector3(5, 0, 0)).transform.position);
+        UnityHost.Step(2);
+        PlayerRun.Shoot(true); UnityHost.Step(3); PlayerRun.Shoot(false);
+        UnityHost.Run(1f);
+        Assert.Equal(SoulCodeManager.Instance.sc_water_pool_amounts, SoulCodeManager.Instance.sc_water_pooler.PooledGameObjects.Count(w => w.activeSelf));
         PlayerRun.NoErrors();
     }
 

@@ -59,10 +59,7 @@ public class WeaponHowitzerTests
     [Fact]
     public void The_fire_rocket_soul_code_lights_the_rocket_and_its_reload_lets_out_fire_gas()
     {
-        var howitzer = PlayerRun.Enter<Weapon_howitzer_new>("Rocket");
-        ES3.Save<List<string>>("Equiped_soul_codes", new List<string> { "SWR_02" });
-        SoulCodeManager.Instance.Start();
-        UnityHost.Step(3);
+        var howitzer = RocketRunWith("SWR_02");
         Assert.True(SoulCodeManager.Instance.is_fire_rocket && howitzer._is_Flame_rocket_core_2_1);
         Take("WRO_042");   // the red flame: the rocket's fire floor
         var enemy = PlayerRun.Enemy(new Vector3(5, 0, 0));
@@ -84,10 +81,7 @@ public class WeaponHowitzerTests
     [Fact]
     public void The_shark_rocket_soul_code_spills_its_waters_where_the_rocket_lands()
     {
-        var howitzer = PlayerRun.Enter<Weapon_howitzer_new>("Rocket");
-        ES3.Save<List<string>>("Equiped_soul_codes", new List<string> { "SWR_03" });
-        SoulCodeManager.Instance.Start();
-        UnityHost.Step(3);
+        var howitzer = RocketRunWith("SWR_03");
         Assert.True(SoulCodeManager.Instance.is_shark_rocket && howitzer.is_Shark_rocket_core_3_1);
         PlayerRun.AimAt(PlayerRun.Enemy(new Vector3(5, 0, 0)).transform.position);
         UnityHost.Step(2);
@@ -95,6 +89,16 @@ public class WeaponHowitzerTests
         UnityHost.Run(1f);
         Assert.Equal(SoulCodeManager.Instance.sc_water_pool_amounts, SoulCodeManager.Instance.sc_water_pooler.PooledGameObjects.Count(w => w.activeSelf));
         PlayerRun.NoErrors();
+    }
+
+    // A rocket run whose loadout holds the soul code (its run's soul codes set anew, as at the run's start).
+    static Weapon_howitzer_new RocketRunWith(string code)
+    {
+        var howitzer = PlayerRun.Enter<Weapon_howitzer_new>("Rocket");
+        ES3.Save<List<string>>("Equiped_soul_codes", new List<string> { code });
+        SoulCodeManager.Instance.Start();
+        UnityHost.Step(3);
+        return howitzer;
     }
 
     // Each upgrade on the weapon upgrader: four on the list, the one wanted among them (the panel offers them all), chosen with its

@@ -614,7 +614,8 @@ public static partial class Scenes
             drone.originModel = Child(d, "Origin_model");
             drone.IceModel = Child(d, "Ice_model");
             drone.IceModel.SetActive(false);
-            drone.copyGuns = new[] { Hidden(d, "Copy_gun") };
+            var copyGun = Hidden<GunCopyWeapon>(d, "Copy_gun"); copyGun._projectileSpawnTransform = copyGun.transform;   // fires its share of the gun's damage
+            drone.copyGuns = new Custom_weapon[] { copyGun };
             drone.ice_guns = new[] { Hidden(d, "Ice_gun") };
             drone.ice_guns[0]._projectileSpawnTransform = drone.ice_guns[0].transform;
             drone.ice_gunsParticles = new[] { Child(d, "Ice_gun_particle") };
@@ -625,6 +626,7 @@ public static partial class Scenes
         am.copyDroneBulletPooler = Pool(am.gameObject, "Copy_drone_bullets", AddonShot<TopDown_custom_projectile>("Copy_drone_bullet", 20, Flying));
         Addon<Addon_drone_core_1_legend>(c).copyDamagePercentage = 70;
         am.copyRocketPooler = Pool(am.gameObject, "Copy_rockets", Rocket("Copy_rocket"), 0);   // grows as the copy drones fire
+        am.copyGunBulletPooler = Pool(am.gameObject, "Copy_gun_bullets", AddonShot<TopDown_custom_projectile>("Copy_gun_bullet", 0, Flying), 0);
 
         var elite = Addon<Addon_drone_core_1_support_eliteDrone>(c);
         elite.elite_homingMissile_damage = 10;

@@ -41,9 +41,18 @@ public class AddonMoreLegendTests
             // ice legend 2: two more skill gems
             new Legend { Id = "AIC_065", Type = Addon_type.Ice, Lines = new[] { "AIC_047", "AIC_042", "AIC_044", "AIC_051", "AIC_052", "AIC_054" },
                 Probe = () => TopDown_custom_myCharacter.character_status_base.skill_cost_bonus.Value, Expect = v => v + 2 },
-            // drone legend 1: with the gauntlet in hand, every copy drone brings out its copy guns
+            // drone legend 1: with the gauntlet in hand, every copy drone brings out its copy guns, whose bullets strike an enemy for
+            // their share of the gun's damage
             new Legend { Id = "ADR_035", Type = Addon_type.Drone, Lines = droneLines,
-                Probe = () => Copies(d => d.copyGuns[0].gameObject.activeSelf), Expect = v => v + 2 },
+                Probe = () =>
+                {
+                    int n = Copies(d => d.copyGuns[0].gameObject.activeSelf);
+                    if (n == 0) return 0;
+                    var gun = (Weapon_gun)TopDown_custom_myCharacter.instance.myCurrentCustomMainWeapon;
+                    int share = Mathf.RoundToInt(gun.gun_damage * Am.addon_drone_core_1_legend.copyDamagePercentage * 0.01f);
+                    return n + (AddonSupport.Struck("Copy_gun_bullet", () => FirstDrone.copyGuns[0].transform.position) == share ? 1 : 0);
+                },
+                Expect = v => v + 3 },
             // in a rocket run, its rocket launchers, whose rockets strike an enemy for their share of the rocket's damage
             new Legend { Id = "ADR_035", Type = Addon_type.Drone, Lines = droneLines, Weapon = "Rocket",
                 Probe = () =>

@@ -77,7 +77,7 @@ public static partial class Scenes
     {
         // the round field the bosses' patterns pick their points in (CircleMap_Rand_Pos; it starts before the run manager, whose start
         // fills the boss pools, as Adam's moving lasers look for their first point as he is made)
-        var circle = new GameObject("Circle_map"); circle.AddComponent<CircleCollider2D>().radius = 14f; circle.GetComponent<CircleCollider2D>().isTrigger = true;
+        var circle = new GameObject("Circle_map"); var field = circle.AddComponent<CircleCollider2D>(); field.radius = 14f; field.isTrigger = true;
         circle.AddComponent<CircleMap_Rand_Pos>();
         var m = Run<Lormevan_map_manager>("Lormevan");
         m.spawn_waves_name = "Lormevan_final_01";
@@ -462,7 +462,7 @@ public static partial class Scenes
             if (souls != null) steps.AddRange(new[] { new Boss_clip { call = "Call_Spawn_Wander_Soul", length = 4f }, new Boss_clip { call = "Call_Destroy_SoulFire" } });
             if (adam.is_lormevan) steps.AddRange(AdamLormevanWeapons(go));
             // (on Lormevan, last, his guardians: when they are all down and their time has come)
-            if (adam.is_lormevan) steps.Add(new Boss_clip_if { when = new[] { "Is_not_guardian_spawned" }, after = "Spawn_Guardian_interval_time", call = "Spawn_Guardian", length = 1.5f });
+            if (adam.is_lormevan) steps.Add(GuardianStep());
             BossTree(go, steps.ToArray());
             // his death feedback: its event plays his death acting on his model (Spark's Adam clears the first phase, Lormevan's is the last);
             // his body stays for his hacked time (the maps wait on it after the last boss)
@@ -656,7 +656,7 @@ public static partial class Scenes
             // some are out and it has cooled down), the souls blown up and called off, the portals (all closed once the most are open,
             // else one more), DangDang (its three jaws while the rage cools)
             string[] minions = { "Is_Minion_Alive" }, cooling = { "Is_Rage_CoolTiming" }, portalsLeft = { "Is_not_max_portal_count" };
-            BossTree(go, new Boss_clip_if { when = new[] { "Is_not_guardian_spawned" }, after = "Spawn_Guardian_interval_time", call = "Spawn_Guardian", length = 1.5f },
+            BossTree(go, GuardianStep(),
                 new Boss_clip { call = "Call_Spawn_Wander_Soul", length = 3f },
                 new Boss_clip_if { when = minions, unless = cooling, call = "Damage_Disabled_Spawned_Minions", length = 1f },
                 new Boss_clip_if { when = minions, unless = cooling, call = "Upgrade_Spawned_Minions", length = 1.5f },
@@ -698,6 +698,12 @@ public static partial class Scenes
         bb.SetVariableValue("Is_not_guardian_spawned", true); bb.SetVariableValue("Spawn_Guardian_interval_time", 0f);
         Wire(p);
         return p;
+    }
+
+    // The tree's guardian step: his guardians called when they are all down and their time has come.
+    static ActionTask GuardianStep()
+    {
+        return new Boss_clip_if { when = new[] { "Is_not_guardian_spawned" }, after = "Spawn_Guardian_interval_time", call = "Spawn_Guardian", length = 1.5f };
     }
 
     // A guardian: it circles its master on its chain and shoots back at the player each time the damage it took reaches its ratio of its

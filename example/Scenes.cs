@@ -231,7 +231,7 @@ public static partial class Scenes
         tm.stage3CancleButton.onClick.AddListener(tm.Close_3Stage_reset_save_panel); tm.stage3CancleButton.onClick.AddListener(tm.Close_reset);
         foreach (var hidden in new[] { tm.game_start_panel, tm.reset_panel, tm.complete_panel, tm.stage3ResetPanel, tm.credit_panel, tm.language_panel }) hidden.SetActive(false);
         tm.menu.AddComponent<Controller_UI_pointer>().selectable_objects = new Selectable[] { tm.start_btn, option, language, credits, quit };
-        Child<UnityEngine.EventSystems.EventSystem>(canvas, "EventSystem");
+        Child<UnityEngine.EventSystems.EventSystem>(canvas, "EventSystem").AddComponent<UnityEngine.EventSystems.StandaloneInputModule>();
         Child<Input_device_checker>(canvas, "Input_device_checker").GetComponent<Input_device_checker>().is_title = true;
 
         var warn = Child(canvas, "Photosensitive_warning");

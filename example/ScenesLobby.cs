@@ -95,7 +95,7 @@ public static partial class Scenes
         MainCamera();
         var managers = new GameObject("Managers");
         var ui = new GameObject("UI");
-        Child<UnityEngine.EventSystems.EventSystem>(ui, "EventSystem");
+        Child<UnityEngine.EventSystems.EventSystem>(ui, "EventSystem").AddComponent<UnityEngine.EventSystems.StandaloneInputModule>();
         var guiMgr = Child(ui, "GUIManager");
         var guiCanvas = Child<Canvas>(guiMgr, "Canvas");
         Child(guiCanvas, "HUD"); Child(guiCanvas, "BuffPanel");
@@ -524,7 +524,7 @@ public static partial class Scenes
         gm.menu_btn_highlights = gm.menu_buttons.Select(b => Child(b.gameObject, "Highlight")).ToArray();
         gm.set_off_group = new[] { Child<CanvasGroup>(ui, "Lobby_hud").GetComponent<CanvasGroup>() };
         // each map's page: its six security-level records (an accordion's items, each locked until its level opens, with its unread
-        // mark; the pad's pointer goes over them) and the share of them opened
+        // mark; the pad's pointer goes over them, its submit opens and closes the record) and the share of them opened
         gm.target_info_panels = Enumerable.Range(0, 3).Select(i => LobbyPanel(d, "Target_" + i)).ToArray();
         gm.target_accordions = gm.target_info_panels.Select(p => p.AddComponent<UIWidgets.Accordion>()).ToArray();
         gm.target_info_ui_pointers = gm.target_info_panels.Select((p, i) =>
@@ -533,6 +533,7 @@ public static partial class Scenes
             foreach (var r in records)
             {
                 r.gameObject.AddComponent<UIWidgets.AccordionItemComponent>(); Child(r.gameObject, "Lock_image");
+                r.onClick.AddListener(gm.On_off_accordion_item);
                 gm.target_accordions[i].DataSource.Add(new UIWidgets.AccordionItem());
             }
             var pointer = p.AddComponent<Controller_UI_pointer>(); pointer.selectable_objects = records.ToArray();

@@ -36,7 +36,7 @@ public static partial class Scenes
         EnemyPools(pools);
 
         var gui = new GameObject("UI");
-        Child<UnityEngine.EventSystems.EventSystem>(gui, "EventSystem");
+        Child<UnityEngine.EventSystems.EventSystem>(gui, "EventSystem").AddComponent<UnityEngine.EventSystems.StandaloneInputModule>();
         Child(gui, "Relic_canvas");
         var dim = Child<Drop_item_manager>(managers, "Drop_item_manager").GetComponent<Drop_item_manager>();
         dim.item_names = new List<string> { "Ethereum", "Elixir" };

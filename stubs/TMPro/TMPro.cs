@@ -47,7 +47,7 @@ namespace TMPro
 
     public class TextMeshProUGUI : TMP_Text { }
 
-    public class TMP_Dropdown : Selectable, IPointerClickHandler, ISubmitHandler, ICancelHandler
+    public class TMP_Dropdown : Selectable, ICancelHandler   // no list to show: the clicks that open it are not taken
     {
         [Serializable] public class OptionData
         {

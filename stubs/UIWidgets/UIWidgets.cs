@@ -100,9 +100,11 @@ namespace UIWidgets
         }
     }
 
-    public class AccordionItemComponent : MonoBehaviour
+    public class AccordionItemComponent : MonoBehaviour, UnityEngine.EventSystems.IPointerClickHandler, UnityEngine.EventSystems.ISubmitHandler
     {
         public UnityEvent OnClick = new UnityEvent();
+        public void OnPointerClick(UnityEngine.EventSystems.PointerEventData eventData) { OnClick.Invoke(); }
+        public void OnSubmit(UnityEngine.EventSystems.BaseEventData eventData) { OnClick.Invoke(); }
     }
 }
 

@@ -174,6 +174,7 @@ namespace UnityEngine
             if (n.Length == 1 && n[0] >= '0' && n[0] <= '9') return KeyCode.Alpha0 + (n[0] - '0');
             if (n.Length == 3 && n[0] == '[' && char.IsDigit(n[1])) return KeyCode.Keypad0 + (n[1] - '0');
             if (n.StartsWith("mouse ") && int.TryParse(n.Substring(6), out var mb)) return KeyCode.Mouse0 + mb;
+            if (n.StartsWith("joystick button ") && int.TryParse(n.Substring(16), out var jb)) return KeyCode.JoystickButton0 + jb;
             if (n.StartsWith("f") && int.TryParse(n.Substring(1), out var f) && f >= 1 && f <= 15) return KeyCode.F1 + (f - 1);
             switch (n)
             {
@@ -188,7 +189,7 @@ namespace UnityEngine
         static readonly Dictionary<string, KeyCode[]> buttonKeys = new Dictionary<string, KeyCode[]>
         {
             { "Fire1", new[] { KeyCode.LeftControl, KeyCode.Mouse0 } }, { "Fire2", new[] { KeyCode.LeftAlt, KeyCode.Mouse1 } }, { "Fire3", new[] { KeyCode.LeftShift, KeyCode.Mouse2 } },
-            { "Jump", new[] { KeyCode.Space } }, { "Submit", new[] { KeyCode.Return, KeyCode.KeypadEnter, KeyCode.Space } }, { "Cancel", new[] { KeyCode.Escape } },
+            { "Jump", new[] { KeyCode.Space } }, { "Submit", new[] { KeyCode.Return, KeyCode.KeypadEnter, KeyCode.Space, KeyCode.JoystickButton0 } }, { "Cancel", new[] { KeyCode.Escape } },
         };
         static bool Btn(string b, HashSet<string> set, HashSet<KeyCode> keys) { return set.Contains(b) || (buttonKeys.TryGetValue(b, out var ks) && ks.Any(keys.Contains)); }
 

@@ -215,6 +215,9 @@ namespace UnityEngine.UI
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
         ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
         public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
+        void Press() { if (IsActive() && IsInteractable()) m_OnClick.Invoke(); }
+        public virtual void OnPointerClick(PointerEventData eventData) { if (eventData.button == PointerEventData.InputButton.Left) Press(); }
+        public virtual void OnSubmit(BaseEventData eventData) { Press(); }
     }
 
     public class ToggleGroup : UIBehaviour
@@ -250,6 +253,9 @@ namespace UnityEngine.UI
             if (graphic != null) graphic.CrossFadeAlpha(m_IsOn ? 1f : 0f, 0f, true);
             if (sendCallback) onValueChanged.Invoke(m_IsOn);
         }
+        void InternalToggle() { if (IsActive() && IsInteractable()) isOn = !isOn; }
+        public virtual void OnPointerClick(PointerEventData eventData) { if (eventData.button == PointerEventData.InputButton.Left) InternalToggle(); }
+        public virtual void OnSubmit(BaseEventData eventData) { InternalToggle(); }
         protected override void OnEnable() { base.OnEnable(); if (m_Group != null) m_Group.RegisterToggle(this); }
         protected override void OnDisable() { if (m_Group != null) m_Group.UnregisterToggle(this); base.OnDisable(); }
     }

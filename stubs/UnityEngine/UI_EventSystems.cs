@@ -10,7 +10,7 @@ namespace UnityEngine.EventSystems
     public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
     public interface IPointerDownHandler : IEventSystemHandler { }
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-    public interface IPointerClickHandler : IEventSystemHandler { }
+    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
     public interface IInitializePotentialDragHandler : IEventSystemHandler { }
     public interface IBeginDragHandler : IEventSystemHandler { }
     public interface IDragHandler : IEventSystemHandler { }
@@ -21,7 +21,7 @@ namespace UnityEngine.EventSystems
     public interface ISelectHandler : IEventSystemHandler { void OnSelect(BaseEventData eventData); }
     public interface IDeselectHandler : IEventSystemHandler { void OnDeselect(BaseEventData eventData); }
     public interface IMoveHandler : IEventSystemHandler { }
-    public interface ISubmitHandler : IEventSystemHandler { }
+    public interface ISubmitHandler : IEventSystemHandler { void OnSubmit(BaseEventData eventData); }
     public interface ICancelHandler : IEventSystemHandler { }
 
     public enum MoveDirection { Left = 0, Up = 1, Right = 2, Down = 3, None = 4 }
@@ -113,6 +113,8 @@ namespace UnityEngine.EventSystems
         public delegate void EventFunction<T1>(T1 handler, BaseEventData eventData);
         public static EventFunction<ISelectHandler> selectHandler { get { return (h, d) => h.OnSelect(d); } }
         public static EventFunction<IDeselectHandler> deselectHandler { get { return (h, d) => h.OnDeselect(d); } }
+        public static EventFunction<IPointerClickHandler> pointerClickHandler { get { return (h, d) => h.OnPointerClick((PointerEventData)d); } }
+        public static EventFunction<ISubmitHandler> submitHandler { get { return (h, d) => h.OnSubmit(d); } }
 
         static void GetHandlers<T>(GameObject go, List<T> results) where T : IEventSystemHandler
         {
@@ -155,6 +157,8 @@ namespace UnityEngine.EventSystems
         public virtual void OnPointerUp(PointerEventData eventData) { Execute(EventTriggerType.PointerUp, eventData); }
         public virtual void OnSelect(BaseEventData eventData) { Execute(EventTriggerType.Select, eventData); }
         public virtual void OnDeselect(BaseEventData eventData) { Execute(EventTriggerType.Deselect, eventData); }
+        public virtual void OnPointerClick(PointerEventData eventData) { Execute(EventTriggerType.PointerClick, eventData); }
+        public virtual void OnSubmit(BaseEventData eventData) { Execute(EventTriggerType.Submit, eventData); }
     }
 
     public abstract class BaseInputModule : UIBehaviour
@@ -165,9 +169,17 @@ namespace UnityEngine.EventSystems
     {
     }
 
+    // The pad's or the keyboard's submit goes to the selected object (the pointer's clicks are the host's: ExecuteEvents.pointerClickHandler).
     public class StandaloneInputModule : PointerInputModule
     {
         public float repeatDelay { get; set; } = 0.5f;
+        public string submitButton { get; set; } = "Submit";
+        void Update()
+        {
+            var es = GetComponent<EventSystem>();
+            if (es != null && es.sendNavigationEvents && Input.GetButtonDown(submitButton))
+                ExecuteEvents.Execute(es.currentSelectedGameObject, new BaseEventData(es), ExecuteEvents.submitHandler);
+        }
     }
 
 }

@@ -84,6 +84,8 @@ public class MetaSaveTests
     {
         var lobby = LobbyWorld.Open();
         Infinity_mode_data_manager.Instance.current_coin = 555;   // coins gained in the lobby, not yet saved
+        UnityHost.RunUntil(() => MoreMountains.TopDownEngine.InputManager.Instance.InputDetectionActive, 10f);
+        LobbyWorld.Tap("Player1_Pause");   // the pause menu, then its Quit
         LobbyWorld.Click(lobby.lobby_pause_splash.transform.Find("Quit"));
 
         Assert.True(UnityHost.QuitRequested);

@@ -73,7 +73,11 @@ public static class LobbyWorld
         return c;
     }
 
-    public static void Click(Component c) { c.GetComponent<Button>().onClick.Invoke(); }
+    // A pointer click on a UI object, as the EventSystem hands it to the object's click handlers (its button, its accordion item).
+    public static void Click(Component c)
+    {
+        UnityEngine.EventSystems.ExecuteEvents.Execute(c.gameObject, new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current), UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler);
+    }
 
     // A pointer press on a UI object, as the EventSystem hands it to the object's EventTrigger entries.
     public static void PointerDown(Component c)

@@ -204,6 +204,55 @@ public class UiCodexTests
     }
 
     [Fact]
+    public void A_click_on_an_opened_target_record_reads_it_and_the_pads_submit_opens_it()
+    {
+        LobbyWorld.Open(() => { ES3.Save("Parasol_opened_security_level", 7); ES3.Save("Spark_opened_security_level", 4); });
+        var gm = LobbyWorld.Gm();
+        UnityHost.Step(3);
+        gm.menu_buttons[1].onClick.Invoke();   // the targets' tab
+        // Parasol's six records are opened, Spark's first three (its fifth is locked)
+        foreach (var (map, page, record, locked) in new[] { ("Parasol", 0, 5, -1), ("Spark", 1, 2, 4) })
+        {
+            LobbyWorld.Click(gm.menu_panels[1].transform.Find(map));
+            UnityHost.Step(2);
+            var records = gm.target_info_ui_pointers[page].selectable_objects;
+            var seen = page == 0 ? BattleStaticData.parasol_lv_clear_data_seen_list : BattleStaticData.spark_lv_clear_data_seen_list;
+            var mark = records[record].transform.Find("Not_read_mark").gameObject;
+            Assert.True(mark.activeSelf && !seen[record]);
+            LobbyWorld.Click(records[record]);
+            Assert.True(!mark.activeSelf && seen[record]);
+            if (locked < 0) { LobbyWorld.Tap("Close_panel"); continue; }
+            LobbyWorld.Click(records[locked]);
+            Assert.True(records[locked].transform.Find("Lock_image").gameObject.activeSelf && !seen[locked]);
+
+            UnityHost.SetJoystickNames("Pad");   // the pad: its pointer stands on the first record, its submit opens and closes it
+            UnityHost.SetAxis("Player1_Horizontal", 1f);
+            UnityHost.Step(2);
+            UnityHost.SetAxis("Player1_Horizontal", 0f);
+            var item = gm.target_accordions[page].DataSource[0];
+            PadSubmit();
+            Assert.True(item.Open && seen[0]);
+            PadSubmit();
+            Assert.False(item.Open);
+            LobbyWorld.Tap("Close_panel");
+        }
+        LobbyWorld.Tap("Close_panel");
+        LobbyWorld.Map("Parasol");   // leaving the lobby saves what was read
+        UnityHost.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Parasol", 10f);
+        Assert.True(ES3.Load<List<bool>>("Parasol_lv_clear_data_seen_list")[5]);
+        Assert.Equal(new[] { true, false, true, false, false, false }, ES3.Load<List<bool>>("Spark_lv_clear_data_seen_list"));
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
+    }
+
+    static void PadSubmit()   // the pad's A: Unity's Submit button
+    {
+        UnityHost.PressKey(KeyCode.JoystickButton0);
+        UnityHost.Step();
+        UnityHost.ReleaseKey(KeyCode.JoystickButton0);
+        UnityHost.Step();
+    }
+
+    [Fact]
     public void The_pause_screens_codex_opens_over_the_paused_run()
     {
         TestWorld.Run();

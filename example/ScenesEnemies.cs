@@ -21,7 +21,8 @@ public static partial class Scenes
     public static GameObject EnemyPrefab(string name, int health) { return EnemyPrefab<TopDown_custom_health>(name, health); }
 
     // An enemy prefab: body, monster, health (its Model the animated sprite), status-effect visuals, chasing brain and nav agent,
-    // touch damage, Enemy_info, blackboard and behaviour-tree owner (a tree only where the enemy has one).
+    // touch damage, Enemy_info, blackboard and behaviour-tree owner (a tree only where the enemy has one). No dash: the pulls
+    // (the shark rocket's water, the hurricane) take only bodies without one; those that dash get it (Dash).
     public static GameObject EnemyPrefab<THealth>(string name, int health, Action<GameObject> extra = null, bool info = true) where THealth : TopDown_custom_health
     {
         return UnityHost.Prefab(name, g =>
@@ -39,7 +40,6 @@ public static partial class Scenes
             var mv = g.AddComponent<CharacterMovement>(); mv.WalkSpeed = 2f;
             g.AddComponent<CharacterOrientation2D>();
             g.AddComponent<CharacterHandleWeapon>();
-            g.AddComponent<CharacterDash2D>().DashMode = CharacterDash2D.DashModes.Fixed;   // the enemy tasks steer it (DashDirection)
             g.AddComponent<Face_to_target_2D>();
             var h = g.AddComponent<THealth>();
             h.MaximumHealth = health; h.InitialHealth = health; h.CurrentHealth = health; h.Model = model;
@@ -101,6 +101,7 @@ public static partial class Scenes
     {
         return EnemyPrefab<TopDown_custom_health>(name, health, g =>
         {
+            Dash(g);   // (its dash affix's)
             var manager = g.AddComponent<Affixes_Manager>();
             manager.setting_option = Affixes_Manager.AffixesSettingOptions.Option_Only_In_List;
             manager.list_will_set_affixeses = new List<Monster_Affixes.MonsterAffixes> { Monster_Affixes.MonsterAffixes.Shooting_Projectile_Cobra };
@@ -124,6 +125,13 @@ public static partial class Scenes
                 manager.list_monster_affixes.Add(affix);
             }
         });
+    }
+
+    // The dash of a body whose own code or tree dashes (the elite's dash affix, Parasolime's dash attack): the enemy tasks steer it (DashDirection).
+    public static CharacterDash2D Dash(GameObject g)
+    {
+        var dash = g.AddComponent<CharacterDash2D>(); dash.DashMode = CharacterDash2D.DashModes.Fixed;
+        return dash;
     }
 
     // An enemy bullet: a pooled projectile that hurts the player on touch.
@@ -360,7 +368,7 @@ public static partial class Scenes
             var bubbles = Piece<Feedback_event>(dashStart.gameObject, "Bubbles_event"); bubbles.to = slime; bubbles.call = "Spawn_bubbles";
             dashStart.Feedbacks.Add(bubbles);
             slime.blackboard.SetVariableValue("Dash_start", dashStart);
-            var dash = go.GetComponent<CharacterDash2D>(); dash.DashDistance = 8f; dash.DashDuration = 0.6f;
+            var dash = Dash(go); dash.DashDistance = 8f; dash.DashDuration = 0.6f;
             // her tree: wave, split, tentacles, explosion, predation (she shakes as she eats), the bubble dash, the tentacles moved
             BossTree(go, BossTrigger("Slime_wave_ready"), new Boss_clip { on = "Model", call = "Slime_wave", length = 4f },
                 BossTrigger("Slime_split_ready"), new Boss_clip { on = "Model", call = "Slime_split", length = 3f },

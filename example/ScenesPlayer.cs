@@ -141,6 +141,7 @@ public static partial class Scenes
             w.whirlwind_animator = g.AddComponent<Animator>();
             w.whirlwind_sound_feedback = Child<MMFeedbacks>(g, "Sound").GetComponent<MMFeedbacks>();
             w.idel_model = Child(g, "Idle"); w.reload_model = Child(g, "Reload"); w.storming_model = Child(g, "Storm");
+            w.hook_chain_pooler = Pool(g, "Hook_chain_pool", UnityHost.Prefab("Hook_chain", l => { l.AddComponent<MMPoolableObject>(); l.AddComponent<LineRenderer>(); }), 6);   // the hurricane's chains on the enemies it pulls
         });
     }
 

@@ -80,8 +80,7 @@ public class EnemyAttackTaskTests
             case "dash":
             {
                 EnemySupport.World(new Vector3(0, 8, 0));
-                var enemy = EnemySupport.Enemy(Vector3.zero, nav: true);
-                var d = enemy.GetComponent<CharacterDash2D>(); d.DashDistance = 4f; d.DashDuration = 0.4f;
+                var enemy = EnemySupport.Enemy(Vector3.zero, nav: true, extra: go => { var d = Scenes.Dash(go); d.DashDistance = 4f; d.DashDuration = 0.4f; });   // (the slime given a dash)
                 enemy.GetComponent<AIBrain>().Target = EnemySupport.Player.transform;
                 UnityHost.Step();
                 var tree = EnemySupport.Run(enemy, new Action_enemy_dash_attack { dash_ready_time = 0.5f, dash_after_time = 0.3f });
@@ -99,7 +98,7 @@ public class EnemyAttackTaskTests
             case "dashes":
             {
                 EnemySupport.World(new Vector3(6, 0, 0));
-                var enemy = EnemySupport.Enemy(Vector3.zero, nav: true);
+                var enemy = EnemySupport.Enemy(Vector3.zero, nav: true, extra: go => Scenes.Dash(go));
                 enemy.GetComponent<AIBrain>().Target = EnemySupport.Player.transform;
                 UnityHost.Step();
                 var tree = EnemySupport.Run(enemy, new Action_enemy_dashes_attack

@@ -74,7 +74,7 @@ public class EnemyMoreTaskTests
                     c.dash_start_pivot = Scenes.Child(carpet, "Start"); c.dash_start_pivot.transform.localPosition = new Vector3(-6, 0, 0);
                     c.dash_end_pivot = Scenes.Child(carpet, "End"); c.dash_end_pivot.transform.localPosition = new Vector3(6, 0, 0);
                     carpet.SetActive(false);
-                    go.GetComponent<CharacterDash2D>().Cooldown.Unlimited = true;
+                    Scenes.Dash(go).Cooldown.Unlimited = true;
                     argos = go.AddComponent<Argos_Pattern>();
                     argos.warning_carpet = carpet;
                     argos.model = go.transform.Find("Model").gameObject;

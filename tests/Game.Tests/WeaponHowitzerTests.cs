@@ -32,12 +32,14 @@ public class WeaponHowitzerTests
     }
 
     // The shark upgrades (WRO_071: the water pool, WRO_072: its baby shark) taken on the upgrader: where a rocket lands the water
-    // pulls the enemy in, the shark bites it (its explosion deals baby_shark_damage) and the water goes off.
+    // pulls the enemies in (a slime 3.5 beside the landing too), the shark bites them (its explosion deals baby_shark_damage) and
+    // the water goes off.
     [Fact]
     public void The_shark_upgrades_taken_on_the_upgrader_leave_water_whose_shark_bites_the_enemy()
     {
         var howitzer = PlayerRun.Enter<Weapon_howitzer_new>("Rocket");
         var enemy = PlayerRun.Enemy(new Vector3(5, 0, 0));
+        var beside = PlayerRun.Enemy(new Vector3(5, 3.5f, 0));
         PlayerRun.AimAt(enemy.transform.position);
         Take("WRO_071", "WRO_072");
         Assert.True(howitzer.is_Shark_rocket_core_3_1 && howitzer.is_Shark_rocket_core_3_2);
@@ -45,9 +47,11 @@ public class WeaponHowitzerTests
         PlayerRun.Shoot(true); UnityHost.Step(3); PlayerRun.Shoot(false);
         UnityHost.Run(0.5f);
         Assert.Equal(1, howitzer.shark_level);
-        Assert.Contains(howitzer.water_pool_pooler.PooledGameObjects, w => w.activeSelf && w.GetComponent<Water_pool_script>().baby.activeSelf);
+        var water = howitzer.water_pool_pooler.PooledGameObjects.Single(w => w.activeSelf && w.GetComponent<Water_pool_script>().baby.activeSelf);
         UnityHost.Run(1f);
         Assert.Equal(70 + howitzer.baby_shark_damage, before - enemy.CurrentHealth);
+        Assert.True(Vector3.Distance(beside.transform.position, water.transform.position) < 1f, "beside at " + beside.transform.position);
+        Assert.Equal(howitzer.baby_shark_damage, beside.MaximumHealth - beside.CurrentHealth);
         UnityHost.Run(1f);
         Assert.DoesNotContain(howitzer.water_pool_pooler.PooledGameObjects, w => w.activeSelf);
 

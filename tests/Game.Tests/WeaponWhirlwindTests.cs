@@ -75,6 +75,13 @@ public class WeaponWhirlwindTests
         Spin(whirl, out ticks);
         Assert.True(ticks > plainTicks, ticks + " vs " + plainTicks);
 
+        // Hurricane: the spin hooks the enemy around it and pulls it in (hurricaneValue of the way)
+        whirl = Equip(); PlayerRun.Upgrade(whirl.Hurricane_whirlwind_level_1_on_off);
+        var hooked = PlayerRun.Enemy(new Vector3(4, 0, 0));
+        Infinity_mode_game_manager.instance.active_enemies.Add(hooked.GetComponent<Dorsatra.Roguelike.Enemy_info>());   // (as a wave sends it)
+        PlayerRun.Hold(1f);
+        Assert.Equal(4f * (1 - whirl.hurricaneValue), hooked.transform.position.x, 2);
+
         // Blade storm: each reload sends the player's sub-weapon's blades out all around, owned by the player
         whirl = Equip();
         var player = PlayerRun.Player;

@@ -929,11 +929,15 @@ public static partial class Scenes
             var ranger = BossBody(Child(go, "Tween_ranger"), "Valkyrie_Ranger", 1000);
             ranger.transform.localPosition = new Vector3(5, 0);
             var rain = ranger.AddComponent<Pattern_ArrowRain>();
+            rain.rain_area_count = 4; rain.correction_value = 3f; rain.detect_wall_radius = 0.5f;
+            rain.range_damage = 4; rain.damage_interval_time = 0.2f; rain.rain_life_time = 3f;
+            rain.arrow_rain_count = 3; rain.arrow_shoot_interval_time = 0.3f; rain.warning_delay = 0.25f;
+            rain.berserk_tick_damage = 9; rain.field_life_time = 4f;   // (the fields' pooled life time, which ends the berserk ones; the normal ones end first, by their rain_life_time)
             var bow = Child(ranger, "Arrow_rain_weapon");
             var rainPool = bow.AddComponent<MMSimpleObjectPooler>();
             rainPool.GameObjectToPool = UnityHost.Prefab("Arrow_rain_area", g =>
             {
-                g.AddComponent<MMPoolableObject>().LifeTime = 0f;
+                g.AddComponent<MMPoolableObject>().LifeTime = rain.field_life_time;
                 var area = g.AddComponent<CircleCollider2D>(); area.isTrigger = true; area.radius = 1.5f;
                 g.AddComponent<Collider_TickDamage_Script>();
             });
@@ -944,10 +948,6 @@ public static partial class Scenes
             rain.warning_outline = ranger.AddComponent<Warning_Outline_Use>();
             rain.normal_out_line_info = new WarningOutLine(); rain.berserker_out_line_info = new WarningOutLine();
             rain.animator = ranger.transform.Find("Model").GetComponent<Animator>();
-            rain.rain_area_count = 4; rain.correction_value = 3f; rain.detect_wall_radius = 0.5f;
-            rain.range_damage = 4; rain.damage_interval_time = 0.2f; rain.rain_life_time = 3f;
-            rain.arrow_rain_count = 3; rain.arrow_shoot_interval_time = 0.3f; rain.warning_delay = 0.25f;
-            rain.berserk_tick_damage = 9; rain.field_life_time = 2f;
             // the Valkyrie ranger's scatter: orbs circling her that fire curving shots at the target (its berserk counts when the duo turns)
             var scatter = ranger.AddComponent<Pattern_Projectile_Scatter>();
             scatter.scatter_object_pooler = Pool(ranger, "Scatter_pool", ScatterOrb(), 6);

@@ -22,7 +22,8 @@ public class BossTweenTests
         GameObject melee = duo.melee, ranger = duo.ranger;
         var grap = melee.GetComponent<Pattern_DariusGrap>();
         var scatter = ranger.GetComponent<Pattern_Projectile_Scatter>();
-        var rainPool = ranger.GetComponent<Pattern_ArrowRain>().arrow_rain_weapon.GetComponent<MMSimpleObjectPooler>();
+        var rain = ranger.GetComponent<Pattern_ArrowRain>();
+        var rainPool = rain.arrow_rain_weapon.GetComponent<MMSimpleObjectPooler>();
         Assert.Null(melee.transform.parent);                                         // both leave the manager for the field
         Assert.Equal(2f, duo.ranger_blackboard.GetVariableValue<float>("Pattern_interval_time"));
 
@@ -78,6 +79,17 @@ public class BossTweenTests
         UnityHost.RunUntil(() => BossWorld.Active(scatter.scatter_object_pooler) == 5, 12f);
         Assert.Equal(1f, duo.ranger_blackboard.GetVariableValue<float>("Pattern_interval_time"));
         Assert.All(scatter.scatter_object_pooler.PooledGameObjects.Where(g => g.activeSelf), o => Assert.Equal(4, Shots(o)));
+
+        // Her berserk rain: a field placed once her bow is berserk outlasts the normal fields' life but is gone after the pattern's field life time.
+        health.MaximumHealth = 1000; health.SetHealth(1000);   // (a sturdy player: the rain falls where she stands)
+        UnityHost.RunUntil(() => rain.arrow_rain_weapon.is_berserk_mode, 10f);
+        var up = rainPool.PooledGameObjects.Where(g => g.activeSelf).ToList();
+        GameObject field = null;
+        UnityHost.RunUntil(() => { up.RemoveAll(g => !g.activeSelf); return (field = rainPool.PooledGameObjects.FirstOrDefault(g => g.activeSelf && !up.Contains(g))) != null; }, 10f);
+        UnityHost.Run(rain.rain_life_time + 0.1f);
+        Assert.True(field.activeSelf);
+        UnityHost.Run(rain.field_life_time - rain.rain_life_time);
+        Assert.False(field.activeSelf);
 
         // The ranger falls too: the duo is dead and the relic chest drops.
         BossWorld.Kill(ranger);

@@ -88,6 +88,14 @@ public static class Session
         UnityHost.Step();
     }
 
+    public static void Tap(KeyCode key)
+    {
+        UnityHost.PressKey(key);
+        UnityHost.Step();
+        UnityHost.ReleaseKey(key);
+        UnityHost.Step();
+    }
+
     // A click on a UI button: the pointer selects it, then clicks it (a button that can't be clicked does nothing).
     public static void Press(UnityEngine.UI.Button button)
     {

@@ -127,7 +127,7 @@ public static partial class Scenes
         });
     }
 
-    // The dash of a body whose own code or tree dashes (the elite's dash affix, Parasolime's dash attack): the enemy tasks steer it (DashDirection).
+    // The dash of a body whose own code or tree dashes (the elite's dash affix, Parasolime's dash attack, the map bosses, Adam's clones): its tasks and patterns steer it (DashDirection).
     public static CharacterDash2D Dash(GameObject g)
     {
         var dash = g.AddComponent<CharacterDash2D>(); dash.DashMode = CharacterDash2D.DashModes.Fixed;

@@ -153,7 +153,7 @@ public static partial class Scenes
         monster.status_effects_parent = StatusEffects(go);   // the status-effect visuals every enemy carries
         go.AddComponent<CharacterMovement>().WalkSpeed = 3f;
         go.AddComponent<CharacterOrientation2D>();
-        go.AddComponent<CharacterDash2D>().DashMode = CharacterDash2D.DashModes.Fixed;
+        Dash(go);
         go.AddComponent<AIBrain>();
         go.AddComponent<PolyNavAgent_with_TopDownEngine>();
         var info = go.AddComponent<Enemy_info>();
@@ -548,7 +548,7 @@ public static partial class Scenes
         g.AddComponent<Character>().CharacterType = Character.CharacterTypes.AI;
         g.AddComponent<TopDownController2D>();
         g.AddComponent<CharacterOrientation2D>();
-        g.AddComponent<CharacterDash2D>().DashMode = CharacterDash2D.DashModes.Fixed;
+        Dash(g);
         return g;
     }
 

@@ -230,9 +230,9 @@ public class UiCodexTests
             UnityHost.Step(2);
             UnityHost.SetAxis("Player1_Horizontal", 0f);
             var item = gm.target_accordions[page].DataSource[0];
-            PadSubmit();
+            Session.Tap(KeyCode.JoystickButton0);   // the pad's A: Unity's Submit button
             Assert.True(item.Open && seen[0]);
-            PadSubmit();
+            Session.Tap(KeyCode.JoystickButton0);
             Assert.False(item.Open);
             LobbyWorld.Tap("Close_panel");
         }
@@ -242,14 +242,6 @@ public class UiCodexTests
         Assert.True(ES3.Load<List<bool>>("Parasol_lv_clear_data_seen_list")[5]);
         Assert.Equal(new[] { true, false, true, false, false, false }, ES3.Load<List<bool>>("Spark_lv_clear_data_seen_list"));
         Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
-    }
-
-    static void PadSubmit()   // the pad's A: Unity's Submit button
-    {
-        UnityHost.PressKey(KeyCode.JoystickButton0);
-        UnityHost.Step();
-        UnityHost.ReleaseKey(KeyCode.JoystickButton0);
-        UnityHost.Step();
     }
 
     [Fact]

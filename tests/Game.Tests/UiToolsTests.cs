@@ -6,14 +6,6 @@ using Xunit;
 // Job 17: the F-key cheats and the addon test panel (Parasol run) and the lobby's F5 answer only on a listed test device (the title's F1 reset: TitleTests).
 public class UiToolsTests
 {
-    static void Tap(KeyCode key)
-    {
-        UnityHost.PressKey(key);
-        UnityHost.Step();
-        UnityHost.ReleaseKey(key);
-        UnityHost.Step();
-    }
-
     [Fact]
     public void Cheat_keys_answer_only_on_the_listed_test_devices_and_the_addon_test_panel_pauses()
     {
@@ -25,20 +17,20 @@ public class UiToolsTests
 
         // this machine is not a test device: the keys do nothing
         Assert.False(data.Is_test_device());
-        foreach (var key in new[] { KeyCode.M, KeyCode.L, KeyCode.K }) Tap(key);
+        foreach (var key in new[] { KeyCode.M, KeyCode.L, KeyCode.K }) Session.Tap(key);
         Assert.False(testButton.activeSelf);
         Assert.False(meterButton.activeSelf);
         Assert.Equal(1f, Time.timeScale);
 
         // listed as a test device (the list the game keeps): the same keys answer
         data.test_device_id.Add(SystemInfo.deviceName);
-        Tap(KeyCode.M);
+        Session.Tap(KeyCode.M);
         Assert.True(testButton.activeSelf);
         Assert.True(meterButton.activeSelf);
-        Tap(KeyCode.L);
+        Session.Tap(KeyCode.L);
         Assert.Equal(2f, Time.timeScale);
         Assert.Equal(0.04f, Time.fixedDeltaTime, 4);
-        Tap(KeyCode.K);
+        Session.Tap(KeyCode.K);
         Assert.Equal(1f, Time.timeScale);
 
         // the test button opens the addon test panel, which pauses the run until it closes
@@ -63,7 +55,7 @@ public class UiToolsTests
         UnityHost.Run(0.6f);                               // the game's unpause comes after its short unfreeze
         Assert.False(GameManager.Instance.Paused);
         Assert.Equal(1f, Time.timeScale);
-        Tap(KeyCode.M);
+        Session.Tap(KeyCode.M);
         Assert.False(testButton.activeSelf);
         Assert.Empty(UnityHost.Exceptions);
     }
@@ -72,10 +64,10 @@ public class UiToolsTests
     public void F5_in_the_lobby_opens_the_soul_code_only_on_a_listed_test_device()
     {
         LobbyWorld.Open(() => ES3.Save("Open_soul_code", PixelCrushers.DialogueSystem.QuestState.Unassigned));
-        Tap(KeyCode.F5);
+        Session.Tap(KeyCode.F5);
         Assert.Equal(PixelCrushers.DialogueSystem.QuestState.Unassigned, ES3.Load<PixelCrushers.DialogueSystem.QuestState>("Open_soul_code"));
         Infinity_mode_data_manager.Instance.test_device_id.Add(SystemInfo.deviceName);
-        Tap(KeyCode.F5);   // Condition_data_test_manager sets the quest and reloads the lobby data
+        Session.Tap(KeyCode.F5);   // Condition_data_test_manager sets the quest and reloads the lobby data
         Assert.Equal(PixelCrushers.DialogueSystem.QuestState.Active, ES3.Load<PixelCrushers.DialogueSystem.QuestState>("Open_soul_code"));
         Assert.Equal(PixelCrushers.DialogueSystem.QuestState.Active, BattleStaticData.open_soul_code);
         Assert.Empty(UnityHost.Exceptions);

@@ -77,8 +77,7 @@ public class WeaponWhirlwindTests
 
         // Hurricane: the spin hooks the enemy around it and pulls it in (hurricaneValue of the way)
         whirl = Equip(); PlayerRun.Upgrade(whirl.Hurricane_whirlwind_level_1_on_off);
-        var hooked = PlayerRun.Enemy(new Vector3(4, 0, 0));
-        Infinity_mode_game_manager.instance.active_enemies.Add(hooked.GetComponent<Dorsatra.Roguelike.Enemy_info>());   // (as a wave sends it)
+        var hooked = AddonSupport.Foe(new Vector3(4, 0, 0));   // (one of the run's enemies, as a wave sends it)
         PlayerRun.Hold(1f);
         Assert.Equal(4f * (1 - whirl.hurricaneValue), hooked.transform.position.x, 2);
 

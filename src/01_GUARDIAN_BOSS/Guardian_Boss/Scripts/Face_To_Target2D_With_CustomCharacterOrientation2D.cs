@@ -22,7 +22,7 @@ public class Face_To_Target2D_With_CustomCharacterOrientation2D : Face_to_target
             return;
         }
 
-        if(null != nav && null == brain.Target && null != nav.activePath)
+        if(null != nav && null != brain && null == brain.Target && null != nav.activePath)
         {
             orientation.FaceDirection(controller.CurrentDirection.x > 0 ? 1 : -1);
         }

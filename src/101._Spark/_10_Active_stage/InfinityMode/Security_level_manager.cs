@@ -291,7 +291,7 @@ public class Security_level_manager : MMMonoBehaviour, MMEventListener<Setting_e
         }
         else if (random_index == 10)
         {
-            this.is_buff_bombAddon_9 = true;
+            this.is_penalty_randomLowMaxHP_10 = true;
         }
 
         string localize_row_str = this.localize_random_penalty_text("Parasol", random_index);
@@ -351,7 +351,7 @@ public class Security_level_manager : MMMonoBehaviour, MMEventListener<Setting_e
         }
         else if (random_index == 10)
         {
-            this.is_buff_bombAddon_9 = true;
+            this.is_penalty_randomLowMaxHP_10 = true;
         }
 
         string localize_row_str = this.localize_random_penalty_text("Spark", random_index);

@@ -11,144 +11,144 @@ public class Weapon_scythe : TopDown_Custom_ProjectileWeapon
     #region scythe_core_한 줄이 전설 핵심 포텐셜 *지속과 단발의 중첩 페어리 빌리버 CD 스킬*
     [MMInspectorGroup("낫_core_1", true, 10)]
     [Header("낫_core_1_1")]
-    [MMInspectorButton("scythe_core_1_1_on_off")]
+    [MMInspectorButton("Sycthe_core_1_1_on_off")]
     public bool _scythe_core_1_1;
     #endregion
     #region scythe_core_두 줄이 단발 핵심 포텐셜 *스윕 강타*
     [Header("낫_core_1_2")]
-    [MMInspectorButton("scythe_core_1_2_on_off")]
+    [MMInspectorButton("Sycthe_core_1_2_on_off")]
     public bool _scythe_core_1_2;
     #endregion
     #region scythe_core_세 줄이 단발 핵심 포텐셜 *스윕 확산*
     [Header("낫_core_1_3")]
-    [MMInspectorButton("scythe_core_1_3_on_off")]
+    [MMInspectorButton("Sycthe_core_1_3_on_off")]
     public bool _scythe_core_1_3;
     #endregion
     #region scythe_core_네 줄이 단발 핵심 포텐셜 *짙은 그늘이 드리워져 바닥이 보이지 않는*
     [Header("낫_core_1_4")]
-    [MMInspectorButton("scythe_core_1_4_on_off")]
+    [MMInspectorButton("Sycthe_core_1_4_on_off")]
     public bool _scythe_core_1_4;
     #endregion
     #endregion
     #region scythe core 2
     #region scythe_core_한 줄이 전설 핵심 포텐셜 *배축면 도약*
     [Header("낫_core_1_support_1")]
-    [MMInspectorButton("scythe_core_1_support_1_on_off")]
+    [MMInspectorButton("Sycthe_core_1_support_1_on_off")]
     public bool _scythe_core_1_support_1;
     #endregion
     #region scythe_core_두 줄이 단발 핵심 포텐셜 *내려찍기*
-    [MMInspectorButton("scythe_core_1_support_2_on_off")]
+    [MMInspectorButton("Sycthe_core_1_support_2_on_off")]
     [Header("낫_core_1_support_2")]
     public bool _scythe_core_1_support_2;
     #endregion
     #region scythe_core_세 줄이 단발 핵심 포텐셜 *감추어진 패*
-    [MMInspectorButton("scythe_core_1_support_3_on_off")]
+    [MMInspectorButton("Sycthe_core_1_support_3_on_off")]
     [Header("낫_core_1_support_3")]
     public bool _scythe_core_1_support_3;
     #endregion
     #region scythe_core_네 줄이 단발 핵심 포텐셜 *내려찍기*
     [Header("낫_core_1_support_4")]
-    [MMInspectorButton("scythe_core_1_support_4_on_off")]
+    [MMInspectorButton("Sycthe_core_1_support_4_on_off")]
     public bool _scythe_core_1_support_4;
     #endregion
     #region 낫_core_1 전설 포텐셜 = "배축면 도약
 
     [Header("낫_core_1_legend")]
-    [MMInspectorButton("scythe_core_1_legend_on_off")]
+    [MMInspectorButton("Sycthe_core_1_legend_on_off")]
     public bool _scythe_core_1_legend;
     #endregion
     #endregion
     #region scythe core 3
     #region scythe_core_한 줄이 전설 핵심 포텐셜 *수확*
     [Header("낫_core_2_1")]
-    [MMInspectorButton("scythe_core_2_1_on_off")]
+    [MMInspectorButton("Sycthe_core_2_1_on_off")]
     public bool _scythe_core_2_1;
     #endregion
     #region scythe_core_두 줄이 단발 핵심 포텐셜 *이보다 더 날카로울 순 없다*
     [Header("낫_core_2_2")]
-    [MMInspectorButton("scythe_core_2_2_on_off")]
+    [MMInspectorButton("Sycthe_core_2_2_on_off")]
     public bool _scythe_core_2_2;
     #endregion
     #region scythe_core_세 줄이 단발 핵심 포텐셜 *사냥꾼의 궁극적인 아심*
-    [MMInspectorButton("scythe_core_2_3_on_off")]
+    [MMInspectorButton("Sycthe_core_2_3_on_off")]
     [Header("낫_core_2_3")]
     public bool _scythe_core_2_3;
     #endregion
     #region scythe_core_네 줄이 단발 핵심 포텐셜 *칼람*
-    [MMInspectorButton("scythe_core_2_4_on_off")]
+    [MMInspectorButton("Sycthe_core_2_4_on_off")]
     [Header("낫_core_2_4")]
     public bool _scythe_core_2_4;
     #endregion
     #region 낫_core_2 전설 포텐셜 = "수확"
-    [MMInspectorButton("scythe_core_2_support_1_on_off")]
+    [MMInspectorButton("Sycthe_core_2_support_1_on_off")]
     [Header("낫_core_2_support_1")]
     public bool _scythe_core_2_support_1;
     #endregion
     #region scythe_support_한 줄이 단발 핵심 포텐셜 *날카로움*
     [Header("낫_core_2_support_2")]
-    [MMInspectorButton("scythe_core_2_support_2_on_off")]
+    [MMInspectorButton("Sycthe_core_2_support_2_on_off")]
     public bool _scythe_core_2_support_2;
     #endregion
     #region scythe_core_세 줄이 단발 핵심 포텐셜 *소중한 사람*
     [Header("낫_core_2_support_3")]
-    [MMInspectorButton("scythe_core_2_support_3_on_off")]
+    [MMInspectorButton("Sycthe_core_2_support_3_on_off")]
     public bool _scythe_core_2_support_3;
     #endregion
     #region scythe_support_네 줄이 단발 핵심 포텐셜 *소름끼치는 칼*
     [Header("낫_core_2_support_4")]
-    [MMInspectorButton("scythe_core_2_support_4_on_off")]
+    [MMInspectorButton("Sycthe_core_2_support_4_on_off")]
     public bool _scythe_core_2_support_4;
     #endregion
     #region 낫_core_2 전설 포텐셜 = "추수"
     [Header("낫_core_2_legend")]
-    [MMInspectorButton("scythe_core_2_legend_on_off")]
+    [MMInspectorButton("Sycthe_core_2_legend_on_off")]
     public bool _scythe_core_2_legend;
     #endregion
     #endregion
     #region scythe core 4 
     #region scythe_core_한 줄이 전설 핵심 포텐셜 *표표일계*
-    [MMInspectorButton("scythe_core_3_1_on_off")]
+    [MMInspectorButton("Sycthe_core_3_1_on_off")]
     [Header("낫_core_3_1")]
     public bool _scythe_core_3_1;
     #endregion
     #region scythe_core_두 줄이 단발 핵심 포텐셜 *기형의 칼날*
-    [MMInspectorButton("scythe_core_3_2_on_off")]
+    [MMInspectorButton("Sycthe_core_3_2_on_off")]
     [Header("낫_core_3_2")]
     public bool _scythe_core_3_2;
     #endregion
     #region scythe_core_세 줄이 단발 핵심 포텐셜 *냉각*
     [Header("낫_core_3_3")]
-    [MMInspectorButton("scythe_core_3_3_on_off")]
+    [MMInspectorButton("Sycthe_core_3_3_on_off")]
     public bool _scythe_core_3_3;
     #endregion
     #region scythe_core_네 줄이 단발 핵심 포텐셜 *사냥감*
     [Header("낫_core_3_4")]
-    [MMInspectorButton("scythe_core_3_4_on_off")]
+    [MMInspectorButton("Sycthe_core_3_4_on_off")]
     public bool _scythe_core_3_4;
     #endregion
     #region scythe_support_한 줄이 단발 핵심 포텐셜 *저주받은 칼*
     [Header("낫_core_3_support_1")]
-    [MMInspectorButton("scythe_core_3_support_1_on_off")]
+    [MMInspectorButton("Sycthe_core_3_support_1_on_off")]
     public bool _scythe_core_3_support_1;
     #endregion
     #region scythe_core_두 줄이 단발 핵심 포텐셜 *귀거*
     [Header("낫_core_3_support_2")]
-    [MMInspectorButton("scythe_core_3_support_2_on_off")]
+    [MMInspectorButton("Sycthe_core_3_support_2_on_off")]
     public bool _scythe_core_3_support_2;
     #endregion
     #region scythe_core_세 줄이 단발 핵심 포텐셜 *오점은 제거되었습니다*
-    [MMInspectorButton("scythe_core_3_support_3_on_off")]
+    [MMInspectorButton("Sycthe_core_3_support_3_on_off")]
     [Header("낫_core_3_support_3")]
     public bool _scythe_core_3_support_3;
     #endregion
     #region scythe_core_네 줄이 단발 핵심 포텐셜 *이기주의*
     [Header("낫_core_3_support_4")]
-    [MMInspectorButton("scythe_core_3_support_4_on_off")]
+    [MMInspectorButton("Sycthe_core_3_support_4_on_off")]
     public bool _scythe_core_3_support_4;
     #endregion
     #region 낫 3 전설 포텐셜
     [Header("낫_core_3_legend")]
-    [MMInspectorButton("scythe_core_3_legend_on_off")]
+    [MMInspectorButton("Sycthe_core_3_legend_on_off")]
     public bool _scythe_core_3_legend;
     #endregion
     #endregion
@@ -157,41 +157,41 @@ public class Weapon_scythe : TopDown_Custom_ProjectileWeapon
     #region scythe_sub_1_poential
     #region scythe_sub_1_1 = *날카로운 도려냄*
     [Header("낫_sub_1_1")]
-    [MMInspectorButton("scythe_sub_1_1_on_off")]
+    [MMInspectorButton("Sycthe_sub_1_1_on_off")]
     public bool _scythe_sub_1_1;
     #endregion
     #region scythe_sub_1_2 = *호미걸이*
     [Header("낫_sub_1_2")]
-    [MMInspectorButton("scythe_sub_1_2_on_off")]
+    [MMInspectorButton("Sycthe_sub_1_2_on_off")]
     public bool _scythe_sub_1_2;
     #endregion
     #region scythe_sub_1_3 = *휩쓸림*
     [Header("낫_sub_1_3")]
-    [MMInspectorButton("scythe_sub_1_3_on_off")]
+    [MMInspectorButton("Sycthe_sub_1_3_on_off")]
     public bool _scythe_sub_1_3;
     #endregion
     #endregion
     #region scythe_sub_2_poential
     #region scythe_sub_2_1 = *꺾기*
     [Header("낫_sub_2_1")]
-    [MMInspectorButton("scythe_sub_2_1_on_off")]
+    [MMInspectorButton("Sycthe_sub_2_1_on_off")]
     public bool _scythe_sub_2_1;
     #endregion
     #region scythe_sub_2_2 = *후려꺾기*
     [Header("낫_sub_2_2")]
-    [MMInspectorButton("scythe_sub_2_2_on_off")]
+    [MMInspectorButton("Sycthe_sub_2_2_on_off")]
     public bool _scythe_sub_2_2;
     #endregion
     #region scythe_sub_2_3 = *학업*
     [Header("낫_sub_2_3")]
-    [MMInspectorButton("scythe_sub_2_3_on_off")]
+    [MMInspectorButton("Sycthe_sub_2_3_on_off")]
     public bool _scythe_sub_2_3;
     #endregion
     #endregion
     #region scythe_loop_1_poential
     #region scythe_loop_1_1 = *투덜 거림*
     [Header("낫_loop_1")]
-    [MMInspectorButton("scythe_loop_1_on_off")]
+    [MMInspectorButton("Sycthe_loop_1_on_off")]
     public bool _scythe_loop_1;
     #endregion
     #endregion

@@ -131,6 +131,12 @@ namespace Dorsatra.Roguelike.TopDown_Custom
             _attackInProgress = false;
         }
 
+        protected virtual void OnDisable()
+        {
+            DisableDamageArea();
+            _attackInProgress = false;
+        }
+
         protected virtual void EnableDamageArea()
         {
             if (_damageAreaCollider2D != null) { _damageAreaCollider2D.enabled = true; }

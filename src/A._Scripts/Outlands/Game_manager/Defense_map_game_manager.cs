@@ -178,7 +178,7 @@ public class Defense_map_game_manager : Infinity_mode_game_manager
         Vector2 min_curr_vec = (Vector2)select_spawn_area.transform.position + new Vector2(-select_spawn_area.bounds.extents.x, -select_spawn_area.bounds.extents.y);
         Vector2 max_curr_vec = (Vector2)select_spawn_area.transform.position + new Vector2(select_spawn_area.bounds.extents.x, select_spawn_area.bounds.extents.y);
 
-        Vector3 spawn_pos = select_spawn_area.transform.position + new Vector3(Random.Range(min_curr_vec.x, max_curr_vec.x), Random.Range(min_curr_vec.y, max_curr_vec.y), 0f);
+        Vector3 spawn_pos = new Vector3(Random.Range(min_curr_vec.x, max_curr_vec.x), Random.Range(min_curr_vec.y, max_curr_vec.y), 0f);
 
         target.transform.position = spawn_pos;
         if (is_spawn_action)

@@ -44,6 +44,7 @@ public class Acceleration : MonoBehaviour
         if (speed >= 0f)
         {
             currentSpeed = Mathf.Min(currentSpeed, speed);
+            targetSpeed = Mathf.Min(targetSpeed, speed);
         }
     }
 

@@ -39,6 +39,7 @@ namespace Dorsatra.Roguelike.BehaviorTree
             else if (Time.timeSinceLevelLoad >= end_action_time)
             {
                 end_feedbacks.value.PlayFeedbacks();
+                end_action_time = float.MaxValue;
                 return;
             }
         }

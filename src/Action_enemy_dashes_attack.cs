@@ -98,7 +98,12 @@ namespace Dorsatra.Roguelike.BehaviorTree
                     dash_ready_feedback.value?.PlayFeedbacks();
                     agent.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove = false;
                 }
-                else { return; }
+                else
+                {
+                    face_to_target.is_fix_face = false;
+                    EndAction(false);
+                    return;
+                }
             }
             else
             {
@@ -135,7 +140,7 @@ namespace Dorsatra.Roguelike.BehaviorTree
                 dash.DashDirection = dir;
                 if(distance_mode == Dash_distance_mode.Distance_to_target)
                 {
-                    dash.DashDistance = dash_range.value;
+                    dash.DashDistance = flexible_distance + flexible_offset;
                     dash.DashDuration = dash.DashDistance / dash_speed.value;
                 }
                 dash.DashStart();

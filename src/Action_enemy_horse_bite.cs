@@ -29,6 +29,7 @@ namespace Dorsatra.Roguelike.BehaviorTree
         public BBParameter<int> bite_damage;
         PolyNavAgent_with_TopDownEngine nav_agent;
         PlayerBite horse_mouth_cs;
+        Coroutine bite_routine;
         protected override void OnExecute()
         {
             bite_succes = false;
@@ -43,7 +44,7 @@ namespace Dorsatra.Roguelike.BehaviorTree
 
             ready_feedback.value?.PlayFeedbacks();
 
-            StartCoroutine(Bite_Check_Logic());
+            bite_routine = StartCoroutine(Bite_Check_Logic());
         }
 
         protected override void OnUpdate()
@@ -56,6 +57,13 @@ namespace Dorsatra.Roguelike.BehaviorTree
         {
             if (_character.ConditionState.CurrentState == CharacterConditions.Dead)
             {
+                StopCoroutine(bite_routine);
+                if (bite_succesed)
+                {
+                    horse_mouth_cs.Player_Release();
+                }
+                nav_agent.isCanMove = true;
+                horse_mouth.value.gameObject.SetActive(false);
                 collider.enabled = true;
                 EndAction(true);
                 return true;

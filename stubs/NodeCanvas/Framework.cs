@@ -219,6 +219,7 @@ namespace NodeCanvas.Framework
         }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Host().StartCoroutine(routine); }
+        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.__owner.StopCoroutine(routine); }
         public override string ToString() { return info; }
     }
 

@@ -32,7 +32,13 @@ namespace Dorsatra.Roguelike.BehaviorTree
                 EndAction(false);
                 return;
             }
-            target = agent.GetComponent<AIBrain>().Target.gameObject;
+            Transform brainTarget = agent.GetComponent<AIBrain>().Target;
+            if (brainTarget == null)
+            {
+                EndAction(false);
+                return;
+            }
+            target = brainTarget.gameObject;
 
             if (!distace_to_target.Decide())
             {

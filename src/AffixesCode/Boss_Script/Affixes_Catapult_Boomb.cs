@@ -30,6 +30,7 @@ public class Affixes_Catapult_Boomb : Monster_Affixes
     public bool is_divide_shoot;
     public float divide_shooting_interval_time;
     bool already_active = false;
+    Coroutine divide_shoot_coroutine;
 
 
 
@@ -49,7 +50,7 @@ public class Affixes_Catapult_Boomb : Monster_Affixes
         {
             if (!already_active)
             {
-                StartCoroutine(Shooting_Divide_Shoot());
+                divide_shoot_coroutine = StartCoroutine(Shooting_Divide_Shoot());
             }
 
 
@@ -84,7 +85,8 @@ public class Affixes_Catapult_Boomb : Monster_Affixes
     {
         if (is_divide_shoot)
         {
-            StopCoroutine(Shooting_Divide_Shoot());
+            if (divide_shoot_coroutine != null) StopCoroutine(divide_shoot_coroutine);
+            divide_shoot_coroutine = null;
         }
         already_active = false;
     }

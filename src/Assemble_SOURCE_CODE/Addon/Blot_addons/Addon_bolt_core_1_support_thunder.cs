@@ -64,7 +64,7 @@ public class Addon_bolt_core_1_support_thunder : Addon_base
                 charging_count -= shoot_count;
             else
                 charging_count = 0;
-            for (int i = 0; i < target_num; i++)
+            for (int i = 0; i < 1; i++)
             {
                 Thunder_Start();
             }

@@ -364,6 +364,11 @@ public class Howitzer_characters_projectile : TopDown_custom_projectile
             calculated_speed = Speed * 0.7f;
             calculated_reachTime = reach_time * 0.7f;
         }
+        else
+        {
+            calculated_speed = Speed;
+            calculated_reachTime = reach_time;
+        }
 
         if (is_random_arrive_time)
         {
@@ -664,7 +669,7 @@ public class Howitzer_characters_projectile : TopDown_custom_projectile
 
                         if (!howitzerWeapon_script.self_damaged)
                         {
-                            StartCoroutine(Self_damaged_buff());
+                            TopDown_custom_myCharacter.instance.StartCoroutine(Self_damaged_buff());
                         }
                         else
                         {

@@ -47,6 +47,7 @@ public class Addon_critical_core_1_support_cocSlash : Addon_base
     public override void Deactive(TopDown_custom_myCharacter player)
     {
         base.Deactive(player);
+        player.Delegate_attack_critical -= Shoot_slash;
     }
 
     public void Set_coc_slash_weapon(TopDown_custom_myCharacter player)

@@ -29,6 +29,7 @@ public class Addon_critical_core_2_criticalAttack : Addon_base
     {
         base.Deactive(player);
         CombatFomulas.Remove_critical_chance(this);
+        CombatFomulas.Remove_critical_multiple(this);
         player.Remove_special_attack_damage_penalty(this);
     }
 

@@ -57,6 +57,7 @@ public class Custom_turret : Custom_weapon
     public MMFeedbacks elementalShootFeebacks;
     private WaitForSeconds shoot_laser_wfs = new WaitForSeconds(0.3f);
     private List<GameObject> current_activate_enemies = new List<GameObject>(100);
+    private List<GameObject> showing_lasers = new List<GameObject>();
 
     void Awake()
     {
@@ -101,6 +102,11 @@ public class Custom_turret : Custom_weapon
     void OnDisable()
     {
         is_main_summon_turret = false;
+        foreach (var shown_laser in showing_lasers)
+        {
+            if (shown_laser != null) shown_laser.SetActive(false);
+        }
+        showing_lasers.Clear();
     }
 
    
@@ -168,6 +174,7 @@ public class Custom_turret : Custom_weapon
     {
         LineRenderer line = laser.GetComponent<LineRenderer>();
         laser.SetActive(true);
+        showing_lasers.Add(laser);
         float shoot_time = 0.45f;
         float timer = 0f;
         Vector3 targetPos = target_pos.transform.position;
@@ -180,6 +187,7 @@ public class Custom_turret : Custom_weapon
             yield return null;
         }
 
+        showing_lasers.Remove(laser);
         laser.SetActive(false);
     }
     protected override void Start()

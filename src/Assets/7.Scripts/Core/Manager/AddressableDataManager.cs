@@ -111,6 +111,11 @@ public class AddressableDataManager : MonoBehaviour
         IsLoading = true;
         monsterLoadedHandle.Completed += (result) =>
         {
+            if (result.Status != AsyncOperationStatus.Succeeded || result.Result == null)
+            {
+                IsLoading = false;
+                return;
+            }
             foreach (var item in result.Result)
             {
                 _dicLoadedObject.Add(item.name, item);

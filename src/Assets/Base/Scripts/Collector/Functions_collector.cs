@@ -594,7 +594,7 @@ public partial class Functions_collector
     {
         button.onClick.AddListener(() =>
         {
-            Addon_manager.instance.Get_sycthe_Core_2_support(1);
+            Addon_manager.instance.Get_sycthe_Core_1_support(1);
 
             Addon_manager.instance.Set_weapon_upgrade_lists(Addon_manager.instance.Total_list_weapon_scythe, Addon_manager.instance.scythe_available_upgrade_list, "WSC_021");
 
@@ -606,7 +606,7 @@ public partial class Functions_collector
     {
         button.onClick.AddListener(() =>
         {
-            Addon_manager.instance.Get_sycthe_Core_2_support(2);
+            Addon_manager.instance.Get_sycthe_Core_1_support(2);
 
             Addon_manager.instance.Set_weapon_upgrade_lists(Addon_manager.instance.Total_list_weapon_scythe, Addon_manager.instance.scythe_available_upgrade_list, "WSC_022");
 
@@ -618,7 +618,7 @@ public partial class Functions_collector
     {
         button.onClick.AddListener(() =>
         {
-            Addon_manager.instance.Get_sycthe_Core_2_support(3);
+            Addon_manager.instance.Get_sycthe_Core_1_support(3);
 
             Addon_manager.instance.Set_weapon_upgrade_lists(Addon_manager.instance.Total_list_weapon_scythe, Addon_manager.instance.scythe_available_upgrade_list, "WSC_023");
 
@@ -630,7 +630,7 @@ public partial class Functions_collector
     {
         button.onClick.AddListener(() =>
         {
-            Addon_manager.instance.Get_sycthe_Core_2_support(4);
+            Addon_manager.instance.Get_sycthe_Core_1_support(4);
 
             Addon_manager.instance.Set_weapon_upgrade_lists(Addon_manager.instance.Total_list_weapon_scythe, Addon_manager.instance.scythe_available_upgrade_list, "WSC_024");
 

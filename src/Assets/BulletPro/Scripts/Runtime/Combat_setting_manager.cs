@@ -1209,7 +1209,7 @@ public class Combat_setting_manager : MMMonoBehaviour
 
             if (Input_device_checker.instance.current_input == Input_type.GamePad)
             {
-                if (Input.GetKeyDown("Player1_Shoot"))
+                if (Input.GetButtonDown("Player1_Shoot"))
                 {
                     Lobby_manager.instance.Gate_open();
                     Lobby_manager.instance.Game_start();
@@ -1693,10 +1693,10 @@ public class Combat_setting_manager : MMMonoBehaviour
                 weapon_lock_description.SetActive(true);
                 weapon_text.text = "???";
                 weapon_description_text.text = Infinity_mode_data_manager.Instance.Get_localized_text("System_text_DT", "Released_official");
-                weapon_stat_texts[0].text = weapon.F_s_attack_damage;
-                weapon_stat_texts[1].text = weapon.F_s_attack_speed;
-                weapon_stat_texts[2].text = weapon.F_s_battery_capacity;
-                weapon_stat_texts[3].text = weapon.F_s_charge_speed;
+                weapon_stat_texts[0].text = weapon != null ? weapon.F_s_attack_damage : "?";
+                weapon_stat_texts[1].text = weapon != null ? weapon.F_s_attack_speed : "?";
+                weapon_stat_texts[2].text = weapon != null ? weapon.F_s_battery_capacity : "?";
+                weapon_stat_texts[3].text = weapon != null ? weapon.F_s_charge_speed : "?";
                 confirm_button.SetActive(false);
                 buy_weapon_button.gameObject.SetActive(false);
             }
@@ -1934,7 +1934,7 @@ public class Combat_setting_manager : MMMonoBehaviour
             string securityCheck = string.Format("Parasol_security_level_{0}_first_clear", i.ToString());
             if(ES3.Load<bool>(securityCheck) == false)
             {
-                ES3.Load(securityCheck, true);
+                ES3.Save(securityCheck, true);
             }
         }
 
@@ -1943,7 +1943,7 @@ public class Combat_setting_manager : MMMonoBehaviour
             string securityCheck = string.Format("Spark_security_level_{0}_first_clear", i.ToString());
             if (ES3.Load<bool>(securityCheck) == false)
             {
-                ES3.Load(securityCheck, true);
+                ES3.Save(securityCheck, true);
             }
         }
 

@@ -154,6 +154,11 @@ public class Roguelike_gameManager : GameManager
 		MMPersistentSingleton<GameManager>.Instance.Paused = false;
 		MMSingleton<LevelManager>.Instance.ToggleCharacterPause();
 		is_unfreezing = false;
+		foreach(GroupBus busName in controledBuses)
+		{
+			MasterAudio.UnpauseBus(busName.busName);
+		}
+		controledBuses.Clear();
 	}
 
 	protected IEnumerator Pause_wait_unfreeze_co(PauseMethods pauseMethod)

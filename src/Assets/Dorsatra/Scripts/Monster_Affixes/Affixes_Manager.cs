@@ -171,7 +171,7 @@ public class Affixes_Manager : MMMonoBehaviour
     {
         int rand_int = 0;
         int rand_enum = 0;
-        while(final_will_rand_setting_count > count_active_on_affixes)
+        while(final_will_rand_setting_count > count_active_on_affixes && list_will_rand_set_affixeses.Count > 0)
         {
             rand_int = Random.Range(0, list_will_rand_set_affixeses.Count);
             rand_enum = (int)list_will_rand_set_affixeses[rand_int];
@@ -181,9 +181,9 @@ public class Affixes_Manager : MMMonoBehaviour
                 list_monster_affixes[rand_enum].gameObject.SetActive(true);
                 list_active_affixeses.Add(list_monster_affixes[rand_enum]);
                 count_active_on_affixes++;
-                back_up_rand_affixes.Add((Monster_Affixes.MonsterAffixes)rand_enum);
-                list_will_rand_set_affixeses.Remove((Monster_Affixes.MonsterAffixes)rand_enum);
             }
+            back_up_rand_affixes.Add((Monster_Affixes.MonsterAffixes)rand_enum);
+            list_will_rand_set_affixeses.Remove((Monster_Affixes.MonsterAffixes)rand_enum);
         }
     }
 

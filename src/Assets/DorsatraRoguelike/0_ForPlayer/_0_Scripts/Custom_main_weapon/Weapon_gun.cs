@@ -51,6 +51,7 @@ public class Weapon_gun : TopDown_Custom_ProjectileWeapon
     [MMReadOnly][SerializeField] protected bool show_ShotGun_upgrade_core_1_2;
     public float ShotGun_core_1_2or3_bullet_speed_value=10f;
     public StatModifier core_1_2or3_bullet_speed_modifier;
+    StatModifier core_1_3_bullet_speed_modifier;
 
     [MMInspectorButton("ShotGun_core_1_3_on_off")] public bool _is_ShotGun_core_1_3;
     [MMReadOnly][SerializeField] protected bool show_ShotGun_upgrade_core_1_3;
@@ -103,10 +104,13 @@ public class Weapon_gun : TopDown_Custom_ProjectileWeapon
     StatModifier gatling_gun_core_2_1_atk_speed_up_modifier;
     public int gatling_level_1_gunDamage_downPercentage=50;
     public int core_2_1_magazine_size;
+    int gatling_core_2_1_reduced_damage;
 
     [MMInspectorButton("Stigma_core_2_2_on_off")] [Header("낙인탄")] public bool _isStigmaShot_core_2_2;
     public MMSimpleObjectPooler stigma_bullet_pooler;
     StatModifier stigma_damage_penalty_modifier;
+    int stigma_added_damage;
+    MMSimpleObjectPooler stigma_previous_pooler;
     public int stigma_damage_penalty_percentage;
     public int stigma_level=1;
     [SerializeField] [MMReadOnly] protected bool show_stigma_upgrade_core_2_2;
@@ -184,6 +188,7 @@ public class Weapon_gun : TopDown_Custom_ProjectileWeapon
     public float wolfShootTime=1;
     float initialWolfShootTime=1f;
     public int call_core_3_1_cooldown=5;
+    StatModifier call_core_3_1_cooldown_modifier;
 
     [MMInspectorButton("Call_Core_3_2_on_off")] public bool is_Call_Core_3_2;
     public float wolfTimer=0;
@@ -277,6 +282,7 @@ public class Weapon_gun : TopDown_Custom_ProjectileWeapon
 
     [MMInspectorButton("Bullet_sub_2_2_on_off")] public bool is_Bullet_sub_2_2;
     public bool is_fury;
+    bool fury_raised_bounce;
     [SerializeField] [MMReadOnly] protected bool show_Bullet_sub_2_2;
     public float guntlet_sub_2_2_projectile_speed_percentage=15;
     StatModifier guntlet_sub_2_2_projectile_speed_modifier;
@@ -756,6 +762,11 @@ public class Weapon_gun : TopDown_Custom_ProjectileWeapon
     public void Lose_ShotGun_core_1_1()
     {
         MagazineSize = origin_magazine_size;
+        initialGunBulletNums -= level_1_shotgunAddProjectileNum;
+        if (SoulCodeManager.Instance.is_sc_shotgun)
+        {
+            initialGunBulletNums--;
+        }
         Spread = Vector3.zero;
     }
 
@@ -807,12 +818,12 @@ public class Weapon_gun : TopDown_Custom_ProjectileWeapon
     public void Get_ShotGun_core_1_3()
     {
         Level_up_Bounce();
-        core_1_2or3_bullet_speed_modifier = CombatFomulas.Add_projectile_speed_up(ShotGun_core_1_2or3_bullet_speed_value);
+        core_1_3_bullet_speed_modifier = CombatFomulas.Add_projectile_speed_up(ShotGun_core_1_2or3_bullet_speed_value);
     }
     public void Lose_ShotGun_core_1_3()
     {
         Level_down_bounce();
-        CombatFomulas.Remove_projectile_speed_up(core_1_2or3_bullet_speed_modifier);
+        CombatFomulas.Remove_projectile_speed_up(core_1_3_bullet_speed_modifier);
     }
 
     public virtual void ShotGun_core_1_4_on_off()
@@ -905,6 +916,7 @@ public class Weapon_gun : TopDown_Custom_ProjectileWeapon
     }
     public void Lose_core_1_support_2()
 	{
+        Dorsatra.Roguelike.TopDown_Custom.TopDown_custom_myCharacter.instance.Upgrade_delegate_reload_start -= Start_fan_attack;
     }
 
     public void Set_Fan_weapon()
@@ -1085,7 +1097,8 @@ public class Weapon_gun : TopDown_Custom_ProjectileWeapon
 
         IncreaseBatterySize(core_2_1_magazine_size);
         ModifyMovementWhileAttacking = true;
-        gun_damage -= Mathf.RoundToInt(gun_damage * gatling_level_1_gunDamage_downPercentage * 0.01f);
+        gatling_core_2_1_reduced_damage = Mathf.RoundToInt(gun_damage * gatling_level_1_gunDamage_downPercentage * 0.01f);
+        gun_damage -= gatling_core_2_1_reduced_damage;
 
         backShot_bullet_pooler = (ObjectPooler as MMSimpleObjectPooler);
 		
@@ -1099,6 +1112,7 @@ public class Weapon_gun : TopDown_Custom_ProjectileWeapon
     {
         CombatFomulas.Remove_atk_speed_bonus_up(gatling_gun_core_2_1_atk_speed_up_modifier);
         IncreaseBatterySize(-core_2_1_magazine_size);
+        gun_damage += gatling_core_2_1_reduced_damage;
 
         RandomSpread = false;
         ModifyMovementWhileAttacking = false;
@@ -1133,7 +1147,10 @@ public class Weapon_gun : TopDown_Custom_ProjectileWeapon
         show_stigma_upgrade_core_2_2 = true;
         stigma_level = 1;
         Level_up_Bounce();
+        stigma_added_damage = gun_damage;
         Plasma_bullet_damage_percentage(stigma_damage_penalty_percentage);
+        stigma_added_damage = gun_damage - stigma_added_damage;
+        stigma_previous_pooler = backShot_bullet_pooler;
         backShot_bullet_pooler = stigma_bullet_pooler;
     }
 
@@ -1141,6 +1158,8 @@ public class Weapon_gun : TopDown_Custom_ProjectileWeapon
     {
         show_stigma_upgrade_core_2_2 = false;
         Level_down_bounce();
+        gun_damage -= stigma_added_damage;
+        backShot_bullet_pooler = stigma_previous_pooler;
         CombatFomulas.Remove_Physical_attack_penalty(stigma_damage_penalty_modifier);
     }
 
@@ -1255,6 +1274,7 @@ public class Weapon_gun : TopDown_Custom_ProjectileWeapon
 		show_gatling_upgrade_core_2_support_1 = false;
 
         CombatFomulas.Remove_atk_speed_bonus_up(gatling_gun_core_2_support_1_atk_speed_up_modifier);
+        CombatFomulas.Remove_reload_time_down(core_2_support_1_reload_speed_up_modifier);
 
 		Dorsatra.Roguelike.TopDown_Custom.TopDown_custom_myCharacter.instance.Remove_normal_attack_penalty(core_2_support_1_damage_penalty_modifier);
 
@@ -1375,10 +1395,12 @@ public class Weapon_gun : TopDown_Custom_ProjectileWeapon
     public void Get_gatling_gun_core_2_legend()
     {
         initialGunBulletNums++;
+        AmmoConsumedPerShot += gatling_core_2_legend_added_consume_ammo_value;
     }
 
     public void Lose_gatling_gun_core_2_legend()
     {
+        initialGunBulletNums--;
         AmmoConsumedPerShot -= gatling_core_2_legend_added_consume_ammo_value;
     }
     #endregion
@@ -1404,7 +1426,7 @@ public class Weapon_gun : TopDown_Custom_ProjectileWeapon
     }
     public void Get_Call_Core_3_1()
     {
-        CombatFomulas.Add_coolDown_up(call_core_3_1_cooldown);
+        call_core_3_1_cooldown_modifier = CombatFomulas.Add_coolDown_up(call_core_3_1_cooldown);
         DarkTonic.MasterAudio.MasterAudio.PlaySoundAndForget("WolfHowling");
         gunSpriteRenderer.color = originGunColor;
         IncreaseBatterySize(call_core_3_1_batterySizeValue);
@@ -1412,6 +1434,8 @@ public class Weapon_gun : TopDown_Custom_ProjectileWeapon
     }
     public void Lose_Call_Core_3_1()
     {
+        IncreaseBatterySize(-call_core_3_1_batterySizeValue);
+        CombatFomulas.Remove_coolDown_up(call_core_3_1_cooldown_modifier);
         (Dorsatra.Roguelike.TopDown_Custom.TopDown_custom_myCharacter.instance.character_handle_weapon_script as Custom_handle_weapon).get_gun_charging_shot = false;
     }
 
@@ -2032,6 +2056,10 @@ public class Weapon_gun : TopDown_Custom_ProjectileWeapon
     public void Lose_Bullet_sub_2_2()
     {
         show_Bullet_sub_2_2 = false;
+        if (is_fury)
+        {
+            Lose_fury();
+        }
     }
 
     public void Get_gun_loop_1()
@@ -2089,6 +2117,7 @@ public class Weapon_gun : TopDown_Custom_ProjectileWeapon
             return;
         }
         Dorsatra.Roguelike.TopDown_Custom.TopDown_custom_myCharacter.instance.furyParticle.SetActive(true);
+        fury_raised_bounce = bounce_level > pierce_level;
         if (bounce_level > pierce_level)
         {
             Level_up_Bounce();
@@ -2102,8 +2131,14 @@ public class Weapon_gun : TopDown_Custom_ProjectileWeapon
 
     public void Lose_fury()
 	{
-        Level_down_pierce();
-        Level_down_pierce();
+        if (fury_raised_bounce)
+        {
+            Level_down_bounce();
+        }
+        else
+        {
+            Level_down_pierce();
+        }
         Dorsatra.Roguelike.TopDown_Custom.TopDown_custom_myCharacter.instance.furyParticle.SetActive(false);
         is_fury = false;
     }

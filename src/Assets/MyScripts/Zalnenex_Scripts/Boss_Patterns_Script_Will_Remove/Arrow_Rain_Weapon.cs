@@ -48,7 +48,7 @@ public class Arrow_Rain_Weapon : MMMonoBehaviour
             throw new System.Exception(gameObject.name + " is trying to spawn objects that don't have a PoolableObject component.");
         }
        
-        nextGameObject.GetComponent<Collider_TickDamage_Script>().Init(tick_damage, tick_damage_interval_time, tick_damage_life_time);
+        nextGameObject.GetComponent<Collider_TickDamage_Script>().Init(is_berserk_mode ? one_time_damange : tick_damage, tick_damage_interval_time, is_berserk_mode ? one_time_life_time : tick_damage_life_time);
 
         nextGameObject.transform.position = position;
 

@@ -265,6 +265,6 @@ public class Pattern_ArrowRain : Berserk_Pattern
 
         Vector2 dir = (ai_brain.Target.transform.position - partner_transform.position).normalized;
         dir *= correction_value;
-        arrow_rain_weapon.Shooting_Arrow_Rain(dir);
+        arrow_rain_weapon.Shooting_Arrow_Rain((Vector2)partner_transform.position + dir);
     }
 }

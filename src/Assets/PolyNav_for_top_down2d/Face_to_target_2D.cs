@@ -27,7 +27,7 @@ namespace Dorsatra.Roguelike{
         void Update()
         {
             if(is_fix_face) return;
-            if(nav != null && brain.Target == null && nav.activePath != null)
+            if(nav != null && (brain == null || brain.Target == null) && nav.activePath != null)
             {
                 orientation.FaceDirection(controller.CurrentDirection.x > 0 ? 1 : -1);
             }

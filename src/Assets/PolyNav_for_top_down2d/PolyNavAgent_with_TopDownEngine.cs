@@ -83,7 +83,7 @@ namespace Dorsatra.Roguelike{
             {
                 if(character_movement != null)
                     character_movement.SetMovement( Vector2.zero);
-                if(!character.UseDefaultMecanim)
+                if(!character.UseDefaultMecanim && model_anim != null)
                     model_anim.SetBool("Walking",false);
 
                 return;
@@ -101,7 +101,7 @@ namespace Dorsatra.Roguelike{
             if (maxSpeed <= 0)
                 return;
             
-            if(!character.UseDefaultMecanim && !model_anim.GetBool("Walking") && is_default_walk)
+            if(!character.UseDefaultMecanim && model_anim != null && !model_anim.GetBool("Walking") && is_default_walk)
             {
                 model_anim.SetBool("Walking",true);
                 if(model_anim.speed <= 0) {

@@ -331,7 +331,7 @@ public class SB_PolyNavAgent_with_TopDownEngine : PolyNavAgent
                 {
                     yield return null;
                 }
-                else if (brain.Target != null && Vector3.Distance(transform.position, brain.Target.position) < stoppingDistance)
+                else if (!is_arrive_pos_set && brain.Target != null && Vector3.Distance(transform.position, brain.Target.position) < stoppingDistance)
                 {
                     yield return null;
                 }

@@ -272,6 +272,7 @@ public class Addon_poison_core_1_support_poison_dart : Addon_base
         base.Activate(player);
         CombatFomulas.Physical_attack_penalty_modifier(level_1_physicalDamagePenalty);
         Set_dart_weapon();
+        player.Delegate_attack_start -= Shoot_dart;
         player.Delegate_attack_start += Shoot_dart;
 
 
@@ -331,6 +332,7 @@ public class Addon_poison_core_1_support_poison_dart : Addon_base
         Addon_manager.instance.poison_dart_weapon.gameObject.transform.rotation = createRotation;
 
         GameObject projectileGameObject = null;
+        var spawnedDarts = new List<GameObject>();
 
         var currentTotalAmount = 1;
         currentTotalAmount = currentTotalAmount + (int)(Dorsatra.Roguelike.TopDown_Custom.TopDown_custom_myCharacter.character_status_base.projectile_amounts_bonus.Value);
@@ -346,6 +348,7 @@ public class Addon_poison_core_1_support_poison_dart : Addon_base
             for (var i = 0; i < currentTotalAmount; i++)
             {
                 projectileGameObject = Addon_manager.instance.poison_dart_weapon.SpawnProjectile(dart_damage, Addon_manager.instance.poison_dart_weapon.gameObject.transform.position, i, currentTotalAmount);
+                spawnedDarts.Add(projectileGameObject);
 
             }
         }
@@ -354,6 +357,7 @@ public class Addon_poison_core_1_support_poison_dart : Addon_base
             for (var i = 0; i < currentTotalAmount; i++)
             {
                 projectileGameObject = Addon_manager.instance.poison_dart_weapon.SpawnProjectile(electricDartDamage, Addon_manager.instance.poison_dart_weapon.gameObject.transform.position, i, currentTotalAmount);
+                spawnedDarts.Add(projectileGameObject);
             }
         }
 
@@ -363,21 +367,24 @@ public class Addon_poison_core_1_support_poison_dart : Addon_base
 
 
 
-            var projectileScript = projectileGameObject.GetComponent<TopDown_custom_projectile>();
-
-            projectileScript.is_bouncy = true;
-            projectileScript.AmountOfBounces = new Vector2Int(bounceAmount, bounceAmount);
-            projectileScript._bouncesLeft = bounceAmount;
-
-            if (get_electricDart == true)
+            foreach (var spawnedDart in spawnedDarts)
             {
-                projectileScript._health.MaximumHealth = 3 + bounceAmount;
-                projectileScript._health.InitialHealth = 3 + bounceAmount;
-            }
-            else
-            {
-                projectileScript._health.MaximumHealth = 1 + bounceAmount;
-                projectileScript._health.InitialHealth = 1 + bounceAmount;
+                var projectileScript = spawnedDart.GetComponent<TopDown_custom_projectile>();
+
+                projectileScript.is_bouncy = true;
+                projectileScript.AmountOfBounces = new Vector2Int(bounceAmount, bounceAmount);
+                projectileScript._bouncesLeft = bounceAmount;
+
+                if (get_electricDart == true)
+                {
+                    projectileScript._health.MaximumHealth = 3 + bounceAmount;
+                    projectileScript._health.InitialHealth = 3 + bounceAmount;
+                }
+                else
+                {
+                    projectileScript._health.MaximumHealth = 1 + bounceAmount;
+                    projectileScript._health.InitialHealth = 1 + bounceAmount;
+                }
             }
 
         }
@@ -462,6 +469,7 @@ public class Addon_poison_core_1_support_poison_dart : Addon_base
     {
 
         base.Deactive(player);
+        player.Delegate_attack_start -= Shoot_dart;
     }
 
     public override void Level_up_and_set_value(int level)

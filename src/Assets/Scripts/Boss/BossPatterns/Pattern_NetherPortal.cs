@@ -139,6 +139,7 @@ public class Pattern_NetherPortal : Boss_Pattern
         list_spawned_nether_portals.Remove(obj);
         if(list_spawned_nether_portals.Count == 0)
         {
+            if (spawned_portal_count >= max_portal_spawn_count) spawned_portal_count = 0;
             blackboard.SetVariableValue(max_count_key, true);
         }
     }
@@ -181,6 +182,7 @@ public class Pattern_NetherPortal : Boss_Pattern
         {
             gameObject.SetActive(false);
         }
+        spawned_portal_count = 0;
         blackboard.SetVariableValue(max_count_key, true);
     }
   }

@@ -81,6 +81,7 @@ public class DangDangYee : Wizard_Minion
     MMSimpleObjectPooler delay_warning_pool;
 
     bool is_upgrade = false;
+    bool is_force_added = false;
 
 
 
@@ -109,6 +110,12 @@ public class DangDangYee : Wizard_Minion
     private void OnDisable()
     {
         StopAllCoroutines();
+        CancelInvoke();
+        if (is_force_added)
+        {
+            nav_agent.maxForce -= upgrade_add_force_value;
+            is_force_added = false;
+        }
         action_on_dead.Invoke();
     }
     private void Init_DangDang()
@@ -159,7 +166,7 @@ public class DangDangYee : Wizard_Minion
 
         rage_icon_obj.gameObject.SetActive(true);
         
-        Setting_Skill_Damage(damage);
+        Setting_Skill_Damage(Mathf.RoundToInt(damage * upgrade_skill_damage_ratio));
         
         #region Move_Setting
         now_follow_player_speed = follow_player_speed * upgrade_follow_speed_ratio;
@@ -261,6 +268,7 @@ public class DangDangYee : Wizard_Minion
                 warning_backcarpet.SetActive(false);
                 movement.WalkSpeed = 0;
                 nav_agent.maxForce -= upgrade_add_force_value;
+                is_force_added = false;
                 movement.ResetSpeed();
             }
 
@@ -297,6 +305,7 @@ public class DangDangYee : Wizard_Minion
         movement.WalkSpeed = now_follow_player_speed;
         movement.ResetSpeed();
         nav_agent.maxForce += upgrade_add_force_value;
+        is_force_added = true;
         // Player쪽에 경고장판 깔기
         warning_carpet.gameObject.SetActive(true);
         warning_backcarpet.SetActive(true);

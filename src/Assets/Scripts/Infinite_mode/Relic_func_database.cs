@@ -91,8 +91,9 @@ public class Relic_func_database
     {
         ES3.Save<bool>(relic_code, true);
 
-        int pickCount = ES3.Load<int>(relic_code + "_pickCount");
+        int pickCount = ES3.Load<int>(relic_code + "_pickCount", 0);
         pickCount++;
+        ES3.Save<int>(relic_code + "_pickCount", pickCount);
         MMPersistentSingleton<Analytics_manager>.Instance.Record_custom_event("Relic_pick_count",
         new Dictionary<string, object>()
         {

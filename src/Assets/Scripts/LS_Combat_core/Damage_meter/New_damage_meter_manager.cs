@@ -758,7 +758,7 @@ public class Damage_meter_manager : MMMonoBehaviour,
         int damage_amount = 0;
 
         // 적의 체력보다 큰 대미지를 입혔을 때, 실측 대미지 보기 처리
-        if (damageEvent.AffectedCharacter._health.CurrentHealth < damageEvent.DamageCaused)
+        if (damageEvent.AffectedCharacter._health.CurrentHealth < 0)
         {
             damage_amount = Mathf.RoundToInt(
             damageEvent.AffectedCharacter._health.CurrentHealth + damageEvent.DamageCaused);
@@ -781,7 +781,7 @@ public class Damage_meter_manager : MMMonoBehaviour,
 
         if (best_dps_timer != 0)
         {
-            current_dps = best_dps_damage / best_dps_timer;
+            current_dps = best_dps_damage / Mathf.Max(best_dps_timer, 1f);
 
             if (current_dps > best_dps)
             {
@@ -802,7 +802,7 @@ public class Damage_meter_manager : MMMonoBehaviour,
             playerHitted_damage += damage_amount;
             playerHitted_num += 1;
             // 플레이어 사망 여부 체크하고 사인이 되는 적 찾기
-            if (playerHitted_damage >= TopDown_custom_myCharacter.instance.player_health.CurrentHealth)
+            if (TopDown_custom_myCharacter.instance.player_health.CurrentHealth <= 0)
             {
                 var enemy_info = damageEvent.Instigator.gameObject.GetComponent<Enemy_info>();
 

@@ -264,7 +264,7 @@ public class Drop_item_manager : MMMonoBehaviour
         TopDown_custom_health player_origin = player.GetComponent<TopDown_custom_health>();
 
         int shield_value = recovery_amount;
-        if (Infinity_mode_data_manager.instance.current_security_level > 5)
+        if (Infinity_mode_data_manager.instance != null && Infinity_mode_data_manager.instance.current_security_level > 5)
         {
             if (Infinity_mode_data_manager.instance.current_security_level <= 10)
             {

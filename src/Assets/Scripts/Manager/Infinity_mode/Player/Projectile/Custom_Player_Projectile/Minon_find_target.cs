@@ -37,8 +37,8 @@ public class Minon_find_target : MonoBehaviour
     }
 
     private void Start() {
-        if (is_affected_summon) {
-            damage.DamageCaused = (int)CombatFomulas.Calculate_Call_attack_damage(TopDown_custom_myCharacter.character_status_base, damage.DamageCaused, false);
+        if (is_affected_summon && TopDown_custom_myCharacter.character_status_base != null) {
+            damage.DamageCaused = (int)CombatFomulas.Calculate_Call_attack_damage(TopDown_custom_myCharacter.character_status_base, origin_damage, false);
         }
     }
 

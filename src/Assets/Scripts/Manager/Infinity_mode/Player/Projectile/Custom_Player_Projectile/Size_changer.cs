@@ -32,6 +32,7 @@ public class Size_changer : MonoBehaviour
     }
 
     private void OnDisable() {
+        transform.DOKill();
         transform.localScale = start_size;
         if(damage_col != null) {
             damage_col.radius = start_col_radius;

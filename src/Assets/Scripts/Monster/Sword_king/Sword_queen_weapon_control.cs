@@ -226,7 +226,7 @@ public class Sword_queen_weapon_control : Enemy_look_at_2D
 
         if(is_main)
         {
-            main_current_ang = Mathf.Clamp(angle, 0f, 360f);
+            main_current_ang = Mathf.Repeat(angle, 360f);
         }
 
         angle = Mathf.Clamp(angle, -180f, 180f);

@@ -69,13 +69,13 @@ public class Reward_addon : Reward_base
                 }
             }
 
-            Infinity_mode_game_manager.instance.StartCoroutine(Addon_connector_open_co());
+            (Infinity_mode_game_manager.instance != null ? (MonoBehaviour)Infinity_mode_game_manager.instance : Addon_manager.instance).StartCoroutine(Addon_connector_open_co());
         }
         else if (Addon_manager.instance.legendOn)
         {
             QuestLog.SetQuestState("Is_legend", QuestState.Active);
 
-            Infinity_mode_game_manager.instance.StartCoroutine(Addon_connector_open_co());
+            (Infinity_mode_game_manager.instance != null ? (MonoBehaviour)Infinity_mode_game_manager.instance : Addon_manager.instance).StartCoroutine(Addon_connector_open_co());
 
         }
         else
@@ -87,7 +87,7 @@ public class Reward_addon : Reward_base
 
         for (int i = 0; i < Addon_manager.instance.current_popup_rewards.Count; i++)
         {
-            if (!Addon_manager.instance.current_popup_rewards[i] == this)
+            if (Addon_manager.instance.current_popup_rewards[i] != this)
             {
                 Addon_manager.instance.current_popup_rewards[i].StopAllCoroutines();
             }
@@ -119,7 +119,7 @@ public class Reward_addon : Reward_base
         yield return null;
 
 
-        if (!ES3.Load<bool>($"Meet_{addon_item_type.ToString()}"))
+        if (!ES3.Load<bool>($"Meet_{addon_item_type.ToString()}", false))
         {
             ES3.Save($"Meet_{addon_item_type.ToString()}", true);
             QuestLog.SetQuestState("Is_first_meet", QuestState.Active);

@@ -75,7 +75,7 @@ public class Reward_base : PickableItem
 
 				for(int i =0; i < Addon_manager.instance.current_popup_rewards.Count; i++)
 				{
-					if (!Addon_manager.instance.current_popup_rewards[i] == this)
+					if (Addon_manager.instance.current_popup_rewards[i] != this)
 					{
 						Addon_manager.instance.current_popup_rewards[i].gameObject.SetActive(false);
 					}

@@ -32,6 +32,8 @@ public class Reward_random_single_relic : Reward_base
     {
         if (Infinity_mode_game_manager.instance)
         {
+            relics.Clear();
+            selected_relic = null;
             C_Relic_DT.ForEachEntity(entity =>
             {
                 if (entity.F_e_type == Relic_type.Boss &&
@@ -57,9 +59,15 @@ public class Reward_random_single_relic : Reward_base
 
     protected override void Pick(GameObject picker)
     {
-        new Relic_func_database().relic_functions[selected_relic](picker);
+        if (!string.IsNullOrEmpty(selected_relic))
+        {
+            new Relic_func_database().relic_functions[selected_relic](picker);
+        }
         Pulled(picker.transform);
-        Infinity_mode_game_manager.instance.current_have_relics.Add(selected_relic);
+        if (!string.IsNullOrEmpty(selected_relic))
+        {
+            Infinity_mode_game_manager.instance.current_have_relics.Add(selected_relic);
+        }
         relic_health.is_pick = true;
     }
 

@@ -38,6 +38,7 @@ public class Addon_drone_core_1_copyDrone : Addon_base
 
     private bool setDagger = false;
     private bool setWingMans = false;
+    private bool whirlwindCopyWeaponSet = false;
     public int orbitRange = 4;
     private Custom_aimingWeapon droneController;
     WaitForSeconds movingOrder_routine_wfs = new WaitForSeconds(4);
@@ -108,6 +109,7 @@ public class Addon_drone_core_1_copyDrone : Addon_base
 
     public void SetWhirlwindCopyWeapon()
     {
+        whirlwindCopyWeaponSet = true;
         for (int i = 0; i < Daggers.Count; i++)
         {
             Daggers[i].transform.parent = null;
@@ -223,6 +225,10 @@ public class Addon_drone_core_1_copyDrone : Addon_base
         }
 
         StopAllCoroutines();
+        if (whirlwindCopyWeaponSet)
+        {
+            SetWhirlwindCopyWeapon();
+        }
         StartCoroutine(Drone_Shot_routine(Daggers_weapons));
 
         if (SoulCodeManager.Instance.is_sap_copyDrone_on)

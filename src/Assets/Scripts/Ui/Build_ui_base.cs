@@ -44,6 +44,8 @@ public class Build_ui_base : MonoBehaviour
 
 		while (empty_nodes.Count < 4)
 		{
+			if (!available_list.Exists(x => !x.EndsWith('5') && !x.EndsWith('6') && !empty_nodes.Contains(x))) break;
+
 			string popup_item = available_list[UnityEngine.Random.Range(0, available_list.Count)];
 
 			if (!popup_item.EndsWith('5') && !popup_item.EndsWith('6'))

@@ -13,6 +13,8 @@ public class Addon_critical_utility_movement : Addon_base
     public float duration = 10;
 
     public float timer;
+
+    private int last_tick_frame = -1;
     public override bool Check_requirement()
     {
         return base.Check_requirement();
@@ -61,7 +63,11 @@ public class Addon_critical_utility_movement : Addon_base
     {
         while(timer <= duration)
         {
-            timer += Time.deltaTime;
+            if (last_tick_frame != Time.frameCount)
+            {
+                last_tick_frame = Time.frameCount;
+                timer += Time.deltaTime;
+            }
             yield return null;
         }
 

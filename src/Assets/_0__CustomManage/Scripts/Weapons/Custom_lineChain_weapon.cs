@@ -174,7 +174,7 @@ public class Custom_lineChain_weapon : MonoBehaviour
                 yield return null;
             }
             else{
-                yield break;
+                break;
             }
         }
         StartCoroutine(CoolTiming());

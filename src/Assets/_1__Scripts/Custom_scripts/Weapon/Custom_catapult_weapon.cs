@@ -99,7 +99,9 @@ public class Custom_catapult_weapon:TopDown_Custom_ProjectileWeapon
                 use_feedbacks.PlayFeedbacks();
             }
         
-            Howitzer_projectile next_Projectile = SpawnProjectile(SpawnPosition, i, ProjectilesPerShot, true).GetComponent<Howitzer_projectile>();
+            GameObject next_Object = SpawnProjectile(SpawnPosition, i, ProjectilesPerShot, true);
+            if (next_Object == null) { continue; }
+            Howitzer_projectile next_Projectile = next_Object.GetComponent<Howitzer_projectile>();
             next_Projectile.Movement();
         }
     }

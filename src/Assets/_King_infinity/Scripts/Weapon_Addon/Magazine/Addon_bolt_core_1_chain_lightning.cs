@@ -390,7 +390,7 @@ public class Addon_bolt_core_1_chain_lightning : Addon_base
         target_datas.Sort((a, b) => a.distance.CompareTo(b.distance) == 0 ? a.index.CompareTo(b.index) : a.distance.CompareTo(b.distance));
 
 
-        bounce_count = target_datas.Count;
+        int bounce_count = target_datas.Count;
 
         //데미지
         calculate_damage = Mathf.RoundToInt((float)calculate_damage * TopDown_custom_myCharacter.character_status_base.boltDamageBonus.Value);
@@ -709,7 +709,7 @@ public class Addon_bolt_core_1_chain_lightning : Addon_base
         target_datas.Sort((a, b) => a.distance.CompareTo(b.distance) == 0 ? a.index.CompareTo(b.index) : a.distance.CompareTo(b.distance));
 
 
-        bounce_count = target_datas.Count;
+        int bounce_count = target_datas.Count;
 
         //데미지
         calculate_damage = Mathf.RoundToInt((float)calculate_damage * TopDown_custom_myCharacter.character_status_base.boltDamageBonus.Value);

@@ -34,7 +34,7 @@ public class Hidden_item_health : TopDown_custom_health
     {
         if (hidden_key_code != null)
         {
-            if (ES3.Load<bool>(hidden_key_code) == false)
+            if (ES3.Load<bool>(hidden_key_code, false) == false)
             {
                 ES3.Save<bool>(hidden_key_code, true);
 

@@ -183,11 +183,10 @@ public class Slime_tentacle: MonoBehaviour
       plane_anim.SetTrigger("Appear");
       model_root.DOScaleY(1f, appearTime)
                .SetEase(Ease.OutBack)
-               .SetDelay(moveTime)
                .OnComplete(()=>{
                   col.enabled = true;
+                  isRepositioning = false;
                });
-      isRepositioning = false;
    }
    
 }

@@ -584,6 +584,7 @@ public partial class Addon_manager : MonoBehaviour
 		}
 		current_equipped_skill_ability.enabled = false;
 		current_equipped_skill_ability.skill_code = SkillCode;
+		current_equipped_skill_ability.enabled = true;
 		TopDown_custom_myCharacter.instance.CacheAbilities();
 		C_Addon_name_DT.GetEntity(SkillCode);
 	}

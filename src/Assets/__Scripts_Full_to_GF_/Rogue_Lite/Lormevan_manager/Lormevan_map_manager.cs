@@ -230,7 +230,7 @@ public class Lormevan_map_manager : Closed_map_game_manager
                 break;
             
             case Enemy_tag.Boss:
-                if ("TweenBoss" == this.current_boss_id)
+                if ("TweenBoss" == this.current_boss_id || "TweenBoss_hard" == this.current_boss_id)
                 {
                     melee_boss_description.gameObject.SetActive(false);
                     ranger_boss_description.gameObject.SetActive(false);
@@ -987,7 +987,7 @@ public class Lormevan_map_manager : Closed_map_game_manager
             }
         }
 
-        if ("TweenBoss" == this.current_boss_id)
+        if ("TweenBoss" == this.current_boss_id || "TweenBoss_hard" == this.current_boss_id)
         {
             boss.GetComponent<Tween_Boss_Manager>().Set_Progress_Bar(melee_healthbar_divide_left, ranger_healthbar_divide_right);
 
@@ -1040,7 +1040,7 @@ public class Lormevan_map_manager : Closed_map_game_manager
 
     public override void Show_boss_hp()
     {
-        if ("TweenBoss" == this.current_boss_id)
+        if ("TweenBoss" == this.current_boss_id || "TweenBoss_hard" == this.current_boss_id)
         {
             this.melee_bar_panel.SetActive(true);
             this.ranger_bar_panel.SetActive(true);
@@ -1175,7 +1175,7 @@ public class Lormevan_map_manager : Closed_map_game_manager
             boss_agent.isCanMove = true;
         }
 
-        if ("TweenBoss" == current_boss_id)
+        if ("TweenBoss" == current_boss_id || "TweenBoss_hard" == current_boss_id)
         {
             var boss_objs = new BehaviourTreeOwner[2];
 
@@ -1193,7 +1193,7 @@ public class Lormevan_map_manager : Closed_map_game_manager
         }
         
         
-        if ("TweenBoss" != this.current_boss_id)
+        if ("TweenBoss" != this.current_boss_id && "TweenBoss_hard" != this.current_boss_id)
         {
             var healthbar = boss.GetComponent<MMHealthBar>();
             healthbar.SetProgressBar(boss_hp_bar);

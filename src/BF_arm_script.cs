@@ -46,6 +46,7 @@ public class BF_arm_script : MMMonoBehaviour
 	[MMInspectorGroup("유도 미사일", true, 15)]
 	public MMSimpleObjectPooler follow_missile_pool;
 	public float follow_missile_interval = 4;
+	protected Coroutine follow_missile_co;
 	public Transform[] missile_launch_trs;
 
 	[MMInspectorGroup("로켓펀치", true, 11)]
@@ -506,7 +507,11 @@ public class BF_arm_script : MMMonoBehaviour
 	public void Shoot_follow_missiles()
 	{
 		is_follow_shoot = true;
-		StartCoroutine(Shoot_follow_missile_co());
+		if (follow_missile_co != null)
+		{
+			StopCoroutine(follow_missile_co);
+		}
+		follow_missile_co = StartCoroutine(Shoot_follow_missile_co());
 	}
 
 	IEnumerator Shoot_follow_missile_co()

@@ -18,6 +18,7 @@ public class BF_follow_missile : MonoBehaviour
     public float boom_time = 3;
     private float chase_timer = 0;
     private bool is_boom_start = false;
+    private Color original_color;
     public float boom_radius = 3;
     public int boom_damage = 20;
 
@@ -30,6 +31,7 @@ public class BF_follow_missile : MonoBehaviour
         brain = GetComponent<AIBrain>();
         controller = GetComponent<TopDownController2D>();
         indicator.SetWorldSpace(true);
+        original_color = model.GetComponent<SpriteRenderer>().color;
 
         agent = GetComponent<PolyNavAgent_with_TopDownEngine>();
     }
@@ -38,6 +40,10 @@ public class BF_follow_missile : MonoBehaviour
     {
         chase_timer = 0;
         is_boom_start = false;
+        SpriteRenderer sprite = model.GetComponent<SpriteRenderer>();
+        sprite.DOKill();
+        sprite.color = original_color;
+        indicator.ToggleAim(false);
         boom_vfx.SetActive(false);
         model.gameObject.SetActive(true);
         agent.isCanMove = true;

@@ -34,6 +34,7 @@ namespace Dorsatra.Roguelike.BehaviorTree
 
         protected override bool OnCheck()
         {
+            if (agent.Target == null) return false;
             if (Vector3.Distance(agent.Target.position, agent.transform.position) <= distance.value)
             {
                 switch (check_mode)

@@ -4,6 +4,6 @@ public class ModelLook : MonoBehaviour
 {
     private void Update()
     {
-        transform.LookAt(Vector3.back);
+        transform.LookAt(transform.position + Vector3.back);
     }
 }

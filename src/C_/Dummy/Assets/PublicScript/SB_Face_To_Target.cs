@@ -46,7 +46,7 @@ public class SB_Face_To_Target : Face_to_target_2D
             else
             {
                 #region "24.03.26 꼼수222!!"
-                if (nav != null && brain.Target == null && nav.activePath != null)
+                if (nav != null && brain != null && brain.Target == null && nav.activePath != null)
                 {
                     orientation.FaceDirection(controller.CurrentDirection.x > 0 ? +1 : -1);
                 }   //? AI_Astar 때문에 이펙트가 다른 공격들과 다를 때 사용 중
@@ -84,7 +84,7 @@ public class SB_Face_To_Target : Face_to_target_2D
                         {
                             signnum = controller.CurrentDirection.x > 0 ? +1 : -1;
                         }
-                        else
+                        else if (brain != null)
                         {
                             signnum = brain.Target.position.x < transform.position.x ? -1 : 1;
                         }

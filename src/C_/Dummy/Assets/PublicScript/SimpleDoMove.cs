@@ -15,6 +15,7 @@ public class SimpleDoMove : MonoBehaviour
     }
     private void OnDisable()
     {
+        transform.DOKill();
         transform.position = originPos;
     }
 }

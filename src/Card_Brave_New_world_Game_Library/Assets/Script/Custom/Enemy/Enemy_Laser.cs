@@ -91,6 +91,7 @@ public class Enemy_laser : Projectile
         if (!_owner.activeSelf)
         {
             DisableLaser();
+            return;
         }
 
         if (!is_enable_reset)
@@ -179,10 +180,9 @@ public class Enemy_laser : Projectile
 
                 if (hitEnemy.ImmuneToDamage || hitEnemy.Invulnerable)
                 {
-                    return;
+                    // immune targets take no damage, but the beam keeps tracking
                 }
-
-                if (Time.timeSinceLevelLoad > start_timeStamp + before_delay)
+                else if (Time.timeSinceLevelLoad > start_timeStamp + before_delay)
                 {
                     if (Time.timeSinceLevelLoad > damage_timeStamp)
                     {

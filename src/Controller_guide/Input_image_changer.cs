@@ -18,6 +18,16 @@ public class Input_image_changer : MonoBehaviour
         image = GetComponent<Image>();
     }
 
+    void OnEnable()
+    {
+        this.MMEventStartListening<InputEvent>();
+    }
+
+    void OnDisable()
+    {
+        this.MMEventStopListening<InputEvent>();
+    }
+
     public void OnMMEvent(InputEvent eventType)
     {
         switch(eventType.EventType)

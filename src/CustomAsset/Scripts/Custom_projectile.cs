@@ -21,7 +21,7 @@ public class Custom_projectile : Projectile
     protected override void OnEnable()
     {
         base.OnEnable();
-        _shouldMove = false;
+        _shouldMove = movement;
     }
 
 
@@ -34,6 +34,11 @@ public class Custom_projectile : Projectile
             transform.RotateAround(pivot.position, Vector3.forward, power);
             yield return null;
 
+        }
+        if (target == null)
+        {
+            TestingDisableMethod();
+            yield break;
         }
         Vector3 direction = (target.transform.position - transform.position).normalized;
         Set_Info_And_Shooting(direction, speed);

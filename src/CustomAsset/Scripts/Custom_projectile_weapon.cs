@@ -102,7 +102,7 @@ public class Custom_projectile_weapon : ProjectileWeapon
 
         for (int i = 0; i < ProjectilesPerShot; i++)
         {
-            SpawnProjectile(shootPosition, i, ProjectilesPerShot, true).GetComponent<Dispersed_Projectile>().Init(star_pooler);
+            SpawnProjectile(shootPosition, i, ProjectilesPerShot, true)?.GetComponent<Dispersed_Projectile>().Init(star_pooler);
         }
     }
     public void Setting_Weapon_Projectile_Speed(float speed)
@@ -232,6 +232,10 @@ public class Custom_projectile_weapon : ProjectileWeapon
                 }
                 start_direction = plus_rotation * start_direction;
                 yield return null;
+            }
+            else
+            {
+                start_direction = plus_rotation * start_direction;
             }
             
 

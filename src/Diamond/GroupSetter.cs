@@ -46,7 +46,7 @@ public class GroupSetter : MoreMountains.Tools.MMMonoBehaviour
 
     IEnumerator SettingMonsterRowCorps()
     {
-        int column_will_setting_count = max_row_count - 1;
+        int column_will_setting_count = max_row_count;
         int row_will_setting_count = (monster_count / max_row_count) + 1;
         if (column_will_setting_count > monster_count)
         {
@@ -59,6 +59,10 @@ public class GroupSetter : MoreMountains.Tools.MMMonoBehaviour
         {
             for (int i = 0; i < column_will_setting_count; i++)
             {
+                if (j * column_will_setting_count + i >= monster_count)
+                {
+                    break;
+                }
                 Instantiate(temp_monster).transform.position = will_set_position;
                 if (j == 0 && i == column_will_setting_count / 2)
                 {

@@ -23,8 +23,8 @@ namespace Dorsatra.Roguelike.BehaviorTree
         }
 
         protected override void OnExecute() {
-            if (agent.Target == null) { EndAction(return_type); }
-            else if (is_recognize.value == true) { EndAction(return_type); }
+            if (agent.Target == null) { EndAction(return_type); return; }
+            else if (is_recognize.value == true) { EndAction(return_type); return; }
 
             start_time = Time.timeSinceLevelLoad;
 

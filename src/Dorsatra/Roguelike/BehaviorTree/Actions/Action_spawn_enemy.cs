@@ -87,7 +87,7 @@ namespace Dorsatra.Roguelike.BehaviorTree
             {
                 Transform local_base = spawn_base == Spawn_base.Owner?agent.transform:target.value;
 
-                if (target == null) { local_base = agent.transform; }
+                if (local_base == null) { local_base = agent.transform; }
 
                 float local_x = Random.Range(Random.Range(minimum_offset.x, minimum_exception.x), Random.Range(maximum_exception.x, maximum_offset.x));
                 float local_y = Random.Range(Random.Range(minimum_offset.y, minimum_exception.y), Random.Range(maximum_exception.y, maximum_offset.y));
@@ -115,6 +115,8 @@ namespace Dorsatra.Roguelike.BehaviorTree
             {
                 spawnGameObject = custom_pool.GetPooledGameObject();
                 custom_pool.Ban_using_object(spawnGameObject, 2f);
+                spawnGameObject.transform.position = spawn_positions[count];
+                spawnGameObject.SetActive(true);
             }
             else
             {
@@ -146,7 +148,9 @@ namespace Dorsatra.Roguelike.BehaviorTree
         protected override void OnStop()
         {
             spawn_end_feedback?.value?.PlayFeedbacks();
+            if (spawn_positions.Count > 0) { nav_agent.isCanMove = true; }
             spawn_positions.Clear();
+            count = 0;
         }
     }
 }

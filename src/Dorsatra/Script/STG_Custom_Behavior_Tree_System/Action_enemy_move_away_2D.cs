@@ -64,6 +64,12 @@ namespace Dorsatra.Roguelike.BehaviorTree
         /// </summary>
         protected virtual void Move()
         {
+            if (target == null)
+            {
+                EndAction(false);
+                return;
+            }
+
             if (agent.transform.position.x < target.transform.position.x)
             {
                 _characterMovement.SetHorizontalMovement(-1f);

@@ -83,6 +83,8 @@ namespace Dorsatra.Roguelike.BehaviorTree
 
         protected override void OnStop()
         {
+            _characterMovement?.SetHorizontalMovement(0f);
+            _characterMovement?.SetVerticalMovement(0f);
         }
 
         protected override void OnPause()

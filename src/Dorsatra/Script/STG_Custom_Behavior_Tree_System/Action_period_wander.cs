@@ -101,7 +101,7 @@ namespace Dorsatra.Roguelike.BehaviorTree
             maxWanderDistance = Mathf.Clamp(maxWanderDistance, minWanderDistance, maxWanderDistance);
 
             var wanderDestination = nav_agent.position;
-            while ((wanderDestination - nav_agent.position).sqrMagnitude < minWanderDistance)
+            while ((wanderDestination - nav_agent.position).sqrMagnitude < minWanderDistance * minWanderDistance)
             {
                 if (brain.Target != null && !is_random_base)
                 {

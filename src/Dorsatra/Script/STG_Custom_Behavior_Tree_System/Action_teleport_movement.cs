@@ -163,6 +163,11 @@ namespace Dorsatra.Roguelike.BehaviorTree
         protected override void OnStop()
         {
             move_end = false;
+
+            for (int i = 0; i < colliders.Length; i++)
+            {
+                colliders[i].enabled = true;
+            }
         }
     }
 }

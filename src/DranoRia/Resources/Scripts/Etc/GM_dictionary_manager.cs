@@ -138,12 +138,14 @@ public class GM_dictionary_manager : MMMonoBehaviour
 
             if (Input.GetButtonDown("TabKey"))
             {
+                int prev_tab_idx = current_tab_idx;
                 if (Input.GetAxisRaw("TabKey") > 0)
                     current_tab_idx = Mathf.Clamp(current_tab_idx + 1, 0, menu_buttons.Length - 1);
                 else
                     current_tab_idx = Mathf.Clamp(current_tab_idx - 1, 0, menu_buttons.Length - 1);
 
-                Select_tab();
+                if (current_tab_idx != prev_tab_idx)
+                    Select_tab();
             }
         }
         
@@ -273,11 +275,12 @@ public class GM_dictionary_manager : MMMonoBehaviour
                                 mailList[j].transform.Find("Profile").GetComponent<Image>().sprite = C_GM_mail_content_DT.GetEntity(received_mail_list[potraitIdx]).F_s_profile;
 
                                 string temp_content_name = received_mail_list[potraitIdx];
+                                int seen_idx = seen_mail_list.FindIndex(x => x.content_name.Equals(temp_content_name));
 
                                 // 해금되지 않은 메일 처리 (최신 메일은 강제 정상으로 전환)
-                                if (seen_mail_list[j].content_name.Equals(latest_mail_content))
+                                if (seen_idx >= 0 && seen_mail_list[seen_idx].content_name.Equals(latest_mail_content))
                                 {
-                                    seen_mail_list[j] = new Content_lock_struct(latest_mail_content, false);
+                                    seen_mail_list[seen_idx] = new Content_lock_struct(latest_mail_content, false);
                                 }
 
                                 for (int k = 0; k < seen_mail_list.Count; k++)
@@ -423,17 +426,19 @@ public class GM_dictionary_manager : MMMonoBehaviour
                                     }
                                 }
 
+                                int seen_idx = seen_mail_list.FindIndex(x => x.content_name.Equals(temp_content_name));
+
                                 // 해금되지 않은 메일 처리 (최신 메일은 강제 정상으로 전환)
-                                if (seen_mail_list[j].content_name.Equals(latest_mail_content))
+                                if (seen_idx >= 0 && seen_mail_list[seen_idx].content_name.Equals(latest_mail_content))
                                 {
-                                    seen_mail_list[j] = new Content_lock_struct(latest_mail_content, false);
+                                    seen_mail_list[seen_idx] = new Content_lock_struct(latest_mail_content, false);
                                 }
 
-                                if (seen_mail_list[j].is_content_lock)
+                                if (seen_idx >= 0 && seen_mail_list[seen_idx].is_content_lock)
                                 {
                                     tempSelect.transform.Find("Not_read_mark").gameObject.SetActive(true);
                                 }
-                                else if (!seen_mail_list[j].is_content_lock)
+                                else if (seen_idx >= 0 && !seen_mail_list[seen_idx].is_content_lock)
                                 {
                                     tempSelect.transform.Find("Not_read_mark").gameObject.SetActive(false);
                                 }

@@ -167,7 +167,7 @@ public class Enemy_embedded_laser : MonoBehaviour
      *   이 위치가 최종으로 그려지는 위치가 아니라, 초기 건 위치
      */
     Vector2 endPos = Vector2.zero;
-    endPos = (Vector2)transform.position + (direction * distance);
+    endPos = (Vector2)controlled_start_pos + (direction * distance);
 
     // 처음 프레임일 경우에 초기화하지 못하는 부분을 보정해주기 위함
     if (before_end_point.magnitude <= float.Epsilon)
@@ -182,7 +182,7 @@ public class Enemy_embedded_laser : MonoBehaviour
      */
     direction = lineRenderer.GetPosition(1) - lineRenderer.GetPosition(0);
     direction.Normalize();
-    RaycastHit2D hitInfo = Physics2D.Raycast(transform.position, direction.normalized, distance,  1 << LayerMask.NameToLayer("Player") | 1<<LayerMask.NameToLayer("Obstacles"));
+    RaycastHit2D hitInfo = Physics2D.Raycast(controlled_start_pos, direction.normalized, distance,  1 << LayerMask.NameToLayer("Player") | 1<<LayerMask.NameToLayer("Obstacles"));
     if (hitInfo)
     {
         var playerchar = hitInfo.transform.GetComponent<Character>();

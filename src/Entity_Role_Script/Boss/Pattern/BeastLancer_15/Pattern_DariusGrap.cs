@@ -172,11 +172,11 @@ public class Pattern_DariusGrap : Berserk_Pattern
 
         attack_feedbacks?.PlayFeedbacks();
 
-        if (!BossUtill.Is_Target_In_Circle(transform.position, berserk2_attack_range, target_transform.position)
+        if (!BossUtill.Is_Target_In_Circle(transform.position, is_berserk ? berserk2_attack_range : normal_berserk2_attack_range, target_transform.position)
             || target_health.ImmuneToDamage || target_health.Invulnerable)
             yield break;
 
-        target_health.Damage(berserk2_attack_damage, this.gameObject, 0, 0, transform.position);
+        target_health.Damage(is_berserk ? berserk2_attack_damage : normal_berserk2_attack_damage, this.gameObject, 0, 0, transform.position);
     }
 
     IEnumerator BerserkOtherVer_MinDelay_With_Not_Indicator()

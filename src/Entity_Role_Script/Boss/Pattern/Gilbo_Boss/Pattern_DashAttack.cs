@@ -151,7 +151,7 @@ public class Pattern_DashAttack : Berserk_Pattern
         }
 
         //타겟방향으로 Dash_Custom 함수 쓰기
-        Action_Dash(dir, dash_curve, dash_distance_val, dash_speed, false);
+        Action_Dash(dir, dash_curve, dash_distance_val, is_berserk ? berserk_dash_speed : dash_speed, false);
         dash_direction = dir;
         //돌진 다하면 원 형태로 휘두르기
         yield return new WaitForSeconds(wield_timing_val);

@@ -106,6 +106,8 @@ public class Security_variables
         food_drop_reduction = new StatVariable();
 
         enemies_spawn_interval_bonus = new StatVariable(1);
+        enemies_last_spawn_interval_bonus = new StatVariable(1);
+        enemies_end_spawn_interval_bonus = new StatVariable(1);
     }
 }
 

@@ -159,7 +159,7 @@ public class Pattern_HammeringWhirlwind : Berserk_Pattern
     {
         feedback_when_wall_crash?.PlayFeedbacks();
 
-        if (whirlwind_bound_count < wall_bound_count)
+        if (whirlwind_bound_count < (is_berserk ? berserk_wall_bound_count : wall_bound_count))
         {
             whirlwind_bound_count++;
             Dash_Hammering();

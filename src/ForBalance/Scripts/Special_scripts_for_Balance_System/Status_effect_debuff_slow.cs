@@ -45,7 +45,8 @@ public class Status_effect_debuff_slow : Status_effect
         {
             target.imSlow = false;
             target.slow_debuff_current_stack--;
-            target.character_movement_script.MovementSpeed = origin_speed;
+            target.character_movement_script.MovementSpeed += origin_speed - calculated_speed;
+            calculated_speed = origin_speed;
         }
     }
 }

@@ -130,6 +130,10 @@ namespace Dorsatra.Roguelike.TopDown_Custom
         void OnDisable()
         {
             drainOn = false;
+            if (is_pierceDownDamage)
+            {
+                DamageCaused = origin_damage;
+            }
             gun_distance_damage_up_value = 0f;
             current_bullet_hitted_target = null;
             if (TopDown_custom_myCharacter.instance && !this.gameObject.CompareTag("Enemy") && TopDown_custom_myCharacter.instance.weapon_on == true)
@@ -332,7 +336,10 @@ namespace Dorsatra.Roguelike.TopDown_Custom
                         
                         if (excute_on && health.CurrentHealth <= ((health.MaximumHealth * (excute_percentage * 0.01f))))
                         {
-                            health_script.excute_feedback?.PlayFeedbacks();
+                            if (health_script != null)
+                            {
+                                health_script.excute_feedback?.PlayFeedbacks();
+                            }
                             Roguelike_character_event.Trigger(Roguelike_character_event_type.Kill_monster, health.gameObject);
                             health.Kill();
                             
@@ -561,7 +568,7 @@ namespace Dorsatra.Roguelike.TopDown_Custom
             {
                 StartCoroutine(Chasing_target(health));
             }
-            if (is_pierceDownDamage)
+            if (is_pierceDownDamage && this.gameObject.activeSelf)
             {
                 DamageCaused = Mathf.RoundToInt(DamageCaused * 0.7f);
             }

@@ -604,7 +604,7 @@ public class Infinite_upgrade_manager : MMMonoBehaviour
         
         TopDown_custom_myCharacter.instance.Set_character();
 
-        Apply_upgrade();
+        Reset_lobby_modifier();
     }
 
     public void Select_current_element() {

@@ -83,7 +83,7 @@ public class AdamPattern_Belial : MMMonoBehaviour
     {
         var delay = new WaitForSeconds(appear_interval);
 
-        float correction_angle = appear_angle / (appear_count - 1);
+        float correction_angle = appear_count > 1 ? appear_angle / (appear_count - 1) : 0f;
 
         float anlge = 0f - (appear_angle / 2);
         

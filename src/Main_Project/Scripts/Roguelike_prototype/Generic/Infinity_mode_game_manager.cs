@@ -875,9 +875,9 @@ public class Infinity_mode_game_manager : MMMonoBehaviour, MMEventListener<TopDo
     public virtual bool Check_in_viewport(Transform target)
     {
         Vector3 viewportPoint = main_cam.WorldToViewportPoint(target.position);
-        if (viewportPoint.x < screen_size.x && viewportPoint.x > 0)
+        if (viewportPoint.x < 1f && viewportPoint.x > 0)
         {
-            if (viewportPoint.y < screen_size.y && viewportPoint.y > 0)
+            if (viewportPoint.y < 1f && viewportPoint.y > 0)
             {
                 return true;
             }
@@ -888,9 +888,9 @@ public class Infinity_mode_game_manager : MMMonoBehaviour, MMEventListener<TopDo
     public virtual bool Check_in_viewport(Transform target, float distance)
     {
         Vector3 viewportPoint = main_cam.WorldToViewportPoint(target.position);
-        if (viewportPoint.x < screen_size.x + distance && viewportPoint.x > 0 - distance)
+        if (viewportPoint.x < 1f + distance && viewportPoint.x > 0 - distance)
         {
-            if (viewportPoint.y < screen_size.y + distance && viewportPoint.y > 0 - distance)
+            if (viewportPoint.y < 1f + distance && viewportPoint.y > 0 - distance)
             {
                 return true;
             }
@@ -1393,9 +1393,9 @@ public class Infinity_mode_game_manager : MMMonoBehaviour, MMEventListener<TopDo
         int selectedMap_Level = lormevan_data - 1;
         if (selected_map == "Lormevan")
         {
-            if (selectedMap_Level > fake_ending_condition_level)
+            if (selectedMap_Level > fake_ending_condition_level && selectedMap_Level - fake_ending_condition_level - 1 < lormevan_episode_data.Length)
             {
-                if (lormevan_episode_data[selectedMap_Level - fake_ending_condition_level + 1] != QuestState.Active)
+                if (lormevan_episode_data[selectedMap_Level - fake_ending_condition_level - 1] != QuestState.Active)
                 {
                     ES3.Save($"Lormevan_episode_0{selectedMap_Level - fake_ending_condition_level + 1}", QuestState.Success);
                 }
@@ -1564,7 +1564,7 @@ public class Infinity_mode_game_manager : MMMonoBehaviour, MMEventListener<TopDo
 
         if (selected.F_dt_enemy.F_e_enemy_type == Enemy_tag.Elite)
         {
-            cap--;
+            cap = wave_elite_max_dic[current] - 1;
             wave_elite_max_dic[current] = cap;
         }
 
@@ -2739,7 +2739,7 @@ public class Infinity_mode_game_manager : MMMonoBehaviour, MMEventListener<TopDo
         }
         boss.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove = false;
 
-        Collider2D spawn_area = current_boss_fence.transform.Find("Spawn_area").GetComponent<Collider2D>();
+        Collider2D spawn_area = fence.transform.Find("Spawn_area").GetComponent<Collider2D>();
         Vector3 spawn_point = player_tf.position + (Vector3)(UnityEngine.Random.insideUnitCircle.normalized * boss_spawn_distance);
         if (!spawn_area.bounds.Contains(spawn_point))
         {
@@ -2752,11 +2752,11 @@ public class Infinity_mode_game_manager : MMMonoBehaviour, MMEventListener<TopDo
 
         if (is_adam_parasol)
         {
-            current_boss_fence.gameObject.SetActive(false);
+            fence.gameObject.SetActive(false);
         }
         else
         {
-            current_boss_fence.gameObject.SetActive(true);
+            fence.gameObject.SetActive(true);
         }
         return spawn_point;
     }
@@ -2849,7 +2849,6 @@ public class Infinity_mode_game_manager : MMMonoBehaviour, MMEventListener<TopDo
             }
         }
 
-        active_enemies.Clear();
         for (int i = 0; i < active_enemies.Count; i++)
         {
             if (active_enemies[i].type != Enemy_tag.Boss)

@@ -532,6 +532,7 @@ public class Weapon_fan : TopDown_Custom_ProjectileWeapon
             Health projectile_health = projectile.GetComponent<Health>(); // 적에게 프로젝틸을 투명하게 도달시키 위해 체력 최대 체력을 늘려줌
             if (isPierce_level_2) // 관통탄 2가 있다면
             {
+                projectile.Get_pierce(); // 프로젝틸의 Pierce를 활성화함
                 if (isPierce_level_3) // 관통탄 3이 있다면
                 {
                     projectile_health.InitialHealth = 4; // 체력을 4로 설정

@@ -70,6 +70,8 @@ public class Addon_ice_core_1_support : Addon_base
     {
         base.Deactive(player);
 
+        player.Delegate_attack_start -= Shoot;
+
         Addon_manager.instance.icicle_physical_weapon.gameObject.SetActive(false);
     }
 

@@ -46,6 +46,8 @@ public class Addon_ice_dash_1 : Addon_base
     public override void Deactive(TopDown_custom_myCharacter player)
     {
         base.Deactive(player);
+
+        player.Delegate_dash_end -= iceDash;
     }
 
     public override void Level_up_and_set_value(int level)

@@ -473,6 +473,10 @@ public class Ranger_script : MMMonoBehaviour
     {
         if (character.ConditionState.CurrentState == CharacterStates.CharacterConditions.Frozen)
         {
+            if (death_flower_dmg != null)
+            {
+                StopCoroutine(death_flower_dmg);
+            }
             return;
         }
 
@@ -648,6 +652,10 @@ public class Ranger_script : MMMonoBehaviour
     {
         if (character.ConditionState.CurrentState == CharacterStates.CharacterConditions.Frozen)
         {
+            if (bullet_storm_dmg != null)
+            {
+                StopCoroutine(bullet_storm_dmg);
+            }
             return;
         }
 

@@ -31,6 +31,7 @@ namespace Dorsatra.Roguelike.BehaviorTree{
         public int amountOfBounces;
         protected int _bouncesLeft;
         protected float _randomSpeedModifier;
+        protected float _startSpeed;
         protected Vector3 _movement;
         protected Rigidbody2D _rigidBody2D;
         protected ContactFilter2D filter;
@@ -46,6 +47,7 @@ namespace Dorsatra.Roguelike.BehaviorTree{
             _collider2D=agent.GetComponent<Collider2D>();
             _rigidBody2D=agent.GetComponent<Rigidbody2D>();
             _randomSpeedModifier=Random.Range(SpeedModifier.x,SpeedModifier.y);
+            _startSpeed=speed;
             if (_collider2D!=null){
                 _collider2D.enabled=false;
                 _collider2D.enabled=true;
@@ -77,6 +79,7 @@ namespace Dorsatra.Roguelike.BehaviorTree{
                 }
             }
             _bouncesLeft=amountOfBounces;
+            speed=_startSpeed;
             direction=(agent.GetComponent<AIBrain>().Target.position-agent.transform.position).normalized;
             agent.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove=false;
             if (dash_ready_feedback!=null){

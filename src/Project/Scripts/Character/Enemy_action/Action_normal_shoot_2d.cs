@@ -133,6 +133,9 @@ namespace Dorsatra.Roguelike.BehaviorTree{
 				}
 			}
             _shooting.value=false;
+			if (stop_at_shoot){
+				agent.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove=true;
+			}
 			if (shoot_end_feedback!=null){
 				shoot_end_feedback.value?.PlayFeedbacks();
 			}

@@ -26,7 +26,7 @@ public class Custom_aimingWeapon : Custom_weapon
             }
 
             var dir = Dir.normalized;
-            var rotation = Quaternion.Euler((Mathf.Clamp((Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg), -180, 180)) * Vector3.forward * Time.timeScale);
+            var rotation = Quaternion.Euler((Mathf.Clamp((Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg), -180, 180)) * Vector3.forward);
             transform.rotation = rotation;
 
         }

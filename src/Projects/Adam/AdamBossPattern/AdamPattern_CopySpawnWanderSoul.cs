@@ -171,10 +171,12 @@ public class AdamPattern_CopySpawnWanderSoul : MMMonoBehaviour
 
     void Destroy_All_Soul_Fire()
     {
-        foreach (var soulFire in list_spawend_soulfire)
+        StopAllCoroutines();
+        foreach (var soulFire in new List<AdamSoulFire>(list_spawend_soulfire))
         {
             soulFire.gameObject.SetActive(false);
         }
+        list_spawend_soulfire.Clear();
     }
 
 

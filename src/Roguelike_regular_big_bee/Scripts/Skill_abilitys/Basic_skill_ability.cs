@@ -72,9 +72,10 @@ namespace Dorsatra.Roguelike.TopDown_Custom
 
         public void Shoot_basic_skill_projectile ()
         {
-            for (int projectile = 0; projectile < projectileNums; projectile++)
+            int amounts = projectileNums + basic_skill_projectile_amounts - initial_basic_skill_amounts;
+            for (int projectile = 0; projectile < amounts; projectile++)
             {
-                SpawnProjectile(basicSkillDamage, transform.position, projectile, projectileNums, true);
+                SpawnProjectile(basicSkillDamage, transform.position, projectile, amounts, true);
             }
         }
 

@@ -102,7 +102,7 @@ public class Range_damager : MMMonoBehaviour
 
                 for (int i = 0; i < col_list.Count; i++)
                 {
-                    if (use_collider && ((1 << col_list[i].gameObject.layer) != target_layer.value))
+                    if (use_collider && (((1 << col_list[i].gameObject.layer) & target_layer.value) == 0))
                     {
                         continue;
                     }

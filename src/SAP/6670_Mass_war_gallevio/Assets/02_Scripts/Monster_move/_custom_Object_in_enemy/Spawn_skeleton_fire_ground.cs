@@ -35,9 +35,9 @@ public class Spawn_skeleton_fire_ground : Spawn_tile_object
         for (float timer = 0; timer < casting_time; timer += Time.deltaTime)
         {
             link.SetPositions(new Vector3[] { self_magic_circle.transform.position, magic_circle.transform.position });
+            yield return null;
         }
 
-        yield return new WaitForSeconds(casting_time);
         magic_circle.SetActive(false);
         magic_circle.transform.parent = transform;
 

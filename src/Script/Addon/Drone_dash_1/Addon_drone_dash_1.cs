@@ -42,6 +42,7 @@ public class Addon_drone_dash_1 : Addon_base
     public override void Deactive(TopDown_custom_myCharacter player)
     {
         base.Deactive(player);
+        player.Delegate_dash_start -= Spawn_mines;
     }
 
     public void Spawn_mines(TopDown_custom_myCharacter player)

@@ -75,6 +75,11 @@ public class Addon_ice_core_1_beam : Addon_base
         {
             CombatFomulas.Remove_atk_range_up(ice_beam_level_2_range_modifier);
         }
+        else if (addon_level == 4)
+        {
+            SoulCodeManager.Instance.iceBeamDamage -= added_ice_beam_damage;
+            ice_beam_damage -= added_ice_beam_damage;
+        }
         base.Level_down();
     }
 

@@ -19,6 +19,7 @@ public class Addon_ice_core_1_legend : Addon_base
     public override void Deactive(TopDown_custom_myCharacter player)
     {
         base.Deactive(player);
+        TopDown_custom_myCharacter.instance.Delegate_icicle_start -= Shoot_Ice_Nova;
     }
 
     public void Setting_NovaWeapon()
@@ -26,6 +27,7 @@ public class Addon_ice_core_1_legend : Addon_base
         NovaWeapon.Initialization();
         NovaWeapon.gameObject.SetActive(true);
         NovaWeapon.Custom_weapon_ObjectPooler = Addon_manager.instance.iceNova_pooler;
+        TopDown_custom_myCharacter.instance.Delegate_icicle_start -= Shoot_Ice_Nova;
         TopDown_custom_myCharacter.instance.Delegate_icicle_start += Shoot_Ice_Nova;
     }
 

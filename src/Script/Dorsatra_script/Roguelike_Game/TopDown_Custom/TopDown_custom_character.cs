@@ -877,7 +877,11 @@ public class TopDown_custom_character : Character
 
     public void Buff_all_damage_up(float percentage, StatModifier new_mod)
     {
-        new_mod = new StatModifier(percentage, StatModType.Flat);
+        if (new_mod == null)
+        {
+            new_mod = new StatModifier(percentage, StatModType.Flat);
+        }
+        new_whole_damage_up_modifier = new_mod;
         Dorsatra.Roguelike.TopDown_Custom.TopDown_custom_myCharacter.character_status_base.total_damage_bonus.AddModifier(new_mod);
     }
 

@@ -40,7 +40,8 @@ public class Custom_bomb_spawn_health : TopDown_custom_health
         else
             bomb_pooler = hammer_script.legend_monkey_explosion_pooler;
 
-        origin_movement_speed = movement_script.MovementSpeed;
+        if (origin_movement_speed == 0)
+            origin_movement_speed = movement_script.MovementSpeed;
     }
 
 
@@ -91,6 +92,9 @@ public class Custom_bomb_spawn_health : TopDown_custom_health
         }
 
         transform.localScale = Vector3.one * TopDown_custom_myCharacter.character_status_base.atk_range_bonus.Value;
+
+        if (origin_movement_speed == 0)
+            origin_movement_speed = movement_script.MovementSpeed;
 
         if (SoulCodeManager.Instance)
         {

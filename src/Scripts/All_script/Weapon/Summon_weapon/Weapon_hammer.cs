@@ -999,7 +999,7 @@ public class Weapon_hammer : TopDown_Custom_ProjectileWeapon {
         List<Custom_bomb_spawn_health> healths = new List<Custom_bomb_spawn_health>();
         for (int i = 0; i < monkeys.Length; i++) {
             Custom_bomb_spawn_health health = monkeys[i].GetComponent<Custom_bomb_spawn_health>();
-            if (health.CurrentHealth > 0) {
+            if (health != null && health.CurrentHealth > 0) {
                 if (health.is_flicker_on) {
                     is_flicker++;
                 }

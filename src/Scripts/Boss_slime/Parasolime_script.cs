@@ -422,19 +422,15 @@ public class Parasolime_script : MMMonoBehaviour
         {
             list.Remove(normal_slime_pool);
         }
-        else
+
+        if (boom_minion_max_count <= Check_minion_count("Boom"))
         {
-            if (boom_minion_max_count <= Check_minion_count("Boom"))
-            {
-                list.Remove(boom_slime_pool);
-            }
-            else
-            {
-                if (heal_minion_max_count <= Check_minion_count("Heal"))
-                {
-                    list.Remove(heal_slime_pool);
-                }
-            }
+            list.Remove(boom_slime_pool);
+        }
+
+        if (heal_minion_max_count <= Check_minion_count("Heal"))
+        {
+            list.Remove(heal_slime_pool);
         }
 
         if (is_hard_mode)

@@ -110,7 +110,7 @@ public class Game_option_manager : MonoBehaviour
                         Infinite_title_manager itm = FindObjectOfType<Infinite_title_manager>();
                         if (itm != null)
                         {
-                            Controller_UI_pointer cup = itm.GetComponent<Controller_UI_pointer>();
+                            Controller_UI_pointer cup = itm.menu.GetComponent<Controller_UI_pointer>();
                             if (cup != null)
                                 cup.enabled = true;
                         }

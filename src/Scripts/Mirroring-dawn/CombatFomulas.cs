@@ -1232,7 +1232,10 @@ public static class CombatFomulas
 
     public static float Caculate_Monster_attack_damage(Character_stats_base target_stats, float damage)
     {
-        Caculate_character_evation(target_stats.evasion_point.Value);
+        if (Caculate_character_evation(target_stats.evasion_point.Value))
+        {
+            return 0;
+        }
 
         return damage;
     }
@@ -1521,6 +1524,10 @@ public static class CombatFomulas
         Vector3 midLeft = right * (total_width * (-1f / 2));
         midLeft += right * (width * 1 / 2);
 
+        if (start_end_pos == null)
+        {
+            start_end_pos = new Vector3[2];
+        }
         start_end_pos[0] = pos;
 
         List<Health> temp_hits_health = new List<Health>();

@@ -151,7 +151,7 @@ public class Pause_during_conversation_custom : PauseTopDownDuringConversations
     {
         foreach (Character player in MoreMountains.Tools.MMSingleton<LevelManager>.Instance.Players)
         {
-            player.ConditionState.ChangeState(CharacterStates.CharacterConditions.Frozen);
+            player.ConditionState.ChangeState(value ? CharacterStates.CharacterConditions.Normal : CharacterStates.CharacterConditions.Frozen);
             player.MovementState.ChangeState(CharacterStates.MovementStates.Idle);
 
             // input

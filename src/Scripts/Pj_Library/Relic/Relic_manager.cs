@@ -19,7 +19,14 @@ public class Relic_manager : MonoBehaviour
 
     public void Get_relic()
     {
-        active_slots[active_slots.Count].gameObject.SetActive(true);
+        foreach (Button slot in active_slots)
+        {
+            if (!slot.gameObject.activeSelf)
+            {
+                slot.gameObject.SetActive(true);
+                return;
+            }
+        }
     }
 
     public void Tooltip_ui_on_relic()

@@ -134,7 +134,7 @@ public class Reward_manager : MMPersistentSingleton<Reward_manager>, MMEventList
 
         meta_progress_chance = target_meta_rewards_ratio + meta_rewards_adjust_speed * (target_meta_rewards_ratio - current_meta_progress_ratio);
 
-        if (meta_progress_chance < 0)
+        if (Random.value >= meta_progress_chance)
         {
             //run rewards select
             return run_rewards;

@@ -567,6 +567,12 @@ public class Avatar_ability_manager : MMMonoBehaviour, MMEventListener<Roguelike
             skul_atk_speed_bonus_modifier = null;
         }
 
+        if (cheese_attack_speed_mod != null)
+        {
+            CombatFomulas.Remove_atk_speed_bonus_up(cheese_attack_speed_mod);
+            cheese_attack_speed_mod = null;
+        }
+
         string selected_avatar = null;
 
         if (Infinity_mode_data_manager.Instance)
@@ -733,8 +739,9 @@ public class Avatar_ability_manager : MMMonoBehaviour, MMEventListener<Roguelike
         if (cheese_dot_mod == null)
         {
             cheese_dot_mod = CombatFomulas.Elemental_attack_dot_bonus_modifier(cheese_elemental_percentage);
-            CombatFomulas.Add_atk_speed_bonus_up(cheese_attack_speed_percentage);
         }
+        if (cheese_attack_speed_mod == null)
+            cheese_attack_speed_mod = CombatFomulas.Add_atk_speed_bonus_up(cheese_attack_speed_percentage);
 
     }
 

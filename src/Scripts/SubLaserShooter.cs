@@ -16,6 +16,7 @@ public class SubLaserShooter : MonoBehaviour
  
 
     public float headRotateSpeed = 10f;
+    private Coroutine headSpinRoutine;
     
     
 
@@ -54,7 +55,11 @@ public class SubLaserShooter : MonoBehaviour
         }
         
 
-        StartCoroutine(HeadSpin());
+        if (headSpinRoutine != null)
+        {
+            StopCoroutine(headSpinRoutine);
+        }
+        headSpinRoutine = StartCoroutine(HeadSpin());
     }
 
     public void OffLaser()

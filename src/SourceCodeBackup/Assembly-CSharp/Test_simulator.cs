@@ -294,6 +294,7 @@ public class Test_simulator : MonoBehaviour
     public void Drop_random_reward(List<GameObject> rewards_list)
     {
         GameObject reward = rewards_list[Random.Range(0, rewards_list.Count)];
+        reward.SetActive(true);
         reward.transform.position = TopDown_custom_myCharacter.instance.transform.position;
         spawn_reward_feedback?.Play(reward.transform.position);
         rewards_list.Remove(reward);

@@ -608,7 +608,7 @@ public class SpaceshipAI : MonoBehaviour
                         }
                         else
                         {
-                            StartCoroutine(DelayedMoveToWaypoint());
+                            StartCoroutine("DelayedMoveToWaypoint");
                         }
                         // A full round of the patrol is done
                         if (currentWaypoint == 0)
@@ -741,7 +741,10 @@ public class SpaceshipAI : MonoBehaviour
                 break;
             case FinishFlyingType.TurnAndKeepFiring:
                 // Turns and keeps firing, essentially resetting the stopping process
-                movingType = MovingType.MoveToPosition;
+                if (movingType != MovingType.FollowTarget)
+                {
+                    movingType = MovingType.MoveToPosition;
+                }
                 if (resetTargetPosition == true)
                 {
                     // Once far enough away, turns back towards the stored target
@@ -818,12 +821,11 @@ public class SpaceshipAI : MonoBehaviour
         this.orbitTransform = orbitTransform;
         this.defaultDelegate = null;
         this.extraInfoDelegate = null;
-        hasOrbitTransform = (orbitTransform != null);
-
         if (movingType != MovingType.OrbitPosition)
         {
             ChangeFlyingStyle(MovingType.OrbitPosition, orbitTransform.position);
         }
+        hasOrbitTransform = (orbitTransform != null);
     }
 
     /* Calculates the orbital distance the ship should fly, also handles formation calculations for orbits */ 
@@ -1076,6 +1078,7 @@ public class SpaceshipAI : MonoBehaviour
         if (makeNewCurve == true)
         {
             swoopingCurve = new Curve3D();
+            totalSwoopTime = 0f;
             swoopingCurve.AddPoint(transform.position, 0f);
         }
 

@@ -301,6 +301,11 @@ namespace UnityEngine
         internal bool __awoken, __onEnabled, __started, __startQueued;
 
         public Coroutine StartCoroutine(IEnumerator routine) { return UnityHost.StartCoroutine(this, routine, null); }
+        public Coroutine StartCoroutine(string methodName)
+        {
+            var m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+            return UnityHost.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
+        }
         public void StopCoroutine(Coroutine routine) { UnityHost.StopCoroutines(this, c => c == routine); }
         public void StopCoroutine(IEnumerator routine) { UnityHost.StopCoroutines(this, c => c.__root == routine); }
         public void StopCoroutine(string methodName) { UnityHost.StopCoroutines(this, c => c.__method == methodName); }

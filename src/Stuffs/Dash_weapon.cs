@@ -35,7 +35,7 @@ public class Wall_Detector : MonoBehaviour
 
     public float Caculate_Will_Arrive_Distance(Vector2 dir, float distance, LayerMask mask)
     {
-        RaycastHit2D cast = MMDebug.RayCast( transform.position, dir.normalized, 200, wall_layer, MMColors.DarkOrange, true);
+        RaycastHit2D cast = MMDebug.RayCast( transform.position, dir.normalized, distance, mask, MMColors.DarkOrange, true);
         future_arrive_point_distance = cast.distance;
         return future_arrive_point_distance;
     }

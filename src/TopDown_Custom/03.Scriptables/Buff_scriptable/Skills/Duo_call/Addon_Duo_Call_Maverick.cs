@@ -57,6 +57,7 @@ public class Addon_Duo_Call_Maverick : Addon_base
         chargingTime = CombatFomulas.Get_Cooldown_time(initialChargingTime);
 
         thunderShotTerm = CombatFomulas.Get_Cooldown_time(initialThunderShotTerm);
+        thunderShotTerrm_wfs = new WaitForSeconds(thunderShotTerm);
 
         thunderTargetAmounts = initialThunderTargetAmounts + (int)TopDown_custom_myCharacter.character_status_base.call_amounts_bonus.Value;
 

@@ -27,7 +27,7 @@ public class LaserCopyWeapon : Custom_weapon
     {
         while (this.gameObject.activeInHierarchy)
         {
-            LaserObject.SetActive(true);
+            LaserObject.SetActive(false);
 
             while (laserTimer <= laserShootTime)
             {

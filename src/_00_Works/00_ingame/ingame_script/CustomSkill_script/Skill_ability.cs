@@ -70,6 +70,8 @@ public class Skill_ability : CharacterAbility
     protected override void OnDisable()
     {
         base.OnDisable();
+        if (TopDown_custom_myCharacter.instance != null)
+            TopDown_custom_myCharacter.instance.Upgrade_delegate_reload_start -= Reload_skill_shoot;
         StopAllCoroutines();
         ResetUI();
 

@@ -1245,7 +1245,7 @@ public class Addon_connector_ui : Build_ui_base
             }
         }
 
-        Set_tag_label(key);
+        Set_tag_label(selected_id);
 
 
     }

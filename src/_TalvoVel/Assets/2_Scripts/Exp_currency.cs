@@ -112,6 +112,7 @@ public class Exp_currency : MonoBehaviour, IPullable
 
         if(Addon_manager.instance.total_active_nodes_id_list.Contains("ADR_023") && col.gameObject.CompareTag("Elite_drone"))
         {
+            transform.DOKill();
             Infinity_mode_game_manager.instance.Gain_exp(exp);
             poolable.Destroy();
             pulled = false;

@@ -95,6 +95,7 @@ public class Addon_bolt_core_2_support_orbit_ElectricBall : Addon_base
     {
         base.Deactive(player);
         TopDown_custom_myCharacter.instance.Delegate_skill_start -= Spawn_balls;
+        TopDown_custom_myCharacter.instance.Delegate_skill_start -= Spawn_scSkill_electric_ball;
     }
 
     public void Spawn_balls(TopDown_custom_myCharacter player)

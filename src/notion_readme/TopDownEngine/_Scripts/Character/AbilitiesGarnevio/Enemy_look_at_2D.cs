@@ -59,6 +59,7 @@ public class Enemy_look_at_2D : MonoBehaviour
     {
         look_stop = origin_look_stop;
         transform.rotation = origin_rot;
+        return_origin_coroutine = null;
     }
 
     protected virtual void Rotate(Quaternion newRotation)
@@ -68,7 +69,7 @@ public class Enemy_look_at_2D : MonoBehaviour
             target.transform.rotation = newRotation;
             return;
         }
-        target.transform.rotation = Quaternion.Lerp(transform.rotation, newRotation, rotation_speed * Time.deltaTime);
+        target.transform.rotation = Quaternion.Lerp(target.transform.rotation, newRotation, rotation_speed * Time.deltaTime);
     }
 
     protected void Determine_rotation(Vector3 _direction)

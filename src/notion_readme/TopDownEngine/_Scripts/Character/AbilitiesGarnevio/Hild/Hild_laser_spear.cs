@@ -72,12 +72,13 @@ public class Hild_laser_spear : MMMonoBehaviour
         this.before_alpha = property.before_alpha;
         this.before_delay = property.before_delay;
 
-        this.laser_life_time += property.laser_life_time;
+        this.laser_life_time = property.laser_life_time;
 
         this.after_delay = property.after_delay;
         this.laser_length = property.laser_length;
         this.laser_start_width = property.laser_start_width;
         this.laser_pre_width = property.laser_pre_width;
+        this.laser_width = property.laser_width;
         this.laser_damage = property.laser_damage;
     }
 

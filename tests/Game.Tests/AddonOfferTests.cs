@@ -107,6 +107,25 @@ public class AddonOfferTests
         Assert.False(MoreMountains.TopDownEngine.GameManager.Instance.Paused);
     }
 
+    // Reward_addon allows for no run manager: a legend offer picked then still opens the connector after the dialogue.
+    [Fact]
+    public void Legend_addon_reward_without_a_run_manager_still_opens_the_connector()
+    {
+        AddonSupport.World();
+        var run = AddonSupport.Run;
+        var reward = (Reward_addon)run.reward_button[0].GetComponent<Reward_select_button>().rewards[0];
+        reward.addon_item_type = Addon_type.Ice;
+        AddonSupport.Addons.addons_legendOn[Addon_type.Ice] = true;
+        Infinity_mode_game_manager.instance = null;
+        reward.Select_reward(AddonSupport.Player.gameObject);
+        Infinity_mode_game_manager.instance = run;
+        UnityHost.Step(2);
+        PixelCrushers.DialogueSystem.DialogueManager.StopConversation();
+        UnityHost.Step(2);
+        AddonSupport.NoErrors();
+        Assert.True(AddonSupport.Connector.gameObject.activeSelf);
+    }
+
     [Fact]
     public void Element_draw_covers_six_elements_in_the_standard_game_and_five_in_early_access()
     {

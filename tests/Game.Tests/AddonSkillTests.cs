@@ -23,6 +23,18 @@ public class AddonSkillTests
     }
 
     [Fact]
+    public void Basic_skill_shoots_one_more_bolt_with_a_projectile_amount_bonus()
+    {
+        AddonSupport.World();
+        UnityHost.Step(3);
+        CombatFomulas.Add_projectile_amounts_bonus(1);
+        AddonSupport.Player.basicSpellAbility.Setting_values();
+        AddonSupport.Press("SecondaryShoot");
+        AddonSupport.NoErrors();
+        Assert.Equal(2, Object.FindObjectsOfType<MoreMountains.TopDownEngine.Projectile>().Count(p => p.name.StartsWith("Basic_skill_bolt")));
+    }
+
+    [Fact]
     public void Fury_skill_addon_swaps_the_skill_which_spends_gems_buffs_and_recovers()
     {
         AddonSupport.World();

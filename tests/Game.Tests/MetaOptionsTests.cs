@@ -74,6 +74,21 @@ public class MetaOptionsTests
         Assert.True(UnityHost.Exceptions.Count == 0, Errors());
     }
 
+    // Closing the title's settings with the pause key gives the title menu its controller pointer back.
+    [Fact]
+    public void Closing_the_title_settings_with_the_pause_key_turns_the_menu_pointer_back_on()
+    {
+        var title = Session.BootTitle(TestWorld.Reset());
+        var o = Settings(title);
+        var pointer = title.menu.GetComponent<Controller_UI_pointer>();
+        Assert.False(pointer.enabled);
+        LobbyWorld.Tap("Player1_Pause");
+        LobbyWorld.Tap("Player1_Pause");
+        Assert.False(o.option_panel.activeSelf);
+        Assert.True(pointer.enabled);
+        Assert.True(UnityHost.Exceptions.Count == 0, Errors());
+    }
+
     // The lobby's pause menu (the pause key) holds a settings button: the options open in its place and closing them brings it back.
     [Fact]
     public void From_the_lobbys_pause_menu_a_save_missing_the_settings_gets_its_defaults_and_the_language_arrows_cycle()

@@ -76,6 +76,10 @@ namespace Dorsatra.Roguelike.BehaviorTree{
 				EndAction(false);
 				return;
 			}
+			if (agent.GetComponent<AIBrain>().Target==null){
+				EndAction(false);
+				return;
+			}
 			target=agent.GetComponent<AIBrain>().Target.gameObject;
 			if (!distace_to_target.Decide()){
 				EndAction(false);

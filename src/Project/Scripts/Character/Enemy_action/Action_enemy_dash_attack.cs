@@ -83,6 +83,11 @@ namespace Dorsatra.Roguelike.BehaviorTree{
 					dash_ready_feedback.value?.PlayFeedbacks();
 					agent.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove=false;
 				}
+				else{
+					face_to_target.is_fix_face=false;
+					EndAction(false);
+					return;
+				}
 			}
 			else{
 				dash_ready_feedback.value?.PlayFeedbacks();

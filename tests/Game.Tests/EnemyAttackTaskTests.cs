@@ -106,8 +106,8 @@ public class EnemyAttackTaskTests
                       dash_ready_time = 0.3f, dash_after_time = 0.3f });
                 UnityHost.RunUntil(() => !tree.isRunning, 2f);
                 Assert.Equal(Status.Success, tree.lastStatus);
-                Assert.Equal(3f, enemy.transform.position.x, 1);              // its dash range at its dash speed
-                Assert.Equal(0.3f, enemy.GetComponent<CharacterDash2D>().DashDuration, 3);
+                Assert.Equal(8f, enemy.transform.position.x, 1);              // the distance to the player plus its offset, at its dash speed
+                Assert.Equal(0.8f, enemy.GetComponent<CharacterDash2D>().DashDuration, 3);
                 Assert.True(enemy.GetComponent<PolyNavAgent_with_TopDownEngine>().isCanMove);
                 break;
             }

@@ -25,6 +25,7 @@ public class EnemyAttackTaskTests
     [InlineData("bite")]
     [InlineData("bounce_dash")]
     [InlineData("spawn")]
+    [InlineData("spawn_custom")]
     [InlineData("change_phase")]
     public void Attack_task_attacks_and_ends_when_its_code_ends_it(string task)
     {
@@ -173,11 +174,12 @@ public class EnemyAttackTaskTests
                 break;
             }
             case "spawn":
+            case "spawn_custom":                                               // (the game's own pool: it hands out objects still off)
             {
                 EnemySupport.World(new Vector3(8, 8, 0));
                 var enemy = EnemySupport.Enemy(Vector3.zero, nav: true);
                 var minion = UnityHost.Prefab("Minion", go => go.AddComponent<SpriteRenderer>());
-                var pool = Scenes.Child(enemy, "Minion_pool").AddComponent<MMSimpleObjectPooler>();
+                var pool = task == "spawn" ? Scenes.Child(enemy, "Minion_pool").AddComponent<MMSimpleObjectPooler>() : Scenes.Child(enemy, "Minion_pool").AddComponent<TopDown_custom_simplePool>();
                 pool.GameObjectToPool = minion; pool.PoolSize = 5; pool.FillObjectPool();
                 EnemySupport.Var(enemy, "minion_pool", pool);
                 var spawn = new Action_spawn_enemy

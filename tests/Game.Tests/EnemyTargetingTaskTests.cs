@@ -94,6 +94,7 @@ public class EnemyTargetingTaskTests
                 UnityHost.Step();
                 Assert.False(tree.isRunning);                                  // already recognized: ends at once
                 Assert.Equal(Status.Failure, tree.lastStatus);
+                Assert.True(nav.isCanMove);                                    // and leaves it free to move
                 break;
             }
             case "group_interval":

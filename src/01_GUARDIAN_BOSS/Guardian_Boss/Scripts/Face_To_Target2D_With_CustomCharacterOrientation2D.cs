@@ -64,7 +64,7 @@ public class Face_To_Target2D_With_CustomCharacterOrientation2D : Face_to_target
                 {
                     index = controller.CurrentDirection.x > 0 ? 1 : -1;
                 }
-                else
+                else if (null != brain)
                 {
                     index = brain.Target.position.x < transform.position.x ? -1 : 1;
                 }

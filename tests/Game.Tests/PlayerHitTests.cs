@@ -82,6 +82,23 @@ public class PlayerProjectileRuleTests
         Assert.Equal(0, bouncer._bouncesLeft);
         PlayerRun.NoErrors();
     }
+
+    [Fact]
+    public void A_piercing_bullet_weakened_by_its_hit_comes_back_from_the_pool_at_full_damage()
+    {
+        PlayerRun.Enter<Weapon_gun>();
+        PlayerRun.Enemy(new Vector3(2f, -14f, 0f), 100);
+        UnityHost.Step(1);
+        var bullet = Fire(new Vector3(0f, -14f, 0f), Vector3.right, 20);
+        var touch = bullet.custom_damageOnTouch;
+        int full = touch.origin_damage;
+        touch.is_pierceDownDamage = true;
+        UnityHost.Run(0.3f);
+        Assert.False(bullet.gameObject.activeSelf);
+        bullet.gameObject.SetActive(true);
+        Assert.Equal(full, touch.DamageCaused);
+        PlayerRun.NoErrors();
+    }
 }
 
 public class PlayerDamageOnTouchTests
@@ -142,6 +159,23 @@ public class PlayerDamageOnTouchTests
         var iced = Hit(t => t.is_ice = true);
         Assert.Equal(1, iced.count_hit_ice);
         Assert.False(iced.im_freezed);
+        PlayerRun.NoErrors();
+    }
+
+    [Fact]
+    public void An_execute_hit_kills_a_low_health_target_that_has_no_character()
+    {
+        PlayerRun.Enter<Weapon_gun>();
+        var crate = new GameObject("Crate") { layer = LayerMask.NameToLayer("Enemies") };
+        crate.transform.position = new Vector3(1f, -20f, 0f);
+        crate.AddComponent<BoxCollider2D>();
+        var health = crate.AddComponent<MoreMountains.TopDownEngine.Health>();
+        health.MaximumHealth = 100; health.CurrentHealth = 20;
+        UnityHost.Step(1);
+        var bullet = PlayerProjectileRuleTests.Fire(new Vector3(0f, -20f, 0f), Vector3.right, 5);
+        bullet.custom_damageOnTouch.excute_on = true; bullet.custom_damageOnTouch.excute_percentage = 30f;
+        UnityHost.Run(0.3f);
+        Assert.Equal(0, health.CurrentHealth);
         PlayerRun.NoErrors();
     }
 }

@@ -113,7 +113,7 @@ public class SB_PolyNavAgent_with_TopDownEngine : PolyNavAgent
             {
                 character_movement.SetMovement(Vector2.zero);
 
-                if (!character.UseDefaultMecanim)
+                if (!character.UseDefaultMecanim && model_anim != null)
                 {
                     model_anim.SetBool("Walking", false);
                 }
@@ -138,7 +138,7 @@ public class SB_PolyNavAgent_with_TopDownEngine : PolyNavAgent
                 return;
 
 
-            if (!character.UseDefaultMecanim)
+            if (!character.UseDefaultMecanim && model_anim != null)
             {
                 if(!model_anim.GetBool("Walking") && is_default_walk)
                 {

@@ -22,6 +22,7 @@ public class MotherShipDrone : Drone
 
     public float shoot_laser_detecting_distance;
     public LayerMask detecting_layer;
+    private System.Collections.Generic.List<GameObject> showing_lasers = new System.Collections.Generic.List<GameObject>();
 
     private void Awake()
     {
@@ -36,6 +37,15 @@ public class MotherShipDrone : Drone
         }
 
         gameObject.transform.localScale = originScale * TopDown_custom_myCharacter.character_status_base.atk_range_bonus.Value;
+    }
+
+    private void OnDisable()
+    {
+        foreach (var shown_laser in showing_lasers)
+        {
+            if (shown_laser != null) shown_laser.SetActive(false);
+        }
+        showing_lasers.Clear();
     }
 
     private void Update()
@@ -130,6 +140,7 @@ public class MotherShipDrone : Drone
     {
         LineRenderer line = laser.GetComponent<LineRenderer>();
         laser.SetActive(true);
+        showing_lasers.Add(laser);
 
         while (target.activeInHierarchy)
         {
@@ -138,6 +149,7 @@ public class MotherShipDrone : Drone
             yield return null;
         }
 
+        showing_lasers.Remove(laser);
         laser.SetActive(false);
     }
 }

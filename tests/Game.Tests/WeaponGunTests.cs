@@ -104,4 +104,17 @@ public class WeaponGunTests
         Assert.False(PlayerRun.Player.furyParticle.activeSelf);
         PlayerRun.NoErrors();
     }
+
+    [Fact]
+    public void Gun_upgrades_switched_off_give_back_what_they_changed()
+    {
+        var gun = PlayerRun.Enter<Weapon_gun>(); PlayerRun.Upgrade(gun.Gatling_core_2_1_on_off); PlayerRun.Upgrade(gun.Gatling_core_2_1_on_off);
+        Assert.Equal(60, Fire(gun)[0].custom_damageOnTouch.DamageCaused);
+
+        gun = PlayerRun.Enter<Weapon_gun>(); int ammo = gun.AmmoConsumedPerShot;
+        PlayerRun.Upgrade(gun.Gatling_core_2_legend_on_off); PlayerRun.Upgrade(gun.Gatling_core_2_legend_on_off);
+        Assert.Equal(ammo, gun.AmmoConsumedPerShot);
+        Assert.Single(Fire(gun));
+        PlayerRun.NoErrors();
+    }
 }

@@ -1067,7 +1067,7 @@ public class Weapon_howitzer : TopDown_Custom_ProjectileWeapon
     //보조코어 1_support_2 킬러토끼 발판 -
 
     
-    [MMInspectorButton("Normal_core_1_support_2_on_off")]
+    [MMInspectorButton("Normal_rocket_core_1_support_2_on_off")]
     [Header("Normal_core_1_support_2")]
     public bool _is_Normal_rocket_core_1_support_2;
     StatModifier Normal_rocket_core_1_support_2_reload_speed_modifier;

@@ -144,7 +144,7 @@ public class Weapon_howitzer_new : TopDown_Custom_ProjectileWeapon
     public int core_1_support_1_attack_speed_penalty_percentage;
 
     [Header("Normal_core_1_support_2")]
-    [MMInspectorButton("Normal_core_1_support_2_on_off")]
+    [MMInspectorButton("Normal_rocket_core_1_support_2_on_off")]
     public bool _is_Normal_rocket_core_1_support_2;
 
     public int Normal_rocket_core_1_support_2_reload_speed_value=10;

@@ -994,7 +994,7 @@ public class Weapon_whirlWind : TopDown_Custom_MeleeWeapon
         CombatFomulas.Remove_attackingMovementSpeedModifierBonus(core_2_support_3_movementSpeed_modifier);
     }
 
-    [MMInspectorButton("WhirlWindcore_2_support_4_on_off")]
+    [MMInspectorButton("WhirlWind_common_support_attackSpeed_core_2_support_4_on_off")]
     public bool is_whirlWind_common_support_attackSpeed_core_2_support_4;
 
     BuffObject core_2_support_4_buff;

@@ -35,7 +35,7 @@ public class Weapon_gun : TopDown_Custom_ProjectileWeapon
 
     [MMInspectorButton("Level_up_Bounce")] [Header("튕기는 탄환")] public bool _is_Bouncy;
     public int bounce_level;
-    [MMInspectorButton("Level_up_Pierce")] [Header("관통탄")] public bool _is_Pierce;
+    [MMInspectorButton("Level_up_pierce")] [Header("관통탄")] public bool _is_Pierce;
     public int pierce_level;
 
     [MMInspectorButton("ShotGun_core_1_1_on_off")] [Header("샷건")]public bool _is_ShotGun_core_1_1;

@@ -90,4 +90,17 @@ public class AddonDroneTests
         Assert.True(fifth.CurrentHealth < fifth.MaximumHealth, "cannon " + fifth.CurrentHealth);
         Assert.Equal(0, (fifth.MaximumHealth - fifth.CurrentHealth) % cannonSkill.photonCannonDamage);
     }
+
+    // copy drone's copy laser (as the drone legend turns it on in a laser run): each burst it fires its beam
+    [Fact]
+    public void Copy_drone_laser_fires_its_beam_when_turned_on()
+    {
+        AddonSupport.World(TestWorld.Run(data: () => ES3.Save("Equip_weapon", "Laser")));
+        AddonSupport.Take(Addon_type.Drone, "ADR_011");
+        var laser = AddonSupport.Addons.addon_Drone_Core_1_CopyDrone.allCopyDrones[0].laserCustomWeapon;
+        laser.gameObject.SetActive(true);
+        UnityHost.Step(3);
+        Assert.True(laser.LaserScript.shootCount > 0);
+        AddonSupport.NoErrors();
+    }
 }

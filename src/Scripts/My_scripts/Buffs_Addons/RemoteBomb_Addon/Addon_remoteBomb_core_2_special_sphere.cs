@@ -60,6 +60,7 @@ public class Addon_remoteBomb_core_2_special_sphere : Addon_base
     public override void Deactive(TopDown_custom_myCharacter player)
     {
         base.Deactive(player);
+        player.Delegate_attack_start -= new TopDown_custom_myCharacter.delegate_attack_start(Shoot);
     }
     public void Shoot(TopDown_custom_myCharacter player)
     {

@@ -108,6 +108,7 @@ public class Addon_remoteBomb_dash_1 : Addon_base
     public override void Deactive(TopDown_custom_myCharacter player)
     {
         base.Deactive(player);
+        player.Delegate_dash_start -= new TopDown_custom_myCharacter.delegate_dash_start(StartLinkDash);
     }
 
     public override void Level_up_and_set_value(int level)

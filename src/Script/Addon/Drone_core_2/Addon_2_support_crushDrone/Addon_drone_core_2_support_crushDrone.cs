@@ -64,6 +64,7 @@ public class Addon_drone_core_2_support_crushDrone : Addon_base
     public override void Deactive(TopDown_custom_myCharacter player)
     {
         base.Deactive(player);
+        TopDown_custom_myCharacter.instance.Delegate_skill_start -= Spawn_crushDrons_whenSkillShot;
     }
 
     public void Set_CrushDrone_weapon(TopDown_custom_myCharacter player)

@@ -47,6 +47,12 @@ public class Addon_critical_dash_ability_1 : Addon_base
         player.Delegate_dash_start += StartCriticalDash;
     }
 
+    public override void Deactive(TopDown_custom_myCharacter player)
+    {
+        base.Deactive(player);
+        player.Delegate_dash_start -= StartCriticalDash;
+    }
+
     public void StartCriticalDash(TopDown_custom_myCharacter player)
     {      
         StartCoroutine(CriticalDash());

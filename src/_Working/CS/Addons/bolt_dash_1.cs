@@ -23,6 +23,12 @@ public class Addon_bolt_dash_1 : Addon_base
         player.Delegate_dash_start += ShootBoltDash;        
     }
 
+    public override void Deactive(TopDown_custom_myCharacter player)
+    {
+        base.Deactive(player);
+        player.Delegate_dash_start -= ShootBoltDash;
+    }
+
 
     public void SetBoltWeapon()
     {

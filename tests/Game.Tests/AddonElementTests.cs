@@ -100,6 +100,13 @@ public class AddonElementTests
         UnityHost.Run(1.6f);
         AddonSupport.NoErrors();
         Assert.Equal(orbited.MaximumHealth - 25, orbited.CurrentHealth);
+
+        // a projectile more: the thunder strikes two targets a charge, not two times two
+        CombatFomulas.Add_projectile_amounts_bonus(1);
+        AddonSupport.Addons.addon_bolt_core_1_support_thunder.Setting_addon_values();
+        for (int i = 0; i < 6; i++) { Roguelike_character_event.Trigger(Roguelike_character_event_type.Attack_start); UnityHost.Step(1); }
+        UnityHost.Run(0.5f);
+        Assert.Equal(2, Object.FindObjectsOfType<MoreMountains.Tools.MMPoolableObject>().Count(t => t.name.StartsWith("Thunder_strike")));
     }
 
     [Fact]

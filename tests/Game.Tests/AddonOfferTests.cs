@@ -32,6 +32,8 @@ public class AddonOfferTests
         Assert.True(c.mouseOnTooltipBoxObject.activeSelf);
         Assert.Contains(offered[1].Substring(4), c.mouseOnTooltipBoxName_text.text);
         Assert.Contains(offered[1].Substring(4), c.name_text.text);
+        Assert.Equal(offered[1].EndsWith("8") ? "Loop" : "Normal tag", c.tag_text.text);   // its tag is read from its whole id
+        Assert.DoesNotContain(UnityHost.Log, l => l.StartsWith("Exception"));
         TestWorld.Pointer(c.addon_ui_buttons[1].gameObject, false);
         Assert.False(c.mouseOnTooltipBoxObject.activeSelf);
         Assert.Contains(offered[0].Substring(4), c.name_text.text);

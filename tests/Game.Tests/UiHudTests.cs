@@ -88,6 +88,18 @@ public class UiHudTests
     }
 
     [Fact]
+    public void Damage_meter_counts_a_hit_that_leaves_the_enemy_alive_at_its_damage()
+    {
+        TestWorld.Run();
+        var meter = Object.FindObjectOfType<Damage_meter_manager>();
+        UnityHost.Run(2f);
+        var slime = Enemy("Slime", 30);
+        var total = meter.total_damage;
+        slime.Damage(20, new GameObject("WGU_011(Clone)") { tag = "Normal_attacker" }, 0f, 0f, Vector3.zero);   // 10 HP left
+        Assert.Equal(total + 20, meter.total_damage);
+    }
+
+    [Fact]
     public void Hud_shows_the_running_game_and_switches_guides_with_the_input_device()
     {
         var gm = TestWorld.Run(data: () => ES3.Save("Ethereum", 1234));

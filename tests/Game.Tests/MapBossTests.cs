@@ -27,4 +27,18 @@ public class MapBossTests
         Assert.True(spawned.gameObject.activeInHierarchy);
         Assert.Empty(UnityHost.Exceptions);
     }
+
+    [Fact]
+    public void A_boss_falling_while_another_boss_lives_keeps_the_living_one_tracked()
+    {
+        var boss = ParasolBoss.Wave("Bunny_canon");
+        ParasolBoss.Intro(boss);
+        var gm = Infinity_mode_game_manager.instance;
+        var other = BossWorld.Boss("Sword_queen", 1000, new Vector3(5, 5)).GetComponent<Enemy_info>();
+        gm.active_enemies.Add(other);
+        BossWorld.Kill(boss.gameObject);
+        UnityHost.RunUntil(() => !gm.active_enemies.Contains(boss), 10f);
+        Assert.DoesNotContain(boss, gm.active_enemies);
+        Assert.Contains(other, gm.active_enemies);
+    }
 }

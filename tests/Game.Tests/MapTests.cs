@@ -142,4 +142,15 @@ public class MapTests
     {
         ClearsToTheNextLevel("Lormevan", "Dark_Wizard", () => BossWorld.KillGuardians(UnityEngine.Object.FindObjectOfType<Pattern_SpawnGuardian>().gameObject));   // his shield drops
     }
+
+    [Fact]
+    public void An_enemy_right_of_the_camera_view_is_not_in_the_viewport()
+    {
+        var gm = TestWorld.Run();
+        var enemy = new GameObject("Off_screen").transform;
+        enemy.position = Camera.main.transform.position + new Vector3(100f, 0f, 10f);
+        Assert.False(gm.Check_in_viewport(enemy));
+        enemy.position = Camera.main.transform.position + new Vector3(0f, 0f, 10f);
+        Assert.True(gm.Check_in_viewport(enemy));
+    }
 }

@@ -38,7 +38,7 @@ public class BossParasolTests
         var start = wave.transform.position;
         UnityHost.Run(0.5f);
         Assert.NotEqual(start, wave.transform.position);
-        Assert.Equal(5, slime.active_minions.Count);                                // meanwhile at her fence: 2 normal + 1 boom + 1 heal (+1 over the cap check)
+        Assert.Equal(4, slime.active_minions.Count);                                // meanwhile at her fence: 2 normal + 1 boom + 1 heal (each at its cap)
         UnityHost.Run(3.5f);
         Assert.False(wave.activeSelf);
 

@@ -12,6 +12,19 @@ using Xunit;
 public class BossDarkWizardTests
 {
     [Fact]
+    public void Once_he_has_closed_all_his_portals_his_next_round_may_open_his_most_again()
+    {
+        var portals = MapWorld.BossWave("Lormevan", "Dark_Wizard").GetComponent<Pattern_NetherPortal>();
+        var bb = portals.GetComponent<Blackboard>();
+        portals.Call_Destroy_All_Portal();
+        portals.Call_Create_Portal(); portals.Call_Create_Portal();
+        Assert.False(bb.GetVariableValue<bool>("Is_not_max_portal_count"));    // two: the most he opens
+        portals.Call_Destroy_All_Portal();
+        portals.Call_Create_Portal();
+        Assert.True(bb.GetVariableValue<bool>("Is_not_max_portal_count"));     // the new round's first: one more to come
+    }
+
+    [Fact]
     public void Lormevan_boss_wave_brings_Dark_wizard_in_at_the_map_centre_his_tree_sends_wander_souls_out_rages_them_explodes_them_on_the_player_calls_them_off_and_he_drops_the_relic_chest()
     {
         var boss = MapWorld.BossWave("Lormevan", "Dark_Wizard");

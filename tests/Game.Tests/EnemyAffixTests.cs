@@ -89,4 +89,20 @@ public class EnemyAffixTests
         Assert.True(elite.list_monster_affixes[1].gameObject.activeSelf);
         Assert.Empty(UnityHost.Exceptions);
     }
+
+    [Fact]
+    public void A_random_count_above_the_random_list_sets_what_the_list_holds()
+    {
+        TestWorld.Run();
+        var elite = Elite(Vector3.zero, m =>
+        {
+            m.setting_option = Affixes_Manager.AffixesSettingOptions.Option_Only_Random;
+            m.will_set_rand_affixes_count = 2;
+            m.list_will_rand_set_affixeses.Add(Monster_Affixes.MonsterAffixes.Shooting_Projectile_BeaberBang);
+        });
+        elite.gameObject.SetActive(false);
+        elite.gameObject.SetActive(true);
+        Assert.True(elite.list_monster_affixes[1].gameObject.activeSelf);
+        Assert.Empty(UnityHost.Exceptions);
+    }
 }

@@ -50,6 +50,7 @@ public class BossTweenTests
         var hammer = melee.GetComponent<Pattern_HammeringWhirlwind>().wall_detector.transform.Find("Hammer").gameObject;
         UnityHost.RunUntil(() => player.ConditionState.CurrentState != CharacterStates.CharacterConditions.Frozen, 1f);
         player.transform.position = melee.transform.position + new Vector3(4, 0);
+        health.SetHealth(100);                                                      // (the rain fell by the melee, where she was pulled)
         UnityHost.RunUntil(() => hammer.activeInHierarchy, 2f);
         hp = health.CurrentHealth;
         UnityHost.RunUntil(() => health.CurrentHealth < hp, 1f);
@@ -67,7 +68,7 @@ public class BossTweenTests
         // The melee falls (its death feedback tells the manager): the ranger turns angry (shield, healing to 80%), the duo is berserk;
         // the ranger's tree plays the berserk turn, then its scatter sends five orbs of four shots.
         var rangerHealth = ranger.GetComponent<Health>();
-        health.SetHealth(100);
+        health.MaximumHealth = 1000; health.SetHealth(1000);                       // (her berserk rain ticks harder)
         rangerHealth.SetHealth(300);
         BossWorld.Kill(melee);
         UnityHost.Step();

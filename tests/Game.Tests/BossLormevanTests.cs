@@ -8,7 +8,7 @@ using PixelCrushers.DialogueSystem;
 using UnityEngine;
 using Xunit;
 
-// Job 45 on Lormevan: each boss as the map's boss wave spawns it from the example's Lormevan scene, at the map centre.
+// Bosses on Lormevan: each boss as the map's boss wave spawns it from the example's Lormevan scene, at the map centre.
 public class BossDarkWizardTests
 {
     [Fact]

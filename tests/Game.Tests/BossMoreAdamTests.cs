@@ -6,7 +6,7 @@ using NodeCanvas.Framework;
 using UnityEngine;
 using Xunit;
 
-// Job 45: Adam as Spark's boss wave spawns him from the example's scene (the last boss of the Adam encounters).
+// Boss Adam as Spark's boss wave spawns him from the example's scene (the last boss of the Adam encounters).
 public class BossAdamTests
 {
     static Adam_script Adam(out GameObject boss)

@@ -7,7 +7,7 @@ using NodeCanvas.BehaviourTrees;
 using UnityEngine;
 using Xunit;
 
-// Job 45 on the example's Parasol run: each Parasol boss brought in by its boss wave, its tree playing its patterns in turn.
+// Bosses on the example's Parasol run: each Parasol boss brought in by its boss wave, its tree playing its patterns in turn.
 public class BossParasolTests
 {
     static MMSimpleObjectPooler Pool(Enemy_info boss, string name) { return boss.transform.Find(name).GetComponent<MMSimpleObjectPooler>(); }

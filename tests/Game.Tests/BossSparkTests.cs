@@ -9,7 +9,7 @@ using PixelCrushers.DialogueSystem;
 using UnityEngine;
 using Xunit;
 
-// Job 45 on Spark: each boss as the map's boss wave spawns it from the example's Spark scene, its patterns, its death.
+// Bosses on Spark: each boss as the map's boss wave spawns it from the example's Spark scene, its patterns, its death.
 public class BossBombLoverTests
 {
     [Fact]

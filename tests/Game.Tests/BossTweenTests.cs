@@ -7,7 +7,7 @@ using NodeCanvas.Framework;
 using UnityEngine;
 using Xunit;
 
-// Job 45 on Lormevan: the TweenBoss duo as the map's boss wave spawns it from the example's scene, each half played by its tree.
+// Bosses on Lormevan: the TweenBoss duo as the map's boss wave spawns it from the example's scene, each half played by its tree.
 public class BossTweenTests
 {
     static int Shots(GameObject orb) { return (int)typeof(Projectile_Scatter).GetField("projectile_count", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(orb.GetComponent<Projectile_Scatter>()); }

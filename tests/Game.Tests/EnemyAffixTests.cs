@@ -5,7 +5,7 @@ using MoreMountains.Tools;
 using UnityEngine;
 using Xunit;
 
-// Job 44 on the example's Parasol run: its elite (Elite_golem) with one child per affix, and the global enemy bullet pools.
+// Enemy affixes on the example's Parasol run: its elite (Elite_golem) with one child per affix, and the global enemy bullet pools.
 public class EnemyAffixTests
 {
     // The run's elite, out of its pool at the spot; set: what the case changes on its manager before it comes out.

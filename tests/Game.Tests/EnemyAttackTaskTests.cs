@@ -8,7 +8,7 @@ using NodeCanvas.Framework;
 using UnityEngine;
 using Xunit;
 
-// Job 41: each attack task, run by the enemy's tree, makes the enemy attack and ends when its code ends it.
+// Each attack task, run by the enemy's tree, makes the enemy attack and ends when its code ends it.
 public class EnemyAttackTaskTests
 {
     static int Bullets() { return Object.FindObjectsOfType<Projectile>().Count(p => p.name.StartsWith("Bat_bullet")); }

@@ -5,7 +5,7 @@ using MoreMountains.TopDownEngine;
 using UnityEngine;
 using Xunit;
 
-// Job 43 on the example's Parasol run: the enemy pools its manager built from the encounter's rows.
+// Enemies on the example's Parasol run: the enemy pools its manager built from the encounter's rows.
 public class EnemyMonsterTests
 {
     static EnemySimpleObjectPooler Pool(string name)

@@ -18,7 +18,7 @@ public class EnemyMoreTaskEventFeedback : MMFeedback
     public override void Play(Vector3 position, float feedbacksIntensity = 1.0f) { base.Play(position, feedbacksIntensity); call?.Invoke(); }
 }
 
-// Jobs 40-42 (rest): the Argos dash task, the chasing-pattern task and the two Tween-boss simple-function tasks, run by a tree.
+// More enemy tasks: the Argos dash task, the chasing-pattern task and the two Tween-boss simple-function tasks, run by a tree.
 public class EnemyMoreTaskTests
 {
     static MMFeedbacks Feedbacks(GameObject owner, string name, Action call = null)

@@ -8,7 +8,7 @@ using NodeCanvas.Framework;
 using UnityEngine;
 using Xunit;
 
-// Job 40: each movement task, run by the enemy's tree, moves the enemy as named and ends as its code says.
+// Each movement task, run by the enemy's tree, moves the enemy as named and ends as its code says.
 public class EnemyMovementTaskTests
 {
     [Theory]

@@ -11,7 +11,7 @@ using PolyNav;
 using UnityEngine;
 using Xunit;
 
-// Job 42: targeting, timing and condition tasks answer from the game's state.
+// Targeting, timing and condition tasks answer from the game's state.
 public class EnemyTargetingTaskTests
 {
     static Blackboard Bb(GameObject enemy) { return enemy.GetComponent<Blackboard>(); }

@@ -5,7 +5,7 @@ using Dorsatra.Roguelike;
 using UnityEngine;
 using Xunit;
 
-// Jobs 4 and 45 on Parasol: a Parasol run reaches its encounter's first boss wave and the wave spawns the map's first boss.
+// The run loop and bosses on Parasol: a Parasol run reaches its encounter's first boss wave and the wave spawns the map's first boss.
 public class MapBossParasolTests : IDisposable
 {
     readonly string dataPath = Path.Combine(Path.GetTempPath(), "mapbossparasol_tests_" + Guid.NewGuid().ToString("N"));

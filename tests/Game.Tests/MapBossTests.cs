@@ -3,7 +3,7 @@ using Dorsatra.Roguelike;
 using UnityEngine;
 using Xunit;
 
-// Jobs 4 and 45 on Spark and Lormevan: a map run reaches its encounter's first boss wave and the wave spawns that map's boss.
+// The run loop and bosses on Spark and Lormevan: a map run reaches its encounter's first boss wave and the wave spawns that map's boss.
 public class MapBossTests
 {
     [Theory]

@@ -3,7 +3,7 @@ using MoreMountains.TopDownEngine;
 using UnityEngine;
 using Xunit;
 
-// Job 4 on the example's Parasol run: its loop boundaries (walking into one edge puts the walker just inside the opposite one) and
+// The run loop on the example's Parasol run: its loop boundaries (walking into one edge puts the walker just inside the opposite one) and
 // its Closed_map_scroll_manager.
 public class MapScrollTests
 {

@@ -8,7 +8,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Job 4 (run loop) on the Spark and Lormevan maps of the example, entered as the lobby's Game_start loads them.
+// The run loop on the Spark and Lormevan maps of the example, entered as the lobby's Game_start loads them.
 public class MapTests
 {
     // Plays until `kills` enemies died; returns where each enemy was first seen and the ids spawned.

@@ -4,7 +4,7 @@ using TMPro;
 using UnityEngine;
 using Xunit;
 
-// Job 13 on the example's scenes: the options (persistent Game_option_manager) from the title and the lobby's pause menu, auto-aim in a run, the loading screen's texts.
+// The options on the example's scenes: the options (persistent Game_option_manager) from the title and the lobby's pause menu, auto-aim in a run, the loading screen's texts.
 public class MetaOptionsTests
 {
     static string Errors() { return string.Join("\n", UnityHost.Exceptions); }

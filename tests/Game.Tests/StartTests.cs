@@ -8,7 +8,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// The start (issue 10) and jobs 1 (title) and 4 (run loop), through the example's scenes (example/Scenes.cs).
+// The start, the title and the run loop, through the example's scenes (example/Scenes.cs).
 public class StartTests : IDisposable
 {
     readonly string dataPath = Path.Combine(Path.GetTempPath(), "start_tests_" + Guid.NewGuid().ToString("N"));
@@ -43,7 +43,7 @@ public class StartTests : IDisposable
         Assert.Empty(UnityHost.Exceptions);
     }
 
-    // ---- job 1: title ----
+    // ---- title ----
 
     [Fact]
     public void Title_start_up_checks_the_save_data_and_opens_the_menu_whose_start_opens_the_start_panel()
@@ -96,7 +96,7 @@ public class StartTests : IDisposable
         Assert.Empty(UnityHost.Exceptions);
     }
 
-    // ---- job 4: run loop ----
+    // ---- run loop ----
 
     [Fact]
     public void Parasol_run_spawns_the_waves_the_data_names_and_counts_kills()
@@ -180,7 +180,7 @@ public class StartTests : IDisposable
             Assert.Equal(2, ES3.Load<int>("Parasol_security_level"));
             Assert.True(gm.clear_panel.activeSelf);
             Assert.Empty(UnityHost.Exceptions);
-            UnityHost.PressKey(KeyCode.Space); // back to the lobby (its scene is job 2's; here it loads empty)
+            UnityHost.PressKey(KeyCode.Space); // back to the lobby (its scene is the lobby tests'; here it loads empty)
             UnityHost.RunUntil(() => SceneManager.GetActiveScene().name == "Lobby_scene", 5f);
             Assert.Equal("Lobby_scene", SceneManager.GetActiveScene().name);
         }

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Job 1 on the example's Title_scene: the company logo, then the menu and its buttons; the F1 save reset answers only on a test device.
+// The title on the example's Title_scene: the company logo, then the menu and its buttons; the F1 save reset answers only on a test device.
 public class TitleTests
 {
     static void Tap(KeyCode key)

@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 16 on the example's Parasol run: the HUD (GUIManager/Canvas/HUD), buffs, range markers, guides, the damage meter and the tutorial.
+// The HUD on the example's Parasol run: the HUD (GUIManager/Canvas/HUD), buffs, range markers, guides, the damage meter and the tutorial.
 public class UiHudTests
 {
     static string Text<T>() where T : Component { return Object.FindObjectOfType<T>().GetComponent<TextMeshProUGUI>().text; }

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 17: the F-key cheats and the addon test panel (Parasol run) and the lobby's F5 answer only on a listed test device (the title's F1 reset: TitleTests).
+// Developer tools: the F-key cheats and the addon test panel (Parasol run) and the lobby's F5 answer only on a listed test device (the title's F1 reset: TitleTests).
 public class UiToolsTests
 {
     [Fact]

@@ -91,10 +91,10 @@ public class WeaponWhirlwindTests
         var west = PlayerRun.Enemy(new Vector3(-4, 0, 0));
         whirl.CurrentAmmoLoaded = 0;
         UnityHost.Run(0.4f);
-        var out_ = blades.PooledGameObjects.FindAll(b => b.activeSelf);
-        Assert.Equal(whirl.BladeStormProjetileNums, out_.Count);
-        Assert.All(out_, b => Assert.Equal(whirl.BladeStormDamage, b.GetComponent<TopDown_Custom_DamageOnTouch>().DamageCaused));
-        Assert.All(out_, b => Assert.Same(player.gameObject, b.GetComponent<TopDown_custom_projectile>().GetOwner()));
+        var bladesOut = blades.PooledGameObjects.FindAll(b => b.activeSelf);
+        Assert.Equal(whirl.BladeStormProjetileNums, bladesOut.Count);
+        Assert.All(bladesOut, b => Assert.Equal(whirl.BladeStormDamage, b.GetComponent<TopDown_Custom_DamageOnTouch>().DamageCaused));
+        Assert.All(bladesOut, b => Assert.Same(player.gameObject, b.GetComponent<TopDown_custom_projectile>().GetOwner()));
         UnityHost.Run(0.3f);
         Assert.True(west.CurrentHealth <= west.MaximumHealth - whirl.BladeStormDamage);
         PlayerRun.NoErrors();

@@ -104,7 +104,7 @@ public class UiHudTests
     {
         var gm = TestWorld.Run(data: () => ES3.Save("Ethereum", 1234));
         var player = TopDown_custom_myCharacter.instance;
-        var gun = (Weapon)player.myCurrentCustomMainWeapon;
+        var gun = player.myCurrentCustomMainWeapon;
         UnityHost.Run(2f);
         var hpBar = GUIManager.Instance.HealthBars[0];
         Assert.Equal("1234", Text<Coin_text>());

@@ -44,7 +44,7 @@ public class FlowRelicTests
             m.Relic_reroll();
         }
 
-        // The player takes a stat relic (the weapon relics need the main weapon of the weapon jobs).
+        // The player takes a stat relic (the relics that work through the equipped weapon have tests of their own).
         var stat = new[] { "Doctor_eye", "Dia_pick", "Green_hat_heart", "Relic_7", "Relic_8", "Relic_9", "Relic_10", "Relic_12", "Relic_13", "Relic_14", "Relic_16", "Relic_17", "Relic_20" };
         while (!offered().Any(r => stat.Contains(r.relic.F_name))) { m.reroll_count = 1; m.Relic_reroll(); }
         // The mouse rests on it (its content shows), then the canvas's select button takes it.

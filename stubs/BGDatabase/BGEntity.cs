@@ -87,9 +87,9 @@ namespace BansheeGz.BGDatabase
             var type = BGRepo.FindType("C_" + Name) ?? BGRepo.FindType("C_" + Name.Replace("_DT", ""));
             if (type == null) return null;
             Type ft = null;
-            var a1 = (BGEntityAttribute)Attribute.GetCustomAttribute(type, typeof(BGEntityAttribute));
-            var a2 = (BGInternalEntityFactoryAttribute)Attribute.GetCustomAttribute(type, typeof(BGInternalEntityFactoryAttribute));
-            if (a1 != null) ft = a1.FactoryClass; else if (a2 != null) ft = a2.FactoryClass;
+            var entityAttribute = (BGEntityAttribute)Attribute.GetCustomAttribute(type, typeof(BGEntityAttribute));
+            var factoryAttribute = (BGInternalEntityFactoryAttribute)Attribute.GetCustomAttribute(type, typeof(BGInternalEntityFactoryAttribute));
+            if (entityAttribute != null) ft = entityAttribute.FactoryClass; else if (factoryAttribute != null) ft = factoryAttribute.FactoryClass;
             if (ft == null) ft = type.GetNestedType("Factory", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
             return ft != null ? (BGEntity.EntityFactory)Activator.CreateInstance(ft, true) : null;
         }

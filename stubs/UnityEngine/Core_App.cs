@@ -18,7 +18,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        static string __pdp;
+        static string __persistentDataPath;
         internal static readonly List<string> __openedUrls = new List<string>();
         internal static bool __quit;
         public static bool isPlaying { get { return true; } }
@@ -26,8 +26,8 @@ namespace UnityEngine
         public static SystemLanguage systemLanguage { get; internal set; } = SystemLanguage.English;
         public static string persistentDataPath
         {
-            get { if (__pdp == null) { __pdp = Path.Combine(Path.GetTempPath(), "unity-host", "persistent"); } Directory.CreateDirectory(__pdp); return __pdp; }
-            internal set { __pdp = value; PlayerPrefs.__ResetMemory(); }
+            get { if (__persistentDataPath == null) { __persistentDataPath = Path.Combine(Path.GetTempPath(), "unity-host", "persistent"); } Directory.CreateDirectory(__persistentDataPath); return __persistentDataPath; }
+            internal set { __persistentDataPath = value; PlayerPrefs.__ResetMemory(); }
         }
         public static string dataPath { get { var p = Path.Combine(AppContext.BaseDirectory, "Data"); Directory.CreateDirectory(p); return p; } }
         public static string version { get; internal set; } = "1.0.0";

@@ -141,7 +141,7 @@ namespace UnityEngine
 
     public struct ContactPoint2D
     {
-        internal Collider2D __c, __o;
+        internal Collider2D __collider, __otherCollider;
         public Vector2 point { get; set; }
         public Vector2 normal { get; set; }
         public Vector2 relativeVelocity { get; set; }
@@ -413,7 +413,7 @@ namespace UnityEngine
             n = n.sqrMagnitude > 1e-10f ? n.normalized : Vector2.up;
             var ro = other.__destroyed ? null : other.attachedRigidbody; var rs = self.__destroyed ? null : self.attachedRigidbody;
             var rel = (ro != null ? ro.velocity : Vector2.zero) - (rs != null ? rs.velocity : Vector2.zero);
-            return new Collision2D { __collider = other, __other = self, relativeVelocity = rel, __contacts = new[] { new ContactPoint2D { __c = other, __o = self, point = pt, normal = n, relativeVelocity = rel } } };
+            return new Collision2D { __collider = other, __other = self, relativeVelocity = rel, __contacts = new[] { new ContactPoint2D { __collider = other, __otherCollider = self, point = pt, normal = n, relativeVelocity = rel } } };
         }
         static void Send(Collider2D self, string msg, object arg)
         {

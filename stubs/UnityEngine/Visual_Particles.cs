@@ -29,26 +29,26 @@ namespace UnityEngine
             public bool loop = true, playOnAwake = true, useUnscaledTime;
             public float angle = 25f;
         }
-        internal Settings __s = new Settings();
+        internal Settings __settings = new Settings();
         internal bool __playing, __paused;
         internal float __startTime, __pausedAt;
         internal int __emitted;
 
-        float Now { get { return __s.useUnscaledTime ? Time.unscaledTime : Time.time; } }
-        float Elapsed { get { return ((__paused ? __pausedAt : Now) - __startTime) * __s.simulationSpeed; } }
+        float Now { get { return __settings.useUnscaledTime ? Time.unscaledTime : Time.time; } }
+        float Elapsed { get { return ((__paused ? __pausedAt : Now) - __startTime) * __settings.simulationSpeed; } }
         bool Alive
         {
             get
             {
                 if (!__playing) return false;
                 if (gameObject != null && !gameObject.activeInHierarchy) return false;
-                return __s.loop || Elapsed < __s.startDelay + __s.duration + __s.startLifetime;
+                return __settings.loop || Elapsed < __settings.startDelay + __settings.duration + __settings.startLifetime;
             }
         }
-        internal override void __HostEnable() { if (__s.playOnAwake) PlaySelf(); }
+        internal override void __HostEnable() { if (__settings.playOnAwake) PlaySelf(); }
         internal override void __HostDisable() { __playing = false; __paused = false; __emitted = 0; }
         public bool isPlaying { get { return Alive && !__paused; } }
-        public float time { get { float e = Alive ? Elapsed : 0f; return __s.loop && __s.duration > 0 ? e % __s.duration : Math.Min(e, __s.duration); } set { __startTime = Now - value / Math.Max(__s.simulationSpeed, 1e-6f); } }
+        public float time { get { float e = Alive ? Elapsed : 0f; return __settings.loop && __settings.duration > 0 ? e % __settings.duration : Math.Min(e, __settings.duration); } set { __startTime = Now - value / Math.Max(__settings.simulationSpeed, 1e-6f); } }
 
         IEnumerable<ParticleSystem> Children()
         {
@@ -77,7 +77,7 @@ namespace UnityEngine
         public struct MainModule
         {
             readonly ParticleSystem p; internal MainModule(ParticleSystem p) { this.p = p; }
-            Settings s { get { return p.__s; } }
+            Settings s { get { return p.__settings; } }
             public MinMaxCurve startRotation { get { return s.startRotationC; } set { s.startRotationC = value; } }
         }
 

@@ -397,7 +397,6 @@ namespace MoreMountains.Tools
         protected Vector2 _newPosition;
         protected virtual void LateUpdate()
         {
-            RectTransform rt = transform as RectTransform;
             _newPosition = Input.mousePosition;
             transform.position = _newPosition;
         }

@@ -512,8 +512,7 @@ namespace UnityEngine
             var d = direction.sqrMagnitude > 1e-12f ? direction.normalized : Vector2.zero;
             if (float.IsInfinity(distance) || distance > 1000f) distance = 1000f;
             step = Math.Max(0.02f, step);
-            var cands = Candidates(layerMask).ToList();
-            foreach (var s in cands)
+            foreach (var s in Candidates(layerMask).ToList())
             {
                 for (float t = 0; ; t = Math.Min(distance, t + step))
                 {

@@ -111,8 +111,7 @@ public static partial class Scenes
                     continue;
                 }
                 if (Array.IndexOf(placeholderTypes, ft) < 0) continue;
-                var cur = f.GetValue(c) as UnityEngine.Object;
-                if (cur != null) continue;
+                if (f.GetValue(c) as UnityEngine.Object != null) continue;
                 var g = Child(c.gameObject, f.Name);
                 if (ft == typeof(GameObject)) f.SetValue(c, g);
                 else if (ft == typeof(Transform)) f.SetValue(c, g.transform);
@@ -248,8 +247,7 @@ public static partial class Scenes
         var g = new GameObject("Loading");
         var lm = Wire(g.AddComponent<MMSceneLoadingManager>());
         lm.LoadingText = Child<Text>(g, "LoadingText").GetComponent<Text>();
-        var la = g.AddComponent<Loading_action_manager>();
-        la.loading_manager = lm;
+        g.AddComponent<Loading_action_manager>().loading_manager = lm;
         Child<TextMeshProUGUI>(g, "Tip_text").AddComponent<Loading_page_tips_localizer>();
     }
 

@@ -37,7 +37,7 @@ public static partial class Scenes
             ch.CharacterType = Character.CharacterTypes.AI;
             ch.status_effects_parent = StatusEffects(g);
             g.AddComponent<TopDownController2D>();
-            var mv = g.AddComponent<CharacterMovement>(); mv.WalkSpeed = 2f;
+            g.AddComponent<CharacterMovement>().WalkSpeed = 2f;
             g.AddComponent<CharacterOrientation2D>();
             g.AddComponent<CharacterHandleWeapon>();
             g.AddComponent<Face_to_target_2D>();
@@ -90,8 +90,7 @@ public static partial class Scenes
             var col = g.AddComponent<CircleCollider2D>(); col.radius = 0.3f; col.isTrigger = true;
             g.AddComponent<TrailRenderer>();
             g.AddComponent<MMPoolableObject>().LifeTime = 0;
-            var e = g.AddComponent<Exp_currency>();
-            e.expArrow = Child(g, "Exp_arrow");
+            g.AddComponent<Exp_currency>().expArrow = Child(g, "Exp_arrow");
         });
     }
 

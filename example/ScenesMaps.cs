@@ -98,7 +98,7 @@ public static partial class Scenes
         m.TweenMeleeProfile = Child(hud, "Melee_profile"); m.TweenRangerProfile = Child(hud, "Ranger_profile");
         var gpm = UnityEngine.Object.FindObjectOfType<GlobalPoolManager>() ?? new GameObject("GlobalPoolManager").AddComponent<GlobalPoolManager>();
         if (gpm.transform.Find("Warning_carpet_pool") == null) Pooler(gpm.gameObject, "Warning_carpet_pool", UnityHost.Prefab("Warning_carpet", g =>
-            { var c = g.AddComponent<WarningCarpet>(); c.carpet_sprite = g.AddComponent<SpriteRenderer>(); }), 2);   // Hild's rush lines
+            { g.AddComponent<WarningCarpet>().carpet_sprite = g.AddComponent<SpriteRenderer>(); }), 2);   // Hild's rush lines
         LormevanEnemies();
     }
 

@@ -24,8 +24,7 @@ public static partial class Scenes
     // The pieces every map scene holds; the map's own run manager (T) sits under Level/Combat.
     public static T Run<T>(string map) where T : Infinity_mode_game_manager
     {
-        var cam = MainCamera();
-        cam.gameObject.AddComponent<Cinemachine.CinemachineBrain>();
+        MainCamera().gameObject.AddComponent<Cinemachine.CinemachineBrain>();
         new GameObject("CM vcam").AddComponent<Cinemachine.CinemachineVirtualCamera>();
         var managers = new GameObject("Managers");
         Child<Roguelike_gameManager>(managers, "GameManager");   // awake before the pools: a pooled relic's OnEnable reads GameManager.Instance

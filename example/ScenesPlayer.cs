@@ -99,8 +99,8 @@ public static partial class Scenes
         return MainWeapon<Weapon_gun, Gauntlet_input_changer>("Weapon_gun", 6, 0.25f, (g, w) =>
         {
             g.AddComponent<TwoDHomingMissiles.MissileLaunchScript>();
-            w.ObjectPooler = g.AddComponent<MMSimpleObjectPooler>();
-            ((MMSimpleObjectPooler)w.ObjectPooler).GameObjectToPool = Bullet("Gun_bullet", 20f, 1.5f, main: true); ((MMSimpleObjectPooler)w.ObjectPooler).PoolSize = 10;
+            var pool = g.AddComponent<MMSimpleObjectPooler>(); w.ObjectPooler = pool;
+            pool.GameObjectToPool = Bullet("Gun_bullet", 20f, 1.5f, main: true); pool.PoolSize = 10;
             w.stigma_bullet_pooler = Pool(g, "Stigma_pool", Bullet("Stigma_bullet", main: true));
             w.fire_bullet_pooler = Pool(g, "Fire_pool", Bullet("Fire_bullet", main: true));
             w.backShot_bullet_pooler = Pool(g, "Back_shot_pool", Bullet("Back_bullet", main: true));

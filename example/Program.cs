@@ -197,7 +197,7 @@ public class Watcher : MoreMountains.Tools.MMEventListener<MoreMountains.TopDown
     public void OnMMEvent(MoreMountains.TopDownEngine.MMDamageTakenEvent e)
     {
         if (e.AffectedCharacter == null) return;   // a projectile's own health (each hit costs it one)
-        if (e.AffectedCharacter != null && e.AffectedCharacter.CharacterType == MoreMountains.TopDownEngine.Character.CharacterTypes.Player)
+        if (e.AffectedCharacter.CharacterType == MoreMountains.TopDownEngine.Character.CharacterTypes.Player)
         {
             PlayerHits++;
             print($"{T} player hit by {Name(e.Instigator)}: -{e.DamageCaused} → {e.CurrentHealth} HP");
@@ -205,7 +205,7 @@ public class Watcher : MoreMountains.Tools.MMEventListener<MoreMountains.TopDown
         }
         Hits++; DamageToEnemies += e.DamageCaused;
         string source = Name(e.Instigator).Split('(', '-')[0].Trim();
-        if (Hits <= 3 || seenSources.Add(source)) print($"{T} hit {Name(e.AffectedCharacter?.gameObject)} for {e.DamageCaused} by {source} ({e.PreviousHealth} → {e.CurrentHealth} HP)");
+        if (Hits <= 3 || seenSources.Add(source)) print($"{T} hit {Name(e.AffectedCharacter.gameObject)} for {e.DamageCaused} by {source} ({e.PreviousHealth} → {e.CurrentHealth} HP)");
     }
 
     public void OnMMEvent(MoreMountains.TopDownEngine.MMLifeCycleEvent e)

@@ -57,8 +57,8 @@ public class Acceleration : MonoBehaviour
             //남은 거리에서 멈출 수 있는 최대 속도
             float stop_speed = Mathf.Sqrt(2f * brakingRate * distance);
             //목표 속도로 가되, 남은 거리에서 멈출 수 있는 속도를 넘지 않음
-            float braking_rate = currentSpeed < targetSpeed ? accelerationRate : brakingRate;
-            currentSpeed = Mathf.Min(Mathf.MoveTowards(currentSpeed, targetSpeed, braking_rate * delta), stop_speed);
+            float change_rate = currentSpeed < targetSpeed ? accelerationRate : brakingRate;
+            currentSpeed = Mathf.Min(Mathf.MoveTowards(currentSpeed, targetSpeed, change_rate * delta), stop_speed);
             if (distance <= 0.01f || (currentSpeed <= 0.001f && targetSpeed <= 0.001f))
             {
                 currentSpeed = 0f;

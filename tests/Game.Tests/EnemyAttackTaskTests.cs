@@ -179,7 +179,8 @@ public class EnemyAttackTaskTests
                 EnemySupport.World(new Vector3(8, 8, 0));
                 var enemy = EnemySupport.Enemy(Vector3.zero, nav: true);
                 var minion = UnityHost.Prefab("Minion", go => go.AddComponent<SpriteRenderer>());
-                var pool = task == "spawn" ? Scenes.Child(enemy, "Minion_pool").AddComponent<MMSimpleObjectPooler>() : Scenes.Child(enemy, "Minion_pool").AddComponent<TopDown_custom_simplePool>();
+                var holder = Scenes.Child(enemy, "Minion_pool");
+                var pool = task == "spawn" ? holder.AddComponent<MMSimpleObjectPooler>() : holder.AddComponent<TopDown_custom_simplePool>();
                 pool.GameObjectToPool = minion; pool.PoolSize = 5; pool.FillObjectPool();
                 EnemySupport.Var(enemy, "minion_pool", pool);
                 var spawn = new Action_spawn_enemy

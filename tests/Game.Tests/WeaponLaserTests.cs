@@ -37,6 +37,19 @@ public class WeaponLaserTests
         PlayerRun.NoErrors();
     }
 
+    [Fact]
+    public void A_call_amount_bonus_taken_before_the_dodge_laser_still_lets_the_cooldown_bonus_shorten_the_orbital_strike_charge()
+    {
+        var laser = Equip();
+        float charge = laser.aimCallMaxTimer;
+        CombatFomulas.Add_CallObject_amounts_bonus(1);
+        CombatFomulas.Add_coolDown_up(20);
+        UnityHost.Step(1);
+        Assert.Equal(charge * 0.8f, laser.aimCallMaxTimer, 3);
+        Assert.Equal(0, laser.added_max_dodge);
+        PlayerRun.NoErrors();
+    }
+
     // Holds the trigger for half a second against an enemy on the beam's line; returns the damage dealt and the beam that was shown.
     static int Beam(Weapon_laser laser, out GameObject shown)
     {

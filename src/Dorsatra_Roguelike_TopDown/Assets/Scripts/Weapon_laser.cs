@@ -1718,7 +1718,7 @@ public class Weapon_laser : TopDown_Custom_ProjectileWeapon
         blackHoleAmounts = (int)(initialBlackHoleAmounts + TopDown_custom_myCharacter.character_status_base.projectile_amounts_bonus.Value);
         //회피레이저
         added_dodge = (int)TopDown_custom_myCharacter.character_status_base.call_amounts_bonus.Value;
-        if (added_max_dodge != added_dodge)
+        if (added_max_dodge != added_dodge && added_dodge_pooler != null)
         {
 
             int valueNum = added_dodge - added_max_dodge;

@@ -43,7 +43,9 @@ public class WeaponMoreLaserTests
         laser.ParticleBombMaxShootCount = 2;
         laser.particleBombDamage = 33;
         laser.rangeFromTarget = 1f;   // within the blast's radius of the hit, so every bomb reaches the enemy
-        PlayerRun.Upgrade(laser.Laser_core_1_legend_on_off);
+        int size = laser.MagazineSize;
+        PlayerRun.Upgrade(laser.Heavy_LaserCannon_core_1_support_4_on_off);
+        Assert.Equal(size + laser.core_1_support_4_ammoIncreaseValue, laser.MagazineSize);
         int before = enemy.CurrentHealth;
         uses = Hold(laser, 0.5f, out starts);
         var bombs = Active(laser.particleBombPooler);
@@ -64,7 +66,7 @@ public class WeaponMoreLaserTests
         PlayerRun.Enemy(new Vector3(6, 0, 0));
         laser.shoot_blackhole = 2;
         laser.blackHole_damage = 70;
-        PlayerRun.Upgrade(laser.Heavy_LaserCannon_core_1_support_4_on_off);
+        PlayerRun.Upgrade(laser.Laser_core_1_legend_on_off);
         int starts;
         int uses = Hold(laser, 0.7f, out starts);
         var holes = Active(laser.blackHoleBombPooler);

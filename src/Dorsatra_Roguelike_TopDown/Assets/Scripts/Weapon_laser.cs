@@ -814,7 +814,8 @@ public class Weapon_laser : TopDown_Custom_ProjectileWeapon
 
     public void Get_laser_core_1_support_4()
     {
-        TopDown_custom_myCharacter.instance.Delegate_attack_start += Shoot_blackHoleBomb;
+        TopDown_custom_myCharacter.instance.Delegate_attack_start += Shoot_ParticleBomb;
+        IncreaseBatterySize(core_1_support_4_ammoIncreaseValue);
     }
 
     public void Lose_laser_core_1_support_4()
@@ -856,8 +857,7 @@ public class Weapon_laser : TopDown_Custom_ProjectileWeapon
     }
     public void Get_laser_core_1_legend()
     {
-        TopDown_custom_myCharacter.instance.Delegate_attack_start += Shoot_ParticleBomb;
-        IncreaseBatterySize(core_1_support_4_ammoIncreaseValue);
+        TopDown_custom_myCharacter.instance.Delegate_attack_start += Shoot_blackHoleBomb;
     }
     public void Lose_laser_core_1_legend()
     {

@@ -50,6 +50,18 @@ public class WeaponLaserTests
         PlayerRun.NoErrors();
     }
 
+    [Fact]
+    public void Drain_loop_pickups_raise_the_drain_by_the_same_step_each_time()
+    {
+        var laser = Equip();
+        float step = laser.laser_loop_3_drain_value;
+        for (int i = 0; i < 4; i++) PlayerRun.Addons.Get_laser_loop_3_drain();
+        Assert.True(laser.is_laser_loop_3_on);
+        Assert.Equal(4, laser.laser_loop_3_get_count);
+        Assert.Equal(step * 4, laser.laser_loop_3_drain_value, 3);
+        PlayerRun.NoErrors();
+    }
+
     // Holds the trigger for half a second against an enemy on the beam's line; returns the damage dealt and the beam that was shown.
     static int Beam(Weapon_laser laser, out GameObject shown)
     {

@@ -598,6 +598,7 @@ public class Weapon_laser : TopDown_Custom_ProjectileWeapon
     public int laser_loop_3_get_count;
     public bool is_laser_loop_3_on;
     public float laser_loop_3_drain_value = 0.5f;
+    float initial_laser_loop_3_drain_value;
 
     [Header("레이저_루프_4_버프")]
     [MMInspectorButton("Get_laser_loop_4")]
@@ -1591,7 +1592,7 @@ public class Weapon_laser : TopDown_Custom_ProjectileWeapon
     {
         if(is_laser_loop_3_on)
         {
-            laser_loop_3_drain_value += laser_loop_3_drain_value;
+            laser_loop_3_drain_value += initial_laser_loop_3_drain_value;
         }
         is_laser_loop_3_on = true;
         laser_loop_3_get_count++;
@@ -1661,6 +1662,7 @@ public class Weapon_laser : TopDown_Custom_ProjectileWeapon
         knockBackValue = 300f;
         //레이저 크기
         laserSize = .4f;
+        initial_laser_loop_3_drain_value = laser_loop_3_drain_value;
     }
 
     public void Add_laserDamageUp(float percentage)

@@ -117,4 +117,19 @@ public class WeaponGunTests
         Assert.Single(Fire(gun));
         PlayerRun.NoErrors();
     }
+
+    [Fact]
+    public void Bounce_switched_off_leaves_the_bullet_spent_on_its_first_hit()
+    {
+        var gun = PlayerRun.Enter<Weapon_gun>(); PlayerRun.Upgrade(gun.ShotGun_core_1_3_on_off);
+        Fire(gun);
+        UnityHost.Run(2f);
+        PlayerRun.Upgrade(gun.ShotGun_core_1_3_on_off);
+        var enemy = PlayerRun.Enemy(new Vector3(1.5f, 0, 0));
+        var bullet = Fire(gun)[0];
+        UnityHost.Run(1f);
+        Assert.Equal(enemy.MaximumHealth - gun.gun_damage, enemy.CurrentHealth);
+        Assert.False(bullet.gameObject.activeSelf);
+        PlayerRun.NoErrors();
+    }
 }

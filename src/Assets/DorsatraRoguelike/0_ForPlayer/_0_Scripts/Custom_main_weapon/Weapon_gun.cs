@@ -2302,7 +2302,13 @@ public class Weapon_gun : TopDown_Custom_ProjectileWeapon
         projectile.custom_damageOnTouch.DamageCaused = gun_damage;
 
         projectile.is_bouncy = _is_Bouncy;
-        if (bounce_level == 1)
+        if (!_is_Bouncy)
+        {
+            projectile._health.MaximumHealth = 1;
+            projectile._health.InitialHealth = 1;
+            projectile._health.CurrentHealth = 1;
+        }
+        else if (bounce_level == 1)
         {
             projectile.AmountOfBounces = new Vector2Int(1, 1);
             projectile._bouncesLeft = 1;

@@ -99,4 +99,27 @@ public class WeaponWhirlwindTests
         Assert.True(west.CurrentHealth <= west.MaximumHealth - whirl.BladeStormDamage);
         PlayerRun.NoErrors();
     }
+
+    [Fact]
+    public void Reflect_level_3_turns_a_caught_enemy_bullet_away_from_the_player_while_it_circles_and_back_once_it_is_gone()
+    {
+        var whirl = Equip();
+        PlayerRun.Upgrade(whirl.WhirlWind_common_support_reflect_level_1_on_off);
+        PlayerRun.Upgrade(whirl.WhirlWind_common_support_reflect_level_3_on_off);
+        whirl.reflect_percentage = 100;
+        var player = PlayerRun.Player._health;
+        // An enemy bullet next to the player, tagged and with a health as the reflect looks for
+        var bullet = GlobalPoolManager.instance.ReturnPool("Cobra_projectile_pool").GetPooledGameObject();
+        bullet.tag = "Projectile"; bullet.AddComponent<Health>();
+        bullet.transform.position = whirl.transform.position + new Vector3(0.5f, 0, 0);
+        bullet.SetActive(true);
+
+        Roguelike_character_event.Trigger(Roguelike_character_event_type.Attack_start);
+        UnityHost.Run(1f);
+        Assert.True(bullet.activeSelf);
+        Assert.Equal(player.MaximumHealth, player.CurrentHealth);
+        UnityHost.RunUntil(() => !bullet.activeSelf, 6f);
+        Assert.Equal(LayerMask.GetMask("Player"), (int)bullet.GetComponent<DamageOnTouch>().TargetLayerMask);
+        PlayerRun.NoErrors();
+    }
 }

@@ -1967,6 +1967,8 @@ public class Weapon_whirlWind : TopDown_Custom_MeleeWeapon
     {
 
         float speed = 0f;
+        LayerMask origin_target_layer = damage_script.TargetLayerMask;
+        damage_script.TargetLayerMask = LayerMask.GetMask("Enemies", "Breakable_obstacles");
         while (ob.activeInHierarchy)
         {
             speed += 0.3f;
@@ -1975,7 +1977,7 @@ public class Weapon_whirlWind : TopDown_Custom_MeleeWeapon
         }
 
         poolable_script.LifeTime = poolable_script.origin_lifetime;
-        damage_script.TargetLayerMask = LayerMask.GetMask("Enemies", "Breakable_obstacles");
+        damage_script.TargetLayerMask = origin_target_layer;
 
     }
     #endregion

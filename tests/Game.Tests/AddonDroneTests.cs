@@ -91,6 +91,21 @@ public class AddonDroneTests
         Assert.Equal(0, (fifth.MaximumHealth - fifth.CurrentHealth) % cannonSkill.photonCannonDamage);
     }
 
+    // the elite drone's level 4 gives its homing missiles more shots per reload, and they stay when the next addon sets the values anew
+    [Fact]
+    public void Elite_drone_keeps_its_level_4_missile_shots_when_another_addon_is_taken()
+    {
+        Run("ADR_021");
+        AddonSupport.Take(Addon_type.Drone, "ADR_022");
+        AddonSupport.Take(Addon_type.Drone, "ADR_024");
+        var elite = AddonSupport.Addons.addon_Drone_Core_1_Support_EliteDrone;
+        int shots = 4 + elite.level_4_added_shootingTime + (int)TopDown_custom_myCharacter.character_status_base.projectile_amounts_bonus.Value;
+        Assert.Equal(shots, elite.eliteDroneScript.shootingTime);
+        AddonSupport.Take(Addon_type.Drone, "ADR_091");
+        AddonSupport.NoErrors();
+        Assert.Equal(shots, elite.eliteDroneScript.shootingTime);
+    }
+
     // copy drone's copy laser (as the drone legend turns it on in a laser run): each burst it fires its beam
     [Fact]
     public void Copy_drone_laser_fires_its_beam_when_turned_on()

@@ -209,6 +209,7 @@ public class Addon_drone_core_1_support_eliteDrone : Addon_base
         else if (addon_level == 4)
         {
             //향상 스텟
+            initial_homingMissile_bullet_shootingTime += level_4_added_shootingTime;
             homingMissile_bullet_shootingTime += level_4_added_shootingTime;
             eliteDroneScript.shootingTime = homingMissile_bullet_shootingTime;
         }

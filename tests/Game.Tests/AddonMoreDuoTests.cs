@@ -233,4 +233,19 @@ public class AddonMoreDuoTests
             Assert.True(duo.Expect(before) == duo.Probe(), duo.Id + ": " + before + " -> " + duo.Probe());
         }
     }
+
+    // The Frozen duo's flake damage is what the first ring of flakes from a broken frozen bomb deals
+    [Fact]
+    public void Frozen_bomb_first_flakes_deal_the_frozen_duo_flake_damage()
+    {
+        AddonSupport.World();
+        foreach (var id in new[] { "AIC_021", "AIC_022", "AIC_024" }) AddonSupport.Take(Addon_type.Ice, id);
+        foreach (var id in new[] { "ARE_021", "ARE_022", "ARE_024" }) AddonSupport.Take(Addon_type.RemoteBomb, id);
+        CombatFomulas.Add_LegendUpgrade_popUpWeight(100f);
+        while (Am.Select_addon_type() != Addon_type.RemoteBomb || !Am.addons_duoOn[Addon_type.RemoteBomb]) { }
+        AddonSupport.Take(Addon_type.RemoteBomb, "ADU_076");
+        Am.addon_Duo_Physical_Frozen.frozenBombFlakeDamage = 55;
+        Assert.Equal(55, Blown("Frozen_bomb", () => Roguelike_character_event.Trigger(Roguelike_character_event_type.Reload_start)));
+        AddonSupport.NoErrors();
+    }
 }

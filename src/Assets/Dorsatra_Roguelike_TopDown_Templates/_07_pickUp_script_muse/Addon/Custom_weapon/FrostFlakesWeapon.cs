@@ -68,6 +68,11 @@ public class FrostFlakesWeapon : MonoBehaviour
             TopDown_custom_myCharacter.instance.Set_character();
         }
         
+        if (Addon_manager.instance.addon_Duo_Physical_Frozen)
+        {
+            flakeDamage = Addon_manager.instance.addon_Duo_Physical_Frozen.frozenBombFlakeDamage;
+        }
+
         if(flakeShootWeapon)
         {
             if (TopDown_custom_myCharacter.instance)
@@ -91,11 +96,6 @@ public class FrostFlakesWeapon : MonoBehaviour
                     StartCoroutine(ShootFlakesByTerm());
                 }
             }
-        }
-
-        if (Addon_manager.instance.addon_Duo_Physical_Frozen)
-        {
-            flakeDamage = Addon_manager.instance.addon_Duo_Physical_Frozen.frozenBombFlakeDamage;
         }
     }
 

@@ -55,6 +55,24 @@ public class AddonElementTests
     }
 
     [Fact]
+    public void Critical_attack_addon_takes_back_its_level_stat_changes_when_deactivated()
+    {
+        AddonSupport.World();
+        int maxHealth = AddonSupport.Player.player_health.MaximumHealth;
+        float speed = Stats.atk_speed_bonus.Value, physical = Stats.physical_damage_bonus.Value, elemental = Stats.elemental_damage_penalty.Value;
+        foreach (var id in new[] { "ACR_041", "ACR_042", "ACR_044" }) AddonSupport.Take(Addon_type.Critical, id);
+        AddonSupport.NoErrors();
+        Assert.True(Stats.atk_speed_bonus.Value > speed && AddonSupport.Player.player_health.MaximumHealth < maxHealth);
+        Assert.True(Stats.physical_damage_bonus.Value > physical && Stats.elemental_damage_penalty.Value < elemental);
+
+        AddonSupport.Addons.addon_critical_core_2_criticalAttack.Deactive(AddonSupport.Player);
+        UnityHost.Step(2);
+        AddonSupport.NoErrors();
+        Assert.Equal(new[] { speed, physical, elemental }, new[] { Stats.atk_speed_bonus.Value, Stats.physical_damage_bonus.Value, Stats.elemental_damage_penalty.Value });
+        Assert.Equal(maxHealth, AddonSupport.Player.player_health.MaximumHealth);
+    }
+
+    [Fact]
     public void Bolt_chain_lightning_thunder_and_electric_ball_strike_enemies()
     {
         AddonSupport.World();

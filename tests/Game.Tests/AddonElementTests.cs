@@ -128,6 +128,24 @@ public class AddonElementTests
     }
 
     [Fact]
+    public void Thunder_addon_takes_back_its_normal_attack_penalties_and_attack_speed_when_deactivated()
+    {
+        AddonSupport.World();
+        var thunder = AddonSupport.Addons.addon_collector.GetComponentInChildren<Addon_bolt_core_1_support_thunder>(true);
+        thunder.level_1_thunder_normal_damage_penalty_value = 10;
+        thunder.level_4_thunder_normal_damage_penalty_value = 20;
+        float normal = Stats.physical_damage_penalty.Value, special = Stats.elemental_damage_penalty.Value, speed = Stats.atk_speed_bonus.Value;
+        foreach (var id in new[] { "ABO_021", "ABO_022", "ABO_024" }) AddonSupport.Take(Addon_type.Bolt, id);
+        AddonSupport.NoErrors();
+        Assert.Equal(normal * 0.9f * 0.8f, Stats.physical_damage_penalty.Value, 3);
+        Assert.True(Stats.atk_speed_bonus.Value > speed);
+
+        thunder.Deactive(AddonSupport.Player);
+        AddonSupport.NoErrors();
+        Assert.Equal(new[] { normal, special, speed }, new[] { Stats.physical_damage_penalty.Value, Stats.elemental_damage_penalty.Value, Stats.atk_speed_bonus.Value });
+    }
+
+    [Fact]
     public void Ice_beam_icicles_and_aura_skill_hit_enemies_and_range_bonus_goes_on_level_down()
     {
         AddonSupport.World();

@@ -18,6 +18,7 @@ public class Addon_bolt_core_1_support_thunder : Addon_base
     public int shoot_count = 6;
     int charging_count;
     public int level_2_attack_speed_percentage = 15; //attack speed penalty
+    StatModifier level_2_attack_speed_modifier;
 
     public float level_3_thunder_drop_portion_percentage = .5f;
     public int heal_value = 5;
@@ -42,7 +43,7 @@ public class Addon_bolt_core_1_support_thunder : Addon_base
         base.Level_up_and_set_value(level);
         if (addon_level == 2)
         {
-            CombatFomulas.Add_atk_speed_bonus_up(level_2_attack_speed_percentage);
+            level_2_attack_speed_modifier = CombatFomulas.Add_atk_speed_bonus_up(level_2_attack_speed_percentage);
         }
         else if (addon_level == 3)
         {
@@ -253,7 +254,9 @@ public class Addon_bolt_core_1_support_thunder : Addon_base
         base.Deactive(player);
         Addon_manager.instance.addon_bolt_core_1_support_thunder = null;
         player.Delegate_attack_start -= Thunder_event;
-        player.Remove_special_attack_damage_penalty(level_1_thunder_normal_damage_penalty);
+        player.Remove_normal_attack_penalty(level_1_thunder_normal_damage_penalty);
+        player.Remove_normal_attack_penalty(level_4_thunder_normal_damage_penalty);
+        CombatFomulas.Remove_atk_speed_bonus_up(level_2_attack_speed_modifier);
     }
     public override void Activate_level_1_button()
     {

@@ -55,6 +55,23 @@ public class AddonElementTests
     }
 
     [Fact]
+    public void Slash_and_axe_addons_take_back_their_critical_chance_and_level_bonuses_when_deactivated()
+    {
+        AddonSupport.World();
+        float chance = Stats.critical_chance.Value, range = Stats.atk_range_bonus.Value;
+        float speed = Stats.atk_speed_bonus.Value, reload = Stats.reloadSpeed_bonus.Value;
+        foreach (var id in new[] { "ACR_021", "ACR_023", "ACR_024", "ACR_011", "ACR_012" }) AddonSupport.Take(Addon_type.Critical, id);
+        AddonSupport.NoErrors();
+        Assert.Equal(chance + 40f, Stats.critical_chance.Value);
+        Assert.True(Stats.atk_range_bonus.Value > range && Stats.atk_speed_bonus.Value > speed && Stats.reloadSpeed_bonus.Value > reload);
+
+        AddonSupport.Addons.addon_critical_core_1_support_cocSlash.Deactive(AddonSupport.Player);
+        AddonSupport.Addons.addon_critical_core_1_cocAxe.Deactive(AddonSupport.Player);
+        AddonSupport.NoErrors();
+        Assert.Equal(new[] { chance, range, speed, reload }, new[] { Stats.critical_chance.Value, Stats.atk_range_bonus.Value, Stats.atk_speed_bonus.Value, Stats.reloadSpeed_bonus.Value });
+    }
+
+    [Fact]
     public void Critical_attack_addon_takes_back_its_level_stat_changes_when_deactivated()
     {
         AddonSupport.World();

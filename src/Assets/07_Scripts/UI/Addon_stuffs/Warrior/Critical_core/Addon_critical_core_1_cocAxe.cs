@@ -20,6 +20,8 @@ public class Addon_critical_core_1_cocAxe : Addon_base
     public int level_2_batterySize = 10;
     public int level_2_batteryChargeSpeed = 10;
     public int level_2_atk_speed = 10;
+    StatModifier level_2_batteryChargeSpeed_modifier;
+    StatModifier level_2_atk_speed_modifier;
 
     public int normal_damage;
     public bool get_revenge = false;
@@ -55,13 +57,17 @@ public class Addon_critical_core_1_cocAxe : Addon_base
 
         Set_coc_projectile_weapon(player);
         player.Delegate_attack_critical += Shoot_critical_cocProjectile;
-        CombatFomulas.Add_critical_chance(level_1_critical_chance_value);
+        CombatFomulas.Add_critical_chance(this, level_1_critical_chance_value);
     }
 
     public override void Deactive(TopDown_custom_myCharacter player)
     {
         base.Deactive(player);
         player.Delegate_attack_critical -= Shoot_critical_cocProjectile;
+        CombatFomulas.Remove_critical_chance(this);
+        CombatFomulas.Remove_critical_multiple(this);
+        CombatFomulas.Remove_reload_time_down(level_2_batteryChargeSpeed_modifier);
+        CombatFomulas.Remove_atk_speed_bonus_up(level_2_atk_speed_modifier);
     }
 
     public void Set_coc_projectile_weapon(TopDown_custom_myCharacter player)
@@ -163,8 +169,8 @@ public class Addon_critical_core_1_cocAxe : Addon_base
 
         if(addon_level == 2)
         {
-            CombatFomulas.Add_reload_time_down(level_2_batteryChargeSpeed);
-            CombatFomulas.Add_atk_speed_bonus_up(level_2_atk_speed);
+            level_2_batteryChargeSpeed_modifier = CombatFomulas.Add_reload_time_down(level_2_batteryChargeSpeed);
+            level_2_atk_speed_modifier = CombatFomulas.Add_atk_speed_bonus_up(level_2_atk_speed);
         }
         else if(addon_level == 3)
         {
@@ -173,7 +179,7 @@ public class Addon_critical_core_1_cocAxe : Addon_base
         else if(addon_level == 4)
         {
             normal_damage += level_4_added_axe_damage;
-            CombatFomulas.Add_critical_damage_multiple(level_4_critical_damage_penalty_value);
+            CombatFomulas.Add_critical_damage_multiple(this, level_4_critical_damage_penalty_value);
         }
     }
 }

@@ -23,6 +23,7 @@ public class Addon_critical_core_1_support_cocSlash : Addon_base
     public float level_2_drain_value_percentage = 10f;
 
     public float level_3_range_bonus_percentage = 10f;
+    StatModifier level_3_range_modifier;
 
     public int level_4_critical_damage_value;
     
@@ -41,13 +42,16 @@ public class Addon_critical_core_1_support_cocSlash : Addon_base
         Set_coc_slash_weapon(player);
         Set_initial_value();
         player.Delegate_attack_critical += Shoot_slash;
-        CombatFomulas.Add_critical_chance(level_1_critical_chance);
+        CombatFomulas.Add_critical_chance(this, level_1_critical_chance);
     }
 
     public override void Deactive(TopDown_custom_myCharacter player)
     {
         base.Deactive(player);
         player.Delegate_attack_critical -= Shoot_slash;
+        CombatFomulas.Remove_critical_chance(this);
+        CombatFomulas.Remove_critical_multiple(this);
+        CombatFomulas.Remove_atk_range_up(level_3_range_modifier);
     }
 
     public void Set_coc_slash_weapon(TopDown_custom_myCharacter player)
@@ -286,11 +290,11 @@ public class Addon_critical_core_1_support_cocSlash : Addon_base
 
         if(addon_level == 3)
         {
-            CombatFomulas.Add_atk_range_up(level_3_range_bonus_percentage);
+            level_3_range_modifier = CombatFomulas.Add_atk_range_up(level_3_range_bonus_percentage);
         }
         else if(addon_level == 4)
         {
-            CombatFomulas.Add_critical_damage_multiple(level_4_critical_damage_value);
+            CombatFomulas.Add_critical_damage_multiple(this, level_4_critical_damage_value);
         }
     }
 

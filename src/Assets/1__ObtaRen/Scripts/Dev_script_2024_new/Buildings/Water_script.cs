@@ -1,7 +1,7 @@
 using MoreMountains.Feedbacks;
 using UnityEngine;
 
-public class Lormevan_map_scrolling : MonoBehaviour
+public class Water_script : MonoBehaviour
 {
     public int startIndex; //시작 인덱스
     public int endIndex; //끝 인덱스

@@ -95,4 +95,15 @@ public class PlayerStatusEffectTests
         Assert.Equal(4, stacked.status_effects.Count);
         PlayerRun.NoErrors();
     }
+
+    [Fact]
+    public void Static_shocks_the_target_from_its_first_activation()
+    {
+        NewWorld();
+        var shocked = Target();
+        new Status_effect_debuff_static(shocked, 10, 2f, 1, Status_effect_type.Immediate).Activate();
+        UnityHost.Run(1.2f);
+        Assert.True(shocked._health.CurrentHealth < 1000, "health " + shocked._health.CurrentHealth);
+        PlayerRun.NoErrors();
+    }
 }

@@ -80,8 +80,8 @@ public class Status_effect_debuff_static : Status_effect
             tick_max_count = 3;
         }
 
-        temp_target.StartCoroutine(Static_effect_routine());
         target_health_script = temp_target.gameObject.GetComponent<Health>();
+        temp_target.StartCoroutine(Static_effect_routine());
 
         base.Activate();
     }

@@ -106,4 +106,18 @@ public class PlayerStatusEffectTests
         Assert.True(shocked._health.CurrentHealth < 1000, "health " + shocked._health.CurrentHealth);
         PlayerRun.NoErrors();
     }
+
+    [Fact]
+    public void Static_ending_leaves_the_targets_other_effects_running()
+    {
+        NewWorld();
+        var slowed = Target();
+        float speed = slowed.character_movement_script.MovementSpeed;
+        slowed.Get_slow_debuff();
+        new Status_effect_debuff_static(slowed, 10, 0.5f, 1, Status_effect_type.Immediate).Activate();
+        UnityHost.Run(2.2f);
+        Assert.Equal(speed, slowed.character_movement_script.MovementSpeed, 3);   // the slow still ends on its own time
+        Assert.False(slowed.imSlow);
+        PlayerRun.NoErrors();
+    }
 }

@@ -15,6 +15,7 @@ public class Status_effect_debuff_static : Status_effect
     public int current_moving_count;
     public int tick_counter;
     private GameObject effect;
+    private Coroutine static_routine;
     public bool upgrade_static;
 
     public Status_effect_debuff_static(TopDown_custom_character _target, int _damage, float _duration, int _max_stack, Status_effect_type _effect_type) : base(_target, _duration, _max_stack, _effect_type)
@@ -81,7 +82,7 @@ public class Status_effect_debuff_static : Status_effect
         }
 
         target_health_script = temp_target.gameObject.GetComponent<Health>();
-        temp_target.StartCoroutine(Static_effect_routine());
+        static_routine = temp_target.StartCoroutine(Static_effect_routine());
 
         base.Activate();
     }
@@ -95,7 +96,7 @@ public class Status_effect_debuff_static : Status_effect
         }
 
         tick_counter = 0;
-        temp_target.StopAllCoroutines();
+        temp_target.StopCoroutine(static_routine);
         base.DeActivate();
     }
 }

@@ -97,12 +97,12 @@ public partial class Addon_manager : MonoBehaviour
     }
     public Addon_type Select_addon_type()
     {
-        if(!CalculateAddonNums(addon_bolt_available_id_list)) addon_pickWeight_lists.GetItemDictReadonly().ContainsKey(Addon_type.Bolt);
-        if(!CalculateAddonNums(addon_critical_available_id_list)) addon_pickWeight_lists.GetItemDictReadonly().ContainsKey(Addon_type.Critical);
-        if(!CalculateAddonNums(addon_poison_available_id_list)) addon_pickWeight_lists.GetItemDictReadonly().ContainsKey(Addon_type.Poison);
-        if(!CalculateAddonNums(addon_ice_available_id_list)) addon_pickWeight_lists.GetItemDictReadonly().ContainsKey(Addon_type.Ice);
-        if(!CalculateAddonNums(addon_drone_available_id_list)) addon_pickWeight_lists.GetItemDictReadonly().ContainsKey(Addon_type.Drone);
-        if(!CalculateAddonNums(addon_remoteBomb_available_id_list)) addon_pickWeight_lists.GetItemDictReadonly().ContainsKey(Addon_type.RemoteBomb);
+        if(!CalculateAddonNums(addon_bolt_available_id_list)) addon_pickWeight_lists.Remove(Addon_type.Bolt);
+        if(!CalculateAddonNums(addon_critical_available_id_list)) addon_pickWeight_lists.Remove(Addon_type.Critical);
+        if(!CalculateAddonNums(addon_poison_available_id_list)) addon_pickWeight_lists.Remove(Addon_type.Poison);
+        if(!CalculateAddonNums(addon_ice_available_id_list)) addon_pickWeight_lists.Remove(Addon_type.Ice);
+        if(!CalculateAddonNums(addon_drone_available_id_list)) addon_pickWeight_lists.Remove(Addon_type.Drone);
+        if(!CalculateAddonNums(addon_remoteBomb_available_id_list)) addon_pickWeight_lists.Remove(Addon_type.RemoteBomb);
         
         Addon_type addonType = addon_pickWeight_lists.GetRandomPick();
         LegendWeapon_chanceCalculater();

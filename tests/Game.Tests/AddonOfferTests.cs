@@ -143,4 +143,18 @@ public class AddonOfferTests
             Assert.Equal(version == Addon_manager.AddonNum.Standard_6, drawn.Contains(Addon_type.Drone));
         }
     }
+
+    [Fact]
+    public void Element_with_fewer_than_four_ordinary_addons_left_is_no_longer_drawn()
+    {
+        AddonSupport.World();
+        var ice = AddonSupport.Addons.addon_ice_available_id_list;
+        var ordinary = ice.Where(id => !id.EndsWith("5") && !id.EndsWith("6")).ToList();
+        ice.RemoveAll(id => ordinary.IndexOf(id) >= 3);   // three ordinary ice addons left
+        var drawn = new System.Collections.Generic.HashSet<Addon_type>();
+        for (int i = 0; i < 300; i++) drawn.Add(AddonSupport.Addons.Select_addon_type());
+        AddonSupport.NoErrors();
+        Assert.DoesNotContain(Addon_type.Ice, drawn);
+        Assert.Equal(5, drawn.Count);
+    }
 }

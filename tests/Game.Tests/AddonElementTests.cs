@@ -206,6 +206,23 @@ public class AddonElementTests
     }
 
     [Fact]
+    public void Ice_beam_without_a_pool_waits_for_one_and_the_game_runs_on()
+    {
+        AddonSupport.World();
+        var enemy = AddonSupport.Foe(new Vector3(3, 0, 0));
+        UnityHost.Step(2);
+        var pool = AddonSupport.Addons.ice_beam_projectile_pooler;
+        AddonSupport.Addons.ice_beam_projectile_pooler = null;
+        AddonSupport.Take(Addon_type.Ice, "AIC_011");
+        UnityHost.Run(1f);
+        Assert.Equal(enemy.MaximumHealth, enemy.CurrentHealth);
+        ((Ice_gun_weapon)AddonSupport.Addons.ice_beam_weapon).Custom_weapon_ObjectPooler = pool;
+        UnityHost.Run(1f);
+        AddonSupport.NoErrors();
+        Assert.True(enemy.CurrentHealth < enemy.MaximumHealth);   // once it has one, the beam fires
+    }
+
+    [Fact]
     public void Poison_weapon_darts_mushrooms_and_floor_hurt_enemies()
     {
         AddonSupport.World();

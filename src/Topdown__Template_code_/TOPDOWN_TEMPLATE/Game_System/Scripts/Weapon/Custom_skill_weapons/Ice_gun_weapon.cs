@@ -124,8 +124,8 @@ public class Ice_gun_weapon : Custom_weapon
                 {
                     GameObject projectileTemp = SpawnProjectile(Addon_manager.instance.addon_Duo_Physical_FrostDrone.iceBeamDamage, _projectileSpawnTransform.position, 1, 1, true);
                 }
-                yield return beam_tick;
             }
+            yield return beam_tick;
         }
     }
 }

@@ -363,7 +363,7 @@ public class Enemy_embedded_laser : MonoBehaviour
 
          var token = Quaternion.AngleAxis(t, axis) * diff;
 
-         transform.position = transform.position + token;
+         transform.position = transform.parent.position + token;
     }
 
     protected Vector3 Rotate_around_laser(Vector3 axis, Vector3 current_end, float speed)

@@ -250,6 +250,26 @@ public class BossHazardTests
         Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
     }
 
+    // An enemy laser turning round the enemy that holds it keeps its distance from it, aimed at the player.
+    [Fact]
+    public void Enemy_laser_turning_round_its_enemy_stays_beside_it()
+    {
+        TestWorld.Run();
+        TopDown_custom_myCharacter.instance.transform.position = new Vector3(6, 0);
+        GameObject enemy = null; Enemy_embedded_laser laser = null;
+        UnityHost.Batch(() =>
+        {
+            enemy = new GameObject("Laser_enemy"); enemy.transform.position = new Vector3(6, 6);
+            laser = Laser(enemy, "Laser");
+            laser.is_cotrolled = false; laser.isRotateAroundPivot = true; laser.firePoint = laser.transform; laser.distance = 12f;
+        });
+        laser.gameObject.SetActive(true);
+        UnityHost.Run(1f);
+        Assert.Equal(1f, Vector3.Distance(laser.transform.position, enemy.transform.position), 2);
+        Assert.True(laser.transform.position.y < enemy.transform.position.y, "at " + laser.transform.position);   // on the player's side
+        Assert.True(UnityHost.Exceptions.Count == 0, BossWorld.Errors());
+    }
+
     [Fact]
     public void Fire_ground_tiles_burn_where_they_are_cast_push_cars_run_their_lane_and_static_spider_legs_follow_it()
     {

@@ -415,8 +415,14 @@ public static partial class Scenes
         Pooler(pools, "Weapon_turret_physical_proejctile_pool", Bullet("Turret_bullet", 200f, 1f, "Call_attacker"), 10);
         Pooler(pools, "Weapon_turret_living_dead_pool", LivingDead("Living_dead", "Weapon_turret_living_dead_bomb_pool"), 10);
         Pooler(pools, "Weapon_turret_living_dead_bomb_pool", Blast("Living_dead_bomb", 2f, "Call_attacker", 0.3f), 5);
-        foreach (var n in new[] { "Weapon_turret_fireball_projectile_pool", "Weapon_turret_blue_lightning_pool", "Weapon_turret_blue_lightning_hit_pool", "Weapon_turret_fireball_explosion_pool", "Dodge_pool" })
+        foreach (var n in new[] { "Weapon_turret_fireball_projectile_pool", "Weapon_turret_blue_lightning_pool", "Weapon_turret_blue_lightning_hit_pool", "Weapon_turret_fireball_explosion_pool" })
             Pooler(pools, n, Plain(n + "_item"), 10);
+        // the laser's extra dodge drones, one per call amount bonus
+        Pooler(pools, "Dodge_pool", UnityHost.Prefab("Added_dodge", g =>
+        {
+            var dodge = g.AddComponent<LaserDodge>();
+            dodge.spawnPos = Child(g, "Spawn_pos"); dodge.spawnParticle = g.AddComponent<ParticleSystem>();
+        }), 10);
     }
 
     // The player's dot/status attackers: the instigators its status effects damage with (dot damage skips shields).

@@ -47,6 +47,11 @@ public class WeaponLaserTests
         UnityHost.Step(1);
         Assert.Equal(charge * 0.8f, laser.aimCallMaxTimer, 3);
         Assert.Equal(0, laser.added_max_dodge);
+        laser.Get_laser_core_3_support_1();
+        CombatFomulas.Add_coolDown_up(0);                   // the next stat update brings the extra dodge once its pool is known
+        UnityHost.Step(1);
+        Assert.Equal(1, laser.added_max_dodge);
+        Assert.Equal(2, Object.FindObjectsOfType<LaserDodge>().Length);   // the main dodge and the extra one
         PlayerRun.NoErrors();
     }
 

@@ -134,6 +134,19 @@ public class FlowLobbyTests
     }
 
     [Fact]
+    public void A_weapon_the_data_does_not_hold_shows_as_unreleased_in_Dodos_panel()
+    {
+        LobbyWorld.Open();
+        var c = LobbyWorld.Dodo(0);
+        c.Equip_weapon("Crossbow");
+        c.Equip_weapon("Crossbow", true);
+        Assert.Equal("???", c.weapon_text.text);
+        Assert.All(c.weapon_stat_texts, t => Assert.Equal("?", t.text));
+        Assert.True(c.weapon_lock_description.activeSelf);
+        Assert.False(c.confirm_button.activeSelf);
+    }
+
+    [Fact]
     public void Fake_ending_plays_its_cut_settles_the_story_and_unlocks_the_achievement()
     {
         var lobby = LobbyWorld.Open();

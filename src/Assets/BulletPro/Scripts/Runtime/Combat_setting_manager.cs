@@ -291,10 +291,10 @@ public class Combat_setting_manager : MMMonoBehaviour
                 weapon_lock_description.SetActive(true);
                 weapon_text.text = "???";
                 weapon_description_text.text = Infinity_mode_data_manager.Instance.Get_localized_text("System_text_DT", "Released_official");
-                weapon_stat_texts[0].text = weapon.F_s_attack_damage;
-                weapon_stat_texts[1].text = weapon.F_s_attack_speed;
-                weapon_stat_texts[2].text = weapon.F_s_battery_capacity;
-                weapon_stat_texts[3].text = weapon.F_s_charge_speed;
+                weapon_stat_texts[0].text = weapon != null ? weapon.F_s_attack_damage : "?";
+                weapon_stat_texts[1].text = weapon != null ? weapon.F_s_attack_speed : "?";
+                weapon_stat_texts[2].text = weapon != null ? weapon.F_s_battery_capacity : "?";
+                weapon_stat_texts[3].text = weapon != null ? weapon.F_s_charge_speed : "?";
                 confirm_button.SetActive(false);
                 buy_weapon_button.gameObject.SetActive(false);
             }
@@ -1569,10 +1569,10 @@ public class Combat_setting_manager : MMMonoBehaviour
                 weapon_lock_description.SetActive(true);
                 weapon_text.text = "???";
                 weapon_description_text.text = Infinity_mode_data_manager.Instance.Get_localized_text("System_text_DT", "Released_official");
-                weapon_stat_texts[0].text = weapon.F_s_attack_damage;
-                weapon_stat_texts[1].text = weapon.F_s_attack_speed;
-                weapon_stat_texts[2].text = weapon.F_s_battery_capacity;
-                weapon_stat_texts[3].text = weapon.F_s_charge_speed;
+                weapon_stat_texts[0].text = weapon != null ? weapon.F_s_attack_damage : "?";
+                weapon_stat_texts[1].text = weapon != null ? weapon.F_s_attack_speed : "?";
+                weapon_stat_texts[2].text = weapon != null ? weapon.F_s_battery_capacity : "?";
+                weapon_stat_texts[3].text = weapon != null ? weapon.F_s_charge_speed : "?";
                 confirm_button.SetActive(false);
                 buy_weapon_button.gameObject.SetActive(false);
             }
@@ -1778,10 +1778,10 @@ public class Combat_setting_manager : MMMonoBehaviour
             weapon_lock_description.SetActive(true);
             weapon_text.text = "???";
             weapon_description_text.text = Infinity_mode_data_manager.Instance.Get_localized_text("System_text_DT", "Released_official");
-            weapon_stat_texts[0].text = weapon_data.F_s_attack_damage;
-            weapon_stat_texts[1].text = weapon_data.F_s_attack_speed;
-            weapon_stat_texts[2].text = weapon_data.F_s_battery_capacity;
-            weapon_stat_texts[3].text = weapon_data.F_s_charge_speed;
+            weapon_stat_texts[0].text = weapon_data != null ? weapon_data.F_s_attack_damage : "?";
+            weapon_stat_texts[1].text = weapon_data != null ? weapon_data.F_s_attack_speed : "?";
+            weapon_stat_texts[2].text = weapon_data != null ? weapon_data.F_s_battery_capacity : "?";
+            weapon_stat_texts[3].text = weapon_data != null ? weapon_data.F_s_charge_speed : "?";
             if (!confirm_button.activeSelf)
             {
                 confirm_button.SetActive(true);

@@ -42,6 +42,20 @@ public class MetaUpgradeTests
     }
 
     [Fact]
+    public void The_magnet_range_upgrade_widens_the_pickup_range_and_max_health_does_not()
+    {
+        var m = Board(1000);
+        Node(m, "Upgrade_max_health");
+        m.upgrade_button.onClick.Invoke();
+        Node(m, "Upgrade_magnet_range");
+        m.upgrade_button.onClick.Invoke();
+        m.upgrade_button.onClick.Invoke();
+        m.close_button.onClick.Invoke();
+        Assert.Equal(1.04f, TopDown_custom_myCharacter.character_status_base.exp_range_bonus.Value, 3);
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
+    }
+
+    [Fact]
     public void Too_few_coins_or_max_level_spends_nothing()
     {
         var m = Board(150);

@@ -763,9 +763,9 @@ public class Infinite_upgrade_manager : MMMonoBehaviour
             CombatFomulas.Add_Gold_drop_chance_bonus(BattleStaticData.upgrade_elements_value["Upgrade_ethereum_drop_value"]);
         }
 
-        if(BattleStaticData.upgrade_elements_value["Upgrade_max_health_value"] > 0) {
+        if(BattleStaticData.upgrade_elements_value["Upgrade_magnet_range_value"] > 0) {
 
-            CombatFomulas.Add_Xp_range_bonus(BattleStaticData.upgrade_elements_value["Upgrade_max_health_value"]);
+            CombatFomulas.Add_Xp_range_bonus(BattleStaticData.upgrade_elements_value["Upgrade_magnet_range_value"]);
             
         }
 

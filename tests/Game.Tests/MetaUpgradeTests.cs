@@ -56,6 +56,18 @@ public class MetaUpgradeTests
     }
 
     [Fact]
+    public void The_cooldown_haste_upgrade_shortens_cooldowns_on_its_own()
+    {
+        var m = Board(1000);
+        Node(m, "Upgrade_coolDownHaste");
+        m.upgrade_button.onClick.Invoke();
+        m.upgrade_button.onClick.Invoke();
+        m.close_button.onClick.Invoke();
+        Assert.Equal(1.04f, TopDown_custom_myCharacter.character_status_base.coolDown_bonus.Value, 3);
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
+    }
+
+    [Fact]
     public void Too_few_coins_or_max_level_spends_nothing()
     {
         var m = Board(150);

@@ -777,9 +777,9 @@ public class Infinite_upgrade_manager : MMMonoBehaviour
             
         }
 
-        if(BattleStaticData.upgrade_elements_value["Upgrade_closedEnemy_extraDamage_value"] > 0) {
+        if(BattleStaticData.upgrade_elements_value["Upgrade_coolDownHaste_value"] > 0) {
             if(Upgrade_coolDownHaste_modifier == null) {
-                float cooldownHaste = ES3.Load<float>("Upgrade_coolDownHaste_value");
+                float cooldownHaste = BattleStaticData.upgrade_elements_value["Upgrade_coolDownHaste_value"];
                 Upgrade_coolDownHaste_modifier = CombatFomulas.Add_coolDown_up(cooldownHaste);
             }
             

@@ -79,6 +79,19 @@ public class MetaAvatarTests
     }
 
     [Fact]
+    public void Closing_Dodos_panel_again_keeps_the_avatars_bonus_once()
+    {
+        var m = AvatarPanel(700, 10);
+        Pick(m, "Nerd");
+        m.buy_button.onClick.Invoke();
+        m.buy_button.onClick.Invoke();   // choose it: the panel closes with the Nerd's ability set
+        LobbyWorld.Dodo(1);
+        LobbyWorld.Tap("Close_panel");
+        Assert.Equal(Avatar_ability_manager.instance.nerd_spell_gem, TopDown_custom_myCharacter.character_status_base.skill_cost_bonus.Value);
+        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
+    }
+
+    [Fact]
     public void A_locked_avatar_or_too_few_coins_buys_nothing()
     {
         var m = AvatarPanel(300, 1);

@@ -261,12 +261,16 @@ public class Avatar_ability_manager : MMMonoBehaviour, MMEventListener<Roguelike
 
     StatModifier shinobi_moveSpeed;
     StatModifier shinobi_atk_range;
+    StatModifier shinobi_dodge;
 
     StatModifier chicken_physical_penalty;
     StatModifier chicken_elemental_penalty;
     StatModifier chicken_summon;
+    StatModifier chicken_summon_amount_mod;
 
     StatModifier maid_atk_speed_mod;
+    StatModifier maid_hp_mod;
+    StatModifier mech_hp_mod;
 
     StatModifier doctor_cooldown;
 
@@ -280,6 +284,7 @@ public class Avatar_ability_manager : MMMonoBehaviour, MMEventListener<Roguelike
     StatModifier sandring_dash;
 
     StatModifier nerd_physical_penalty;
+    StatModifier nerd_spell_gem_mod;
     StatModifier fish_reload_bonus;
 
     [MMInspectorGroup("붕어", true, 9)]
@@ -509,6 +514,11 @@ public class Avatar_ability_manager : MMMonoBehaviour, MMEventListener<Roguelike
             CombatFomulas.Remove_atk_range_up(shinobi_atk_range);
             shinobi_atk_range = null;
         }
+        if (shinobi_dodge != null)
+        {
+            CombatFomulas.Remove_dodge_modifier(shinobi_dodge);
+            shinobi_dodge = null;
+        }
 
         if (chicken_physical_penalty != null)
         {
@@ -525,12 +535,27 @@ public class Avatar_ability_manager : MMMonoBehaviour, MMEventListener<Roguelike
             CombatFomulas.Remove_Call_attack_bonus_modifier(chicken_summon);
             chicken_summon = null;
         }
+        if (chicken_summon_amount_mod != null)
+        {
+            CombatFomulas.Remove_callObject_amounts_bonus_modifer(chicken_summon_amount_mod);
+            chicken_summon_amount_mod = null;
+        }
 
 
         if (maid_atk_speed_mod != null)
         {
             CombatFomulas.Remove_atk_speed_bonus_up(maid_atk_speed_mod);
             maid_atk_speed_mod = null;
+        }
+        if (maid_hp_mod != null)
+        {
+            CombatFomulas.Remove_health_bonus_up(maid_hp_mod);
+            maid_hp_mod = null;
+        }
+        if (mech_hp_mod != null)
+        {
+            CombatFomulas.Remove_health_bonus_up(mech_hp_mod);
+            mech_hp_mod = null;
         }
 
         if (doctor_cooldown != null)
@@ -554,6 +579,18 @@ public class Avatar_ability_manager : MMMonoBehaviour, MMEventListener<Roguelike
             CombatFomulas.Remove_Physical_attack_penalty(nerd_physical_penalty);
             nerd_physical_penalty = null;
         }
+        if (nerd_spell_gem_mod != null)
+        {
+            CombatFomulas.Remove_skillGemBonus_amounts(nerd_spell_gem_mod);
+            nerd_spell_gem_mod = null;
+        }
+
+        if (ninja_instant_mod != null)
+        {
+            character_status_base.elemental_instant_damage_bonus.RemoveModifier(ninja_instant_mod);
+            CombatFomulas.Remove_atk_speed_bonus_up(ninja_attack_speed_mod);
+            ninja_instant_mod = null;
+        }
 
         if (fish_reload_bonus != null)
         {
@@ -571,6 +608,11 @@ public class Avatar_ability_manager : MMMonoBehaviour, MMEventListener<Roguelike
         {
             CombatFomulas.Remove_atk_speed_bonus_up(cheese_attack_speed_mod);
             cheese_attack_speed_mod = null;
+        }
+        if (cheese_dot_mod != null)
+        {
+            character_status_base.elemental_dot_damage_bonus.RemoveModifier(cheese_dot_mod);
+            cheese_dot_mod = null;
         }
 
         string selected_avatar = null;
@@ -603,7 +645,7 @@ public class Avatar_ability_manager : MMMonoBehaviour, MMEventListener<Roguelike
     public void Shinobi()
     {
         current_avatar = "Shinobi";
-        CombatFomulas.Add_dodge_percentage_modifier(kuno_dodge_chance_percentage);
+        shinobi_dodge = CombatFomulas.Add_dodge_percentage_modifier(kuno_dodge_chance_percentage);
         if (shinobi_moveSpeed == null)
             shinobi_moveSpeed = CombatFomulas.Add_moveSpeed_bonus_up(kuno_moveSpeed);
 
@@ -627,7 +669,7 @@ public class Avatar_ability_manager : MMMonoBehaviour, MMEventListener<Roguelike
         if (chicken_summon == null)
             chicken_summon = CombatFomulas.Call_attack_bonus_modifier(chicken_summon_damage);
 
-        CombatFomulas.Add_CallObject_amounts_bonus(chicken_summon_amount);
+        chicken_summon_amount_mod = CombatFomulas.Add_CallObject_amounts_bonus(chicken_summon_amount);
     }
 
     #endregion
@@ -641,7 +683,7 @@ public class Avatar_ability_manager : MMMonoBehaviour, MMEventListener<Roguelike
         if (maid_atk_speed_mod == null)
             maid_atk_speed_mod = CombatFomulas.Add_atk_speed_bonus_up(maid_atk_speed);
 
-        CombatFomulas.Add_health_bonus_up(maid_hp_penalty);
+        maid_hp_mod = CombatFomulas.Add_health_bonus_up(maid_hp_penalty);
     }
     #endregion
 
@@ -678,7 +720,7 @@ public class Avatar_ability_manager : MMMonoBehaviour, MMEventListener<Roguelike
     protected void Mech_mouse_ability()
     {
         current_avatar = "Mech_mouse";
-        CombatFomulas.Add_health_bonus_up(mech_hp_point);
+        mech_hp_mod = CombatFomulas.Add_health_bonus_up(mech_hp_point);
     }
     public void Mech_mouse()
     {
@@ -921,7 +963,7 @@ public class Avatar_ability_manager : MMMonoBehaviour, MMEventListener<Roguelike
     {
         current_avatar = "Nerd";
 
-        CombatFomulas.Add_skillGemBonus_amounts(nerd_spell_gem);
+        nerd_spell_gem_mod = CombatFomulas.Add_skillGemBonus_amounts(nerd_spell_gem);
     }
 
     public void LaserShoot_ability()

@@ -1726,8 +1726,6 @@ public class Weapon_laser : TopDown_Custom_ProjectileWeapon
             int valueNum = added_dodge - added_max_dodge;
             for (int i = 0; i < valueNum; i++)
             {
-                if (added_dodge_pooler == null)
-                    return;
                 GameObject addedDodge = added_dodge_pooler.GetPooledGameObject();
                 addedDodge.SetActive(true);
                 addedDodge.gameObject.transform.position = transform.position;

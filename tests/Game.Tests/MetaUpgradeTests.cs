@@ -41,28 +41,21 @@ public class MetaUpgradeTests
         Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
     }
 
+    // each lobby upgrade raises its own stat: max health leaves the pickup range, and cooldown haste needs no other upgrade
     [Fact]
-    public void The_magnet_range_upgrade_widens_the_pickup_range_and_max_health_does_not()
+    public void The_magnet_range_and_cooldown_haste_upgrades_raise_their_own_stats()
     {
         var m = Board(1000);
         Node(m, "Upgrade_max_health");
         m.upgrade_button.onClick.Invoke();
-        Node(m, "Upgrade_magnet_range");
-        m.upgrade_button.onClick.Invoke();
-        m.upgrade_button.onClick.Invoke();
+        foreach (var name in new[] { "Upgrade_magnet_range", "Upgrade_coolDownHaste" })
+        {
+            Node(m, name);
+            m.upgrade_button.onClick.Invoke();
+            m.upgrade_button.onClick.Invoke();
+        }
         m.close_button.onClick.Invoke();
         Assert.Equal(1.04f, TopDown_custom_myCharacter.character_status_base.exp_range_bonus.Value, 3);
-        Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
-    }
-
-    [Fact]
-    public void The_cooldown_haste_upgrade_shortens_cooldowns_on_its_own()
-    {
-        var m = Board(1000);
-        Node(m, "Upgrade_coolDownHaste");
-        m.upgrade_button.onClick.Invoke();
-        m.upgrade_button.onClick.Invoke();
-        m.close_button.onClick.Invoke();
         Assert.Equal(1.04f, TopDown_custom_myCharacter.character_status_base.coolDown_bonus.Value, 3);
         Assert.True(UnityHost.Exceptions.Count == 0, LobbyWorld.Errors());
     }
